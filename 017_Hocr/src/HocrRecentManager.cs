@@ -1,0 +1,16 @@
+using Talretec.Office.Data;
+using Talretec.Office.Util;
+using Talretec.Sdm;
+using Talretec.Sdm.Data;
+using Talretec.Controls;
+using Talretec.Office.Dlg;
+
+namespace Hocr
+{
+    /// <summary>
+    /// 문서 최근 문서 관리
+    /// </summary>
+    internal class HocrRecentManager : OfficeRecentManager
+    {
+    }
+}

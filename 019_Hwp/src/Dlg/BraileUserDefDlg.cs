@@ -1,0 +1,17 @@
+using Talretec.Controls;
+using Talretec.Controls.Views;
+using Hwp.XControl;
+
+namespace Hwp.Dlg
+{
+    /// <summary>
+    /// Dialog for user-defined braille, laid out from XML.
+    /// </summary>
+    internal sealed class BraileUserDefDlg : Dialog
+    {
+        public BraileUserDefDlg(Engine engine)
+            : base(engine, "hwp_braille_userdef_dlg.xml", "BraileUserDefDlg")
+        {
+        }
+    }
+}

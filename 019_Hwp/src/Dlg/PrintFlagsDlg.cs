@@ -1,0 +1,17 @@
+using Talretec.Controls;
+using Hwp.XControl;
+using Talretec.Controls.Views;
+
+namespace Hwp.Dlg
+{
+    /// <summary>
+    /// Print-flags options dialog laid out from XML.
+    /// </summary>
+    internal sealed class PrintFlagsDlg : Dialog
+    {
+        public PrintFlagsDlg(Engine engine)
+            : base(engine, "common_print_flags_dlg_hwp.xml", "PrintFlagsDlg")
+        {
+        }
+    }
+}

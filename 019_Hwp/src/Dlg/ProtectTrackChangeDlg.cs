@@ -1,0 +1,18 @@
+using Talretec.Controls;
+using Talretec.Controls.Views;
+using Hwp.XControl;
+
+
+namespace Hwp.Dlg
+{
+    /// <summary>
+    /// Dialog defined by its layout file; no behaviour is added here.
+    /// </summary>
+    sealed class ProtectTrackChangeDlg : Dialog
+    {
+        public ProtectTrackChangeDlg(Engine engine) :
+            base(engine, "hwp_change_protect_trackchange_dlg.xml", "ProtectTrackChangeDlg")
+        {
+        }
+    }
+}

@@ -1,0 +1,17 @@
+using Talretec.Controls;
+using Talretec.Controls.Views;
+using Hwp.XControl;
+
+namespace Hwp.Dlg
+{
+    /// <summary>
+    /// Dialog defined by its layout file; no behaviour is added here.
+    /// </summary>
+    sealed class RenameBookmarkDlg : Dialog
+    {
+        public RenameBookmarkDlg(Engine engine) :
+            base(engine, "hwp_renamebookmark_dlg.xml", "RenameBookmarkDlg")
+        {
+        }
+    }
+}

@@ -1,0 +1,784 @@
+using System;
+using System.Runtime.InteropServices;
+
+using System.Windows;
+
+using Talretec;
+using AlbeNia;
+using BriraTor;
+using static AlbeNia.MarshalUtil;
+
+namespace BrineVo
+{
+    internal unsafe partial class Module1
+    {
+        /// <summary>
+        /// Each bridge reads a service from a fixed byte offset inside the proxy pointed to by e.
+        /// The methods below group by offset, so the offset in each call must match the group that
+        /// serves that method. e must point to a live proxy, because nothing here checks it for
+        /// null.
+        /// </summary>
+        internal unsafe static int ShowWarningMessageByKey(OfficeFrameworkSiteProxy* e, CTalretecStringW* msgKey, CTalretecStringW* titleKey, int type, HWND__* owner, int autoCloseSecond, CTalretecStringW* dontAgainKey)
+        {
+            int ret;
+            // The owner handle is always wrapped in a nullable that has a value. A null HWND
+            // reaches the callee as IntPtr.Zero, not as a missing value.
+            IntPtr i_nint_m_owner = (IntPtr)owner;
+            IntPtr? o_23 = i_nint_m_owner;
+            
+            // The "ByKey" variants pass string keys rather than display text. Converting them is
+            // the callee's job; this bridge does not do it.
+            ret = (brw((NativeCellF*)((byte*)e + 36)).WarningMessageUsingKey(ToNetString(msgKey), ToNetString(titleKey), type, o_23, autoCloseSecond, ToNetString(dontAgainKey)));
+            return ret;
+        }
+        internal unsafe static int ShowInfoMessage(OfficeFrameworkSiteProxy* e, CTalretecStringW* msg, CTalretecStringW* title, int type, HWND__* owner, int autoCloseSecond, CTalretecStringW* dontAgainKey)
+        {
+            int ret;
+            IntPtr i_nint_m_owner = (IntPtr)owner;
+            IntPtr? o_24 = i_nint_m_owner;
+            
+            ret = (brw((NativeCellF*)((byte*)e + 36)).InfoMessage(ToNetString(msg), ToNetString(title), type, o_24, autoCloseSecond, ToNetString(dontAgainKey)));
+            return ret;
+        }
+        internal unsafe static int ShowInfoMessageByKey(OfficeFrameworkSiteProxy* e, CTalretecStringW* msgKey, CTalretecStringW* titleKey, int type, HWND__* owner, int autoCloseSecond, CTalretecStringW* dontAgainKey)
+        {
+            int ret;
+            IntPtr i_nint_m_owner = (IntPtr)owner;
+            IntPtr? o_25 = i_nint_m_owner;
+            
+            ret = (brw((NativeCellF*)((byte*)e + 36)).InfoMessageUsingKey(ToNetString(msgKey), ToNetString(titleKey), type, o_25, autoCloseSecond, ToNetString(dontAgainKey)));
+            return ret;
+        }
+        internal unsafe static void ShowToast(OfficeFrameworkSiteProxy* e, CTalretecStringW* msg, [MarshalAs(UnmanagedType.U1)] bool hasClose)
+        {
+            brw((NativeCellF*)((byte*)e + 36)).Toast(ToNetString(msg), hasClose);
+        }
+        internal unsafe static void ShowToastByKey(OfficeFrameworkSiteProxy* e, CTalretecStringW* msgKey, [MarshalAs(UnmanagedType.U1)] bool hasClose)
+        {
+            brw((NativeCellF*)((byte*)e + 36)).ToastUsingKey(ToNetString(msgKey), hasClose);
+        }
+        internal unsafe static void ShowToastInRect(OfficeFrameworkSiteProxy* e, tagRECT* workingRect, CTalretecStringW* msg, [MarshalAs(UnmanagedType.U1)] bool hasClose)
+        {
+            Rect i_Rect_m_workingRect = ToSystemRect(workingRect);
+            
+            brw((NativeCellF*)((byte*)e + 36)).ToastUsingRect(i_Rect_m_workingRect, ToNetString(msg), hasClose);
+        }
+        internal unsafe static void HideToolTip2(OfficeFrameworkSiteProxy* e)
+        {
+            brw((NativeCellF*)((byte*)e + 36)).HideToolTip();
+        }
+        internal unsafe static void ShowProgressStatus(OfficeFrameworkSiteProxy* e, CTalretecStringW* frameId, CTalretecStringW* msg, int val)
+        {
+            brw((NativeCellF*)((byte*)e + 36)).ProgressStatus(ToNetString(frameId), ToNetString(msg), val);
+        }
+        /// <summary>
+        /// U1 marshalling makes the native caller see a one-byte bool. The native declaration must
+        /// use the same width, or the upper bytes of the result are garbage.
+        /// </summary>
+        [return: MarshalAs(UnmanagedType.U1)]
+        internal unsafe static bool ShowProgressDialog(OfficeFrameworkSiteProxy* e, int progressId, CTalretecStringW* msg, CTalretecStringW* title, int val, IProgressEngineSite* progressEngineSite)
+        {
+            // The site pointer is passed through as a raw handle, so the managed side must not
+            // keep it past the dialog's lifetime. A null site becomes IntPtr.Zero explicitly,
+            // which keeps the "no site" case visible.
+            bool ret;
+            IntPtr i_nint_progressEngineSite;
+            if (progressEngineSite == null)
+            {
+                i_nint_progressEngineSite = IntPtr.Zero;
+            }
+            else
+            {
+                IntPtr i_nint_progressEngineSite__0 = (IntPtr)progressEngineSite;
+                i_nint_progressEngineSite = i_nint_progressEngineSite__0;
+            }
+            
+            
+            ret = (brw((NativeCellF*)((byte*)e + 36)).ProgressDlg(progressId, ToNetString(msg), ToNetString(title), val, i_nint_progressEngineSite));
+            return ret;
+        }
+        [return: MarshalAs(UnmanagedType.U1)]
+        internal unsafe static bool ShowProgressOkDialog(OfficeFrameworkSiteProxy* e, int progressId, CTalretecStringW* msg, CTalretecStringW* title, int val, IProgressEngineSite* progressEngineSite)
+        {
+            bool ret;
+            IntPtr i_nint_progressEngineSite;
+            if (progressEngineSite == null)
+            {
+                i_nint_progressEngineSite = IntPtr.Zero;
+            }
+            else
+            {
+                IntPtr i_nint_progressEngineSite__0 = (IntPtr)progressEngineSite;
+                i_nint_progressEngineSite = i_nint_progressEngineSite__0;
+            }
+            
+            
+            ret = (brw((NativeCellF*)((byte*)e + 36)).ProgressOkDlg(progressId, ToNetString(msg), ToNetString(title), val, i_nint_progressEngineSite));
+            return ret;
+        }
+        [return: MarshalAs(UnmanagedType.U1)]
+        internal unsafe static bool ShowProgressDialogByKey(OfficeFrameworkSiteProxy* e, int progressId, CTalretecStringW* msgKey, CTalretecStringW* titleKey, int val, IProgressEngineSite* progressEngineSite)
+        {
+            bool ret;
+            IntPtr i_nint_progressEngineSite;
+            if (progressEngineSite == null)
+            {
+                i_nint_progressEngineSite = IntPtr.Zero;
+            }
+            else
+            {
+                IntPtr i_nint_progressEngineSite__0 = (IntPtr)progressEngineSite;
+                i_nint_progressEngineSite = i_nint_progressEngineSite__0;
+            }
+            
+            
+            ret = (brw((NativeCellF*)((byte*)e + 36)).ProgressDlgUsingKey(progressId, ToNetString(msgKey), ToNetString(titleKey), val, i_nint_progressEngineSite));
+            return ret;
+        }
+        [return: MarshalAs(UnmanagedType.U1)]
+        internal unsafe static bool IsRtlLayout2(OfficeFrameworkSiteProxy* e)
+        {
+            // RTL layout is read from a different offset (32) than the message services (36) and
+            // the OLE services (28).
+            bool ret;
+            
+            ret = (brw((NativeCellF*)((byte*)e + 32)).IsRtlLayout());
+            return ret;
+        }
+        internal unsafe static HWND__* GetInPlaceViewHandle2(OfficeFrameworkSiteProxy* e)
+        {
+            // A zero handle from the managed side becomes a null HWND. A non-zero value is
+            // reinterpreted as a pointer without validation.
+            HWND__* ret;
+            IntPtr p_nine_4 = brw((NativeCellF*)((byte*)e + 28)).GetInPlaceViewHandle();
+            IntPtr p = p_nine_4;
+            
+            ret = (p == IntPtr.Zero ? default : (HWND__*)p.ToPointer());
+            return ret;
+        }
+        internal unsafe static tagSIZE* GetInPlaceViewMinSize2(OfficeFrameworkSiteProxy* e, tagSIZE* i)
+        {
+            // Width and Height are doubles and are truncated toward zero when stored, so a size of
+            // 120.7 x 80.2 becomes 120 x 80. The caller's buffer is filled and returned, so i must
+            // be non-null.
+            Size o_16 = brw((NativeCellF*)((byte*)e + 28)).GetInPlaceViewMinSize();
+            
+            i->cx = (int)(o_16.Width);
+            i->cy = (int)(o_16.Height);
+            return i;
+        }
+        internal unsafe static void SetActiveOleInPlaceOk(OfficeFrameworkSiteProxy* e, [MarshalAs(UnmanagedType.U1)] bool activeOK)
+        {
+            brw((NativeCellF*)((byte*)e + 28)).ActiveOleInPlaceOK(activeOK);
+        }
+        [return: MarshalAs(UnmanagedType.U1)]
+        internal unsafe static bool InitializeOleInPlace(OfficeFrameworkSiteProxy* e, [MarshalAs(UnmanagedType.U1)] bool initializing)
+        {
+            bool ret;
+            
+            ret = (brw((NativeCellF*)((byte*)e + 28)).InitializingOleInPlace(initializing));
+            return ret;
+        }
+        [return: MarshalAs(UnmanagedType.U1)]
+        internal unsafe static bool IsInitOleInPlaceEnabled(OfficeFrameworkSiteProxy* e)
+        {
+            bool ret;
+            
+            ret = (brw((NativeCellF*)((byte*)e + 28)).IsEnableInitOleInPlace());
+            return ret;
+        }
+        internal unsafe static void SetFrameOleOutPlace2(OfficeFrameworkSiteProxy* e)
+        {
+            brw((NativeCellF*)((byte*)e + 28)).SetFrameOleOutPlace();
+        }
+        [return: MarshalAs(UnmanagedType.U1)]
+        internal unsafe static bool IsOleInPlaceServerMode2(OfficeFrameworkSiteProxy* e)
+        {
+            bool ret;
+            
+            ret = (brw((NativeCellF*)((byte*)e + 28)).IsOleInPlaceServerMode());
+            return ret;
+        }
+        internal unsafe static int GetOleInPlaceToolbarHeight2(OfficeFrameworkSiteProxy* e)
+        {
+            int ret;
+            
+            ret = (brw((NativeCellF*)((byte*)e + 28)).GetOleInPlaceToolbarHeight());
+            return ret;
+        }
+        internal unsafe static void EnableOleInPlaceDialog2(OfficeFrameworkSiteProxy* e, [MarshalAs(UnmanagedType.U1)] bool enable)
+        {
+            brw((NativeCellF*)((byte*)e + 28)).EnableOleInPlaceDialog(enable);
+        }
+        internal unsafe static void StartOleFrameMode2(OfficeFrameworkSiteProxy* e, [MarshalAs(UnmanagedType.U1)] bool inPlace)
+        {
+            brw((NativeCellF*)((byte*)e + 28)).StartOleFrameMode(inPlace);
+        }
+        [return: MarshalAs(UnmanagedType.U1)]
+        internal unsafe static bool IsOleFrameMode2(OfficeFrameworkSiteProxy* e)
+        {
+            bool ret;
+            
+            ret = (brw((NativeCellF*)((byte*)e + 28)).IsOleFrameMode());
+            return ret;
+        }
+        internal unsafe static void EndOleFrameMode2(OfficeFrameworkSiteProxy* e)
+        {
+            brw((NativeCellF*)((byte*)e + 28)).EndOleFrameMode();
+        }
+        internal unsafe static tagRECT* GetOleFrameRect2(OfficeFrameworkSiteProxy* e, tagRECT* i)
+        {
+            // Right and Bottom come from the Rect's Left+Width and Top+Height. Each edge is
+            // truncated separately, so a rect at 10.6,20.4 with size 100.5 x 50.5 yields left 10,
+            // top 20, right 111, bottom 70. The width is then 101, not 100.
+            Rect o_13 = brw((NativeCellF*)((byte*)e + 28)).GetOleFrameRect();
+            
+            i->left = (int)(o_13.Left);
+            i->top = (int)(o_13.Top);
+            i->right = (int)(o_13.Right);
+            i->bottom = (int)(o_13.Bottom);
+            return i;
+        }
+        internal unsafe static void SetOleZoneHeight2(OfficeFrameworkSiteProxy* e, int height)
+        {
+            brw((NativeCellF*)((byte*)e + 28)).SetOleZoneHeight(height);
+        }
+        [return: MarshalAs(UnmanagedType.U1)]
+        internal unsafe static bool LoadAssetInfoForCategory(OfficeFrameworkSiteProxy* e, int categoryType)
+        {
+            // The path starts from a placeholder root that PathUtil resolves later, so the switch
+            // works on the unexpanded form.
+            bool ret;
+            
+            string i_string_assetPath = "${UserSharedData}\\DownloadContents";
+            // An unknown categoryType matches no case, so the search root stays the
+            // DownloadContents folder itself. For example, categoryType 4 gives
+            // "${UserSharedData}\DownloadContents\Clipart" before it is made absolute, while 99
+            // gives "${UserSharedData}\DownloadContents".
+            switch (categoryType)
+            {
+                case 0:
+                    i_string_assetPath = string.Format("{0}\\{1}", i_string_assetPath, "HwpTemplate");
+                    break;
+                case 1:
+                    i_string_assetPath = string.Format("{0}\\{1}", i_string_assetPath, "HcellTemplate");
+                    break;
+                case 2:
+                    i_string_assetPath = string.Format("{0}\\{1}", i_string_assetPath, "HwordTemplate");
+                    break;
+                case 3:
+                    i_string_assetPath = string.Format("{0}\\{1}", i_string_assetPath, "MelvanorTemplate");
+                    break;
+                case 4:
+                    i_string_assetPath = string.Format("{0}\\{1}", i_string_assetPath, "Clipart");
+                    break;
+                case 5:
+                    i_string_assetPath = string.Format("{0}\\{1}", i_string_assetPath, "DrawArt");
+                    break;
+                case 6:
+                    i_string_assetPath = string.Format("{0}\\{1}", i_string_assetPath, "Font");
+                    break;
+                case 7:
+                    i_string_assetPath = string.Format("{0}\\{1}", i_string_assetPath, "HwpFont");
+                    break;
+                case 8:
+                    i_string_assetPath = string.Format("{0}\\{1}", i_string_assetPath, "Utility");
+                    break;
+                default:
+                    break;
+            }
+            
+            
+            // assetPath : 에셋을 검색할 경로를 절대경로로 전달해야 함
+            i_string_assetPath = PathUtil.PathToAbsolute(i_string_assetPath);
+            
+            // Loading, counting and clearing assets all go through offset 20, so the count only
+            // reflects the most recent LoadAssetInfo call on the same service.
+            ret = brw((NativeCellF*)((byte*)e + 20)).LoadAssetInfo(i_string_assetPath);
+            return ret;
+        }
+        internal unsafe static int GetAssetItemCount2(OfficeFrameworkSiteProxy* e)
+        {
+            int ret;
+            
+            ret = (brw((NativeCellF*)((byte*)e + 20)).GetAssetItemCount());
+            return ret;
+        }
+        [return: MarshalAs(UnmanagedType.U1)]
+        internal unsafe static bool ClearAssetInfo2(OfficeFrameworkSiteProxy* e)
+        {
+            bool ret;
+            
+            ret = (brw((NativeCellF*)((byte*)e + 20)).ClearAssetInfo());
+            return ret;
+        }
+        internal unsafe static void RefreshState(OfficeFrameworkSiteProxy* e, int flag, [MarshalAs(UnmanagedType.U1)] bool isSend)
+        {
+            // flag and isSend are forwarded unchanged; their meaning belongs to the callee.
+            brw((NativeCellF*)((byte*)e + 44)).Update(flag, isSend);
+        }
+        internal unsafe static void ShowPopupMenu(OfficeFrameworkSiteProxy* e, int id, int x, int y, ulong style, HMENU__* hMenu)
+        {
+            IntPtr i_nint_hMenu = (IntPtr)hMenu;
+            IntPtr? o_21 = i_nint_hMenu;
+            
+            brw((NativeCellF*)((byte*)e + 44)).PopupMenu(id, x, y, style, o_21);
+        }
+        /// <summary>
+        /// The rect arrives by value and is converted before the call. The tag pointer, like hMenu,
+        /// is always wrapped in a nullable that has a value, so a null tag reaches the callee as
+        /// IntPtr.Zero.
+        /// </summary>
+        internal unsafe static void ShowPopupMenuAtRect(OfficeFrameworkSiteProxy* e, int id, tagRECT rect, ulong style, HMENU__* hMenu, IContextMenuData* tag)
+        {
+            IntPtr i_nint_tag = (IntPtr)tag;
+            IntPtr? o_22 = i_nint_tag;
+            
+            IntPtr i_nint_hMenu = (IntPtr)hMenu;
+            IntPtr? o_23 = i_nint_hMenu;
+            
+            Rect i_Rect_m_rect = BrineVo.Util.ConvertCShapRect(rect);
+            
+            brw((NativeCellF*)((byte*)e + 44)).PopupMenu(id, i_Rect_m_rect, style, o_23, o_22);
+        }
+        internal unsafe static void ShowPopupPlacementMenu(OfficeFrameworkSiteProxy* e, int id, int placementMode, int x, int y, ulong style, HMENU__* hMenu)
+        {
+            IntPtr i_nint_hMenu = (IntPtr)hMenu;
+            IntPtr? o_24 = i_nint_hMenu;
+            
+            brw((NativeCellF*)((byte*)e + 44)).PopupPlacementMenu(id, placementMode, x, y, style, o_24);
+        }
+        internal unsafe static void AddAiEditButton(OfficeFrameworkSiteProxy* e)
+        {
+            brw((NativeCellF*)((byte*)e + 44)).CreateAIEditViewButton();
+        }
+        internal unsafe static void RemoveAiEditButton(OfficeFrameworkSiteProxy* e)
+        {
+            brw((NativeCellF*)((byte*)e + 44)).RemoveAIEditViewButton();
+        }
+        internal unsafe static void MoveAiEditButton(OfficeFrameworkSiteProxy* e, int posX, int posY)
+        {
+            brw((NativeCellF*)((byte*)e + 44)).MoveAIEditViewButtonPosition(posX, posY);
+        }
+        /// <summary>
+        /// One getter serves both axes: isPosX true returns X and false returns Y. Reading a full
+        /// position takes two calls, and the button can move between them.
+        /// </summary>
+        internal unsafe static int GetAiEditButtonPosition(OfficeFrameworkSiteProxy* e, [MarshalAs(UnmanagedType.U1)] bool isPosX)
+        {
+            int ret;
+            
+            ret = (brw((NativeCellF*)((byte*)e + 44)).GetAIEditViewButtonPosition(isPosX));
+            return ret;
+        }
+        [return: MarshalAs(UnmanagedType.U1)]
+        internal unsafe static bool IsAiEditButtonOpen(OfficeFrameworkSiteProxy* e)
+        {
+            bool ret;
+            
+            ret = (brw((NativeCellF*)((byte*)e + 44)).GetAIEditViewButtonIsOpen());
+            return ret;
+        }
+        internal unsafe static void SetAiEditButtonOpen(OfficeFrameworkSiteProxy* e, [MarshalAs(UnmanagedType.U1)] bool isOpen)
+        {
+            brw((NativeCellF*)((byte*)e + 44)).SetAIEditViewButtonIsOpen(isOpen);
+        }
+        [return: MarshalAs(UnmanagedType.U1)]
+        internal unsafe static bool IsAiEditButtonHidden(OfficeFrameworkSiteProxy* e)
+        {
+            bool ret;
+            
+            ret = (brw((NativeCellF*)((byte*)e + 44)).GetAIEditViewButtonIsHide());
+            return ret;
+        }
+        internal unsafe static void SetAiEditButtonHidden(OfficeFrameworkSiteProxy* e, [MarshalAs(UnmanagedType.U1)] bool isHide)
+        {
+            brw((NativeCellF*)((byte*)e + 44)).SetAIEditViewButtonIsHide(isHide);
+        }
+        [return: MarshalAs(UnmanagedType.U1)]
+        internal unsafe static bool IsAiEditButtonAutoPosition(OfficeFrameworkSiteProxy* e)
+        {
+            bool ret;
+            
+            ret = (brw((NativeCellF*)((byte*)e + 44)).GetAIEditViewButtonIsAutoPosition());
+            return ret;
+        }
+        internal unsafe static void SetAiEditButtonAutoPosition(OfficeFrameworkSiteProxy* e, [MarshalAs(UnmanagedType.U1)] bool isAutoPosition)
+        {
+            brw((NativeCellF*)((byte*)e + 44)).SetAIEditViewButtonIsAutoPosition(isAutoPosition);
+        }
+        /// <summary>
+        /// The visibility is returned as a raw int. Its values are defined by the callee.
+        /// </summary>
+        internal unsafe static int GetAiEditPopupVisibility(OfficeFrameworkSiteProxy* e)
+        {
+            int ret;
+            
+            ret = (brw((NativeCellF*)((byte*)e + 44)).GetAIEditViewPopupVisibility());
+            return ret;
+        }
+        [return: MarshalAs(UnmanagedType.U1)]
+        internal unsafe static bool IsAiEditButtonEnabled(OfficeFrameworkSiteProxy* e)
+        {
+            bool ret;
+            
+            ret = (brw((NativeCellF*)((byte*)e + 44)).GetAIEditViewButtonIsEnabled());
+            return ret;
+        }
+        internal unsafe static void SetAiEditButtonEnabled(OfficeFrameworkSiteProxy* e, [MarshalAs(UnmanagedType.U1)] bool isEnabled)
+        {
+            brw((NativeCellF*)((byte*)e + 44)).SetAIEditViewButtonIsEnabled(isEnabled);
+        }
+        internal unsafe static void OpenSmartTag2(OfficeFrameworkSiteProxy* e, CTalretecStringW* id, int x, int y)
+        {
+            brw((NativeCellF*)((byte*)e + 44)).OpenSmartTag(ToNetString(id), x, y);
+        }
+        internal unsafe static void HideSmartTag2(OfficeFrameworkSiteProxy* e, CTalretecStringW* id)
+        {
+            brw((NativeCellF*)((byte*)e + 44)).HideSmartTag(ToNetString(id));
+        }
+        internal unsafe static void HideAllSmartTags(OfficeFrameworkSiteProxy* e)
+        {
+            brw((NativeCellF*)((byte*)e + 44)).HideAllSmartTag();
+        }
+        internal unsafe static void CollapseSmartTag2(OfficeFrameworkSiteProxy* e, CTalretecStringW* id)
+        {
+            brw((NativeCellF*)((byte*)e + 44)).CollapseSmartTag(ToNetString(id));
+        }
+        internal unsafe static void MoveSmartTag2(OfficeFrameworkSiteProxy* e, CTalretecStringW* id, int x, int y)
+        {
+            brw((NativeCellF*)((byte*)e + 44)).MoveSmartTag(ToNetString(id), x, y);
+        }
+        [return: MarshalAs(UnmanagedType.U1)]
+        internal unsafe static bool IsSmartTagOpen(OfficeFrameworkSiteProxy* e, CTalretecStringW* id)
+        {
+            bool ret;
+            
+            ret = (brw((NativeCellF*)((byte*)e + 44)).IsOpenSmartTag(ToNetString(id)));
+            return ret;
+        }
+        /// <summary>
+        /// The smart tag methods address a tag by its string id. Each call converts the native
+        /// string again, so ids must match exactly between calls.
+        /// </summary>
+        internal unsafe static int GetSmartTagVisibility2(OfficeFrameworkSiteProxy* e, CTalretecStringW* id)
+        {
+            int ret;
+            
+            ret = (brw((NativeCellF*)((byte*)e + 44)).GetSmartTagVisibility(ToNetString(id)));
+            return ret;
+        }
+        internal unsafe static void SetSmartTagVisibility2(OfficeFrameworkSiteProxy* e, CTalretecStringW* id, int nVisibility)
+        {
+            brw((NativeCellF*)((byte*)e + 44)).SetSmartTagVisibility(ToNetString(id), nVisibility);
+        }
+        internal unsafe static void SetSmartTagAutoPosition(OfficeFrameworkSiteProxy* e, CTalretecStringW* id, [MarshalAs(UnmanagedType.U1)] bool isAutoPosition)
+        {
+            brw((NativeCellF*)((byte*)e + 44)).SetSmartTagIsAutoPosition(ToNetString(id), isAutoPosition);
+        }
+        internal unsafe static int GetOption2(OfficeFrameworkSiteProxy* e, CTalretecStringW* key)
+        {
+            int ret;
+            
+            ret = (brw((NativeCellF*)((byte*)e + 44)).GetOption(ToNetString(key)));
+            return ret;
+        }
+        internal unsafe static void SetOption2(OfficeFrameworkSiteProxy* e, CTalretecStringW* key, int value)
+        {
+            brw((NativeCellF*)((byte*)e + 44)).SetOption(ToNetString(key), value);
+        }
+        internal unsafe static void SetOptionString2(OfficeFrameworkSiteProxy* e, CTalretecStringW* key, CTalretecStringW* value)
+        {
+            brw((NativeCellF*)((byte*)e + 44)).SetOptionString(ToNetString(key), ToNetString(value));
+        }
+        /// <summary>
+        /// The two SetRecentString bridges call overloads that differ only in the leading app name.
+        /// The four-string form leaves the app implicit.
+        /// </summary>
+        internal unsafe static void SetRecentString2(OfficeFrameworkSiteProxy* e, CTalretecStringW* groupName, CTalretecStringW* elementName, CTalretecStringW* attrName, CTalretecStringW* value)
+        {
+            brw((NativeCellF*)((byte*)e + 44)).SetRecentString(ToNetString(groupName), ToNetString(elementName), ToNetString(attrName), ToNetString(value));
+        }
+        internal unsafe static void SetRecentStringForApp(OfficeFrameworkSiteProxy* e, CTalretecStringW* appName, CTalretecStringW* groupName, CTalretecStringW* elementName, CTalretecStringW* attrName, CTalretecStringW* value)
+        {
+            brw((NativeCellF*)((byte*)e + 44)).SetRecentString(ToNetString(appName), ToNetString(groupName), ToNetString(elementName), ToNetString(attrName), ToNetString(value));
+        }
+        internal unsafe static HWND__* GetCurrentFrameHandle2(OfficeFrameworkSiteProxy* e)
+        {
+            HWND__* ret;
+            IntPtr p_nine_5 = brw((NativeCellF*)((byte*)e + 44)).GetCurrentFrameHandle();
+            IntPtr p = p_nine_5;
+            
+            ret = (p == IntPtr.Zero ? default : (HWND__*)p.ToPointer());
+            return ret;
+        }
+        internal unsafe static int GetDefaultUnit2(OfficeFrameworkSiteProxy* e)
+        {
+            int ret;
+            
+            ret = (brw((NativeCellF*)((byte*)e + 44)).GetDefaultUnit());
+            return ret;
+        }
+        [return: MarshalAs(UnmanagedType.U1)]
+        internal unsafe static bool SetDefaultUnit2(OfficeFrameworkSiteProxy* e, int unit)
+        {
+            bool ret;
+            
+            ret = (brw((NativeCellF*)((byte*)e + 44)).SetDefaultUnit(unit));
+            return ret;
+        }
+        [return: MarshalAs(UnmanagedType.U1)]
+        internal unsafe static bool IsWindowEnabled2(OfficeFrameworkSiteProxy* e)
+        {
+            bool ret;
+            
+            ret = (brw((NativeCellF*)((byte*)e + 44)).IsWindowEnabled());
+            return ret;
+        }
+        /// <summary>
+        /// This forwards to a managed GC request on the service. It does not call System.GC
+        /// directly here.
+        /// </summary>
+        internal unsafe static void CollectGarbage(OfficeFrameworkSiteProxy* e)
+        {
+            brw((NativeCellF*)((byte*)e + 44)).GC();
+        }
+        /// <summary>
+        /// The wait cursor and restore calls are keyed by frameId. A restore with a different id
+        /// does not match an earlier wait.
+        /// </summary>
+        internal unsafe static void ShowWaitCursor(OfficeFrameworkSiteProxy* e, CTalretecStringW* frameId)
+        {
+            brw((NativeCellF*)((byte*)e + 44)).WaitCursor(ToNetString(frameId));
+        }
+        internal unsafe static void RestoreCursor2(OfficeFrameworkSiteProxy* e, CTalretecStringW* frameId)
+        {
+            brw((NativeCellF*)((byte*)e + 44)).RestoreCursor(ToNetString(frameId));
+        }
+        internal unsafe static void LogCurrentProfiler(OfficeFrameworkSiteProxy* e, CTalretecStringW* msg)
+        {
+            brw((NativeCellF*)((byte*)e + 44)).CurrentProfiler(ToNetString(msg));
+        }
+        /// <summary>
+        /// The profiler begin and end calls are paired by msg, so the same text should be passed to
+        /// both.
+        /// </summary>
+        internal unsafe static void BeginProfiler2(OfficeFrameworkSiteProxy* e, CTalretecStringW* msg)
+        {
+            brw((NativeCellF*)((byte*)e + 44)).BeginProfiler(ToNetString(msg));
+        }
+        internal unsafe static void EndProfiler2(OfficeFrameworkSiteProxy* e, CTalretecStringW* msg)
+        {
+            brw((NativeCellF*)((byte*)e + 44)).EndProfiler(ToNetString(msg));
+        }
+        [return: MarshalAs(UnmanagedType.U1)]
+        internal unsafe static bool RunAction(OfficeFrameworkSiteProxy* e, int actionId, ITalretecMarker* marker)
+        {
+            // The marker pointer is forwarded as a nullable IntPtr that always has a value. A null
+            // marker arrives as IntPtr.Zero.
+            bool ret;
+            IntPtr nint = (IntPtr)marker;
+            IntPtr? Run_marker = nint;
+            
+            ret = (brw((NativeCellF*)((byte*)e + 8)).Run(actionId, Run_marker));
+            return ret;
+        }
+        [return: MarshalAs(UnmanagedType.U1)]
+        internal unsafe static bool GetActionDefault(OfficeFrameworkSiteProxy* e, int actionId, CTalretecParameterSet* engineSet, ITalretecMarker* marker)
+        {
+            bool ret;
+            TalretecParameterSet talretecParameterSet_m_engineSet = null;
+            if (engineSet->m_pImpl != null)
+            {
+                talretecParameterSet_m_engineSet = new TalretecParameterSet(engineSet);
+            }
+            
+            
+            IntPtr nint_marker = (IntPtr)marker;
+            IntPtr? GetDefault_marker = nint_marker;
+            
+            // The wrapper goes by ref, so the callee may replace it or set it to null. Whatever it
+            // holds afterwards decides what is copied back.
+            ret = brw((NativeCellF*)((byte*)e + 8)).GetDefault(actionId, ref talretecParameterSet_m_engineSet, GetDefault_marker);
+            // Results are copied into the caller's native set only on success, and only when a
+            // wrapper exists after the call. On failure the native set is left as it was.
+            if (ret)
+            {
+                if (!(talretecParameterSet_m_engineSet == null))
+                {
+                    CTalretecParameterSet* pCParams_o_25 = talretecParameterSet_m_engineSet.GetNative();
+                    CopyParameterSet(engineSet, pCParams_o_25);
+                }
+            }
+            // The wrapper is disposed on every path after its contents are copied. The copy must
+            // therefore come first, because the native pointer from GetNative is not used after
+            // Dispose.
+            if (!(talretecParameterSet_m_engineSet == null))
+            {
+                talretecParameterSet_m_engineSet.Dispose();
+            }
+            
+            
+            return ret;
+        }
+        internal unsafe static int ModifyAction(OfficeFrameworkSiteProxy* e, int actionId, CTalretecParameterSet* engineSet, ITalretecMarker* marker)
+        {
+            int ret;
+            TalretecParameterSet talretecParameterSet_m_engineSet = null;
+            if (engineSet->m_pImpl != null)
+            {
+                talretecParameterSet_m_engineSet = new TalretecParameterSet(engineSet);
+            }
+            
+            
+            IntPtr nint_marker = (IntPtr)marker;
+            IntPtr? Modify_marker = nint_marker;
+            
+            ret = (brw((NativeCellF*)((byte*)e + 8)).Modify(actionId, ref talretecParameterSet_m_engineSet, Modify_marker));
+            // Modify returns an int, and any non-zero value counts as success for the copy-back.
+            // Zero leaves the caller's set untouched.
+            if (ret != 0)
+            {
+                if (!(talretecParameterSet_m_engineSet == null))
+                {
+                    CTalretecParameterSet* pCParams_o_25 = talretecParameterSet_m_engineSet.GetNative();
+                    CopyParameterSet(engineSet, pCParams_o_25);
+                }
+            }
+            if (!(talretecParameterSet_m_engineSet == null))
+            {
+                talretecParameterSet_m_engineSet.Dispose();
+            }
+            
+            
+            return ret;
+        }
+        [return: MarshalAs(UnmanagedType.U1)]
+        internal unsafe static bool ExecuteAction(OfficeFrameworkSiteProxy* e, int actionId, CTalretecParameterSet* engineSet, ITalretecMarker* marker)
+        {
+            bool ret;
+            TalretecParameterSet talretecParameterSet_m_engineSet = null;
+            if (engineSet->m_pImpl != null)
+            {
+                talretecParameterSet_m_engineSet = new TalretecParameterSet(engineSet);
+            }
+            
+            
+            IntPtr nint_marker = (IntPtr)marker;
+            IntPtr? Execute_marker = nint_marker;
+            
+            // Execute takes the wrapper by value, so nothing is copied back to engineSet. Any
+            // changes the callee makes are discarded when the wrapper is disposed.
+            ret = brw((NativeCellF*)((byte*)e + 8)).Execute(actionId, talretecParameterSet_m_engineSet, Execute_marker);
+            if (!(talretecParameterSet_m_engineSet == null))
+            {
+                talretecParameterSet_m_engineSet.Dispose();
+            }
+            
+            
+            return ret;
+        }
+        /// <summary>
+        /// Same empty-set rule as the action bridges: engineSet must be non-null, and a null
+        /// m_pImpl is forwarded as a null wrapper.
+        /// </summary>
+        internal unsafe static void ShowModelessWindow(OfficeFrameworkSiteProxy* e, CTalretecStringW* key, CTalretecParameterSet* engineSet, ITalretecMarker* marker)
+        {
+            TalretecParameterSet talretecParameterSet_m_engineSet = null;
+            if (engineSet->m_pImpl != null)
+            {
+                talretecParameterSet_m_engineSet = new TalretecParameterSet(engineSet);
+            }
+            
+            
+            IntPtr nint_marker = (IntPtr)marker;
+            IntPtr? Execute_marker = nint_marker;
+            
+            // Modeless windows use offset 4, like the equation and math editors, not the offset-44
+            // UI service.
+            brw((NativeCellF*)((byte*)e + 4)).ShowModeless(ToNetString(key), talretecParameterSet_m_engineSet, Execute_marker);
+        }
+        internal unsafe static void HideModelessWindow(OfficeFrameworkSiteProxy* e, CTalretecStringW* key)
+        {
+            brw((NativeCellF*)((byte*)e + 4)).HideModeless(ToNetString(key));
+        }
+        internal unsafe static void HideAllModelessWindows(OfficeFrameworkSiteProxy* e)
+        {
+            brw((NativeCellF*)((byte*)e + 4)).HideModelessAll();
+        }
+        [return: MarshalAs(UnmanagedType.U1)]
+        internal unsafe static bool RunEqEditor2(OfficeFrameworkSiteProxy* e, void* eqEngineSet, HWND__* hParent)
+        {
+            bool ret;
+            
+            // The data set wraps the native engine set for the length of the editor call. It is
+            // disposed only after RunEqEditor returns, so the editor can read and write it until
+            // then.
+            var eqDataSet = new CEqDataSet(eqEngineSet);
+            
+            IntPtr i_nint_hParent = (IntPtr)hParent;
+            ret = brw((NativeCellF*)((byte*)e + 4)).RunEqEditor(eqDataSet, i_nint_hParent);
+            
+            // Disposal is conditional on the type implementing IDisposable, so a data set type
+            // without it is simply left for collection.
+            if (eqDataSet != null)
+            {
+                IDisposable d_object_eqDataSet__0 = eqDataSet as IDisposable;
+                if (!(d_object_eqDataSet__0 == null))
+                {
+                    d_object_eqDataSet__0.Dispose();
+                }
+            }
+            return ret;
+        }
+        [return: MarshalAs(UnmanagedType.U1)]
+        internal unsafe static bool RunMathEditor2(OfficeFrameworkSiteProxy* e, void* engineSet, HWND__* hParent)
+        {
+            bool ret;
+            
+            // The math editor follows the same pattern as the equation editor: wrap, run modally
+            // against hParent, then dispose.
+            var mathDataSet = new CMathDataSet(engineSet);
+            
+            IntPtr i_nint_hParent = (IntPtr)hParent;
+            ret = brw((NativeCellF*)((byte*)e + 4)).RunMathEditor(mathDataSet, i_nint_hParent);
+            
+            if (mathDataSet != null)
+            {
+                IDisposable d_object_mathDataSet__0 = mathDataSet as IDisposable;
+                if (!(d_object_mathDataSet__0 == null))
+                {
+                    d_object_mathDataSet__0.Dispose();
+                }
+            }
+            return ret;
+        }
+        internal unsafe static void AddRecentFile2(OfficeFrameworkSiteProxy* e, CTalretecStringW* pathName)
+        {
+            brw((NativeCellF*)((byte*)e + 44)).AddRecentFile(ToNetString(pathName));
+        }
+        /// <summary>
+        /// The page index and both time strings are passed through as given. Their format is not
+        /// checked here.
+        /// </summary>
+        internal unsafe static void AddLastFile2(OfficeFrameworkSiteProxy* e, CTalretecStringW* pathName, int lastPageIndex, CTalretecStringW* lastWorkingTime, CTalretecStringW* lastModifiedTime)
+        {
+            brw((NativeCellF*)((byte*)e + 44)).AddLastFile(ToNetString(pathName), lastPageIndex, ToNetString(lastWorkingTime), ToNetString(lastModifiedTime));
+        }
+        /// <summary>
+        /// The index is forwarded unchecked, so its range is whatever the recent list on the
+        /// managed side accepts. GetRecentCount gives the current size.
+        /// </summary>
+        internal unsafe static void RemoveRecentFile(OfficeFrameworkSiteProxy* e, int index)
+        {
+            brw((NativeCellF*)((byte*)e + 44)).DelRecentFileList(index);
+        }
+        internal unsafe static int GetRecentCount2(OfficeFrameworkSiteProxy* e)
+        {
+            int ret;
+            
+            ret = (brw((NativeCellF*)((byte*)e + 44)).GetRecentCount());
+            return ret;
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace BrineVo
+{
+    /// <summary>
+    /// Has no members.
+    /// </summary>
+    public class SiteCreator
+    {
+    }
+}

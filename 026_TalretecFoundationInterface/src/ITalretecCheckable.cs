@@ -1,0 +1,7 @@
+namespace Talretec.Foundation.Interface
+{
+    public interface ITalretecCheckable : ITalretecCommanding
+    {
+        bool? IsChecked { get; set; }
+    }
+}

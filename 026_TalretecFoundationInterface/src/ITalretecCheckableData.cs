@@ -1,0 +1,7 @@
+namespace Talretec.Foundation.Interface
+{
+    public interface ITalretecCheckableData : ITalretecData
+    {
+        bool IsChecked { get; set; }
+    }
+}

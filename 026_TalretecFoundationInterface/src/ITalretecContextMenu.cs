@@ -1,0 +1,7 @@
+namespace Talretec.Foundation.Interface
+{
+    public interface ITalretecContextMenu : ITalretecView
+    {
+        bool IsOpen { get; set; }
+    }
+}

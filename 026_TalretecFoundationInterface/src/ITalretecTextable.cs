@@ -1,0 +1,7 @@
+namespace Talretec.Foundation.Interface
+{
+    public interface ITalretecTextable
+    {
+        string Text { get; set; }
+    }
+}

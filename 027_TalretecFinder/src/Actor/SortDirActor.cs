@@ -1,0 +1,9 @@
+namespace TalretecFinder.Actor
+{
+    /// <summary>
+    /// Adds no members; every sorting behaviour is inherited from BaseSortActor.
+    /// </summary>
+    class SortDirActor : BaseSortActor
+    {
+    }
+}

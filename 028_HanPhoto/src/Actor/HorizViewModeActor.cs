@@ -1,0 +1,29 @@
+using System;
+using Talretec.Controls;
+using Talretec.Native;
+
+namespace HanPhoto.Actor
+{
+    class HorizViewModeActor : IActor
+    {
+
+        #region IActor 멤버
+
+        public bool Run(RunEventArgs args)
+        {
+            // Mode 1, as passed to the engine's SetViewMode.
+            HanPhotoApp.Instance.PhotoEngineSite.SetViewMode(1);
+            return true;
+        }
+
+        #endregion
+
+        #region IDisposable 멤버
+
+        public void Dispose()
+        {
+        }
+
+        #endregion
+    }
+}

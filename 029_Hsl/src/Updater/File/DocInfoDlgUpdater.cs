@@ -1,0 +1,20 @@
+using Talretec.Controls.Widgets;
+
+using HD = Hsl.Define.HslDef;
+using Talretec.Controls.Engine;
+
+using System.IO;
+using Talretec.Controls.Properties;
+using Talretec.Controls.Util;
+
+using TalretecOda = Talretec.Office.Data;
+
+namespace Hsl.Updater.File
+{
+    /// <summary>
+    /// 문서 정보 대화 상자 업데이트 클래스
+    /// </summary>
+    internal class DocInfoDlgUpdater : HslUpdater
+    {
+    }
+}

@@ -1,0 +1,18 @@
+using HD = Hsl.Define.HslDef;
+
+using Talretec.Controls.Widgets;
+using Talretec.Controls.Views;
+
+using HslAppModule;
+using Hsl.Operation.File;
+using Hsl.Operation.Edit;
+
+namespace Hsl.Updater.File
+{
+    /// <summary>
+    /// 선택한 슬라이드 프린트 대화 상자 업데이트 클래스
+    /// </summary>
+    internal class PrintSelectSlidesDlgUpdater : HslUpdater  
+    {
+    }
+}

@@ -1,0 +1,179 @@
+using System;
+using System.Collections.Generic;
+
+using Talretec.Office.Object.Chart;
+using Talretec.Office.Object.DrawingML;
+using Talretec.Controls;
+using Talretec.Controls.Native;
+using Talretec.Controls.DLIcon;
+using Talretec.Controls.Dialogs;
+using Talretec.Controls.Widgets;
+using Talretec.Controls.Views;
+using Talretec.Controls.Update;
+using Talretec.Controls.ResizeNotify;
+using Talretec.Office.Util;
+using Talretec.Office.Interop;
+using Talretec.Office.Interop.DrawingML;
+using Talretec.Office.Shape.Interface;
+
+using TalretecWord = Talretec.Office.Word;
+using TalretecXml = Talretec.Office.Xml;
+using TalretecDR = Talretec.Office.Object.DrawingML;
+using HWord = Talretec.Office.Word;
+using HEtabacs = Talretec.Office.Word.EtabsAlignment;
+using HEtabLds = Talretec.Office.Word.EtabsLeaderChar;
+using HPgNums = Talretec.Office.Word.PageNumberAlign;
+using HWgpa = Talretec.Office.Word.GridPageAlign;
+using HCmds = Talretec.Office.Word.CellMergingDirections;
+using HCtw = Talretec.Office.tagHCtw;
+using HwpDrawingDisplay = Talretec.Office.Object.HwpDrawingDisplay;
+using HwpDrawingWrap = Talretec.Office.Object.HwpDrawingWrap;
+using HwpDrawingVerticalRelativeFrom = Talretec.Office.Object.HwpDrawingVerticalRelativeFrom;
+using HwpDrawingHorizontalRelativeFrom = Talretec.Office.Object.HwpDrawingHorizontalRelativeFrom;
+using HwpDrawingVerticalAlignFrom = Talretec.Office.Object.HwpDrawingVerticalAlignFrom;
+using HwpDrawingHorizontalAlignFrom = Talretec.Office.Object.HwpDrawingHorizontalAlignFrom;
+
+using Hsl.Define;
+using Hsl.Util;
+using Hsl.Menus;
+using Hsl.Visitor;
+using Microsoft.Win32;
+using Talretec.Foundation.Logger;
+
+namespace Hsl.Updater
+{
+    /// <summary>
+    /// Base updater for command widgets. It enables or disables a widget from layout, DRM and
+    /// command state, then lets subclasses adjust visibility and content.
+    /// </summary>
+    class HslUpdater : IUpdater
+    {
+        protected int ActionId { get; private set; }
+
+        public virtual void Update(Widget widget, int flag)
+        {
+            if (widget == null)
+                return;
+
+            HslCommand cmd = null;
+            if (widget.CommandRef is HslCommand) 
+            {
+                cmd = widget.CommandRef as HslCommand;
+                // ActionId is stored before the flag test, so it holds the latest HslCommand even
+                // when the update is skipped. A widget without an HslCommand leaves the previous
+                // value in place.
+                ActionId = cmd.ActionId;
+                if (!IsUpdaterRun(flag, cmd.UpdateFlag))
+                    return;
+            }
+
+            if (IsEnabled(cmd) == false)
+            {
+                widget.IsEnabled = false;
+                // OnVisible runs whether or not the widget is enabled. OnUpdate runs for a
+                // disabled widget only if IsDisableUpdate allows it.
+                OnVisible(widget);
+                // A disabled list is also cleared of its selection, so no stale item stays
+                // highlighted.
+                UnselectWidget(widget);
+                if (IsDisableUpdate() == true)
+                    OnUpdate(widget, flag);
+            }
+            else
+            {
+                widget.IsEnabled = true;
+                OnVisible(widget);
+                OnUpdate(widget, flag);
+            }
+        }
+
+        protected virtual Boolean OnIsEnabled() { return true; }
+        protected virtual void OnVisible(Widget widget) { }
+        protected virtual void OnUpdate(Widget widget, int flag) { }
+        protected virtual Boolean IsDisableUpdate() { return false; }
+        protected virtual Boolean OnIsCheckLayout() { return true; }
+        protected virtual Boolean OnIsDRMEnabled(string drmCommandName)
+        {
+            HslFrame frame = HslApp.Instance.Current;
+            if (frame == null)
+                return false;
+            
+            // A positive ActionId is checked by ID; otherwise the check uses the command name.
+            // Without a current frame, DRM reports disabled.
+            if (ActionId > 0)
+                return HslAppModule.HslDRMManagerProxy.GetInstance().CheckActionEnable(ActionId, frame.FrameWindow.GetWindowHandle(true));
+            else
+                return HslAppModule.HslDRMManagerProxy.GetInstance().CheckActionEnable(drmCommandName, frame.FrameWindow.GetWindowHandle(true));
+        }
+
+        protected virtual String GetDRMCommandName()
+        {
+            return string.Empty;
+        }
+
+        /// <summary>
+        /// Checks in order: layout (when both the updater and the command ask for it), then DRM,
+        /// then the subclass hook, then the command's own state. Any failure disables the widget.
+        /// </summary>
+        Boolean IsEnabled(HslCommand command)
+        {
+            Boolean layoutCheck = OnIsCheckLayout();
+            if (layoutCheck)
+            {
+                if (command != null)
+                    layoutCheck = command.IsCheckLayout;
+                if (layoutCheck && IsNullLayout()) return false;
+            }
+
+            string drmCommandName = GetDRMCommandName();
+            // A command's Name overrides the subclass DRM command name.
+            if (command != null)
+                drmCommandName = command.Name;
+            if (OnIsDRMEnabled(drmCommandName) == false)
+                return false;
+
+            if (OnIsEnabled() == false)
+                return false;
+
+            // When no HslCommand is attached, the other checks alone decide.
+            return command == null ? true : command.IsEnabled;
+        }
+
+        /// <summary>
+        /// A missing frame, an unloaded frame, a missing layout manager or a null active layout all
+        /// count as no layout.
+        /// </summary>
+        Boolean IsNullLayout()
+        {
+            HslFrame frame = HslApp.Instance.Current;
+            if (frame == null) return true;
+            if (!frame.IsLoaded) return true;
+            if (frame.LayoutManager == null) return true;
+            if (frame.LayoutManager.GetActiveLayoutType() == LayoutManagerType.lytNull) return true;
+            return false;
+        }
+
+        void UnselectWidget(Widget widget)
+        {
+            if (widget == null) return;
+
+            if (widget is List)
+            {
+                (widget as List).SelectedIndex = -1;
+            }
+        }
+
+        Boolean IsUpdaterRun(int flag, int checkFlag)
+        {
+            // The All flag runs every updater; otherwise the updater runs only when flag contains
+            // the command's UpdateFlag.
+            if (HslUpdaterFlag.IsEqual(flag, (int)HslUpdaterFlag.Flag.All))
+                return true;
+
+            if (HslUpdaterFlag.IsContain(flag, checkFlag))
+                return true;
+
+            return false;
+        }
+    }
+}     

@@ -1,0 +1,15 @@
+using HD = Hsl.Define.HslDef;
+
+using HslAppModule;
+using Hsl.Operation.File;
+using Talretec.Controls.Widgets;
+
+namespace Hsl.Updater.SlideShow
+{
+    /// <summary>
+    /// 다음장 숨기기 업데이트  클래스
+    /// </summary>
+    internal class ShowNextHidePageUpdater : HslUpdater
+    {
+    }
+}

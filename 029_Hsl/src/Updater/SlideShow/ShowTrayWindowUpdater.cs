@@ -1,0 +1,14 @@
+using HD = Hsl.Define.HslDef;
+
+using HslAppModule;
+using Hsl.Operation.File;
+
+namespace Hsl.Updater.SlideShow
+{
+    /// <summary>
+    /// 트레이 창 업데이트
+    /// </summary>
+    internal class ShowTrayWindowUpdater : HslUpdater
+    {
+    }
+}

@@ -1,0 +1,42 @@
+using Talretec.Controls;
+using Talretec.Controls.Views;
+using Talretec.Controls.Widgets;
+using Talretec.Foundation.Interface;
+
+namespace Hsl.Updater.StatusBar
+{
+    using View = Talretec.Controls.Views.View;
+
+    /// <summary>
+    /// Zoom-out pane button, hidden in layout type 7 and otherwise shown with the zoom slider
+    /// option.
+    /// </summary>
+    internal class PaneZoomDecUpdater : HslUpdater
+    {
+        protected override void OnVisible(Widget widget)
+        {
+            var hslFrame = HslApp.Instance.Current;
+            if (hslFrame == null)
+            {
+                return;
+            }
+
+            // LayoutManager is used without a null check.
+            if ((int)hslFrame.LayoutManager.GetActiveLayoutType() == 7)
+            {
+                // Outline View에서는 안나옴.
+                ((View)widget).Visibility = AttrType.Visibility.Visibility_Hidden;
+                return;
+            }
+
+            if (hslFrame.StatusBarState.IsStatusBarZoomInOutSliderMenu)
+            {
+                ((View)widget).Visibility = AttrType.Visibility.Visibility_Visible;
+            }
+            else
+            {
+                ((View)widget).Visibility = AttrType.Visibility.Visibility_Hidden;
+            }
+        }
+    }
+}

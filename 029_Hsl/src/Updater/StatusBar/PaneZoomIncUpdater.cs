@@ -1,0 +1,41 @@
+using Talretec.Controls;
+using Talretec.Controls.Views;
+using Talretec.Controls.Widgets;
+using Talretec.Foundation.Interface;
+
+namespace Hsl.Updater.StatusBar
+{
+    using View = Talretec.Controls.Views.View;
+
+    /// <summary>
+    /// Zoom-in pane button, with the same visibility rules as the zoom-out button.
+    /// </summary>
+    internal class PaneZoomIncUpdater : HslUpdater
+    {
+        protected override void OnVisible(Widget widget)
+        {
+            var hslFrame = HslApp.Instance.Current;
+            if (hslFrame == null)
+            {
+                return;
+            }
+
+            // Layout type 7 always hides this button, whatever the slider option.
+            if ((int)hslFrame.LayoutManager.GetActiveLayoutType() == 7)
+            {
+                // Outline View에서는 안나옴.
+                ((View)widget).Visibility = AttrType.Visibility.Visibility_Hidden;
+                return;
+            }
+
+            if (hslFrame.StatusBarState.IsStatusBarZoomInOutSliderMenu)
+            {
+                ((View)widget).Visibility = AttrType.Visibility.Visibility_Visible;
+            }
+            else
+            {
+                ((View)widget).Visibility = AttrType.Visibility.Visibility_Hidden;
+            }
+        }
+    }
+}

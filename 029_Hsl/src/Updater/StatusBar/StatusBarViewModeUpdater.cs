@@ -1,0 +1,50 @@
+using Talretec.Controls;
+using Talretec.Controls.Views;
+using Talretec.Controls.Widgets;
+using Talretec.Foundation.Interface;
+
+namespace Hsl.Updater.StatusBar
+{
+    using View = Talretec.Controls.Views.View;
+
+    /// <summary>
+    /// Base for status-bar view-mode buttons: visibility follows the menu option, and checked state
+    /// comes from the frame action.
+    /// </summary>
+    internal class StatusBarViewModeUpdater : HslCheckableUpdater
+    {
+        protected override void OnVisible(Widget widget)
+        {
+            var hslFrame = HslApp.Instance.Current;
+            if (hslFrame == null)
+            {
+                return;
+            }
+
+            if (hslFrame.StatusBarState.IsStatusBarViewModeMenu)
+            {
+                ((View)widget).Visibility = AttrType.Visibility.Visibility_Visible;
+            }
+            else
+            {
+                ((View)widget).Visibility = AttrType.Visibility.Visibility_Hidden;
+            }
+        }
+
+        protected override void OnUpdate(Widget widget, int flag)
+        {
+            if (widget == null)
+            {
+                return;
+            }
+
+            // Menu가 비활성 상태면 이하 코드 진행 안함.
+            if (((View)widget).Visibility != AttrType.Visibility.Visibility_Visible)
+            {
+                return;
+            }
+
+            base.OnUpdate(widget, flag);
+        }
+    }
+}

@@ -1,0 +1,76 @@
+using Talretec.Controls;
+using Talretec.Controls.Views;
+using Talretec.Controls.Widgets;
+using Talretec.Foundation.Interface;
+
+namespace Hsl.Updater.StatusBar
+{
+    using View = Talretec.Controls.Views.View;
+
+    /// <summary>
+    /// Slide-note toggle, available only in layout types 1 and 8 and only when its status-bar
+    /// option is on.
+    /// </summary>
+    internal class StatusBarViewSlideNoteUpdater : HslCheckableUpdater
+    {
+        protected override void OnVisible(Widget widget)
+        {
+            var hslFrame = HslApp.Instance.Current;
+            if (hslFrame == null)
+            {
+                return;
+            }
+
+            // Every layout type other than 1 and 8 hides the toggle.
+            switch ((int)hslFrame.LayoutManager.GetActiveLayoutType())
+            {
+                default:
+                    ((View)widget).Visibility = AttrType.Visibility.Visibility_Hidden;
+                    return;
+
+                case 1:
+                case 8:
+                    if (hslFrame.StatusBarState.IsStatusBarSlideNoteMenu)
+                    {
+                        ((View)widget).Visibility = AttrType.Visibility.Visibility_Visible;
+                    }
+                    else
+                    {
+                        ((View)widget).Visibility = AttrType.Visibility.Visibility_Hidden;
+                    }
+
+                    return;
+            }
+        }
+
+        /// <summary>
+        /// When the status-bar option is off, this reads as unchecked even if the note view is
+        /// shown.
+        /// </summary>
+        protected override bool OnIsChecked()
+        {
+            var hslFrame = HslApp.Instance.Current;
+            if (hslFrame == null)
+            {
+                return false;
+            }
+
+            if (hslFrame.StatusBarState.IsStatusBarSlideNoteMenu)
+            {
+                var LayoutManager = hslFrame.LayoutManager;
+                if (LayoutManager == null)
+                {
+                    return false;
+                }
+
+                bool result = LayoutManager.IsShowSlideNoteTextView();
+
+                return result;
+            }
+            else
+            {
+                return false;
+            }
+        }
+    }
+}

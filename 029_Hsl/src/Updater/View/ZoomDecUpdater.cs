@@ -1,0 +1,9 @@
+namespace Hsl.Updater.View
+{
+    /// <summary>
+    /// Adds nothing to HslUpdater.
+    /// </summary>
+    internal class ZoomDecUpdater : HslUpdater
+    {
+    }
+}

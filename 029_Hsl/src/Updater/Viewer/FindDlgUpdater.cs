@@ -1,0 +1,9 @@
+namespace Hsl.Updater.Viewer
+{
+    /// <summary>
+    /// Adds nothing to HslUpdater.
+    /// </summary>
+    internal class FindDlgUpdater : HslUpdater
+    {
+    }
+}

@@ -1,0 +1,13 @@
+using Hcl.Workspace;
+using Talretec.Controls.Widgets;
+using Talretec.Controls.Views;
+
+namespace Hcl.Actor.Diagram
+{
+    /// <summary>
+    /// All behaviour comes from HclParamActor.
+    /// </summary>
+    class DiagramBranchBothActor : HclParamActor
+    {
+    }
+}

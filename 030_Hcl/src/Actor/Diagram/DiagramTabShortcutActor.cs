@@ -1,0 +1,15 @@
+using Hcl.Workspace;
+using Talretec.Controls.Widgets;
+using Talretec.Controls.Views;
+using BriraTor;
+using Talretec.Foundation.Interface;
+
+namespace Hcl.Actor.Diagram
+{
+    /// <summary>
+    /// 텍스트창 키보드 탭
+    /// </summary>
+    class DiagramTabShortcutActor : HclParamActor
+    {
+    }
+}

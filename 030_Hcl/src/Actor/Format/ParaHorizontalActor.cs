@@ -1,0 +1,78 @@
+using Talretec.Core;
+using Talretec.Controls;
+using Talretec.Controls.Widgets;
+using Talretec.Foundation.Interface;
+using BriraTor;
+using Hcl.Define;
+
+namespace Hcl.Actor.Format
+{
+    /// <summary>
+    /// Toolbar actor that sets text alignment for the selected object; which parameter it writes
+    /// depends on the object's current text direction.
+    /// </summary>
+    internal class ParaHorizontalActor : HclSelectEditableActor
+    {
+        /// <summary>
+        /// RunEventArgs 로 실행. [사용]
+        /// </summary>
+        protected override bool OnRun(RunEventArgs args)
+        {
+            HclFrame frame = HclApp.Instance.Current;
+
+            if (frame == null)
+                return false;
+
+            HclAppModule.UIHelper uiHelper = frame.GetUIHelper();
+            if (uiHelper == null)
+                return false;
+
+            TalretecParameterSet paramSet = uiHelper.GetObjectsFormatSet();
+            if (paramSet == null)
+                return false;
+
+            // Stays -1 when the format set has no text direction, so neither branch runs and the
+            // set is sent unchanged.
+            int chartForm = -1;
+            if (paramSet.ItemExist(Define.ParameterIDs.Format.TextDirection))
+                chartForm = paramSet.GetInt(Define.ParameterIDs.Format.TextDirection);
+
+            ITalretecSelectEditable editable = args.Sender as ITalretecSelectEditable;
+            int value = 0;
+            int value2 = 0;
+            if (chartForm == (int)Define.HclDef.TextDirection.TEXTDIR_HORZ)
+            {
+                // In horizontal text the combo lists six choices, mapped by index to the alignment
+                // codes written below.
+                switch (editable.SelectedIndex)
+                {
+                    case 0: value2 = 0x02; break;
+                    case 1: value2 = 0x03; break;
+                    case 2: value2 = 0x04; break;
+                    case 3: value2 = 0x06; break;
+                    case 4: value2 = 0x09; break;
+                    case 5: value2 = 0x0a; break;
+                    default:
+                        // An out-of-range index leaves value2 at 0 and clears ActionId, so the set
+                        // action runs with -1 instead of returning early.
+                        this.ActionId = -1; break;
+                }
+                paramSet.SetUInt(Define.ParameterIDs.Format.TextAlign, 6, value2);
+            }
+            else if (chartForm == (int)Define.HclDef.TextDirection.TEXTDIR_VERT || chartForm == (int)Define.HclDef.TextDirection.TEXTDIR_VERT_MOJI)
+            {
+                // Vertical and vertical-moji text offer only three choices here; any other index
+                // aborts without executing.
+                switch (editable.SelectedIndex)
+                {
+                    case 0: value = 0x01; break;
+                    case 1: value = 0x02; break;
+                    case 2: value = 0x03; break;
+                    default: return false;
+                }
+                paramSet.SetUInt(Define.ParameterIDs.Format.VertAlign, 6, value);
+            }
+            return frame.ExecuteSetAction(ActionId, paramSet);
+        }
+    }
+}

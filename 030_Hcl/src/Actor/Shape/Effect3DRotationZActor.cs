@@ -1,0 +1,20 @@
+using Hcl.Actor;
+using Hcl.Actor.Help;
+using Hcl.Controls;
+using Hcl.Controls.Widgets;
+using Hcl.Extension;
+using HclAppModule;
+using Talretec.Controls;
+using Talretec.Controls.IO;
+using Talretec.Controls.Views;
+using BriraTor;
+
+namespace Hcl.Actor.Shape
+{
+    /// <summary>
+    /// Rotation Z field. Shares the X actor's logic, chosen by sender id or command.
+    /// </summary>
+    class Effect3DRotationZActor : Effect3DRotationXActor
+    {
+    }
+}

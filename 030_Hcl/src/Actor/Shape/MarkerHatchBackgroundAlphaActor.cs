@@ -1,0 +1,24 @@
+using Talretec.Controls;
+using Talretec.Controls.Widgets;
+using Talretec.Controls.Views;
+
+using HclAppModule;
+using Hcl;
+using Hcl.Actor;
+using Hcl.Actor.Office;
+using BriraTor;
+using PropertyIDModule;
+
+namespace Hcl.Actor.Shape
+{
+	class MarkerHatchBackgroundAlphaActor : HatchBackgroundAlphaActor
+	{
+
+		/// <summary>
+		/// Inherits the background hatch alpha behavior unchanged.
+		/// </summary>
+		public MarkerHatchBackgroundAlphaActor()
+		{
+		}
+	}
+}

@@ -1,0 +1,25 @@
+using Talretec.Controls;
+using Talretec.Controls.Widgets;
+using Talretec.Controls.Views;
+using Hncom.Foundation.Brush;
+
+using HclAppModule;
+using Hcl;
+using Hcl.Actor;
+using Hcl.Actor.Office;
+using BriraTor;
+using PropertyIDModule;
+
+namespace Hcl.Actor.Shape
+{
+	class MarkerHatchBackgroundColorListActor : HatchBackgroundColorListActor
+	{
+
+		/// <summary>
+		/// Inherits background hatch colour handling unchanged.
+		/// </summary>
+		public MarkerHatchBackgroundColorListActor()
+		{
+		}
+	}
+}

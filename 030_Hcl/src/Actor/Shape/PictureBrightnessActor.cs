@@ -1,0 +1,31 @@
+using System;
+using Hcl.Actor;
+using Hcl.Actor.Help;
+using Hcl.Controls;
+using Hcl.Controls.Widgets;
+using Hcl.Extension;
+using HclAppModule;
+using Talretec.Controls;
+using Talretec.Controls.IO;
+using Talretec.Controls.Views;
+using BriraTor;
+
+namespace Hcl.Actor.Shape
+{
+    /// <summary>
+    /// Brightness field in percent. The set stores a fraction, e.g. 25 becomes 0.25 and -40 becomes
+    /// -0.4.
+    /// </summary>
+    class PictureBrightnessActor : HclNumberEditableActor
+    {
+        protected override TalretecParameterSet OnGetParameterSet(double value)
+        {
+            TalretecParameterSet param_set = new TalretecParameterSet(this.SetId);
+
+            param_set.SetFloat(ParameterId.PctPicBrightness, ParameterType.PCT, Convert.ToSingle(value / 100.00));
+
+            return param_set;
+        }
+
+    }
+}

@@ -1,0 +1,88 @@
+using HclAppModule;
+using Hcl;
+using BriraTor;
+using PropertyIDModule;
+using Talretec.Controls;
+using Talretec.Controls.Widgets;
+
+namespace Hcl.Actor.Shape
+{
+	/// <summary>
+	/// 그림감소트릭일괄자르기
+	/// </summary>
+	class PictureCropAllDecreaseActor : HclFrameActor
+	{
+		/// <summary>
+		/// Decreases every crop edge already present in the transformation set by a fixed step.
+		/// Runs only from a Button, and returns false when there is no frame, helper or set.
+		/// </summary>
+		protected override bool OnRun(RunEventArgs args)
+		{
+			Button button = args.Sender as Button;
+			if( button==null )
+				return false;
+
+			HclFrame frame = HclApp.Instance.Current;
+			if( frame==null )
+				return false;
+
+			HclAppModule.UIHelper helper = frame.GetUIHelper();
+			if( helper==null )
+				return false;
+
+			TalretecParameterSet set = helper.GetTransformationSet();
+			if( set==null )
+				return false;
+
+			float fViewHeight = set.GetFloat(PropID.TRANS_CONTENTSEVIEWHEIGHT);
+			float fViewWidth = set.GetFloat(PropID.TRANS_CONTENTSEWIDTH);
+
+			// A step of -36000 is added to each existing edge; for example, a left crop of 50000
+			// becomes 14000.
+			float fHeight = -36000, fWidth = -36000;
+
+			TalretecParameterSet execuet_set = new TalretecParameterSet(SetId);
+
+			//설정된 값에 의해 안 줄어들면 값을 설정하지않아 어차피 현재값을 유지
+
+			if( set.ItemExist(PropID.TRANS_CONTENTSLEFTWIDTH) )
+			{
+				// Edges missing from the source set are left out of the execute set and keep their
+				// current value. No lower bound is enforced here.
+				float fValue = set.GetFloat(PropID.TRANS_CONTENTSLEFTWIDTH);
+				fValue += fWidth;
+				execuet_set.SetFloat(PropID.TRANS_CONTENTSLEFTWIDTH, 10,fValue);
+			}
+
+			if( set.ItemExist(PropID.TRANS_CONTENTSTOPHEIGHT) )
+			{
+				float fValue = set.GetFloat(PropID.TRANS_CONTENTSTOPHEIGHT);
+				fValue += fHeight;
+				execuet_set.SetFloat(PropID.TRANS_CONTENTSTOPHEIGHT, 10,fValue);
+			}
+
+			if( set.ItemExist(PropID.TRANS_CONTENSRIGHTWIDTH) )
+			{
+				float fValue = set.GetFloat(PropID.TRANS_CONTENSRIGHTWIDTH);
+				fValue += fWidth;
+				execuet_set.SetFloat(PropID.TRANS_CONTENSRIGHTWIDTH, 10,fValue);
+			}
+
+			if( set.ItemExist(PropID.TRANS_CONTENSELOWERHEIGHT) )
+			{
+				float fValue = set.GetFloat(PropID.TRANS_CONTENSELOWERHEIGHT);
+				fValue += fHeight;
+				execuet_set.SetFloat(PropID.TRANS_CONTENSELOWERHEIGHT, 10,fValue);
+			}
+			
+			// The execute set is disposed only after the action has run, because the action reads
+			// it.
+			bool bResult = frame.ExecuteSetAction(ActionId, execuet_set);
+
+			set = null;
+			execuet_set.Dispose();
+			execuet_set = null;
+			return bResult;
+		}
+	}
+}

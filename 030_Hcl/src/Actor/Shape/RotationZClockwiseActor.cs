@@ -1,0 +1,21 @@
+using Hcl.Actor;
+using Hcl.Actor.Help;
+using Hcl.Controls;
+using Hcl.Controls.Widgets;
+using Hcl.Extension;
+using HclAppModule;
+using Talretec.Controls;
+using Talretec.Controls.IO;
+using Talretec.Controls.Views;
+using BriraTor;
+
+namespace Hcl.Actor.Shape
+{
+    /// <summary>
+    /// Z clockwise step. Shares the left actor's logic, chosen by button id or command.
+    /// </summary>
+    class RotationZClockwiseActor : RotationXLeftActor
+    {
+
+    }
+}

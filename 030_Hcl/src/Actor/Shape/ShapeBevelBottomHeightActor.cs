@@ -1,0 +1,21 @@
+using Hcl.Actor;
+using Hcl.Actor.Help;
+using Hcl.Controls;
+using Hcl.Controls.Widgets;
+using Hcl.Extension;
+using HclAppModule;
+using Talretec.Controls;
+using Talretec.Controls.IO;
+using Talretec.Controls.Views;
+using BriraTor;
+
+namespace Hcl.Actor.Shape
+{
+    /// <summary>
+    /// Bevel bottom height field. All behaviour comes from the shared base, selected by command
+    /// name.
+    /// </summary>
+    class ShapeBevelBottomHeightActor : Shape3DNumberEditableCommonActor
+    {
+    }
+}

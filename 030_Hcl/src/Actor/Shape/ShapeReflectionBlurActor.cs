@@ -1,0 +1,37 @@
+namespace Hcl.Actor.Shape
+{
+    /// <summary>
+    /// Sets reflection blur alone; no defaults or current reflection are merged.
+    /// </summary>
+    class ShapeReflectionBlurActor : Hcl.Actor.HclNumberEditableActor
+    {
+        /// <summary>
+        /// While a macro is recording, the reflection area is flagged as modified before the base
+        /// run applies the value.
+        /// </summary>
+        protected override bool OnRun(Talretec.Controls.RunEventArgs args)
+        {
+            Talretec.Controls.Views.FrameWindow frameWindow =
+                    Hcl.HclDlgApp.FrameManager.CurrentFrame;
+
+            if (null != frameWindow)
+            {
+                if (Hcl.HclApp.Instance.Current.DocProxy.IsMacroRecord())
+                {
+                    frameWindow.WorkspaceManager.ReflectionZoneModified = true;
+                }
+            }
+
+            return base.OnRun(args);
+        }
+
+        protected override BriraTor.TalretecParameterSet OnGetParameterSet(double value)
+        {
+            BriraTor.TalretecParameterSet effectset = new BriraTor.TalretecParameterSet((int)HclAppModule.WindowType.EffectReflectionWindow);
+            // Blur is sent unscaled, in points.
+            effectset.SetFloat((int)HclAppModule.ParameterFlag.PARAMF_WINDOW_EFFECT_REFLECTION_BLUR, (int)HclAppModule.DVAL_TYPE.Point, System.Convert.ToSingle(value));
+            
+            return effectset;
+        }
+    }
+}

@@ -1,0 +1,68 @@
+namespace Hcl.Actor.Shape
+{
+    /// <summary>
+    /// Sets shadow blur by merging the shape's current outer shadow onto the default shadow and
+    /// overwriting blur.
+    /// </summary>
+    class ShapeShadowBlurActor : Hcl.Actor.HclNumberEditableActor
+    {
+        protected virtual HclAppModule.ParameterType GetParameterType()
+        {
+            return HclAppModule.ParameterType.ShadowOuterParameter;
+        }
+
+        protected override BriraTor.TalretecParameterSet OnGetParameterSet(double value)
+        {
+            HclFrame frame = HclApp.Instance.Current;
+            if (null == frame)
+            {
+                return null;
+            }
+            HclAppModule.UIHelper uihelper = frame.GetUIHelper();
+            if (null == uihelper)
+            {
+                return null;
+            }
+
+            // Starts from the default shadow so every field is filled even if the shape has no
+            // shadow yet.
+            BriraTor.TalretecParameterSet specialset = ShadowDefaultData.GetSet();
+            if (null == specialset)
+            {
+                return null;
+            }
+
+            BriraTor.TalretecParameterSet effectset = uihelper.GetEffectSet(HclAppModule.ParameterType.ShadowOuterParameter);
+            if (null != effectset)
+            {
+                // Current settings override the defaults, so only the blur changes.
+                specialset.Merge(effectset);
+            }
+
+            // Blur is sent unscaled, in points.
+            specialset.SetFloat((int)HclAppModule.ParameterFlag.PARAMF_RULE_EFSP_SHADOW_BLUR, (int)HclAppModule.DVAL_TYPE.Point, System.Convert.ToSingle(value));
+
+            return specialset;
+        }
+
+        /// <summary>
+        /// While a macro is recording, the shadow area is flagged as modified before the base run
+        /// applies the value.
+        /// </summary>
+        protected override bool OnRun(Talretec.Controls.RunEventArgs args)
+        {
+            Talretec.Controls.Views.FrameWindow frameWindow =
+                    Hcl.HclDlgApp.FrameManager.CurrentFrame;
+
+            if (null != frameWindow)
+            {
+                if (Hcl.HclApp.Instance.Current.DocProxy.IsMacroRecord())
+                {
+                    frameWindow.WorkspaceManager.ShadowZoneModified = true;
+                }
+            }
+
+            return base.OnRun(args);
+        }
+    }
+}

@@ -1,0 +1,69 @@
+namespace Hcl.Actor.Shape
+{
+    /// <summary>
+    /// Sets shadow transparency by merging the shape's current outer shadow onto the default shadow
+    /// and overwriting alpha.
+    /// </summary>
+    class ShapeShadowTransparencyActor : Hcl.Actor.HclNumberEditableActor
+    {
+        protected virtual HclAppModule.ParameterType GetParameterType()
+        {
+            return HclAppModule.ParameterType.ShadowOuterParameter;
+        }
+
+        protected override BriraTor.TalretecParameterSet OnGetParameterSet(double value)
+        {
+            HclFrame frame = HclApp.Instance.Current;
+            if (null == frame)
+            {
+                return null;
+            }
+            HclAppModule.UIHelper uihelper = frame.GetUIHelper();
+            if (null == uihelper)
+            {
+                return null;
+            }
+
+            // Starts from the default shadow so every field is filled even if the shape has no
+            // shadow yet.
+            BriraTor.TalretecParameterSet specialset = ShadowDefaultData.GetSet();
+            if (null == specialset)
+            {
+                return null;
+            }
+
+            BriraTor.TalretecParameterSet effectset = uihelper.GetEffectSet(HclAppModule.ParameterType.ShadowOuterParameter);
+            if (null != effectset)
+            {
+                // Current settings override the defaults, so only the alpha changes from what the
+                // shape has.
+                specialset.Merge(effectset);
+            }
+
+            // The 0 to 100 value becomes a fraction, so 50 becomes 0.5.
+            specialset.SetFloat((int)HclAppModule.ParameterFlag.PARAMF_RULE_EFSP_SHADOW_ALPHA, (int)HclAppModule.DVAL_TYPE.Percent, System.Convert.ToSingle(value / 100));
+
+            return specialset;
+        }
+
+        /// <summary>
+        /// While a macro is recording, the shadow area is flagged as modified before the base run
+        /// applies the value.
+        /// </summary>
+        protected override bool OnRun(Talretec.Controls.RunEventArgs args)
+        {
+            Talretec.Controls.Views.FrameWindow frameWindow =
+                    Hcl.HclDlgApp.FrameManager.CurrentFrame;
+
+            if (null != frameWindow)
+            {
+                if (Hcl.HclApp.Instance.Current.DocProxy.IsMacroRecord())
+                {
+                    frameWindow.WorkspaceManager.ShadowZoneModified = true;
+                }
+            }
+
+            return base.OnRun(args);
+        }
+    }
+}

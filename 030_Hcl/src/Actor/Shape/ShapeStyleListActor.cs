@@ -1,0 +1,26 @@
+using Talretec.Controls;
+using Talretec.Controls.Widgets;
+using Talretec.Foundation.Interface;
+using HclAppModule;
+using TalretecEngineModule;
+using BriraTor;
+using Talretec.Controls.Views;
+using Talretec.Controls.PaneControls;
+using Talretec.Office.Util;
+using Talretec.Controls.RibbonButtons;
+using Talretec.Foundation.Resource;
+
+namespace Hcl.Actor.Shape
+{
+    /// <summary>
+    /// Shape style gallery; everything but the parameter type is inherited.
+    /// </summary>
+    class ShapeStyleListActor : Hcl.Actor.HclSelectEditableActor
+    {        
+        public ShapeStyleListActor()
+        {
+            // SET_ITEM_COUNT sets how the chosen item is passed in the parameter set.
+            ParameterType = HclAppModule.ParameterType.SET_ITEM_COUNT;
+        }
+    }
+}

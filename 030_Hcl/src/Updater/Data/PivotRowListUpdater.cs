@@ -1,0 +1,23 @@
+using Hcl.Widgets;
+using Talretec.Controls.Widgets;
+
+
+namespace Hcl.Updater.Data
+{
+    /// <summary>
+    /// Empties the row-area list on each update.
+    /// </summary>
+    class PivotRowListUpdater : HclUpdater
+    {
+        protected override void OnUpdate(Widget widget, int flag)
+        {
+            PivotList pivotList = widget as PivotList;
+            if (pivotList == null)
+            {
+                return;
+            }
+
+            pivotList.RemoveAllItem();
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using Talretec.Controls.Widgets;
+
+namespace Hcl.Updater.Data
+{
+    /// <summary>
+    /// Relies entirely on the action-updater base.
+    /// </summary>
+    class PivotSelectEnableUpdater : HclActionUpdater
+    {
+    }
+}

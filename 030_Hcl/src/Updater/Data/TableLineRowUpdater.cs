@@ -1,0 +1,11 @@
+using Talretec.Controls.Widgets;
+
+namespace Hcl.Updater.Data
+{
+    /// <summary>
+    /// Check state comes from the checkable base.
+    /// </summary>
+    class TableLineRowUpdater : HclCheckableUpdater
+    {
+    }
+}

@@ -1,0 +1,16 @@
+namespace Hcl.Updater.Edit
+{
+    class CellFillButtonUpdater : HclUpdater
+    {
+        /// <summary>
+        /// Disabled when no frame is current; otherwise follows the frame's action state.
+        /// </summary>
+        protected override bool OnIsEnabled()
+        {
+            HclFrame frame = HclApp.Instance.Current;
+            if (frame == null)
+                return false;
+            return frame.IsEnabledAction(53536);
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Hcl.Updater.Edit
+{
+    /// <summary>
+    /// Enabling and visibility come wholly from HclUpdater.
+    /// </summary>
+    class CellFillRightUpdater : HclUpdater
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace Hcl.Updater.Edit
+{
+
+    /// <summary>
+    /// Inherits the hide check from HclTFOHideInEditingUpdater.
+    /// </summary>
+    class ConvertJianfanDlgUpdater : HclTFOHideInEditingUpdater
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Hcl.Updater.Edit
+{
+    class EditSelectEqBarEditorUpdater : HclUpdater
+    {
+    }
+}

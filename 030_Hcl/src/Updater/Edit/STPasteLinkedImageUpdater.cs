@@ -1,0 +1,10 @@
+namespace Hcl.Updater.Edit
+{
+
+    /// <summary>
+    /// All behaviour comes from HclActionUpdater.
+    /// </summary>
+    class STPasteLinkedImageUpdater : HclActionUpdater
+    {
+    }
+}

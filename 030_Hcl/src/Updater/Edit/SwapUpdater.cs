@@ -1,0 +1,9 @@
+namespace Hcl.Updater.Edit
+{
+    /// <summary>
+    /// All behaviour comes from HclActionUpdater.
+    /// </summary>
+    class SwapUpdater : HclActionUpdater
+    {
+    }
+}

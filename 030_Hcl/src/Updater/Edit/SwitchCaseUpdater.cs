@@ -1,0 +1,10 @@
+namespace Hcl.Updater.Edit
+{
+
+    /// <summary>
+    /// Enabling and visibility come wholly from HclUpdater.
+    /// </summary>
+    class SwitchCaseUpdater : HclUpdater
+    {
+    }
+}

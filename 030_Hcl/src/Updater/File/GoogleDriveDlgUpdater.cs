@@ -1,0 +1,38 @@
+namespace Hcl.Updater.File
+{
+    using Talretec.Controls;
+    using Talretec.Controls.Widgets;
+    using Talretec.Foundation.Interface;
+
+    /// <summary>
+    /// Shown only when TFOffice, LightSize and EnableGoogleDrive are all set.
+    /// </summary>
+    class GoogleDriveDlgUpdater : HclFileUpdater, IOptionalVisibility
+    {
+        #region IUpdater 멤버
+        public bool IsVisible(Widget widget)
+        {
+            if (widget.Engine.Framework.IsOption("TFOffice") == false ||
+                widget.Engine.Framework.IsOption("LightSize") == false || 
+                widget.Engine.Framework.IsOption("EnableGoogleDrive") == false)
+                return false;
+            return true;
+        }
+
+        /// <summary>
+        /// The option check overrides whatever base visibility decided.
+        /// </summary>
+        protected override void OnVisible(Widget widget)
+        {
+            base.OnVisible(widget);
+            if (!IsVisible(widget))
+            {
+                widget.Visibility = AttrType.Visibility.Collapsed;
+                return;
+            }
+            widget.Visibility = AttrType.Visibility.Visible;
+        }
+
+        #endregion IUpdater 멤버
+    }
+}

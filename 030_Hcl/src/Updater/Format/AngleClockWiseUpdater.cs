@@ -1,0 +1,27 @@
+using Talretec.Controls;
+using Talretec.Controls.Widgets;
+using Talretec.Foundation.Interface;
+using BrineVo;
+
+#nullable disable
+namespace Hcl.Updater.Format;
+
+/// <summary>
+/// Checked at an angle of 135; disabled while any object is selected.
+/// </summary>
+internal class AngleClockWiseUpdater : TextRotationUpdater
+{
+  protected override void OnUpdate(Talretec.Controls.Widgets.Widget widget, int flag)
+  {
+    base.OnUpdate(widget, flag);
+    int num = this.angle == 135 ? 1 : 0;
+    bool? nullable = new bool?(num != 0);
+    (widget as ITalretecCheckable).IsChecked = nullable;
+    HclAppModule.HclDocProxy docProxy = HclApp.Instance.Current.DocProxy;
+    if (docProxy == null)
+      return;
+    // Only ever disables; enabling is left to the base update.
+    if (docProxy.IsObjectSelected(-1, false))
+      widget.IsEnabled = false;
+  }
+}

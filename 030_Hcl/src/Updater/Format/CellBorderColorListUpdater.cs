@@ -1,0 +1,46 @@
+using Hcl.Define;
+using HclEngineWrapper;
+using Talretec.Controls;
+using Talretec.Controls.Widgets;
+using Talretec.Foundation.Interface;
+using BrineVo;
+
+#nullable disable
+namespace Hcl.Updater.Format;
+
+/// <summary>
+/// Shows the current border colour in the picker and in any enclosing colour button.
+/// </summary>
+internal class CellBorderColorListUpdater : HclUpdater
+{
+  protected override void OnUpdate(Talretec.Controls.Widgets.Widget widget, int flag)
+  {
+    uint num1 = 0;
+    HclAppModule.HclEngineProxy.GetInstance().GetAppProperty().GetProperty((uint) 103, ref num1);
+    if (!(widget is Talretec.Controls.Widgets.ColorPicker colorPicker))
+      return;
+    // 0xDFFFFFFF from property 103 clears the picker's colour instead of converting it.
+    if (num1 == 3758096383U /*0xDFFFFFFF*/)
+      colorPicker.CurrentColor = (ColorInfo) null;
+    else
+      colorPicker.CurrentColor = new ColorInfo(HclUtil.IntToColor(num1));
+    // A picker with no ColorButton ancestor still gets its own colour set.
+    ColorButton parentColorButton = this.GetParentColorButton(widget);
+    if (parentColorButton == null)
+      return;
+    parentColorButton.ColorInfo = colorPicker.CurrentColor;
+  }
+
+  /// <summary>
+  /// Walks up the parent chain and returns the nearest ColorButton, or null.
+  /// </summary>
+  protected virtual ColorButton GetParentColorButton(Talretec.Controls.Widgets.Widget widget)
+  {
+    for (ITalretecView talretecView = widget.Parent; talretecView != null; talretecView = talretecView.Parent)
+    {
+      if (talretecView is ColorButton)
+        return talretecView as ColorButton;
+    }
+    return (ColorButton) null;
+  }
+}

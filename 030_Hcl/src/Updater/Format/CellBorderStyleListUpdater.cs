@@ -1,0 +1,24 @@
+using HclEngineWrapper;
+using Talretec.Controls;
+using Talretec.Controls.Widgets;
+using Talretec.Foundation.Interface;
+using BrineVo;
+
+#nullable disable
+namespace Hcl.Updater.Format;
+
+/// <summary>
+/// Selects the list entry matching the engine's current border style index.
+/// </summary>
+internal class CellBorderStyleListUpdater : HclUpdater
+{
+  protected override void OnUpdate(Talretec.Controls.Widgets.Widget widget, int flag)
+  {
+    if (HclApp.Instance.Current == null)
+      return;
+    int num = 0;
+    // The index from property 127 is used as is; the widget must implement ITalretecSelectEditable.
+    HclAppModule.HclEngineProxy.GetInstance().GetAppProperty().GetProperty((uint) 127, ref num);
+    (widget as ITalretecSelectEditable).SelectedIndex = num;
+  }
+}

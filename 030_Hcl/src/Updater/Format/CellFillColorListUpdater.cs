@@ -1,0 +1,17 @@
+using Talretec.Controls;
+using Talretec.Controls.Widgets;
+using BrineVo;
+
+#nullable disable
+namespace Hcl.Updater.Format;
+
+/// <summary>
+/// Colour picker bound to parameter type 2.
+/// </summary>
+internal class CellFillColorListUpdater : HclColorPickerUpdater
+{
+  public CellFillColorListUpdater()
+    : base((HclAppModule.ParameterType) 2)
+  {
+  }
+}

@@ -1,0 +1,17 @@
+using Talretec.Controls;
+using Talretec.Controls.Widgets;
+using BrineVo;
+
+#nullable disable
+namespace Hcl.Updater.Format;
+
+/// <summary>
+/// Colour button bound to property 101.
+/// </summary>
+internal class CellFillColorUpdater : HclColorButtonUpdater
+{
+  public CellFillColorUpdater()
+    : base(101U /*0x65*/)
+  {
+  }
+}

@@ -1,0 +1,14 @@
+using Talretec.Controls;
+using Talretec.Controls.Widgets;
+using Talretec.Foundation.Interface;
+using BrineVo;
+
+#nullable disable
+namespace Hcl.Updater.Format;
+
+/// <summary>
+/// Adds nothing to HclCheckableUpdater.
+/// </summary>
+internal class CellFillEmptyUpdater : HclCheckableUpdater
+{
+}

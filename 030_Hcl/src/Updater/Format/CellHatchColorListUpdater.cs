@@ -1,0 +1,17 @@
+using Talretec.Controls;
+using Talretec.Controls.Widgets;
+using BrineVo;
+
+#nullable disable
+namespace Hcl.Updater.Format;
+
+/// <summary>
+/// Colour picker bound to parameter type 9.
+/// </summary>
+internal class CellHatchColorListUpdater : HclColorPickerUpdater
+{
+  public CellHatchColorListUpdater()
+    : base((HclAppModule.ParameterType) 9)
+  {
+  }
+}

@@ -1,0 +1,17 @@
+using Talretec.Controls;
+using Talretec.Controls.Widgets;
+using BrineVo;
+
+#nullable disable
+namespace Hcl.Updater.Format;
+
+/// <summary>
+/// Colour button bound to property 107.
+/// </summary>
+internal class CellHatchColorUpdater : HclColorButtonUpdater
+{
+  public CellHatchColorUpdater()
+    : base(107U /*0x6B*/)
+  {
+  }
+}

@@ -1,0 +1,20 @@
+using Talretec.Controls;
+using Talretec.Controls.Widgets;
+using Talretec.Foundation.Interface;
+using BrineVo;
+
+#nullable disable
+namespace Hcl.Updater.Format;
+
+internal class ConditionFormatDatabarUpdater : HclUpdater
+{
+  /// <summary>
+  /// Always clears the selection, so no preset stays highlighted between updates.
+  /// </summary>
+  protected override void OnUpdate(Talretec.Controls.Widgets.Widget widget, int flag)
+  {
+    if (!(widget is ITalretecSelectEditable))
+      return;
+    (widget as ITalretecSelectEditable).SelectedIndex = -1;
+  }
+}

@@ -1,0 +1,13 @@
+using Talretec.Controls;
+using Talretec.Controls.Widgets;
+using BrineVo;
+
+#nullable disable
+namespace Hcl.Updater.Format;
+
+/// <summary>
+/// Inherits all behaviour from ShowCellFormatDlgUpdater.
+/// </summary>
+internal class FontDlgUpdater : ShowCellFormatDlgUpdater
+{
+}

@@ -1,0 +1,13 @@
+using Talretec.Controls;
+using Talretec.Controls.Widgets;
+using BrineVo;
+
+#nullable disable
+namespace Hcl.Updater.Format;
+
+/// <summary>
+/// Adds nothing to HclActionUpdater.
+/// </summary>
+internal class ParaBottomUpdater : HclActionUpdater
+{
+}

@@ -1,0 +1,48 @@
+using Talretec.Controls;
+using Talretec.Controls.Widgets;
+using BrineVo;
+
+#nullable disable
+namespace Hcl.Updater.Format;
+
+/// <summary>
+/// Enabled only when an object is selected and it yields an objects format set.
+/// </summary>
+internal class TextBoxPanelUpdater : HclUpdater
+{
+  protected override void OnUpdate(Talretec.Controls.Widgets.Widget widget, int flag)
+  {
+    // Requires a current frame; only a null DocProxy is tested.
+    HclAppModule.HclDocProxy docProxy = HclApp.Instance.Current.DocProxy;
+    if (docProxy == null)
+      return;
+    HclFrame hclFrame = HclApp.Instance.Current;
+    if (hclFrame == null)
+      return;
+    HclAppModule.UIHelper uiHelper = hclFrame.GetUIHelper();
+    if (uiHelper == null)
+      return;
+    bool flag1 = false;
+    // A null format set leaves the panel disabled; a non-null one is only tested, then disposed.
+    if (docProxy.IsObjectSelected(-1, false))
+    {
+      BriraTor.TalretecParameterSet objectsFormatSet = uiHelper.GetObjectsFormatSet();
+      if (objectsFormatSet == null)
+      {
+        flag1 = false;
+      }
+      else
+      {
+        flag1 = true;
+        if (objectsFormatSet != null)
+        {
+          objectsFormatSet.Dispose();
+          objectsFormatSet = (BriraTor.TalretecParameterSet) null;
+        }
+      }
+    }
+    widget.IsEnabled = flag1;
+    // The base update runs after the enabled state is set, whatever its value.
+    base.OnUpdate(widget, flag);
+  }
+}

@@ -1,0 +1,14 @@
+using Hcl.Updater.Shape;
+using Talretec.Controls;
+using Talretec.Controls.Widgets;
+using BrineVo;
+
+#nullable disable
+namespace Hcl.Updater.Format;
+
+/// <summary>
+/// Inherits all behaviour from TextFillSolidBrushUpdater.
+/// </summary>
+internal class TextFillColorListUpdater : TextFillSolidBrushUpdater
+{
+}

@@ -1,0 +1,21 @@
+using Talretec.Controls;
+using Talretec.Controls.Widgets;
+using Talretec.Foundation.Interface;
+using BrineVo;
+
+#nullable disable
+namespace Hcl.Updater.Format;
+
+/// <summary>
+/// Checked only when the stored direction is 1.
+/// </summary>
+internal class TextLeftToRightUpdater : TextDiretionUpdater
+{
+  protected override void OnUpdate(Talretec.Controls.Widgets.Widget widget, int flag)
+  {
+    base.OnUpdate(widget, flag);
+    int num = this.diretion == 1 ? 1 : 0;
+    bool? nullable = new bool?(num != 0);
+    (widget as ITalretecCheckable).IsChecked = nullable;
+  }
+}

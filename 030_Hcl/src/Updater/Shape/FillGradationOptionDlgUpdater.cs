@@ -1,0 +1,15 @@
+using Talretec.Controls.Widgets;
+using Talretec.Foundation.Interface;
+using Talretec.Foundation.UI;
+using HclAppModule;
+using HclEngineWrapper;
+
+namespace Hcl.Updater.Shape
+{
+	/// <summary>
+	/// 그라데이션 설정 대화 상자의 노브 업데이터
+	/// </summary>
+	class FillGradationOptionDlgUpdater : HclUpdater
+	{
+    }
+}

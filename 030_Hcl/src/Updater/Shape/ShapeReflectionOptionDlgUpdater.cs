@@ -1,0 +1,9 @@
+namespace Hcl.Updater.Shape
+{
+    /// <summary>
+    /// Relies entirely on the HclUpdater defaults.
+    /// </summary>
+    internal class ShapeReflectionOptionDlgUpdater : HclUpdater
+    {
+    }
+}

@@ -1,0 +1,16 @@
+using Talretec.Foundation.Interface;
+using Talretec.Controls;
+using Talretec.Controls.Widgets;
+using HclAppModule;
+using HclDlgAppModule;
+using BrineVo;
+
+namespace Hcl.Updater.Shape
+{
+    /// <summary>
+    /// Uses the base updater's behaviour unchanged.
+    /// </summary>
+    class ShowObjectSelectWSUpdater : HclUpdater
+    {
+    }
+}

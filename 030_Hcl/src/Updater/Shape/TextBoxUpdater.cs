@@ -1,0 +1,19 @@
+using Talretec.Controls;
+using Talretec.Controls.Widgets;
+
+using HclAppModule;
+using HDDL;
+
+namespace Hcl.Updater.Shape
+{
+    /// <summary>
+    /// Checked state comes entirely from HclCheckableUpdater.
+    /// </summary>
+    class InsertHorizTextBoxUpdater : HclCheckableUpdater
+    {
+    }
+
+    class InsertVertTextBoxUpdater : HclCheckableUpdater
+    {
+    }
+}

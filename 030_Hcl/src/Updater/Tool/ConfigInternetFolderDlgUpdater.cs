@@ -1,0 +1,19 @@
+using Talretec.Controls;
+using Talretec.Controls.Widgets;
+using Talretec.Controls.Dlgs;
+using Talretec.Foundation.Interface;
+using Talretec.Office.UI;
+using Talretec.Office.Util;
+using HclAppModule;
+using HclDlgAppModule;
+
+
+namespace Hcl.Updater.Tool
+{
+    /// <summary>
+    /// Uses the base updater's behaviour unchanged for this dialog.
+    /// </summary>
+    class ConfigInternetFolderDlgUpdater : HclUpdater
+    {
+    }
+}

@@ -1,0 +1,16 @@
+using Talretec.Foundation.Interface;
+using Talretec.Controls.Widgets;
+using Talretec.Office.UI;
+using Talretec.Office.Util;
+using BriraTor;
+using TalretecProtocolPrimitiveModule;
+
+namespace Hcl.Updater.Tool
+{
+    /// <summary>
+    /// Uses the base updater's behaviour unchanged.
+    /// </summary>
+    class FindReplacePrivateDlgUpdater : HclUpdater
+    {
+    }
+}

@@ -1,0 +1,17 @@
+using Talretec.Foundation.Interface;
+using Talretec.Controls;
+using Talretec.Controls.Widgets;
+using Talretec.Controls.Panels;
+using Talretec.Controls.HimKeyboard;
+using HclAppModule;
+using HclDlgAppModule;
+
+namespace Hcl.Updater.Tool
+{
+    /// <summary>
+    /// Uses the base updater's behaviour unchanged for this option.
+    /// </summary>
+    class HIMKeyboardLangOptionDlgUpdater : HclUpdater
+    {
+    }
+}

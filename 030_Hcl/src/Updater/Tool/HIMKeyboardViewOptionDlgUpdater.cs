@@ -1,0 +1,17 @@
+using Talretec.Foundation.Interface;
+using Talretec.Controls;
+using Talretec.Controls.Widgets;
+using Talretec.Controls.Panels;
+using Talretec.Controls.HimKeyboard;
+using HclAppModule;
+using HclDlgAppModule;
+
+namespace Hcl.Updater.Tool
+{
+    /// <summary>
+    /// Checkable updater with no overrides for this option.
+    /// </summary>
+    class HIMKeyboardViewOptionDlgUpdater : HclCheckableUpdater
+    {
+    }
+}

@@ -1,0 +1,18 @@
+using Talretec.Foundation.Interface;
+using Talretec.Controls;
+using Talretec.Controls.Widgets;
+using Talretec.Controls.Dlgs;
+using Talretec.Office.UI;
+using Talretec.Office.Util;
+using HclAppModule;
+using HclDlgAppModule;
+
+namespace Hcl.Updater.Tool
+{
+    /// <summary>
+    /// Uses the base updater's behaviour unchanged.
+    /// </summary>
+    class MacroAppointDlgUpdater : HclUpdater
+    {
+    }
+}

@@ -1,0 +1,14 @@
+using Talretec.Foundation.Interface;
+using Talretec.Controls.Dlgs;
+using Talretec.Controls.Widgets;
+using HclAppModule;
+
+namespace Hcl.Updater.Tool
+{
+    /// <summary>
+    /// Checkable updater with no overrides.
+    /// </summary>
+    class ProtectionSheetDlgUpdater : HclCheckableUpdater
+    {
+    }
+}

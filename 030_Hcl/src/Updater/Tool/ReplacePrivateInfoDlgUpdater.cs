@@ -1,0 +1,19 @@
+using Talretec.Foundation.Interface;
+using Talretec.Controls.Widgets;
+using Talretec.Controls.Dlgs;
+using Talretec.Office.UI;
+using Talretec.Office.Util;
+using BriraTor;
+using TalretecProtocolPrimitiveModule;
+using HclDlgAppModule;
+using HclAppModule;
+
+namespace Hcl.Updater.Tool
+{
+    /// <summary>
+    /// Uses the base updater's behaviour unchanged for the private-info dialog.
+    /// </summary>
+    class ReplacePrivateInfoDlgUpdater : HclUpdater
+    {
+    }
+}

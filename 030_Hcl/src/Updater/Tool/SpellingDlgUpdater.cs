@@ -1,0 +1,19 @@
+using Talretec.Controls;
+using Talretec.Controls.Widgets;
+using Talretec.Controls.Dlgs;
+using Talretec.Foundation.Interface;
+using Talretec.Office.UI;
+using Talretec.Office.Util;
+using BriraTor;
+using HclAppModule;
+using HclDlgAppModule;
+
+namespace Hcl.Updater.Tool
+{
+    /// <summary>
+    /// Spelling dialog command with the default updater behaviour.
+    /// </summary>
+    class SpellingDlgUpdater : HclUpdater
+    {
+    }
+}

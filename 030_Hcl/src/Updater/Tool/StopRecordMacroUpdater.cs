@@ -1,0 +1,36 @@
+using Talretec.Foundation.Interface;
+using Talretec.Controls;
+using Talretec.Controls.Widgets;
+using HclDlgAppModule;
+
+namespace Hcl.Updater.Tool
+{
+    /// <summary>
+    /// Stop control that pairs with the recorder widget. It shares the RecordMacro context and is
+    /// shown only while recording.
+    /// </summary>
+    class StopRecordMacroUpdater : Hcl.Updater.StatusBar.StatusBarWidgetUpdater
+    {
+        protected override void OnVisible(Widget widget)
+        {
+            base.OnVisible(widget);
+            if (AttrType.Visibility.VISIBILITY_VISIBLE == widget.Visibility &&
+                true == IsStatusBarWidget(widget))
+            {
+                HclFrame frame = HclApp.Instance.Current;
+                // Collapses when a document exists but is not recording. With no frame or
+                // document, the base visibility stands.
+                if (null != frame && null != (object)frame.DocProxy &&
+                    false == frame.DocProxy.IsMacroRecord())
+                {
+                    widget.Visibility = AttrType.Visibility.VISIBILITY_COLLAPSED;
+                }
+            }
+        }
+
+        protected override HclStatusbarManager.Id GetContextId()
+        {
+            return HclStatusbarManager.Id.RecordMacro;
+        }
+    }
+}

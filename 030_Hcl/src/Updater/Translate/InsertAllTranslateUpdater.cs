@@ -1,0 +1,37 @@
+using Talretec.Controls.Widgets;
+
+namespace Hcl.Updater.Translate
+{
+    class InsertAllTranslateUpdater : HclUpdater
+    {
+        protected override bool OnIsEnabled()
+        {
+            if (base.OnIsEnabled() == false)
+            {
+                return false;
+            }
+
+            HclFrame frame = HclApp.Instance.Current;
+            if (frame == null)
+            {
+                return false;
+            }
+
+            if (frame.LayoutManager == null)
+            {
+                return false;
+            }
+            HclAppModule.TranslateManager translate = frame.FrameProxy.GetTranslateManager();
+            if (translate == null)
+            {
+                return false;
+            }
+            // Same condition as overwrite-all: state 5 and a non-empty item list.
+            if (translate.GetTranslateState() != 5 || translate.GetTranslateItemsSize() == 0)
+            {
+                return false;
+            }
+            return true;
+        }
+    }
+}

@@ -1,0 +1,30 @@
+using HclAppModule;
+using System.IO;
+
+namespace Hcl.Updater.Translate
+{
+    class TranslatePreviousHistoryUpdater : HclUpdater
+    {
+        /// <summary>
+        /// Enabled only when the previous temp file path is set and the file still exists on disk.
+        /// </summary>
+        protected override bool OnIsEnabled()
+        {
+            HclFrame frame = HclApp.Instance.Current;
+            if (frame == null)
+                return false;
+
+            if (frame.LayoutManager == null)
+                return false;
+
+            string prevFilePath = frame.FrameProxy.GetTranslateManager().GetPreviousTempPath();
+            if (!string.IsNullOrEmpty(prevFilePath) && File.Exists(prevFilePath))
+            {
+                return true;
+            }
+
+            return false;
+        }
+
+    }
+}

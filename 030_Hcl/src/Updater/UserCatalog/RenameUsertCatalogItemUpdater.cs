@@ -1,0 +1,15 @@
+using Talretec.Controls.Widgets;
+
+namespace Hcl.Updater.UserCatalog
+{
+    /// <summary>
+    /// Adds nothing to the base updater.
+    /// </summary>
+    class RenameUsertCatalogItemUpdater : HclUpdater
+    {
+        public RenameUsertCatalogItemUpdater()
+        {
+        }
+    }
+
+}

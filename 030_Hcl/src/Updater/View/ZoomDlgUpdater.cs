@@ -1,0 +1,19 @@
+using Talretec.Controls;
+using Talretec.Controls.Widgets;
+
+using HclAppModule;
+using HDDL;
+
+namespace Hcl.Updater.View
+{
+    /// <summary>
+    /// The zoom dialog command follows the state of the status bar zoom widget.
+    /// </summary>
+    class ZoomDlgUpdater : Hcl.Updater.StatusBar.StatusBarWidgetUpdater
+    {
+        protected override HclStatusbarManager.Id GetContextId()
+        {
+            return HclStatusbarManager.Id.Zoom;
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Hwp.Actor
+{
+    /// <summary>
+    /// Has no members, so all of its behavior comes from HwpActor.
+    /// </summary>
+    class NextPageActor : HwpActor
+    {
+	}
+}

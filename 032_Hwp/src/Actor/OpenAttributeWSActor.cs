@@ -1,0 +1,21 @@
+using BriraTor;
+using Talretec.Controls;
+using Talretec.Controls.Views;
+using Talretec.Foundation.Interface;
+
+namespace Hwp.Actor
+{
+	/// <summary>
+	/// Shows the attribute panel. Unlike ShowAttributeWSActor, it never hides it.
+	/// </summary>
+	class OpenAttributeWSActor : HwpActionImplFrameActor
+	{
+		public override bool OnExecute(TalretecParameterSet set)
+		{
+			HwpViewerFrame sFrame = HwpBaseFrameManager<HwpViewerFrame>.Instance.Current;
+			View workspace = sFrame.FrameWindow.WorkspaceManager.Find("IDC_WS_Attribute", false);
+			(workspace as WorkspaceItem).VisibilityStatus = AttrType.Visibility.Visible;
+			return true;
+		}
+	}
+}

@@ -1,0 +1,24 @@
+using BriraTor;
+using Talretec.Controls;
+using Talretec.Controls.Views;
+using Talretec.Foundation.Interface;
+
+namespace Hwp.Actor
+{
+	/// <summary>
+	/// Toggles the attribute workspace panel.
+	/// </summary>
+	class ShowAttributeWSActor : HwpActionImplFrameActor
+	{
+		public override bool OnExecute(TalretecParameterSet set)
+		{
+			HwpViewerFrame sFrame = HwpBaseFrameManager<HwpViewerFrame>.Instance.Current;
+			View view = sFrame.FrameWindow.WorkspaceManager.Find("IDC_WS_Attribute", false);
+			WorkspaceItem item = view as WorkspaceItem;
+			// Any state other than Visible becomes Visible.
+			if (item.VisibilityStatus == AttrType.Visibility.Visible) item.VisibilityStatus = AttrType.Visibility.Collapse;
+			else item.VisibilityStatus = AttrType.Visibility.Visible;
+			return true;
+		}
+	}
+}

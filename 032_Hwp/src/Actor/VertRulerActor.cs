@@ -1,0 +1,26 @@
+using BriraTor;
+using Hwp.Dlg;
+
+namespace Hwp.Actor
+{
+    ///<summary>
+    /// 수직 눈금자 보이기/감추기 액터
+    ///</summary>
+    class VertRulerActor : HwpActionImplFrameActor
+    {
+        ///<summary>
+        /// 실행시 호출
+        ///</summary>
+        public override bool OnExecute(TalretecParameterSet set)
+        {
+			// Reads the current state and writes its inverse, so each run toggles the vertical
+			// ruler.
+			HwpViewerFrame viewerFrame = HwpBaseFrameManager<HwpViewerFrame>.Instance.Current;
+
+			bool isVisible = viewerFrame.IsVisibleRuler(HwpDef.Orientation.Vertical);
+			viewerFrame.ShowRuler(HwpDef.Orientation.Vertical, !isVisible);
+
+            return true;
+        }
+    }
+}

@@ -1,0 +1,21 @@
+using BriraTor;
+using Talretec.Controls;
+using Talretec.Controls.Views;
+using Talretec.Foundation.Interface;
+
+namespace Hwp.Actor
+{
+	/// <summary>
+	/// Shows the XML schema workspace panel. It never hides it.
+	/// </summary>
+	class ViewXMLSchemaWSActor : HwpActionImplFrameActor
+	{
+		public override bool OnExecute(TalretecParameterSet set)
+		{
+			HwpViewerFrame sFrame = HwpBaseFrameManager<HwpViewerFrame>.Instance.Current;
+			View workspace = sFrame.FrameWindow.WorkspaceManager.Find("IDC_WS_XmlScheme", false);
+			(workspace as WorkspaceItem).VisibilityStatus = AttrType.Visibility.Visible;
+			return true;
+		}
+	}
+}

@@ -1,0 +1,18 @@
+namespace Hwp.Properties
+{
+    internal sealed class Settings
+    {
+
+        public Settings()
+        {
+        }
+
+        private void SettingChangingEventHandler(object sender, global::System.Configuration.SettingChangingEventArgs e)
+        {
+        }
+
+        private void SettingsSavingEventHandler(object sender, global::System.ComponentModel.CancelEventArgs e)
+        {
+        }
+    }
+}

@@ -1,0 +1,25 @@
+namespace Hwp.Updater
+{
+    /// <summary>
+    /// Disabled while the frame is an in-place OLE server, on top of the base rules.
+    /// </summary>
+    class ShowMemoButtonUpdater : HwpUpdater
+    {
+        protected override void OnInitActionId()
+        {
+            ActionId = 36838;
+        }
+
+        protected override bool OnIsEnabled()
+        {
+            // Base rules are checked first so they can only disable, never re-enable.
+            if (!base.OnIsEnabled())
+                return false;
+
+            if (HwpApp.FrameManager.CurrentFrame.IsOleInPlaceServer)
+                return false;
+
+            return true;
+        }
+    }
+}

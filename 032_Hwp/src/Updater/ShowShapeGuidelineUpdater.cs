@@ -1,0 +1,13 @@
+namespace Hwp.Updater
+{
+    /// <summary>
+    /// Only sets the action id; enabling and updating come from the base updater.
+    /// </summary>
+    class ShowShapeGuidelineUpdater : HwpUpdater
+    {
+        protected override void OnInitActionId()
+        {
+            ActionId = 34623;
+        }
+    }
+}

@@ -1,0 +1,33 @@
+using Talretec.Controls.Domain;
+using Talretec.Controls.Widgets;
+using Hwp.Updater;
+
+namespace Hwp.Updater
+{
+    //--------------------------------------------------------------------------------
+    class StatusBarFitPageUpdater: HwpUpdater
+    {
+        //----------------------------------------------------------------------------
+        protected override void OnUpdate(Widget widget, int flag)
+        {
+            // The fit buttons belong to the view-mode group and are left as they are while that
+            // group is hidden.
+            if (HwpBaseFrameManager<HwpViewerFrame>.Instance.Current.StatusbarManager.GetVisible("ViewMode") == false)
+                return;
+
+            HwpFrame frame = HwpBaseFrameManager<HwpViewerFrame>.Instance.Current;
+            // With no active view there is no zoom type, so the checked state is not changed.
+            if (frame.LayoutManager.ActiveView == null)
+                return;
+
+            uint zoomType = frame.LayoutManager.ActiveView.GetZoomType();
+
+            // Checked for both the plain and the custom variant of the MFit zoom type.
+            bool bChecked = (zoomType == (uint)HwpCtrlLib.HhcView_Constant.HwpView_Zoom_Page_MFit ||
+                zoomType == (uint)HwpCtrlLib.HhcView_Constant.HwpView_Zoom_PageCustom_MFit) ? true : false;
+
+            if (widget is Button)
+                (widget as Button).IsChecked = bChecked;
+        }
+    }
+}

@@ -1,0 +1,43 @@
+using Talretec.Controls.Commands;
+using Talretec.Controls.Widgets;
+using BriraTor;
+using Hwp.Updater;
+
+namespace Hwp.Updater
+{
+    class ZoomIncUpdater : HwpUpdater
+    {
+        /// <summary>
+        /// Zoom-in is disabled at or above this content size, so 500 is the largest size the button
+        /// steps from.
+        /// </summary>
+        private const int MaxContentSize = 500;
+
+        //----------------------------------------------------------------------------
+        protected override bool OnIsEnabled()
+        {
+            HwpFrame hwpFrame = HwpBaseFrameManager<HwpViewerFrame>.Instance.Current;
+
+            if (hwpFrame.LayoutManager == null) return false;
+            // With no document or no valid active view, zoom-in stays disabled.
+            if (hwpFrame.LayoutManager.DocCount == 0) return false;
+
+            if (hwpFrame.LayoutManager.ActiveView == null) return false;
+            if (hwpFrame.LayoutManager.ActiveView.IsValid() == false) return false;
+
+            TalretecParameterSet hPset = new TalretecParameterSet((int)Hwp._parameterset.ParameterSetID.HPARAMETER_VIEWSETTING);
+            hwpFrame.LayoutManager.ActiveView.GetNative().GetHwpView().GetProperties(hPset);
+
+            int contetnSize = hPset.GetUInt((int)Hwp._parameterset.PIT_UI.PIT_UI_CONTENTSIZE);
+            // The parameter set is disposed as soon as the size is read, before the limit check.
+            hPset.Dispose();
+            hPset = null;
+
+            // A size of exactly 500 already disables the button, as does anything larger.
+            if (contetnSize >= MaxContentSize)
+                return false;
+
+            return true;
+        }
+    }
+}
