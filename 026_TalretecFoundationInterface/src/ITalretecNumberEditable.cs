@@ -1,0 +1,6 @@
+namespace Talretec.Foundation.Interface
+{
+    public interface ITalretecNumberEditable : ITalretecNumberable, ITalretecCommanding
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Talretec.Foundation.Interface
+{
+    public interface ITalretecTextEditable : ITalretecTextable, ITalretecCommanding
+    {
+    }
+}
