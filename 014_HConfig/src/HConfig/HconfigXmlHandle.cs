@@ -50,7 +50,7 @@ namespace HConfig
 			if (string.IsNullOrEmpty(path)) return false;
 			try
 			{
-				xml.Load(path);
+				using (Stream stream = File.OpenRead(path)) { xml.Load(stream); }
 				xmlPath = path;
 			}
 			catch (Exception ex)

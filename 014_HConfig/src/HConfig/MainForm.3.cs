@@ -63,7 +63,7 @@ namespace HConfig
                 utils.Page_update.cabPassword = DecryptKey;
 
                 //HTTP
-                if (utils.Is_QUAVATO)
+                if (utils.Is_MND)
                 {
                     valueString = "";
                     utils.RegGetString(Registry.LocalMachine, utils.regProtocolTCP, "Path", ref valueString);
@@ -117,7 +117,7 @@ namespace HConfig
                 // 480-wide container gives gapWidth 30, so each listed control loses 30 px. These
                 // steps run each time this method runs, so calling it again shrinks the controls
                 // again.
-                if (utils.Is_QUAVATO)
+                if (utils.Is_MND)
                 {
                     //update_method panel
                     if (panel_update_method.Margin.Left + panel_update_method.Width > panel_update_width.Width)

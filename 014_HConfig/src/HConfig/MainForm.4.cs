@@ -464,11 +464,9 @@ namespace HConfig {
         private bool Change_Update_Page_Set() {
             var retValue = true;
 
-            // Removing pages from TabPages while a foreach walks the same collection shifts the
-            // following pages down one slot, so the enumeration can skip or stop at a page that
-            // should also go. Keep this in mind before adding logic that depends on every other
-            // page being gone.
-            foreach (TabPage tabPage in tabControl1.TabPages) {
+            // The pages are walked on a copy, so removing one does not shift the pages still to
+            // be visited.
+            foreach (TabPage tabPage in new System.Collections.ArrayList(tabControl1.TabPages)) {
                 if (tabPage.Name != tabPage_Update.Name) {
                     tabControl1.TabPages.Remove(tabPage);
                 }

@@ -159,7 +159,7 @@ namespace HConfig
             return result;
         }
 
-        private bool Change_To_QUAVATO()
+        private bool Change_To_MND()
         {
             bool result = true;
 

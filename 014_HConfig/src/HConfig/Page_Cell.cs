@@ -76,7 +76,7 @@ namespace HConfig
 					{
 						this.utils.recentInfoXml.AppendNode(this.hcellStartFileFolderNodePath);
 					}
-					text = ((this.utils.Is_PELSALIA) ? this.utils.pelsaliaDefaultWorkPath : Environment.GetFolderPath(Environment.SpecialFolder.Personal));
+					text = ((this.utils.Is_NIS) ? this.utils.nisDefaultWorkPath : Environment.GetFolderPath(Environment.SpecialFolder.Personal));
 					this.utils.recentInfoXml.SetAttributeValue(this.hcellStartFileFolderNodePath, "value", text);
 				}
 				startFilePath = text;
@@ -85,9 +85,9 @@ namespace HConfig
 			// shared documents folder when the user's Personal folder resolves to empty.
 			if (string.IsNullOrEmpty(startFilePath) || flag == false)
 			{
-				if (this.utils.Is_PELSALIA)
+				if (this.utils.Is_NIS)
 				{
-					startFilePath = this.utils.pelsaliaDefaultWorkPath;
+					startFilePath = this.utils.nisDefaultWorkPath;
 				}
 				else
 				{
@@ -170,7 +170,7 @@ namespace HConfig
 			{
 				// Unlike Initialize, this reset has no CommonDocuments fallback, so an empty
 				// Personal path is written as-is.
-				startFilePath = ((this.utils.Is_PELSALIA) ? this.utils.pelsaliaDefaultWorkPath : Environment.GetFolderPath(Environment.SpecialFolder.Personal));
+				startFilePath = ((this.utils.Is_NIS) ? this.utils.nisDefaultWorkPath : Environment.GetFolderPath(Environment.SpecialFolder.Personal));
 				this.utils.recentInfoXml.SetAttributeValue(this.hcellStartFileFolderNodePath, "value", startFilePath);
 			}
 			return result;

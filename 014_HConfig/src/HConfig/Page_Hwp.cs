@@ -80,9 +80,9 @@ namespace HConfig
 
 			if (string.IsNullOrEmpty(workPath) || flag == false)
 			{
-				if (this.utils.Is_PELSALIA)
+				if (this.utils.Is_NIS)
 				{
-					workPath = this.utils.pelsaliaDefaultWorkPath;
+					workPath = this.utils.nisDefaultWorkPath;
 				}
 				else
 				{
@@ -113,7 +113,7 @@ namespace HConfig
 			// is a subkey of the deleted key and the delete would otherwise wipe these overrides.
 			if (isAppDefaultChecked && this.utils.RegDeleteKey(Registry.CurrentUser, this.regHKCUHwp))
 			{
-				if (this.utils.Is_QUAVATO)
+				if (this.utils.Is_MND)
 				{
 					this.utils.RegSetInt(Registry.CurrentUser, this.regHKCUQCorrect, this.regQuote, 0);
 					this.utils.RegSetInt(Registry.CurrentUser, this.regHKCUQCorrect, this.regOrdinal, 0);
@@ -128,16 +128,16 @@ namespace HConfig
 				}
 				// Not an else branch: when both edition flags are set, both groups of values are
 				// written.
-				if (this.utils.Is_PELSALIA)
+				if (this.utils.Is_NIS)
 				{
 					this.utils.RegSetInt(Registry.CurrentUser, this.regHKCUQCorrect, this.regDate, 0);
 				}
 			}
 			if (isUserdataDefaultChecked)
 			{
-				if (this.utils.Is_PELSALIA)
+				if (this.utils.Is_NIS)
 				{
-					workPath = this.utils.pelsaliaDefaultWorkPath;
+					workPath = this.utils.nisDefaultWorkPath;
 				}
 				else
 				{

@@ -63,7 +63,7 @@ namespace HConfig
             
             utils.RegSetString(Registry.LocalMachine, utils.regTalretecUpdate, utils.regNameProtocol, updateMethod);
 
-            if (utils.Is_QUAVATO)
+            if (utils.Is_MND)
             {
                 utils.RegSetString(Registry.LocalMachine, utils.regProtocolTCP, utils.regNamePath, updateURL);
             }

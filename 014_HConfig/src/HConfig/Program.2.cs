@@ -5,22 +5,8 @@ using System.Windows.Forms;
 
 namespace HConfig
 {
-	internal static class Program
+	internal static partial class Program
 	{
-		[STAThread]
-		private static void Main(string[] args)
-		{
-			// ThrowException lets UI-thread exceptions reach the AppDomain handler below instead
-			// of the WinForms error dialog.
-			Application.SetUnhandledExceptionMode(UnhandledExceptionMode.ThrowException);
-
-			AppDomain.CurrentDomain.UnhandledException += CurrentDomain_UnhandledException;
-
-			Application.EnableVisualStyles();
-			Application.SetCompatibleTextRenderingDefault(false);
-			Application.Run(new MainForm(args));
-		}
-
 		/// <summary>
 		/// Appends to a UTF-8 log in the HConfig AppData folder. The folder is not created here, so
 		/// the write throws if it is missing.

@@ -3,9 +3,9 @@ using System.Windows.Forms;
 
 namespace HConfig
 {
-    static class Program
+    static partial class Program
     {
-        static Utils utils = new Utils();
+        static Utils utils = Utils.Instance();
 
         /// <summary>
         /// Returns true only when the caller should exit because another instance has been started.
@@ -33,6 +33,12 @@ namespace HConfig
         [STAThread]
         static void Main(string[] args)
         {
+            // ThrowException lets UI-thread exceptions reach the AppDomain handler below instead
+            // of the WinForms error dialog.
+            Application.SetUnhandledExceptionMode(UnhandledExceptionMode.ThrowException);
+
+            AppDomain.CurrentDomain.UnhandledException += CurrentDomain_UnhandledException;
+
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
 
@@ -41,7 +47,7 @@ namespace HConfig
             // launch result is not checked, so a refused elevation prompt simply ends the program.
             if (RunForAdmin(utils.IsAdmin(), utils.isElevationFromParam()))
                 return;
-            Application.Run(new MainForm());
+            Application.Run(new MainForm(args));
         }
     }
 }

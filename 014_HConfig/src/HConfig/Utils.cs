@@ -146,6 +146,9 @@ namespace HConfig
         // Reg key for /updatecancel
         internal readonly String strRraReboot = @"rraReboot130";
 
+        // Argument that asks Program to restart HConfig elevated
+        internal readonly String strElevationArg = @"/elevation";
+
         /// <summary>
         /// All flags start false and the culture name empty. The Init_ methods and
         /// IsProductInstalled fill them in later.
@@ -2386,6 +2389,51 @@ namespace HConfig
         }
 
         /// <summary>
+        /// Same role check as CheckIsAdmin, without the message and exit.
+        /// </summary>
+        internal Boolean IsAdmin()
+        {
+            using (WindowsIdentity identity = WindowsIdentity.GetCurrent())
+            {
+                return new WindowsPrincipal(identity).IsInRole(WindowsBuiltInRole.Administrator);
+            }
+        }
+
+        /// <summary>
+        /// True when any command-line argument is the elevation switch, in any case.
+        /// </summary>
+        internal Boolean isElevationFromParam()
+        {
+            return Environment.GetCommandLineArgs().Skip(1).Any(arg => arg.Equals(this.strElevationArg, StringComparison.OrdinalIgnoreCase));
+        }
+
+        /// <summary>
+        /// Starts the file through the shell with the "runas" verb, which asks for elevation.
+        /// False when the start fails or the prompt is refused.
+        /// </summary>
+        internal Boolean ExecuteAsAdmin(String fileName)
+        {
+            try
+            {
+                ProcessStartInfo info = new ProcessStartInfo()
+                {
+                    FileName = fileName,
+                    UseShellExecute = true,
+                    Verb = "runas"
+                };
+
+                Process.Start(info);
+            }
+            catch (Exception ex)
+            {
+                ErrorLogging(ex);
+                return false;
+            }
+
+            return true;
+        }
+
+        /// <summary>
         /// The mere presence of the string value triggers the prompt, whatever it contains. The
         /// process ends whichever button is chosen.
         /// </summary>
@@ -2407,7 +2455,14 @@ namespace HConfig
                         Arguments = "/C shutdown -f -r -t 5"
                     };
 
-                    Process.Start(info);
+                    try
+                    {
+                        Process.Start(info);
+                    }
+                    catch (Exception ex)
+                    {
+                        ErrorLogging(ex);
+                    }
                 }
                 else
                 {

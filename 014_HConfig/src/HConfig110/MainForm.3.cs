@@ -975,7 +975,7 @@ namespace HConfig110
             }
 
             i = 0;
-            foreach (KeyValuePair<string, string> entry in utils.extension2Progid)
+            foreach (KeyValuePair<string, string> entry in progid2Progname)
             {
                 if (comboBox_association_1.Items.Contains(entry.Value) == true)
                 {

@@ -193,12 +193,12 @@ namespace HConfig110 {
             return completed;
         }
         # endregion
-        # region 2-2 Change_To_QUAVATO
+        # region 2-2 Change_To_MND
         /// <summary>
         /// Reveals the URL field and its label and panels on the update page. Nothing here can
         /// fail, so this always returns true.
         /// </summary>
-        private bool Change_To_QUAVATO() {
+        private bool Change_To_MND() {
             bool completed = true;
 
             str_update_8.Enabled = true;

@@ -198,9 +198,9 @@ namespace HConfig110
                 bool check = utils.RegDeleteKey(Registry.CurrentUser, regHKCUHwp);
 
                 // These correction settings sit under the key just deleted; they are rewritten
-                // only when the delete succeeded and is_QUAVATO is set, with Hyperlink on (1) and
+                // only when the delete succeeded and is_MND is set, with Hyperlink on (1) and
                 // all the others off (0).
-                if (check == true && utils.is_QUAVATO == true)
+                if (check == true && utils.is_MND == true)
                 {
                     utils.RegSetInt(Registry.CurrentUser, regHKCUMNDQCorrect, regQuote, 0);
                     utils.RegSetInt(Registry.CurrentUser, regHKCUMNDQCorrect, regOrdinal, 0);

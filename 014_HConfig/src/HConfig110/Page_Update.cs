@@ -47,9 +47,9 @@ namespace HConfig110 {
         public override bool DoJobs(bool is_Seleced_Default) {
             bool completed = true;
             utils.RegSetString(Registry.LocalMachine, utils.regTalretecUpdate, "Protocol", updateMethod);
-            // The TCP path is written only for the QUAVATO build, matching the URL field that
-            // Change_To_QUAVATO reveals.
-            if (utils.is_QUAVATO) {
+            // The TCP path is written only for the MND build, matching the URL field that
+            // Change_To_MND reveals.
+            if (utils.is_MND) {
                 utils.RegSetString(Registry.LocalMachine, utils.regProtocolTCP, "Path", updateURL);
             }
             utils.RegSetString(Registry.LocalMachine, utils.regProtocolFTP, "Path", address);

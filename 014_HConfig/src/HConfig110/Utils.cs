@@ -1761,7 +1761,14 @@ namespace HConfig110
                     // The restart is forced (-f) after 5 seconds, so open apps get no chance to
                     // save. The cmd window is hidden.
                     rebootProc.Arguments = "/C shutdown -f -r -t 5";
-                    Process.Start(rebootProc);
+                    try
+                    {
+                        Process.Start(rebootProc);
+                    }
+                    catch (Exception e)
+                    {
+                        ErrorLogging(e);
+                    }
                 }
                 else
                 {

@@ -650,10 +650,9 @@ namespace HConfig110{
 			bool bRet = true;
 			// 업데이트 대기창에서 넘어오면 업데이트 페이지 외에
 			// 표시할 페이지가 없기 때문에 무조건 업데이트 페이지만 있어야한다.
-			foreach(TabPage page in tabControl1.TabPages)
+			// The pages are taken from a copy, since the loop removes them from the collection.
+			foreach(TabPage page in new System.Collections.ArrayList(tabControl1.TabPages))
 			{
-				// The tab collection is changed while it is being iterated with foreach. For a
-				// TabPageCollection this may skip pages or throw.
 				if(page.Name != this.tabPage_Update.Name)
 				{
 					tabControl1.TabPages.Remove(page);
