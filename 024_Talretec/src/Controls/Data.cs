@@ -5,12 +5,13 @@ namespace Talretec.Controls
     using System.Windows.Media;
 
     using Talretec.Controls.Native;
+    using Talretec.Foundation.Interface;
     using Talretec.Controls.Widgets;
 
     /// <summary>
     /// Data object for Explorer view.
     /// </summary>
-    public class Data : IDisposable, INotifyPropertyChanged
+    public class Data : IDisposable, INotifyPropertyChanged, ITalretecData
     {
         /// <summary>
         /// Each instance counts its holders in RefCount. Dispose releases the caption, brushes,
@@ -239,6 +240,16 @@ namespace Talretec.Controls
 
         /// <summary>데이터 태그</summary>
         public object Tag { get; set; }
+
+        public ITalretecImage GetImage()
+        {
+            return this.Image;
+        }
+
+        public void SetImage(ITalretecImage image)
+        {
+            this.Image = image as Image;
+        }
 
         /// <summary>        
         /// Gets or sets the link flag for lazy destruction by garbage collector.

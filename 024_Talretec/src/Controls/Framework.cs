@@ -13,6 +13,7 @@ using Talretec.Controls.Manager;
 using Talretec.Controls.Views;
 using Talretec.Controls.Native;
 using Talretec.Util;
+using Talretec.Foundation.Interface;
 
 namespace Talretec.Controls
 {
@@ -147,6 +148,14 @@ namespace Talretec.Controls
             }
 
             OptionInfo = new IniManager(Engine.PathManager.OptionInfoPath, true);
+        }
+
+        /// <summary>
+        /// Opens the user's options of a version without an engine (read before the frame exists).
+        /// </summary>
+        public void InitOptionInfo(string versionName)
+        {
+            OptionInfo = new IniManager(string.Format(@"{0}Common\{1}\optionInfo.xml", PathManager.AppDataUserDir, versionName), true);
         }
 
         #endregion
@@ -1448,6 +1457,22 @@ namespace Talretec.Controls
         }
 
         public virtual void ExecuteCommand(string command, string args)
+        {
+        }
+
+        /// <summary>
+        /// A command sent by a web page or add-in (args in JSON); handled as ExecuteCommand.
+        /// </summary>
+        public virtual void ExecuteCommand_ExternalAddin(string command, string args)
+        {
+            ExecuteCommand(command, args);
+        }
+
+        /// <summary>
+        /// A document control request of a web page; only the word processor's framework
+        /// handles it.
+        /// </summary>
+        public virtual void ExecuteCommand_HwpCtrl(TalretecWebBrowserProxy browserProxy, IntPtr lParam)
         {
         }
 

@@ -105,7 +105,7 @@ namespace Talretec.Controls
             messageBox.Message = message;
 
             if (iconImage != null)
-                messageBox.IconImage = iconImage.Source;
+                messageBox.IconImage = iconImage.Source as BitmapSource;
 
             if (engine.FrameSite.CurrentFontFamily != null)
                 messageBox.FontFamily = engine.FrameSite.CurrentFontFamily;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
-using Talretec.Util.Commands;
 using Talretec.Controls;
 using System.Windows;
 
@@ -453,7 +452,7 @@ namespace Talretec.Frame
                 this.IsSettingAppCommandInfo = false;
             }
 
-            Talretec.Util.ProfileUtil.Current(commands.Count.ToString() + "개의 Command가 지연 목록으로부터 로드됨");
+            ProfileUtil.Current(commands.Count.ToString() + "개의 Command가 지연 목록으로부터 로드됨");
         }
         private void FrameManager_FirstFrameLoaded(object sender, EventArgs e)
         {

@@ -208,7 +208,7 @@ namespace Talretec.Frame
                 }
             }
 
-            Talretec.Util.ProfileUtil.Current(dataSources.Count.ToString() + "개의 DataSource가 지연 목록으로부터 로드됨");
+            ProfileUtil.Current(dataSources.Count.ToString() + "개의 DataSource가 지연 목록으로부터 로드됨");
 
             // Set only after merging, so a GetAt miss during a background load may start a second
             // synchronous load.

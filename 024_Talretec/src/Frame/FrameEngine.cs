@@ -14,6 +14,9 @@ namespace Talretec.Frame
     using System.Windows.Automation.Peers;
     using System.Collections.Generic;
     using DrataBex.Host.Contract;
+    using Talretec.Foundation.InternalInterface;
+    using Talretec.Foundation.UI.Addin;
+    using Newtonsoft.Json;
     using Microsoft.Win32;
     using System.Windows;
     using System.Drawing;
@@ -52,6 +55,46 @@ namespace Talretec.Frame
         /// 초기화 되었는지 여부.
         /// </summary>
         public bool IsInitialized { get; private set; }
+
+        /// <summary>
+        /// 프레임 사이트 (Init에서 만든다).
+        /// </summary>
+        public Controls.Manager.FrameSite FrameSite { get; private set; }
+
+        /// <summary>
+        /// 확장기능 매니저.
+        /// </summary>
+        public AddinManager AddinManager { get; private set; }
+
+        /// <summary>
+        /// 이벤트 테마 (Init에서 만든다).
+        /// </summary>
+        public ITalretecEasterEgg EasterEgg { get; private set; }
+
+        /// <summary>
+        /// 확장기능에 제공되는 어시스턴트. 앱이 설정한다.
+        /// </summary>
+        public ITalretecAssistant Assistant { get; protected set; }
+
+        /// <summary>
+        /// 서비스 모드가 닫혔을 때 발생하는 이벤트.
+        /// </summary>
+        public event EventHandler ServiceModeClosed;
+
+        /// <summary>
+        /// UI 갱신 이벤트.
+        /// </summary>
+        public event EventHandler UpdateUI;
+
+        /// <summary>
+        /// 문서 저장 후 이벤트.
+        /// </summary>
+        public event EventHandler DocumentAfterSave;
+
+        /// <summary>
+        /// 문서 열기 후 이벤트.
+        /// </summary>
+        public event EventHandler DocumentAfterOpen;
 
         /// <summary>
         /// Host data/event 전송시 발생하는 이벤트.
@@ -103,6 +146,7 @@ namespace Talretec.Frame
             this.CommandManager = new CommandManager(this);
             this.DataSourceManager = new DataSourceManager(this);
             this.UxXmlLoader = new UxXmlLoader(this);
+            this.AddinManager = new AddinManager(this);
         }
 
         /// <summary>
@@ -150,10 +194,10 @@ namespace Talretec.Frame
             string uiCulutureName
                 = Talretec.Controls.Manager.PathManager.GetRealCultureName(cultureName, themeInfo, appName, versionName);
 
-            Talretec.Controls.Manager.FrameSite frameSite = new Controls.Manager.FrameSite();
-            frameSite.Init(this.UxXmlLoader, this.FrameManager, this.CommandManager);
+            this.FrameSite = new Controls.Manager.FrameSite();
+            this.FrameSite.Init(this.UxXmlLoader, this.FrameManager, this.CommandManager);
 
-            this.ControlEngine.Init(productName, versionName, appName, uiUxXmlName, uiSkinName, uiCulutureName, helpMainUrl, frameSite);
+            this.ControlEngine.Init(productName, versionName, appName, uiUxXmlName, uiSkinName, uiCulutureName, helpMainUrl, this.FrameSite);
 
             this.FrameManager.Init(themeInfo, this.UxXmlLoader, this.ControlEngine.PathManager, this.ControlEngine.ContextMenuManager, this.ControlEngine.DlgManager);
             this.CommandManager.Init();
@@ -244,6 +288,11 @@ namespace Talretec.Frame
                 CommandManager.SetIsCustom("InsertScreenShotButton", false);
             }
 
+            this.EasterEgg = new Drameza2020EasterEgg(this, appName, versionName);
+
+            // 연동 에이전트가 실행 중이면 원격 명령 채널을 연다.
+            StartVCServiceHost();
+
             IsInitialized = true;
             return true;
         }
@@ -254,6 +303,18 @@ namespace Talretec.Frame
         public virtual void Exit()
         {
             StopHNetHostService();
+
+            if (this.EasterEgg is IDisposable easterEgg)
+            {
+                easterEgg.Dispose();
+                this.EasterEgg = null;
+            }
+
+            if (this.AddinManager != null)
+            {
+                this.AddinManager.Dispose();
+                this.AddinManager = null;
+            }
 
             if (this.FrameManager != null)
             {
@@ -624,6 +685,167 @@ namespace Talretec.Frame
                 }
                 statusCommunicateHandler += statusHandler;
             }
+        }
+
+        /// <summary>
+        /// 확장기능이 앱에 보낸 JSON 데이터를 처리한다. 기본 엔진은 CommandName이 프레임 커멘드이면
+        /// 그 커멘드를 Data와 함께 실행하고 결과를 돌려준다. 그 밖의 요청은 null (앱이 처리).
+        /// </summary>
+        /// <param name="adapter">보낸 확장기능</param>
+        /// <param name="data">JSON 데이터</param>
+        /// <param name="targetFrameId">대상 프레임 아이디</param>
+        public virtual string OnReceiveAddinData(AddinAdapter adapter, string data, string targetFrameId = null)
+        {
+            Dictionary<string, object> dicData = ParseAddinJson(data);
+            if (dicData == null || dicData.ContainsKey(AddinJsonKey.CommandName) == false)
+            {
+                return null;
+            }
+
+            object param = dicData.ContainsKey(AddinJsonKey.Data) ? dicData[AddinJsonKey.Data] : null;
+            return RunAddinCommand(dicData[AddinJsonKey.CommandName] as string, param);
+        }
+
+        /// <summary>
+        /// 확장기능의 메서드 호출(JsonRequest: Method, Params, Id). Method가 프레임 커멘드이면 Params와 함께 실행한다.
+        /// </summary>
+        /// <param name="adapter">호출한 확장기능</param>
+        /// <param name="jsonData">JsonRequest JSON</param>
+        public virtual string OnInvokeMethod(AddinAdapter adapter, string jsonData)
+        {
+            JsonRequest request;
+            try
+            {
+                request = JsonConvert.DeserializeObject<JsonRequest>(jsonData);
+            }
+            catch (JsonException ex)
+            {
+                return AddinUtil.MakeJsonResult("-1", "", ex.Message);
+            }
+
+            if (request == null)
+            {
+                return null;
+            }
+
+            return RunAddinCommand(request.Method, request.Params);
+        }
+
+        /// <summary>
+        /// 앱에서 확장기능으로 데이터를 보낸다. 확장기능의 응답을 돌려준다 (없는 확장기능이면 null).
+        /// </summary>
+        /// <param name="addinId">확장기능 아이디</param>
+        /// <param name="data">데이터</param>
+        public string SendDataToAddin(string addinId, string data)
+        {
+            AddinAdapter adapter;
+            if (this.AddinManager == null || string.IsNullOrEmpty(addinId) || this.AddinManager.AddinAdapters.TryGetValue(addinId, out adapter) == false)
+            {
+                return null;
+            }
+
+            if (adapter.AddonMain == null)
+            {
+                return null;
+            }
+
+            string senderFrameId = this.FrameManager != null && this.FrameManager.CurrentFrame != null ? this.FrameManager.CurrentFrame.Id : null;
+            return adapter.AddonMain.OnReceiveAppData(data, senderFrameId);
+        }
+
+        /// <summary>
+        /// 확장기능을 사용할 수 있는지 여부. 기본은 참조 파일이 모두 확장기능 폴더에 있을 때.
+        /// </summary>
+        /// <param name="manifest">확장기능 매니페스트</param>
+        public virtual bool IsEnabledAddon(AddinManifest manifest)
+        {
+            foreach (string reference in manifest.References)
+            {
+                if (System.IO.File.Exists(System.IO.Path.Combine(manifest.GetAddinRootDir(), reference)) == false)
+                {
+                    return false;
+                }
+            }
+
+            return true;
+        }
+
+        /// <summary>
+        /// 현재 문서 이름. 기본은 현재 프레임의 제목.
+        /// </summary>
+        public virtual string GetCurrentFileName()
+        {
+            if (this.FrameManager != null && this.FrameManager.CurrentFrame != null && this.FrameManager.CurrentFrame.Title != null)
+            {
+                return this.FrameManager.CurrentFrame.Title;
+            }
+
+            return string.Empty;
+        }
+
+        /// <summary>
+        /// 로그인 계정의 OTT. 계정 서비스는 앱이 제공한다 (기본 엔진은 계정이 없으므로 빈 문자열).
+        /// </summary>
+        public virtual string GetOTT()
+        {
+            return string.Empty;
+        }
+
+        /// <summary>
+        /// 로그인 계정의 AccountSid. 계정 서비스는 앱이 제공한다 (기본 엔진은 빈 문자열).
+        /// </summary>
+        public virtual string GetAccountSid()
+        {
+            return string.Empty;
+        }
+
+        /// <summary>
+        /// 로그인 세션이 유효한지. 계정 서비스는 앱이 제공한다 (기본 엔진은 세션이 없다).
+        /// </summary>
+        public virtual bool IsSessionValid()
+        {
+            return false;
+        }
+
+        private static Dictionary<string, object> ParseAddinJson(string data)
+        {
+            if (string.IsNullOrEmpty(data))
+            {
+                return null;
+            }
+
+            try
+            {
+                return JsonConvert.DeserializeObject<Dictionary<string, object>>(data);
+            }
+            catch (JsonException)
+            {
+                return null;
+            }
+        }
+
+        private string RunAddinCommand(string commandName, object param)
+        {
+            if (string.IsNullOrEmpty(commandName) || this.CommandManager == null)
+            {
+                return null;
+            }
+
+            Command command = this.CommandManager.GetCommand(commandName);
+            if (command == null)
+            {
+                return null;
+            }
+
+            // 데이터가 있으면 Framework의 확장기능 커멘드 실행(JSON 인자)으로, 없으면 Actor로 실행한다.
+            if (param != null)
+            {
+                this.ControlEngine.Framework.ExecuteCommand_ExternalAddin(command.Name, param as string ?? JsonConvert.SerializeObject(param));
+                return AddinUtil.MakeJsonResult(true.ToString());
+            }
+
+            bool result = this.ControlEngine.ActorManager.Run(command, null);
+            return AddinUtil.MakeJsonResult(result.ToString());
         }
 
         /// <summary>

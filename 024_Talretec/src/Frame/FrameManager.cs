@@ -6,6 +6,7 @@ using System.Windows.Media;
 using Talretec.Controls.Views;
 using Talretec.Controls.Manager;
 using Talretec.Controls;
+using Talretec.Foundation.Interface;
 using System.Runtime.InteropServices;
 using Talretec.Controls.Native;
 using System.Reflection;
@@ -81,8 +82,15 @@ namespace Talretec.Frame
 
         public IDictionary<ShortCutMode, ShortCutMap> ShortCutMaps
         {
-            get;
-            private set;
+            get { return shortCutManager.ShortCutMaps; }
+        }
+
+        /// <summary>
+        /// 확장기능 매니저 (FrameEngine의 것).
+        /// </summary>
+        public Talretec.Foundation.UI.Addin.AddinManager AddinManager
+        {
+            get { return FrameEngine.AddinManager; }
         }
 
         private bool isFirstFrameLoaded;
@@ -159,7 +167,7 @@ namespace Talretec.Frame
         public FrameWindow CurrentFrame
         {
             get { return currentFrame; }
-            private set
+            set
             {
                 if (value == null)
                 {
@@ -202,11 +210,11 @@ namespace Talretec.Frame
         {
             if (CurrentFrame != null && CurrentFrame.WorkspaceManager != null)
             {
-                WorkspaceItem workspace = CurrentFrame.WorkspaceManager.Find(id) as WorkspaceItem;
+                WorkspaceItem workspace = CurrentFrame.WorkspaceManager.Find(id, false) as WorkspaceItem;
 
                 if (workspace != null)
                 {
-                    workspace.Update();
+                    workspace.Update(-1);
                 }
             }
         }
@@ -232,7 +240,64 @@ namespace Talretec.Frame
             return null;
         }
 
+        /// <summary>
+        /// 서비스 모드: 확장기능의 ServiceToolBox를 웹뷰와 함께 현재 프레임의 도구 상자 영역에 띄운다.
+        /// ServiceToolBox에 Url이 있으면 웹뷰가 그 주소를 연다.
+        /// </summary>
+        /// <param name="addinId">확장기능 아이디</param>
+        /// <param name="serviceToolBoxId">ServiceToolBox 아이디</param>
+        /// <param name="view">도구 상자에 넣을 웹뷰</param>
+        /// <returns>성공여부</returns>
+        public bool RunServiceMode(string addinId, string serviceToolBoxId, ITalretecFrameWebView view)
+        {
+            FrameworkElement viewElement = view as FrameworkElement;
+            if (CurrentFrame == null || CurrentFrame.ToolBoxPanel == null || viewElement == null)
+            {
+                return false;
+            }
+
+            if (CurrentFrame.ToolBoxPanel.IsExist(serviceToolBoxId) == false)
+            {
+                string url = null;
+                Talretec.Controls.Widgets.ToolBox toolBox = AddinManager.CreateToolBox(addinId, serviceToolBoxId, ref url);
+                if (toolBox == null)
+                {
+                    return false;
+                }
+
+                Talretec.Controls.Widgets.CustomControlHost host = Talretec.Controls.Widgets.CustomControlHost.Create(FrameEngine.ControlEngine);
+                host.Attach(viewElement);
+                toolBox.Add(host);
+                CurrentFrame.ToolBoxPanel.Add(toolBox);
+
+                if (string.IsNullOrEmpty(url) == false)
+                {
+                    view.LoadUrl(url);
+                }
+            }
+
+            return CurrentFrame.ToolBoxPanel.Show(serviceToolBoxId) != null;
+        }
+
+        /// <summary>
+        /// 커멘드에 지정된 모든 단축키 문자열.
+        /// </summary>
+        public IList<string> GetShortcutStrings(string commandName)
+        {
+            return shortCutManager.GetShortCutStrings(commandName);
+        }
+
         public event EventHandler AllFrameClosed;
+
+        /// <summary>
+        /// 프레임이 만들어진 뒤 발생한다 (sender: FrameWindow).
+        /// </summary>
+        public event EventHandler FrameCreated;
+
+        /// <summary>
+        /// 프레임이 닫힐 때, 정리되기 전에 발생한다 (sender: FrameWindow).
+        /// </summary>
+        public event EventHandler FrameClosed;
 
         public event EventHandler SkinChanged;
 
@@ -294,7 +359,7 @@ namespace Talretec.Frame
                 frame.OccurLoadedEvent();
                 frame.SelectedMenuTabId = null;
                 frame.OccurUpdateMenuTabEvent();
-                frame.Update();
+                frame.Update(-1);
             }
 
             FrameEngine.ControlEngine.SkinManager.Init(false);
@@ -953,8 +1018,9 @@ namespace Talretec.Frame
 
         #endregion
 
-        private void frame_Loaded(FrameWindow frame)
+        private void frame_Loaded(object sender, EventArgs e)
         {
+            FrameWindow frame = sender as FrameWindow;
             // First-load work runs once for the lifetime of this manager: jump list registration,
             // the FirstFrameLoaded event, and the reset notice.
             if (isFirstFrameLoaded == false)
@@ -986,11 +1052,18 @@ namespace Talretec.Frame
             FrameEngine.ControlEngine.RecentManager.SetFrameState("Frame", frame.WindowState);
             frame.SavePosition();
 
-            frame.Update();
+            frame.Update(-1);
+
+            // 설치된 확장기능(확장기능 폴더)이 있으면 그 UI를 프레임에 적용한다.
+            if (System.IO.Directory.Exists(FrameEngine.ControlEngine.PathManager.AddinRootDir))
+            {
+                AddinManager.LoadOverridesAsync(frame);
+            }
         }
 
-        private void frame_Activated(FrameWindow frame)
+        private void frame_Activated(object sender, EventArgs e)
         {
+            FrameWindow frame = sender as FrameWindow;
             CurrentFrame = frame;
 
             // Removing and re-adding keeps sortedFrames ordered by last activation, with the
@@ -999,12 +1072,14 @@ namespace Talretec.Frame
             sortedFrames.Add(frame);
         }
 
-        private void frame_Closed(FrameWindow frame)
+        private void frame_Closed(object sender, EventArgs e)
         {
+            FrameWindow frame = sender as FrameWindow;
             // The closed frame leaves both collections before disposal so that no later lookup
             // finds it.
             frames.Remove(frame.Id);
             sortedFrames.Remove(frame);
+            FrameClosed?.Invoke(frame, EventArgs.Empty);
             frame.Dispose();
 
             if (frames.Count == 0)
@@ -1040,7 +1115,9 @@ namespace Talretec.Frame
             return (frameId++).ToString();
         }
 
-        public FrameWindow CreateFrame(FrameEventHandler preClosedHandler, bool isEmptyStyle = false, bool isLoadPosition = true, bool isSavePosition = true)
+        /// <param name="isHostFrame">the apps pass true for their document frames; the frame is created the same way either way</param>
+        /// <param name="owner">window that owns the new frame, or null</param>
+        public FrameWindow CreateFrame(FrameEventHandler preClosedHandler, bool isEmptyStyle = false, bool isLoadPosition = true, bool isSavePosition = true, bool isHostFrame = true, Window owner = null)
         {
             FrameWindow frame = new FrameWindow(FrameEngine.ControlEngine, GetNewFrameId(), shortCutManager);
 
@@ -1104,6 +1181,10 @@ namespace Talretec.Frame
                 frame.LoadPosition();                
             }
             frame.IsSavePosition = isSavePosition;
+            if (owner != null)
+            {
+                frame.Owner = owner;
+            }
 
             // The current frame's workspace is saved before the new frame takes over as current.
             if (CurrentFrame != null && CurrentFrame.WorkspaceManager != null)
@@ -1111,6 +1192,8 @@ namespace Talretec.Frame
                 CurrentFrame.WorkspaceManager.SaveSerializableWorkspaceInfo();
             }
             CurrentFrame = frame;
+
+            FrameCreated?.Invoke(frame, EventArgs.Empty);
 
             return frame;
         }
@@ -1173,7 +1256,8 @@ namespace Talretec.Frame
             FrameEngine.ControlEngine.RecentManager.SetFrameState("Frame", frameWindow.WindowState);
         }
 
-        public static IntPtr FindFirstFrameWindowImplHandle(Process process, string appName)
+        /// <param name="isVisibleOnly">when true only visible windows match in the enumeration</param>
+        public static IntPtr FindFirstFrameWindowImplHandle(Process process, string appName, bool isVisibleOnly)
         {
             // The main window handle is tried first; other top-level windows are enumerated only
             // when it is not a frame of this application.
@@ -1190,7 +1274,7 @@ namespace Talretec.Frame
                 {
                     if (IsFrameWindowImplHandle(windowHandle, appName) == true)
                     {
-                        if (NativeMethods.IsWindowVisible(windowHandle))
+                        if (isVisibleOnly == false || NativeMethods.IsWindowVisible(windowHandle))
                         {
                             uint threadId = NativeMethods.GetWindowThreadProcessId(windowHandle, IntPtr.Zero);
 

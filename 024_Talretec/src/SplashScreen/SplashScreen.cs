@@ -115,6 +115,20 @@ namespace Talretec.SplashScreen
         }
         #endregion
 
+        #region Dispose
+        /// <summary>
+        /// Releases the splash window; a later call makes a new one.
+        /// </summary>
+        public void Dispose()
+        {
+            if (impl != null)
+            {
+                impl.Dispose();
+                impl = null;
+            }
+        }
+        #endregion
+
 #region Full Path Setter
         /// <summary>
         /// uxXml\{0}\{1}\Image\{2}

@@ -10,7 +10,6 @@ namespace Talretec.Util
     using System.IO;
     using Talretec.Controls;
     using Talretec.Util;
-    using Talretec.Util.Extensions;
     using Talretec.Controls.Native;
     using Talretec.Controls.Manager;
 
@@ -150,7 +149,7 @@ namespace Talretec.Util
         /// Returns true when another holder already owns the named mutex. The caller gets the mutex
         /// in either case and must keep it alive for as long as the instance runs.
         /// </summary>
-        public static bool OpenMutex(string mutexName, out Mutex mutex)
+        public static bool OpenMutex(string mutexName, ref Mutex mutex)
         {
             bool alreadyRunning = false;
             mutex = new Mutex(false, mutexName);

@@ -1,6 +1,5 @@
 namespace Talretec.Util
 {
-    using Talretec.Util.Extensions;
     using System;
     using System.Collections.Generic;
     using System.Diagnostics;

@@ -10,7 +10,7 @@ namespace Talretec.Util
 	public static class XmlUtil
 	{
 		#region public static XmlNode CreateXmlNodeByFilePath(string filePath)
-        public static XmlNode CreateXmlNodeByFilePath(string filePath)
+        public static XmlNode CreateXmlNodeByFilePath(this string filePath)
         {
             XmlDocument xmlDocument = new XmlDocument();
             // With no resolver, external DTDs and entities are not fetched while loading.
@@ -21,11 +21,21 @@ namespace Talretec.Util
 		#endregion
 
 		#region public static XmlNode CreateXmlNodeByStream(System.IO.Stream stream)
-        public static XmlNode CreateXmlNodeByStream(Stream stream)
+        public static XmlNode CreateXmlNodeByStream(this Stream stream)
         {
             XmlDocument xmlDocument = new XmlDocument();
             xmlDocument.XmlResolver = null;
             xmlDocument.Load(stream);
+            return xmlDocument.DocumentElement;
+        }
+		#endregion
+
+		#region public static XmlNode CreateXmlNodeByText(string text)
+        public static XmlNode CreateXmlNodeByText(string text)
+        {
+            XmlDocument xmlDocument = new XmlDocument();
+            xmlDocument.XmlResolver = null;
+            xmlDocument.LoadXml(text);
             return xmlDocument.DocumentElement;
         }
 		#endregion

@@ -5,8 +5,6 @@ using System.Windows;
 using Talretec.Controls;
 using System.Windows.Controls;
 using System.Net;
-using Talretec.Controls.Settings;
-using Talretec.Controls.VersionInfo;
 using System.Xml.XPath;
 using System.Net.Cache;
 using Talretec.Controls.Manager;

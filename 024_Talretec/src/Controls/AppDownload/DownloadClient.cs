@@ -308,7 +308,7 @@ namespace Talretec.Controls.AppDownload
             }
             catch(Exception e)
             {
-                MessageBox.Show("m_localFileTmpPath : " + m_localFileTmpPath + "\n" + e.ToString(), "FileStream Exception", MessageBoxButton.OK);
+                System.Windows.MessageBox.Show("m_localFileTmpPath : " + m_localFileTmpPath + "\n" + e.ToString(), "FileStream Exception", MessageBoxButton.OK);
             }
             if (fileWriter != null)
             {
@@ -318,7 +318,7 @@ namespace Talretec.Controls.AppDownload
                 }
                 catch (Exception e)
                 {
-                    MessageBox.Show(e.ToString(), "BinaryWriter Exception", MessageBoxButton.OK);
+                    System.Windows.MessageBox.Show(e.ToString(), "BinaryWriter Exception", MessageBoxButton.OK);
                 }
             }
             BinaryReader reader = new BinaryReader(m_webResponse.GetResponseStream(), System.Text.Encoding.Default);

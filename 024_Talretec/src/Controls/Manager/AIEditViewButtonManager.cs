@@ -4,7 +4,7 @@ using Talretec.Controls.Views;
 using Talretec.Foundation.Interface;
 using Talretec.Foundation.UI.Views;
 using System.Windows;
-using Talretec.Foundation.Interface.AttrType;
+using static Talretec.Foundation.Interface.AttrType;
 using Talretec.Controls.Widgets;
 using Visibility = Talretec.Foundation.Interface.AttrType.Visibility;
 
@@ -285,8 +285,8 @@ namespace Talretec.Controls.Manager
         {
             AIEditViewButton button = null;
             this.aiEditViewButtons.TryGetValue(GetParentElement(), out button);
-            // A frame without a button reports Hidden.
-            if (button == null) return Visibility.Hidden;
+            // A frame without a button reports Hide.
+            if (button == null) return Visibility.Hide;
 
             return button.GetPopupVisibility();
         }

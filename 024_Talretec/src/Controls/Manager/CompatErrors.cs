@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Media;
 using Talretec.Controls.Widgets;
-using Talretec.Base.Type;
 using System.Windows.Controls.Primitives;
 using Talretec.Controls.Native;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using Talretec.Base.Type;
 using Talretec.Controls.Native;
 
 namespace Talretec.Controls.Manager

@@ -213,6 +213,11 @@ namespace Talretec.Controls.Manager
             get { return this.frameManagerSite.ShortCutMaps; }
         }
 
+        public Talretec.Foundation.UI.Addin.AddinManager AddinManager
+        {
+            get { return this.frameManagerSite.AddinManager; }
+        }
+
         public void WindowAlignTile(int type)
         {
             this.frameManagerSite.WindowAlignTile(type);

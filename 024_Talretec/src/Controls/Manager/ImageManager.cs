@@ -297,6 +297,26 @@ namespace Talretec.Controls.Manager
 		}
 
 		/// <summary>
+		/// Like GetFullPathImage, for an image given by URI (e.g. an add-in's icon).
+		/// </summary>
+		public Image GetUriImage(Uri uri)
+		{
+			if (uri == null) return null;
+
+			string key = uri.AbsoluteUri;
+			Image img = null;
+
+			if (!cachedImages.TryGetValue(key, out img))
+			{
+				img = new Image(Engine, key);
+				img.Key = key;
+				cachedImages.Add(key, img);
+			}
+
+			return img;
+		}
+
+		/// <summary>
 		/// 이미지를 캐쉬 리스트에서 제거.
 		/// TVImagePOC. *.* 제거할 때만 사용.
 		/// 다른 곳에서는 웬만하면 사용 하지 말것!

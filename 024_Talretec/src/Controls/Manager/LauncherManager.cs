@@ -7,7 +7,6 @@ using System.Linq;
 using System.Net;
 using System.Windows;
 using Talretec.Controls.AppDownload;
-using Talretec.Controls.Config;
 using Talretec.Controls.Views;
 using Talretec.Foundation.Interface;
 using CheckBox = System.Windows.Controls.CheckBox;
@@ -711,7 +710,7 @@ namespace Talretec.Controls.Manager
                     }
                     Application.Current.Dispatcher.Invoke(() =>
                     {
-                        MessageBox.Show("HomepageAppDownloadFailed");
+                        System.Windows.MessageBox.Show("HomepageAppDownloadFailed");
                     });
                 }
             }

@@ -84,6 +84,8 @@ namespace Talretec.Controls.Manager
 			App_Version, // Data: App Version(7.2.30.20100722)
 			FileOpen_Format, // Data: PathName
 			FileSave_Format, // Data: PathName
+			Launcher_AppExecuted, // Data: app name(, url)
+			UsabilityLogType_Statistics, // Data: feature, frame id, state
 		}
 
 		// 사용성 로그 삽입 가능한 상태인지 체크

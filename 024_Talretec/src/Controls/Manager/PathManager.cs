@@ -265,6 +265,40 @@ namespace Talretec.Controls.Manager
             }
         }
 
+        /// <summary>
+        /// A non-empty "HosiTestServer" option overrides the built-in storage server address.
+        /// </summary>
+        public string HosiServerUrl
+        {
+            get
+            {
+                if (!string.IsNullOrEmpty(Engine.Framework.GetOptionString("HosiTestServer")))
+                {
+                    return Engine.Framework.GetOptionString("HosiTestServer");
+                }
+                else
+                {
+                    return "https://hosi.cloud-office.example";
+                }
+            }
+        }
+
+        public string DramezaDocsSubscriptionUrl
+        {
+            get
+            {
+                return "https://docs.vendor.example/subscription";
+            }
+        }
+
+        /// <summary>
+        /// The page of the start-screen advertisement of a viewer.
+        /// </summary>
+        public string GetAdUrl(Talretec.Controls.Widgets.WebViewADUtil.AdType adType, string appName)
+        {
+            return string.Format("https://ad.vendor.example/{0}?app={1}&culture={2}", adType, appName, CultureName);
+        }
+
         public string MalangMalangMainUrl
         {
             get
@@ -1359,6 +1393,11 @@ namespace Talretec.Controls.Manager
             return string.Format(@"{0}\Skin\{1}\{2}\skin.xaml", AppDataUserDir, VersionName, skinName);
         }
 
+        public string GetSkinFileDir(string skinName)
+        {
+            return string.Format("{0}Skin\\{1}", ExeDir, skinName);
+        }
+
         public string GetSkinFilePath(string skinName)
         {
             return string.Format("{0}Skin\\{1}\\skin.xaml", ExeDir, skinName);
@@ -1551,6 +1590,25 @@ namespace Talretec.Controls.Manager
             get
             {
                 return string.Format(@"{0}User\", AppDataTalretecDir);
+            }
+        }
+
+        public static string AppDataUserCommonDir
+        {
+            get
+            {
+                return string.Format(@"{0}Common\", AppDataUserDir);
+            }
+        }
+
+        /// <summary>
+        /// Folder the add-ins of this version are installed in (one folder per add-in).
+        /// </summary>
+        public string AddinRootDir
+        {
+            get
+            {
+                return string.Format(@"{0}Addin\{1}", AppDataUserDir, VersionName);
             }
         }
 

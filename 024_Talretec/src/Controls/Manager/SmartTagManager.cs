@@ -4,6 +4,7 @@ using System.Windows;
 using System.Windows.Controls.Primitives;
 using Talretec.Controls;
 using Talretec.Controls.Views;
+using Talretec.Foundation.Interface;
 
 namespace Talretec.Controls.Manager
 {

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Net.NetworkInformation;
-using Talretec.Framework.Interface;
 using Talretec.Service.HOSI;
 using Talretec.Util;
 

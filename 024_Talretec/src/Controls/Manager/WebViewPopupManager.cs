@@ -1,4 +1,3 @@
-using Talretec.Controls.Type;
 using Talretec.Controls.Views;
 using Talretec.Foundation.Interface;
 using System;

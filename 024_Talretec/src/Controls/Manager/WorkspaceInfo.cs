@@ -1,3 +1,5 @@
+using Talretec.Foundation.Interface;
+
 namespace Talretec.Controls.Manager
 {
 	/// <summary>

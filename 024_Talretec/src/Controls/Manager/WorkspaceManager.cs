@@ -8,7 +8,7 @@ namespace Talretec.Controls.Manager
     using System.Windows;
     using System.Windows.Input;
     using Talretec.Controls;
-    using Talretec.Controls.Interop;
+    using Talretec.Foundation.Interface;
     using Talretec.Controls.Native;
     using Talretec.Controls.Views;
     using Talretec.Controls.Widgets;
@@ -573,8 +573,8 @@ namespace Talretec.Controls.Manager
                 return;
             }
 
-            GetWorkspacePanel(AttrType.Dock.Left).IsEventRock = true;
-            GetWorkspacePanel(AttrType.Dock.Right).IsEventRock = true;
+            GetWorkspacePanel(AttrType.Dock.Left).IsEventLock = true;
+            GetWorkspacePanel(AttrType.Dock.Right).IsEventLock = true;
 
             List<WorkspaceInfo> serialInfos = frameWindow.Engine.RecentManager.GetSerializedWorkspaceInfos();
             if (serialInfos != null)
@@ -590,8 +590,8 @@ namespace Talretec.Controls.Manager
                 }
             }
 
-            GetWorkspacePanel(AttrType.Dock.Left).IsEventRock = false;
-            GetWorkspacePanel(AttrType.Dock.Right).IsEventRock = false;
+            GetWorkspacePanel(AttrType.Dock.Left).IsEventLock = false;
+            GetWorkspacePanel(AttrType.Dock.Right).IsEventLock = false;
             isLoaded = true;
         }
 
@@ -621,6 +621,14 @@ namespace Talretec.Controls.Manager
         /// 작업 항목을 추가한다.
         /// </summary>
         /// <param name="workspaceItem">추가될 작업항목.</param>
+        /// <summary>
+        /// Whether the item, or another item of its id, is already in the list.
+        /// </summary>
+        public bool IsExistWorkspaceItem(WorkspaceItem workspaceItem)
+        {
+            return WorkspaceItems.Exists(item => item == workspaceItem || item.Id == workspaceItem.Id);
+        }
+
         public void AddWorkspaceItem(WorkspaceItem workspaceItem)
         {
             if (workspaceItem == null || string.IsNullOrEmpty(workspaceItem.Id))

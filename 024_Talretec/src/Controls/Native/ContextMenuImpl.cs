@@ -4,13 +4,13 @@ namespace Talretec.Controls.Native
     using Talretec.Controls.Views;
     using Talretec.Controls.Widgets;
     using Talretec.Util;
-    using Talretec.Util.Extensions;
     using System;
     using System.Collections.Generic;
     using System.Windows;
     using System.Windows.Automation.Peers;
     using System.Windows.Controls;
     using System.Windows.Input;
+    using ContextMenu = System.Windows.Controls.ContextMenu;
 
     #region ContextMenuImplAutomationPeer
 

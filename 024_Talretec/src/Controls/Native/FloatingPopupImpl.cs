@@ -487,7 +487,7 @@ namespace Talretec.Controls.Native
         private void HideColorPickerPopup()
         {
             //close the color picker popup if one is still open
-            object obj = Util.FindChildByType<ColorPickerDefaultPaletteImpl>(this);
+            object obj = Views.Util.FindChildByType<ColorPickerDefaultPaletteImpl>(this);
             if (obj != null)
             {
                 (obj as ColorPickerDefaultPaletteImpl).CloseThemePopup();

@@ -142,7 +142,7 @@ namespace Talretec.Controls.Native
 
         /// <summary> 获取浏览器控件相对父辈控件WPFeffectsWindow的位置 </summary>
         /// <returns>返回RECT结构体</returns>
-        private RECT GetRectOfBrowserView()
+        private TalretecWebBrowserProxy.RECT GetRectOfBrowserView()
         {
             var point = GetPointToAncestor();
             return TalretecWebBrowserProxy.ToRECT(CoordinateUtil.DipRectToPixelRect(new Rect(point.X, point.Y,
@@ -214,47 +214,47 @@ namespace Talretec.Controls.Native
             switch (msg)
             {
                 case WM_POPUP_CREATED:
-                    WebExcuteCommand?.Invoke(Engine.FrameSite.CurrentFrame.Id, FrameWebViewEvent.FIN, string.Empty);
+                    WebExcuteCommand?.Invoke(Engine.FrameSite.CurrentFrame.Id, FrameWebViewEvent.AfterCreated, string.Empty);
                     break;
                 case WM_POPUP_ON_BEFORE_CLOSE:
-                    WebExcuteCommand?.Invoke(Engine.FrameSite.CurrentFrame.Id, FrameWebViewEvent.PBC, string.Empty);
+                    WebExcuteCommand?.Invoke(Engine.FrameSite.CurrentFrame.Id, FrameWebViewEvent.BrowserClosed, string.Empty);
                     break;
                 case WM_LOAD_START:
-                    WebExcuteCommand?.Invoke(Engine.FrameSite.CurrentFrame.Id, FrameWebViewEvent.LST, string.Empty);
+                    WebExcuteCommand?.Invoke(Engine.FrameSite.CurrentFrame.Id, FrameWebViewEvent.LoadStart, string.Empty);
                     break;
                 case WM_LOAD_END:
-                    WebExcuteCommand?.Invoke(Engine.FrameSite.CurrentFrame.Id, FrameWebViewEvent.LED, string.Empty);
+                    WebExcuteCommand?.Invoke(Engine.FrameSite.CurrentFrame.Id, FrameWebViewEvent.LoadEnd, string.Empty);
                     break;
                 case WM_LOADING_STATE_CHANGE:
-                    WebExcuteCommand?.Invoke(Engine.FrameSite.CurrentFrame.Id, FrameWebViewEvent.LSC, string.Empty);
+                    WebExcuteCommand?.Invoke(Engine.FrameSite.CurrentFrame.Id, FrameWebViewEvent.LoadingStateChange, string.Empty);
                     break;
                 case WM_DOWNLOAD:
                     {
                         string jsonmsg = string.Empty;
                         AddJsonData(ref jsonmsg, "downloadState", ((int)wParam == DOWNLOAD_SUCCESS) ? "true" : "false");
                         AddJsonData(ref jsonmsg, "filePath", lParam == IntPtr.Zero ? "" : Marshal.PtrToStringUni(lParam));
-                        WebExcuteCommand?.Invoke(Engine.FrameSite.CurrentFrame.Id, FrameWebViewEvent.DL, jsonmsg);
+                        WebExcuteCommand?.Invoke(Engine.FrameSite.CurrentFrame.Id, FrameWebViewEvent.NotifyDownload, jsonmsg);
                     }
                     break;
                 case WM_GET_TITLE:
                     {
                         string jsonmsg = string.Empty;
                         AddJsonData(ref jsonmsg, "title", wParam == IntPtr.Zero ? "" : Marshal.PtrToStringUni(wParam));
-                        WebExcuteCommand?.Invoke(Engine.FrameSite.CurrentFrame.Id, FrameWebViewEvent.URLTS, jsonmsg);
+                        WebExcuteCommand?.Invoke(Engine.FrameSite.CurrentFrame.Id, FrameWebViewEvent.TitleChanged, jsonmsg);
                     }
                     break;
                 case WM_POPUP_ADDRESSCHANGE:
                     {
                         string jsonmsg = string.Empty;
                         AddJsonData(ref jsonmsg, "url", wParam == IntPtr.Zero ? "" : Marshal.PtrToStringUni(wParam));
-                        WebExcuteCommand?.Invoke(Engine.FrameSite.CurrentFrame.Id, FrameWebViewEvent.URLCH, jsonmsg);
+                        WebExcuteCommand?.Invoke(Engine.FrameSite.CurrentFrame.Id, FrameWebViewEvent.UrlChanged, jsonmsg);
                     }
                     break;
                 case WM_OPEN_BLOCK:
-                    WebExcuteCommand?.Invoke(Engine.FrameSite.CurrentFrame.Id, FrameWebViewEvent.BLOCK, Marshal.PtrToStringUni(lParam));
+                    WebExcuteCommand?.Invoke(Engine.FrameSite.CurrentFrame.Id, FrameWebViewEvent.LoadError, Marshal.PtrToStringUni(lParam));
                     break;
                 case WM_LOAD_FAILED:
-                    WebExcuteCommand?.Invoke(Engine.FrameSite.CurrentFrame.Id, FrameWebViewEvent.ERR, Marshal.PtrToStringUni(lParam));
+                    WebExcuteCommand?.Invoke(Engine.FrameSite.CurrentFrame.Id, FrameWebViewEvent.LoadError, Marshal.PtrToStringUni(lParam));
                     break;
                 case WM_LOAD_ERROR:
                     {
@@ -263,7 +263,7 @@ namespace Talretec.Controls.Native
                             string jsonmsg = string.Empty;
                             AddJsonData(ref jsonmsg, "errorCode", ((int)wParam).ToString());
                             AddJsonData(ref jsonmsg, "loadErrUrl", Marshal.PtrToStringUni(lParam));
-                            WebExcuteCommand(Engine.FrameSite.CurrentFrame.Id, FrameWebViewEvent.ERR, jsonmsg);
+                            WebExcuteCommand(Engine.FrameSite.CurrentFrame.Id, FrameWebViewEvent.LoadError, jsonmsg);
                         }
                     }
                     break;

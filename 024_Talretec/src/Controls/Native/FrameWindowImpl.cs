@@ -14,8 +14,7 @@ using System.Windows.Data;
 using Talretec.Controls.Manager;
 using Talretec.Controls.Widgets;
 using Talretec.Controls.Views;
-using Microsoft.Windows.Shell;
-using SystemCore;
+using System.Windows.Shell;
 using System.ComponentModel;
 
 namespace Talretec.Controls.Native
@@ -1717,7 +1716,12 @@ namespace Talretec.Controls.Native
 			}
 
 			if(this.WindowMessageProc != null)
-				return this.WindowMessageProc(hwnd, msg, wParam, lParam, ref handled);
+			{
+				WindowMessageEventArgs args = new WindowMessageEventArgs(hwnd, msg, wParam, lParam, ref handled);
+				this.WindowMessageProc(this, args);
+				handled = args.Handled;
+				return (IntPtr)args.Result;
+			}
 
 			return IntPtr.Zero;
 		}
@@ -1862,7 +1866,7 @@ namespace Talretec.Controls.Native
 			// context menu, a popup, or a direct child of a popup. Any other WPF source returns
 			// here.
 			if(arg.OriginalSource != null && (element is MenuBarImpl) == false
-				 && (element is ContextMenu) == false
+				 && (element is System.Windows.Controls.ContextMenu) == false
 				 && (element is System.Windows.Controls.Primitives.Popup) == false
 				 && ((element == null)
 					|| (element.Parent is System.Windows.Controls.Primitives.Popup == false))

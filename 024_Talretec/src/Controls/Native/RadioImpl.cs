@@ -42,7 +42,7 @@ namespace Talretec.Controls.Native {
         public static readonly DependencyProperty SubCountProperty = DependencyProperty.Register("SubCount", typeof(int), typeof(RadioImpl),
             new PropertyMetadata(0));
 
-        private Grid partPanel;
+        private System.Windows.Controls.Grid partPanel;
 
         /// <summary>
         /// AutomationPeer.
@@ -296,7 +296,7 @@ namespace Talretec.Controls.Native {
             // Both template parts must exist: partPanel and InnerRadioButton are used below
             // without a null check.
             this.InnerRadioButton = this.GetTemplateChild("RadioButtonImpl") as RadioButtonImpl;
-            this.partPanel = GetTemplateChild("PART_Panel") as Grid;
+            this.partPanel = GetTemplateChild("PART_Panel") as System.Windows.Controls.Grid;
             partPanel.MouseDown += new System.Windows.Input.MouseButtonEventHandler(partPanel_MouseDown);
 
             InnerRadioButton.Checked += new RoutedEventHandler(RadioImpl_Checked);

@@ -9,6 +9,7 @@ namespace Talretec.Controls.Native
     using System.Windows.Controls;
     using System.Windows.Input;
     using TreeViewItem = System.Windows.Controls.TreeViewItem;
+    using Image = Talretec.Controls.Image;
 
     /// <summary>
     /// TreeViewItem의 구현

@@ -4,6 +4,7 @@ using System.Linq;
 using Talretec.Controls.Native;
 using Talretec.Controls.Widgets;
 using Talretec.Controls.Views;
+using Talretec.Foundation.Interface;
 using System.Windows.Controls;
 using System.Windows;
 
@@ -69,6 +70,10 @@ namespace Talretec.Controls.Panels {
             BorderVisibility = false;
         }
 
+        public static Linear Create(Engine engine) {
+            return new Linear(engine);
+        }
+
         #endregion
 
         #region Events
@@ -115,7 +120,7 @@ namespace Talretec.Controls.Panels {
         #endregion
 
         #region find
-        public override IView Find(string id, bool descendant) {
+        public override ITalretecView Find(string id, bool descendant) {
             return GetImpl().Find(id, descendant);
         }
 
@@ -137,11 +142,11 @@ namespace Talretec.Controls.Panels {
             return GetImpl().GetNativeImpl();
         }
 
-        public override IWidget GetAt(int index) {
+        public override ITalretecWidget GetAt(int index) {
             return GetImpl().GetAt(index);
         }
 
-        public override void Add(IWidget widget) {
+        public override void Add(ITalretecWidget widget) {
             if (widget is Widgets.Button) {
                 (widget as Widgets.Button).ToButton();
             }

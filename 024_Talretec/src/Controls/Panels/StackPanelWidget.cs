@@ -5,6 +5,7 @@ using Talretec.Controls.Widgets;
 using System.Windows.Controls;
 using System.Windows;
 using Talretec.Controls.Views;
+using Talretec.Foundation.Interface;
 
 namespace Talretec.Controls.Panels {
     /// <summary>
@@ -69,18 +70,18 @@ namespace Talretec.Controls.Panels {
         #endregion
 
         #region find
-        public override IView Find(string id, bool descendant) {
+        public override ITalretecView Find(string id, bool descendant) {
             if (string.IsNullOrEmpty(id))
                 return null;
             if (this.children == null)
                 return null;
 
-            IView findedView = null;
+            ITalretecView findedView = null;
 
             // A direct Id match on a child wins before descending into it. The first hit in list
             // order is returned.
             foreach (Widget child in this.children) {
-                IView returnValue;
+                ITalretecView returnValue;
                 if (child.Id == id) {
                     returnValue = child;
                     return returnValue;
@@ -117,11 +118,11 @@ namespace Talretec.Controls.Panels {
             return this.GetImpl();
         }
 
-        public override IWidget GetAt(int index) {
+        public override ITalretecWidget GetAt(int index) {
             return this.children[index];
         }
 
-        public override void Add(IWidget widget) {
+        public override void Add(ITalretecWidget widget) {
             if (widget is Widgets.Button) {
                 (widget as Widgets.Button).ToButton();
             }

@@ -1,10 +1,8 @@
+using Talretec.Foundation.Interface;
 using Talretec.Controls.Manager;
 using Talretec.Controls.Native;
 using Talretec.Controls.Panels;
 using Talretec.Controls.Widgets;
-using Talretec.Platform;
-using Talretec.Platform;
-using Talretec.Platform;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -14,7 +12,7 @@ using System.Windows.Input;
 using System.Windows.Interop;
 using System.Windows.Media;
 namespace Talretec.Controls.Views {
-    public abstract class Dialog : View, IMnemonicContainer, ICompatListener {
+    public abstract class Dialog : View, IMnemonicContainer, ICompatListener, ITalretecDialog {
         private DialogImpl impl;
         private Panel mainPanel;
         private Linear quickMenuPanel;
@@ -218,9 +216,33 @@ namespace Talretec.Controls.Views {
         public bool IsShow { get; set; }
         public bool IsResizable {
             get { return GetImpl().IsResizable; }
-            set { GetImpl().IsResizeable = value; }
+            set { GetImpl().IsResizable = value; }
         }
         public DialogSerializeStyle DialogSerializeStyle { get; set; }
+        public DialogStyleType DialogStyleType { get; set; }
+        public bool IsVisibleTitleBar {
+            get { return GetImpl().IsVisibleTitleBar; }
+            set { GetImpl().IsVisibleTitleBar = value; }
+        }
+        public bool IsVisibleProgress {
+            get { return GetImpl().IsVisibleProgress; }
+            set { GetImpl().IsVisibleProgress = value; }
+        }
+        public bool UsingWebView {
+            get { return GetImpl().UsingWebView; }
+            set { GetImpl().UsingWebView = value; }
+        }
+        public Window Owner {
+            get { return GetImpl().Owner; }
+            set { GetImpl().Owner = value; }
+        }
+        public void SetCloseButtonVisible(bool visible) {
+            GetImpl().IsCloseButtonVisible = visible;
+        }
+        /// <summary>
+        /// True once a close has gone through (not cancelled by Closing handlers or caching).
+        /// </summary>
+        protected bool isClosing;
         public bool IsCacheable {
             get { return GetImpl().IsCacheable; }
             set { GetImpl().IsCacheable = value; }
@@ -244,6 +266,25 @@ namespace Talretec.Controls.Views {
         public bool Topmost {
             get { return GetImpl().Topmost; }
             set { GetImpl().Topmost = value; }
+        }
+        /// <summary>
+        /// A dialog built from a UX XML node (an add-in's embedded definition) instead of a
+        /// dialog file name.
+        /// </summary>
+        public Dialog(Engine engine, System.Xml.XmlNode dialogNode)
+            : this(engine, (string)null) {
+            this.dialogNode = dialogNode;
+        }
+        private System.Xml.XmlNode dialogNode;
+        /// <summary>
+        /// Raised once the dialog's UX XML has been loaded.
+        /// </summary>
+        public event EventHandler Initialized;
+        public void SetCaption(string caption) {
+            Caption = caption;
+        }
+        public string GetCaption() {
+            return Caption;
         }
         public Dialog(Engine engine, string uxXmlPath)
             : base(engine) {
@@ -367,8 +408,8 @@ namespace Talretec.Controls.Views {
             OpacityChanged.Dispose();
             CheckDRMCommand = null;
         }
-        public override IView Find(string id, bool descendant) {
-            IView widget = null;
+        public override ITalretecView Find(string id, bool descendant) {
+            ITalretecView widget = null;
             if (mainPanel != null) {
                 widget = mainPanel.Find(id, descendant);
                 if (widget != null) {
@@ -420,8 +461,13 @@ namespace Talretec.Controls.Views {
         }
         protected virtual void OnInitDialog() {
             if (IsUxXmlLoaded == false) {
-                Engine.DlgManager.LoadDialog(UxXmlPath, this);
+                if (dialogNode != null)
+                    Engine.FrameSite.LoadView(dialogNode, ContainerType.Dialog, this);
+                else
+                    Engine.DlgManager.LoadDialog(UxXmlPath, this);
                 IsUxXmlLoaded = true;
+                if (Initialized != null)
+                    Initialized(this, EventArgs.Empty);
                 Tab tab = FindTab(MainPanel);
                 if (tab != null) {
                     tab.Commanding += new EventHandler(tab_Commanding);
@@ -643,6 +689,7 @@ namespace Talretec.Controls.Views {
                 }
                 e.Cancel = true;
             }
+            isClosing = !e.Cancel;
         }
         /// <summary>
         /// Stores the current and first-measured size, minimum sizes, modified flags and, for
@@ -911,12 +958,12 @@ namespace Talretec.Controls.Views {
                     // 1 selected focuses b.
                     char[] splitChars = { ',', ' ' };
                     string[] ids = DefaultTabStop.Split(splitChars, System.StringSplitOptions.RemoveEmptyEntries);
-                    IView targetView = null;
+                    ITalretecView targetView = null;
                     if (ids.Length == 1) {
                         targetView = this.Find(this.DefaultTabStop, true);
                     }
                     else if (2 <= ids.Length) {
-                        IView targetParent = this.Find(ids[0], true);
+                        ITalretecView targetParent = this.Find(ids[0], true);
                         if (targetParent is Tab) {
                             int currentTabIndex = (targetParent as Tab).SelectedIndex;
                             // The selected index plus one must fall inside the list. A page with
@@ -1071,7 +1118,7 @@ namespace Talretec.Controls.Views {
         /// Calling Show on a dialog that is already shown does not reinitialize it. It reattaches
         /// the owner, raises the window and activates it.
         /// </summary>
-        public void Show() {
+        public virtual void Show() {
             if (IsShow) {
                 UpdateOwner();
                 BringToTop();
@@ -1169,7 +1216,7 @@ namespace Talretec.Controls.Views {
         public void Close() {
             GetImpl().Close();
         }
-        public void Hide() {
+        public virtual void Hide() {
             GetImpl().Hide();
         }
         protected void ShowWindow() {
@@ -1191,13 +1238,13 @@ namespace Talretec.Controls.Views {
                 }
             }
         }
-        public void UpdateOwner() {
+        public virtual void UpdateOwner() {
             if (this.Engine.FrameSite.CurrentFrame != null) {
                 GetImpl().Owner = this.Engine.FrameSite.CurrentFrame.GetNativeImpl() as Window;
             }
         }
-        public void BringToTop() {
-            if (!this.IsModeless) {
+        public virtual void BringToTop(bool onlyModeless = true) {
+            if (onlyModeless && !this.IsModeless) {
                 return;
             }
             // Switching Topmost on and then off on the next dispatcher pass raises the window to
@@ -1335,8 +1382,8 @@ namespace Talretec.Controls.Views {
         /// The button panel is tested first, so a button covering part of the main panel wins the
         /// hit test.
         /// </summary>
-        private IWidget HitTest(Point screen) {
-            IWidget widget = GetDlgButtonPanel().HitTest(screen);
+        private ITalretecWidget HitTest(Point screen) {
+            ITalretecWidget widget = GetDlgButtonPanel().HitTest(screen);
             if (widget != null) {
                 return widget;
             }

@@ -1,5 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
+using Talretec.Foundation.Interface;
 using Talretec.Controls.Native;
 using Talretec.Controls.Widgets;
 using System.Windows.Threading;
@@ -72,7 +73,7 @@ namespace Talretec.Controls.Views {
         /// <summary>
         /// Always null: this view exposes no searchable children, not even the hosted View.
         /// </summary>
-        public override IView Find(string id, bool descendant) {
+        public override ITalretecView Find(string id, bool descendant) {
             return null;
         }
 

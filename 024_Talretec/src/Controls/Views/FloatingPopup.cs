@@ -1,6 +1,8 @@
 using System;
 using System.Windows;
 using System.Collections.ObjectModel;
+using Talretec.Foundation.Interface;
+
 namespace Talretec.Controls.Views
 {
     /// <summary>
@@ -116,7 +118,7 @@ namespace Talretec.Controls.Views
         /// Builds pending items first; an item wrapped as WidgetMenuItem is returned as its inner
         /// widget rather than as the wrapper.
         /// </summary>
-        public override IView Find(string id, bool descendant)
+        public override ITalretecView Find(string id, bool descendant)
         {
 
             if (!String.IsNullOrEmpty(this.XmlText))
@@ -143,7 +145,7 @@ namespace Talretec.Controls.Views
 
                 if (descendant == true)
                 {
-                    IView foundItem = item.Find(id, descendant);
+                    ITalretecView foundItem = item.Find(id, descendant);
                     if (foundItem != null)
                     {
                         return foundItem;

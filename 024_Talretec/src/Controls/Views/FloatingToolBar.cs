@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Media;
+using Talretec.Foundation.Interface;
 using Talretec.Controls.Native;
 using Talretec.Controls.Panels;
 using Talretec.Controls.Widgets;
@@ -74,8 +75,8 @@ namespace Talretec.Controls.Views
         /// </summary>
         public bool TitleVisibility
         {
-            get { return GetImpl().TitleVisibility == Visibility.Visible; }
-            set { GetImpl().TitleVisibility = value ? Visibility.Visible : Visibility.Collapsed; }
+            get { return GetImpl().TitleVisibility == System.Windows.Visibility.Visible; }
+            set { GetImpl().TitleVisibility = value ? System.Windows.Visibility.Visible : System.Windows.Visibility.Collapsed; }
         }
         #endregion
 
@@ -140,7 +141,7 @@ namespace Talretec.Controls.Views
         /// <param name="id">控件Id.</param>
         /// <param name="descendant">是否包含后代.</param>
         /// <returns></returns>
-        public override IView Find(string id, bool descendant)
+        public override ITalretecView Find(string id, bool descendant)
         {
             if (!String.IsNullOrEmpty(XmlText))
             {

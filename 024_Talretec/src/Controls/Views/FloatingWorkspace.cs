@@ -1,3 +1,5 @@
+using Talretec.Foundation.Interface;
+
 namespace Talretec.Controls.Views
 {
     using System;
@@ -166,8 +168,8 @@ namespace Talretec.Controls.Views
         /// </summary>
         /// <param name="id">Id.</param>
         /// <param name="descendant">Search child descendant.</param>
-        /// <returns>IView interface.</returns>
-        public override IView Find(string id, bool descendant)
+        /// <returns>ITalretecView interface.</returns>
+        public override ITalretecView Find(string id, bool descendant)
         {
             // Without a workspace nothing can be found, and the result is null.
             if (this.workspace != null)

@@ -11,9 +11,9 @@ using System.ComponentModel;
 using System.Windows.Media;
 using DrataBex.Host.Contract.Base;
 
+using Talretec.Foundation.Interface;
 using Talretec.Util;
 using Talretec.Controls.Widgets;
-using Talretec.Controls.Attrs;
 using Talretec.Controls.Manager;
 using Talretec.Controls.Panels;
 using Talretec.Controls.Native;
@@ -264,7 +264,7 @@ namespace Talretec.Controls.Views
 				impl.SizeChanged -= new System.Windows.SizeChangedEventHandler(this.impl_SizeChanged);
 				impl.StateChanged -= new System.EventHandler(this.impl_StateChanged);
 				impl.WindowMessageProc
-					-= new WindowMessageProcHandler(this.impl_WindowMessageProc);
+					-= new WindowMessageProcHandler(this.impl_WindowMessage);
 				impl.FocusedOnEditingView -= new System.Windows.RoutedEventHandler(this.impl_FocusedOnEditingView);
 				impl.ContextMenuOpening -= new System.Windows.Controls.ContextMenuEventHandler(this.impl_ContextMenuOpening);
 				impl.FramePostProcessInput -= new System.Windows.Input.InputEventHandler(this.impl_FramePostProcessInput);
@@ -314,7 +314,7 @@ namespace Talretec.Controls.Views
 		private FrameMnemonicManager mnemonicManager;
 		private MnemonicItems mnemonicItems;
 		private Toast toast;
-		private Microsoft.Windows.Shell.WindowChrome prevChrome;
+		private System.Windows.Shell.WindowChrome prevChrome;
 		private System.Windows.Input.Cursor oldCursor;
 		private IInputElement oldCaptured;
 
@@ -978,8 +978,8 @@ namespace Talretec.Controls.Views
 						// The current chrome is kept so that switching embedding off can put it
 						// back. Removing the chrome together with WindowStyle.None gives a bare
 						// client area for the host.
-						this.prevChrome = Microsoft.Windows.Shell.WindowChrome.GetWindowChrome(GetImpl());
-						Microsoft.Windows.Shell.WindowChrome.SetWindowChrome(GetImpl(), null);
+						this.prevChrome = System.Windows.Shell.WindowChrome.GetWindowChrome(GetImpl());
+						System.Windows.Shell.WindowChrome.SetWindowChrome(GetImpl(), null);
 						GetImpl().WindowStyle = WindowStyle.None;
 						if (this.MenuBar != null)
 							this.MenuBar.CloseDocVisibility = false;
@@ -993,7 +993,7 @@ namespace Talretec.Controls.Views
 						// chrome is left as it is.
 						if (this.prevChrome != null)
 						{
-							Microsoft.Windows.Shell.WindowChrome.SetWindowChrome(GetImpl(), this.prevChrome);
+							System.Windows.Shell.WindowChrome.SetWindowChrome(GetImpl(), this.prevChrome);
 						}
 						// WindowStyle stays None in both branches; the border and caption come
 						// from the chrome, not from the Win32 style.
@@ -1052,7 +1052,7 @@ namespace Talretec.Controls.Views
 		{
 			set
 			{
-				var chrome = Microsoft.Windows.Shell.WindowChrome.GetWindowChrome(GetImpl());
+				var chrome = System.Windows.Shell.WindowChrome.GetWindowChrome(GetImpl());
 				if (chrome == null)
 					return;
 
@@ -1121,7 +1121,7 @@ namespace Talretec.Controls.Views
 		public event KeyEventHandler PreviewKeyUp;
 		public event KeyEventHandler KeyDown;
 		public event SizeChangedEventHandler SizeChanged;
-		public event Talretec.Controls.Native.StringEventHandler SearchTextChanged;
+		public event Talretec.Controls.Native.ItemEventHandler<string> SearchTextChanged;
 		public event DependencyPropertyChangedEventHandler LauncherVisibilityChanged;
 		public event EventHandler NotifyClose;
 		public event RoutedEventHandler FocusedOnEditingView;
@@ -1131,11 +1131,11 @@ namespace Talretec.Controls.Views
 		public event InputEventHandler FramePostProcessInput;
 		public event IsPostProcessInputWndHandler IsPostProcessInputWnd;
 
-		public override IView Find(string id, bool descendant)
+		public override ITalretecView Find(string id, bool descendant)
 		{
 			// The lookup order is the fixed parts, then the workspaces, then the floating
 			// toolbars. The first match wins.
-			IView found = Find(id, descendant, new View[] { this.titleBar, this.menuBar, this.toolBoxPanel, this.toolBarPanel, this.statusBarPanel });
+			ITalretecView found = Find(id, descendant, new View[] { this.titleBar, this.menuBar, this.toolBoxPanel, this.toolBarPanel, this.statusBarPanel });
 			if (found != null)
 				return found;
 
@@ -1456,7 +1456,7 @@ namespace Talretec.Controls.Views
 		private void impl_SourceInitialized(object sender, EventArgs e)
 		{
 			if (SourceInitialized != null)
-				SourceInitialized(this);
+				SourceInitialized(this, EventArgs.Empty);
 		}
 
 		private void impl_Activated(object sender, EventArgs e)
@@ -1481,7 +1481,7 @@ namespace Talretec.Controls.Views
 				DeactivatePopupView();
 
 			if (Activated != null)
-				Activated(this);
+				Activated(this, EventArgs.Empty);
 
 			this.Engine.DlgManager.UpdateModelessOwner();
 		}
@@ -1503,7 +1503,7 @@ namespace Talretec.Controls.Views
 				DeactivatePopupView();
 
 			if (Deactivated != null)
-				Deactivated(this);
+				Deactivated(this, EventArgs.Empty);
 		}
 
 		private void impl_SizeChanged(object sender, SizeChangedEventArgs e)
@@ -1634,7 +1634,7 @@ namespace Talretec.Controls.Views
 			this.Engine.CompatManager.RemoveFrame(this);
 
 			if (Closed != null)
-				Closed(this);
+				Closed(this, EventArgs.Empty);
 		}
 
 		private void impl_Drop(object sender, DragEventArgs e)
@@ -1831,9 +1831,21 @@ namespace Talretec.Controls.Views
 			// If no one subscribes, the default result is zero and handled is left as the cases
 			// above set it.
 			if (this.WindowMessageProc != null)
-				return this.WindowMessageProc(hwnd, msg, wParam, lParam, ref handled);
+			{
+				WindowMessageEventArgs args = new WindowMessageEventArgs(hwnd, msg, wParam, lParam, ref handled);
+				this.WindowMessageProc(this, args);
+				handled = args.Handled;
+				return (IntPtr)args.Result;
+			}
 
 			return (IntPtr)0;
+		}
+
+		private void impl_WindowMessage(object sender, WindowMessageEventArgs e)
+		{
+			bool handled = e.Handled;
+			e.Result = impl_WindowMessageProc(e.Hwnd, e.Msg, e.WParam, e.IParam, ref handled).ToInt32();
+			e.Handled = handled;
 		}
 
 		private void impl_FocusedOnEditingView(object sender, RoutedEventArgs e)
@@ -1855,7 +1867,7 @@ namespace Talretec.Controls.Views
 		private void menuBar_SearchTextChanged(object sender, string e)
 		{
 			if (SearchTextChanged != null)
-				SearchTextChanged(sender, e);
+				SearchTextChanged(sender, new ItemEventArgs<string>(e));
 		}
 
 		private void toolBoxPanel_ToolBoxChanged(object sender, EventArgs e)
@@ -2550,7 +2562,7 @@ namespace Talretec.Controls.Views
 			}
 
 			if (Loaded != null)
-				Loaded(this);
+				Loaded(this, EventArgs.Empty);
 		}
 
 		public string GetFirstShortCutString(string commandName)
@@ -2758,7 +2770,7 @@ namespace Talretec.Controls.Views
 		{
 			ActiveOleInPlaceEventHandler handler = this.ActiveOleInPlaceChanged;
 			if (handler != null)
-				handler(activeOK);
+				handler(this, new ItemEventArgs<bool>(activeOK));
 		}
 
 		public event WindowMessageProcHandler WindowMessageProc;
@@ -2939,6 +2951,34 @@ namespace Talretec.Controls.Views
 					System.Diagnostics.Trace.WriteLine(eo.Message);
 				}
 			}
+		}
+
+		/// <summary>
+		/// Whether the document view has been loaded into the window.
+		/// </summary>
+		public bool IsViewLoaded
+		{
+			get { return this.View != null && this.View.IsLoaded; }
+		}
+
+		/// <summary>
+		/// Whether the application runs as an in-place OLE server.
+		/// </summary>
+		public bool IsOleInPlaceServer
+		{
+			get { return this.Engine.Framework != null && this.Engine.Framework.IsOleInPlaceServerMode(); }
+		}
+
+		/// <summary>
+		/// Whether a screen point (device pixels) lies on the document area.
+		/// </summary>
+		public bool HitTestDocumentSpace(POINT pt)
+		{
+			FrameworkElement space = (this.documentSpace != null) ? this.documentSpace.GetNativeImpl() : null;
+			if (space == null || space.IsVisible == false)
+				return false;
+			Point point = space.PointFromScreen(new Point(pt.x, pt.y));
+			return point.X >= 0 && point.Y >= 0 && point.X <= space.ActualWidth && point.Y <= space.ActualHeight;
 		}
 
 		public void EnableNativeViews(bool enable)
@@ -3238,7 +3278,7 @@ namespace Talretec.Controls.Views
 				impl.SizeChanged += new System.Windows.SizeChangedEventHandler(this.impl_SizeChanged);
 				impl.StateChanged += new System.EventHandler(this.impl_StateChanged);
 				impl.WindowMessageProc
-					+= new WindowMessageProcHandler(this.impl_WindowMessageProc);
+					+= new WindowMessageProcHandler(this.impl_WindowMessage);
 				impl.FocusedOnEditingView += new System.Windows.RoutedEventHandler(this.impl_FocusedOnEditingView);
 				impl.ContextMenuOpening += new System.Windows.Controls.ContextMenuEventHandler(this.impl_ContextMenuOpening);
 				impl.FramePostProcessInput += new System.Windows.Input.InputEventHandler(this.impl_FramePostProcessInput);

@@ -7,10 +7,8 @@ namespace Talretec.Controls.Views
     using System.Windows.Documents;
     using System.Windows.Input;
     using System.Windows.Interop;
-    using Base.Controls.Views;
     using Talretec.Base.Type;
     using Talretec.Controls.Manager;
-    using Talretec.Images;
     using Talretec.Controls.Native;
     using Newtonsoft.Json;
     using Newtonsoft.Json.Linq;

@@ -5,10 +5,8 @@ using System.Windows;
 using System.Windows.Input;
 using System.Windows.Interop;
 using System.Windows.Threading;
-using Talretec.Base.Controls.Views;
 using Talretec.Base.Type;
 using Talretec.Controls.Manager;
-using Talretec.Images;
 using Talretec.Controls.Native;
 
 

@@ -29,7 +29,7 @@ namespace Talretec.Controls.Views
 		public Rect PlacementRectangle { get { return GetImpl().PlacementRectangle; } set { GetImpl().PlacementRectangle = value; } }
 		public PlacementMode Placement { get { return GetImpl().Placement; } set { GetImpl().Placement = value; } }
 		public string ToolTip { get { return GetImpl().ToolTip.ToString(); } set { GetImpl().ToolTip = (object)value; } }
-		public Talretec.Controls.Widgets.Image Image { get { return GetImpl().Image; } set { GetImpl().Image = value; } }
+		public Talretec.Controls.Image Image { get { return GetImpl().Image; } set { GetImpl().Image = value; } }
 		public bool StaysOpen { get { return GetImpl().StaysOpen; } set { GetImpl().StaysOpen = value; } }
 
 		/// <summary>

@@ -3,6 +3,7 @@ using System.Windows;
 using System.Windows.Documents;
 using System.Windows.Controls;
 using System.Windows.Interop;
+using Talretec.Foundation.Interface;
 using Talretec.Util;
 using Talretec.Controls;
 using Talretec.Controls.Native;
@@ -13,7 +14,7 @@ namespace Talretec.Controls.Views
     /// <summary>
     /// UI 요소를 정의하는 최상위(base) 클래스
     /// </summary>
-    public abstract class View : MarshalByRefObject, IView, IMnemonic, IDisposable
+    public abstract class View : MarshalByRefObject, ITalretecView, IMnemonic, IDisposable
     { 
         /// <summary>
         /// XAML 파일에 정의된 각 UI 요소의 id 값
@@ -30,7 +31,7 @@ namespace Talretec.Controls.Views
         /// UI 요소의 부모 UI 요소
         /// </summary>
         /// <returns>부모 UI 요소</returns>
-        public virtual IView Parent { get; set; }
+        public virtual ITalretecView Parent { get; set; }
 
         /// <summary>
         /// UI 요소 활성화 여부
@@ -114,7 +115,7 @@ namespace Talretec.Controls.Views
             this.IsSupportMnemonic = true;
         }
 
-        #region IView 멤버
+        #region ITalretecView 멤버
 
         /// <summary>
         /// ID 값에서 뷰를 찾는다.
@@ -122,7 +123,7 @@ namespace Talretec.Controls.Views
         /// <param name="id">X:XModel에서 찾아줌 (또는 V:XFrame에 존재하는 뷰)</param>
         /// <param name="descendant">true:descendants, false:children</param>
         /// <returns>결과</returns>
-        public abstract IView Find(string id, bool descendant);
+        public abstract ITalretecView Find(string id, bool descendant);
 
         /// <summary>
 		/// FrameEngine 가리킵니다.

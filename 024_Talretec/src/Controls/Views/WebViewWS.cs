@@ -8,9 +8,7 @@ using System.Windows.Threading;
 
 using Newtonsoft.Json;
 
-using Talretec.Base.Data;
 using Talretec.Base.Type;
-using Talretec.Base.Xml;
 using Talretec.Controls.Native;
 using Talretec.Controls.Panels;
 using Talretec.Controls.Widgets;
@@ -174,10 +172,10 @@ namespace Talretec.Controls.Views
             {
                 // The page gets visibility as the strings "true" or "false", and only after the
                 // browser exists.
-                browserProxy.sendBrowserMessage(this.browserProxy.browserObj, "VisibilityStatus", VisibilityStatus == AttrType.Visibility.Visible ? "true" : "false");
+                browserProxy.sendBrowserMessage(this.browserProxy.browserObj, "VisibilityStatus", VisibilityStatus == AttrType.Visibility.Show ? "true" : "false");
 
                 // Focus moves into the browser only when the pane is shown in a docked workspace.
-                if (VisibilityStatus == AttrType.Visibility.Visible && this.Workspace != null && this.Workspace.Floating == false)
+                if (VisibilityStatus == AttrType.Visibility.Show && this.Workspace != null && this.Workspace.Floating == false)
                     Native.NativeMethods.SetFocus(this.browserProxy.getBrowserHandle(this.browserProxy.browserObj));
             }
         }
@@ -323,7 +321,7 @@ namespace Talretec.Controls.Views
         protected virtual IntPtr WindowProc(IntPtr hwnd, Int32 msg, IntPtr
         wParam, IntPtr lParam, ref bool handled)
         {
-            if (Visibility != AttrType.Visibility.Visible) return IntPtr.Zero;
+            if (Visibility != AttrType.Visibility.Show) return IntPtr.Zero;
 
             switch (msg)
             {

@@ -192,7 +192,7 @@ namespace Talretec.Controls.Widgets
         public override void Update(int flag)
         {
             // A list that is not Visible skips the base update entirely.
-            if (this.Visibility != AttrType.Visibility.Visible)
+            if (this.Visibility != AttrType.Visibility.Show)
                 return;
 
             base.Update(flag);

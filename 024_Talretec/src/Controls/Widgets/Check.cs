@@ -10,7 +10,7 @@ using System.Windows.Automation.Peers;
 
 using Talretec.Controls.Manager;
 using Talretec.Controls.Views;
-using Talretec.Controls.Styles;
+using Talretec.Foundation.Interface;
 
 namespace Talretec.Controls.Widgets
 {
@@ -145,6 +145,11 @@ namespace Talretec.Controls.Widgets
 			VertAlign = AttrType.VertAlign.Middle;
 		}
 
+		public static Check Create(Engine engine)
+		{
+			return new Check(engine);
+		}
+
 		#endregion
 
 		#region Public Methods
@@ -211,7 +216,7 @@ namespace Talretec.Controls.Widgets
 		/// Searches only the sub panel; without one this returns null even when id names this
 		/// Check.
 		/// </summary>
-		public override IView Find(string id, bool descendant)
+		public override ITalretecView Find(string id, bool descendant)
 		{
 			if (this.subPanel != null)
 			{
@@ -269,7 +274,7 @@ namespace Talretec.Controls.Widgets
 		/// A hidden Check hides its sub panel too; otherwise the sub panel wins over the Check
 		/// itself.
 		/// </summary>
-		public override IWidget HitTest(Point screen)
+		public override ITalretecWidget HitTest(Point screen)
 		{
 			if (Visibility != AttrType.Visibility.Show)
             {
@@ -278,7 +283,7 @@ namespace Talretec.Controls.Widgets
 
 			if (this.subPanel != null)
 			{
-				IWidget widget = this.subPanel.HitTest(screen);
+				ITalretecWidget widget = this.subPanel.HitTest(screen);
 				if (widget != null) return widget;
 			}
 
@@ -294,10 +299,16 @@ namespace Talretec.Controls.Widgets
 			set;
 		}
 
+		object ITalretecCommanding.BindTag
+		{
+			get { return ((ICheckable)this).BindTag; }
+			set { ((ICheckable)this).BindTag = value; }
+		}
+
 		public void SetCheckState(bool isChecked)
 		{
 			// Requests are ignored while the Check is disabled or not shown.
-			if (IsEnabled == false || Visibility != Talretec.Controls.AttrType.Visibility.Show)
+			if (IsEnabled == false || Visibility != AttrType.Visibility.Show)
 			{
 				return;
 			}

@@ -7,6 +7,7 @@ using Talretec.Controls.Native;
 using Talretec.Controls.Panels;
 using Talretec.Controls.Views;
 using Talretec.Util;
+using Talretec.Foundation.Interface;
 
 namespace Talretec.Controls.Widgets {
     /// <summary>
@@ -87,7 +88,7 @@ namespace Talretec.Controls.Widgets {
         public bool CaptionVisibility
         {
             get { return GetImpl().CaptionVisibility == System.Windows.Visibility.Visible; }
-            set { GetImpl().CaptionVisibility = value ? Visibility.Visible : Visibility.Collapsed; }
+            set { GetImpl().CaptionVisibility = value ? System.Windows.Visibility.Visible : System.Windows.Visibility.Collapsed; }
         }
 
         public bool AutoSubPanelEnabled
@@ -252,7 +253,7 @@ namespace Talretec.Controls.Widgets {
             }
         }
 
-        public override IView Find(String id, bool descendant) {
+        public override ITalretecView Find(String id, bool descendant) {
             if (subPanel != null) {
                 if (subPanel.Id == id) return subPanel;
                 else return subPanel.Find(id, descendant);
@@ -333,7 +334,7 @@ namespace Talretec.Controls.Widgets {
         /// 스크린에서 자신의 품으로 주어진 포인트가 들어 왔는지 확인한다.
         /// </summary>
         /// <param name="screen">스크린 좌표</param>
-        public override IWidget HitTest(System.Windows.Point screen)
+        public override ITalretecWidget HitTest(System.Windows.Point screen)
         {
             if (this.Visibility != AttrType.Visibility.Show)
             {
@@ -342,7 +343,7 @@ namespace Talretec.Controls.Widgets {
 
             if (this.SubPanel != null)
             {
-                IWidget hitWidget = this.SubPanel.HitTest(screen);
+                ITalretecWidget hitWidget = this.SubPanel.HitTest(screen);
                 if (hitWidget != null) return hitWidget;
             }
 
@@ -356,7 +357,7 @@ namespace Talretec.Controls.Widgets {
         /// The index counts positions among the siblings. It returns -1 when none is checked or
         /// when there is no sibling list. For example, siblings A, B and C with B checked give 1.
         /// </summary>
-        int ISelectable.SelectedIndex {
+        public int SelectedIndex {
             get {
                 int selectedIndex = 0;
                 IList<Radio> availableRadioList = this.GetSiblings();
@@ -417,6 +418,23 @@ namespace Talretec.Controls.Widgets {
         }
 
         object ICheckable.BindTag { get; set; }
+
+        object ITalretecCommanding.BindTag {
+            get { return ((ICheckable)this).BindTag; }
+            set { ((ICheckable)this).BindTag = value; }
+        }
+
+        ITalretecData ITalretecSelectEditable.GetItemAt(int index) {
+            return ((ISelectEditable)this).GetItemAt(index);
+        }
+
+        public ITalretecDataSource GetItemsSource() {
+            return this.ItemsSource;
+        }
+
+        public void SetItemsSource(ITalretecDataSource dataSource) {
+            this.ItemsSource = dataSource as DataSource;
+        }
 
 		#endregion
 

@@ -349,42 +349,42 @@ namespace Talretec.Controls.Widgets
             {
                 case 1125:
                     if (this.Listener != null)
-                        this.Listener(this.Engine.FrameSite.CurrentFrame.Id, WebViewerEvent.OnBeforePopup, string.Empty);
+                        this.Listener(this.Engine.FrameSite.CurrentFrame.Id, WebViewerEvent.AfterCreated, string.Empty);
                     break;
 
                 case 1126:
                     this.OnLoadStart();
 
                     if (this.Listener != null)
-                        this.Listener(this.Engine.FrameSite.CurrentFrame.Id, WebViewerEvent.OnLoadStart, string.Empty);
+                        this.Listener(this.Engine.FrameSite.CurrentFrame.Id, WebViewerEvent.LoadStart, string.Empty);
                     break;
 
                 case 1127:
                     if (this.Listener != null)
-                        this.Listener(this.Engine.FrameSite.CurrentFrame.Id, WebViewerEvent.OnLoadEnd, string.Empty);
+                        this.Listener(this.Engine.FrameSite.CurrentFrame.Id, WebViewerEvent.LoadEnd, string.Empty);
                     break;
 
                 case 1128:
                    // wParam is read as an error code and lParam as a UTF-16 string pointer, so
                    // wParam 5 becomes "5" in the JSON result.
                    if (this.Listener != null)
-                        this.Listener(this.Engine.FrameSite.CurrentFrame.Id, WebViewerEvent.OnLoadError, AddinUtil.MakeJsonResult("", wParam.ToInt32().ToString(), Marshal.PtrToStringUni(lParam)));
+                        this.Listener(this.Engine.FrameSite.CurrentFrame.Id, WebViewerEvent.LoadError, AddinUtil.MakeJsonResult("", wParam.ToInt32().ToString(), Marshal.PtrToStringUni(lParam)));
                     break;
 
                 case 1130:
                   if (this.Listener != null)
-                        this.Listener(this.Engine.FrameSite.CurrentFrame.Id, WebViewerEvent.OnAddressChange, string.Empty);
+                        this.Listener(this.Engine.FrameSite.CurrentFrame.Id, WebViewerEvent.BrowserClosed, string.Empty);
                     break;
 
                 case 1131:
                     if (this.Listener != null)
-                        this.Listener(this.Engine.FrameSite.CurrentFrame.Id, WebViewerEvent.OnTitleChange, string.Empty);
+                        this.Listener(this.Engine.FrameSite.CurrentFrame.Id, WebViewerEvent.InitBrowser, string.Empty);
                     break;
 
                 case 1133:
                     // wParam points to a UTF-16 string holding the page's message.
                     if (this.Listener != null)
-                        this.Listener(this.Engine.FrameSite.CurrentFrame.Id, WebViewerEvent.OnMessageFromBrowser, AddinUtil.MakeJsonResult(Marshal.PtrToStringUni(wParam), "", ""));
+                        this.Listener(this.Engine.FrameSite.CurrentFrame.Id, WebViewerEvent.UrlChanged, AddinUtil.MakeJsonResult(Marshal.PtrToStringUni(wParam), "", ""));
                     break;
 
                 // On WM_KILLFOCUS with no window receiving focus, popups are closed if the frame

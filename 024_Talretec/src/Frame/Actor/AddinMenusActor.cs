@@ -1,7 +1,6 @@
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
-using Model = Talretec.Foundation.Interface.Model;
 
 namespace Talretec.Frame.Actor
 {

@@ -72,7 +72,7 @@ namespace Talretec.Frame.Dlg
         private string IDS_InputShortCut;
         private Edit currentMappingCommand;
         private Button addShortCutBtn;
-        private ITextEditable commandDesc;
+        private Talretec.Foundation.Interface.ITalretecTextEditable commandDesc;
         private ShortCut newShortCut;
 
         // ---------------------------------------------
@@ -372,7 +372,7 @@ namespace Talretec.Frame.Dlg
         {
             base.OnInitDialog();
 
-            mainTab = Find("IDC_MainTab") as Tab;
+            mainTab = Find("IDC_MainTab", true) as Tab;
             if (mainTab != null)
             {
                 mainTab.Commanding += mainTab_Commanding;
@@ -533,7 +533,7 @@ namespace Talretec.Frame.Dlg
                 tab2CommandList.Commanding += shortCutTabCommandList_Commanding;
             }
 
-            commandDesc = Find("IDC_CommandDesc", true) as ITextEditable;
+            commandDesc = Find("IDC_CommandDesc", true) as Talretec.Foundation.Interface.ITalretecTextEditable;
 
             currentShortCutList = Find("IDC_CurrentShortCutList", true) as List;
             if (currentShortCutList != null)
@@ -2447,9 +2447,9 @@ namespace Talretec.Frame.Dlg
                 var button = view as Button;
                 if (button.ButtonStyle == ButtonStyle.Combo || button.ButtonStyle == ButtonStyle.TwoPart)
                 {
-                    // Find("") is called before Children is read, so the sub-items are in place
+                    // Find("", true) is called before Children is read, so the sub-items are in place
                     // when the submenu items are listed.
-                    button.Find("");
+                    button.Find("", true);
                     AddSubMenuTreeItem(treeViewItem, button.Children);
                 }
 
@@ -2461,7 +2461,7 @@ namespace Talretec.Frame.Dlg
             else if (view is ToolBoxGallery)
             {
                 var gallery = view as ToolBoxGallery;
-                gallery.Find("");
+                gallery.Find("", true);
                 AddSubMenuTreeItem(treeViewItem, gallery.Children);
             }
 
@@ -2573,7 +2573,7 @@ namespace Talretec.Frame.Dlg
                 var button = child as Button;
                 if (button.ButtonStyle == ButtonStyle.Combo || button.ButtonStyle == ButtonStyle.TwoPart)
                 {
-                    button.Find("");
+                    button.Find("", true);
                     AddSubMenuTreeItem(treeViewItem, button.Children);
                 }
 
@@ -2585,7 +2585,7 @@ namespace Talretec.Frame.Dlg
             else if (child is ToolBoxGallery)
             {
                 var gallery = child as ToolBoxGallery;
-                gallery.Find("");
+                gallery.Find("", true);
                 AddSubMenuTreeItem(treeViewItem, gallery.Children);
             }
 
@@ -2657,7 +2657,7 @@ namespace Talretec.Frame.Dlg
 
                     if (childButton.ButtonStyle == ButtonStyle.Combo || childButton.ButtonStyle == ButtonStyle.TwoPart)
                     {
-                        childButton.Find("");
+                        childButton.Find("", true);
                         AddSubMenuTreeItem(childTreeItem, childButton.Children);
                     }
                 }

@@ -6,10 +6,8 @@ namespace Talretec.Frame.Dlg
     using System.Windows;
     using System.Windows.Media;
 
-    using Talretec.Base;
     using Talretec.Controls;
     using Talretec.Controls.Manager;
-    using Talretec.Controls.Resources.Language;
     using Talretec.Controls.Views;
     using Talretec.Controls.Widgets;
 
@@ -90,7 +88,7 @@ namespace Talretec.Frame.Dlg
             this.skinNameCombo = (Combo)this.Find("IDC_SkinName", true);
             if (this.skinNameCombo != null)
             {
-                List<String> files = Engine.PathManager.GetAppDataUserSkinNames();
+                IList<String> files = Engine.PathManager.GetAppDataUserSkinNames();
                 foreach (String file in files)
                 {
                     // Captions are user skin file names without extension; for example,

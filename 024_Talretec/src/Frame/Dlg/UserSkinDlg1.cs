@@ -12,12 +12,7 @@ namespace Talretec.Frame.Dlg
     
     using Talretec.Controls;
     using Talretec.Controls.Manager;
-    using Talretec.Controls.Private;
-    using Talretec.Controls.Commands;
     using Talretec.Controls.Views;
-    using Talretec.Controls.Views.Docking;
-    using Talretec.Controls.Managers;
-    using Talretec.Controls.Media;
     using Talretec.Controls.Widgets;
 
     using Microsoft.Win32;

@@ -94,7 +94,7 @@ namespace Talretec.Frame.Dlg
             if (appName == "HCell" || appName == "Hpdf")
             {
                 Widget gb = Find("IDC_GroupBox_EditingPart", true) as Widget;
-                gb.Visibility = Talretec.Controls.AttrType.Visibility.Collapse;
+                gb.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapse;
             }
 
             //title bar
@@ -307,7 +307,7 @@ namespace Talretec.Frame.Dlg
             {
                 string errorMsg = Engine.StringManager.GetString("IDS_DuplicationName", false);
 
-                string[] revertSkinNames = Engine.PathManager.GetSkinNames();
+                IList<string> revertSkinNames = Engine.PathManager.GetSkinNames();
                 foreach (string skinName in revertSkinNames)
                 {
                     // Comparison uses string.Equals, which is ordinal and case-sensitive, so names
@@ -332,7 +332,7 @@ namespace Talretec.Frame.Dlg
                     }
                 }
 
-                string[] commonSkinNames = Engine.PathManager.GetAppDataUserSkinNames();
+                IList<string> commonSkinNames = Engine.PathManager.GetAppDataUserSkinNames();
                 foreach (string skinName in commonSkinNames)
                 {
                     if (skinNameEdit.Text.Equals(Path.GetFileNameWithoutExtension(skinName)))

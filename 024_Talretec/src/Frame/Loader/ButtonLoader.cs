@@ -5,6 +5,7 @@ namespace Talretec.Frame.Loader
     using Talretec.Frame.UxXml;
 
     using Talretec.Controls;
+    using Talretec.Foundation.Interface;
     using Talretec.Controls.Native;
     using Talretec.Controls.Widgets;
     using Talretec.Controls.Views;
@@ -195,7 +196,7 @@ namespace Talretec.Frame.Loader
 
             if (hasCaption.HasValue == true)
             {
-                button.CaptionVisibility = hasCaption;
+                button.CaptionVisibility = hasCaption.Value;
             }
 
             if (isAutoSubEnabled.HasValue == true)

@@ -6,6 +6,7 @@ namespace Talretec.Frame.Loader
     using ToolTipService = System.Windows.Controls.ToolTipService;
 
     using Talretec.Controls;
+    using Talretec.Foundation.Interface;
     using Talretec.Controls.Widgets;
     using Talretec.Controls.Native;
     using Talretec.Controls.Views;

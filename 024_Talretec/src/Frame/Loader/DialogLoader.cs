@@ -3,7 +3,7 @@ using Talretec.Controls.Panels;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
 using Talretec.Controls;
-using Talretec.Controls.AttrType;
+using static Talretec.Foundation.Interface.AttrType;
 using System.Windows;
 using System.Windows.Media;
 using System.Windows.Media.Animation;

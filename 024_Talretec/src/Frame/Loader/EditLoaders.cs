@@ -1,7 +1,6 @@
 using Talretec.Controls;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
-using Talretec.Frame.Loader.Interface;
 using Talretec.Frame.UxXml;
 using System.Windows;
 using System.Windows.Media;

@@ -5,7 +5,7 @@ using Talretec.Controls.Widgets;
 using Talretec.Controls.Panels;
 using Talretec.Controls.Views;
 using Talretec.Frame.UxXml;
-using Talretec.Controls.AttrType;
+using static Talretec.Foundation.Interface.AttrType;
 
 namespace Talretec.Frame.Loader
 {
@@ -132,7 +132,7 @@ namespace Talretec.Frame.Loader
                                     containerType == ContainerType.ToolBoxHorizSmall)
                                 {
                                     // Unlike Linear, separators here are centered too.
-                                    childView.VertAlign = Talretec.Controls.AttrType.VertAlign.Middle;
+                                    childView.VertAlign = Talretec.Foundation.Interface.AttrType.VertAlign.Middle;
                                 }
                             }
 

@@ -2,7 +2,6 @@ using System.Xml;
 using Talretec.Controls;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
-using Talretec.Frame.Loader.Interface;
 using Talretec.Frame.UxXml;
 using System.Windows.Media;
 using System.Windows;

@@ -5,7 +5,7 @@ using Talretec.Controls.Widgets;
 using Talretec.Controls.Panels;
 using Talretec.Controls.Views;
 using Talretec.Frame.UxXml;
-using Talretec.Controls.AttrType;
+using static Talretec.Foundation.Interface.AttrType;
 
 namespace Talretec.Frame.Loader
 {
@@ -102,7 +102,7 @@ namespace Talretec.Frame.Loader
                         // In toolboxes, every non-separator child is centered vertically.
                         if (!(childView is Separator))
                         {
-                            childView.VertAlign = Talretec.Controls.AttrType.VertAlign.Middle;
+                            childView.VertAlign = Talretec.Foundation.Interface.AttrType.VertAlign.Middle;
                         }
                     }
                     linear.Add(childView);

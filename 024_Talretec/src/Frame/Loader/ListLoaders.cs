@@ -4,7 +4,6 @@ using Talretec.Controls;
 using Talretec.Controls.Native;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
-using Talretec.Frame.Loader.Interface;
 using Talretec.Frame.UxXml;
 using System.Windows;
 using System.Windows.Controls;
@@ -87,7 +86,7 @@ namespace Talretec.Frame.Loader
             // Show item border 설정.
             bool? hasItemBorder = Loader.ConvertNullableBool(node.Attributes[AttributeName.HasItemBorder]);
             // IconOnly Image Horizontal align 설정
-            Talretec.Controls.AttrType.HorizAlign iconOnlyImageHAlign = Loader.ConvertHorizAlign(node.Attributes[AttributeName.IconOnlyImageHorizAlign]);
+            Talretec.Foundation.Interface.AttrType.HorizAlign iconOnlyImageHAlign = Loader.ConvertHorizAlign(node.Attributes[AttributeName.IconOnlyImageHorizAlign]);
             // Image stretch 설정.
             Stretch? launcherImageStretch = Loader.ConvertStretch(node.Attributes[AttributeName.ImageStretch]);
             // Submenu list items scrollbar 강제 표출
@@ -117,7 +116,7 @@ namespace Talretec.Frame.Loader
             if (hasToolTip != null) createdView.ToolTipVisibility = hasToolTip.Value;
             if (hasItemBorder != null) createdView.ItemBorderVisibility = hasItemBorder.Value;
             // HorizAlign.None means the attribute was absent, so the view's own alignment is kept.
-            if (iconOnlyImageHAlign != Talretec.Controls.AttrType.HorizAlign.None) createdView.IconOnlyImageHorizAlign = iconOnlyImageHAlign;
+            if (iconOnlyImageHAlign != Talretec.Foundation.Interface.AttrType.HorizAlign.None) createdView.IconOnlyImageHorizAlign = iconOnlyImageHAlign;
 
             if (itemsAlign != null) createdView.ItemsAlign = itemsAlign.Value;
             if (isStretchImage != null) createdView.IsStretchImage = isStretchImage.Value;
@@ -200,9 +199,9 @@ namespace Talretec.Frame.Loader
             else if (createdView.Style == Talretec.Controls.Widgets.ListItemStyle.TextOnly ||
                      createdView.Style == Talretec.Controls.Widgets.ListItemStyle.CheckableTextOnly)
             {
-                // Without an explicit setting, text-only lists in default selection mode outside a
+                // Without an explicit setting, text-only lists in the default (Single) selection mode outside a
                 // submenu make the selected item follow the focused item.
-                if ((selMode == ListSelectionMode.Default) &&
+                if ((selMode == ListSelectionMode.Single) &&
                     (containerType != ContainerType.Submenu))
                 {
                     createdView.ChangeSelectAsFocus = true;

@@ -3,7 +3,6 @@ using Talretec.Controls;
 using Talretec.Controls.Native;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
-using Talretec.Frame.Loader.Interface;
 using System.Collections.Generic;
 using Talretec.Frame.UxXml;
 using System.Windows;

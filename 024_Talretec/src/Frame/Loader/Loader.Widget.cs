@@ -5,8 +5,6 @@ using Talretec.Controls.Panels;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
 using Talretec.Frame.UxXml;
-using Talretec.Host.Contract.Diagnostics;
-using Talretec.Host.Contract.Threading;
 
 namespace Talretec.Frame.Loader
 {

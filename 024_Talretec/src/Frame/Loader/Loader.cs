@@ -9,7 +9,6 @@ using Talretec.Controls;
 using Talretec.Controls.Manager;
 using Talretec.Controls.Native;
 using Talretec.Controls.Widgets;
-using Talretec.Controls.Dialogs;
 using Talretec.Controls.Views;
 using Talretec.Frame.UxXml;
 using Talretec.Util;
@@ -44,6 +43,15 @@ namespace Talretec.Frame.Loader
         #endregion
 
         #region Function
+
+        /// <summary>
+        /// Stores the loader and the XML so the view can build its content later from this text.
+        /// </summary>
+        protected void SetLazyViewInfo(ILazyView view, string xmlText)
+        {
+            view.LazyViewCreater = FrameEngine.UxXmlLoader.LazyViewLoader;
+            view.XmlText = xmlText;
+        }
 
         #region CreateXmlNodeByFileName
 
@@ -212,55 +220,55 @@ namespace Talretec.Frame.Loader
         /// Absent and unknown values both give None, so a caller cannot tell a typo from no
         /// setting.
         /// </summary>
-        protected static Controls.AttrType.VertAlign ConvertVertAlign(XmlAttribute attribute)
+        protected static Foundation.Interface.AttrType.VertAlign ConvertVertAlign(XmlAttribute attribute)
         {
             if (HasValue(attribute) == false)
             {
-                return Controls.AttrType.VertAlign.None;
+                return Foundation.Interface.AttrType.VertAlign.None;
             }
 
             if (AttributeValue.Top.Equals(attribute.Value))
             {
-                return Controls.AttrType.VertAlign.Top;
+                return Foundation.Interface.AttrType.VertAlign.Top;
             }
             else if (AttributeValue.Middle.Equals(attribute.Value))
             {
-                return Controls.AttrType.VertAlign.Middle;
+                return Foundation.Interface.AttrType.VertAlign.Middle;
             }
             else if (AttributeValue.Bottom.Equals(attribute.Value))
             {
-                return Controls.AttrType.VertAlign.Bottom;
+                return Foundation.Interface.AttrType.VertAlign.Bottom;
             }
             else
             {
-                return Controls.AttrType.VertAlign.None;
+                return Foundation.Interface.AttrType.VertAlign.None;
             }
         }
         #endregion
 
         #region ConvertHorizAlign
-        protected static Controls.AttrType.HorizAlign ConvertHorizAlign(XmlAttribute attribute)
+        protected static Foundation.Interface.AttrType.HorizAlign ConvertHorizAlign(XmlAttribute attribute)
         {
             if (HasValue(attribute) == false)
             {
-                return Controls.AttrType.HorizAlign.None;
+                return Foundation.Interface.AttrType.HorizAlign.None;
             }
 
             if (AttributeValue.Left.Equals(attribute.Value))
             {
-                return Controls.AttrType.HorizAlign.Left;
+                return Foundation.Interface.AttrType.HorizAlign.Left;
             }
             else if (AttributeValue.Center.Equals(attribute.Value))
             {
-                return Controls.AttrType.HorizAlign.Center;
+                return Foundation.Interface.AttrType.HorizAlign.Center;
             }
             else if (AttributeValue.Right.Equals(attribute.Value))
             {
-                return Controls.AttrType.HorizAlign.Right;
+                return Foundation.Interface.AttrType.HorizAlign.Right;
             }
             else
             {
-                return Controls.AttrType.HorizAlign.None;
+                return Foundation.Interface.AttrType.HorizAlign.None;
             }
         }
         #endregion
@@ -320,28 +328,28 @@ namespace Talretec.Frame.Loader
         #endregion
 
         #region ConvertVisibility
-        protected static Controls.AttrType.Visibility ConvertVisibility(XmlAttribute attribute)
+        protected static Foundation.Interface.AttrType.Visibility ConvertVisibility(XmlAttribute attribute)
         {
             if (HasValue(attribute) == false)
             {
-                return Controls.AttrType.Visibility.None;
+                return Foundation.Interface.AttrType.Visibility.None;
             }
 
             if (AttributeValue.Show.Equals(attribute.Value))
             {
-                return Controls.AttrType.Visibility.Show;
+                return Foundation.Interface.AttrType.Visibility.Show;
             }
             else if (AttributeValue.Hide.Equals(attribute.Value))
             {
-                return Controls.AttrType.Visibility.Hide;
+                return Foundation.Interface.AttrType.Visibility.Hide;
             }
             else if (AttributeValue.Collapse.Equals(attribute.Value))
             {
-                return Controls.AttrType.Visibility.Collapse;
+                return Foundation.Interface.AttrType.Visibility.Collapse;
             }
             else
             {
-                return Controls.AttrType.Visibility.None;
+                return Foundation.Interface.AttrType.Visibility.None;
             }
         }
         #endregion
@@ -958,24 +966,24 @@ namespace Talretec.Frame.Loader
         /// Compared with == rather than Equals like its neighbours; both are ordinal string
         /// comparisons, so the result is the same.
         /// </summary>
-        protected static Controls.AttrType.Dock ConvertDock(XmlAttribute attribute)
+        protected static Foundation.Interface.AttrType.Dock ConvertDock(XmlAttribute attribute)
         {
             if (HasValue(attribute) == false)
             {
-                return Controls.AttrType.Dock.None;
+                return Foundation.Interface.AttrType.Dock.None;
             }
 
             if (AttributeValue.Left == attribute.Value)
             {
-                return Controls.AttrType.Dock.Left;
+                return Foundation.Interface.AttrType.Dock.Left;
             }
             else if (AttributeValue.Right == attribute.Value)
             {
-                return Controls.AttrType.Dock.Right;
+                return Foundation.Interface.AttrType.Dock.Right;
             }
             else
             {
-                return Controls.AttrType.Dock.None;
+                return Foundation.Interface.AttrType.Dock.None;
             }
         }
         #endregion
@@ -1362,7 +1370,7 @@ namespace Talretec.Frame.Loader
         /// <summary>
         /// The only gate used by the converters: an empty string still counts as a value.
         /// </summary>
-        private static bool HasValue(XmlAttribute attribute)
+        protected static bool HasValue(XmlAttribute attribute)
         {
             if (attribute == null || attribute.Value == null)
             {

@@ -4,7 +4,7 @@ using Talretec.Controls.Widgets;
 using Talretec.Controls.Panels;
 using Talretec.Controls.Views;
 using Talretec.Frame.UxXml;
-using Talretec.Controls.AttrType;
+using static Talretec.Foundation.Interface.AttrType;
 
 namespace Talretec.Frame.Loader
 {

@@ -10,10 +10,8 @@ using System.Windows.Input;
 using Talretec.Controls;
 using Talretec.Controls.Manager;
 using Talretec.Controls.Views;
-using Talretec.Frame.Manager;
 using Talretec.Frame.UxXml;
 using Talretec.Util;
-using Talretec.WpfControls;
 
 namespace Talretec.Frame.Loader
 {
@@ -468,11 +466,11 @@ namespace Talretec.Frame.Loader
         #region GetXmlDocFromAssembly
         /// <summary>
         /// Returns null when the embedded resource is not found. A parse error throws before the
-        /// stream is closed.
+        /// stream is closed. The resource is read from this assembly unless another is given.
         /// </summary>
-        XmlDocument GetXmlDocFromAssembly(string resourceName)
+        internal XmlDocument GetXmlDocFromAssembly(string resourceName, Assembly assembly = null)
         {
-            Stream manifestStream = ExecutingAssembly.GetManifestResourceStream(resourceName);
+            Stream manifestStream = (assembly ?? ExecutingAssembly).GetManifestResourceStream(resourceName);
             if (manifestStream != null)
             {
                 XmlReader reader = XmlReader.Create(manifestStream, ReaderSettings);

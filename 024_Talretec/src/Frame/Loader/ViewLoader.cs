@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Xml;
 using Talretec.Controls;
+using Talretec.Foundation.Interface;
 using Talretec.Controls.Manager;
 using Talretec.Controls.Widgets;
 using Talretec.Controls.Native;
@@ -159,7 +160,7 @@ namespace Talretec.Frame.Loader
                         {
                             string option = ConvertString(item.Attributes[AttributeName.Option]);
                             string dlgId = ConvertString(item.Attributes[AttributeName.DlgId]);
-                            string msg = GetCaption(item.Attributes[AttributeName.Msg]);
+                            string msg = GetCaption(item.Attributes[AttributeName.Msg], ContainerType.None);
                             CompatStyle style = ConvertCompatStyle(item.Attributes[AttributeName.Style]);
                             object args = ConvertArgs(style, item.Attributes[AttributeName.Args]);
 
@@ -235,7 +236,7 @@ namespace Talretec.Frame.Loader
             helpToolTip.DataContext = widget.GetNativeImpl();
             // A caption taken from the widget wins over the command caption; the same rule applies
             // to the description two steps below.
-            string caption = Util.GetCaption(widget);
+            string caption = Controls.Views.Util.GetCaption(widget);
             if (caption != null)
             {
                 helpToolTip.Caption = caption;
@@ -260,15 +261,6 @@ namespace Talretec.Frame.Loader
             helpToolTip.HelpText = FrameEngine.ControlEngine.StringManager.HelpText;
             helpToolTip.Load(widget.GetNativeImpl(), containerType);
             
-        }
-
-        /// <summary>
-        /// Stores the loader and the XML so the view can build its content later from this text.
-        /// </summary>
-        protected void SetLazyViewInfo(ILazyView view, string xmlText)
-        {
-            view.LazyViewCreater = FrameEngine.UxXmlLoader.LazyViewLoader;
-            view.XmlText = xmlText;
         }
 
         /// <summary>

@@ -86,7 +86,7 @@ namespace Talretec.Frame.Loader
             Image contentImageSmall = GetImage(node.Attributes[AttributeName.SmallImage], ref UriError, null);
             // Only Left or Right docking is applied below; any other value leaves the item's own
             // default.
-            Talretec.Controls.AttrType.Dock dock = ConvertDock(node.Attributes[AttributeName.Dock]);
+            Talretec.Foundation.Interface.AttrType.Dock dock = ConvertDock(node.Attributes[AttributeName.Dock]);
             double? dockingWorkspaceMinWidth = ConvertDouble(node.Attributes[AttributeName.DockingWorkspaceMinWidth]);
             int? contentMinWidth = ConvertInt(node.Attributes[AttributeName.ContentMinWidth]);
             int? contentMinHeight = ConvertInt(node.Attributes[AttributeName.ContentMinHeight]);
@@ -125,7 +125,7 @@ namespace Talretec.Frame.Loader
                 workspaceItem.Image = contentImageSmall;
             }
 
-            if (dock == Talretec.Controls.AttrType.Dock.Left || dock == Talretec.Controls.AttrType.Dock.Right)
+            if (dock == Talretec.Foundation.Interface.AttrType.Dock.Left || dock == Talretec.Foundation.Interface.AttrType.Dock.Right)
             {
                 workspaceItem.Dock = dock;
             }

@@ -2,7 +2,6 @@ using Talretec.Controls.Widgets;
 using Talretec.Controls;
 using Talretec.Controls.Manager;
 using Talretec.Foundation.Interface;
-using Model = Talretec.Foundation.Interface.Model;
 
 namespace Talretec.Frame.Updater
 {
@@ -25,7 +24,7 @@ namespace Talretec.Frame.Updater
                 // rather than shown blank.
                 if (label.Caption != string.Empty)
                 {
-                    label.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Shown;
+                    label.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
                 }
                 else
                 {

@@ -17,7 +17,7 @@ namespace Talretec.Frame.Updater
             Label label = widget as Label;
             if (label != null)
             {
-                FrameWindowImpl frameWindow = Util.FindParent<FrameWindowImpl>(widget.GetNativeImpl());
+                FrameWindowImpl frameWindow = Controls.Views.Util.FindParent<FrameWindowImpl>(widget.GetNativeImpl());
                 if (frameWindow != null)
                 {
                     label.Caption = frameWindow.Title;

@@ -99,10 +99,10 @@ namespace Talretec.Frame.UxXml
         public static readonly string TabPanel = "TabPanel";
         public static readonly string TitleBar = "TitleBar";
         public static readonly string ToolBar = "ToolBar";
-        public static readonly string ToolBars = "ToolBars";
+        public const string ToolBars = "ToolBars";
         public static readonly string ToolBarList = "ToolBarList";
         public static readonly string ToolBox = "ToolBox";
-        public static readonly string ToolBoxes = "ToolBoxes";
+        public const string ToolBoxes = "ToolBoxes";
         public static readonly string Gallery = "Gallery";
         public static readonly string TreeAgent = "TreeAgent";
         public static readonly string TreeView = "TreeView";
@@ -114,6 +114,32 @@ namespace Talretec.Frame.UxXml
         public static readonly string WorkspaceList = "WorkspaceList";
         public static readonly string WindowList = "WindowList";
         public static readonly string Zone = "Zone";
+        // Add-in manifest (TalretecAddinInfo) and add-in frame overrides.
+        public static readonly string AddinMenus = "AddinMenus";
+        public static readonly string AddonMenus = "AddonMenus";
+        public static readonly string AppInfoList = "AppInfoList";
+        public static readonly string Author = "Author";
+        public static readonly string DefaultLocale = "DefaultLocale";
+        public static readonly string Desc = "Desc";
+        public static readonly string EntryAssembly = "EntryAssembly";
+        public static readonly string FrameOverrides = "FrameOverrides";
+        public static readonly string Host = "Host";
+        public static readonly string Hosts = "Hosts";
+        public static readonly string Icons = "Icons";
+        public static readonly string Id = "Id";
+        public static readonly string InterfaceVersion = "InterfaceVersion";
+        public static readonly string Name = "Name";
+        public static readonly string Override = "Override";
+        public static readonly string Permissions = "Permissions";
+        public static readonly string Resources = "Resources";
+        public static readonly string Restart = "Restart";
+        public static readonly string ServiceToolBox = "ServiceToolBox";
+        public static readonly string ServiceToolBoxes = "ServiceToolBoxes";
+        public static readonly string String = "String";
+        public static readonly string TalretecAddinInfo = "TalretecAddinInfo";
+        public static readonly string TalretecAddonInfo = "TalretecAddonInfo";
+        public static readonly string Type = "Type";
+        public static readonly string Version = "Version";
     }
 
     /// <summary>
@@ -381,6 +407,13 @@ namespace Talretec.Frame.UxXml
 
         public static readonly string IsAutoPosition = "isAutoPosition";
         public static readonly string IsAutoClosed = "isAutoClosed";
+        public static readonly string AddinId = "addinId";
+        public static readonly string Culture = "culture";
+        public static readonly string Mailto = "mailto";
+        public static readonly string Size = "size";
+        public static readonly string TitleVisibility = "titleVisibility";
+        public static readonly string Url = "url";
+        public static readonly string Version = "version";
     }
 
     /// <summary>
@@ -523,5 +556,11 @@ namespace Talretec.Frame.UxXml
         public static readonly string SupportedChar = "supportedChar";
         public static readonly string SupportedCharCount = "supportedCharCount";
         public static readonly string MessageResult = "messageResult";
+        public static readonly string Dll = "dll";
+        public static readonly string Read = "read";
+        public static readonly string ReadWrite = "readWrite";
+        public static readonly string Web = "web";
+        public static readonly string WebInstall = "webInstall";
+        public static readonly string Write = "write";
     }
 }

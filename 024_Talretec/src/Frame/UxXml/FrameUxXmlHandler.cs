@@ -403,7 +403,7 @@ namespace Talretec.Frame.UxXml
                     var itemName = ConvertString(itemNode.Attributes[AttributeName.Id]);
                     var caption = ConvertString(itemNode.Attributes[AttributeName.Caption]);
                     file.WriteLine("<!--*******************************-->");
-                    file.WriteLine("<!--{0}-->", GetCaption(caption));
+                    file.WriteLine("<!--{0}-->", GetCaption(caption, ContainerType.None));
                     file.WriteLine("<!--*******************************-->");
                     file.WriteLine("<CommandGroup name=\"{0}\" caption=\"{1}\">", itemName, caption);
                     WriteChildCommandItem(itemNode, file, addedCommandNames);

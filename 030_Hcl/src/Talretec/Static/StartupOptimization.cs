@@ -12,6 +12,26 @@ namespace Talretec.Static
     public static class StartupOptimization
     {
         /// <summary>
+        /// True when this process was started with a switch that hides the start logo (print,
+        /// register, OLE, "/n"...), as CommandParser reads the command line.
+        /// </summary>
+        public static bool NoLogo
+        {
+            get
+            {
+                string[] args = Environment.GetCommandLineArgs();
+                string[] appArgs = new string[Math.Max(0, args.Length - 1)];
+                Array.Copy(args, 1, appArgs, 0, appArgs.Length);
+
+                CommandParser parser = new CommandParser();
+                parser.ExecuteParsing(appArgs);
+                bool noLogo = parser.ShowLogo == false;
+                parser.Dispose();
+                return noLogo;
+            }
+        }
+
+        /// <summary>
         /// .Net Multi-Core JIT (http://msdn.microsoft.com/en-us/library/hh435279(v=vs.110).aspx)
         /// </summary>
         public static void ActivateMultiCoreJit(string appName)

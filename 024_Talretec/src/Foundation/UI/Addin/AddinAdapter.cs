@@ -9,9 +9,7 @@ using Talretec.Controls.Native;
 using Talretec.Controls.Views;
 using Talretec.Frame;
 using Talretec.Frame.UxXml;
-using Talretec.Frame.Utility;
 using Talretec.Foundation.Interface;
-using Talretec.Utilities;
 
 namespace Talretec.Foundation.UI.Addin
 {

@@ -14,7 +14,7 @@ using Talretec.Controls.Native;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
-using Talretec.Foundation.Interface.AttrType;
+using static Talretec.Foundation.Interface.AttrType;
 using Talretec.Frame;
 using Talretec.Frame.Loader;
 using Talretec.Frame.UxXml;
@@ -812,8 +812,8 @@ namespace Talretec.Foundation.UI.Addin
             AddinAdapter addinAdapter = null;
             if (false == this.AddinAdapters.TryGetValue(addinId, out addinAdapter))
             {
-                // An unknown pack id reads as Collapsed.
-                return Visibility.Collapsed;
+                // An unknown pack id reads as Collapse.
+                return Visibility.Collapse;
             }
 
             WorkspaceItem workspaceItem = addinAdapter.GetWorkspaceItem(ownerFrame, workspaceItemId);

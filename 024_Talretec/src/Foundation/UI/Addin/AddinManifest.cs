@@ -5,6 +5,7 @@ namespace Talretec.Foundation.UI.Addin
     using System.Windows;
     using Talretec.Controls;
     using Talretec.Frame;
+    using UxXml = Talretec.Frame.UxXml;
     using Newtonsoft.Json.Linq;
 
     /// <summary>

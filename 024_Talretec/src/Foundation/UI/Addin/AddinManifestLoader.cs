@@ -8,7 +8,6 @@ using Talretec.Controls.Views;
 using Talretec.Frame;
 using Talretec.Frame.UxXml;
 using Talretec.Frame.Loader;
-using Talretec.Frame.Utility;
 
 namespace Talretec.Foundation.UI.Addin
 {

@@ -29,6 +29,11 @@ namespace Talretec.Foundation.UI.Addin
 
         public TalretecDialogBase DialogBase { get; set; }
 
+        /// <summary>
+        /// Adapter of the add-in that made this dialog.
+        /// </summary>
+        public AddinAdapter AddinAdapter { get; set; }
+
         private UserControl uc { get; set; }
 
         public DllAddinDialog(Engine engine, XmlNode dialogNode) : base(engine, dialogNode)

@@ -8,6 +8,7 @@ namespace Talretec.Foundation.UI.Addin
     using Talretec.Foundation.InternalInterface;
     using Talretec.Frame;
     using Newtonsoft.Json;
+    using ITalretecFrameWebView = Talretec.Foundation.Interface.ITalretecFrameWebView;
 
     /// <summary>
     /// Addin에 제공되는 프레임엔진
@@ -52,6 +53,12 @@ namespace Talretec.Foundation.UI.Addin
                 this.FrameEngine.UpdateUI -= this.FrameEngine_UpdateUI;
                 this.FrameEngine.DocumentAfterSave -= this.FrameEngine_DocumentAfterSave;
                 this.FrameEngine.DocumentAfterOpen -= this.FrameEngine_DocumentAfterOpen;
+            }
+
+            if (this.officeEngine != null)
+            {
+                this.officeEngine.Dispose();
+                this.officeEngine = null;
             }
 
             this.FrameEngine = null;
@@ -182,6 +189,24 @@ namespace Talretec.Foundation.UI.Addin
         }
         #endregion
 
+        /// <summary>
+        /// Gets the office engine (current file name and account information) of this frame engine.
+        /// </summary>
+        public ITalretecOfficeEngine TalretecOfficeEngine
+        {
+            get
+            {
+                if (this.officeEngine == null && this.FrameEngine != null)
+                {
+                    this.officeEngine = new TalretecOfficeEngine(this.FrameEngine);
+                }
+
+                return this.officeEngine;
+            }
+        }
+
+        private TalretecOfficeEngine officeEngine;
+
         #region Private Properties..........................................................
 
         /// <summary>
@@ -215,12 +240,12 @@ namespace Talretec.Foundation.UI.Addin
             if (this.FrameEngine != null && this.AddinManager != null && this.FrameEngine.FrameManager != null && this.FrameEngine.FrameManager.CurrentFrame != null)
             {
                 // The calling add-in's manifest Id is passed along with the current frame, so the
-                // lookup is keyed by add-in. Invalid means a link in the engine chain was missing,
+                // lookup is keyed by add-in. None means a link in the engine chain was missing,
                 // not a stored visibility.
                 return this.AddinManager.GetWorkspaceItemVisibility(this.AddinAdapter.Manifest.Id, this.FrameEngine.FrameManager.CurrentFrame, id);
             }
 
-            return AttrType.Visibility.Invalid;
+            return AttrType.Visibility.None;
         }
 
         /// <summary>
@@ -292,7 +317,7 @@ namespace Talretec.Foundation.UI.Addin
             {
                 // Toasts go only to the current frame. With no current frame the message is
                 // dropped.
-                this.FrameEngine.FrameManager.CurrentFrame.ShowToast(message, false, null);
+                this.FrameEngine.FrameManager.CurrentFrame.ShowToast(message, false);
             }
         }
 
@@ -384,7 +409,7 @@ namespace Talretec.Foundation.UI.Addin
         /// <returns>created data object.</returns>
         public ITalretecData CreateData(string caption, ITalretecImage image, object tag)
         {
-            Data res = new Data(caption, image, tag);
+            Data res = new Data(caption, image as Image, tag);
             res.RefCount++;
             return res;
         }
@@ -401,7 +426,7 @@ namespace Talretec.Foundation.UI.Addin
         {
             // IsChecked is set in the initializer, before RefCount is raised and the object is
             // handed out.
-            CheckableData res = new CheckableData(caption, image, tag)
+            CheckableData res = new CheckableData(caption, image as Image, tag)
             {
                 IsChecked = isChecked
             };
@@ -470,6 +495,35 @@ namespace Talretec.Foundation.UI.Addin
             // Short-circuits to false when any link is missing. A command that is not a
             // Talretec.Controls.Command reaches Run as null through the as cast.
             return this.FrameEngine != null && this.FrameEngine.ControlEngine != null && this.FrameEngine.ControlEngine.ActorManager != null && this.FrameEngine.ControlEngine.ActorManager.Run(command as Talretec.Controls.Command, null);
+        }
+
+        /// <summary>
+        /// ITalretecFrameEngine.ExecuteAction: runs the frame command named by action. With data the
+        /// command goes to the framework as an add-in command (data as JSON), without it to its actor.
+        /// </summary>
+        /// <param name="action">command name</param>
+        /// <param name="data">arguments of the command, or null</param>
+        /// <returns>status of command execution.</returns>
+        public bool ExecuteAction(string action, object data)
+        {
+            if (this.FrameEngine == null || this.FrameEngine.CommandManager == null || this.FrameEngine.ControlEngine == null || this.FrameEngine.ControlEngine.ActorManager == null)
+            {
+                return false;
+            }
+
+            Talretec.Controls.Command command = this.FrameEngine.CommandManager.GetCommand(action);
+            if (command == null)
+            {
+                return false;
+            }
+
+            if (data != null)
+            {
+                this.FrameEngine.ControlEngine.Framework.ExecuteCommand_ExternalAddin(command.Name, data as string ?? JsonConvert.SerializeObject(data));
+                return true;
+            }
+
+            return this.FrameEngine.ControlEngine.ActorManager.Run(command, null);
         }
 
         /// <summary>
@@ -858,7 +912,24 @@ namespace Talretec.Foundation.UI.Addin
             }
 
             // A new web view is created on every call, and null is returned after Dispose.
-            return new Talretec.Controls.Widgets.FrameWebView(this.FrameEngine.ControlEngine);
+            return new Talretec.Controls.Native.FrameWebView(this.FrameEngine.ControlEngine);
+        }
+
+        /// <summary>
+        /// ITalretecInternalFrameEngine.RunServiceMode: the internal interface names its own copy of the
+        /// web view interface; the view is the same FrameWebView.
+        /// </summary>
+        bool ITalretecInternalFrameEngine.RunServiceMode(string serviceToolBoxId, Talretec.Foundation.InternalInterface.ITalretecFrameWebView view)
+        {
+            return this.RunServiceMode(serviceToolBoxId, view as ITalretecFrameWebView);
+        }
+
+        /// <summary>
+        /// ITalretecInternalFrameEngine.CreateFrameWebView
+        /// </summary>
+        Talretec.Foundation.InternalInterface.ITalretecFrameWebView ITalretecInternalFrameEngine.CreateFrameWebView()
+        {
+            return this.CreateFrameWebView() as Talretec.Foundation.InternalInterface.ITalretecFrameWebView;
         }
 
         #endregion
@@ -923,7 +994,7 @@ namespace Talretec.Foundation.UI.Addin
         /// <returns>변환된 Result</returns>
         private MBType.Result ToMBType(Talretec.Controls.MessageBox.Result result)
         {
-            // Any result not listed maps to FailOrCancel, so an unmapped result is never passed
+            // Any result not listed maps to None, so an unmapped result is never passed
             // through as is.
             switch (result)
             {
@@ -944,7 +1015,7 @@ namespace Talretec.Foundation.UI.Addin
                 case Talretec.Controls.MessageBox.Result.Yes:
                     return MBType.Result.Yes;
                 default:
-                    return MBType.Result.FailOrCancel;
+                    return MBType.Result.None;
             }
         }
         #endregion

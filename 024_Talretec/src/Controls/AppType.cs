@@ -1,0 +1,11 @@
+namespace Talretec.Controls
+{
+    /// <summary>
+    /// Launcher app group: the office apps or the utilities.
+    /// </summary>
+    public enum AppType
+    {
+        Essential,
+        Utility,
+    }
+}

@@ -1,0 +1,27 @@
+namespace Talretec.Controls
+{
+    /// <summary>
+    /// The kind of container a widget is loaded into; loaders and string lookups choose their
+    /// look and wording by it.
+    /// </summary>
+    public enum ContainerType
+    {
+        None,
+        MenuBar,
+        Submenu,
+        SubmenuPanel,
+        ToolBar,
+        ToolBox,
+        ToolBoxSmall,
+        ToolBoxHorizSmall,
+        StatusBar,
+        TitleBar,
+        Dialog,
+        DialogButton,
+        MessageBox,
+        HelpToolTip,
+        SmartTag,
+        Launcher,
+        Workspace,
+    }
+}

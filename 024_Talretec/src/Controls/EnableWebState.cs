@@ -1,0 +1,14 @@
+namespace Talretec.Controls
+{
+    /// <summary>
+    /// Result of the internet check run before an online command.
+    /// </summary>
+    public enum EnableWebState
+    {
+        NoCheck,
+        Success,
+        Fail,
+        Cancel,
+        OfflineMode,
+    }
+}

@@ -1,0 +1,11 @@
+using System.Windows.Controls;
+
+namespace Talretec.Controls.Native
+{
+    /// <summary>
+    /// ComboImpl의 항목 컨테이너
+    /// </summary>
+    public class ComboBoxItemImpl : ComboBoxItem
+    {
+    }
+}

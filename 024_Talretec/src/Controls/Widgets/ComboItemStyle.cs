@@ -1,0 +1,12 @@
+namespace Talretec.Controls.Widgets
+{
+    /// <summary>
+    /// How a Combo draws its items.
+    /// </summary>
+    public enum ComboItemStyle
+    {
+        IconOnly,
+        IconText,
+        LargeIconText,
+    }
+}

@@ -1,0 +1,300 @@
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using System.Windows.Media;
+using Talretec.Controls.Native;
+using Talretec.Foundation.Interface;
+
+namespace Talretec.Controls.Widgets
+{
+    /// <summary>
+    /// A text box. Commanding (and the command) runs when the user commits a changed text with
+    /// Enter or by leaving the box.
+    /// </summary>
+    public class Edit : Widget, ITalretecTextEditable
+    {
+        private EditImpl impl;
+        private string hintText;
+        private string committedText = string.Empty;
+        private EventHandler commanding;
+        private EventHandler bindCommanding;
+        private bool disposed;
+
+        public Edit(Engine engine)
+            : base(engine)
+        {
+        }
+
+        #region Properties
+
+        public string Text
+        {
+            get { return GetImpl().Text; }
+            set
+            {
+                IsEventLock = true;
+                GetImpl().Text = value ?? string.Empty;
+                this.committedText = GetImpl().Text;
+                IsEventLock = false;
+                UpdateHint();
+            }
+        }
+
+        /// <summary>
+        /// Grey text shown while the box is empty.
+        /// </summary>
+        public string HintText
+        {
+            get { return this.hintText; }
+            set { this.hintText = value; UpdateHint(); }
+        }
+
+        public bool IsEditable
+        {
+            get { return !GetImpl().IsReadOnly; }
+            set { GetImpl().IsReadOnly = !value; }
+        }
+
+        public bool Multiline
+        {
+            get { return GetImpl().AcceptsReturn; }
+            set
+            {
+                GetImpl().AcceptsReturn = value;
+                GetImpl().TextWrapping = value ? TextWrapping.Wrap : TextWrapping.NoWrap;
+                GetImpl().VerticalScrollBarVisibility = value ? ScrollBarVisibility.Auto : ScrollBarVisibility.Hidden;
+            }
+        }
+
+        /// <summary>
+        /// Only digits can be typed.
+        /// </summary>
+        public bool IsNumeric { get; set; }
+
+        /// <summary>
+        /// Only letters and digits can be typed.
+        /// </summary>
+        public bool IsAlphanumeric { get; set; }
+
+        public int MaxLength
+        {
+            get { return GetImpl().MaxLength; }
+            set { GetImpl().MaxLength = value; }
+        }
+
+        /// <summary>
+        /// The width the box takes when the layout gives it no width of its own.
+        /// </summary>
+        public double DefaultWidth
+        {
+            get { return GetImpl().MinWidth; }
+            set { GetImpl().MinWidth = value; }
+        }
+
+        public TextAlignment TextAlign
+        {
+            get { return GetImpl().TextAlignment; }
+            set { GetImpl().TextAlignment = value; }
+        }
+
+        #endregion
+
+        #region Events
+
+        public event EventHandler Commanding
+        {
+            add { this.commanding += value; }
+            remove { this.commanding -= value; }
+        }
+
+        public event EventHandler BindCommanding
+        {
+            add { this.bindCommanding += value; }
+            remove { this.bindCommanding -= value; }
+        }
+
+        public event TextChangedEventHandler TextChanged
+        {
+            add { GetImpl().TextChanged += value; }
+            remove { GetImpl().TextChanged -= value; }
+        }
+
+        /// <summary>
+        /// The text of the box changed, by the user or by code.
+        /// </summary>
+        public event TextChangedEventHandler InnerTextChanged
+        {
+            add { GetImpl().TextChanged += value; }
+            remove { GetImpl().TextChanged -= value; }
+        }
+
+        public event KeyEventHandler PreviewKeyDown
+        {
+            add { GetImpl().PreviewKeyDown += value; }
+            remove { GetImpl().PreviewKeyDown -= value; }
+        }
+
+        public event KeyEventHandler KeyDown
+        {
+            add { GetImpl().KeyDown += value; }
+            remove { GetImpl().KeyDown -= value; }
+        }
+
+        public event RoutedEventHandler GotFocus
+        {
+            add { GetImpl().GotFocus += value; }
+            remove { GetImpl().GotFocus -= value; }
+        }
+
+        public event RoutedEventHandler LostFocus
+        {
+            add { GetImpl().LostFocus += value; }
+            remove { GetImpl().LostFocus -= value; }
+        }
+
+        #endregion
+
+        #region Methods
+
+        public void SelectAll()
+        {
+            GetImpl().SelectAll();
+        }
+
+        public void Select(int start, int length)
+        {
+            GetImpl().Select(start, length);
+        }
+
+        public int SelectionStart
+        {
+            get { return GetImpl().SelectionStart; }
+            set { GetImpl().SelectionStart = value; }
+        }
+
+        public int SelectionLength
+        {
+            get { return GetImpl().SelectionLength; }
+            set { GetImpl().SelectionLength = value; }
+        }
+
+        public string SelectedText
+        {
+            get { return GetImpl().SelectedText; }
+            set { GetImpl().SelectedText = value ?? string.Empty; }
+        }
+
+        public int CaretIndex
+        {
+            get { return GetImpl().CaretIndex; }
+            set { GetImpl().CaretIndex = value; }
+        }
+
+        public bool IsFocused
+        {
+            get { return GetImpl().IsKeyboardFocusWithin; }
+        }
+
+        object ITalretecCommanding.BindTag { get; set; }
+
+        public override FrameworkElement GetNativeImpl()
+        {
+            return GetImpl();
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (this.disposed) return;
+            if (disposing && this.impl != null)
+            {
+                this.impl.KeyDown -= impl_KeyDown;
+                this.impl.LostKeyboardFocus -= impl_LostKeyboardFocus;
+                this.impl.PreviewTextInput -= impl_PreviewTextInput;
+                this.impl.TextChanged -= impl_TextChanged;
+                this.commanding = null;
+                this.bindCommanding = null;
+            }
+            base.Dispose(disposing);
+            this.disposed = true;
+        }
+
+        protected EditImpl GetImpl()
+        {
+            if (this.impl == null)
+            {
+                this.impl = new EditImpl();
+                this.impl.KeyDown += impl_KeyDown;
+                this.impl.LostKeyboardFocus += impl_LostKeyboardFocus;
+                this.impl.PreviewTextInput += impl_PreviewTextInput;
+                this.impl.TextChanged += impl_TextChanged;
+            }
+            return this.impl;
+        }
+
+        #endregion
+
+        #region Private
+
+        private void impl_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.Key == Key.Enter && !Multiline)
+            {
+                Commit();
+            }
+        }
+
+        private void impl_LostKeyboardFocus(object sender, KeyboardFocusChangedEventArgs e)
+        {
+            Commit();
+        }
+
+        private void impl_TextChanged(object sender, TextChangedEventArgs e)
+        {
+            UpdateHint();
+        }
+
+        private void impl_PreviewTextInput(object sender, TextCompositionEventArgs e)
+        {
+            foreach (char c in e.Text)
+            {
+                if ((IsNumeric && !char.IsDigit(c)) || (IsAlphanumeric && !char.IsLetterOrDigit(c)))
+                {
+                    e.Handled = true;
+                    return;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Runs the command and raises Commanding once per changed text.
+        /// </summary>
+        private void Commit()
+        {
+            if (IsEventLock || GetImpl().Text == this.committedText) return;
+            this.committedText = GetImpl().Text;
+
+            if (this.CommandRef != null)
+            {
+                this.Engine.ActorManager.SetRunningSourceType(this.ContainerType);
+                this.Engine.ActorManager.Run(this);
+            }
+            if (this.bindCommanding != null) this.bindCommanding(this, EventArgs.Empty);
+            if (this.commanding != null) this.commanding(this, EventArgs.Empty);
+        }
+
+        private void UpdateHint()
+        {
+            EditImpl edit = GetImpl();
+            if (string.IsNullOrEmpty(this.hintText) || edit.Text.Length > 0)
+            {
+                edit.ClearValue(Control.BackgroundProperty);
+                return;
+            }
+            TextBlock hint = new TextBlock() { Text = this.hintText, Foreground = Brushes.Gray, Margin = new Thickness(2, 0, 0, 0) };
+            edit.Background = new VisualBrush(hint) { Stretch = Stretch.None, AlignmentX = AlignmentX.Left, AlignmentY = AlignmentY.Center };
+        }
+
+        #endregion
+    }
+}

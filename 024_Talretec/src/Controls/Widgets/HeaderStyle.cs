@@ -1,0 +1,11 @@
+namespace Talretec.Controls.Widgets
+{
+    /// <summary>
+    /// Where a Zone shows its header.
+    /// </summary>
+    public enum HeaderStyle
+    {
+        Bottom,
+        Right,
+    }
+}

@@ -1,0 +1,96 @@
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using Talretec.Foundation.Interface;
+
+namespace Talretec.Controls.Widgets
+{
+    /// <summary>
+    /// A box whose text is hidden. Enter runs the command and raises Commanding.
+    /// </summary>
+    public class Password : Widget, ITalretecTextEditable
+    {
+        private PasswordBox impl;
+        private EventHandler commanding;
+        private EventHandler bindCommanding;
+        private bool disposed;
+
+        public Password(Engine engine)
+            : base(engine)
+        {
+        }
+
+        public string Text
+        {
+            get { return GetImpl().Password; }
+            set { GetImpl().Password = value ?? string.Empty; }
+        }
+
+        public bool Editable
+        {
+            get { return GetImpl().IsHitTestVisible; }
+            set { GetImpl().IsHitTestVisible = value; GetImpl().Focusable = value; }
+        }
+
+        public int MaxLength
+        {
+            get { return GetImpl().MaxLength; }
+            set { GetImpl().MaxLength = value; }
+        }
+
+        public event EventHandler Commanding
+        {
+            add { this.commanding += value; }
+            remove { this.commanding -= value; }
+        }
+
+        public event EventHandler BindCommanding
+        {
+            add { this.bindCommanding += value; }
+            remove { this.bindCommanding -= value; }
+        }
+
+        object ITalretecCommanding.BindTag { get; set; }
+
+        public override FrameworkElement GetNativeImpl()
+        {
+            return GetImpl();
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (this.disposed) return;
+            if (disposing && this.impl != null)
+            {
+                this.impl.KeyDown -= impl_KeyDown;
+                this.commanding = null;
+                this.bindCommanding = null;
+            }
+            base.Dispose(disposing);
+            this.disposed = true;
+        }
+
+        private void impl_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.Key != Key.Enter || this.IsEventLock) return;
+            if (this.CommandRef != null)
+            {
+                this.Engine.ActorManager.SetRunningSourceType(this.ContainerType);
+                this.Engine.ActorManager.Run(this);
+            }
+            if (this.bindCommanding != null) this.bindCommanding(this, EventArgs.Empty);
+            if (this.commanding != null) this.commanding(this, EventArgs.Empty);
+        }
+
+        private PasswordBox GetImpl()
+        {
+            if (this.impl == null)
+            {
+                this.impl = new PasswordBox();
+                this.impl.KeyDown += impl_KeyDown;
+            }
+            return this.impl;
+        }
+    }
+}

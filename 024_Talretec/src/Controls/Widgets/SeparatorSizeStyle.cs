@@ -1,0 +1,12 @@
+namespace Talretec.Controls.Widgets
+{
+    /// <summary>
+    /// The length of a Separator line.
+    /// </summary>
+    public enum SeparatorSizeStyle
+    {
+        Large,
+        Small,
+        Indent,
+    }
+}
