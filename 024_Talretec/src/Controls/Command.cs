@@ -29,6 +29,7 @@ namespace Talretec.Controls
         public Command()
         {
             this.IsEnabled = true;
+            this.UpdateFlag = -1;
         }
 
         public Command(string name)
@@ -42,7 +43,7 @@ namespace Talretec.Controls
             return new Command(name);
         }
 
-        public void Init(string name)
+        protected virtual void Init(string name)
         {
             this.Name = name;
         }
@@ -62,6 +63,11 @@ namespace Talretec.Controls
         public string CommandPropertyOuterXml { get; set; }
 
         public virtual bool IsEnabled { get; set; }
+
+        /// <summary>
+        /// Update flag bits the command's widgets are refreshed for (-1: every update).
+        /// </summary>
+        public int UpdateFlag { get; set; }
 
         public string Caption
         {
@@ -148,7 +154,7 @@ namespace Talretec.Controls
         /// <summary>
         /// The caption of the widget in XmlText, for commands that have none of their own.
         /// </summary>
-        public string GetSubCaption()
+        public virtual string GetSubCaption()
         {
             return GetSubAttribute("Caption", ContainerType.None);
         }
@@ -156,7 +162,7 @@ namespace Talretec.Controls
         /// <summary>
         /// The description of the widget in XmlText, for commands that have none of their own.
         /// </summary>
-        public string GetSubDesc()
+        public virtual string GetSubDesc()
         {
             return GetSubAttribute("Desc", ContainerType.HelpToolTip);
         }

@@ -807,6 +807,14 @@ namespace Talretec.Frame
             return false;
         }
 
+        /// <summary>
+        /// The JSON reply to an add-in: the result, with the error message (if any) under Error.
+        /// </summary>
+        protected static string MakeJsonResult(string result, string errorMessage = "")
+        {
+            return AddinUtil.MakeJsonResult(result, "", errorMessage);
+        }
+
         private static Dictionary<string, object> ParseAddinJson(string data)
         {
             if (string.IsNullOrEmpty(data))

@@ -181,6 +181,13 @@ namespace Talretec.Frame
             }
         }
 
+        /// <summary>
+        /// While false, the next frame activation is not redirected to an enabled window (a window
+        /// list turns it off before it closes and activates the chosen frame); that activation
+        /// turns it back on.
+        /// </summary>
+        public bool IsEnabledAutoActivate { get; set; } = true;
+
         public FontFamily CurrentFontFamily
         {
             get { return currentFontFamily; }
@@ -848,6 +855,12 @@ namespace Talretec.Frame
 
         public bool ActivateEnabledWindow(FrameWindow frameWindow)
         {
+            if (IsEnabledAutoActivate == false)
+            {
+                IsEnabledAutoActivate = true;
+                return false;
+            }
+
             IntPtr handle = new WindowInteropHelper((FrameWindowImpl)frameWindow.GetNativeImpl()).Handle;
 
             // Only a disabled frame needs redirecting; the system dialog blocking it is preferred,

@@ -13,7 +13,7 @@ using System.Windows.Automation.Peers;
 
 namespace Talretec.Controls.Native
 {
-    public class FrameWebView : Grid, ITalretecFrameWebView
+    public class FrameWebView : Grid, ITalretecFrameWebView, Talretec.Foundation.InternalInterface.ITalretecFrameWebView
     {
         private Engine Engine;
         private HwndSourceHook sourceHook;
@@ -357,6 +357,16 @@ namespace Talretec.Controls.Native
 
         /// <summary> 为元素注册事件方法 </summary>
         /// <param name="listener"></param>
+        /// <summary>
+        /// Internal add-ins listen with the internal event enum, which has the same values.
+        /// </summary>
+        void Talretec.Foundation.InternalInterface.ITalretecFrameWebView.RegisterMessageListener(Action<string, Talretec.Foundation.InternalInterface.FrameWebViewEvent, string> listener)
+        {
+            if (listener == null)
+                return;
+            RegisterMessageListener((id, webEvent, message) => listener(id, (Talretec.Foundation.InternalInterface.FrameWebViewEvent)(int)webEvent, message));
+        }
+
         public void RegisterMessageListener(Action<string, Foundation.Interface.FrameWebViewEvent, string> listener)
         {
             if (listener == null)

@@ -9,6 +9,20 @@ namespace Talretec.Controls.Native
     public class ImageImpl : System.Windows.Controls.Image, IDisposable
     {
         private bool disposed = false;
+        private Talretec.Controls.Image image;
+
+        /// <summary>
+        /// The framework image shown; setting it shows its bitmap.
+        /// </summary>
+        public Talretec.Controls.Image Image
+        {
+            get { return this.image; }
+            set
+            {
+                this.image = value;
+                this.Source = (value != null) ? value.Source : null;
+            }
+        }
 
         public void Dispose()
         {

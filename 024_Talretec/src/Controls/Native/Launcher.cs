@@ -173,24 +173,12 @@ namespace Talretec.Controls.Native
 
         public override ITalretecView Find(string id, bool descendant)
         {
-            foreach (Widget widget in this.widgets)
-            {
-                if (widget.Id == id)
-                    return widget;
-                if (descendant)
-                {
-                    ITalretecView found = widget.Find(id, true);
-                    if (found != null)
-                        return found;
-                }
-            }
-            return null;
+            return FindInChildren(this.widgets, id, descendant);
         }
 
         public override void Update(int flag)
         {
-            foreach (Widget widget in this.widgets)
-                widget.Update(flag);
+            UpdateChildren(this.widgets, flag);
         }
 
         protected override void Dispose(bool disposing)
@@ -199,8 +187,7 @@ namespace Talretec.Controls.Native
                 return;
             if (disposing)
             {
-                foreach (Widget widget in this.widgets)
-                    widget.Dispose();
+                DisposeChildren(this.widgets);
                 this.widgets.Clear();
                 this.bodyPanels.Clear();
                 this.DelegateShow = null;

@@ -17,6 +17,11 @@ namespace Talretec.Controls.Native
             this.TextAlignment = textAlignment;
         }
 
+        public ListViewHeaderData(string caption, string bindingName, ListViewItemStyle itemStyle)
+            : this(caption, bindingName, itemStyle, double.NaN, TextAlignment.Left)
+        {
+        }
+
         public ListViewHeaderData(string caption, string bindingName)
             : this(caption, bindingName, default(ListViewItemStyle), double.NaN, TextAlignment.Left)
         {
@@ -30,6 +35,6 @@ namespace Talretec.Controls.Native
 
         public double DefaultWidth { get; private set; }
 
-        public TextAlignment TextAlignment { get; private set; }
+        public TextAlignment TextAlignment { get; set; }
     }
 }

@@ -21,6 +21,18 @@ namespace Talretec.Controls.Native
         }
 
         /// <summary>
+        /// The columns of the grid view, or null while the list has no GridView.
+        /// </summary>
+        public GridViewColumnCollection ColumnCollection
+        {
+            get
+            {
+                GridView gridView = this.View as GridView;
+                return (gridView != null) ? gridView.Columns : null;
+            }
+        }
+
+        /// <summary>
         /// 목록 데이터. 설정하면 그 행들이 항목이 된다.
         /// </summary>
         public DataTable DataTable

@@ -34,5 +34,16 @@ namespace Talretec.Controls.Native
                 this.DefaultSize = this.DesiredSize;
             }
         }
+
+        /// <summary>
+        /// Drops a set height and measures the height again at the current width, for content
+        /// that is about to shrink or grow.
+        /// </summary>
+        public void ResetHeightMeasure()
+        {
+            this.Height = double.NaN;
+            this.Measure(new Size(this.ActualWidth > 0 ? this.ActualWidth : double.PositiveInfinity, double.PositiveInfinity));
+            this.DefaultSize = new Size(this.DefaultSize.Width, this.DesiredSize.Height);
+        }
     }
 }

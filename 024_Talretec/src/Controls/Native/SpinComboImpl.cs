@@ -7,5 +7,9 @@ namespace Talretec.Controls.Native
     /// </summary>
     public class SpinComboImpl : DockPanel
     {
+        /// <summary>
+        /// The value before the last committed change, for putting a refused change back.
+        /// </summary>
+        public double OldValue { get; set; }
     }
 }

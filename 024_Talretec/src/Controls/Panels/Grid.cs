@@ -222,6 +222,14 @@ namespace Talretec.Controls.Panels
             return child;
         }
 
+        /// <summary>
+        /// Removes the widget from the grid without disposing it.
+        /// </summary>
+        public void Detach(Widget widget)
+        {
+            DetachAt(this.children.IndexOf(widget));
+        }
+
         public void DetachAll()
         {
             GetGrid().Children.Clear();

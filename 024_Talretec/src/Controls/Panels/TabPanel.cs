@@ -55,6 +55,18 @@ namespace Talretec.Controls.Panels
             }
         }
 
+        /// <summary>
+        /// Shows the child at the index and hides the others; an index out of range changes nothing.
+        /// </summary>
+        public void SelectChildPanel(int index)
+        {
+            if (index < 0 || index >= this.children.Count) return;
+            for (int i = 0; i < this.children.Count; i++)
+            {
+                this.children[i].Visibility = i == index ? AttrType.Visibility.Show : AttrType.Visibility.Collapse;
+            }
+        }
+
         public override void Update(int flag)
         {
             base.Update(flag);

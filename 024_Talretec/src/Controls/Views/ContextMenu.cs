@@ -290,11 +290,25 @@ namespace Talretec.Controls.Views
             return null;
         }
 
-        public void HideMenuItem(string id, bool hide)
+        public void HideMenuItem(string id, bool hide = true)
         {
             MenuItemBase item = this.FindMenuItem(id, true);
             if (item != null)
                 item.Visibility = hide ? AttrType.Visibility.Collapse : AttrType.Visibility.Show;
+        }
+
+        public void EnableMenuItem(string id, bool enable)
+        {
+            MenuItemBase item = this.FindMenuItem(id, true);
+            if (item != null)
+                item.IsEnabled = enable;
+        }
+
+        public void CheckMenuItem(string id, bool check)
+        {
+            MenuItemBase item = this.FindMenuItem(id, true);
+            if (item != null)
+                item.IsChecked = check;
         }
 
         public void HideCommandItem(string commandName, bool hide)
@@ -387,26 +401,12 @@ namespace Talretec.Controls.Views
         public override ITalretecView Find(string id, bool descendant)
         {
             this.EnsureChildren();
-            foreach (View child in this.Children)
-            {
-                if (child.Id == id)
-                    return child;
-                if (descendant)
-                {
-                    ITalretecView found = child.Find(id, true);
-                    if (found != null)
-                        return found;
-                }
-            }
-            return null;
+            return FindInChildren(this.Children, id, descendant);
         }
 
         public override void Update(int flag)
         {
-            if (this.children == null)
-                return;
-            foreach (View child in this.children)
-                child.Update(flag);
+            UpdateChildren(this.children, flag);
         }
 
         protected override void Dispose(bool disposing)
@@ -424,12 +424,8 @@ namespace Talretec.Controls.Views
                     this.impl.Dispose();
                     this.impl = null;
                 }
-                if (this.children != null)
-                {
-                    foreach (View child in this.children)
-                        child.Dispose();
-                    this.children = null;
-                }
+                DisposeChildren(this.children);
+                this.children = null;
                 this.CommandTarget = null;
                 this.ContextMenuableTarget = null;
             }

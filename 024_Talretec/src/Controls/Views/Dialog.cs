@@ -28,6 +28,7 @@ namespace Talretec.Controls.Views {
         public EventHandler StateChanged;
         public event RoutedPropertyChangedEventHandler<double> OpacityChanged;
         public event DRMEventHandler CheckDRMCommand;
+        public event DialogEventHandler VisibleChanged;
         private bool disposed;
         public delegate void DRMEventHandler(object sender, DRMEventArgs e);
         public delegate void DialogEventHandler(Dialog dlg);
@@ -401,12 +402,20 @@ namespace Talretec.Controls.Views {
                 impl.RequestContextHelpClosing -= new RoutedEventHandler(impl_RequestContextHelpClosing);
                 impl.MoveToCentering -= new EventHandler(impl_MoveToCentering);
                 impl.OpacityChanged -= new RoutedPropertyChangedEventHandler<double>(impl_OpacityChanged);
+                impl.IsVisibleChanged -= new DependencyPropertyChangedEventHandler(impl_IsVisibleChanged);
             }
             Closing.Dispose();
             Closed.Dispose();
             StateChanged.Dispose();
             OpacityChanged.Dispose();
             CheckDRMCommand = null;
+            VisibleChanged = null;
+        }
+        /// <summary>
+        /// Looks through all descendants.
+        /// </summary>
+        public ITalretecView Find(string id) {
+            return Find(id, true);
         }
         public override ITalretecView Find(string id, bool descendant) {
             ITalretecView widget = null;
@@ -711,6 +720,10 @@ namespace Talretec.Controls.Views {
         }
         private void impl_CloseButtonClicked(object sender, EventArgs e) {
             OnCancel();
+        }
+        private void impl_IsVisibleChanged(object sender, DependencyPropertyChangedEventArgs e) {
+            if (VisibleChanged != null)
+                VisibleChanged(this);
         }
         private void impl_Closed(object sender, EventArgs e) {
             DoClosed();
@@ -1360,6 +1373,7 @@ namespace Talretec.Controls.Views {
                 impl.RequestContextHelpClosing += new RoutedEventHandler(impl_RequestContextHelpClosing);
                 impl.MoveToCentering += new EventHandler(impl_MoveToCentering);
                 impl.OpacityChanged += new RoutedPropertyChangedEventHandler<double>(impl_OpacityChanged);
+                impl.IsVisibleChanged += new DependencyPropertyChangedEventHandler(impl_IsVisibleChanged);
             }
             return impl;
         }

@@ -37,6 +37,7 @@ namespace Talretec.Controls.Views
         private double rowSplitValue = 0.5;
         private double columnSplitValue = 0.5;
         private bool disposed = false;
+        private FrameworkElement focusedView;
 
         public DocumentTabItem(Engine engine)
             : base(engine)
@@ -112,6 +113,8 @@ namespace Talretec.Controls.Views
             FrameworkElement old;
             if (this.views.TryGetValue(viewPos, out old) && old != null)
                 this.GetImpl().Children.Remove(old);
+            if (old != null && old == this.focusedView)
+                this.focusedView = null;
             if (view == null)
             {
                 this.views.Remove(viewPos);
@@ -169,6 +172,23 @@ namespace Talretec.Controls.Views
             this.isColumnSplitted = split;
             this.UpdateLayoutDefinitions();
             this.RaiseSplitStateChanged(false);
+        }
+
+        /// <summary>
+        /// Gives the keyboard focus back to the view that had it last, or to the main (LeftBottom)
+        /// view.
+        /// </summary>
+        public virtual void SetFocusedView()
+        {
+            FrameworkElement view = this.focusedView ?? this.GetView(ViewPos.LeftBottom);
+            if (view != null)
+                view.Focus();
+        }
+
+        internal void EnableSplitter(bool isRow, bool enable)
+        {
+            this.GetImpl();
+            (isRow ? this.rowSplitter : this.columnSplitter).IsEnabled = enable;
         }
 
         /// <summary>
@@ -233,6 +253,7 @@ namespace Talretec.Controls.Views
                 Grid.SetRowSpan(this.columnSplitter, 3);
                 this.impl.Children.Add(this.rowSplitter);
                 this.impl.Children.Add(this.columnSplitter);
+                this.impl.PreviewGotKeyboardFocus += impl_PreviewGotKeyboardFocus;
                 this.UpdateLayoutDefinitions();
             }
             return this.impl;
@@ -253,6 +274,22 @@ namespace Talretec.Controls.Views
             this.impl.ColumnDefinitions[2].Width = this.isColumnSplitted ? new GridLength(1 - this.columnSplitValue, GridUnitType.Star) : new GridLength(0);
             this.rowSplitter.Visibility = this.isRowSplitted ? System.Windows.Visibility.Visible : System.Windows.Visibility.Collapsed;
             this.columnSplitter.Visibility = this.isColumnSplitted ? System.Windows.Visibility.Visible : System.Windows.Visibility.Collapsed;
+        }
+
+        /// <summary>
+        /// Remembers which of the views the focus went into, for SetFocusedView.
+        /// </summary>
+        private void impl_PreviewGotKeyboardFocus(object sender, System.Windows.Input.KeyboardFocusChangedEventArgs e)
+        {
+            DependencyObject target = e.NewFocus as Visual;
+            foreach (FrameworkElement view in this.views.Values)
+            {
+                if (target == view || (target != null && view.IsAncestorOf(target)))
+                {
+                    this.focusedView = view;
+                    return;
+                }
+            }
         }
 
         public override FrameworkElement GetNativeImpl()
@@ -280,8 +317,10 @@ namespace Talretec.Controls.Views
             if (disposing)
             {
                 this.views.Clear();
+                this.focusedView = null;
                 if (this.impl != null)
                 {
+                    this.impl.PreviewGotKeyboardFocus -= impl_PreviewGotKeyboardFocus;
                     this.impl.Children.Clear();
                     this.impl = null;
                 }

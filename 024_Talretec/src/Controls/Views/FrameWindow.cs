@@ -302,6 +302,8 @@ namespace Talretec.Controls.Views
 			ExtensionMethods.Dispose(this.IsFullScreenChanged);
 			ExtensionMethods.Dispose(this.FramePostProcessInput);
 			ExtensionMethods.Dispose(this.IsPostProcessInputWnd);
+			ExtensionMethods.Dispose(this.PostProcessInputWnd);
+			ExtensionMethods.Dispose(this.AlreadyActivated);
 		}
 
 		private object thisLock = new object();
@@ -696,6 +698,25 @@ namespace Talretec.Controls.Views
 			}
 		}
 
+		/// <summary>
+		/// The open frame whose window owns this one (set through Owner), or null.
+		/// </summary>
+		public FrameWindow OwnerFrameRef
+		{
+			get
+			{
+				Window owner = GetImpl().Owner;
+				if (owner == null || this.Engine == null || this.Engine.FrameSite == null)
+					return null;
+				foreach (FrameWindow frame in this.Engine.FrameSite.Frames.Values)
+				{
+					if (frame != this && frame.GetNativeImpl() == owner)
+						return frame;
+				}
+				return null;
+			}
+		}
+
 		public void SetOwnerFromHandle(IntPtr ownerHandle)
 		{
 			WindowInteropHelper helper = new WindowInteropHelper(GetImpl());
@@ -791,6 +812,20 @@ namespace Talretec.Controls.Views
 			{
 				GetImpl().Notification = value;
 			}
+		}
+
+		/// <summary>
+		/// Puts message up in the notice bar; CloseNotification takes it down. Only the Default
+		/// kind of notice exists.
+		/// </summary>
+		public void ShowNotification(string message, NotificationPanel.NotificationType type)
+		{
+			Notification = message;
+		}
+
+		public void CloseNotification()
+		{
+			Notification = "";
 		}
 
 		public string Title
@@ -1130,6 +1165,12 @@ namespace Talretec.Controls.Views
 		public event Talretec.Controls.Native.BoolEventHandler MnemonicEnabledChanged;
 		public event InputEventHandler FramePostProcessInput;
 		public event IsPostProcessInputWndHandler IsPostProcessInputWnd;
+		public event PostProcessInputWndHandler PostProcessInputWnd;
+		/// <summary>
+		/// Raised when Activate is asked of a frame that is already the active window, where the
+		/// window itself raises no Activated.
+		/// </summary>
+		public event EventHandler AlreadyActivated;
 
 		public override ITalretecView Find(string id, bool descendant)
 		{
@@ -1681,7 +1722,15 @@ namespace Talretec.Controls.Views
 
 		private bool impl_IsPostProcessInputWnd(IntPtr hWnd)
 		{
-			// False when no one subscribes.
+			// False when no one subscribes. A PostProcessInputWnd handler accepts the window by
+			// setting Result.
+			if (this.PostProcessInputWnd != null)
+			{
+				PostProcessInpuArgs args = new PostProcessInpuArgs(hWnd, false);
+				this.PostProcessInputWnd(this, args);
+				if (args.Result)
+					return true;
+			}
 			return (this.IsPostProcessInputWnd != null && this.IsPostProcessInputWnd(hWnd));
 		}
 
@@ -2045,6 +2094,8 @@ namespace Talretec.Controls.Views
 
 		public bool Activate()
 		{
+			if (GetImpl().IsActive && this.AlreadyActivated != null)
+				this.AlreadyActivated(this, EventArgs.Empty);
 			return WindowUtil.TryActivate(GetImpl());
 		}
 

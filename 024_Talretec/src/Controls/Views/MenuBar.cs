@@ -316,24 +316,12 @@ namespace Talretec.Controls.Views
 
         public override ITalretecView Find(string id, bool descendant)
         {
-            foreach (MenuItemBase item in this.children)
-            {
-                if (item.Id == id)
-                    return item;
-                if (descendant)
-                {
-                    ITalretecView found = item.Find(id, true);
-                    if (found != null)
-                        return found;
-                }
-            }
-            return null;
+            return FindInChildren(this.children, id, descendant);
         }
 
         public override void Update(int flag)
         {
-            foreach (MenuItemBase item in this.children)
-                item.Update(flag);
+            UpdateChildren(this.children, flag);
         }
 
         protected override void Dispose(bool disposing)
@@ -342,8 +330,7 @@ namespace Talretec.Controls.Views
                 return;
             if (disposing)
             {
-                foreach (MenuItemBase item in this.children)
-                    item.Dispose();
+                DisposeChildren(this.children);
                 this.children.Clear();
                 if (this.impl != null)
                 {

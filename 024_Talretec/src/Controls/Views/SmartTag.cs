@@ -177,26 +177,12 @@ namespace Talretec.Controls.Views
 
         public override ITalretecView Find(string id, bool descendant)
         {
-            foreach (View child in this.Children)
-            {
-                if (child.Id == id)
-                    return child;
-                if (descendant)
-                {
-                    ITalretecView found = child.Find(id, true);
-                    if (found != null)
-                        return found;
-                }
-            }
-            return null;
+            return FindInChildren(this.Children, id, descendant);
         }
 
         public override void Update(int flag)
         {
-            if (this.children == null)
-                return;
-            foreach (View child in this.children)
-                child.Update(flag);
+            UpdateChildren(this.children, flag);
         }
 
         protected override void Dispose(bool disposing)
@@ -212,12 +198,8 @@ namespace Talretec.Controls.Views
                     this.impl.Child = null;
                     this.impl = null;
                 }
-                if (this.children != null)
-                {
-                    foreach (View child in this.children)
-                        child.Dispose();
-                    this.children = null;
-                }
+                DisposeChildren(this.children);
+                this.children = null;
             }
             this.disposed = true;
             base.Dispose(disposing);

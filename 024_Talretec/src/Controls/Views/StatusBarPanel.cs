@@ -150,18 +150,7 @@ namespace Talretec.Controls.Views
 
         public override ITalretecView Find(string id, bool descendant)
         {
-            foreach (StatusBar statusBar in this.children)
-            {
-                if (statusBar.Id == id)
-                    return statusBar;
-                if (descendant)
-                {
-                    ITalretecView found = statusBar.Find(id, true);
-                    if (found != null)
-                        return found;
-                }
-            }
-            return null;
+            return FindInChildren(this.children, id, descendant);
         }
 
         /// <summary>
@@ -183,8 +172,7 @@ namespace Talretec.Controls.Views
             if (disposing)
             {
                 this.RemoveTempView();
-                foreach (StatusBar statusBar in this.children)
-                    statusBar.Dispose();
+                DisposeChildren(this.children);
                 this.children.Clear();
                 if (this.impl != null)
                 {

@@ -65,14 +65,7 @@ namespace Talretec.Controls.Views
         /// </summary>
         public List<IVisibilityObject> GetIVisibilityObjects()
         {
-            List<IVisibilityObject> result = new List<IVisibilityObject>();
-            foreach (ToolBar toolBar in this.children)
-            {
-                IVisibilityObject visibilityObject = toolBar as IVisibilityObject;
-                if (visibilityObject != null)
-                    result.Add(visibilityObject);
-            }
-            return result;
+            return new List<IVisibilityObject>(System.Linq.Enumerable.OfType<IVisibilityObject>(this.children));
         }
 
         public void SetContextMenu()
@@ -99,18 +92,7 @@ namespace Talretec.Controls.Views
 
         public override ITalretecView Find(string id, bool descendant)
         {
-            foreach (ToolBar toolBar in this.children)
-            {
-                if (toolBar.Id == id)
-                    return toolBar;
-                if (descendant)
-                {
-                    ITalretecView found = toolBar.Find(id, true);
-                    if (found != null)
-                        return found;
-                }
-            }
-            return null;
+            return FindInChildren(this.children, id, descendant);
         }
 
         public override void Update(int flag)
@@ -128,8 +110,7 @@ namespace Talretec.Controls.Views
                 return;
             if (disposing)
             {
-                foreach (ToolBar toolBar in this.children)
-                    toolBar.Dispose();
+                DisposeChildren(this.children);
                 this.children.Clear();
                 if (this.impl != null)
                 {

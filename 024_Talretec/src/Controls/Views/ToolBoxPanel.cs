@@ -132,14 +132,7 @@ namespace Talretec.Controls.Views
         /// </summary>
         public List<IVisibilityObject> GetIVisibilityObjects()
         {
-            List<IVisibilityObject> result = new List<IVisibilityObject>();
-            foreach (ToolBox toolBox in this.children)
-            {
-                IVisibilityObject visibilityObject = toolBox as IVisibilityObject;
-                if (visibilityObject != null)
-                    result.Add(visibilityObject);
-            }
-            return result;
+            return new List<IVisibilityObject>(System.Linq.Enumerable.OfType<IVisibilityObject>(this.children));
         }
 
         public void SetContextMenu()
@@ -187,18 +180,7 @@ namespace Talretec.Controls.Views
 
         public override ITalretecView Find(string id, bool descendant)
         {
-            foreach (ToolBox toolBox in this.children)
-            {
-                if (toolBox.Id == id)
-                    return toolBox;
-                if (descendant)
-                {
-                    ITalretecView found = toolBox.Find(id, true);
-                    if (found != null)
-                        return found;
-                }
-            }
-            return null;
+            return FindInChildren(this.children, id, descendant);
         }
 
         /// <summary>
@@ -216,8 +198,7 @@ namespace Talretec.Controls.Views
                 return;
             if (disposing)
             {
-                foreach (ToolBox toolBox in this.children)
-                    toolBox.Dispose();
+                DisposeChildren(this.children);
                 this.children.Clear();
                 this.CurrentShowingToolBox = null;
                 this.FrameWindow = null;

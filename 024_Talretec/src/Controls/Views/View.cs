@@ -135,6 +135,14 @@ namespace Talretec.Controls.Views
 		/// </summary>
 		/// <param name="flag">종류플래그</param>
 		public abstract void Update(int flag);
+
+		/// <summary>
+		/// Refreshes the whole state (every flag bit).
+		/// </summary>
+		public void Update()
+		{
+			this.Update(-1);
+		}
         #endregion
 
         #region IMnemonic 멤버
@@ -358,6 +366,48 @@ namespace Talretec.Controls.Views
             }
 
             return view;
+		}
+
+		/// <summary>
+		/// The child whose Id is id, else (with descendant) the first match below a child, in the
+		/// children's order; null when none matches.
+		/// </summary>
+		protected static ITalretecView FindInChildren(System.Collections.Generic.IEnumerable<View> children, string id, bool descendant)
+		{
+			foreach (View child in children)
+			{
+				if (child.Id == id)
+					return child;
+				if (descendant)
+				{
+					ITalretecView found = child.Find(id, true);
+					if (found != null)
+						return found;
+				}
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// Updates each child; a null list has nothing to update.
+		/// </summary>
+		protected static void UpdateChildren(System.Collections.Generic.IEnumerable<View> children, int flag)
+		{
+			if (children == null)
+				return;
+			foreach (View child in children)
+				child.Update(flag);
+		}
+
+		/// <summary>
+		/// Disposes each child; a null list has nothing to dispose.
+		/// </summary>
+		protected static void DisposeChildren(System.Collections.Generic.IEnumerable<View> children)
+		{
+			if (children == null)
+				return;
+			foreach (View child in children)
+				child.Dispose();
 		}
 
 		/// <summary>

@@ -380,18 +380,7 @@ namespace Talretec.Controls.Views
 
         public override ITalretecView Find(string id, bool descendant)
         {
-            foreach (WorkspaceItem item in this.children)
-            {
-                if (item.Id == id)
-                    return item;
-                if (descendant)
-                {
-                    ITalretecView found = item.Find(id, true);
-                    if (found != null)
-                        return found;
-                }
-            }
-            return null;
+            return FindInChildren(this.children, id, descendant);
         }
 
         public override void Update(int flag)

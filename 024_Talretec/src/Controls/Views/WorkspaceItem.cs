@@ -27,6 +27,7 @@ namespace Talretec.Controls.Views
         {
             this.Dock = AttrType.Dock.Right;
             this.TitleVisibility = AttrType.Visibility.Show;
+            this.VisibilityListVisibility = AttrType.Visibility.Show;
             this.WorkspaceIndex = -1;
         }
 
@@ -93,6 +94,21 @@ namespace Talretec.Controls.Views
                     handler(this, EventArgs.Empty);
             }
         }
+
+        /// <summary>
+        /// A disabled item stays in place but takes no input.
+        /// </summary>
+        public bool IsDisabled
+        {
+            get { return !this.IsEnabled; }
+            set { this.IsEnabled = !value; }
+        }
+
+        /// <summary>
+        /// Whether the item is offered in the list of workspaces to show or hide; anything but
+        /// Show leaves it out.
+        /// </summary>
+        public AttrType.Visibility VisibilityListVisibility { get; set; }
 
         public bool? IsSerializable { get; set; }
 
@@ -359,24 +375,12 @@ namespace Talretec.Controls.Views
 
         public override ITalretecView Find(string id, bool descendant)
         {
-            foreach (View child in this.Children)
-            {
-                if (child.Id == id)
-                    return child;
-                if (descendant)
-                {
-                    ITalretecView found = child.Find(id, true);
-                    if (found != null)
-                        return found;
-                }
-            }
-            return null;
+            return FindInChildren(this.Children, id, descendant);
         }
 
         public override void Update(int flag)
         {
-            foreach (View child in this.Children)
-                child.Update(flag);
+            UpdateChildren(this.Children, flag);
 
             EventHandler handler = this.Updated;
             if (handler != null)
@@ -389,12 +393,8 @@ namespace Talretec.Controls.Views
                 return;
             if (disposing)
             {
-                if (this.children != null)
-                {
-                    foreach (View child in this.children)
-                        child.Dispose();
-                    this.children = null;
-                }
+                DisposeChildren(this.children);
+                this.children = null;
                 this.panel = null;
                 if (this.impl != null)
                 {

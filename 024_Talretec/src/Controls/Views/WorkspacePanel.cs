@@ -285,24 +285,12 @@ namespace Talretec.Controls.Views
 
         public override ITalretecView Find(string id, bool descendant)
         {
-            foreach (Workspace workspace in this.workspaces)
-            {
-                if (workspace.Id == id)
-                    return workspace;
-                if (descendant)
-                {
-                    ITalretecView found = workspace.Find(id, true);
-                    if (found != null)
-                        return found;
-                }
-            }
-            return null;
+            return FindInChildren(this.workspaces, id, descendant);
         }
 
         public override void Update(int flag)
         {
-            foreach (Workspace workspace in this.workspaces)
-                workspace.Update(flag);
+            UpdateChildren(this.workspaces, flag);
         }
 
         protected override void Dispose(bool disposing)

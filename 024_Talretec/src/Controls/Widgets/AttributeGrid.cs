@@ -49,6 +49,14 @@ namespace Talretec.Controls.Widgets
             set { if (value.HasValue) GetImpl().Height = value.Value; }
         }
 
+        /// <summary>
+        /// Appends a row.
+        /// </summary>
+        public void AddItem(AttrItem item)
+        {
+            GetImpl().Items.Add(item);
+        }
+
         public void Clear()
         {
             GetImpl().Items.Clear();

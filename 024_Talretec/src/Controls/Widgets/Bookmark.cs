@@ -56,11 +56,7 @@ namespace Talretec.Controls.Widgets
         private void impl_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             if (this.IsEventLock || this.impl.SelectedItem == null) return;
-            if (this.CommandRef != null)
-            {
-                this.Engine.ActorManager.SetRunningSourceType(this.ContainerType);
-                this.Engine.ActorManager.Run(this);
-            }
+            RunCommand();
             if (this.commanding != null) this.commanding(this, EventArgs.Empty);
         }
 

@@ -1,5 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
+using System.Windows.Media;
 using Talretec.Controls.Native;
 using Talretec.Controls.Views;
 using Talretec.Foundation.Interface;
@@ -128,6 +130,42 @@ namespace Talretec.Controls.Widgets
             get { return GetImpl().IsMouseOver; }
         }
 
+        public Thickness Padding
+        {
+            get { return GetImpl().Padding; }
+            set { GetImpl().Padding = value; }
+        }
+
+        /// <summary>
+        /// The template that draws the button.
+        /// </summary>
+        public ControlTemplate ControlTemplate
+        {
+            get { return GetImpl().Template; }
+            set { GetImpl().Template = value; }
+        }
+
+        /// <summary>
+        /// The colour of the caption.
+        /// </summary>
+        public Color FontColor
+        {
+            get { SolidColorBrush brush = GetImpl().Foreground as SolidColorBrush; return brush != null ? brush.Color : Colors.Black; }
+            set { GetImpl().Foreground = new SolidColorBrush(value); }
+        }
+
+        public FontWeight FontWeight
+        {
+            get { return GetImpl().FontWeight; }
+            set { GetImpl().FontWeight = value; }
+        }
+
+        /// <summary>
+        /// While set, the submenu is measured again from its content each time it opens,
+        /// dropping the size it had.
+        /// </summary>
+        public bool IsClearedForMeasure { get; set; }
+
         #endregion
 
         #region Methods
@@ -199,6 +237,59 @@ namespace Talretec.Controls.Widgets
             }
         }
 
+        public void Add(Button item)
+        {
+            Add(item as Widget, null);
+        }
+
+        public void SetTextColor(Color color)
+        {
+            this.FontColor = color;
+        }
+
+        /// <summary>
+        /// Where the submenu popup opens relative to the button.
+        /// </summary>
+        public void SetPopupPlacementMode(PlacementMode mode)
+        {
+            this.popupPlacement = mode;
+            ApplyPopupPlacement();
+        }
+
+        /// <summary>
+        /// Measures the submenu height again from its content (its items changed).
+        /// </summary>
+        public void ResetHeightMeasure()
+        {
+            FrameworkElement content = GetSubmenuContent();
+            if (content != null)
+            {
+                content.Height = double.NaN;
+                content.InvalidateMeasure();
+            }
+            GetImpl().InvalidateMeasure();
+        }
+
+        /// <summary>
+        /// Measures the submenu size again from its content (its items changed).
+        /// </summary>
+        public void ResetMeasure()
+        {
+            FrameworkElement content = GetSubmenuContent();
+            PopupBorder border = content as PopupBorder;
+            if (border != null)
+            {
+                border.IsDefaultMeasured = true;
+            }
+            else if (content != null)
+            {
+                content.Width = double.NaN;
+                content.Height = double.NaN;
+                content.InvalidateMeasure();
+            }
+            GetImpl().InvalidateMeasure();
+        }
+
         public void SetCaption(string caption)
         {
             this.Caption = caption;
@@ -237,11 +328,48 @@ namespace Talretec.Controls.Widgets
             base.OnClick();
         }
 
+        protected override void OnSubmenuOpened(RoutedEventArgs e)
+        {
+            ApplyPopupPlacement();
+            if (this.IsClearedForMeasure)
+            {
+                ResetMeasure();
+            }
+            base.OnSubmenuOpened(e);
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (this.disposed) return;
             base.Dispose(disposing);
             this.disposed = true;
+        }
+
+        private PlacementMode? popupPlacement;
+
+        /// <summary>
+        /// The popup of the submenu, from the menu item template.
+        /// </summary>
+        private Popup GetSubmenuPopup()
+        {
+            MenuItem impl = GetImpl();
+            impl.ApplyTemplate();
+            return impl.Template != null ? impl.Template.FindName("PART_Popup", impl) as Popup : null;
+        }
+
+        private FrameworkElement GetSubmenuContent()
+        {
+            Popup popup = GetSubmenuPopup();
+            return popup != null ? popup.Child as FrameworkElement : null;
+        }
+
+        private void ApplyPopupPlacement()
+        {
+            Popup popup = this.popupPlacement.HasValue ? GetSubmenuPopup() : null;
+            if (popup != null)
+            {
+                popup.Placement = this.popupPlacement.Value;
+            }
         }
 
         private void ApplyImageSize()

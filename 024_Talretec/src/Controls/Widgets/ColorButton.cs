@@ -13,6 +13,7 @@ namespace Talretec.Controls.Widgets
     {
         private ColorInfo colorInfo;
         private bool isColorFill;
+        private bool isDontCare;
 
         public ColorButton(Engine engine)
             : base(engine)
@@ -34,6 +35,15 @@ namespace Talretec.Controls.Widgets
             set { this.isColorFill = value; ShowColor(); }
         }
 
+        /// <summary>
+        /// While set, no single colour is shown (the selection has several).
+        /// </summary>
+        public bool IsDontCare
+        {
+            get { return this.isDontCare; }
+            set { this.isDontCare = value; ShowColor(); }
+        }
+
         public override Image Image
         {
             get { return base.Image; }
@@ -43,7 +53,7 @@ namespace Talretec.Controls.Widgets
         private void ShowColor()
         {
             MenuItem impl = GetImpl();
-            Brush brush = this.colorInfo != null ? new SolidColorBrush(this.colorInfo.ArgbValue) : null;
+            Brush brush = this.colorInfo != null && this.isDontCare == false ? new SolidColorBrush(this.colorInfo.ArgbValue) : null;
             if (this.isColorFill)
             {
                 if (brush != null) impl.Background = brush; else impl.ClearValue(Control.BackgroundProperty);

@@ -42,7 +42,7 @@ namespace Talretec.Controls.Widgets
 
         public ColorInfoType Type { get; private set; }
 
-        public ColorSchemeStyle ColorSchemeStyle { get; private set; }
+        public ColorSchemeStyle ColorSchemeStyle { get; set; }
 
         /// <summary>
         /// The scheme a scheme colour is resolved in.

@@ -124,11 +124,7 @@ namespace Talretec.Controls.Widgets
             this.currentColor = new ColorInfo((ColorInfo)((FrameworkElement)sender).Tag);
             if (this.IsEventLock) return;
 
-            if (this.CommandRef != null)
-            {
-                this.Engine.ActorManager.SetRunningSourceType(this.ContainerType);
-                this.Engine.ActorManager.Run(this);
-            }
+            RunCommand();
             if (this.currentColorChanged != null)
             {
                 this.currentColorChanged(this, EventArgs.Empty);

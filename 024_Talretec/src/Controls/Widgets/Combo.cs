@@ -11,15 +11,13 @@ namespace Talretec.Controls.Widgets
     /// A drop-down list of Data items from a DataSource, optionally with an editable text.
     /// Picking an item (or committing a typed text) runs the command and raises Commanding.
     /// </summary>
-    public class Combo : Widget, ISelectEditable, ITalretecTextEditable
+    public class Combo : CommandingWidget, ISelectEditable, ITalretecTextEditable
     {
         private ComboImpl impl;
         private DataSource itemsSource;
         private string caption;
         private Image image;
         private ComboItemStyle style = ComboItemStyle.IconText;
-        private EventHandler commanding;
-        private EventHandler bindCommanding;
         private bool disposed;
 
         public Combo(Engine engine, DataSource dataSource = null)
@@ -149,18 +147,6 @@ namespace Talretec.Controls.Widgets
 
         #region Events
 
-        public event EventHandler Commanding
-        {
-            add { this.commanding += value; }
-            remove { this.commanding -= value; }
-        }
-
-        public event EventHandler BindCommanding
-        {
-            add { this.bindCommanding += value; }
-            remove { this.bindCommanding -= value; }
-        }
-
         /// <summary>
         /// The text of the edit box changed.
         /// </summary>
@@ -265,6 +251,20 @@ namespace Talretec.Controls.Widgets
             AddItem(data);
         }
 
+        public void Add(ITalretecData data)
+        {
+            Add(data as Data);
+        }
+
+        /// <summary>
+        /// The tag kept with the item at the index, or null.
+        /// </summary>
+        public object GetItemData(int index)
+        {
+            Data data = GetItemAt(index);
+            return data != null ? data.Tag : null;
+        }
+
         public void Insert(int index, Data data)
         {
             if (this.itemsSource == null)
@@ -329,6 +329,7 @@ namespace Talretec.Controls.Widgets
             GetImpl().IsEditable = true;
             GetImpl().IsReadOnly = true;
             GetImpl().Text = data != null ? data.Caption : string.Empty;
+            GetImpl().NoneEditData = data;
             IsEventLock = false;
         }
 
@@ -348,8 +349,6 @@ namespace Talretec.Controls.Widgets
         {
             this.ItemsSource = dataSource as DataSource;
         }
-
-        object ITalretecCommanding.BindTag { get; set; }
 
         #endregion
 
@@ -372,8 +371,6 @@ namespace Talretec.Controls.Widgets
                     this.impl.PreviewTextInput -= impl_PreviewTextInput;
                 }
                 this.itemsSource = null;
-                this.commanding = null;
-                this.bindCommanding = null;
             }
             base.Dispose(disposing);
             this.disposed = true;
@@ -419,13 +416,7 @@ namespace Talretec.Controls.Widgets
         private void OnCommanding()
         {
             if (this.IsEventLock) return;
-            if (this.CommandRef != null)
-            {
-                this.Engine.ActorManager.SetRunningSourceType(this.ContainerType);
-                this.Engine.ActorManager.Run(this);
-            }
-            if (this.bindCommanding != null) this.bindCommanding(this, EventArgs.Empty);
-            if (this.commanding != null) this.commanding(this, EventArgs.Empty);
+            OnCommanding();
         }
 
         private void impl_SelectionChanged(object sender, SelectionChangedEventArgs e)

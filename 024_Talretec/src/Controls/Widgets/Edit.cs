@@ -12,13 +12,10 @@ namespace Talretec.Controls.Widgets
     /// A text box. Commanding (and the command) runs when the user commits a changed text with
     /// Enter or by leaving the box.
     /// </summary>
-    public class Edit : Widget, ITalretecTextEditable
+    public class Edit : CommandingWidget, ITalretecTextEditable
     {
         private EditImpl impl;
-        private string hintText;
         private string committedText = string.Empty;
-        private EventHandler commanding;
-        private EventHandler bindCommanding;
         private bool disposed;
 
         public Edit(Engine engine)
@@ -37,8 +34,15 @@ namespace Talretec.Controls.Widgets
                 GetImpl().Text = value ?? string.Empty;
                 this.committedText = GetImpl().Text;
                 IsEventLock = false;
-                UpdateHint();
             }
+        }
+
+        /// <summary>
+        /// The text of the edit.
+        /// </summary>
+        public string Caption
+        {
+            get { return this.Text; }
         }
 
         /// <summary>
@@ -46,8 +50,8 @@ namespace Talretec.Controls.Widgets
         /// </summary>
         public string HintText
         {
-            get { return this.hintText; }
-            set { this.hintText = value; UpdateHint(); }
+            get { return GetImpl().EmptyText; }
+            set { GetImpl().EmptyText = value; }
         }
 
         public bool IsEditable
@@ -101,18 +105,6 @@ namespace Talretec.Controls.Widgets
         #endregion
 
         #region Events
-
-        public event EventHandler Commanding
-        {
-            add { this.commanding += value; }
-            remove { this.commanding -= value; }
-        }
-
-        public event EventHandler BindCommanding
-        {
-            add { this.bindCommanding += value; }
-            remove { this.bindCommanding -= value; }
-        }
 
         public event TextChangedEventHandler TextChanged
         {
@@ -196,8 +188,6 @@ namespace Talretec.Controls.Widgets
             get { return GetImpl().IsKeyboardFocusWithin; }
         }
 
-        object ITalretecCommanding.BindTag { get; set; }
-
         public override FrameworkElement GetNativeImpl()
         {
             return GetImpl();
@@ -211,9 +201,6 @@ namespace Talretec.Controls.Widgets
                 this.impl.KeyDown -= impl_KeyDown;
                 this.impl.LostKeyboardFocus -= impl_LostKeyboardFocus;
                 this.impl.PreviewTextInput -= impl_PreviewTextInput;
-                this.impl.TextChanged -= impl_TextChanged;
-                this.commanding = null;
-                this.bindCommanding = null;
             }
             base.Dispose(disposing);
             this.disposed = true;
@@ -227,7 +214,6 @@ namespace Talretec.Controls.Widgets
                 this.impl.KeyDown += impl_KeyDown;
                 this.impl.LostKeyboardFocus += impl_LostKeyboardFocus;
                 this.impl.PreviewTextInput += impl_PreviewTextInput;
-                this.impl.TextChanged += impl_TextChanged;
             }
             return this.impl;
         }
@@ -247,11 +233,6 @@ namespace Talretec.Controls.Widgets
         private void impl_LostKeyboardFocus(object sender, KeyboardFocusChangedEventArgs e)
         {
             Commit();
-        }
-
-        private void impl_TextChanged(object sender, TextChangedEventArgs e)
-        {
-            UpdateHint();
         }
 
         private void impl_PreviewTextInput(object sender, TextCompositionEventArgs e)
@@ -274,25 +255,7 @@ namespace Talretec.Controls.Widgets
             if (IsEventLock || GetImpl().Text == this.committedText) return;
             this.committedText = GetImpl().Text;
 
-            if (this.CommandRef != null)
-            {
-                this.Engine.ActorManager.SetRunningSourceType(this.ContainerType);
-                this.Engine.ActorManager.Run(this);
-            }
-            if (this.bindCommanding != null) this.bindCommanding(this, EventArgs.Empty);
-            if (this.commanding != null) this.commanding(this, EventArgs.Empty);
-        }
-
-        private void UpdateHint()
-        {
-            EditImpl edit = GetImpl();
-            if (string.IsNullOrEmpty(this.hintText) || edit.Text.Length > 0)
-            {
-                edit.ClearValue(Control.BackgroundProperty);
-                return;
-            }
-            TextBlock hint = new TextBlock() { Text = this.hintText, Foreground = Brushes.Gray, Margin = new Thickness(2, 0, 0, 0) };
-            edit.Background = new VisualBrush(hint) { Stretch = Stretch.None, AlignmentX = AlignmentX.Left, AlignmentY = AlignmentY.Center };
+            OnCommanding();
         }
 
         #endregion

@@ -137,11 +137,7 @@ namespace Talretec.Controls.Widgets
             }
             if (this.IsEventLock) return;
 
-            if (this.CommandRef != null)
-            {
-                this.Engine.ActorManager.SetRunningSourceType(this.ContainerType);
-                this.Engine.ActorManager.Run(this);
-            }
+            RunCommand();
         }
 
         private System.Windows.Controls.Expander GetImpl()

@@ -114,9 +114,8 @@ namespace Talretec.Controls.Widgets
 
         private void RunCommand()
         {
-            if (this.IsEventLock || this.CommandRef == null) return;
-            this.Engine.ActorManager.SetRunningSourceType(this.ContainerType);
-            this.Engine.ActorManager.Run(this);
+            if (this.IsEventLock) return;
+            RunCommand();
         }
 
         private int HitStop(Point point)

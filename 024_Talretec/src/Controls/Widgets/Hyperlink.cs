@@ -72,11 +72,7 @@ namespace Talretec.Controls.Widgets
         private void partLink_Click(object sender, RoutedEventArgs e)
         {
             if (this.IsEventLock) return;
-            if (this.CommandRef != null)
-            {
-                this.Engine.ActorManager.SetRunningSourceType(this.ContainerType);
-                this.Engine.ActorManager.Run(this);
-            }
+            RunCommand();
             if (this.commanding != null) this.commanding(this, EventArgs.Empty);
         }
 

@@ -13,7 +13,7 @@ namespace Talretec.Controls.Widgets
     /// A list of Data items from a DataSource, in one column or wrapped in rows. A change of
     /// selection by the user runs the command and raises Commanding.
     /// </summary>
-    public class List : Widget, ISelectEditable, ITalretecMultiSelectEditable
+    public class List : CommandingWidget, ISelectEditable, ITalretecMultiSelectEditable
     {
         private ListImpl impl;
         private DataSource itemsSource;
@@ -26,8 +26,6 @@ namespace Talretec.Controls.Widgets
         private string noListText;
         private int rowCount;
         private Size itemSize;
-        private EventHandler commanding;
-        private EventHandler bindCommanding;
         private bool disposed;
 
         public List(Engine engine, DataSource dataSource = null)
@@ -36,9 +34,9 @@ namespace Talretec.Controls.Widgets
             this.ItemsSource = dataSource;
         }
 
-        public static List Create(Engine engine)
+        public static List Create(Engine engine, DataSource dataSource = null)
         {
-            List list = new List(engine);
+            List list = new List(engine, dataSource);
             list.Init();
             return list;
         }
@@ -68,29 +66,11 @@ namespace Talretec.Controls.Widgets
 
         public IList<int> SelectedIndexes
         {
-            get
-            {
-                List<int> indexes = new List<int>();
-                foreach (ListBoxItem item in GetImpl().SelectedItems)
-                {
-                    indexes.Add(GetImpl().Items.IndexOf(item));
-                }
-                indexes.Sort();
-                return indexes;
-            }
+            get { return ListBoxSelection.GetIndexes(GetImpl()); }
             set
             {
                 IsEventLock = true;
-                GetImpl().SelectedItems.Clear();
-                if (value != null)
-                {
-                    foreach (int index in value)
-                    {
-                        if (index < 0 || index >= GetImpl().Items.Count) continue;
-                        if (GetImpl().SelectionMode == System.Windows.Controls.SelectionMode.Single) GetImpl().SelectedIndex = index;
-                        else GetImpl().SelectedItems.Add(GetImpl().Items[index]);
-                    }
-                }
+                ListBoxSelection.SetIndexes(GetImpl(), value);
                 IsEventLock = false;
             }
         }
@@ -132,6 +112,22 @@ namespace Talretec.Controls.Widgets
                 Data data = GetItemAt(value);
                 GetImpl().SelectedItem = data != null ? FindContainer(data) : null;
                 IsEventLock = false;
+            }
+        }
+
+        /// <summary>
+        /// The selected items in the order of their indexes.
+        /// </summary>
+        public IList<Data> SelectedItems
+        {
+            get
+            {
+                List<Data> items = new List<Data>();
+                foreach (int index in this.SelectedIndexes)
+                {
+                    items.Add(GetItemAt(index));
+                }
+                return items;
             }
         }
 
@@ -296,18 +292,6 @@ namespace Talretec.Controls.Widgets
 
         #endregion
 
-        public event EventHandler Commanding
-        {
-            add { this.commanding += value; }
-            remove { this.commanding -= value; }
-        }
-
-        public event EventHandler BindCommanding
-        {
-            add { this.bindCommanding += value; }
-            remove { this.bindCommanding -= value; }
-        }
-
         /// <summary>
         /// An item was clicked.
         /// </summary>
@@ -316,7 +300,8 @@ namespace Talretec.Controls.Widgets
         public event MouseButtonEventHandler ItemDoubleClick;
 
         /// <summary>
-        /// The right button was released on an item; ExecuteIndex names it.
+        /// The right button was released on an item; ExecuteIndex names it. The event data is a
+        /// ViewEventArgs whose AddedDatas[0] is the list.
         /// </summary>
         public event EventHandler ExecuteContextMenu;
 
@@ -362,6 +347,11 @@ namespace Talretec.Controls.Widgets
             ApplyFilter();
         }
 
+        public void Insert(int index, ITalretecData data)
+        {
+            Insert(index, data as Data);
+        }
+
         public void RemoveAt(int index)
         {
             RemoveItemAt(index);
@@ -380,6 +370,18 @@ namespace Talretec.Controls.Widgets
             for (int i = 0; i < Count; i++)
             {
                 if (GetItemAt(i) == data) return i;
+            }
+            return -1;
+        }
+
+        /// <summary>
+        /// The index of the first item showing the caption, or -1.
+        /// </summary>
+        public int GetFirstItemIndex(string caption)
+        {
+            for (int i = 0; i < Count; i++)
+            {
+                if (GetItemAt(i).Caption == caption) return i;
             }
             return -1;
         }
@@ -479,7 +481,6 @@ namespace Talretec.Controls.Widgets
                 this.impl.SelectionChanged -= impl_SelectionChanged;
                 this.impl.Items.Clear();
                 this.itemsSource = null;
-                this.commanding = null;
             }
             base.Dispose(disposing);
             this.disposed = true;
@@ -572,7 +573,11 @@ namespace Talretec.Controls.Widgets
         private void item_MouseRightButtonUp(object sender, MouseButtonEventArgs e)
         {
             this.ExecuteIndex = GetImpl().Items.IndexOf(sender);
-            if (this.ExecuteContextMenu != null) this.ExecuteContextMenu(this, EventArgs.Empty);
+            if (this.ExecuteContextMenu == null) return;
+            // The handlers open the menu against the widget under the mouse, the list itself.
+            Talretec.Controls.Views.ViewEventArgs args = new Talretec.Controls.Views.ViewEventArgs();
+            args.AddedDatas.Add(this);
+            this.ExecuteContextMenu(this, args);
         }
 
         private void check_Click(object sender, RoutedEventArgs e)
@@ -640,19 +645,7 @@ namespace Talretec.Controls.Widgets
         private void impl_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             if (e.OriginalSource != this.impl || this.IsEventLock) return;
-            if (this.CommandRef != null)
-            {
-                this.Engine.ActorManager.SetRunningSourceType(this.ContainerType);
-                this.Engine.ActorManager.Run(this);
-            }
-            if (this.bindCommanding != null)
-            {
-                this.bindCommanding(this, EventArgs.Empty);
-            }
-            if (this.commanding != null)
-            {
-                this.commanding(this, EventArgs.Empty);
-            }
+            OnCommanding();
         }
 
         private ListImpl GetImpl()

@@ -17,7 +17,7 @@ namespace Talretec.Controls.Widgets
     {
         private ListViewImpl impl;
         private readonly List<ListViewHeaderData> headers;
-        private readonly DataTable table;
+        private DataTable table;
         private ListSelectionMode selectionMode = ListSelectionMode.Single;
         private EventHandler commanding;
         private readonly Dictionary<int, double> hiddenWidths = new Dictionary<int, double>();
@@ -49,31 +49,11 @@ namespace Talretec.Controls.Widgets
 
         public IList<int> SelectedIndexes
         {
-            get
-            {
-                List<int> indexes = new List<int>();
-                foreach (object item in GetImpl().SelectedItems)
-                {
-                    indexes.Add(GetImpl().Items.IndexOf(item));
-                }
-                indexes.Sort();
-                return indexes;
-            }
+            get { return ListBoxSelection.GetIndexes(GetImpl()); }
             set
             {
                 IsEventLock = true;
-                GetImpl().SelectedItems.Clear();
-                if (value != null)
-                {
-                    foreach (int index in value)
-                    {
-                        if (index >= 0 && index < GetImpl().Items.Count)
-                        {
-                            if (GetImpl().SelectionMode == System.Windows.Controls.SelectionMode.Single) GetImpl().SelectedIndex = index;
-                            else GetImpl().SelectedItems.Add(GetImpl().Items[index]);
-                        }
-                    }
-                }
+                ListBoxSelection.SetIndexes(GetImpl(), value);
                 IsEventLock = false;
             }
         }
@@ -199,6 +179,31 @@ namespace Talretec.Controls.Widgets
         }
 
         #endregion
+
+        /// <summary>
+        /// The table holding the rows; a new table replaces the rows shown.
+        /// </summary>
+        public DataTable dataTable
+        {
+            get { return this.table; }
+            set
+            {
+                DataTable table = value ?? new DataTable();
+                if (this.impl != null)
+                {
+                    this.table.RowChanged -= table_RowsChanged;
+                    this.table.RowDeleted -= table_RowsChanged;
+                    this.table.TableCleared -= table_Cleared;
+                    table.RowChanged += table_RowsChanged;
+                    table.RowDeleted += table_RowsChanged;
+                    table.TableCleared += table_Cleared;
+                    this.impl.DataTable = table;
+                    this.impl.ItemsSource = table.DefaultView;
+                }
+                this.table = table;
+                if (this.impl != null) ShowNoList();
+            }
+        }
 
         /// <summary>
         /// The header data of the columns.
@@ -361,11 +366,7 @@ namespace Talretec.Controls.Widgets
         private void impl_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             if (this.IsEventLock) return;
-            if (this.CommandRef != null)
-            {
-                this.Engine.ActorManager.SetRunningSourceType(this.ContainerType);
-                this.Engine.ActorManager.Run(this);
-            }
+            RunCommand();
             if (this.commanding != null)
             {
                 this.commanding(this, EventArgs.Empty);

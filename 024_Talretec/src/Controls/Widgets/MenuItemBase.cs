@@ -140,6 +140,11 @@ namespace Talretec.Controls.Widgets
             remove { this.bindCommanding -= value; }
         }
 
+        /// <summary>
+        /// The submenu opened (after its items were built); the sender is the widget.
+        /// </summary>
+        public event RoutedEventHandler SubmenuOpened;
+
         #endregion
 
         #region Items
@@ -148,7 +153,7 @@ namespace Talretec.Controls.Widgets
         /// Appends a submenu item; a widget that is not a menu item is wrapped first.
         /// Returns the item added.
         /// </summary>
-        public MenuItemBase Add(Widget widget, object tag)
+        public MenuItemBase Add(Widget widget, object tag = null)
         {
             MenuItemBase item = ToMenuItem(widget);
             if (item == null) return null;
@@ -160,7 +165,7 @@ namespace Talretec.Controls.Widgets
         /// <summary>
         /// Appends a button running the named command (none for an empty name).
         /// </summary>
-        public MenuItemBase Add(string caption, string commandName, Image image, object tag = null)
+        public MenuItemBase Add(string caption, string commandName, Image image = null, object tag = null)
         {
             return Insert(this.children.Count, caption, commandName, image, tag);
         }
@@ -208,6 +213,20 @@ namespace Talretec.Controls.Widgets
                 if (widget != null && widget.CommandRef != null && widget.CommandRef.Name == commandName) return i;
             }
             return -1;
+        }
+
+        /// <summary>
+        /// The first submenu item showing the caption, or null.
+        /// </summary>
+        public MenuItemBase FindByCaption(string caption)
+        {
+            EnsureChildren();
+            foreach (View child in this.children)
+            {
+                MenuItemBase item = child as MenuItemBase;
+                if (item != null && item.Caption == caption) return item;
+            }
+            return null;
         }
 
         public MenuItemBase FindMenuItem(string id, bool descendant)
@@ -308,6 +327,7 @@ namespace Talretec.Controls.Widgets
                 this.children.Clear();
                 this.commanding = null;
                 this.bindCommanding = null;
+                this.SubmenuOpened = null;
                 this.Tag = null;
             }
             base.Dispose(disposing);
@@ -349,8 +369,7 @@ namespace Talretec.Controls.Widgets
             if (this.CommandRef != null)
             {
                 bool? before = IsToggle ? (bool?)!GetImpl().IsChecked : null;
-                this.Engine.ActorManager.SetRunningSourceType(this.ContainerType);
-                if (this.Engine.ActorManager.Run(this) == false && before.HasValue)
+                if (RunCommand() == false && before.HasValue)
                 {
                     this.IsChecked = before;
                 }
@@ -364,6 +383,15 @@ namespace Talretec.Controls.Widgets
             {
                 owner.IsSubmenuOpen = false;
             }
+        }
+
+        /// <summary>
+        /// Raises SubmenuOpened once the submenu items are shown.
+        /// </summary>
+        protected virtual void OnSubmenuOpened(RoutedEventArgs e)
+        {
+            RoutedEventHandler handler = this.SubmenuOpened;
+            if (handler != null) handler(this, e);
         }
 
         #endregion
@@ -389,6 +417,7 @@ namespace Talretec.Controls.Widgets
             if (e.OriginalSource == sender)
             {
                 EnsureChildren();
+                OnSubmenuOpened(e);
             }
         }
 

@@ -12,6 +12,13 @@ namespace Talretec.Controls.Widgets
         {
         }
 
+        public static new ObjectTreeViewItem Create(Engine engine)
+        {
+            ObjectTreeViewItem item = new ObjectTreeViewItem(engine);
+            item.Init();
+            return item;
+        }
+
         protected override TreeViewItemImpl CreateImpl()
         {
             return new ObjectTreeViewItemImpl(this);

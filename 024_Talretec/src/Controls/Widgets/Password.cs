@@ -9,11 +9,9 @@ namespace Talretec.Controls.Widgets
     /// <summary>
     /// A box whose text is hidden. Enter runs the command and raises Commanding.
     /// </summary>
-    public class Password : Widget, ITalretecTextEditable
+    public class Password : CommandingWidget, ITalretecTextEditable
     {
         private PasswordBox impl;
-        private EventHandler commanding;
-        private EventHandler bindCommanding;
         private bool disposed;
 
         public Password(Engine engine)
@@ -39,20 +37,6 @@ namespace Talretec.Controls.Widgets
             set { GetImpl().MaxLength = value; }
         }
 
-        public event EventHandler Commanding
-        {
-            add { this.commanding += value; }
-            remove { this.commanding -= value; }
-        }
-
-        public event EventHandler BindCommanding
-        {
-            add { this.bindCommanding += value; }
-            remove { this.bindCommanding -= value; }
-        }
-
-        object ITalretecCommanding.BindTag { get; set; }
-
         public override FrameworkElement GetNativeImpl()
         {
             return GetImpl();
@@ -64,8 +48,6 @@ namespace Talretec.Controls.Widgets
             if (disposing && this.impl != null)
             {
                 this.impl.KeyDown -= impl_KeyDown;
-                this.commanding = null;
-                this.bindCommanding = null;
             }
             base.Dispose(disposing);
             this.disposed = true;
@@ -74,13 +56,7 @@ namespace Talretec.Controls.Widgets
         private void impl_KeyDown(object sender, KeyEventArgs e)
         {
             if (e.Key != Key.Enter || this.IsEventLock) return;
-            if (this.CommandRef != null)
-            {
-                this.Engine.ActorManager.SetRunningSourceType(this.ContainerType);
-                this.Engine.ActorManager.Run(this);
-            }
-            if (this.bindCommanding != null) this.bindCommanding(this, EventArgs.Empty);
-            if (this.commanding != null) this.commanding(this, EventArgs.Empty);
+            OnCommanding();
         }
 
         private PasswordBox GetImpl()

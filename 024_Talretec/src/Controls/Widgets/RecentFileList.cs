@@ -40,6 +40,14 @@ namespace Talretec.Controls.Widgets
         }
 
         /// <summary>
+        /// The file picked last, or null (the actors open it).
+        /// </summary>
+        public RecentFileData CurrentFileInfo
+        {
+            get { return this.SelectedData; }
+        }
+
+        /// <summary>
         /// The path of the file picked last.
         /// </summary>
         public string CurrentWebFilePath
@@ -93,11 +101,7 @@ namespace Talretec.Controls.Widgets
         private void partList_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             if (this.IsEventLock || this.partList.SelectedItem == null) return;
-            if (this.CommandRef != null)
-            {
-                this.Engine.ActorManager.SetRunningSourceType(this.ContainerType);
-                this.Engine.ActorManager.Run(this);
-            }
+            RunCommand();
             if (this.commanding != null)
             {
                 this.commanding(this, EventArgs.Empty);

@@ -11,12 +11,10 @@ namespace Talretec.Controls.Widgets
     /// <summary>
     /// A formatted text box. Leaving it after a change runs the command and raises Commanding.
     /// </summary>
-    public class RichEdit : Widget, ITalretecTextEditable
+    public class RichEdit : CommandingWidget, ITalretecTextEditable
     {
         private RichEditImpl impl;
         private bool changed;
-        private EventHandler commanding;
-        private EventHandler bindCommanding;
         private bool disposed;
 
         public RichEdit(Engine engine)
@@ -78,18 +76,6 @@ namespace Talretec.Controls.Widgets
             set { GetImpl().Background = new SolidColorBrush(value); }
         }
 
-        public event EventHandler Commanding
-        {
-            add { this.commanding += value; }
-            remove { this.commanding -= value; }
-        }
-
-        public event EventHandler BindCommanding
-        {
-            add { this.bindCommanding += value; }
-            remove { this.bindCommanding -= value; }
-        }
-
         public event TextChangedEventHandler TextChanged
         {
             add { GetImpl().TextChanged += value; }
@@ -122,8 +108,6 @@ namespace Talretec.Controls.Widgets
             set { GetImpl().FontFamily = value; }
         }
 
-        object ITalretecCommanding.BindTag { get; set; }
-
         public override FrameworkElement GetNativeImpl()
         {
             return GetImpl();
@@ -136,8 +120,6 @@ namespace Talretec.Controls.Widgets
             {
                 this.impl.TextChanged -= impl_TextChanged;
                 this.impl.LostKeyboardFocus -= impl_LostKeyboardFocus;
-                this.commanding = null;
-                this.bindCommanding = null;
             }
             base.Dispose(disposing);
             this.disposed = true;
@@ -152,13 +134,7 @@ namespace Talretec.Controls.Widgets
         {
             if (this.changed == false) return;
             this.changed = false;
-            if (this.CommandRef != null)
-            {
-                this.Engine.ActorManager.SetRunningSourceType(this.ContainerType);
-                this.Engine.ActorManager.Run(this);
-            }
-            if (this.bindCommanding != null) this.bindCommanding(this, EventArgs.Empty);
-            if (this.commanding != null) this.commanding(this, EventArgs.Empty);
+            OnCommanding();
         }
 
         private RichEditImpl GetImpl()

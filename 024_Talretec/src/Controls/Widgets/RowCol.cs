@@ -108,11 +108,7 @@ namespace Talretec.Controls.Widgets
             this.RowCount = this.hoverRow;
             this.ColCount = this.hoverCol;
 
-            if (this.CommandRef != null)
-            {
-                this.Engine.ActorManager.SetRunningSourceType(this.ContainerType);
-                this.Engine.ActorManager.Run(this);
-            }
+            RunCommand();
             if (this.commanding != null)
             {
                 this.commanding(this, EventArgs.Empty);

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using Talretec.Controls.Views;
@@ -8,9 +9,9 @@ namespace Talretec.Controls.Widgets
     /// <summary>
     /// Scrolls one child view, across (default) or down (Vert).
     /// </summary>
-    public class Scroll : Widget
+    public class Scroll : Panels.Panel
     {
-        private ScrollViewer impl;
+        private Talretec.Controls.Native.ScrollImpl impl;
         private View child;
         private bool vert;
         private bool disposed;
@@ -30,6 +31,28 @@ namespace Talretec.Controls.Widgets
                 if (value != null) value.Parent = this;
                 GetImpl().Content = value != null ? value.GetNativeImpl() : null;
             }
+        }
+
+        /// <summary>
+        /// The child, when it is a widget.
+        /// </summary>
+        public override List<Widget> Children
+        {
+            get
+            {
+                List<Widget> children = new List<Widget>();
+                Widget widget = this.child as Widget;
+                if (widget != null) children.Add(widget);
+                return children;
+            }
+        }
+
+        /// <summary>
+        /// Makes the widget the scrolled child.
+        /// </summary>
+        public override void Add(ITalretecWidget widget)
+        {
+            this.Child = widget as View;
         }
 
         public bool Vert
@@ -110,7 +133,7 @@ namespace Talretec.Controls.Widgets
         {
             if (this.impl == null)
             {
-                this.impl = new ScrollViewer() { HorizontalScrollBarVisibility = ScrollBarVisibility.Auto, VerticalScrollBarVisibility = ScrollBarVisibility.Disabled };
+                this.impl = new Talretec.Controls.Native.ScrollImpl() { HorizontalScrollBarVisibility = ScrollBarVisibility.Auto, VerticalScrollBarVisibility = ScrollBarVisibility.Disabled };
             }
             return this.impl;
         }

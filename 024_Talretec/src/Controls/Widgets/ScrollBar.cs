@@ -8,7 +8,7 @@ namespace Talretec.Controls.Widgets
     /// </summary>
     public class ScrollBar : Widget
     {
-        private System.Windows.Controls.Primitives.ScrollBar impl;
+        private Talretec.Controls.Native.ScrollBarImpl impl;
         private bool disposed;
 
         public ScrollBar(Engine engine)
@@ -22,11 +22,20 @@ namespace Talretec.Controls.Widgets
             set { GetImpl().Orientation = value ? Orientation.Vertical : Orientation.Horizontal; }
         }
 
+        /// <summary>
+        /// The bar was moved by the user.
+        /// </summary>
+        public event System.Windows.Controls.Primitives.ScrollEventHandler Scroll
+        {
+            add { GetImpl().Scroll += value; }
+            remove { GetImpl().Scroll -= value; }
+        }
+
         public System.Windows.Controls.Primitives.ScrollBar GetImpl()
         {
             if (this.impl == null)
             {
-                this.impl = new System.Windows.Controls.Primitives.ScrollBar() { Orientation = Orientation.Horizontal };
+                this.impl = new Talretec.Controls.Native.ScrollBarImpl() { Orientation = Orientation.Horizontal };
                 this.impl.Scroll += impl_Scroll;
             }
             return this.impl;
@@ -47,9 +56,8 @@ namespace Talretec.Controls.Widgets
 
         private void impl_Scroll(object sender, System.Windows.Controls.Primitives.ScrollEventArgs e)
         {
-            if (this.IsEventLock || this.CommandRef == null) return;
-            this.Engine.ActorManager.SetRunningSourceType(this.ContainerType);
-            this.Engine.ActorManager.Run(this);
+            if (this.IsEventLock) return;
+            RunCommand();
         }
     }
 }

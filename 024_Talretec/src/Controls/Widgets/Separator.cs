@@ -27,6 +27,16 @@ namespace Talretec.Controls.Widgets
             return separator;
         }
 
+        /// <summary>
+        /// Creates a vertical or horizontal separator.
+        /// </summary>
+        public static Separator Create(Engine engine, bool vert)
+        {
+            Separator separator = Create(engine);
+            separator.Vert = vert;
+            return separator;
+        }
+
         public string Caption
         {
             get { GetImpl(); return this.partCaption.Text; }

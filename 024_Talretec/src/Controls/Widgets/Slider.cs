@@ -11,15 +11,13 @@ namespace Talretec.Controls.Widgets
     /// A slider between Min and Max. Near a snap value the thumb snaps to it; the user's change
     /// runs the command and raises Commanding.
     /// </summary>
-    public class Slider : Widget, ITalretecRangeable
+    public class Slider : CommandingWidget, ITalretecRangeable
     {
         private StackPanel impl;
         private TextBlock partCaption;
         private System.Windows.Controls.Slider partSlider;
         private Dictionary<double, string> snaps;
         private bool isDontCare;
-        private EventHandler commanding;
-        private EventHandler bindCommanding;
         private bool disposed;
 
         public Slider(Engine engine)
@@ -111,20 +109,6 @@ namespace Talretec.Controls.Widgets
             set { this.snaps = value; }
         }
 
-        public event EventHandler Commanding
-        {
-            add { this.commanding += value; }
-            remove { this.commanding -= value; }
-        }
-
-        public event EventHandler BindCommanding
-        {
-            add { this.bindCommanding += value; }
-            remove { this.bindCommanding -= value; }
-        }
-
-        object ITalretecCommanding.BindTag { get; set; }
-
         public override FrameworkElement GetNativeImpl()
         {
             return GetImpl();
@@ -136,8 +120,6 @@ namespace Talretec.Controls.Widgets
             if (disposing && this.partSlider != null)
             {
                 this.partSlider.ValueChanged -= partSlider_ValueChanged;
-                this.commanding = null;
-                this.bindCommanding = null;
             }
             base.Dispose(disposing);
             this.disposed = true;
@@ -164,13 +146,7 @@ namespace Talretec.Controls.Widgets
             }
             this.isDontCare = false;
 
-            if (this.CommandRef != null)
-            {
-                this.Engine.ActorManager.SetRunningSourceType(this.ContainerType);
-                this.Engine.ActorManager.Run(this);
-            }
-            if (this.bindCommanding != null) this.bindCommanding(this, EventArgs.Empty);
-            if (this.commanding != null) this.commanding(this, EventArgs.Empty);
+            OnCommanding();
         }
 
         private StackPanel GetImpl()

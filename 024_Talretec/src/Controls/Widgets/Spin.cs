@@ -13,7 +13,7 @@ namespace Talretec.Controls.Widgets
     /// typing a value in another length unit converts it unless IsFixedUnit. A committed change
     /// runs the command and raises Commanding.
     /// </summary>
-    public class Spin : Widget, ITalretecRangeable
+    public class Spin : CommandingWidget, ITalretecRangeable
     {
         private DockPanel impl;
         private System.Windows.Controls.Image partLabelImage;
@@ -27,8 +27,6 @@ namespace Talretec.Controls.Widgets
         private UnitType unit = UnitType.None;
         private bool isDontCare;
         private Image labelImage;
-        private EventHandler commanding;
-        private EventHandler bindCommanding;
         private bool disposed;
 
         public Spin(Engine engine)
@@ -168,22 +166,6 @@ namespace Talretec.Controls.Widgets
 
         #endregion
 
-        #region Events
-
-        public event EventHandler Commanding
-        {
-            add { this.commanding += value; }
-            remove { this.commanding -= value; }
-        }
-
-        public event EventHandler BindCommanding
-        {
-            add { this.bindCommanding += value; }
-            remove { this.bindCommanding -= value; }
-        }
-
-        #endregion
-
         /// <summary>
         /// The text of the box changed.
         /// </summary>
@@ -228,8 +210,6 @@ namespace Talretec.Controls.Widgets
             return PointsPerUnit(unit) > 0 && PointsPerUnit(this.Engine.DefaultUnit) > 0 ? this.Engine.DefaultUnit : unit;
         }
 
-        object ITalretecCommanding.BindTag { get; set; }
-
         public override FrameworkElement GetNativeImpl()
         {
             return GetImpl();
@@ -242,8 +222,6 @@ namespace Talretec.Controls.Widgets
             {
                 this.partEdit.KeyDown -= partEdit_KeyDown;
                 this.partEdit.LostKeyboardFocus -= partEdit_LostKeyboardFocus;
-                this.commanding = null;
-                this.bindCommanding = null;
             }
             base.Dispose(disposing);
             this.disposed = true;
@@ -259,13 +237,13 @@ namespace Talretec.Controls.Widgets
             this.Cur = this.OnlyInteger ? Math.Round(value) : value;
             if (this.IsEventLock || (before == this.cur && !wasDontCare)) return;
 
-            if (this.CommandRef != null)
+            Talretec.Controls.Native.SpinComboImpl spinCombo = this.impl as Talretec.Controls.Native.SpinComboImpl;
+            if (spinCombo != null)
             {
-                this.Engine.ActorManager.SetRunningSourceType(this.ContainerType);
-                this.Engine.ActorManager.Run(this);
+                spinCombo.OldValue = before;
             }
-            if (this.bindCommanding != null) this.bindCommanding(this, EventArgs.Empty);
-            if (this.commanding != null) this.commanding(this, EventArgs.Empty);
+
+            OnCommanding();
         }
 
         /// <summary>

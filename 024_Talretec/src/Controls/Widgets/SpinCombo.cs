@@ -128,6 +128,14 @@ namespace Talretec.Controls.Widgets
             this.partList.SelectedItem = null;
         }
 
+        /// <summary>
+        /// The native panel of the spin combo.
+        /// </summary>
+        public new Talretec.Controls.Native.SpinComboImpl GetImpl()
+        {
+            return (Talretec.Controls.Native.SpinComboImpl)base.GetImpl();
+        }
+
         protected override DockPanel CreatePanel()
         {
             return new Talretec.Controls.Native.SpinComboImpl();

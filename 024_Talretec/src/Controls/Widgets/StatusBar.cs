@@ -9,18 +9,14 @@ namespace Talretec.Controls.Widgets
     /// <summary>
     /// One group of widgets in the frame's status bar. Its children are loaded from the stored UX XML the first time it is shown.
     /// </summary>
-    public class StatusBar : Widget, ILazyView
+    public class StatusBar : WidgetBar
     {
-        private StackPanel impl;
-        private readonly List<View> children = new List<View>();
         private bool disposed;
 
         public StatusBar(Engine engine)
-            : base(engine)
+            : base(engine, ContainerType.StatusBar)
         {
         }
-
-        public string Caption { get; set; }
 
         /// <summary>
         /// The order in which children are hidden when the bar gets too narrow: the child whose
@@ -28,65 +24,9 @@ namespace Talretec.Controls.Widgets
         /// </summary>
         public List<int> Priority { get; set; }
 
-        #region ILazyView
-
-        public List<View> Children
+        protected override void OnImplCreated(StackPanel impl)
         {
-            get { return this.children; }
-        }
-
-        public string XmlText { get; set; }
-
-        public ILazyViewCreater LazyViewCreater { get; set; }
-
-        #endregion
-
-        public void Add(Widget widget)
-        {
-            if (widget == null) return;
-            widget.Parent = this;
-            this.children.Add(widget);
-            GetImpl().Children.Add(widget.GetNativeImpl());
-        }
-
-        /// <summary>
-        /// Builds the children from the stored XML once.
-        /// </summary>
-        public void LoadChildren(ContainerType type = ContainerType.StatusBar)
-        {
-            if (this.LazyViewCreater != null && string.IsNullOrEmpty(this.XmlText) == false)
-            {
-                this.LazyViewCreater.CreateChildViews(this, type);
-            }
-        }
-
-        public override ITalretecView Find(string id, bool descendant)
-        {
-            foreach (View child in this.children)
-            {
-                if (child.Id == id) return child;
-                if (descendant)
-                {
-                    ITalretecView found = child.Find(id, true);
-                    if (found != null) return found;
-                }
-            }
-            return null;
-        }
-
-        public override void Update(int flag)
-        {
-            base.Update(flag);
-            if (this.Visibility != AttrType.Visibility.Show) return;
-            foreach (View child in this.children.ToArray())
-            {
-                child.Update(flag);
-            }
-        }
-
-        public override FrameworkElement GetNativeImpl()
-        {
-            return GetImpl();
+            impl.SizeChanged += impl_SizeChanged;
         }
 
         protected override void Dispose(bool disposing)
@@ -94,28 +34,10 @@ namespace Talretec.Controls.Widgets
             if (this.disposed) return;
             if (disposing)
             {
-                if (this.impl != null)
-                {
-                    this.impl.IsVisibleChanged -= impl_IsVisibleChanged;
-                    this.impl.SizeChanged -= impl_SizeChanged;
-                    this.impl.Children.Clear();
-                }
-                foreach (View child in this.children)
-                {
-                    child.Dispose();
-                }
-                this.children.Clear();
+                GetImpl().SizeChanged -= impl_SizeChanged;
             }
             base.Dispose(disposing);
             this.disposed = true;
-        }
-
-        private void impl_IsVisibleChanged(object sender, DependencyPropertyChangedEventArgs e)
-        {
-            if ((bool)e.NewValue)
-            {
-                LoadChildren();
-            }
         }
 
         /// <summary>
@@ -126,7 +48,7 @@ namespace Talretec.Controls.Widgets
             if (this.Priority == null || this.Priority.Count == 0) return;
 
             double total = 0;
-            foreach (View child in this.children)
+            foreach (View child in this.Children)
             {
                 FrameworkElement element = child.GetNativeImpl();
                 element.Visibility = System.Windows.Visibility.Visible;
@@ -136,23 +58,12 @@ namespace Talretec.Controls.Widgets
 
             foreach (int index in this.Priority)
             {
-                if (total <= this.impl.ActualWidth) break;
-                if (index < 0 || index >= this.children.Count) continue;
-                FrameworkElement element = this.children[index].GetNativeImpl();
+                if (total <= GetImpl().ActualWidth) break;
+                if (index < 0 || index >= this.Children.Count) continue;
+                FrameworkElement element = this.Children[index].GetNativeImpl();
                 total -= element.DesiredSize.Width;
                 element.Visibility = System.Windows.Visibility.Collapsed;
             }
-        }
-
-        private StackPanel GetImpl()
-        {
-            if (this.impl == null)
-            {
-                this.impl = new StackPanel() { Orientation = Orientation.Horizontal };
-                this.impl.IsVisibleChanged += impl_IsVisibleChanged;
-                this.impl.SizeChanged += impl_SizeChanged;
-            }
-            return this.impl;
         }
     }
 }

@@ -182,11 +182,7 @@ namespace Talretec.Controls.Widgets
             this.selectedIndex = (int)((FrameworkElement)sender).Tag;
             ShowSelection();
             if (this.IsEventLock) return;
-            if (this.CommandRef != null)
-            {
-                this.Engine.ActorManager.SetRunningSourceType(this.ContainerType);
-                this.Engine.ActorManager.Run(this);
-            }
+            RunCommand();
             if (this.commanding != null) this.commanding(this, EventArgs.Empty);
         }
 

@@ -180,6 +180,20 @@ namespace Talretec.Controls.Widgets
             return false;
         }
 
+        public event KeyEventHandler KeyDown
+        {
+            add { GetImpl().KeyDown += value; }
+            remove { GetImpl().KeyDown -= value; }
+        }
+
+        /// <summary>
+        /// The widget with the id anywhere in the pages, or null.
+        /// </summary>
+        public ITalretecView Find(string id)
+        {
+            return Find(id, true);
+        }
+
         public override ITalretecView Find(string id, bool descendant)
         {
             foreach (TabItem item in this.items)
@@ -270,11 +284,7 @@ namespace Talretec.Controls.Widgets
             if (this.HasWaitCursor) Mouse.OverrideCursor = Cursors.Wait;
             try
             {
-                if (this.CommandRef != null)
-                {
-                    this.Engine.ActorManager.SetRunningSourceType(this.ContainerType);
-                    this.Engine.ActorManager.Run(this);
-                }
+                RunCommand();
                 if (this.commanding != null)
                 {
                     this.commanding(this, EventArgs.Empty);

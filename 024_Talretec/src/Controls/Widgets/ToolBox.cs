@@ -1,6 +1,3 @@
-using System.Collections.Generic;
-using System.Windows;
-using System.Windows.Controls;
 using Talretec.Controls.Views;
 using Talretec.Foundation.Interface;
 
@@ -9,18 +6,12 @@ namespace Talretec.Controls.Widgets
     /// <summary>
     /// One tab page of the ribbon: a row of command widgets. Its children are loaded from the stored UX XML the first time it is shown.
     /// </summary>
-    public class ToolBox : Widget, ILazyView, IVisibilityObject
+    public class ToolBox : WidgetBar, IVisibilityObject
     {
-        private StackPanel impl;
-        private readonly List<View> children = new List<View>();
-        private bool disposed;
-
         public ToolBox(Engine engine)
-            : base(engine)
+            : base(engine, ContainerType.ToolBox)
         {
         }
-
-        public string Caption { get; set; }
 
         /// <summary>
         /// Shown or hidden from the toolbar and toolbox lists.
@@ -29,105 +20,6 @@ namespace Talretec.Controls.Widgets
         {
             get { return this.Visibility; }
             set { this.Visibility = value; }
-        }
-
-        #region ILazyView
-
-        public List<View> Children
-        {
-            get { return this.children; }
-        }
-
-        public string XmlText { get; set; }
-
-        public ILazyViewCreater LazyViewCreater { get; set; }
-
-        #endregion
-
-        public void Add(Widget widget)
-        {
-            if (widget == null) return;
-            widget.Parent = this;
-            this.children.Add(widget);
-            GetImpl().Children.Add(widget.GetNativeImpl());
-        }
-
-        /// <summary>
-        /// Builds the children from the stored XML once.
-        /// </summary>
-        public void LoadChildren(ContainerType type = ContainerType.ToolBox)
-        {
-            if (this.LazyViewCreater != null && string.IsNullOrEmpty(this.XmlText) == false)
-            {
-                this.LazyViewCreater.CreateChildViews(this, type);
-            }
-        }
-
-        public override ITalretecView Find(string id, bool descendant)
-        {
-            foreach (View child in this.children)
-            {
-                if (child.Id == id) return child;
-                if (descendant)
-                {
-                    ITalretecView found = child.Find(id, true);
-                    if (found != null) return found;
-                }
-            }
-            return null;
-        }
-
-        public override void Update(int flag)
-        {
-            base.Update(flag);
-            if (this.Visibility != AttrType.Visibility.Show) return;
-            foreach (View child in this.children.ToArray())
-            {
-                child.Update(flag);
-            }
-        }
-
-        public override FrameworkElement GetNativeImpl()
-        {
-            return GetImpl();
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (this.disposed) return;
-            if (disposing)
-            {
-                if (this.impl != null)
-                {
-                    this.impl.IsVisibleChanged -= impl_IsVisibleChanged;
-                    this.impl.Children.Clear();
-                }
-                foreach (View child in this.children)
-                {
-                    child.Dispose();
-                }
-                this.children.Clear();
-            }
-            base.Dispose(disposing);
-            this.disposed = true;
-        }
-
-        private void impl_IsVisibleChanged(object sender, DependencyPropertyChangedEventArgs e)
-        {
-            if ((bool)e.NewValue)
-            {
-                LoadChildren();
-            }
-        }
-
-        private StackPanel GetImpl()
-        {
-            if (this.impl == null)
-            {
-                this.impl = new StackPanel() { Orientation = Orientation.Horizontal };
-                this.impl.IsVisibleChanged += impl_IsVisibleChanged;
-            }
-            return this.impl;
         }
     }
 }

@@ -70,11 +70,7 @@ namespace Talretec.Controls.Widgets
                 }
             }
 
-            if (this.CommandRef != null)
-            {
-                this.Engine.ActorManager.SetRunningSourceType(this.ContainerType);
-                this.Engine.ActorManager.Run(this);
-            }
+            RunCommand();
             if (this.commanding != null)
             {
                 this.commanding(this, EventArgs.Empty);

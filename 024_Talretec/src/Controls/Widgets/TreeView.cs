@@ -14,6 +14,8 @@ namespace Talretec.Controls.Widgets
         private TreeViewImpl impl;
         private readonly List<TreeViewItem> children = new List<TreeViewItem>();
         private EventHandler commanding;
+        private TreeViewItemStyle? style;
+        private string noListText;
         private bool disposed;
 
         public TreeView(Engine engine)
@@ -46,6 +48,15 @@ namespace Talretec.Controls.Widgets
         {
             get { return double.IsNaN(GetImpl().Height) ? (double?)null : GetImpl().Height; }
             set { if (value.HasValue) GetImpl().Height = value.Value; }
+        }
+
+        /// <summary>
+        /// The style given to the nodes added to the tree from now on.
+        /// </summary>
+        public TreeViewItemStyle Style
+        {
+            get { return this.style ?? TreeViewItemStyle.TextOnly; }
+            set { this.style = value; }
         }
 
         /// <summary>
@@ -134,6 +145,7 @@ namespace Talretec.Controls.Widgets
                 else this.SelectedItem = parent;
             }
             item.Dispose();
+            ShowNoList();
         }
 
         public void InsertItem(int index, TreeViewItem item)
@@ -147,6 +159,40 @@ namespace Talretec.Controls.Widgets
         public void RemoveAllData()
         {
             RemoveAllItem();
+        }
+
+        /// <summary>
+        /// The position of the node among its siblings, or -1.
+        /// </summary>
+        public int GetItemIndex(TreeViewItem item)
+        {
+            return GetItemIndexOfSibling(item);
+        }
+
+        /// <summary>
+        /// Appends to text the captions of item, its following siblings and their expanded
+        /// descendants, one per line, indented by a tab per level.
+        /// </summary>
+        public void GetVisibleItemText(TreeViewItem item, ref string text)
+        {
+            for (TreeViewItem node = item; node != null; node = GetNextSiblingItem(node))
+            {
+                if (node.Visibility != AttrType.Visibility.Show) continue;
+                text += new string('\t', GetItemLevel(node)) + node.Caption + Environment.NewLine;
+                if (node.IsExpanded && node.Children.Count > 0)
+                {
+                    GetVisibleItemText(node.Children[0], ref text);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Shows the text instead of the nodes while the tree has none.
+        /// </summary>
+        public void SetNoList(string text)
+        {
+            this.noListText = text;
+            ShowNoList();
         }
 
         public void SelectItem(TreeViewItem item)
@@ -213,6 +259,7 @@ namespace Talretec.Controls.Widgets
                 item.Dispose();
             }
             this.children.Clear();
+            ShowNoList();
         }
 
         /// <summary>
@@ -348,19 +395,28 @@ namespace Talretec.Controls.Widgets
             if (item == null) return;
             item.TreeView = this;
             item.Parent = this;
+            if (this.style.HasValue) item.Style = this.style.Value;
             this.children.Insert(index, item);
             GetImpl().Items.Insert(index, item.GetNativeImpl());
+            ShowNoList();
+        }
+
+        private void ShowNoList()
+        {
+            if (string.IsNullOrEmpty(this.noListText) || this.children.Count > 0)
+            {
+                GetImpl().ClearValue(System.Windows.Controls.Control.BackgroundProperty);
+                return;
+            }
+            System.Windows.Controls.TextBlock content = new System.Windows.Controls.TextBlock() { Text = this.noListText, Margin = new Thickness(4), Foreground = System.Windows.Media.Brushes.Gray, TextWrapping = TextWrapping.Wrap };
+            GetImpl().Background = new System.Windows.Media.VisualBrush(content) { Stretch = System.Windows.Media.Stretch.None, AlignmentX = System.Windows.Media.AlignmentX.Center, AlignmentY = System.Windows.Media.AlignmentY.Center };
         }
 
         private void impl_SelectedItemChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
         {
             if (this.IsEventLock || this.SelectedItem == null) return;
 
-            if (this.CommandRef != null)
-            {
-                this.Engine.ActorManager.SetRunningSourceType(this.ContainerType);
-                this.Engine.ActorManager.Run(this);
-            }
+            RunCommand();
             if (this.commanding != null)
             {
                 this.commanding(this, EventArgs.Empty);

@@ -78,6 +78,22 @@ namespace Talretec.Controls.Widgets
             set { GetImpl().IsExpanded = value; }
         }
 
+        public bool IsSelected
+        {
+            get { return GetImpl().IsSelected; }
+            set { GetImpl().IsSelected = value; }
+        }
+
+        /// <summary>
+        /// A value the node carries for its owner (besides Tag).
+        /// </summary>
+        public object Content { get; set; }
+
+        /// <summary>
+        /// Whether the caption of the node may be edited.
+        /// </summary>
+        public bool Editable { get; set; }
+
         public List<TreeViewItem> Children
         {
             get { return this.children; }

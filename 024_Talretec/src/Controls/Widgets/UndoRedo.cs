@@ -80,11 +80,7 @@ namespace Talretec.Controls.Widgets
             int index = IndexAt(e.GetPosition(this.partList));
             if (index < 0 || this.IsEventLock) return;
             this.SelectedIndex = index;
-            if (this.CommandRef != null)
-            {
-                this.Engine.ActorManager.SetRunningSourceType(this.ContainerType);
-                this.Engine.ActorManager.Run(this);
-            }
+            RunCommand();
         }
 
         private void GetList()

@@ -84,11 +84,7 @@ namespace Talretec.Controls.Widgets
             item.VisibilityStatus = line.IsChecked == true ? AttrType.Visibility.Show : AttrType.Visibility.Collapse;
             this.SelectedObject = item;
 
-            if (this.CommandRef != null)
-            {
-                this.Engine.ActorManager.SetRunningSourceType(this.ContainerType);
-                this.Engine.ActorManager.Run(this);
-            }
+            RunCommand();
             if (this.commanding != null)
             {
                 this.commanding(this, EventArgs.Empty);

@@ -238,6 +238,11 @@ namespace Talretec.Controls.Widgets
             }
         }
 
+        public bool IsDisposed
+        {
+            get { return this.disposed; }
+        }
+
         public bool IsVisible
         {
             get { return this.GetNativeImpl().IsVisible; }
@@ -253,6 +258,20 @@ namespace Talretec.Controls.Widgets
         protected virtual void Init()
         {
             this.GetNativeImpl();
+        }
+
+        /// <summary>
+        /// Runs the widget's command through the engine's ActorManager, as coming from the
+        /// widget's container; false without a command or when the command failed.
+        /// </summary>
+        protected bool RunCommand()
+        {
+            if (this.CommandRef == null)
+            {
+                return false;
+            }
+            this.Engine.ActorManager.SetRunningSourceType(this.ContainerType);
+            return this.Engine.ActorManager.Run(this);
         }
 
         /// <summary>

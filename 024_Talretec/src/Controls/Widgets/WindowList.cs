@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
+using Talretec.Controls.Views;
 using Talretec.Foundation.Interface;
 
 namespace Talretec.Controls.Widgets
@@ -61,19 +62,61 @@ namespace Talretec.Controls.Widgets
         }
 
         /// <summary>
+        /// Marks the caption of a line that belongs to the document above it.
+        /// </summary>
+        private const string ChildMarker = "  ┗";
+
+        /// <summary>
         /// Adds a line for a document; a document without a path is named by its title.
         /// </summary>
         public void SetWindowList(string filePath, string title, bool isSelected)
         {
+            AddLine(filePath, string.IsNullOrEmpty(title) ? filePath : title, isSelected);
+        }
+
+        /// <summary>
+        /// Adds a line for a document; a child line (a further document of the window above it)
+        /// is marked, and cannot be picked when isChildDisabled is set.
+        /// </summary>
+        public void SetWindowList(string filePath, string title, bool isSelected, bool isChild, bool isChildDisabled)
+        {
+            string caption = string.IsNullOrEmpty(title) ? filePath : title;
+            WindowListItem item = AddLine(filePath, isChild ? ChildMarker + caption : caption, isSelected);
+            if (isChild && isChildDisabled)
+            {
+                item.IsEnabled = false;
+            }
+        }
+
+        /// <summary>
+        /// Adds a line per document name (full path, or title when unsaved), in the order given,
+        /// checking the current frame's line; with clear the lines shown so far go first.
+        /// </summary>
+        public void SetWindowList(Dictionary<string, FrameWindow> windows, bool clear)
+        {
+            if (clear)
+            {
+                Clear();
+            }
+            FrameWindow current = this.Engine.FrameSite != null ? this.Engine.FrameSite.CurrentFrame : null;
+            foreach (KeyValuePair<string, FrameWindow> window in windows)
+            {
+                AddLine(window.Key, System.IO.Path.GetFileName(window.Key), window.Value == current);
+            }
+        }
+
+        private WindowListItem AddLine(string filePath, string caption, bool isSelected)
+        {
             WindowListItem item = new WindowListItem(this.Engine);
             item.Id = filePath ?? string.Empty;
-            item.Caption = string.IsNullOrEmpty(title) ? filePath : title;
+            item.Caption = caption;
             item.IsToggle = true;
             item.IsChecked = isSelected;
             item.Parent = this;
             item.Commanding += item_Commanding;
             this.children.Add(item);
             GetImpl().Children.Add(item.GetNativeImpl());
+            return item;
         }
 
         public void Clear()
@@ -115,11 +158,7 @@ namespace Talretec.Controls.Widgets
             {
                 item.IsChecked = item == sender;
             }
-            if (this.CommandRef != null)
-            {
-                this.Engine.ActorManager.SetRunningSourceType(this.ContainerType);
-                this.Engine.ActorManager.Run(this);
-            }
+            RunCommand();
             if (this.commanding != null)
             {
                 this.commanding(this, EventArgs.Empty);

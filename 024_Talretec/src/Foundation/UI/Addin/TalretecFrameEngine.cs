@@ -853,7 +853,7 @@ namespace Talretec.Foundation.UI.Addin
             // StartServiceFrameMode.
             if (res)
             {
-                const string commandName = "StartServiceFrameMode";
+                const string commandName = AddinCommandName.StartServiceFrameMode;
                 this.SendDataToApp(JsonConvert.SerializeObject(new Dictionary<string, object>() { { AddinJsonKey.CommandName, commandName } }));
             }
 
@@ -865,7 +865,7 @@ namespace Talretec.Foundation.UI.Addin
         /// </summary>
         public void CloseServiceMode()
         {
-            const string commandName = "CloseServiceFrameMode";
+            const string commandName = AddinCommandName.CloseServiceFrameMode;
             // Only sends the close command to the app, and no frame state is checked or changed
             // here. After Dispose it sends nothing.
             this.SendDataToApp(JsonConvert.SerializeObject(new Dictionary<string, object>() { { AddinJsonKey.CommandName, commandName } }));

@@ -2,15 +2,16 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using Talretec.Controls.Native;
+using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 
-namespace Talretec.Controls.Widgets
+namespace Talretec.Controls.Panels
 {
     /// <summary>
     /// A captioned group of widgets in a toolbox, laid out in a row or a column, with an
     /// optional separator line after it.
     /// </summary>
-    public class GroupBox : Panels.Panel, IWidgetCollection
+    public class GroupBox : Panel, IWidgetCollection
     {
         private GroupBoxImpl impl;
         private StackPanel partItems;
