@@ -179,11 +179,19 @@ namespace Talretec.Controls
         /// </summary>
         public void SortByCaption(bool ascending)
         {
-            this.Items.Sort((a, b) =>
+            Sort(Comparer<Data>.Create((a, b) =>
             {
                 int result = string.Compare(a.Caption, b.Caption, StringComparison.CurrentCulture);
                 return ascending ? result : -result;
-            });
+            }));
+        }
+
+        /// <summary>
+        /// Sorts the items in the comparer's order; the views showing the source are reset.
+        /// </summary>
+        public void Sort(IComparer<Data> comparer)
+        {
+            this.Items.Sort(comparer);
             for (int i = 0; i < this.items.Count; i++)
                 this.items[i].DataSourceIndex = i;
             OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));

@@ -1168,6 +1168,14 @@ namespace Talretec.Controls
             Engine.UpdaterManager.Update(flag, updatePriority);
         }
 
+        /// <summary>
+        /// Refreshes every widget state (all flag bits).
+        /// </summary>
+        public void Update()
+        {
+            Update(-1);
+        }
+
         public void PopupMenu(int id, int x = 0, int y = 0, ulong style = 0, IntPtr? hMenu = null)
         {
             Engine.ContextMenuManager.Open(id, x, y, style, hMenu);

@@ -18,6 +18,9 @@ namespace Talretec.Controls
         private double width;
         private double height;
         private bool disposed;
+        private bool isTintColor;
+        private Color tintColor;
+        private ImageSource tintedSource;
 
         public Image()
         {
@@ -105,12 +108,77 @@ namespace Talretec.Controls
                 {
                     this.RequestSource(this, new RoutedEventArgs());
                 }
+                if (this.isTintColor && this.source is BitmapSource)
+                {
+                    if (this.tintedSource == null)
+                        this.tintedSource = Tint((BitmapSource)this.source, this.tintColor);
+                    return this.tintedSource;
+                }
                 return this.source;
             }
             set
             {
                 this.source = value;
+                this.tintedSource = null;
             }
+        }
+
+        /// <summary>
+        /// When set, Source shows the bitmap in TintColor: every pixel takes the tint's colour
+        /// and keeps its own opacity (owner-drawn glyphs follow the skin this way).
+        /// </summary>
+        public bool IsTintColor
+        {
+            get { return this.isTintColor; }
+            set
+            {
+                this.isTintColor = value;
+                this.tintedSource = null;
+            }
+        }
+
+        public Color TintColor
+        {
+            get { return this.tintColor; }
+            set
+            {
+                this.tintColor = value;
+                this.tintedSource = null;
+            }
+        }
+
+        private static BitmapSource Tint(BitmapSource bitmap, Color color)
+        {
+            FormatConvertedBitmap bgra = new FormatConvertedBitmap(bitmap, PixelFormats.Bgra32, null, 0);
+            int stride = bgra.PixelWidth * 4;
+            byte[] pixels = new byte[stride * bgra.PixelHeight];
+            bgra.CopyPixels(pixels, stride, 0);
+            for (int i = 0; i < pixels.Length; i += 4)
+            {
+                pixels[i] = color.B;
+                pixels[i + 1] = color.G;
+                pixels[i + 2] = color.R;
+            }
+            BitmapSource tinted = BitmapSource.Create(bgra.PixelWidth, bgra.PixelHeight, bitmap.DpiX, bitmap.DpiY,
+                                                      PixelFormats.Bgra32, null, pixels, stride);
+            tinted.Freeze();
+            return tinted;
+        }
+
+        /// <summary>
+        /// A new image with the same bitmap, size and settings; its reference count starts over.
+        /// </summary>
+        public Image Clone()
+        {
+            Image image = new Image(this.Engine, this.source);
+            image.PathName = this.PathName;
+            image.Key = this.Key;
+            image.Tag = this.Tag;
+            image.width = this.width;
+            image.height = this.height;
+            image.isTintColor = this.isTintColor;
+            image.tintColor = this.tintColor;
+            return image;
         }
 
         public double Width
@@ -149,13 +217,13 @@ namespace Talretec.Controls
         }
 
         /// <summary>
-        /// Writes the bitmap as a PNG file.
+        /// Writes the bitmap as a PNG file; false when the image has no bitmap to write.
         /// </summary>
-        public void SavePng(string pathName)
+        public bool SavePng(string pathName)
         {
             BitmapSource bitmap = this.Source as BitmapSource;
             if (bitmap == null)
-                return;
+                return false;
 
             PngBitmapEncoder encoder = new PngBitmapEncoder();
             encoder.Frames.Add(BitmapFrame.Create(bitmap));
@@ -163,6 +231,7 @@ namespace Talretec.Controls
             {
                 encoder.Save(stream);
             }
+            return true;
         }
 
         /// <summary>

@@ -8,5 +8,7 @@ namespace Talretec.Controls
         None,
         NewDocument,
         ViewAllApps,
+        ContentsDownload,
+        Charge,
     }
 }

@@ -177,8 +177,17 @@ namespace Talretec.Controls.Manager
             }
         }
 
+        /// <summary>
+        /// Raised after a managed menu has closed, with the menu as sender.
+        /// </summary>
+        public event RoutedEventHandler Closed;
+
         private void contextMenu_Closed(object sender, RoutedEventArgs e)
         {
+            RoutedEventHandler closed = this.Closed;
+            if (closed != null)
+                closed(sender, e);
+
             ContextMenu contextMenu = sender as ContextMenu;
             // Only a ContextMenu sender is handled. Any other sender is ignored.
             if (contextMenu is ContextMenu)
@@ -731,6 +740,22 @@ namespace Talretec.Controls.Manager
             // The whole tree is destroyed here, because destroying a menu also destroys its
             // submenus. That is why the recursive helper does not destroy them.
             DestroyMenu(hMenu);
+        }
+
+        /// <summary>
+        /// Fills the (emptied) menu item with the items of the native hMenu, as submenu items, and
+        /// destroys hMenu. False when hMenu has no items to show.
+        /// </summary>
+        public static bool ReplaceMenu(Engine engine, MenuItemBase menuItem, IntPtr hMenu)
+        {
+            if (engine == null || menuItem == null || hMenu == IntPtr.Zero)
+                return false;
+
+            bool hasItems = GetMenuItemCount(hMenu) > 0;
+            if (hasItems)
+                AppendSubMenu(engine, menuItem, hMenu);
+            DestroyMenu(hMenu);
+            return hasItems;
         }
 
         /// <summary>

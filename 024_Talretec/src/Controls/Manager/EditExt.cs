@@ -1,6 +1,9 @@
 using System;
 using System.Runtime.InteropServices;
 using System.Text;
+using System.Windows;
+using Talretec.Controls.Views;
+using Talretec.Controls.Widgets;
 
 namespace Talretec.Controls.Manager
 {
@@ -82,6 +85,145 @@ namespace Talretec.Controls.Manager
 
             return ToJamo(item).StartsWith(ToJamo(typed), StringComparison.CurrentCultureIgnoreCase);
         }
+
+        #region Edit context menu
+
+        /// <summary>
+        /// Items of the edit context menu ("-" is a separator); each has the id "IDC_EditExt" +
+        /// name and the caption "IDS_EditExt" + name.
+        /// </summary>
+        private static readonly string[] MenuItemNames =
+        {
+            "Cut", "Copy", "Paste", "Delete", "-", "SelectAll", "-", "Symbol", "HanjaInput",
+        };
+
+        private const string MenuIdPrefix = "IDC_EditExt";
+
+        /// <summary>
+        /// An empty edit context menu, to attach to the edit at once; CreateMenu(menu) fills it on
+        /// its first opening.
+        /// </summary>
+        public ContextMenu CreateMenu()
+        {
+            return new ContextMenu(this.Engine);
+        }
+
+        /// <summary>
+        /// Fills the menu (a new one when null) with the edit items, unless it has them already.
+        /// The items act on the menu's ContextMenuableTarget.
+        /// </summary>
+        public ContextMenu CreateMenu(ContextMenu menu)
+        {
+            if (menu == null)
+                menu = new ContextMenu(this.Engine);
+            if (menu.FindMenuItem(MenuIdPrefix + MenuItemNames[0], false) != null)
+                return menu;
+
+            ContextMenu owner = menu;
+            foreach (string name in MenuItemNames)
+            {
+                if (name == "-")
+                {
+                    menu.Add(new Separator(this.Engine), null);
+                    continue;
+                }
+
+                MenuItemBase item = menu.Add(this.Engine.StringManager.GetString("IDS_EditExt" + name), null, null);
+                if (item == null)
+                    continue;
+                item.Id = MenuIdPrefix + name;
+                string itemName = name;
+                item.Commanding += (sender, e) => RunMenuItem(itemName, owner.ContextMenuableTarget as IContextMenuable);
+            }
+            return menu;
+        }
+
+        /// <summary>
+        /// Readies the menu for the target before it shows (ShowMenu): binds it to the target and
+        /// enables only the items that can act on the target's text, selection and the clipboard.
+        /// </summary>
+        public void ChangeMenuMode(IContextMenuable target, ref ContextMenu menu, ContextMenuStyle style = ContextMenuStyle.ShowMenu)
+        {
+            menu = CreateMenu(menu);
+            menu.ContextMenuableTarget = target;
+            if (target == null || style != ContextMenuStyle.ShowMenu)
+                return;
+
+            bool hasSelection = target.SelectionLength > 0;
+            bool editable = target.IsEditable;
+            menu.EnableMenuItem(MenuIdPrefix + "Cut", editable && hasSelection);
+            menu.EnableMenuItem(MenuIdPrefix + "Copy", hasSelection);
+            menu.EnableMenuItem(MenuIdPrefix + "Paste", editable && Clipboard.ContainsText());
+            menu.EnableMenuItem(MenuIdPrefix + "Delete", editable && hasSelection);
+            menu.EnableMenuItem(MenuIdPrefix + "SelectAll", !string.IsNullOrEmpty(target.Text));
+            menu.EnableMenuItem(MenuIdPrefix + "Symbol", editable && !target.IsNumeric);
+            menu.EnableMenuItem(MenuIdPrefix + "HanjaInput", editable && !target.IsNumeric);
+        }
+
+        private void RunMenuItem(string name, IContextMenuable target)
+        {
+            if (target == null)
+                return;
+
+            switch (name)
+            {
+                case "Cut":
+                    Clipboard.SetText(target.SelectedText);
+                    target.SelectedText = string.Empty;
+                    break;
+                case "Copy":
+                    Clipboard.SetText(target.SelectedText);
+                    break;
+                case "Paste":
+                    target.SelectedText = Clipboard.GetText();
+                    break;
+                case "Delete":
+                    target.SelectedText = string.Empty;
+                    break;
+                case "SelectAll":
+                    target.Select(0, target.Text == null ? 0 : target.Text.Length);
+                    break;
+                case "Symbol":
+                    DoSymbolDlg(target);
+                    break;
+                case "HanjaInput":
+                    DoHanjaDlg(target);
+                    break;
+            }
+        }
+
+        #endregion
+
+        #region Input dialogs
+
+        /// <summary>
+        /// The dialogs come from the app's input method site; nothing happens before Start.
+        /// </summary>
+        public void DoSymbolDlg(IContextMenuable target)
+        {
+            if (this.site != null)
+                this.site.DoSymbolDlg(target);
+        }
+
+        public void DoHanjaDlg(IContextMenuable target)
+        {
+            if (this.site != null)
+                this.site.DoHanjaDlg(target);
+        }
+
+        public void DoHanjaBusuDlg(IContextMenuable target)
+        {
+            if (this.site != null)
+                this.site.DoHanjaBusuDlg(target);
+        }
+
+        public void DoHanjaMeanDlg(IContextMenuable target)
+        {
+            if (this.site != null)
+                this.site.DoHanjaMeanDlg(target);
+        }
+
+        #endregion
 
         private static string ToJamo(string text)
         {

@@ -252,6 +252,26 @@ namespace Talretec.Controls.Manager
             this.frameManagerSite.ChangeSkin(skinName);
         }
 
+        /// <summary>
+        /// With isPreview the skin is shown like a chosen one (SkinChanged is raised), but the
+        /// stored theme keeps the skin it had, so the preview is not kept on the next start.
+        /// </summary>
+        public void ChangeSkin(string skinName, bool isPreview)
+        {
+            FrameWindow frame = this.CurrentFrame;
+            if (!isPreview || frame == null || frame.Engine == null)
+            {
+                ChangeSkin(skinName);
+                return;
+            }
+
+            PathManager pathManager = frame.Engine.PathManager;
+            ThemeInfo themeInfo = ThemeInfo.CreateThemeInfo(pathManager.AppName, pathManager.VersionName);
+            string storedSkinName = themeInfo.SkinName;
+            ChangeSkin(skinName);
+            themeInfo.SkinName = storedSkinName;
+        }
+
         public void ChangeCulture(string cultureName)
         {
             this.frameManagerSite.ChangeCulture(cultureName);

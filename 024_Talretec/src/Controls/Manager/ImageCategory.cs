@@ -8,5 +8,10 @@ namespace Talretec.Controls.Manager
         Default,
         Help,
         Skin,
+        Common,
+        DeviceDependent,
+        ResBundle,
+        Word,
+        Hsl,
     }
 }

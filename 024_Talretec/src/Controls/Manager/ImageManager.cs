@@ -46,7 +46,24 @@ namespace Talretec.Controls.Manager
 
 		private Dictionary<OwnerDrawKey, List<Data>> ownerDrawMap;
 
+		private OwnerDrawImageEffectThumbnailManager ownerDrawImageEffectThumbnail;
+
 		#region Properties
+
+		/// <summary>
+		/// Cache of the effect thumbnails an owner-drawn effect list has drawn once.
+		/// </summary>
+		public OwnerDrawImageEffectThumbnailManager OwnerDrawImageEffectThumbnail
+		{
+			get
+			{
+				if (ownerDrawImageEffectThumbnail == null)
+				{
+					ownerDrawImageEffectThumbnail = new OwnerDrawImageEffectThumbnailManager();
+				}
+				return ownerDrawImageEffectThumbnail;
+			}
+		}
 
 		public Engine Engine { get; private set; }
 
@@ -213,6 +230,12 @@ namespace Talretec.Controls.Manager
 				{
 					ownerDrawMap.Clear();
 					ownerDrawMap = null;
+				}
+
+				if (ownerDrawImageEffectThumbnail != null)
+				{
+					ownerDrawImageEffectThumbnail.Dispose();
+					ownerDrawImageEffectThumbnail = null;
 				}
 			}
 

@@ -187,7 +187,7 @@ namespace Talretec.Controls.Manager
                 {
                     targetSB.Clear();
 
-                    Assembly asm = Assembly.LoadFile(PathManager.ExeDir + "Talretec.Office.Image.dll");  //Dll fileName을 변경할때 수정 할 것.ex) Talretec.Office.Image.dll
+                    Assembly asm = Assembly.LoadFile(PathManager.ExeDir + pathManager.CommonResourcePrefix + ".Image.dll");  //Dll fileName을 변경할때 수정 할 것.ex) Talretec.Office.Image.dll
                     string rsrcName = asm.GetName().Name + ".g";
                     ResourceManager _rm = new ResourceManager(rsrcName, asm);
                     using (var _rsrc = _rm.GetResourceSet(CultureInfo.CurrentCulture, true, true))
@@ -198,7 +198,7 @@ namespace Talretec.Controls.Manager
                             string key = res.Key.ToString();
 
                             // Add string to Collection
-                            collection.Add(key, "pack://application:,,,/Talretec.Office.Image;component/" + key);
+                            collection.Add(key, "pack://application:,,,/" + pathManager.CommonResourcePrefix + ".Image;component/" + key);
                         }
                     }
 

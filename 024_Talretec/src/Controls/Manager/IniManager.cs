@@ -25,7 +25,7 @@ namespace Talretec.Controls.Manager
         private XmlDocument cachedDoc;
         private Mutex fileMutex;
 
-        public IniManager(string filePath, bool useCache)
+        public IniManager(string filePath, bool useCache = false)
         {
             this.filePath = filePath;
             this.useCache = useCache;
@@ -34,6 +34,14 @@ namespace Talretec.Controls.Manager
         public string FilePath
         {
             get { return this.filePath; }
+        }
+
+        /// <summary>
+        /// Whether the file has been read into the cache, so reads no longer touch the file.
+        /// </summary>
+        public bool IsCachedCompleted
+        {
+            get { return this.cachedDoc != null; }
         }
 
         #region Lock
@@ -164,6 +172,20 @@ namespace Talretec.Controls.Manager
         /// <summary>
         /// The XML of a whole group; null when the group is missing.
         /// </summary>
+        /// <summary>
+        /// The names of the app sections in the file.
+        /// </summary>
+        public List<string> GetAppNames(bool isForcedDontUseCache = false)
+        {
+            List<string> result = new List<string>();
+            foreach (XmlNode node in GetDoc(isForcedDontUseCache).DocumentElement.ChildNodes)
+            {
+                if (node.NodeType == XmlNodeType.Element)
+                    result.Add(node.Name);
+            }
+            return result;
+        }
+
         public string GetGroupXml(string appName, string groupName, bool isForcedDontUseCache = false)
         {
             XmlElement group = GetGroup(GetDoc(isForcedDontUseCache), appName, groupName, false);

@@ -12,7 +12,7 @@ namespace Talretec.Controls.Manager
 		/// Nested map: uniqueId → actionId → index → Image. Images added here are disposed by this
 		/// class on eviction, RemoveAll and Dispose.
 		/// </summary>
-		private Dictionary<string, Dictionary<int, Dictionary<int, System.Drawing.Image>>> map = new Dictionary<string, Dictionary<int, Dictionary<int, System.Drawing.Image>>>();
+		private Dictionary<string, Dictionary<int, Dictionary<int, Image>>> map = new Dictionary<string, Dictionary<int, Dictionary<int, Image>>>();
 		private const int MaxUniqueId = 100;
 		private bool disposed = false;
 
@@ -58,12 +58,12 @@ namespace Talretec.Controls.Manager
 		/// <para>uniqueId가 null이거나 empty일 경우 정상적으로 수행되지 않습니다.</para>
 		/// <para>효과 썸네일이 어느 효과에 속하는지 actionId로 지정합니다.</para>
 		/// </summary>
-		public void AddImageEffectThumbnail(string uniqueId, int actionId, int index, System.Drawing.Image image)
+		public void AddImageEffectThumbnail(string uniqueId, int actionId, int index, Image image)
 		{
 			// After Dispose the map is null. Adding or querying then starts a new empty map.
 			if (null == map)
 			{
-				map = new Dictionary<string, Dictionary<int, Dictionary<int, System.Drawing.Image>>>();
+				map = new Dictionary<string, Dictionary<int, Dictionary<int, Image>>>();
 			}
 
 			if (string.IsNullOrEmpty(uniqueId))
@@ -73,7 +73,7 @@ namespace Talretec.Controls.Manager
 
 			if (!map.ContainsKey(uniqueId))
 			{
-				map.Add(uniqueId, new Dictionary<int, Dictionary<int, System.Drawing.Image>>());
+				map.Add(uniqueId, new Dictionary<int, Dictionary<int, Image>>());
 			}
 
 			if (null == map[uniqueId])
@@ -83,7 +83,7 @@ namespace Talretec.Controls.Manager
 
 			if (!map[uniqueId].ContainsKey(actionId))
 			{
-				map[uniqueId].Add(actionId, new Dictionary<int, System.Drawing.Image>());
+				map[uniqueId].Add(actionId, new Dictionary<int, Image>());
 			}
 
 			if (null == map[uniqueId][actionId])
@@ -120,11 +120,11 @@ namespace Talretec.Controls.Manager
 		/// <para>uniqueId가 null이거나 empty일 경우 null을 반환합니다.</para>
 		/// <para>actionId에 해당하는 썸네일이 존재하지 않을 경우 null을 반환합니다.</para>
 		/// </summary>
-		public Dictionary<int, System.Drawing.Image> GetImageEffectThumbnailSet(string uniqueId, int actionId)
+		public Dictionary<int, Image> GetImageEffectThumbnailSet(string uniqueId, int actionId)
 		{
 			if (null == map)
 			{
-				map = new Dictionary<string, Dictionary<int, Dictionary<int, System.Drawing.Image>>>();
+				map = new Dictionary<string, Dictionary<int, Dictionary<int, Image>>>();
 			}
 
 			if (string.IsNullOrEmpty(uniqueId))
@@ -137,7 +137,7 @@ namespace Talretec.Controls.Manager
 				return null;
 			}
 
-			Dictionary<int, Dictionary<int, System.Drawing.Image>> actionIdImageDic = map[uniqueId];
+			Dictionary<int, Dictionary<int, Image>> actionIdImageDic = map[uniqueId];
 			if (null == actionIdImageDic)
 			{
 				return null;

@@ -120,6 +120,12 @@ namespace Talretec.Controls.Manager
 
         public string AppName { get; private set; }
 
+        /// <summary>
+        /// Name prefix of the resource libraries shared by the suite's apps (e.g. the image
+        /// library "{prefix}.Image.dll"); viewers ship theirs under "Talretec.OfficeViewer".
+        /// </summary>
+        public string CommonResourcePrefix { get; set; } = "Talretec.Office";
+
         public string UxXmlName { get; set; }
 
         public string SkinName

@@ -39,6 +39,11 @@ namespace Talretec.Controls.Manager
 		/// </summary>
 		public string Mnemonic { get; set; }
 
+		/// <summary>
+		/// 읽기 전용으로 열었던 문서인지 여부 (다시 열 때도 읽기 전용으로 연다).
+		/// </summary>
+		public bool IsReadOnly { get; set; }
+
 		public int LastPageIndex { get; set; }
 		public string LastWorkingTime { get; set; }
 		public string LastModifiedTime { get; set; }

@@ -443,24 +443,33 @@ namespace Talretec.Controls.Manager
         #region Recent lists
 
         /// <summary>
-        /// The recent files of the app, newest first.
+        /// The recent files of the app, newest first; a null app name gives the lists of every
+        /// app in the settings file, one app after another.
         /// </summary>
-        public List<RecentFileData> GetRecentFileListInfos(string appName)
+        public List<RecentFileData> GetRecentFileListInfos(string appName = null, string groupName = null)
         {
             List<RecentFileData> result = new List<RecentFileData>();
-            List<string> xmls = this.IniManager.GetElements(appName, "RecentFileListInfos", "RecentFileListInfo");
-            if (xmls == null)
-                return result;
+            if (groupName == null)
+                groupName = "RecentFileListInfos";
 
-            string[] keys = { "PathName", "IsFixed", "LastPageIndex", "LastWorkingTime", "LastModifiedTime" };
-            foreach (string xml in xmls)
+            IEnumerable<string> appNames = appName != null ? new[] { appName } : this.IniManager.GetAppNames();
+            string[] keys = { "PathName", "IsFixed", "LastPageIndex", "LastWorkingTime", "LastModifiedTime", "IsReadOnly" };
+            foreach (string name in appNames)
             {
-                List<string> values = XmlToData(xml, keys);
-                int lastPageIndex;
-                int.TryParse(values[2], NumberStyles.Integer, CultureInfo.InvariantCulture, out lastPageIndex);
-                RecentFileData data = new RecentFileData(appName, values[0], lastPageIndex, values[3], values[4]);
-                data.IsFixed = values[1] == bool.TrueString;
-                result.Add(data);
+                List<string> xmls = this.IniManager.GetElements(name, groupName, "RecentFileListInfo");
+                if (xmls == null)
+                    continue;
+
+                foreach (string xml in xmls)
+                {
+                    List<string> values = XmlToData(xml, keys);
+                    int lastPageIndex;
+                    int.TryParse(values[2], NumberStyles.Integer, CultureInfo.InvariantCulture, out lastPageIndex);
+                    RecentFileData data = new RecentFileData(name, values[0], lastPageIndex, values[3], values[4]);
+                    data.IsFixed = values[1] == bool.TrueString;
+                    data.IsReadOnly = values[5] == bool.TrueString;
+                    result.Add(data);
+                }
             }
             return result;
         }
@@ -495,6 +504,7 @@ namespace Talretec.Controls.Manager
                 element.SetAttribute("LastPageIndex", item.LastPageIndex.ToString(CultureInfo.InvariantCulture));
                 element.SetAttribute("LastWorkingTime", item.LastWorkingTime ?? string.Empty);
                 element.SetAttribute("LastModifiedTime", item.LastModifiedTime ?? string.Empty);
+                element.SetAttribute("IsReadOnly", item.IsReadOnly.ToString());
                 xmls.Add(element.OuterXml);
             }
 
@@ -502,9 +512,14 @@ namespace Talretec.Controls.Manager
             this.IniManager.AddDatas(data.AppName, "RecentFileListInfos", xmls);
         }
 
-        public void ClearRecentFileList(string appName)
+        /// <summary>
+        /// Empties the recent list of the app; a null app name empties the list of every app.
+        /// </summary>
+        public void ClearRecentFileList(string appName = null)
         {
-            this.IniManager.Clear(appName, "RecentFileListInfos", "RecentFileListInfo");
+            IEnumerable<string> appNames = appName != null ? new[] { appName } : this.IniManager.GetAppNames();
+            foreach (string name in appNames)
+                this.IniManager.Clear(name, "RecentFileListInfos", "RecentFileListInfo");
         }
 
         /// <summary>

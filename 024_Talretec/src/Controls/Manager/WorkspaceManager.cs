@@ -124,7 +124,55 @@ namespace Talretec.Controls.Manager
         /// </summary>
         public bool IsSingle { get; set; }
 
+        /// <summary>
+        /// 개체 작업창에서 값이 바뀐 컨트롤과 그 값 (매크로 기록 시 모아 두었다가 한 번에 기록).
+        /// </summary>
+        public Dictionary<ModifiedControl, double> ModifiedControlDic { get; } = new Dictionary<ModifiedControl, double>();
+
+        /// <summary>
+        /// 그림자 작업창에서 마지막으로 고른 그림자 종류와 스타일 이름.
+        /// </summary>
+        public int ShadowType { get; set; }
+
+        public string ShadowStyleName { get; set; }
+
+        /// <summary>
+        /// 그림자/반사/네온 작업창의 값을 사용자가 바꾸었는지 여부.
+        /// </summary>
+        public bool ShadowZoneModified { get; set; }
+
+        public bool ReflectionZoneModified { get; set; }
+
+        public bool GlowEffectZoneModified { get; set; }
+
+        /// <summary>
+        /// 선택한 개체의 효과 종류를 작업창 목록이 나타낼 수 없는지 여부.
+        /// </summary>
+        public bool UnsupportedType { get; set; }
+
         #endregion // Properties.
+
+        #region Types.
+
+        /// <summary>
+        /// ModifiedControlDic의 키: 값이 바뀐 개체 작업창 컨트롤.
+        /// </summary>
+        public enum ModifiedControl
+        {
+            ObjectWidthRatio,
+            ObjectHeightRatio,
+            ObjectRotation,
+            EnumShapeWidth,
+            EnumShapeHeight,
+            ShapeWidthChanged,
+            ShapeHeightChanged,
+            ShapeAngleChanged,
+            ShapeWidthRatioChanged,
+            ShapeHeightRatioChanged,
+            ShapeLockAspectRatioChanged,
+        }
+
+        #endregion // Types.
 
         #region Events.
 
@@ -241,6 +289,22 @@ namespace Talretec.Controls.Manager
             }
 
             return null;
+        }
+
+        /// <summary>
+        /// id가 지정된 작업항목을 찾습니다 (하위 항목은 검색하지 않음).
+        /// </summary>
+        public View Find(string id)
+        {
+            return Find(id, false);
+        }
+
+        /// <summary>
+        /// 작업항목들의 활성화 상태를 flag에 따라 다시 정합니다 (각 작업항목의 업데이터가 정함).
+        /// </summary>
+        public void EnabledWorkspaces(int flag)
+        {
+            Update(flag);
         }
 
         /// <summary>
