@@ -10,7 +10,7 @@ namespace Talretec.Controls.Widgets
     /// </summary>
     public abstract class OwnerDrawWidget : Widget
     {
-        private DrawingSurface impl;
+        private Talretec.Controls.Native.OwnerDrawWidgetImpl impl;
         private BitmapSource source;
         private bool isStretch;
         private bool borderVisibility;
@@ -140,7 +140,7 @@ namespace Talretec.Controls.Widgets
         {
             if (this.impl == null)
             {
-                this.impl = new DrawingSurface(this);
+                this.impl = new Talretec.Controls.Native.OwnerDrawWidgetImpl(this);
             }
             return this.impl;
         }
@@ -148,7 +148,7 @@ namespace Talretec.Controls.Widgets
         /// <summary>
         /// The subclass painting, then the frame of a bordered or checked widget over it.
         /// </summary>
-        private void Paint(DrawingContext dc)
+        internal void Paint(DrawingContext dc)
         {
             OnRender(dc);
             if (this.borderVisibility || this.isChecked)
@@ -157,21 +157,6 @@ namespace Talretec.Controls.Widgets
                 bounds.Inflate(-0.5, -0.5);
                 Pen pen = new Pen(this.isChecked ? SystemColors.HighlightBrush : Brushes.Gray, 1);
                 dc.DrawRectangle(null, pen, bounds);
-            }
-        }
-
-        private sealed class DrawingSurface : FrameworkElement
-        {
-            private readonly OwnerDrawWidget owner;
-
-            public DrawingSurface(OwnerDrawWidget owner)
-            {
-                this.owner = owner;
-            }
-
-            protected override void OnRender(DrawingContext drawingContext)
-            {
-                this.owner.Paint(drawingContext);
             }
         }
     }
