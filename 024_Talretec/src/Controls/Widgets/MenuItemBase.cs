@@ -274,16 +274,7 @@ namespace Talretec.Controls.Widgets
 
         public override ITalretecView Find(string id, bool descendant)
         {
-            foreach (View child in this.children)
-            {
-                if (child.Id == id) return child;
-                if (descendant)
-                {
-                    ITalretecView found = child.Find(id, true);
-                    if (found != null) return found;
-                }
-            }
-            return null;
+            return FindInChildren(this.children, id, descendant);
         }
 
         public override void Update(int flag)
@@ -320,10 +311,7 @@ namespace Talretec.Controls.Widgets
                     this.impl.SubmenuOpened -= impl_SubmenuOpened;
                     this.impl.Items.Clear();
                 }
-                foreach (View child in this.children)
-                {
-                    child.Dispose();
-                }
+                DisposeChildren(this.children);
                 this.children.Clear();
                 this.commanding = null;
                 this.bindCommanding = null;

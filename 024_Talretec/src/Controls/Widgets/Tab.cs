@@ -196,15 +196,8 @@ namespace Talretec.Controls.Widgets
 
         public override ITalretecView Find(string id, bool descendant)
         {
-            foreach (TabItem item in this.items)
-            {
-                if (item.Id == id) return item;
-                if (descendant)
-                {
-                    ITalretecView found = item.Find(id, true);
-                    if (found != null) return found;
-                }
-            }
+            ITalretecView found = FindInChildren(this.items, id, descendant);
+            if (found != null) return found;
             if (this.commonPanel != null)
             {
                 if (this.commonPanel.Id == id) return this.commonPanel;
@@ -216,10 +209,7 @@ namespace Talretec.Controls.Widgets
         public override void Update(int flag)
         {
             base.Update(flag);
-            foreach (TabItem item in this.items)
-            {
-                item.Update(flag);
-            }
+            UpdateChildren(this.items, flag);
             if (this.commonPanel != null)
             {
                 this.commonPanel.Update(flag);
@@ -243,10 +233,7 @@ namespace Talretec.Controls.Widgets
                     this.tabControl.Items.Clear();
                     this.impl.KeyDown -= impl_KeyDown;
                 }
-                foreach (TabItem item in this.items)
-                {
-                    item.Dispose();
-                }
+                DisposeChildren(this.items);
                 this.items.Clear();
                 SetCommonPanel(null, CommonPanelPosition.Bottom);
                 this.commanding = null;

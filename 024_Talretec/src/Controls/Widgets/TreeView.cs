@@ -316,16 +316,7 @@ namespace Talretec.Controls.Widgets
         public override ITalretecView Find(string id, bool descendant)
         {
             if (this.TreeAgent != null && this.TreeAgent.Id == id) return this.TreeAgent;
-            foreach (TreeViewItem child in this.children)
-            {
-                if (child.Id == id) return child;
-                if (descendant)
-                {
-                    ITalretecView found = child.Find(id, true);
-                    if (found != null) return found;
-                }
-            }
-            return null;
+            return FindInChildren(this.children, id, descendant);
         }
 
         public override FrameworkElement GetNativeImpl()

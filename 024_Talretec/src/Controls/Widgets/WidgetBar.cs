@@ -67,16 +67,7 @@ namespace Talretec.Controls.Widgets
 
         public override ITalretecView Find(string id, bool descendant)
         {
-            foreach (View child in this.children)
-            {
-                if (child.Id == id) return child;
-                if (descendant)
-                {
-                    ITalretecView found = child.Find(id, true);
-                    if (found != null) return found;
-                }
-            }
-            return null;
+            return FindInChildren(this.children, id, descendant);
         }
 
         public override void Update(int flag)
@@ -104,10 +95,7 @@ namespace Talretec.Controls.Widgets
                     this.impl.IsVisibleChanged -= impl_IsVisibleChanged;
                     this.impl.Children.Clear();
                 }
-                foreach (View child in this.children)
-                {
-                    child.Dispose();
-                }
+                DisposeChildren(this.children);
                 this.children.Clear();
             }
             base.Dispose(disposing);
