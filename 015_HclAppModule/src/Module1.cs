@@ -29,7 +29,7 @@ internal partial class Module1
             // channel bytes with ordinary colours.
             if (color != 3238002687U && color != 4294967295U)
             {
-                colorPicker.CurrentColor = new Talretec.Controls.Widgets.ColorInfo(newColor, (Talretec.Controls.Widgets.ColorScheme)null, (Talretec.Controls.Widgets.ColorEffect)null, (string)null);
+                colorPicker.CurrentColor = new Talretec.Controls.Widgets.ColorInfo(newColor, (Talretec.Controls.Widgets.ColorScheme)null, (Talretec.Controls.Widgets.ColorEffect)null);
             }
             else
             {
@@ -44,7 +44,7 @@ internal partial class Module1
         {
             if (color != 3238002687U && color != 4294967295U)
             {
-                colorButton.ColorInfo = new Talretec.Controls.Widgets.ColorInfo(newColor, (Talretec.Controls.Widgets.ColorScheme)null, (Talretec.Controls.Widgets.ColorEffect)null, (string)null);
+                colorButton.ColorInfo = new Talretec.Controls.Widgets.ColorInfo(newColor, (Talretec.Controls.Widgets.ColorScheme)null, (Talretec.Controls.Widgets.ColorEffect)null);
             }
             else
             {
@@ -819,7 +819,7 @@ internal partial class Module1
         {
             // Only Visible counts as shown. Hidden and collapsed states both give 0.
             bool bVisible = ((Talretec.Controls.Views.View)ResolveWidgetAlt(wpfOjbR))
-                .Visibility == Talretec.Foundation.Interface.AttrType.Visibility.Visible
+                .Visibility == Talretec.Foundation.Interface.AttrType.Visibility.Show
                  ? true : false;
             return bVisible ? 1 : 0;
         }

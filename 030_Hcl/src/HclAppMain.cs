@@ -11,13 +11,11 @@ using System.Threading;
 using System.Runtime.InteropServices;
 using HclAppModule;
 using Talretec.Controls;
-using Talretec.Controls.Extensions;
 using Talretec.Controls.Manager;
 using Talretec.Controls.Views;
 using Talretec.Frame;
 using Talretec.Static;
 using Talretec.Util;
-using Talretec.Static.CommandParser;
 using Talretec.SplashScreen;
 using Talretec.Controls.Native;
 
@@ -635,7 +633,7 @@ namespace Hcl
 
             // Answering Yes leaves the exception unhandled, which ends the application. Any other
             // answer marks it handled and keeps running.
-            if (MessageBox.Show(unhandledExceptionMessage + msg, HclApp.PathManager.AppName, MessageBoxButton.YesNo, MessageBoxImage.Error) != MessageBoxResult.Yes) {
+            if (System.Windows.MessageBox.Show(unhandledExceptionMessage + msg, HclApp.PathManager.AppName, MessageBoxButton.YesNo, MessageBoxImage.Error) != MessageBoxResult.Yes) {
                 e.Handled = true;
             }
 

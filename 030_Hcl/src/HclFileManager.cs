@@ -309,7 +309,7 @@ namespace Hcl
 						HclApp.StringManager.GetString("IDS_ALREADY_OPEN_FILENAME", true),
 						HclApp.ControlEngine.StringManager.AppName,
 						Talretec.Controls.MessageBox.ButtonStyle.Ok,
-						Talretec.Controls.MessageBox.IconStyle.Warn);
+						Talretec.Controls.MessageBox.IconStyle.Warning);
 
 					if (frame.LayoutManager.GetActiveLayoutType() == HclDef.FrameLayout.NORMAL)
 					{

@@ -16,7 +16,6 @@ using Talretec.Frame;
 using Talretec.Office.Controls.Widgets;
 using Talretec.Office.Util;
 using Talretec.Util;
-using Talretec.Dialog.Service;
 
 using Hcl.View;
 using Hcl.Layout;
@@ -27,8 +26,6 @@ using BriraTor;
 using System.Windows.Threading;
 using TalretecTbControl;
 using System.Drawing.Imaging;
-using Talretec.Foundation.PrivilegeManager;
-using Talretec.Grid;
 using HclDlg;
 using TouchKeyboard;
 
@@ -115,7 +112,7 @@ namespace Hcl
             this.statusbarManager = new HclStatusbarManager();
 
             ProfileUtil.Begin("HclFrame::Create - HclApp.FrameManager.CreateFrame");
-            this.frameWindow = HclApp.FrameManager.CreateFrame(frameWindow_Closed, false, isDocComp: true, isDocLogin: true, isHostFrame: true);
+            this.frameWindow = HclApp.FrameManager.CreateFrame(frameWindow_Closed, false, isHostFrame: true);
             ProfileUtil.End("HclFrame::Create - HclApp.FrameManager.CreateFrame");
 
             HclAppMain.UpdateSplashProgress(90);
@@ -462,7 +459,7 @@ namespace Hcl
                             }
                             else
                             {
-                                e.Handled = (bool)(frameWindow.ProcessShortCut(e, ShortCutMode.Editing, false) == true);
+                                e.Handled = (bool)(frameWindow.ProcessShortCut(e, ShortCutMode.Edit, false) == true);
                             }
                         }
                     }
@@ -627,7 +624,7 @@ namespace Hcl
             {
                 if (FrameWindow.Launcher != null)
                 {
-                    FrameWindow.Launcher.SetBodyPanel(LauncherBodyType.Content);
+                    FrameWindow.Launcher.SetBodyPanel(LauncherBodyType.ContentsDownload);
                 }
             }
         }
@@ -1238,11 +1235,11 @@ namespace Hcl
                     {
                         if (widget.Id == "IDC_Viewer_ToolBar")
                         {
-                            widget.Visibility = AttrType.Visibility.Visible;
+                            widget.Visibility = AttrType.Visibility.Show;
                         }
                         else if (widget.Id == "IDC_Preview_ToolBar")
                         {
-                            widget.Visibility = AttrType.Visibility.Collapsed;
+                            widget.Visibility = AttrType.Visibility.Collapse;
                         }
                     }
                 }
@@ -1261,11 +1258,11 @@ namespace Hcl
                     {
                         if (widget.Id == "IDC_Viewer_ToolBar")
                         {
-                            widget.Visibility = AttrType.Visibility.Collapsed;
+                            widget.Visibility = AttrType.Visibility.Collapse;
                         }
                         else if (widget.Id == "IDC_Preview_ToolBar")
                         {
-                            widget.Visibility = AttrType.Visibility.Visible;
+                            widget.Visibility = AttrType.Visibility.Show;
                         }
                     }
                 }
@@ -1312,7 +1309,7 @@ namespace Hcl
 
             if (layoutType == HclDef.FrameLayout.PreviewLayout)
             {
-                this.FrameWindow.StatusBarPanel.Visibility = AttrType.Visibility.Hidden;
+                this.FrameWindow.StatusBarPanel.Visibility = AttrType.Visibility.Hide;
                 FrameWindow.MenuBar.SearchVisibility = false;
                 FrameWindow.MenuBar.FoldVisibility = false;
                 FrameWindow.MenuBar.CloseDocVisibility = false;
@@ -1339,7 +1336,7 @@ namespace Hcl
             }
             else
             {
-                this.FrameWindow.StatusBarPanel.Visibility = AttrType.Visibility.Visible;
+                this.FrameWindow.StatusBarPanel.Visibility = AttrType.Visibility.Show;
                 FrameWindow.MenuBar.SearchVisibility = true;
                 FrameWindow.MenuBar.FoldVisibility = true;
                 FrameWindow.MenuBar.CloseDocVisibility = true;
@@ -1629,7 +1626,7 @@ namespace Hcl
                 {
                     // The description item collapses when the text is null or empty, so an empty
                     // message takes no space.
-                    view.Visibility = (string.IsNullOrEmpty(text) == true ? AttrType.Visibility.Collapsed : AttrType.Visibility.Visible);
+                    view.Visibility = (string.IsNullOrEmpty(text) == true ? AttrType.Visibility.Collapse : AttrType.Visibility.Show);
                 }
             }
             else if (this.layoutManager.GetActiveLayoutType() == HclDef.FrameLayout.PreviewLayout)
@@ -1769,11 +1766,11 @@ namespace Hcl
             {
                 if (show)
                 {
-                    item.VisibilityStatus = AttrType.Visibility.Visible;
+                    item.VisibilityStatus = AttrType.Visibility.Show;
                 }
                 else
                 {
-                    item.VisibilityStatus = AttrType.Visibility.Collapsed;
+                    item.VisibilityStatus = AttrType.Visibility.Collapse;
                 }
             }
         }
@@ -1781,7 +1778,7 @@ namespace Hcl
         public bool IsWorkSpaceVisible(int nID)
         {
             WorkspaceItem item = GetWorkspaceItem(nID);
-            return item != null && item.VisibilityStatus == AttrType.Visibility.Visible;
+            return item != null && item.VisibilityStatus == AttrType.Visibility.Show;
         }
 
         #endregion WorkSpace / Task
@@ -2004,7 +2001,7 @@ namespace Hcl
                             MainMenuItem backgroundRemovalMenuItem = FrameWindow.FindMenuItem("IDC_PictureBackgroundRemoval");
                             if (backgroundRemovalMenuItem != null)
                             {
-                                backgroundRemovalMenuItem.Visibility = AttrType.Visibility.Hidden;
+                                backgroundRemovalMenuItem.Visibility = AttrType.Visibility.Hide;
                             }
                             if (pictureMenuItem != null)
                             {

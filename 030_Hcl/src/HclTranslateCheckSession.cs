@@ -1,7 +1,7 @@
 using System;
 using System.Diagnostics;
 using Talretec.Controls;
-using Talretec.Controls.ProgressDlg;
+using IProgressEngineSite = Talretec.Controls.ProgressDlg.IProgressEngineSite;
 
 namespace Hcl
 {

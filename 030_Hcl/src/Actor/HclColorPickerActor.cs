@@ -1,5 +1,4 @@
 using Talretec.Controls;
-using Talretec.Controls.Flavors;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
 

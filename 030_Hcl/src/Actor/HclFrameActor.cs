@@ -1,7 +1,6 @@
 using System;
 
 using Talretec.Controls;
-using Talretec.Controls.Flavors;
 using Talretec.Controls.Views;
 
 using HclAppModule;
@@ -243,7 +242,7 @@ namespace Hcl.Actor
 
         protected virtual FrameWindow.UpdatePriority OnGetUpdatePriority()
         {
-            return FrameWindow.UpdatePriority.Normal;
+            return FrameWindow.UpdatePriority.Loaded;
         }
     }
 
@@ -387,7 +386,7 @@ namespace Hcl.Actor
             HclDlgApp.Instance.AppProperty.SetProperty(this.propertyId, color);
 
             // Clearing the parent ColorButton's info makes it pick up the new default.
-            ParentColorButtonUpdate(args.Sender);
+            ParentColorButtonUpdate(args.Sender as Talretec.Controls.Widgets.Widget);
 
             // With isOnlySet the colour is stored but no action runs, and the value is never
             // rolled back.

@@ -4,13 +4,10 @@ using System.Windows;
 using Talretec.Controls;
 using Talretec.Frame.Loader;
 using Talretec.Controls.Views;
-using Talretec.Controls.Dialogs;
-using Talretec.Foundation.Interface.Message;
 
 using Hcl.Dlg;
 using Hcl.Workspace;
 using Hcl.Controls;
-using Talretec.Foundation.Common;
 
 using Talretec.Office.Dlg;
 

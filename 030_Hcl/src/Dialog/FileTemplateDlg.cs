@@ -308,7 +308,7 @@ namespace Hcl.Dialog
 				TabItem comp = tabControl.Find("IDC_DownloadedFileTemplateTabItem") as TabItem;
 				if (comp != null)
 				{
-					comp.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapsed;
+					comp.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapse;
 				}
 			}
 

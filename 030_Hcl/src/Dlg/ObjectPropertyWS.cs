@@ -3,11 +3,7 @@ using System.Windows;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
 using Talretec.Controls.Panels;
-using Talretec.Controls.Pouch;
-using Talretec.Controls.Interface;
-using Talretec.Controls.Res;
 using Talretec.Foundation.Interface;
-using Talretec.Controls.Viewmodel;
 
 namespace Hcl.Dlg
 {
@@ -964,7 +960,7 @@ namespace Hcl.Dlg
         /// </summary>
         public override void Update(int flag)
         {
-            if (this.Visibility == Talretec.Foundation.Interface.AttrType.Visibility.Visible)
+            if (this.Visibility == Talretec.Foundation.Interface.AttrType.Visibility.Show)
             {
                 HclFrame sheetFrame = HclApp.Instance.Current;
                 if (sheetFrame == null)

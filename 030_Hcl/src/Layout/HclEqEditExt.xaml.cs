@@ -273,13 +273,13 @@ namespace Hcl.Layout
         {
             // True only when the Win32 focus handle belongs to one of the four split sheet views:
             // left, right, middle or bottom.
-            mIsFocusedView = (mEqView.NormalLayout.SheetTabView.GetView(Talretec.Controls.Views.DocumentTabItem.ViewPos.Left) as Hcl.View.HclViewHost) is Hcl.View.HclViewHost view &&
+            mIsFocusedView = (mEqView.NormalLayout.SheetTabView.GetView(Talretec.Controls.Views.DocumentTabItem.ViewPos.LeftTop) as Hcl.View.HclViewHost) is Hcl.View.HclViewHost view &&
                              view.Handle == NativeMethods.GetFocus() ||
-                            (this.mEqView.NormalLayout.SheetTabView.GetView(Talretec.Controls.Views.DocumentTabItem.ViewPos.Right) as Hcl.View.HclViewHost) is Hcl.View.HclViewHost view1 &&
+                            (this.mEqView.NormalLayout.SheetTabView.GetView(Talretec.Controls.Views.DocumentTabItem.ViewPos.LeftBottom) as Hcl.View.HclViewHost) is Hcl.View.HclViewHost view1 &&
                              view1.Handle == NativeMethods.GetFocus() ||
-                            (this.mEqView.NormalLayout.SheetTabView.GetView(Talretec.Controls.Views.DocumentTabItem.ViewPos.Middle) as Hcl.View.HclViewHost) is Hcl.View.HclViewHost view2 &&
+                            (this.mEqView.NormalLayout.SheetTabView.GetView(Talretec.Controls.Views.DocumentTabItem.ViewPos.RightTop) as Hcl.View.HclViewHost) is Hcl.View.HclViewHost view2 &&
                              view2.Handle == NativeMethods.GetFocus() ||
-                            (this.mEqView.NormalLayout.SheetTabView.GetView(Talretec.Controls.Views.DocumentTabItem.ViewPos.Bottom) as Hcl.View.HclViewHost) is Hcl.View.HclViewHost view3 &&
+                            (this.mEqView.NormalLayout.SheetTabView.GetView(Talretec.Controls.Views.DocumentTabItem.ViewPos.RightBottom) as Hcl.View.HclViewHost) is Hcl.View.HclViewHost view3 &&
                              view3.Handle == NativeMethods.GetFocus();
         }
 

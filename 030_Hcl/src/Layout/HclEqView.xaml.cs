@@ -693,19 +693,19 @@ namespace Hcl.Layout
                     {
                         int headerWidth = 0;
 
-                        HclViewHost hclView = normalLayout.SheetTabView.GetView(DocumentTabItem.ViewPos.Top_Left) as HclViewHost;
+                        HclViewHost hclView = normalLayout.SheetTabView.GetView(DocumentTabItem.ViewPos.LeftTop) as HclViewHost;
                         if (hclView != null)
                             headerWidth = hclView.GetColHeaderWidth();
 
-                        hclView = normalLayout.SheetTabView.GetView(DocumentTabItem.ViewPos.Bottom_Left) as HclViewHost;
+                        hclView = normalLayout.SheetTabView.GetView(DocumentTabItem.ViewPos.LeftBottom) as HclViewHost;
                         if (hclView != null)
                             headerWidth = hclView.GetColHeaderWidth();
 
-                        hclView = normalLayout.SheetTabView.GetView(DocumentTabItem.ViewPos.Bottom_Right) as HclViewHost;
+                        hclView = normalLayout.SheetTabView.GetView(DocumentTabItem.ViewPos.RightBottom) as HclViewHost;
                         if (hclView != null)
                             headerWidth = hclView.GetColHeaderWidth();
 
-                        hclView = normalLayout.SheetTabView.GetView(DocumentTabItem.ViewPos.Top_Right) as HclViewHost;
+                        hclView = normalLayout.SheetTabView.GetView(DocumentTabItem.ViewPos.RightTop) as HclViewHost;
                         if (hclView != null)
                             headerWidth = hclView.GetColHeaderWidth();
 

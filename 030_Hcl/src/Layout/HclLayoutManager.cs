@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using System.Windows.Threading;
 
 using Talretec.Controls.Views;
-using Talretec.Controls.UIManagement;
 
 using Hcl.App;
 using Hcl.Dlg;

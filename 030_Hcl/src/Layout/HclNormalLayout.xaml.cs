@@ -11,8 +11,6 @@ using Hcl.View;
 using Hcl.Define;
 using Talretec.Controls.Views;
 using Talretec.Controls.Manager;
-using Talretec.Controls.WPF.Commands;
-using Talretec.Controls.UIManagement;
 
 
 namespace Hcl.Layout
@@ -227,28 +225,28 @@ namespace Hcl.Layout
         private void FrameManager_SkinChanged(object sender, EventArgs e)
         {
             // SV0
-            HclViewHost viewHost = sheetTabView.GetView(DocumentTabItem.ViewPos.SV0) as HclViewHost;
+            HclViewHost viewHost = sheetTabView.GetView(DocumentTabItem.ViewPos.LeftTop) as HclViewHost;
             if (null != viewHost)
             {
                 viewHost.ChangeColorSkin();
             }
 
             // SV1
-            viewHost = sheetTabView.GetView(DocumentTabItem.ViewPos.SV1) as HclViewHost;
+            viewHost = sheetTabView.GetView(DocumentTabItem.ViewPos.LeftBottom) as HclViewHost;
             if (null != viewHost)
             {
                 viewHost.ChangeColorSkin();
             }
 
             // SV2
-            viewHost = sheetTabView.GetView(DocumentTabItem.ViewPos.SV2) as HclViewHost;
+            viewHost = sheetTabView.GetView(DocumentTabItem.ViewPos.RightTop) as HclViewHost;
             if (null != viewHost)
             {
                 viewHost.ChangeColorSkin();
             }
 
             // SV3
-            viewHost = sheetTabView.GetView(DocumentTabItem.ViewPos.SV3) as HclViewHost;
+            viewHost = sheetTabView.GetView(DocumentTabItem.ViewPos.RightBottom) as HclViewHost;
             if (null != viewHost)
             {
                 viewHost.ChangeColorSkin();

@@ -13,7 +13,6 @@ using System.Windows.Markup;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using Talretec.Controls;
-using Talretec.Controls.Engine;
 using Talretec.Controls.Native;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
@@ -33,6 +32,9 @@ namespace Hcl.Layout
     using Button = Talretec.Controls.Widgets.Button;
     using List = Talretec.Controls.Widgets.List;
     using Image = System.Windows.Controls.Image;
+    using Border = System.Windows.Controls.Border;
+    using GridSplitter = System.Windows.Controls.GridSplitter;
+    using ScrollBar = System.Windows.Controls.Primitives.ScrollBar;
 
     /// <summary>
     /// Sheet tab bar and pane host. Normal hosts live in nativeViews and page layout hosts in
@@ -371,20 +373,20 @@ namespace Hcl.Layout
         /// </summary>
         private DocumentTabItem.ViewPos GetActivePane()
         {
-            DocumentTabItem.ViewPos viewPos = DocumentTabItem.ViewPos.LEFTBOTTOM;
+            DocumentTabItem.ViewPos viewPos = DocumentTabItem.ViewPos.LeftBottom;
             switch (FrameProxy.GetActiveViewPane())
             {
-                case SheetTabItem.ViewPos.LEFTTOP:
-                    viewPos = DocumentTabItem.ViewPos.LEFTTOP;
+                case SheetTabItem.ViewPos.LeftTop:
+                    viewPos = DocumentTabItem.ViewPos.LeftTop;
                     break;
-                case SheetTabItem.ViewPos.RIGHTTOP:
-                    viewPos = DocumentTabItem.ViewPos.RIGHTTOP;
+                case SheetTabItem.ViewPos.RightTop:
+                    viewPos = DocumentTabItem.ViewPos.RightTop;
                     break;
-                case SheetTabItem.ViewPos.LEFTBOTTOM:
-                    viewPos = DocumentTabItem.ViewPos.LEFTBOTTOM;
+                case SheetTabItem.ViewPos.LeftBottom:
+                    viewPos = DocumentTabItem.ViewPos.LeftBottom;
                     break;
-                case SheetTabItem.ViewPos.RIGHTBOTTOM:
-                    viewPos = DocumentTabItem.ViewPos.RIGHTBOTTOM;
+                case SheetTabItem.ViewPos.RightBottom:
+                    viewPos = DocumentTabItem.ViewPos.RightBottom;
                     break;
             }
             return viewPos;
@@ -400,22 +402,22 @@ namespace Hcl.Layout
         {
             if (bar == 1)
             {
-                if (viewPos == DocumentTabItem.ViewPos.RIGHTTOP || viewPos == DocumentTabItem.ViewPos.LEFTTOP)
+                if (viewPos == DocumentTabItem.ViewPos.RightTop || viewPos == DocumentTabItem.ViewPos.LeftTop)
                 {
                     return GetVertScrollBar(0);
                 }
-                else if (viewPos == DocumentTabItem.ViewPos.RIGHTBOTTOM || viewPos == DocumentTabItem.ViewPos.LEFTBOTTOM)
+                else if (viewPos == DocumentTabItem.ViewPos.RightBottom || viewPos == DocumentTabItem.ViewPos.LeftBottom)
                 {
                     return GetVertScrollBar(1);
                 }
             }
             else
             {
-                if (viewPos == DocumentTabItem.ViewPos.LEFTBOTTOM)
+                if (viewPos == DocumentTabItem.ViewPos.LeftBottom)
                 {
                     return GetHorizScrollBar(0);
                 }
-                else if (viewPos == DocumentTabItem.ViewPos.RIGHTBOTTOM)
+                else if (viewPos == DocumentTabItem.ViewPos.RightBottom)
                 {
                     return GetHorizScrollBar(1);
                 }
@@ -662,7 +664,7 @@ namespace Hcl.Layout
             Engine = HclApp.ControlEngine;
             this.Frame = frame;
 
-            HclView = new HclViewHost(FrameProxy, DocumentTabItem.ViewPos.LEFTBOTTOM);
+            HclView = new HclViewHost(FrameProxy, DocumentTabItem.ViewPos.LeftBottom);
             this.MainView = HclView;
             selectedTabIndexes = new List<int>();
             sheetSplitInfo = new Dictionary<int, SplitRecoverOffset>();
@@ -1274,9 +1276,9 @@ namespace Hcl.Layout
         {
             if (this.MainView != null)
             {
-                if (GetView(DocumentTabItem.ViewPos.LEFTBOTTOM) == null)
+                if (GetView(DocumentTabItem.ViewPos.LeftBottom) == null)
                 {
-                    SetView(DocumentTabItem.ViewPos.LEFTBOTTOM, MainView);
+                    SetView(DocumentTabItem.ViewPos.LeftBottom, MainView);
                 }
 
                 if (isFocusOnLoaded)
@@ -1826,8 +1828,8 @@ namespace Hcl.Layout
             }
             int pos = (int)e.NewValue;
             int ScrollCommandType = ConvertScrollCommandType(e.ScrollEventType);
-            OnScrollVIew(DocumentTabItem.ViewPos.LEFTTOP, true, ScrollCommandType, pos);
-            OnScrollVIew(DocumentTabItem.ViewPos.RIGHTTOP, true, ScrollCommandType, pos);
+            OnScrollVIew(DocumentTabItem.ViewPos.LeftTop, true, ScrollCommandType, pos);
+            OnScrollVIew(DocumentTabItem.ViewPos.RightTop, true, ScrollCommandType, pos);
         }
 
         /// <summary>
@@ -1841,8 +1843,8 @@ namespace Hcl.Layout
             }
             int pos = (int)e.NewValue;
             int ScrollCommandType = ConvertScrollCommandType(e.ScrollEventType);
-            OnScrollVIew(DocumentTabItem.ViewPos.LEFTBOTTOM, true, ScrollCommandType, pos);
-            OnScrollVIew(DocumentTabItem.ViewPos.RIGHTBOTTOM, true, ScrollCommandType, pos);
+            OnScrollVIew(DocumentTabItem.ViewPos.LeftBottom, true, ScrollCommandType, pos);
+            OnScrollVIew(DocumentTabItem.ViewPos.RightBottom, true, ScrollCommandType, pos);
         }
 
         /// <summary>
@@ -1857,8 +1859,8 @@ namespace Hcl.Layout
             }
             int pos = (int)e.NewValue;
             int ScrollCommandType = ConvertScrollCommandType(e.ScrollEventType);
-            OnScrollVIew(DocumentTabItem.ViewPos.LEFTTOP, false, ScrollCommandType, pos);
-            OnScrollVIew(DocumentTabItem.ViewPos.LEFTBOTTOM, false, ScrollCommandType, pos);
+            OnScrollVIew(DocumentTabItem.ViewPos.LeftTop, false, ScrollCommandType, pos);
+            OnScrollVIew(DocumentTabItem.ViewPos.LeftBottom, false, ScrollCommandType, pos);
         }
 
         /// <summary>
@@ -1872,8 +1874,8 @@ namespace Hcl.Layout
             }
             int pos = (int)e.NewValue;
             int ScrollCommandType = ConvertScrollCommandType(e.ScrollEventType);
-            OnScrollVIew(DocumentTabItem.ViewPos.RIGHTTOP, false, ScrollCommandType, pos);
-            OnScrollVIew(DocumentTabItem.ViewPos.RIGHTBOTTOM, false, ScrollCommandType, pos);
+            OnScrollVIew(DocumentTabItem.ViewPos.RightTop, false, ScrollCommandType, pos);
+            OnScrollVIew(DocumentTabItem.ViewPos.RightBottom, false, ScrollCommandType, pos);
         }
 
         /// <summary>
@@ -2379,14 +2381,14 @@ namespace Hcl.Layout
         /// </summary>
         public void SplitRowView()
         {
-            if (GetView(DocumentTabItem.ViewPos.RIGHTBOTTOM) != null)
+            if (GetView(DocumentTabItem.ViewPos.RightBottom) != null)
             {
-                CreatePane(DocumentTabItem.ViewPos.LEFTTOP);
-                CreatePane(DocumentTabItem.ViewPos.RIGHTTOP);
+                CreatePane(DocumentTabItem.ViewPos.LeftTop);
+                CreatePane(DocumentTabItem.ViewPos.RightTop);
             }
             else
             {
-                CreatePane(DocumentTabItem.ViewPos.LEFTTOP);
+                CreatePane(DocumentTabItem.ViewPos.LeftTop);
             }
         }
 
@@ -2396,34 +2398,34 @@ namespace Hcl.Layout
         /// </summary>
         public void SplitColumnView()
         {
-            if (GetView(DocumentTabItem.ViewPos.LEFTTOP) != null)
+            if (GetView(DocumentTabItem.ViewPos.LeftTop) != null)
             {
                 // This host must be read before CreatePane(LEFTTOP) replaces it.
-                HclViewHost leftbottomViewHost = GetView(DocumentTabItem.ViewPos.LEFTTOP) as HclViewHost;
-                CreatePane(DocumentTabItem.ViewPos.LEFTTOP);
+                HclViewHost leftbottomViewHost = GetView(DocumentTabItem.ViewPos.LeftTop) as HclViewHost;
+                CreatePane(DocumentTabItem.ViewPos.LeftTop);
                 // This removes MainView from LEFTBOTTOM. It is placed again at RIGHTBOTTOM just
                 // below.
-                CreatePane(DocumentTabItem.ViewPos.LEFTBOTTOM);
-                SetView(DocumentTabItem.ViewPos.RIGHTTOP, leftbottomViewHost);
-                SetView(DocumentTabItem.ViewPos.RIGHTBOTTOM, MainView);
+                CreatePane(DocumentTabItem.ViewPos.LeftBottom);
+                SetView(DocumentTabItem.ViewPos.RightTop, leftbottomViewHost);
+                SetView(DocumentTabItem.ViewPos.RightBottom, MainView);
             }
             else
             {
-                CreatePane(DocumentTabItem.ViewPos.LEFTBOTTOM);
-                SetView(DocumentTabItem.ViewPos.RIGHTBOTTOM, MainView);
+                CreatePane(DocumentTabItem.ViewPos.LeftBottom);
+                SetView(DocumentTabItem.ViewPos.RightBottom, MainView);
             }
         }
 
         public void MergeRowView()
         {
-            if (GetView(DocumentTabItem.ViewPos.RIGHTBOTTOM) != null)
+            if (GetView(DocumentTabItem.ViewPos.RightBottom) != null)
             {
-                RemoveView(DocumentTabItem.ViewPos.LEFTTOP);
-                RemoveView(DocumentTabItem.ViewPos.RIGHTTOP);
+                RemoveView(DocumentTabItem.ViewPos.LeftTop);
+                RemoveView(DocumentTabItem.ViewPos.RightTop);
             }
             else
             {
-                RemoveView(DocumentTabItem.ViewPos.LEFTTOP);
+                RemoveView(DocumentTabItem.ViewPos.LeftTop);
             }
         }
 
@@ -2434,9 +2436,9 @@ namespace Hcl.Layout
         /// </summary>
         public void MergeColumnView()
         {
-            if (GetView(DocumentTabItem.ViewPos.LEFTTOP) != null)
+            if (GetView(DocumentTabItem.ViewPos.LeftTop) != null)
             {
-                HclViewHost rightbottom = GetView(DocumentTabItem.ViewPos.RIGHTTOP) as HclViewHost;
+                HclViewHost rightbottom = GetView(DocumentTabItem.ViewPos.RightTop) as HclViewHost;
                 // This loops over ViewPos values 0 to 3, relying on those being the four pane
                 // positions.
                 for (int i = 0; i < 4; i++)
@@ -2446,14 +2448,14 @@ namespace Hcl.Layout
                         RemoveView((DocumentTabItem.ViewPos)i);
                     }
                 }
-                SetView(DocumentTabItem.ViewPos.LEFTTOP, rightbottom);
-                SetView(DocumentTabItem.ViewPos.LEFTBOTTOM, MainView);
+                SetView(DocumentTabItem.ViewPos.LeftTop, rightbottom);
+                SetView(DocumentTabItem.ViewPos.LeftBottom, MainView);
             }
             else
             {
-                RemoveView(DocumentTabItem.ViewPos.LEFTBOTTOM);
-                RemoveView(DocumentTabItem.ViewPos.RIGHTBOTTOM);
-                SetView(DocumentTabItem.ViewPos.LEFTBOTTOM, MainView);
+                RemoveView(DocumentTabItem.ViewPos.LeftBottom);
+                RemoveView(DocumentTabItem.ViewPos.RightBottom);
+                SetView(DocumentTabItem.ViewPos.LeftBottom, MainView);
             }
         }
 
@@ -2480,8 +2482,8 @@ namespace Hcl.Layout
         /// </summary>
         public void UpdatePane()
         {
-            bool IsRowSplitted = GetView(DocumentTabItem.ViewPos.LEFTTOP) != null ? true : false;
-            bool IsColumnSplitted = GetView(DocumentTabItem.ViewPos.RIGHTBOTTOM) != null ? true : false;
+            bool IsRowSplitted = GetView(DocumentTabItem.ViewPos.LeftTop) != null ? true : false;
+            bool IsColumnSplitted = GetView(DocumentTabItem.ViewPos.RightBottom) != null ? true : false;
 
             if (this.IsRowSplitted != IsRowSplitted)
             {
@@ -3017,10 +3019,10 @@ namespace Hcl.Layout
 
             if (HclPageLayoutView == null)
             {
-                var viewPos = DocumentTabItem.ViewPos.LEFTBOTTOM;
+                var viewPos = DocumentTabItem.ViewPos.LeftBottom;
                 if (splitStatus == (int)HCL_SPLIT_VIEW_INFO.SPLIT_VIEW_VERT || splitStatus == (int)HCL_SPLIT_VIEW_INFO.SPLIT_VIEW_ALL)
                 {
-                    viewPos = DocumentTabItem.ViewPos.RIGHTBOTTOM;
+                    viewPos = DocumentTabItem.ViewPos.RightBottom;
                 }
 
                 HclPageLayoutView = new HclViewHost(FrameProxy, viewPos);
@@ -3064,51 +3066,51 @@ namespace Hcl.Layout
                 case (int)HCL_SPLIT_VIEW_INFO.SPLIT_VIEW_HORZ:
                     // As in MergeColumnView, a former RIGHTTOP host moves to LEFTTOP when the
                     // column split goes away.
-                    if (views.ContainsKey(DocumentTabItem.ViewPos.RIGHTBOTTOM))
+                    if (views.ContainsKey(DocumentTabItem.ViewPos.RightBottom))
                     {
-                        leftTop = GetView(views, DocumentTabItem.ViewPos.RIGHTTOP) as HclViewHost;
+                        leftTop = GetView(views, DocumentTabItem.ViewPos.RightTop) as HclViewHost;
                         leftBottom = PLViewHost;
                     }
                     else
                     {
-                        leftTop = new HclViewHost(FrameProxy, DocumentTabItem.ViewPos.LEFTTOP);
+                        leftTop = new HclViewHost(FrameProxy, DocumentTabItem.ViewPos.LeftTop);
                         leftBottom = PLViewHost;
                     }
                     break;
 
                 case (int)HCL_SPLIT_VIEW_INFO.SPLIT_VIEW_VERT:
-                    if (views.ContainsKey(DocumentTabItem.ViewPos.RIGHTBOTTOM))
+                    if (views.ContainsKey(DocumentTabItem.ViewPos.RightBottom))
                     {
-                        leftBottom = GetView(views, DocumentTabItem.ViewPos.LEFTBOTTOM) as HclViewHost;
-                        rightBottom = GetView(views, DocumentTabItem.ViewPos.RIGHTBOTTOM) as HclViewHost;
+                        leftBottom = GetView(views, DocumentTabItem.ViewPos.LeftBottom) as HclViewHost;
+                        rightBottom = GetView(views, DocumentTabItem.ViewPos.RightBottom) as HclViewHost;
                     }
                     else
                     {
-                        leftBottom = new HclViewHost(FrameProxy, DocumentTabItem.ViewPos.LEFTBOTTOM);
+                        leftBottom = new HclViewHost(FrameProxy, DocumentTabItem.ViewPos.LeftBottom);
                         rightBottom = PLViewHost;
                     }
                     break;
 
                 case (int)HCL_SPLIT_VIEW_INFO.SPLIT_VIEW_ALL:
-                    if (GetView(views, DocumentTabItem.ViewPos.RIGHTBOTTOM) != null)
+                    if (GetView(views, DocumentTabItem.ViewPos.RightBottom) != null)
                     {
-                        leftTop = new HclViewHost(FrameProxy, DocumentTabItem.ViewPos.LEFTTOP);
-                        rightTop = new HclViewHost(FrameProxy, DocumentTabItem.ViewPos.RIGHTTOP);
-                        leftBottom = GetView(views, DocumentTabItem.ViewPos.LEFTBOTTOM) as HclViewHost;
+                        leftTop = new HclViewHost(FrameProxy, DocumentTabItem.ViewPos.LeftTop);
+                        rightTop = new HclViewHost(FrameProxy, DocumentTabItem.ViewPos.RightTop);
+                        leftBottom = GetView(views, DocumentTabItem.ViewPos.LeftBottom) as HclViewHost;
                         rightBottom = PLViewHost;
                     }
-                    else if (GetView(views, DocumentTabItem.ViewPos.LEFTTOP) != null)
+                    else if (GetView(views, DocumentTabItem.ViewPos.LeftTop) != null)
                     {
-                        leftTop = new HclViewHost(FrameProxy, DocumentTabItem.ViewPos.LEFTTOP);
-                        leftBottom = new HclViewHost(FrameProxy, DocumentTabItem.ViewPos.LEFTBOTTOM);
-                        rightTop = GetView(views, DocumentTabItem.ViewPos.LEFTTOP) as HclViewHost;
+                        leftTop = new HclViewHost(FrameProxy, DocumentTabItem.ViewPos.LeftTop);
+                        leftBottom = new HclViewHost(FrameProxy, DocumentTabItem.ViewPos.LeftBottom);
+                        rightTop = GetView(views, DocumentTabItem.ViewPos.LeftTop) as HclViewHost;
                         rightBottom = PLViewHost;
                     }
                     else
                     {
-                        leftTop = new HclViewHost(FrameProxy, DocumentTabItem.ViewPos.LEFTTOP);
-                        leftBottom = new HclViewHost(FrameProxy, DocumentTabItem.ViewPos.LEFTBOTTOM);
-                        rightTop = new HclViewHost(FrameProxy, DocumentTabItem.ViewPos.RIGHTTOP);
+                        leftTop = new HclViewHost(FrameProxy, DocumentTabItem.ViewPos.LeftTop);
+                        leftBottom = new HclViewHost(FrameProxy, DocumentTabItem.ViewPos.LeftBottom);
+                        rightTop = new HclViewHost(FrameProxy, DocumentTabItem.ViewPos.RightTop);
                         rightBottom = PLViewHost;
                     }
                     break;
@@ -3118,19 +3120,19 @@ namespace Hcl.Layout
 
             if (leftTop != null)
             {
-                SetView(DocumentTabItem.ViewPos.LEFTTOP, leftTop, bSetPLViewHost);
+                SetView(DocumentTabItem.ViewPos.LeftTop, leftTop, bSetPLViewHost);
             }
             if (leftBottom != null)
             {
-                SetView(DocumentTabItem.ViewPos.LEFTBOTTOM, leftBottom, bSetPLViewHost);
+                SetView(DocumentTabItem.ViewPos.LeftBottom, leftBottom, bSetPLViewHost);
             }
             if (rightTop != null)
             {
-                SetView(DocumentTabItem.ViewPos.RIGHTTOP, rightTop, bSetPLViewHost);
+                SetView(DocumentTabItem.ViewPos.RightTop, rightTop, bSetPLViewHost);
             }
             if (rightBottom != null)
             {
-                SetView(DocumentTabItem.ViewPos.RIGHTBOTTOM, rightBottom, bSetPLViewHost);
+                SetView(DocumentTabItem.ViewPos.RightBottom, rightBottom, bSetPLViewHost);
             }
         }
 
@@ -3222,19 +3224,19 @@ namespace Hcl.Layout
 
             switch (viewPos)
             {
-                case DocumentTabItem.ViewPos.LEFTTOP:
+                case DocumentTabItem.ViewPos.LeftTop:
                     row = 0;
                     column = 0;
                     break;
-                case DocumentTabItem.ViewPos.RIGHTTOP:
+                case DocumentTabItem.ViewPos.RightTop:
                     row = 0;
                     column = 2;
                     break;
-                case DocumentTabItem.ViewPos.LEFTBOTTOM:
+                case DocumentTabItem.ViewPos.LeftBottom:
                     row = 2;
                     column = 0;
                     break;
-                case DocumentTabItem.ViewPos.RIGHTBOTTOM:
+                case DocumentTabItem.ViewPos.RightBottom:
                     row = 2;
                     column = 2;
                     break;
@@ -3666,7 +3668,7 @@ namespace Hcl.Layout
                 list.Height = -2;
                 list.VerticalScrollBarVisibility = ScrollBarVisibility.Visible;
                 list.IsForcedVirtual = true;
-                list.Style = ListItemStyle.Style3;
+                list.Style = ListItemStyle.TextOnly;
                 list.ItemsSource = dataSource;
                 list.ToolTipVisibility = false;
                 list.ContainerType = ContainerType.ButtonMenu;

@@ -541,7 +541,7 @@ namespace Hcl.Native
                 DataGridRow rowContainer = ItemContainerGenerator.ContainerFromIndex(nItem) as DataGridRow;
                 if (rowContainer != null && rowContainer.Header != null)
                 {
-                    DataGridCell cell = Util.FindChild<DataGridCellsPresenter>(rowContainer).ItemContainerGenerator.ContainerFromIndex(index) as DataGridCell;
+                    DataGridCell cell = Talretec.Controls.Views.Util.FindChild<DataGridCellsPresenter>(rowContainer).ItemContainerGenerator.ContainerFromIndex(index) as DataGridCell;
                     if (cell != null)
                     {
                         cell.IsSelected = true;

@@ -112,16 +112,16 @@ namespace Hcl.Updater
                         // 2, foreground 2, then accents 1 to 6.
                         var currentThemePalette = new ColorInfo[10]
                         {
-                            new ColorInfo(ColorSchemeStyle.Background),
-                            new ColorInfo(ColorSchemeStyle.Foreground),
-                            new ColorInfo(ColorSchemeStyle.Background2),
-                            new ColorInfo(ColorSchemeStyle.Foreground2),
-                            new ColorInfo(ColorSchemeStyle.Accent1),
-                            new ColorInfo(ColorSchemeStyle.Accent2),
-                            new ColorInfo(ColorSchemeStyle.Accent3),
-                            new ColorInfo(ColorSchemeStyle.Accent4),
-                            new ColorInfo(ColorSchemeStyle.Accent5),
-                            new ColorInfo(ColorSchemeStyle.Accent6)
+                            new ColorInfo(ColorSchemeStyle.lt1),
+                            new ColorInfo(ColorSchemeStyle.dk1),
+                            new ColorInfo(ColorSchemeStyle.lt2),
+                            new ColorInfo(ColorSchemeStyle.dk2),
+                            new ColorInfo(ColorSchemeStyle.accent1),
+                            new ColorInfo(ColorSchemeStyle.accent2),
+                            new ColorInfo(ColorSchemeStyle.accent3),
+                            new ColorInfo(ColorSchemeStyle.accent4),
+                            new ColorInfo(ColorSchemeStyle.accent5),
+                            new ColorInfo(ColorSchemeStyle.accent6)
                         };
                         colorPickerWidget.SetDefaultPaletteColors(currentThemePalette, null);
                     }

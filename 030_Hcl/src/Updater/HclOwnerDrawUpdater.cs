@@ -22,7 +22,7 @@ namespace Hcl.Updater
 
             public Widget OwnerWidget { get; private set; }
 
-            public HclOwnerDrawingInfo(int groupIndex, Data data, int hashCode = 0, Widget widget = null)
+            public HclOwnerDrawingInfo(int groupIndex, Talretec.Controls.Data data, int hashCode = 0, Widget widget = null)
                 : base(groupIndex, data)
             {
                 HashCode = hashCode;

@@ -4,9 +4,6 @@ using System.Linq;
 using System.Text;
 
 using Talretec.Controls;
-using Talretec.Controls.Actions;
-using Talretec.Controls.Engines;
-using Talretec.Controls.Foundation;
 using Talretec.Controls.Widgets;
 using Talretec.Controls.Views;
 using Talretec.Controls.Panels;
@@ -39,12 +36,12 @@ namespace Hcl.Updater
 
                 // Even when the base rule shows it, the field appears only if at least one add-in
                 // module is enabled.
-                if (widget.Visibility == AttrType.Visibility.Visible && HclUpdater.CheckTFOHide(widget, true))
+                if (widget.Visibility == AttrType.Visibility.Show && HclUpdater.CheckTFOHide(widget, true))
                 {
                     var count = AddonManagerUtilProxy.GetEnabledModuleCount(AddonModuleProgramType.e_Module_Hcell);
                     widget.Visibility = count > 0u
-                            ? AttrType.Visibility.Visible
-                            : AttrType.Visibility.Hidden;
+                            ? AttrType.Visibility.Show
+                            : AttrType.Visibility.Hide;
                 }
             }
         }
@@ -204,12 +201,12 @@ namespace Hcl.Updater
 
                 // The context menu entry follows the same add-in count rule as the status bar
                 // field.
-                if (widget.Visibility == AttrType.Visibility.Visible && HclUpdater.CheckTFOHide(widget, true))
+                if (widget.Visibility == AttrType.Visibility.Show && HclUpdater.CheckTFOHide(widget, true))
                 {
                     var count = AddonManagerUtilProxy.GetEnabledModuleCount(AddonModuleProgramType.e_Module_Hcell);
                     widget.Visibility = count > 0u
-                            ? AttrType.Visibility.Visible
-                            : AttrType.Visibility.Hidden;
+                            ? AttrType.Visibility.Show
+                            : AttrType.Visibility.Hide;
                 }
             }
             protected override HclStatusbarManager.Id GetContextId()
@@ -729,7 +726,7 @@ namespace Hcl.Updater
             {
                 base.OnVisible(widget);
                 // This is hidden when online services are disabled or the TFOffice option is set.
-                widget.Visibility = (widget.Engine.Framework.IsOption("DisableOnlineService") || widget.Engine.Framework.IsOption("TFOffice")) ? AttrType.Visibility.Hidden : AttrType.Visibility.Visible;
+                widget.Visibility = (widget.Engine.Framework.IsOption("DisableOnlineService") || widget.Engine.Framework.IsOption("TFOffice")) ? AttrType.Visibility.Hide : AttrType.Visibility.Show;
             }
         }
 
@@ -770,11 +767,11 @@ namespace Hcl.Updater
                 if (Talretec.Office.Util.NetfficeUtil.IsVisibleDramezaSpace(widget.Engine.Framework) == false ||
                     widget.Engine.FrameSite.CurrentFrame.IsOleInPlaceServer)
                 {
-                    widget.Visibility = AttrType.Visibility.Hidden;
+                    widget.Visibility = AttrType.Visibility.Hide;
                 }
                 else
                 {
-                    widget.Visibility = AttrType.Visibility.Visible;
+                    widget.Visibility = AttrType.Visibility.Show;
                 }
             }
 

@@ -10,7 +10,6 @@ using Talretec.Controls.Views;
 
 using Ctrl = Talretec.Controls;
 using HclAppModule;
-using Talretec.ApplicationModule;
 
 namespace Hcl.View
 {

@@ -9,7 +9,6 @@ using Talretec.Controls.Views;
 
 using Ctrl = Talretec.Controls;
 using HclAppModule;
-using Talretec.ApplicationModule;
 
 namespace Hcl.View
 {
@@ -17,7 +16,7 @@ namespace Hcl.View
     {
         private bool disposed = false;
         private IntPtr m_HclViewHandle = IntPtr.Zero;
-        private DocumentTabItem.ViewPos m_ViewPos = DocumentTabItem.ViewPos.Left;
+        private DocumentTabItem.ViewPos m_ViewPos = DocumentTabItem.ViewPos.LeftTop;
 
         private HclViewProxy ViewProxy { get; set; }
 

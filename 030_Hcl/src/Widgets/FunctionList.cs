@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using Talretec.Controls;
-using Talretec.Controls.Converters;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using BriraTor;
@@ -27,9 +26,9 @@ namespace Hcl.Widgets
             this.ColCount = 1;
             // Virtualized, since a function category can hold many names.
             this.IsForcedVirtual = true;
-            this.Style = ListItemStyle.DropDownLowerPicturePopupList;
+            this.Style = ListItemStyle.TextOnly;
             this.ToolTipVisibility = false;
-            this.ContainerType = ContainerType.RightClickMenu;
+            this.ContainerType = ContainerType.Submenu;
             this.Commanding += FunctionList_Commanding;
 		}
 

@@ -511,7 +511,7 @@ namespace Hcl.Widgets
             if (!DocProxy.InsertShapeFomula(Text))
             {
                 string msg = HclApp.StringManager.GetString("IDS_WRONG_SHAPE_FORMULA");
-                Talretec.Controls.MessageBox.Show(HclApp.ControlEngine, msg, HclApp.ControlEngine.StringManager.AppName, Talretec.Controls.MessageBox.ButtonStyle.OK, Talretec.Controls.MessageBox.IconStyle.Information);
+                Talretec.Controls.MessageBox.Show(HclApp.ControlEngine, msg, HclApp.ControlEngine.StringManager.AppName, Talretec.Controls.MessageBox.ButtonStyle.Ok, Talretec.Controls.MessageBox.IconStyle.Information);
                 SetFocus();
             }
             HclUtilProxy.EndPickRange();
@@ -522,7 +522,7 @@ namespace Hcl.Widgets
             if (!DocProxy.ChangeCameraFormula(Text))
             {
                 string msg = HclApp.StringManager.GetString("IDS_WRONG_SHAPE_FORMULA");
-                Talretec.Controls.MessageBox.Show(HclApp.ControlEngine, msg, HclApp.ControlEngine.StringManager.AppName, Talretec.Controls.MessageBox.ButtonStyle.OK, Talretec.Controls.MessageBox.IconStyle.Information);
+                Talretec.Controls.MessageBox.Show(HclApp.ControlEngine, msg, HclApp.ControlEngine.StringManager.AppName, Talretec.Controls.MessageBox.ButtonStyle.Ok, Talretec.Controls.MessageBox.IconStyle.Information);
                 SetFocus();
             }
         }
@@ -784,16 +784,16 @@ namespace Hcl.Widgets
 
             switch (e.EventType)
             {
-                case EditExtEventType.SymbolDlg:
+                case EditExtEventType.Symbol:
                     EditExt.Instance.DoSymbolDlg(this);
                     break;
-                case EditExtEventType.Hanja:
+                case EditExtEventType.HanjaInput:
                     EditExt.Instance.DoHanjaDlg(this);
                     break;
-                case EditExtEventType.Busu:
+                case EditExtEventType.HanjaBusu:
                     EditExt.Instance.DoHanjaBusuDlg(this);
                     break;
-                case EditExtEventType.Mean:
+                case EditExtEventType.HanjaMean:
                     EditExt.Instance.DoHanjaMeanDlg(this);
                     break;
                 default:

@@ -6,7 +6,6 @@ using Talretec.Controls.Manager;
 using Talretec.Controls.Views;
 using Key = System.Windows.Input.Key;
 using ContextMenu = Talretec.Controls.Views.ContextMenu;
-using Talretec.Controls.Core;
 using Talretec.Controls.Native;
 
 namespace Hcl.Widgets

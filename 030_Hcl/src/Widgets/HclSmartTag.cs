@@ -4,7 +4,6 @@ using Hcl;
 using Hcl.Layout;
 using Hcl.View;
 using Talretec.Controls;
-using Talretec.Controls.Converters;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
@@ -365,37 +364,37 @@ namespace Hcl.Widgets
             {
                 if (sheetTabView.IsRowSplitted || sheetTabView.IsColumnSplitted)
                 {
-                    DocumentTabItem.ViewPos nViewType = DocumentTabItem.ViewPos.Left;
+                    DocumentTabItem.ViewPos nViewType = DocumentTabItem.ViewPos.LeftTop;
                     switch (paneID)
                     {
                         case (int)HCGridView.PaneID.LeftTop:
                             // With only a column split there is no bottom row of panes, so the
-                            // grid's top panes are held in the views named Right and
-                            // MainRightBottom.
+                            // grid's top panes are held in the views named LeftBottom and
+                            // RightBottom.
                             if (sheetTabView.IsRowSplitted == false && sheetTabView.IsColumnSplitted == true)
                             {
-                                nViewType = DocumentTabItem.ViewPos.Right;
+                                nViewType = DocumentTabItem.ViewPos.LeftBottom;
                             }
                             else
                             {
-                                nViewType = DocumentTabItem.ViewPos.Left;
+                                nViewType = DocumentTabItem.ViewPos.LeftTop;
                             }
                             break;
                         case (int)HCGridView.PaneID.RightTop:
                             if (sheetTabView.IsRowSplitted == false && sheetTabView.IsColumnSplitted == true)
                             {
-                                nViewType = DocumentTabItem.ViewPos.MainRightBottom;
+                                nViewType = DocumentTabItem.ViewPos.RightBottom;
                             }
                             else
                             {
-                                nViewType = DocumentTabItem.ViewPos.MainRight;
+                                nViewType = DocumentTabItem.ViewPos.RightTop;
                             }
                             break;
                         case (int)HCGridView.PaneID.LeftBottom:
-                            nViewType = DocumentTabItem.ViewPos.Right;
+                            nViewType = DocumentTabItem.ViewPos.LeftBottom;
                             break;
                         case (int)HCGridView.PaneID.RightBottom:
-                            nViewType = DocumentTabItem.ViewPos.MainRightBottom;
+                            nViewType = DocumentTabItem.ViewPos.RightBottom;
                             break;
                     }
 

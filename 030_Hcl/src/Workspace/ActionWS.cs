@@ -231,7 +231,7 @@ namespace Hcl.Workspace
                 string title = HclApp.StringManager.GetString("IDS_WS_Action", true);
                 if (MessageBox.Show(base.Engine, message, title,
                     MessageBox.ButtonStyle.YesNo,
-                    MessageBox.IconStyle.Question) == MessageBox.Result.YesButton)
+                    MessageBox.IconStyle.Question) == MessageBox.Result.Yes)
                 {
                     HclActionHistoryProxy.Instance.RemoveAllActions();
                 }

@@ -253,10 +253,10 @@ namespace Hcl.Workspace
             if (HclApp.Instance.Current == null || (null == mPivotLayoutMgrProxy) )
                 return;
 
-            // Any status other than Close removes this panel as a site and turns delayed update
+            // Any status other than Collapse removes this panel as a site and turns delayed update
             // mode off on the selected pivot table, so deferred changes are not kept once the
-            // panel stops listening. Close registers the panel again.
-            if ((sender as WorkspaceItem).VisibilityStatus != Talretec.Foundation.Interface.AttrType.Visibility.Close)
+            // panel stops listening. Collapse registers the panel again.
+            if ((sender as WorkspaceItem).VisibilityStatus != Talretec.Foundation.Interface.AttrType.Visibility.Collapse)
             {
                 CHclPivotObjProxy objProxy = mPivotLayoutMgrProxy.GetSelectedPivotObj();
                 if (null != objProxy)
@@ -288,7 +288,7 @@ namespace Hcl.Workspace
 
                 if (mPivotLayoutMgrProxy.IsEnableWorkSpace()) 
                 {
-                    OpenWorkspaceItem(null, Talretec.Foundation.Interface.AttrType.Visibility.Close);
+                    OpenWorkspaceItem(null);
                 }
                 else
                 {
@@ -351,7 +351,7 @@ namespace Hcl.Workspace
                     this.IsEnabled = true;
                 }
             }
-            Engine.FrameSite.Update(-1, Talretec.Controls.Views.FrameWindow.UpdatePriority.Top);
+            Engine.FrameSite.Update(-1, Talretec.Controls.Views.FrameWindow.UpdatePriority.Send);
         }
 
         

@@ -7,7 +7,6 @@ using HclEngineWrapper;
 using TalretecEngineWrapper;
 using BrineVo;
 using Talretec.Controls;
-using Talretec.Controls.Util;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
 using Label = Talretec.Controls.Widgets.Label;
@@ -280,7 +279,7 @@ namespace Hcl.Workspace
         }
 
         /// <summary>
-        /// Returns true only when the web check reports neither Error nor Pass; only Error shows a
+        /// Returns true only when the web check reports neither Fail nor OfflineMode; only Fail shows a
         /// network warning here.
         /// </summary>
         private bool CheckEnableWeb()
@@ -289,14 +288,14 @@ namespace Hcl.Workspace
                 return false;
 
             EnableWebState web = HelpUtil.CheckEnableWeb(HclApp.ControlEngine, Engine.PathManager.NetfficeServerUrl, "IDS_InternetCheck", "IDS_AppName", true);
-            if (web == EnableWebState.Error)
+            if (web == EnableWebState.Fail)
             {
                 string caption = HclApp.ControlEngine.StringManager.GetString("IDS_TRANS_STATUS_NETWORK_CONNECTION_FAILED", false);
                 HclApp.ControlEngine.Framework.WarningMessage(caption, HclApp.ControlEngine.StringManager.AppName);
                 return false;
             }
 
-            if (web == EnableWebState.Pass)
+            if (web == EnableWebState.OfflineMode)
                 return false;
 
             return true;

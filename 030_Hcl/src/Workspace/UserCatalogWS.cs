@@ -1,5 +1,4 @@
 using HclAppModule;
-using Talretec.Controls.Util;
 using Talretec.Controls.Views;
 
 namespace Hcl.Workspace

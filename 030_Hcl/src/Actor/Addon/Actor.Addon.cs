@@ -10,7 +10,7 @@ namespace Hcl.Actor.Addon
         protected override bool OnRun(Talretec.Controls.RunEventArgs args)
         {
             // args is dereferenced without a null check, unlike the chart actors.
-            Talretec.Controls.Widgets.Widget widget = args.Sender;
+            Talretec.Controls.Widgets.Widget widget = args.Sender as Talretec.Controls.Widgets.Widget;
             if (widget == null)
                 return false;
 

@@ -54,7 +54,7 @@ namespace Hcl.Actor.Chart
             WorkspaceItem workspaceitem = frame.WorkspaceManager.Find("IDC_ObjectProperty", false) as WorkspaceItem;
             if (workspaceitem != null)
             {
-                workspaceitem.VisibilityStatus = AttrType.Visibility.visible;
+                workspaceitem.VisibilityStatus = AttrType.Visibility.Show;
             }
 
             // workspaceitem is used here even if the cast above produced null.

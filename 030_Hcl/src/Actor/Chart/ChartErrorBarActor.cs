@@ -1,5 +1,6 @@
 using HclAppModule;
 using Talretec.Controls.Views;
+using Talretec.Controls.Manager;
 using Talretec.Foundation.Interface;
 using BrineVo;
 using BriraTor;
@@ -170,7 +171,7 @@ namespace Hcl.Actor.Chart
                 WorkspaceItem workspaceitem = frame.WorkspaceManager.Find("IDC_ObjectProperty", false) as WorkspaceItem;
                 if (workspaceitem != null)
                 {
-                    workspaceitem.VisibilityStatus = AttrType.Visibility.visible;
+                    workspaceitem.VisibilityStatus = AttrType.Visibility.Show;
                 }
 
                 ITalretecView view = workspaceitem.Find("IDC_ShapeProperty", true);

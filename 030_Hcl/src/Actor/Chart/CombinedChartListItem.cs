@@ -181,7 +181,7 @@ namespace Hcl.Actor.Chart
             // it.
             for (int i = 6; i < tab.Children.Count; i++)
             {
-                if (tab.Children[i].Visibility == AttrType.Visibility.visible)
+                if (tab.Children[i].Visibility == AttrType.Visibility.Show)
                 {
                     tab.SelectedIndex = i;
                     break;

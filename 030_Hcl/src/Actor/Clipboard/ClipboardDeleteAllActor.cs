@@ -1,6 +1,5 @@
 using Hcl.Workspace;
 using Talretec.Controls;
-using Talretec.Core;
 using Talretec.Foundation.Interface;
 using Talretec.Controls.Views;
 
@@ -21,9 +20,9 @@ namespace Hcl.Actor.Clipboard
             }
 
             // 클립보드에 복사된 전체 항목을 삭제합니다. 이 작업을 취소할 수 없습니다. 계속하시겠습니까?
-            uint nResult = HclApp.Framework.InfoMessageUsingKey("IDS_CLIPBOARD_DELETE_ALL_QUESTION", "IDS_Clipboard", Talretec.Controls.Widgets.CancelDeleteOkType.Yes_No);
+            int nResult = HclApp.Framework.InfoMessageUsingKey("IDS_CLIPBOARD_DELETE_ALL_QUESTION", "IDS_Clipboard", Talretec.Controls.Framework.MB_YESNO);
             // Only a Yes answer deletes, and any other answer leaves the items and returns false.
-            if (nResult == (uint)HmcMsgType.IDYES)
+            if (nResult == Talretec.Controls.Framework.IDYES)
             {
                 BrineVo.ClipboardManagerProxy.GetInstance().DeleteAllItems();
                 return true;

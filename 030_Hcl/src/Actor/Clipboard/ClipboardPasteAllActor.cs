@@ -1,6 +1,5 @@
 using Hcl.Workspace;
 using Talretec.Controls;
-using Talretec.Core;
 using Talretec.Foundation.Interface;
 using Talretec.Controls.Views;
 

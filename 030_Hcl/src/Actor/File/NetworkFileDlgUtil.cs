@@ -1,7 +1,6 @@
 using System.IO;
 using Talretec.Controls;
 using Talretec.Controls.Views;
-using Talretec.Foundation.Native;
 using Talretec.Office.Dlg;
 using Talretec.Office.Util;
 using BrineVo;
@@ -134,8 +133,8 @@ namespace Hcl.Actor.File
             if (cloudUtil.FindSession() == true)
             {
                 string message = string.Format(HclApp.ControlEngine.StringManager.GetFormatString("IDS_SignOutQuestion", ContainerType.None), cloudUtil.GetAccountId());
-                MessageBox.Result result = MessageBox.Show(HclApp.ControlEngine, message, HclApp.ControlEngine.StringManager.AppName, MessageBox.ButtonStyle.ButtonStyle_YesNo, MessageBox.IconStyle.IconStyle_Question);
-                if (result == MessageBox.Result.Result_Yes)
+                MessageBox.Result result = MessageBox.Show(HclApp.ControlEngine, message, HclApp.ControlEngine.StringManager.AppName, MessageBox.ButtonStyle.YesNo, MessageBox.IconStyle.Question);
+                if (result == MessageBox.Result.Yes)
                 {
                     // The last remote folder for this service is cleared before logout so the next
                     // dialog does not start in the old account's folder.

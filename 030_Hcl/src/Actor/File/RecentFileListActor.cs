@@ -4,7 +4,6 @@ using Talretec.Office.Util;
 using BrineVo;
 using Hcl.Define;
 using Talretec.Util;
-using Talretec.Core;
 
 namespace Hcl.Actor.File
 {
@@ -132,7 +131,7 @@ namespace Hcl.Actor.File
                     if ((HclApp.ControlEngine.FrameSite.CurrentFrame.Launcher != null) && HclApp.ControlEngine.FrameSite.CurrentFrame.Launcher.IsShow())
                         HclApp.ControlEngine.FrameSite.CurrentFrame.Launcher.Close();
                     // Local files keep their read-only flag when reopened.
-                    HclFileManager.Instance.OpenDocument(null, list.CurrentFileInfo.FullName, list.CurrentFileInfo.IsReadOnly);
+                    HclFileManager.Instance.OpenDocument(null, list.CurrentFileInfo.PathName, list.CurrentFileInfo.IsReadOnly);
                 }
                 return true;
             }

@@ -1,6 +1,5 @@
 using System.IO;
 using Talretec.Controls;
-using Talretec.Core;
 using Talretec.Office.Dlg;
 using Talretec.Office.Util;
 using BrineVo;

@@ -1,4 +1,3 @@
-using Talretec.Core;
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;

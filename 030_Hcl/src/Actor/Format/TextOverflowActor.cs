@@ -1,7 +1,6 @@
 using Hcl.Actor;
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
-using Talretec.Core;
 using Talretec.Foundation.Interface;
 using BriraTor;
 using Hcl.Define;

@@ -1,5 +1,4 @@
 using Talretec.Controls;
-using Talretec.Controls.Models.Chart;
 using Talretec.Controls.Native;
 using Talretec.Controls.Widgets;
 using Talretec.Office.Dlg;

@@ -1,6 +1,5 @@
 using Talretec.Controls;
 using Talretec.Controls.Native;
-using Talretec.Controls.Utils;
 using Talretec.Controls.Widgets;
 using Talretec.Office.Dlg;
 using Talretec.Office.Util;
@@ -35,7 +34,7 @@ namespace Hcl.Actor.Picture
             // without running the removal.
             if (uiHelper.IsBackgroundRemovalNeedToResizeImage())
             {
-                if (Talretec.Controls.MessageBox.Show(HclApp.ControlEngine, HclApp.ControlEngine.StringManager.GetString("IDS_BackgroundRemovalQuestionResizeImage"), HclApp.ControlEngine.StringManager.AppName, Talretec.Controls.MessageBox.ButtonStyle.OKCancel, Talretec.Controls.MessageBox.IconStyle.Question) != Talretec.Controls.MessageBox.Result.OK)
+                if (Talretec.Controls.MessageBox.Show(HclApp.ControlEngine, HclApp.ControlEngine.StringManager.GetString("IDS_BackgroundRemovalQuestionResizeImage"), HclApp.ControlEngine.StringManager.AppName, Talretec.Controls.MessageBox.ButtonStyle.OkCancel, Talretec.Controls.MessageBox.IconStyle.Question) != Talretec.Controls.MessageBox.Result.Ok)
                 {
                     return false;
                 }

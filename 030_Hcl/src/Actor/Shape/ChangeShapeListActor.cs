@@ -5,10 +5,7 @@ using HclAppModule;
 using TalretecEngineModule;
 using BriraTor;
 using Talretec.Controls.Views;
-using Talretec.Controls.PaneControls;
 using Talretec.Office.Util;
-using Talretec.Controls.RibbonButtons;
-using Talretec.Foundation.Resource;
 
 namespace Hcl.Actor.Shape
 {

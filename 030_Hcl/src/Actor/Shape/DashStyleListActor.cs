@@ -4,7 +4,6 @@ namespace Hcl.Actor.Shape
 
     using Talretec.Foundation.Interface;
     using Talretec.Controls;
-    using Talretec.Controls.Common;
 
     using HclAppModule;
     using BriraTor;

@@ -1,15 +1,11 @@
 using System.Collections.Generic;
 using Talretec.Controls;
-using Talretec.Controls.RibbonButtons;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using HclAppModule;
 using TalretecEngineModule;
 using BriraTor;
-using Talretec.Controls.PaneControls;
-using Talretec.Foundation.Resource;
-using Talretec.Controls.Resource;
 using Talretec.Office.Util;
 
 namespace Hcl.Actor.Shape
@@ -92,7 +88,7 @@ namespace Hcl.Actor.Shape
 
             // Outside button clicks, picking the shape already armed for insertion clears both
             // indexes; OnGetActionId then returns the custom-shape command.
-            if (CommandType.BUTTON != this.commandType)
+            if (CommandType.Button != this.commandType)
             {
                 HclFrame frame = HclApp.Instance.Current;
                 if (null == frame)
@@ -195,7 +191,7 @@ namespace Hcl.Actor.Shape
         /// </summary>
         protected virtual bool IsMultiInsertMode(int groupIndex, int itemIndex)
         {
-            if (CommandType.MENUITEM == this.commandType || (CommandType.BUTTON == this.commandType
+            if (CommandType.MENUITEM == this.commandType || (CommandType.Button == this.commandType
                 && (GroupShapeType.BASIC_TYPE_SHAPE == (GroupShapeType)groupIndex)
                 && ((0 == itemIndex) || (1 == itemIndex))))
             {

@@ -31,7 +31,7 @@ namespace Hcl.Actor.Shape
                 return;
 
             // An invisible first tab is not selected, and the current tab is left as it is.
-            if (tab.Children[0].Visibility == AttrType.Visibility.VISIBLE)
+            if (tab.Children[0].Visibility == AttrType.Visibility.Show)
                 tab.SelectedIndex = 0;
         }
     }

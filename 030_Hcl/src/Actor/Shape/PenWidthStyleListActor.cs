@@ -4,8 +4,6 @@ namespace Hcl.Actor.Shape
 
     using Talretec.Foundation.Interface;
     using Talretec.Controls;
-    using Talretec.Controls.Common;
-    using Talretec.Controls.Config;
     using Talretec.Controls.Widgets;
     using Talretec.Office.Util;
 

@@ -6,7 +6,6 @@ using Hcl.Controls.Widgets;
 using Hcl.Extension;
 using HclAppModule;
 using Talretec.Controls;
-using Talretec.Controls.IO;
 using Talretec.Controls.Views;
 using BriraTor;
 

@@ -1,12 +1,9 @@
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
-using Talretec.Foundation.ComCtl;
 using Talretec.Foundation.Interface;
 using HclAppModule;
 using BriraTor;
 using Talretec.Office.Util;
-using Talretec.Per.Core;
-using Talretec.Controls.Resource;
 
 namespace Hcl.Actor.Shape
 {

@@ -1,14 +1,9 @@
 using Hcl.HclAppProperty;
 using Hcl.Util;
 using Talretec.Controls;
-using Talretec.Controls.Actions;
-using Talretec.Controls.Core;
-using Talretec.Controls.Models.Chart;
 using Talretec.Controls.Native;
-using Talretec.Controls.Utils;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
-using Talretec.Controls.Windows;
 using Talretec.Foundation.Interface;
 using Talretec.Foundation.UI;
 using Talretec.Office.Dlg;

@@ -9,7 +9,6 @@ using Hcl.Extension;
 using HclAppModule;
 using HnmFormat;
 using Talretec.Controls;
-using Talretec.Controls.IO;
 using Talretec.Controls.Views;
 using BriraTor;
 

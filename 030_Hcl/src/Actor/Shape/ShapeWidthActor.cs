@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text;
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
-using Talretec.Foundation.Type;
 using Talretec.Foundation.Interface;
 using Hcl;
 using Hcl.Actor;

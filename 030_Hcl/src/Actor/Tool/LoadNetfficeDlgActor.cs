@@ -6,7 +6,6 @@ using Talretec.Foundation.UI;
 using HclAppModule;
 using BrineVo;
 
-using Talretec.Foundation.Types;
 using Talretec.Office.Dlg;
 using Talretec.Office.Util;
 using Hcl.Define;

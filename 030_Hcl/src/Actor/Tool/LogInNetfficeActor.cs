@@ -40,7 +40,7 @@ namespace Hcl.Actor.Tool
             }
 
             WorkspaceItem chatBotItem = HclApp.ControlEngine.FrameSite.CurrentFrame.WorkspaceManager.Find("IDC_ChatBot", true) as WorkspaceItem;
-            if (null != chatBotItem && AttrType.Visibility.VISIBLE == chatBotItem.VisibilityStatus && loginResult.HasValue)
+            if (null != chatBotItem && AttrType.Visibility.Show == chatBotItem.VisibilityStatus && loginResult.HasValue)
                 HclApp.ControlEngine.Framework.ExecuteCommand("TalretecChatBot_LogInNetffice", loginResult.ToString());
 
             return true;

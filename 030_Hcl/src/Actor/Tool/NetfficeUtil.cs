@@ -44,19 +44,19 @@ namespace Hcl.Actor.Tool
 
         /// <summary>
         /// Returns true only when the web is reachable. A lost connection shows a warning here;
-        /// DISABLE returns false without one.
+        /// OfflineMode returns false without one.
         /// </summary>
         public static bool CheckEnableWeb()
         {
             EnableWebState state = HelpUtil.CheckEnableWeb(HclApp.ControlEngine, HclApp.ControlEngine.PathManager.NetfficeServerUrl, "IDS_InternetCheck", "IDS_AppName", true);
-            if (EnableWebState.DISCONNECT == state)
+            if (EnableWebState.Fail == state)
             {
                 string msg = HclApp.ControlEngine.StringManager.GetString("IDS_TRANS_STATUS_NETWORK_CONNECTION_FAILED", false);
                 HclApp.ControlEngine.Framework.WarningMessage(msg, HclApp.ControlEngine.StringManager.AppName);
                 return false;
             }
 
-            if (EnableWebState.DISABLE == state)
+            if (EnableWebState.OfflineMode == state)
                 return false;
 
             return true;

@@ -1,6 +1,5 @@
 using Talretec.Controls;
 using Talretec.Controls.Views;
-using Talretec.Controls.RibbonButtons;
 using Talretec.Foundation.UI;
 using HclAppModule;
 
@@ -22,7 +21,7 @@ namespace Hcl.Actor.Tool
                 return;
             // The item can veto showing itself; when it does, its visibility is left unchanged.
             if (workspaceitem.OnBeforeShowVisibilityStatus())
-                workspaceitem.VisibilityStatus = AttrType.Visibility.VISIBLE;
+                workspaceitem.VisibilityStatus = AttrType.Visibility.Show;
         }
     }
 }

@@ -1,9 +1,7 @@
 using Talretec.Controls;
 using Talretec.Controls.Views;
-using Talretec.Controls.RibbonButtons;
 using BriraTor;
 using Talretec.Controls.Widgets;
-using Talretec.Controls.PaneControls;
 using Talretec.Foundation.Interface;
 
 

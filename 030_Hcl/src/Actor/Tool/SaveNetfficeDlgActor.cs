@@ -8,7 +8,6 @@ using Talretec.Foundation.UI;
 using HclAppModule;
 using BrineVo;
 
-using Talretec.Foundation.Types;
 using Talretec.Office.Dlg;
 using System.IO;
 using Hcl.Define;

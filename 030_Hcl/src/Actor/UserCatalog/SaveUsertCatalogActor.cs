@@ -1,5 +1,7 @@
 using Talretec.Controls;
 
+using Talretec.Controls.Widgets;
+
 using Talretec.Controls.Panels;
 
 using Hcl;

@@ -1,9 +1,6 @@
 using Talretec.Controls;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
-using Talretec.Controls.Widgets.Primitives;
-using Talretec.Controls.Widgets.Data;
-using Talretec.Controls.Widgets.Quantity;
 using Talretec.Controls.Panels;
 
 

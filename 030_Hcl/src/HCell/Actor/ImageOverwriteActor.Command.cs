@@ -292,7 +292,7 @@ namespace HCell.Actor
 			if (manager.GetTranslatedLength() > manager.GetTranslatedLengthLimit())
 			{
 				string message = Hcl.HclApp.StringManager.GetString("IDS_Translation_LimitedLength", false);
-                Talretec.Controls.MessageBox.Show(Hcl.HclApp.ControlEngine, message, "", Talretec.Controls.MessageBox.ButtonStyle.BTN_OK, Talretec.Controls.MessageBox.IconStyle.ICON_INFORMATION);
+                Talretec.Controls.MessageBox.Show(Hcl.HclApp.ControlEngine, message, "", Talretec.Controls.MessageBox.ButtonStyle.Ok, Talretec.Controls.MessageBox.IconStyle.Information);
 			}
 
 			// 번역 항목 없을때 메시지
@@ -300,7 +300,7 @@ namespace HCell.Actor
 			{
 				string message = Hcl.HclApp.StringManager.GetString("IDS_No_Translation", false);
                 Talretec.Controls.MessageBox.Show(Hcl.HclApp.ControlEngine, message, Hcl.HclApp.ControlEngine.StringManager.AppName,
-                                        Talretec.Controls.MessageBox.ButtonStyle.BTN_OK, Talretec.Controls.MessageBox.IconStyle.ICON_None);
+                                        Talretec.Controls.MessageBox.ButtonStyle.Ok, Talretec.Controls.MessageBox.IconStyle.None);
 			}
 
 			frame.FrameWindow.Update((uint)Talretec.Controls.UpdateMode.Draw);
@@ -734,7 +734,7 @@ namespace HCell.Actor
 
             if (translatorSessionUIProxy.IsLogined() == true)
             {
-                string message = Hcl.HclApp.StringManager.GetString("IDS_LogoutMsg", Talretec.Controls.ContainerType.CT_MessageBox, false);
+                string message = Hcl.HclApp.StringManager.GetString("IDS_LogoutMsg", Talretec.Controls.ContainerType.MessageBox, false);
                 // Logs out only when the confirmation returns 1; any other answer keeps the
                 // session.
                 if (Hcl.HclApp.Framework.WarningMessage(message, Hcl.HclApp.ControlEngine.StringManager.AppName, 1) == 1) // 선택창에서 예 눌렸을때만

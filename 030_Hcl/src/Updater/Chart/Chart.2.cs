@@ -40,12 +40,12 @@ namespace Hcl.Updater.Chart
 			if (parameterSet.ItemExist(40966))
 			{
 				uint @uint = parameterSet.GetUInt(40966);
-				widget.Visibility = AttrType.Visibility.Visible;
+				widget.Visibility = AttrType.Visibility.Show;
 				talretecCheckable.IsChecked = new bool?(Convert.ToBoolean(@uint));
 			}
 			else
 			{
-				widget.Visibility = AttrType.Visibility.Collapsed;
+				widget.Visibility = AttrType.Visibility.Collapse;
 			}
 			parameterSet.Dispose();
 			parameterSet = null;
@@ -72,7 +72,7 @@ namespace Hcl.Updater.Chart
 			TalretecParameterSet parameterSet = uiHelper.GetParameterSet(ParameterType.CTParam_Style_Embellishment_Value, -1, -1);
 			if (parameterSet == null)
 			{
-				widget.Visibility = AttrType.Visibility.Collapsed;
+				widget.Visibility = AttrType.Visibility.Collapse;
 				return;
 			}
 			// The shape group is visible only when item 40979 equals 12. A missing item or a
@@ -81,16 +81,16 @@ namespace Hcl.Updater.Chart
 			{
 				if ((int)parameterSet.GetInt(40979) == 12)
 				{
-					widget.Visibility = AttrType.Visibility.Visible;
+					widget.Visibility = AttrType.Visibility.Show;
 				}
 				else
 				{
-					widget.Visibility = AttrType.Visibility.Collapsed;
+					widget.Visibility = AttrType.Visibility.Collapse;
 				}
 			}
 			else
 			{
-				widget.Visibility = AttrType.Visibility.Collapsed;
+				widget.Visibility = AttrType.Visibility.Collapse;
 			}
 			parameterSet.Dispose();
 			parameterSet = null;
@@ -156,7 +156,7 @@ namespace Hcl.Updater.Chart
 			}
 			if (docProxy.GetSelectedObjectType() != 3)
 			{
-				widget.Visibility = AttrType.Visibility.Collapsed;
+				widget.Visibility = AttrType.Visibility.Collapse;
 			}
 		}
 	}

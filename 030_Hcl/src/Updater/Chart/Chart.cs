@@ -1,14 +1,10 @@
 using System;
 using System.Collections.Generic;
 using Talretec.Foundation.Interface;
-using Talretec.Foundation.Log;
-using Talretec.Collections;
-using Talretec.Windows;
 using Talretec.Office;
 using Talretec.Office.UI;
 using Talretec.Office.UI.Presenters;
 using Talretec.Office.UI.Commands;
-using Talretec.Foundation.UI.Utilities;
 using Talretec.Controls;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
@@ -520,9 +516,9 @@ namespace Hcl.Updater.Chart
 			//엑셀의 경우 차트가 한실린더형, 엑스축에 레이블 숨기기를 선택하면 축주별눈금 및 레이블 확인란을 사용 할 수 없습니다. 
 			//그러므로 해당하는 Visible을 설정해 주어야 함.(다른 옵션이 추가될 경우도 고려하여 차트 종류로 분기하여 Visible을 갱신.)
 			if (widget.IsEnabled)
-				widget.Visibility = AttrType.Visibility.Visibility_Visible;
+				widget.Visibility = AttrType.Visibility.Show;
 			else
-				widget.Visibility = AttrType.Visibility.Visibility_Collapsed;
+				widget.Visibility = AttrType.Visibility.Collapse;
 		}
 	}
 
@@ -543,10 +539,10 @@ namespace Hcl.Updater.Chart
 				return;
 
 			//버튼에 연결된 메뉴리스트 항목의 Visible 중에서 하나라도 VIsible을 갖는 경우에만 버튼을 활성화 시킨다.
-			if (AttrType.Visibility.Visibility_Visible == button.Children[0].Visibility)
-				widget.Visibility = AttrType.Visibility.Visibility_Visible;
+			if (AttrType.Visibility.Show == button.Children[0].Visibility)
+				widget.Visibility = AttrType.Visibility.Show;
 			else
-				widget.Visibility = AttrType.Visibility.Visibility_Collapsed;
+				widget.Visibility = AttrType.Visibility.Collapse;
 		}
 	}
 
@@ -562,10 +558,10 @@ namespace Hcl.Updater.Chart
 				return;
 
 			//버튼에 연결된 메뉴리스트 항목의 Visible 중에서 하나라도 VIsible을 갖는 경우에만 버튼을 활성화 시킨다.
-			if (AttrType.Visibility.Visibility_Visible == button.Children[0].Visibility)
-				widget.Visibility = AttrType.Visibility.Visibility_Visible;
+			if (AttrType.Visibility.Show == button.Children[0].Visibility)
+				widget.Visibility = AttrType.Visibility.Show;
 			else
-				widget.Visibility = AttrType.Visibility.Visibility_Collapsed;
+				widget.Visibility = AttrType.Visibility.Collapse;
 		}
 	}
 
@@ -585,10 +581,10 @@ namespace Hcl.Updater.Chart
 				return;
 
 			//버튼에 연결된 메뉴리스트 항목의 Visible 중에서 하나라도 VIsible을 갖는 경우에만 버튼을 활성화 시킨다.
-			if (AttrType.Visibility.Visibility_Visible == button.Children[0].Visibility)
-				widget.Visibility = AttrType.Visibility.Visibility_Visible;
+			if (AttrType.Visibility.Show == button.Children[0].Visibility)
+				widget.Visibility = AttrType.Visibility.Show;
 			else
-				widget.Visibility = AttrType.Visibility.Visibility_Collapsed;
+				widget.Visibility = AttrType.Visibility.Collapse;
 		}
 	}
 
@@ -604,10 +600,10 @@ namespace Hcl.Updater.Chart
 				return;
 
 			//버튼에 연결된 메뉴리스트 항목의 Visible 중에서 하나라도 VIsible을 갖는 경우에만 버튼을 활성화 시킨다.
-			if (AttrType.Visibility.Visibility_Visible == button.Children[0].Visibility)
-				widget.Visibility = AttrType.Visibility.Visibility_Visible;
+			if (AttrType.Visibility.Show == button.Children[0].Visibility)
+				widget.Visibility = AttrType.Visibility.Show;
 			else
-				widget.Visibility = AttrType.Visibility.Visibility_Collapsed;
+				widget.Visibility = AttrType.Visibility.Collapse;
 		}
 	}
 

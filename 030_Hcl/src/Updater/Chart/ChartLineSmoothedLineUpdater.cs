@@ -4,14 +4,10 @@ using System.Windows.Controls;
 
 
 using Talretec.Foundation.Interface;
-using Talretec.Controls.Objects;
 using Talretec.Controls;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
 using Talretec.Controls.Panels;
-using Talretec.Controls.Graph;
-using Talretec.Controls.Foundation;
-using Talretec.Controls.Messages;
 
 using HclAppModule;
 using BriraTor;
@@ -44,16 +40,16 @@ namespace Hcl.Updater.Chart {
             TalretecParameterSet chartFormatSet = helper.GetParameterSet(
                                                     ParameterType.HCL_PARAMETERSET_CHART_FORMAT, -1, -1);
             if (chartFormatSet == null) {
-                widget.Visibility = AttrType.Visibility.hidden;
+                widget.Visibility = AttrType.Visibility.Hide;
                 return;
             }
             if (chartFormatSet.ItemExist((int)ITEM_INDEX.item_type_0_smoothedline)) {
                 int isSmoothed =
                     chartFormatSet.GetUInt((int)ITEM_INDEX.item_type_0_smoothedline);
                 addCheck.IsChecked = isSmoothed != 0;
-                widget.Visibility = AttrType.Visibility.visible;
+                widget.Visibility = AttrType.Visibility.Show;
             } else {
-                widget.Visibility = AttrType.Visibility.hidden;
+                widget.Visibility = AttrType.Visibility.Hide;
             }
 
             chartFormatSet.Dispose();
@@ -68,7 +64,7 @@ namespace Hcl.Updater.Chart {
             if (null == widget) {
                 return;
             }
-            if (widget.Visibility == AttrType.Visibility.hidden) {
+            if (widget.Visibility == AttrType.Visibility.Hide) {
                 return;
             }
             HclFrame frame = HclApp.Instance.Current;
@@ -85,22 +81,22 @@ namespace Hcl.Updater.Chart {
             TalretecParameterSet chartFormatSet = helper.GetParameterSet(
                                                     ParameterType.HCL_PARAMETERSET_CHART_FORMAT, -1, -1);
             if (chartFormatSet == null) {
-                widget.Visibility = AttrType.Visibility.hidden;
+                widget.Visibility = AttrType.Visibility.Hide;
                 return;
             }
             // Spider charts always hide the option. Any other type is made visible here before the
             // pen/brush check runs.
             if (chartFormatSet.ItemExist((int)ITEM_INDEX.item_type_0_chart_type)) {
                 if (chartFormatSet.GetInt((int)ITEM_INDEX.item_type_0_chart_type) == (int)CHART_GALLERY.CHART_GALLERY_SPIDER) {
-                    widget.Visibility = AttrType.Visibility.hidden;
+                    widget.Visibility = AttrType.Visibility.Hide;
                     return;
                 } else {
-                    widget.Visibility = AttrType.Visibility.visible;
+                    widget.Visibility = AttrType.Visibility.Show;
                 }
             }
 
             if (helper.GetPenBrushType() == 0) {
-                widget.Visibility = AttrType.Visibility.hidden;
+                widget.Visibility = AttrType.Visibility.Hide;
                 return;
             }
         }

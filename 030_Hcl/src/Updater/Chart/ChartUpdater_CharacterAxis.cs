@@ -50,11 +50,11 @@ namespace Hcl.Updater.Chart
                 if (bVisivilitUI)
                 {
 
-                    widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapsed;
+                    widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapse;
                 }
                 else
                 {
-                    widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
+                    widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
 
 
                 }
@@ -65,7 +65,7 @@ namespace Hcl.Updater.Chart
             }
             else
             {
-                widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapsed;
+                widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapse;
             }
 
             paramSet.Dispose();
@@ -173,11 +173,11 @@ namespace Hcl.Updater.Chart
 
             if (helper.Is3DChart())
             {
-                widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapsed;
+                widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapse;
             }
             else
             {
-                widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
+                widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
             }
         }
     }
@@ -212,11 +212,11 @@ namespace Hcl.Updater.Chart
                 if (paramSet.ItemExist(CHART_OPTION.TYPE.DATE_AXIS))
                 {
 
-                    widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
+                    widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
                 }
                 else
                 {
-                    widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapsed;
+                    widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapse;
                 }
 
 

@@ -2,7 +2,6 @@ using BriraTor;
 using Talretec.Foundation.Interface;
 using Talretec.Controls.Widgets;
 using Talretec.Controls.Views;
-using Talretec.Controls.Display;
 using Talretec.Controls.Panels;
 using HclAppModule;
 
@@ -48,11 +47,11 @@ namespace Hcl.Updater.Chart
 
                 if (bVisivilitUI)
                 {
-                    widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
+                    widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
                 }
                 else
                 {
-                    widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapsed;
+                    widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapse;
                 }
                 paramSet.Dispose();
                 paramSet = null;
@@ -114,11 +113,11 @@ namespace Hcl.Updater.Chart
             }
             if (bVisivilitUI)
             {
-                widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
+                widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
             }
             else
             {
-                widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapsed;
+                widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapse;
             }
             paramSet.Dispose();
             paramSet = null;
@@ -447,11 +446,11 @@ namespace Hcl.Updater.Chart
             }
             if (bVisivilitUI)
             {
-                widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
+                widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
             }
             else
             {
-                widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapsed;
+                widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapse;
             }
             // A count of 0 disables the group, but a nonzero count sets nothing, so the group
             // keeps its previous enabled state. Only a missing count re-enables it.
@@ -591,7 +590,7 @@ namespace Hcl.Updater.Chart
                 {
                     foreach (Widget ctrl in grid.Children)
                     {
-                        ctrl.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapsed;
+                        ctrl.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapse;
                     }
                     
                 }
@@ -607,11 +606,11 @@ namespace Hcl.Updater.Chart
                             if (ctrl.Id == "IDC_SeriesOverlapLabel" || ctrl.Id == "IDC_SeriesOverlapSlider" || ctrl.Id == "IDC_SeriesOverlapSpin" ||
                             ctrl.Id == "IDC_GapWidthLabel" || ctrl.Id == "IDC_GapWidthSlider" || ctrl.Id == "IDC_GapWidthSpin")
                             {
-                                ctrl.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
+                                ctrl.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
                             }
                             else
                             {
-                                ctrl.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapsed;
+                                ctrl.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapse;
                             }
 
                         }
@@ -619,11 +618,11 @@ namespace Hcl.Updater.Chart
                         {
                             if (ctrl.Id == "IDC_GapDepthLabel" || ctrl.Id == "IDC_GapDepthSlider" || ctrl.Id == "IDC_GapDepthSpin")
                             {
-                                ctrl.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
+                                ctrl.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
                             }
                             else
                             {
-                                ctrl.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapsed;
+                                ctrl.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapse;
                             }
 
                         }
@@ -632,11 +631,11 @@ namespace Hcl.Updater.Chart
                             if (ctrl.Id == "IDC_GapDepthLabel" || ctrl.Id == "IDC_GapDepthSlider" || ctrl.Id == "IDC_GapDepthSpin" || 
                                 ctrl.Id == "IDC_GapWidthLabel" || ctrl.Id == "IDC_GapWidthSlider" || ctrl.Id == "IDC_GapWidthSpin")
                             {
-                                ctrl.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
+                                ctrl.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
                             }
                             else
                             {
-                                ctrl.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapsed;
+                                ctrl.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapse;
                             }
 
                         }

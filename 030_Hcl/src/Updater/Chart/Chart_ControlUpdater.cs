@@ -10,17 +10,8 @@ using Talretec.Controls;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
 using Talretec.Controls.Panels;
-using Talretec.Controls.Graph;
-using Talretec.Controls.Foundation;
-using Talretec.Controls.Messages;
-using Talretec.Controls.Containers;
-using Talretec.Controls.Resources;
-using Talretec.Controls.Text.Doc;
-using Talretec.Controls.Objects;
-using Talretec.Controls.Imaging;
 using Talretec.Office.InteropMessages;
 using Talretec.Office.Xachment;
-using Talretec.Foundation.Animations;
 using Talretec.Office.Util;
 
 using HclAppModule;
@@ -70,9 +61,9 @@ namespace Hcl.Updater.Chart {
                 chartType == (int)CHART_GALLERY.CHART_GALLERY_DOUGHNUT ||
                 chartType == (int)CHART_GALLERY.CHART_GALLERY_PIE_OF_PIE ||
                 chartType == (int)CHART_GALLERY.CHART_GALLERY_PIE_EXPLOSION) {
-                widget.Visibility = AttrType.Visibility.visible;
+                widget.Visibility = AttrType.Visibility.Show;
             } else {
-                widget.Visibility = AttrType.Visibility.hidden;
+                widget.Visibility = AttrType.Visibility.Hide;
             }
 
             bool isPercentage = false;
@@ -156,9 +147,9 @@ namespace Hcl.Updater.Chart {
 
             if (chartType == (int)CHART_GALLERY.CHART_GALLERY_XY_SCATTER ||
                 chartType == (int)CHART_GALLERY.CHART_GALLERY_BUBBLE) {
-                widget.Visibility = AttrType.Visibility.visible;
+                widget.Visibility = AttrType.Visibility.Show;
             } else {
-                widget.Visibility = AttrType.Visibility.hidden;
+                widget.Visibility = AttrType.Visibility.Hide;
             }
 
             bool isValueShown = false;            
@@ -235,9 +226,9 @@ namespace Hcl.Updater.Chart {
 
             if (chartType == (int)CHART_GALLERY.CHART_GALLERY_XY_SCATTER ||
                 chartType == (int)CHART_GALLERY.CHART_GALLERY_BUBBLE) {
-                widget.Visibility = AttrType.Visibility.visible;
+                widget.Visibility = AttrType.Visibility.Show;
             } else {
-                widget.Visibility = AttrType.Visibility.hidden;
+                widget.Visibility = AttrType.Visibility.Hide;
             }
 
             bool isCategoryNameShown = false;
@@ -312,9 +303,9 @@ namespace Hcl.Updater.Chart {
             int chartType = showItemSet.GetUInt((int)SHOW_ITEMS.HCL_SHOWITEMS_CHART_TYPE);
 
             if (chartType == (int)CHART_GALLERY.CHART_GALLERY_BUBBLE) {
-                widget.Visibility = AttrType.Visibility.visible;
+                widget.Visibility = AttrType.Visibility.Show;
             } else {
-                widget.Visibility = AttrType.Visibility.hidden;
+                widget.Visibility = AttrType.Visibility.Hide;
             }
 
             bool isBubbleSizeShown = false;
@@ -449,9 +440,9 @@ namespace Hcl.Updater.Chart {
                 chartType == (int)CHART_GALLERY.CHART_GALLERY_FUNNEL ||
                 chartType == (int)CHART_GALLERY.CHART_GALLERY_COLUMN ||
                 chartType == (int)CHART_GALLERY.CHART_GALLERY_SURFACE) {
-                    widget.Visibility = AttrType.Visibility.hidden;
+                    widget.Visibility = AttrType.Visibility.Hide;
             } else {
-                    widget.Visibility = AttrType.Visibility.visible;
+                    widget.Visibility = AttrType.Visibility.Show;
             }
 
             IWidgetCollection collection =widget as IWidgetCollection;
@@ -464,9 +455,9 @@ namespace Hcl.Updater.Chart {
                             w.Id == "IDC_LabelInsideEnd" ||
                             w.Id == "IDC_LabelInsideBase" ||
                             w.Id == "IDC_LabelOutsideEnd") {
-                                w.Visibility = AttrType.Visibility.visible;
+                                w.Visibility = AttrType.Visibility.Show;
                         } else {
-                                w.Visibility = AttrType.Visibility.hidden;
+                                w.Visibility = AttrType.Visibility.Hide;
                         }
                     } else if(chartType == (int)CHART_GALLERY.CHART_GALLERY_BUBBLE ||
                               chartType == (int)CHART_GALLERY.CHART_GALLERY_LINE ||
@@ -477,9 +468,9 @@ namespace Hcl.Updater.Chart {
                             w.Id == "IDC_LabelRight" ||
                             w.Id == "IDC_LabelTop" ||
                             w.Id == "IDC_LabelBottom") {
-                            w.Visibility = AttrType.Visibility.visible;
+                            w.Visibility = AttrType.Visibility.Show;
                         } else {
-                            w.Visibility = AttrType.Visibility.hidden;
+                            w.Visibility = AttrType.Visibility.Hide;
                         }
                     } else if(chartType == (int)CHART_GALLERY.CHART_GALLERY_PIE ||
                               chartType == (int)CHART_GALLERY.CHART_GALLERY_PIE_OF_PIE ||
@@ -488,9 +479,9 @@ namespace Hcl.Updater.Chart {
                             w.Id == "IDC_LabelInsideEnd" ||
                             w.Id == "IDC_LabelOutsideEnd" ||
                             w.Id == "IDC_LabelAuto") {
-                                w.Visibility = AttrType.Visibility.visible;
+                                w.Visibility = AttrType.Visibility.Show;
                         } else {
-                                w.Visibility = AttrType.Visibility.hidden;
+                                w.Visibility = AttrType.Visibility.Hide;
                         }
                     }
                 }
@@ -803,7 +794,7 @@ namespace Hcl.Updater.Chart {
             // With no chart format set, the option is hidden outright.
             if (null == chartFormatSet)
             {
-                widget.Visibility = AttrType.Visibility.hidden;
+                widget.Visibility = AttrType.Visibility.Hide;
                 return;
             }
             bool isInvertIfNegative;
@@ -816,9 +807,9 @@ namespace Hcl.Updater.Chart {
                 if (chartSubType == (int)CHART_GALLERY.CHART_GALLERY_BAR ||
                     chartSubType == (int)CHART_GALLERY.CHART_GALLERY_COLUMN)
                 {
-                    widget.Visibility = AttrType.Visibility.visible;
+                    widget.Visibility = AttrType.Visibility.Show;
                 } else {
-                    widget.Visibility = AttrType.Visibility.hidden;
+                    widget.Visibility = AttrType.Visibility.Hide;
                 }
             }
             isInvertIfNegative = false;
@@ -844,7 +835,7 @@ namespace Hcl.Updater.Chart {
                 return;
             }
             if (docProxy.GetSelectedObjectType() != (int)HclApp.HclSelectionType.OBJ_CHART_SER) {
-                widget.Visibility = AttrType.Visibility.hidden;
+                widget.Visibility = AttrType.Visibility.Hide;
             }
         }
     }
@@ -880,7 +871,7 @@ namespace Hcl.Updater.Chart {
                                                 ParameterType.HCL_PARAMETERSET_CHART_FORMAT, -1, -1);
             if (null == chartFormatSet)
             {
-                widget.Visibility = AttrType.Visibility.hidden;
+                widget.Visibility = AttrType.Visibility.Hide;
                 return;
             }
             bool isVaryColorsByPoint;
@@ -893,13 +884,13 @@ namespace Hcl.Updater.Chart {
                     chartSubType == (int)CHART_GALLERY.CHART_GALLERY_PIE_OF_PIE ||
                     chartSubType == (int)CHART_GALLERY.CHART_GALLERY_PIE_EXPLOSION)
                 {
-                    widget.Visibility = AttrType.Visibility.visible;
+                    widget.Visibility = AttrType.Visibility.Show;
                 } else if (helper.GetChartSeriesCount() == 1 &&
                            (chartSubType == (int)CHART_GALLERY.CHART_GALLERY_BAR ||
                             chartSubType == (int)CHART_GALLERY.CHART_GALLERY_COLUMN)) {
-                    widget.Visibility = AttrType.Visibility.visible;
+                    widget.Visibility = AttrType.Visibility.Show;
                 } else {
-                    widget.Visibility = AttrType.Visibility.hidden;
+                    widget.Visibility = AttrType.Visibility.Hide;
                 }
             }
 
@@ -922,7 +913,7 @@ namespace Hcl.Updater.Chart {
                 return;
             }
             if (docProxy.GetSelectedObjectType() !=  (int)HclApp.HclSelectionType.OBJ_CHART_SER) {
-                widget.Visibility = AttrType.Visibility.hidden;
+                widget.Visibility = AttrType.Visibility.Hide;
             }
         }
     }

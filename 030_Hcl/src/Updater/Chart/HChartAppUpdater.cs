@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using Talretec.Controls.Views;
-using Talretec.Controls.Drawing;
 using Talretec.Foundation.Interface;
-using Talretec.Controls.Types;
 using BriraTor;
 using HclAppModule;
 
@@ -382,55 +380,55 @@ namespace Hcl.Updater.Chart
 					name = HclApp.StringManager.GetString("IDS_SeriesAxisMajorGridline", false);
 					break;
 				case AxAdvancedTypes.edFormSeriesLine:
-					name = HclApp.StringManager.GetFormatString("IDS_LineType_SeriesLine", Talretec.Controls.ContainerType.CONTAINER_TYPE_TOP);
+					name = HclApp.StringManager.GetFormatString("IDS_LineType_SeriesLine", Talretec.Controls.ContainerType.None);
 					break;
 				default:
 					if (formIndex >= AxAdvancedTypes.edSeriesBase && formIndex < AxAdvancedTypes.edSeriesLimit)
-						name = string.Format(HclApp.StringManager.GetFormatString("IDS_ChartSeries", Talretec.Controls.ContainerType.CONTAINER_TYPE_TOP), formString);
+						name = string.Format(HclApp.StringManager.GetFormatString("IDS_ChartSeries", Talretec.Controls.ContainerType.None), formString);
 					else if (formIndex >= AxAdvancedTypes.edUpBarFormBase && formIndex < AxAdvancedTypes.edUpBarFormLimit)
 					{
 						// Bar and line ranges show a 1-based number. For example, edUpBarFormBase
 						// + 2 gives index 2 and shows "3".
 						int index = formIndex - AxAdvancedTypes.edUpBarFormBase;
-						name = string.Format(HclApp.StringManager.GetFormatString("IDS_UpBarIndex", Talretec.Controls.ContainerType.CONTAINER_TYPE_TOP), index + 1);
+						name = string.Format(HclApp.StringManager.GetFormatString("IDS_UpBarIndex", Talretec.Controls.ContainerType.None), index + 1);
 					}
 					else if (formIndex >= AxAdvancedTypes.edDownBarFormBase && formIndex < AxAdvancedTypes.edDownBarFormLimit)
 					{
 						int index = formIndex - AxAdvancedTypes.edDownBarFormBase;
-						name = string.Format(HclApp.StringManager.GetFormatString("IDS_DownBarIndex", Talretec.Controls.ContainerType.CONTAINER_TYPE_TOP), index + 1);
+						name = string.Format(HclApp.StringManager.GetFormatString("IDS_DownBarIndex", Talretec.Controls.ContainerType.None), index + 1);
 					}
 					else if (formIndex >= AxAdvancedTypes.edDropLineFormBase && formIndex < AxAdvancedTypes.edDropLineFormLimit)
 					{
 						int index = formIndex - AxAdvancedTypes.edDropLineFormBase;
-						name = string.Format(HclApp.StringManager.GetFormatString("IDS_LineType_DropLineIndex", Talretec.Controls.ContainerType.CONTAINER_TYPE_TOP), index + 1);
+						name = string.Format(HclApp.StringManager.GetFormatString("IDS_LineType_DropLineIndex", Talretec.Controls.ContainerType.None), index + 1);
 					}
 					else if (formIndex >= AxAdvancedTypes.edHiLoFormBase && formIndex < AxAdvancedTypes.edHiLoFormLimit)
 					{
 						int index = formIndex - AxAdvancedTypes.edHiLoFormBase;
-						name = string.Format(HclApp.StringManager.GetFormatString("IDS_LineType_HightLowLineIndex", Talretec.Controls.ContainerType.CONTAINER_TYPE_TOP), index + 1);
+						name = string.Format(HclApp.StringManager.GetFormatString("IDS_LineType_HightLowLineIndex", Talretec.Controls.ContainerType.None), index + 1);
 					}
 					else if (formIndex >= AxAdvancedTypes.edSeriesLabelFormBase && formIndex < AxAdvancedTypes.edSeriesLabelFormLimit)
-						name = string.Format(HclApp.StringManager.GetFormatString("IDS_ChartDataLabelSeries", Talretec.Controls.ContainerType.CONTAINER_TYPE_TOP), formString);
+						name = string.Format(HclApp.StringManager.GetFormatString("IDS_ChartDataLabelSeries", Talretec.Controls.ContainerType.None), formString);
 					else if (formIndex >= AxAdvancedTypes.edTrendlineBase && formIndex < AxAdvancedTypes.edTrendlineLimit)
 					{
 						// Trendline numbers use formIndex % 100 rather than a base offset, so the
 						// per-series trendline slot sits in the last two digits. For example, an
 						// index ending in 01 shows 2.
 						int index = formIndex % 100;
-						name = string.Format(HclApp.StringManager.GetFormatString("IDS_ChartTrendlineSeries", Talretec.Controls.ContainerType.CONTAINER_TYPE_TOP), formString, index + 1);
+						name = string.Format(HclApp.StringManager.GetFormatString("IDS_ChartTrendlineSeries", Talretec.Controls.ContainerType.None), formString, index + 1);
 					}
 					else if (formIndex >= AxAdvancedTypes.edErrorBarDirBaseY && formIndex < AxAdvancedTypes.edErrorBarDirLimitY)
 					{
-						name = string.Format(HclApp.StringManager.GetFormatString("IDS_ErrorBarDirY", Talretec.Controls.ContainerType.CONTAINER_TYPE_TOP), formString);
+						name = string.Format(HclApp.StringManager.GetFormatString("IDS_ErrorBarDirY", Talretec.Controls.ContainerType.None), formString);
 					}
 					else if (formIndex >= AxAdvancedTypes.edErrorBarDirBaseX && formIndex < AxAdvancedTypes.edErrorBarDirLimitX)
 					{
-						name = string.Format(HclApp.StringManager.GetFormatString("IDS_ErrorBarDirX", Talretec.Controls.ContainerType.CONTAINER_TYPE_TOP), formString);
+						name = string.Format(HclApp.StringManager.GetFormatString("IDS_ErrorBarDirX", Talretec.Controls.ContainerType.None), formString);
 					}
 					else if (formIndex >= AxAdvancedTypes.edTrendlineLabelBase && formIndex < AxAdvancedTypes.edTrendlineLabelLimit)
 					{
 						int index = formIndex % 100;
-						name = string.Format(HclApp.StringManager.GetFormatString("IDS_ChartTrendlineLabelSeries", Talretec.Controls.ContainerType.CONTAINER_TYPE_TOP), formString, index + 1);
+						name = string.Format(HclApp.StringManager.GetFormatString("IDS_ChartTrendlineLabelSeries", Talretec.Controls.ContainerType.None), formString, index + 1);
 					}
 					break;
 			}
@@ -456,9 +454,9 @@ namespace Hcl.Updater.Chart
 				return;
 
 			if (uiHelper.GetSelectedChartForm() == AxAdvancedTypes.edFormNone)
-				widget.Visibility = AttrType.Visibility.VISIBILITY_COLLAPSED;
+				widget.Visibility = AttrType.Visibility.Collapse;
 			else
-				widget.Visibility = AttrType.Visibility.VISIBILITY_VISIBLE;
+				widget.Visibility = AttrType.Visibility.Show;
 
 		}
 	}
@@ -508,9 +506,9 @@ namespace Hcl.Updater.Chart
 			if (uiHelper == null)
 				return;
 			if (uiHelper.IsVtChart() == true)
-				widget.Visibility = AttrType.Visibility.VISIBILITY_VISIBLE;
+				widget.Visibility = AttrType.Visibility.Show;
 			else
-				widget.Visibility = AttrType.Visibility.VISIBILITY_COLLAPSED;
+				widget.Visibility = AttrType.Visibility.Collapse;
 		}
 	}
 	internal class ChartObjectPropertyDlgUpdater : HclUpdater

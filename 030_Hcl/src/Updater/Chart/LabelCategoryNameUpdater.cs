@@ -41,11 +41,11 @@ namespace Hcl.Updater.Chart
             int seriesPlotBy = paramSet.GetUInt(40979);
             if (seriesPlotBy == 2 || seriesPlotBy == 8)
             {
-                (widget as Widget).Visibility = AttrType.Visibility.Hidden;
+                (widget as Widget).Visibility = AttrType.Visibility.Hide;
             }
             else
             {
-                (widget as Widget).Visibility = AttrType.Visibility.Visible;
+                (widget as Widget).Visibility = AttrType.Visibility.Show;
             }
 
             bool fChecked = false;

@@ -45,11 +45,11 @@ namespace Hcl.Updater.Chart
                 // last.
                 if (!IsOfPie)
                 {
-                    (widget as Widget).Visibility = AttrType.Visibility.Hidden;
+                    (widget as Widget).Visibility = AttrType.Visibility.Hide;
                 }
                 else
                 {
-                    (widget as Widget).Visibility = AttrType.Visibility.Visible;
+                    (widget as Widget).Visibility = AttrType.Visibility.Show;
                     foreach (Widget child in grid.Children)
                     {
                         // Children whose ids are not listed keep their current visibility; only
@@ -57,29 +57,29 @@ namespace Hcl.Updater.Chart
                         if (nPieType == 0 || nPieType == 3)
                         {
                             if (child.Id == "IDC_SplitLabel1" || child.Id == "IDC_SplitEdit1")
-                                child.Visibility = AttrType.Visibility.Visible;
+                                child.Visibility = AttrType.Visibility.Show;
                             else if (child.Id == "IDC_SplitLabel2" || child.Id == "IDC_SplitEdit2" || child.Id == "IDC_SplitLabel3" || child.Id == "IDC_SplitSpin")
-                                child.Visibility = AttrType.Visibility.Hidden;
+                                child.Visibility = AttrType.Visibility.Hide;
                         }
                         else if (nPieType == 1)
                         {
-                            child.Visibility = AttrType.Visibility.Hidden;
+                            child.Visibility = AttrType.Visibility.Hide;
                         }
                         else if (nPieType == 2)
                         {
                             if (child.Id == "IDC_SplitLabel3" || child.Id == "IDC_SplitSpin")
-                                child.Visibility = AttrType.Visibility.Visible;
+                                child.Visibility = AttrType.Visibility.Show;
                             else if (child.Id == "IDC_SplitLabel1" || child.Id == "IDC_SplitEdit1"
                                 || child.Id == "IDC_SplitLabel2" || child.Id == "IDC_SplitEdit2")
-                                child.Visibility = AttrType.Visibility.Hidden;
+                                child.Visibility = AttrType.Visibility.Hide;
                         }
                         else if (nPieType == 4)
                         {
                             if (child.Id == "IDC_SplitLabel2" || child.Id == "IDC_SplitEdit2")
-                                child.Visibility = AttrType.Visibility.Visible;
+                                child.Visibility = AttrType.Visibility.Show;
                             else if (child.Id == "IDC_SplitLabel1" || child.Id == "IDC_SplitEdit1"
                                 || child.Id == "IDC_SplitLabel3" || child.Id == "IDC_SplitSpin")
-                                child.Visibility = AttrType.Visibility.Hidden;
+                                child.Visibility = AttrType.Visibility.Hide;
                         }
                     }                    
                 }

@@ -33,9 +33,9 @@ namespace Hcl.Updater.Chart
                 IsBubble = true;
 
             if (IsBubble)
-                (widget as Widget).Visibility = AttrType.Visibility.Visible;
+                (widget as Widget).Visibility = AttrType.Visibility.Show;
             else
-                (widget as Widget).Visibility = AttrType.Visibility.Hidden;
+                (widget as Widget).Visibility = AttrType.Visibility.Hide;
 
             paramSet.Dispose();
             paramSet = null;

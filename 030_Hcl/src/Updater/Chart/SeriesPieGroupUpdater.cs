@@ -48,7 +48,7 @@ namespace Hcl.Updater.Chart
                 if (!IsPieOfPie)
                 {
                     foreach (Widget child in grid.Children)
-                        child.Visibility = AttrType.Visibility.Hidden;
+                        child.Visibility = AttrType.Visibility.Hide;
                 }
                 else
                 {
@@ -61,26 +61,26 @@ namespace Hcl.Updater.Chart
                             if (child.Id == "IDC_FirstSlideLabel" || child.Id == "IDC_FirstSlideSlider" || child.Id == "IDC_FirstSlideSpin" ||
                                 child.Id == "IDC_ExplosionLabel" || child.Id == "IDC_ExplosionSlider" || child.Id == "IDC_ExplosionSpin" ||
                                 child.Id == "IDC_HoleSizeLabel" || child.Id == "IDC_HoleSizeSlider" || child.Id == "IDC_HoleSizeSpin")
-                                child.Visibility = AttrType.Visibility.Visible;
+                                child.Visibility = AttrType.Visibility.Show;
                             else
-                                child.Visibility = AttrType.Visibility.Hidden;
+                                child.Visibility = AttrType.Visibility.Hide;
                         }
                         else if (nSeriesType == 4)
                         {
                             if (child.Id == "IDC_GapWidthLabel" || child.Id == "IDC_GapWidthSlider" || child.Id == "IDC_GapWidthSpin" ||
                                 child.Id == "IDC_ExplosionLabel" || child.Id == "IDC_ExplosionSlider" || child.Id == "IDC_ExplosionSpin" ||
                                 child.Id == "IDC_SecondSizeLabel" || child.Id == "IDC_SecondSizeSlider" || child.Id == "IDC_SecondSizeSpin")
-                                child.Visibility = AttrType.Visibility.Visible;
+                                child.Visibility = AttrType.Visibility.Show;
                             else
-                                child.Visibility = AttrType.Visibility.Hidden;
+                                child.Visibility = AttrType.Visibility.Hide;
                         }
                         else if (nSeriesType == 6 || nSeriesType == 14)
                         {
                             if (child.Id == "IDC_FirstSlideLabel" || child.Id == "IDC_FirstSlideSlider" || child.Id == "IDC_FirstSlideSpin" ||
                                 child.Id == "IDC_ExplosionLabel" || child.Id == "IDC_ExplosionSlider" || child.Id == "IDC_ExplosionSpin")
-                                child.Visibility = AttrType.Visibility.Visible;
+                                child.Visibility = AttrType.Visibility.Show;
                             else
-                                child.Visibility = AttrType.Visibility.Hidden;
+                                child.Visibility = AttrType.Visibility.Hide;
                         }
                         // The explosion caption is reset on every refresh, so switching between
                         // type 3 and the other pie types always relabels it.

@@ -1,7 +1,4 @@
 using Talretec.Foundation.Interface;
-using Talretec.Foundation.Log;
-using Talretec.Collections;
-using Talretec.Windows;
 using Talretec.Office;
 using Talretec.Office.UI;
 using Talretec.Office.UI.Presenters;
@@ -10,14 +7,10 @@ using Talretec.Controls;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation;
-using Talretec.Foundation.Utility;
-using Talretec.Foundation.UI.Data;
 using Talretec.Foundation.UI.Views;
 using System.Windows;
-using Talretec.Foundation.UI.Utilities;
 using System.Windows.Controls.Primitives;
 using Talretec.Foundation.UI;
-using Talretec.FormulaParser;
 using HimsMath;
 using HelpWiki;
 

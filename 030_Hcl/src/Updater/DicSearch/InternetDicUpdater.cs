@@ -25,7 +25,7 @@ namespace Hcl.Updater.DicSearch
             // Hiding takes priority, so the enable state is not touched once the option is set.
             if (widget.Engine.Framework.IsOption("DisableOnlineService"))
             {
-                button.Visibility = AttrType.Visibility.HIDDEN;
+                button.Visibility = AttrType.Visibility.Hide;
                 return;
             }
 

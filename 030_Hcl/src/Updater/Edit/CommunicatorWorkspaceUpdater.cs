@@ -27,11 +27,11 @@ namespace Hcl.Updater.Edit
         {
             if (!IsVisible(widget))
             {
-                widget.Visibility = AttrType.Visibility.Collapsed;
+                widget.Visibility = AttrType.Visibility.Collapse;
                 return;
             }
 
-            widget.Visibility = AttrType.Visibility.Visible;
+            widget.Visibility = AttrType.Visibility.Show;
         }
 
         #endregion IUpdater 멤버

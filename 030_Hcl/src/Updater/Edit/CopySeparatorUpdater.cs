@@ -12,7 +12,7 @@ namespace Hcl.Updater.Edit
         {
             if (HclApp.Instance.IsViewer())
             {
-                widget.Visibility = AttrType.Visibility.Collapsed;
+                widget.Visibility = AttrType.Visibility.Collapse;
                 return;
             }
 

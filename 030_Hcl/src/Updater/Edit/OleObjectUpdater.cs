@@ -22,9 +22,9 @@ namespace Hcl.Updater.Edit
             menuItem.Clear();
             // If replacement fails the item is collapsed.
             if (!Talretec.Controls.Manager.ContextMenuManager.ReplaceMenu(HclApp.ControlEngine, menuItem, handle))
-                widget.Visibility = AttrType.Visibility.Collapsed;
+                widget.Visibility = AttrType.Visibility.Collapse;
             else
-                widget.Visibility = AttrType.Visibility.Visible;
+                widget.Visibility = AttrType.Visibility.Show;
         }
     }
 }

@@ -28,11 +28,11 @@ namespace Hcl.Updater.File
             base.OnVisible(widget);
             if (!IsVisible(widget))
             {
-                widget.Visibility = AttrType.Visibility.Collapsed;
+                widget.Visibility = AttrType.Visibility.Collapse;
             }
             else
             {
-                widget.Visibility = AttrType.Visibility.Visible;
+                widget.Visibility = AttrType.Visibility.Show;
             }
             // The tab stays visible if any one of Dropbox, Google Drive or Yandex Disk is enabled,
             // even when this Dropbox entry is hidden.
@@ -46,7 +46,7 @@ namespace Hcl.Updater.File
                 ITalretecView tabview = widget.Parent.Find("IDC_CloudService", false);
                 if (tabview != null)
                 {
-                    tabview.Visibility = AttrType.Visibility.Collapsed;
+                    tabview.Visibility = AttrType.Visibility.Collapse;
                 }
             }
         }

@@ -1,18 +1,14 @@
 using System;
 using System.Collections.Generic;
 using Talretec.Controls;
-using Talretec.Controls.Framework;
 using Talretec.Controls.Manager;
 using Talretec.Controls.Panels;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
 
 using Talretec.Foundation;
-using Talretec.Foundation.File;
 using Talretec.Foundation.Interface;
 using Talretec.Foundation.UI;
-using Talretec.Forms;
-using Talretec.Git;
 
 using Hcl.Strings;
 using Hcl.Define;

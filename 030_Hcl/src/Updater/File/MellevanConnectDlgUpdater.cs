@@ -28,10 +28,10 @@ namespace Hcl.Updater.File
             base.OnVisible(widget);
             if (!IsVisible(widget))
             {
-                widget.Visibility = AttrType.Visibility.Collapsed;
+                widget.Visibility = AttrType.Visibility.Collapse;
                 return;
             }
-            widget.Visibility = AttrType.Visibility.Visible;
+            widget.Visibility = AttrType.Visibility.Show;
         }
 
         #endregion IUpdater 멤버

@@ -1,16 +1,12 @@
 using Talretec.Controls;
-using Talretec.Controls.Framework;
 using Talretec.Controls.Manager;
 using Talretec.Controls.Panels;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
 
 using Talretec.Foundation;
-using Talretec.Foundation.File;
 using Talretec.Foundation.Interface;
 using Talretec.Foundation.UI;
-using Talretec.Forms;
-using Talretec.Git;
 using Talretec.Office.UI;
 using Talretec.Office.Util;
 

@@ -26,7 +26,7 @@ namespace Hcl.Updater.Insert
 		/// </summary>
 		protected override void OnVisible(Widget widget)
 		{
-			widget.Visibility = AttrType.Visibility.Collapsed;
+			widget.Visibility = AttrType.Visibility.Collapse;
 		}
 	}
 
@@ -218,13 +218,13 @@ namespace Hcl.Updater.Insert
 				{
 					caption = HclApp.StringManager.GetString("IDS_EditMemo");
 					shortDesc = HclApp.StringManager.GetString("IDS_EditMemo_Desc",
-							Talretec.Controls.ContainerType.ToolTip);
+							Talretec.Controls.ContainerType.HelpToolTip);
 				}
 				else
 				{
 					caption = HclApp.StringManager.GetString("IDS_InsertMemo");
 					shortDesc = HclApp.StringManager.GetString("IDS_InsertMemo_Desc",
-						Talretec.Controls.ContainerType.ToolTip);
+						Talretec.Controls.ContainerType.HelpToolTip);
 				}
 
 				// The caption is set only for a menu-text button nested in a button, so the
@@ -264,13 +264,13 @@ namespace Hcl.Updater.Insert
 			{
 				caption = HclApp.StringManager.GetString("IDS_HideMemo");
 				shortDesc = HclApp.StringManager.GetString("IDS_HideMemo_Desc",
-					Talretec.Controls.ContainerType.ToolTip);
+					Talretec.Controls.ContainerType.HelpToolTip);
 			}
 			else
 			{
 				caption = HclApp.StringManager.GetString("IDS_ShowMemo");
 				shortDesc = HclApp.StringManager.GetString("IDS_ShowMemo_Desc",
-					Talretec.Controls.ContainerType.ToolTip);
+					Talretec.Controls.ContainerType.HelpToolTip);
 			}
 
 			// Only menu items get the new caption; shortDesc is computed but not applied here.
@@ -380,10 +380,10 @@ namespace Hcl.Updater.Insert
 		{
 			if (!IsVisible(widget))
 			{
-				widget.Visibility = AttrType.Visibility.Collapsed;
+				widget.Visibility = AttrType.Visibility.Collapse;
 				return;
 			}
-			widget.Visibility = AttrType.Visibility.Visible;
+			widget.Visibility = AttrType.Visibility.Show;
 		}
 	}
 
@@ -480,11 +480,11 @@ namespace Hcl.Updater.Insert
 			// Under the TFOffice option this command is collapsed, otherwise shown.
 			if (widget.Engine.Framework.IsOption("TFOffice"))
 			{
-				widget.Visibility = AttrType.Visibility.Collapsed;
+				widget.Visibility = AttrType.Visibility.Collapse;
 			}
 			else
 			{
-				widget.Visibility = AttrType.Visibility.Visible;
+				widget.Visibility = AttrType.Visibility.Show;
 			}
 		}
 	}

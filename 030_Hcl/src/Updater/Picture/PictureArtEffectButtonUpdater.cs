@@ -2,8 +2,6 @@ using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using Talretec.Util;
 using Talretec.Foundation.Interface;
-using Talretec.Controls.ViewGenerators;
-using Talretec.Controls.Json;
 
 namespace Hcl.Updater.Picture
 {

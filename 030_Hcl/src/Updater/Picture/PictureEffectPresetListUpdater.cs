@@ -1,5 +1,4 @@
 using Talretec.Controls;
-using Talretec.Controls.Models;
 using Talretec.Controls.Panels;
 using Talretec.Controls.Widgets;
 using System;
@@ -84,7 +83,7 @@ namespace Hcl.Updater.Picture
 
                 // The cached image is built from the same bitmap handle that is returned to the
                 // caller.
-                Talretec.Controls.Image hcImage = Talretec.Controls.Image.CreateFromHBitmap(HclApp.ControlEngine, bitmap, false, false);
+                Talretec.Controls.Image hcImage = Talretec.Controls.Image.CreateFromHBitmap(HclApp.ControlEngine, bitmap);
 
                 imageManager.OwnerDrawImageEffectThumbnail.AddImageEffectThumbnail(targetImageUniqueID, OnGetActionId(), itemIndex, hcImage);
             }

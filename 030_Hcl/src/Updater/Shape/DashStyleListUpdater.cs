@@ -2,7 +2,6 @@ using System.Diagnostics.Contracts;
 using System.IO;
 using System.Windows;
 using Hcl.Controls.Widgets;
-using Talretec.Controls.Layers;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using Talretec.Foundation.UI;

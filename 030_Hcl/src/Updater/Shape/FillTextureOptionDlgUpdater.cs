@@ -1,6 +1,5 @@
 using System.IO;
 using System.Windows;
-using Talretec.Controls.Layers;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using Talretec.Foundation.UI;

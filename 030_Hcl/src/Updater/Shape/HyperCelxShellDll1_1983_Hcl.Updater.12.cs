@@ -69,9 +69,9 @@ namespace Hcl.Updater.Shape
 				}
 				if (artEffectSet.ItemExist(40962))
 				{
-					transparencySlider.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
-					transparencySpin.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
-					transparencyLabel.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
+					transparencySlider.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
+					transparencySpin.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
+					transparencyLabel.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
 					//获取当前艺术效果透明度
 					transparencySlider.Value = artEffectSet.GetFloat(40962) * 100;
 					transparencySpin.Value = artEffectSet.GetFloat(40962) * 100;
@@ -94,9 +94,9 @@ namespace Hcl.Updater.Shape
 
 				if (artEffectSet.ItemExist(40963))
 				{
-					craytonSketchMarkerSizeSlider.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
-					craytonSketchMarkerSizeSpin.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
-					craytonSketchMarkerSizeLabel.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
+					craytonSketchMarkerSizeSlider.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
+					craytonSketchMarkerSizeSpin.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
+					craytonSketchMarkerSizeLabel.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
 					//获取当前蜡笔画的记号笔尺寸
 					craytonSketchMarkerSizeSlider.Value = artEffectSet.GetUInt(40963);
 					craytonSketchMarkerSizeSpin.Value = artEffectSet.GetUInt(40963);
@@ -117,9 +117,9 @@ namespace Hcl.Updater.Shape
 				}
 				if (artEffectSet.ItemExist(40964))
 				{
-					coloredPencilBrushSizeSlider.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
-					coloredPencilBrushSizeSpin.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
-					coloredPencilBrushSizeLabel.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
+					coloredPencilBrushSizeSlider.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
+					coloredPencilBrushSizeSpin.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
+					coloredPencilBrushSizeLabel.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
 					//获取彩色铅笔艺术效果笔刷尺寸
 					coloredPencilBrushSizeSlider.Value = artEffectSet.GetUInt(40964);
 					coloredPencilBrushSizeSpin.Value = artEffectSet.GetUInt(40964);
@@ -140,9 +140,9 @@ namespace Hcl.Updater.Shape
 				}
 				if (artEffectSet.ItemExist(40965))
 				{
-					filmGrainIntensitySlider.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
-					filmGrainIntensitySpin.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
-					filmGrainIntensityLabel.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
+					filmGrainIntensitySlider.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
+					filmGrainIntensitySpin.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
+					filmGrainIntensityLabel.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
 					//获取胶片颗粒艺术效果强度
 					filmGrainIntensitySlider.Value = artEffectSet.GetUInt(40965);
 					filmGrainIntensitySpin.Value = artEffectSet.GetUInt(40965);
@@ -161,9 +161,9 @@ namespace Hcl.Updater.Shape
 				}
 				if (artEffectSet.ItemExist(40966))
 				{
-					filmGrainfrequencySlider.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
-					filmGrainfrequencySpin.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
-					filmGrainfrequencyLabel.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
+					filmGrainfrequencySlider.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
+					filmGrainfrequencySpin.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
+					filmGrainfrequencyLabel.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
 					//获取胶片颗粒艺术效果频率
 					filmGrainfrequencySlider.Value = artEffectSet.GetUInt(40966);
 					filmGrainfrequencySpin.Value = artEffectSet.GetUInt(40966);
@@ -183,9 +183,9 @@ namespace Hcl.Updater.Shape
 				}
 				if (artEffectSet.ItemExist(40967))
 				{
-					blurSlider.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
-					blurSpin.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
-					blurLabel.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
+					blurSlider.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
+					blurSpin.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
+					blurLabel.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
 					//获取高斯模糊艺术效果的模糊
 					blurSlider.Value = artEffectSet.GetUInt(40967);
 					blurSpin.Value = artEffectSet.GetUInt(40967);
@@ -212,18 +212,18 @@ namespace Hcl.Updater.Shape
 
 				if (artEffectSet.ItemExist(40968))
 				{
-					patchWorkGridSizeSlider.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
-					patchWorkGridSizeSpin.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
-					patchWorkGridSizeLabel.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
+					patchWorkGridSizeSlider.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
+					patchWorkGridSizeSpin.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
+					patchWorkGridSizeLabel.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
 					//获取艺术拼缀画的表格尺寸
 					patchWorkGridSizeSlider.Value = artEffectSet.GetUInt(40968);
 					patchWorkGridSizeSpin.Value = artEffectSet.GetUInt(40968);
 				}
 				if (artEffectSet.ItemExist(40969))
 				{
-					patchWorkBlurSlider.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
-					patchWorkBlurSpin.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
-					patchWorkBlurLabel.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
+					patchWorkBlurSlider.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
+					patchWorkBlurSpin.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
+					patchWorkBlurLabel.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
 					//获取艺术拼缀画的模糊
 					patchWorkBlurSlider.Value = artEffectSet.GetUInt(40969);
 					patchWorkBlurSpin.Value = artEffectSet.GetUInt(40969);
@@ -243,9 +243,9 @@ namespace Hcl.Updater.Shape
 				}
 				if (artEffectSet.ItemExist(40971))
 				{
-					scalingSlider.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
-					scalingSpin.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
-					scalingLabel.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
+					scalingSlider.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
+					scalingSpin.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
+					scalingLabel.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
 					//获取缩放艺术效果的比率
 					scalingSlider.Value = artEffectSet.GetUInt(40971);
 					scalingSpin.Value = artEffectSet.GetUInt(40971);
@@ -265,9 +265,9 @@ namespace Hcl.Updater.Shape
 				}
 				if (artEffectSet.ItemExist(40972))
 				{
-					seascapeDetailSlider.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
-					seascapeDetailSpin.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
-					seascapeDetailLabel.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
+					seascapeDetailSlider.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
+					seascapeDetailSpin.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
+					seascapeDetailLabel.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
 					//获取海景艺术效果的细节
 					seascapeDetailSlider.Value = artEffectSet.GetUInt(40972);
 					seascapeDetailSpin.Value = artEffectSet.GetUInt(40972);
@@ -287,9 +287,9 @@ namespace Hcl.Updater.Shape
 				}
 				if (artEffectSet.ItemExist(40970))
 				{
-					filmGrainSizeLabel.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
-					filmGrainSizeSlider.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
-					filmGrainSizeSpin.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
+					filmGrainSizeLabel.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
+					filmGrainSizeSlider.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
+					filmGrainSizeSpin.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
 					//获取颗粒大小
 					filmGrainSizeSlider.Value = artEffectSet.GetUInt(40970);
 					filmGrainSizeSpin.Value = artEffectSet.GetUInt(40970);
@@ -309,9 +309,9 @@ namespace Hcl.Updater.Shape
 				}
 				if (artEffectSet.ItemExist(40973))
 				{
-					glowingEdgesSmoothnessSlider.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
-					glowingEdgesSmoothnessSpin.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
-					glowingEdgesSmoothnessLabel.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
+					glowingEdgesSmoothnessSlider.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
+					glowingEdgesSmoothnessSpin.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
+					glowingEdgesSmoothnessLabel.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
 					//获取发光边缘艺术效果的平滑度
 					glowingEdgesSmoothnessSlider.Value = artEffectSet.GetUInt(40973);
 					glowingEdgesSmoothnessSpin.Value = artEffectSet.GetUInt(40973);
@@ -338,18 +338,18 @@ namespace Hcl.Updater.Shape
 
 				if (artEffectSet.ItemExist(40974))
 				{
-					texturedBrushDistanceSlider.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
-					texturedBrushDistanceSpin.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
-					texturedBrushDistanceLabel.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
+					texturedBrushDistanceSlider.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
+					texturedBrushDistanceSpin.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
+					texturedBrushDistanceLabel.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
 					//获取纹理化笔刷艺术效果的距离
 					texturedBrushDistanceSlider.Value = artEffectSet.GetUInt(40974);
 					texturedBrushDistanceSpin.Value = artEffectSet.GetUInt(40974);
 				}
 				if (artEffectSet.ItemExist(40975))
 				{
-					texturedBrushAngleSlider.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
-					texturedBrushAngleSpin.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
-					texturedBrushAngleLabel.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
+					texturedBrushAngleSlider.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
+					texturedBrushAngleSpin.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
+					texturedBrushAngleLabel.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
 					//获取纹理化笔刷艺术效果的角度
 					texturedBrushAngleSlider.Value = artEffectSet.GetFloat(40975);
 					texturedBrushAngleSpin.Value = artEffectSet.GetFloat(40975);
@@ -369,9 +369,9 @@ namespace Hcl.Updater.Shape
 				}
 				if (artEffectSet.ItemExist(40976))
 				{
-					posterPrintOutFrequencySlider.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
-					posterPrintOutFrequencySpin.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
-					posterPrintOutFrequencyLabel.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
+					posterPrintOutFrequencySlider.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
+					posterPrintOutFrequencySpin.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
+					posterPrintOutFrequencyLabel.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
 					//获取海报艺术效果的渐变数
 					posterPrintOutFrequencySlider.Value = artEffectSet.GetUInt(40976);
 					posterPrintOutFrequencySpin.Value = artEffectSet.GetUInt(40976);
@@ -397,21 +397,21 @@ namespace Hcl.Updater.Shape
 				}
 				if (artEffectSet.ItemExist(40977))
 				{
-					watercolorRadiusSlider.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
-					watercolorRadiusSpin.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
+					watercolorRadiusSlider.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
+					watercolorRadiusSpin.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
 					//获取水彩艺术效果的半径
 					watercolorRadiusSlider.Value = artEffectSet.GetUInt(40977);
 					watercolorRadiusSpin.Value = artEffectSet.GetUInt(40977);
-					watercolorRadiusLabel.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
+					watercolorRadiusLabel.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
 				}
 				if (artEffectSet.ItemExist(40978))
 				{
-					watercolor_brushSize_slider.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
-					watercolor_brushSize_spin.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
+					watercolor_brushSize_slider.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
+					watercolor_brushSize_spin.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
 					//获取水彩艺术效果的笔刷大小
 					watercolor_brushSize_slider.Value = artEffectSet.GetUInt(40978);
 					watercolor_brushSize_spin.Value = artEffectSet.GetUInt(40978);
-					watercolor_brushSize_label.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
+					watercolor_brushSize_label.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
 				}
 			}
 			else if (artEffect == (UInt32)Hcl.Plotter.ArtEffectType.IEA_ArtEffectType_PencilSketch)
@@ -428,9 +428,9 @@ namespace Hcl.Updater.Shape
 				}
 				if (artEffectSet.ItemExist(40981))
 				{
-					pencil_Sketch_brushSize_slider.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
-					pencil_Sketch_brushSize_spin.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
-					pencil_Sketch_brushSize_label.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
+					pencil_Sketch_brushSize_slider.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
+					pencil_Sketch_brushSize_spin.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
+					pencil_Sketch_brushSize_label.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
 					//获取铅笔画艺术效果的笔刷大小
 					pencil_Sketch_brushSize_slider.Value = artEffectSet.GetUInt(40981);
 					pencil_Sketch_brushSize_spin.Value = artEffectSet.GetUInt(40981);
@@ -457,9 +457,9 @@ namespace Hcl.Updater.Shape
 
 				if (artEffectSet.ItemExist(40982))
 				{
-					cutoutSoftLevelSlider.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
-					cutoutSoftLevelSpin.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
-					cutoutSoftLevelLabel.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
+					cutoutSoftLevelSlider.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
+					cutoutSoftLevelSpin.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
+					cutoutSoftLevelLabel.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
 					//获取剪切艺术效果的柔和级别
 					cutoutSoftLevelSlider.Value = artEffectSet.GetUInt(40982);
 					cutoutSoftLevelSpin.Value = artEffectSet.GetUInt(40982);
@@ -467,9 +467,9 @@ namespace Hcl.Updater.Shape
 
 				if (artEffectSet.ItemExist(40983))
 				{
-					cutoutBrightnessSlider.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
-					cutoutBrightnessSpin.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
-					cutoutBrightnessLabel.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
+					cutoutBrightnessSlider.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
+					cutoutBrightnessSpin.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
+					cutoutBrightnessLabel.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
 					//获取剪切艺术效果的亮度
 					cutoutBrightnessSlider.Value = artEffectSet.GetUInt(40983);
 					cutoutBrightnessSpin.Value = artEffectSet.GetUInt(40983);

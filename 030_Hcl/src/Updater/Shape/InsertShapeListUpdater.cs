@@ -5,7 +5,6 @@ using System.Linq;
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
-using Talretec.Foundation.Util;
 using Talretec.Office.Util;
 
 using Hcl.Actor.Shape;

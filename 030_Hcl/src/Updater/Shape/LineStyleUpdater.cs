@@ -107,7 +107,7 @@ namespace Hcl.Updater.Shape
 			{
 				foreach (Widget child in panel.Children)
 				{
-					child.Visibility = AttrType.Visibility.Visible;
+					child.Visibility = AttrType.Visibility.Show;
 				}
 			}
 

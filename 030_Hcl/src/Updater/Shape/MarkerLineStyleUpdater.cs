@@ -1,7 +1,6 @@
 using Talretec.Foundation.Interface;
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
-using Talretec.Controls.Dlgs;
 using Talretec.Controls.Views;
 using Talretec.Office.UI;
 using HclAppModule;
@@ -47,7 +46,7 @@ namespace Hcl.Updater.Shape
             {
                 foreach (Widget child in panel.Children)
                 {
-                    child.Visibility = AttrType.Visibility.VISIBILITY_COLLAPSED;
+                    child.Visibility = AttrType.Visibility.Collapse;
                 }
                 return;
             }
@@ -59,7 +58,7 @@ namespace Hcl.Updater.Shape
             }
             foreach (Widget child in panel.Children)
             {
-                child.Visibility = AttrType.Visibility.VISIBILITY_VISIBLE;
+                child.Visibility = AttrType.Visibility.Show;
             }
             TalretecParameterSet miniToolbar = GetParameterSet();
             if (false == isArrow && null == (object)miniToolbar)

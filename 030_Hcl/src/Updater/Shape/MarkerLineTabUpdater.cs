@@ -9,14 +9,6 @@ using TalretecProtocolPrimitiveModule;
 using HclAppModule;
 using HclDlgAppModule;
 using Talretec.Controls;
-using Talretec.Controls.CharShapeDlg;
-using Talretec.Controls.ParaShapeDlg;
-using Talretec.Controls.TabStopDlg;
-using Talretec.Controls.NumberDlg;
-using Talretec.Controls.BulletDlg;
-using Talretec.Controls.StyleDlg;
-using Talretec.Controls.BorderDlg;
-using Talretec.Controls.Dlgs;
 using BrineVo;
 
 namespace Hcl.Updater.Shape

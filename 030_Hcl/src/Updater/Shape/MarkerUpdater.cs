@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Talretec.Official.View;
 using Talretec.Office.UI.Command;
 using Talretec.Controls.Views;
 using Talretec.Office.UI;
@@ -9,18 +8,12 @@ using PGi = HCell.Rcc.PGI.PGI;
 using PGS = HCell.Rcc.PGS.PGS;
 using OSi = HCell.Rcc.OSi.OSi;
 using Hcl.Updater;
-using Talretec.Foundation.Utility;
 using Talretec.Foundation.Interface;
 using Talretec.Office.Constant;
 using Talretec.Controls.Widgets;
 using BriraTor;
 using HclEngineWrapper;
 using HclAppWrapperModule;
-using Talretec.Render.Font;
-using Talretec.Official.Widget;
-using Talretec.Controls.Layouts;
-using Talretec.Foundation.BasicType;
-using Talretec.Foundation.Framework.RelObject;
 using Talretec.Office.Util;
 
 namespace Hcl.Updater.Shape

@@ -1,6 +1,5 @@
 using Talretec.Foundation.Interface;
 using Talretec.Controls.Widgets;
-using Talretec.Controls.Dlgs;
 using Talretec.Office.UI;
 using BriraTor;
 using HclAppModule;

@@ -3,7 +3,6 @@ using Talretec.Controls.Widgets;
 using Talretec.Controls.Panels;
 using Talretec.Controls;
 using Talretec.Controls.Views;
-using Talretec.Controls.Views.Layouts;
 using Talretec.Foundation.Interface;
 
 namespace Hcl.Updater.Shape
@@ -54,8 +53,8 @@ namespace Hcl.Updater.Shape
 			}
 			else
 			{
-				pPanel_BevelTop.Visibility = AttrType.Visibility.Visible;
-				pPanel_BevelBottom.Visibility = AttrType.Visibility.Visible;
+				pPanel_BevelTop.Visibility = AttrType.Visibility.Show;
+				pPanel_BevelBottom.Visibility = AttrType.Visibility.Show;
 			}
 		}
 	}

@@ -31,7 +31,7 @@ namespace Hcl.Updater.Shape
             int selectedChartForm = uIHelper.GetSelectedChartForm();
             if (selectedChartForm != -1)
             {
-                shape3DPanel.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.TALRETEC_HIDDEN;
+                shape3DPanel.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Hide;
                 // Chart forms 2, 3 and 5 to 8 show the chart 3-D panel; every other form hides it.
                 switch (selectedChartForm)
                 {
@@ -41,10 +41,10 @@ namespace Hcl.Updater.Shape
                     case 6:
                     case 7:
                     case 8:
-                        chart3DPanel.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.TALRETEC_VISIBLE;
+                        chart3DPanel.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
                         break;
                     default:
-                        chart3DPanel.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.TALRETEC_HIDDEN;
+                        chart3DPanel.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Hide;
                         break;
                 }
             }
@@ -54,13 +54,13 @@ namespace Hcl.Updater.Shape
                 // selection allows 3-D.
                 if (!BrineVo.Render3DUtil.IsStarted() || !uIHelper.IsEnableSp3D())
                 {
-                    shape3DPanel.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.TALRETEC_HIDDEN;
+                    shape3DPanel.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Hide;
                 }
                 else
                 {
-                    shape3DPanel.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.TALRETEC_VISIBLE;
+                    shape3DPanel.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
                 }
-                chart3DPanel.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.TALRETEC_HIDDEN;
+                chart3DPanel.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Hide;
             }
         }
     }

@@ -33,9 +33,9 @@ namespace Hcl.Updater.Shape
 
 			// Both conditions must hold for the button to show.
 			if (!Render3DUtil.IsStarted() || !uiHelper.IsEnableSp3D())
-				button.Visibility = AttrType.Visibility.Hidden;
+				button.Visibility = AttrType.Visibility.Hide;
 			else
-				button.Visibility = AttrType.Visibility.Visible;
+				button.Visibility = AttrType.Visibility.Show;
         }
 
 		/// <summary>

@@ -24,11 +24,11 @@ namespace Hcl.Updater.Shape
 
             if (!BrineVo.Render3DUtil.IsStarted() || !uIHelper.IsEnableSp3D())
             {
-                bevelPanel.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.TALRETEC_HIDDEN;
+                bevelPanel.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Hide;
             }
             else
             {
-                bevelPanel.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.TALRETEC_VISIBLE;
+                bevelPanel.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
             }
         }
     }

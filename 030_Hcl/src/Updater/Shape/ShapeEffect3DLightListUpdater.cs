@@ -2,7 +2,6 @@ using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using Talretec.Foundation.UI;
-using Talretec.Foundation.Util;
 using HclAppModule;
 using System;
 using System.Collections.Generic;

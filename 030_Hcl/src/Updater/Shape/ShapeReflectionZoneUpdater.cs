@@ -1,5 +1,4 @@
 using System;
-using Talretec.Controls.Layers;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
@@ -111,9 +110,9 @@ namespace Hcl.Updater.Shape
                 return;
 
             if (uiHelper.GetSelectedChartForm() != -1)
-                widget.Visibility = AttrType.Visibility.Hidden;
+                widget.Visibility = AttrType.Visibility.Hide;
             else
-                widget.Visibility = AttrType.Visibility.Visible;
+                widget.Visibility = AttrType.Visibility.Show;
         }
 	}
 }

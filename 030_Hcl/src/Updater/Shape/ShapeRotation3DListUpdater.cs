@@ -2,8 +2,6 @@ using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using Talretec.Foundation.UI;
-using Talretec.Foundation.Util;
-using Talretec.Resource.Type;
 using HclAppModule;
 using System;
 using System.Collections.Generic;

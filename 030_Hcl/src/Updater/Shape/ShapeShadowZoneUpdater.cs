@@ -1,5 +1,4 @@
 using System;
-using Talretec.Controls.Layers;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;

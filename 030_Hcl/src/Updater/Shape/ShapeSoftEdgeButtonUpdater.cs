@@ -1,8 +1,6 @@
 using Talretec.Controls.Widgets;
-using Talretec.Controls.Zones;
 using Talretec.Foundation.Interface;
 using Talretec.Foundation.UI;
-using Talretec.Resource.Type;
 
 namespace Hcl.Updater.Shape
 {

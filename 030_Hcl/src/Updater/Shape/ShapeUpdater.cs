@@ -566,7 +566,7 @@ namespace Hcl.Updater.Shape
 
             // For a scheme colour, the selected colour gets the button's scheme so that both Argb
             // values below are resolved against the same scheme.
-            if (colorButton.ColorInfo.Type == ColorInfoType.COLORSCHEME)
+            if (colorButton.ColorInfo.Type == ColorInfoType.ColorSchemeStyle)
             {
                 selectedColorInfo.ColorSchemeRef = colorButton.ColorInfo.ColorSchemeRef;
             }
@@ -596,11 +596,11 @@ namespace Hcl.Updater.Shape
             if (hclFrame.IsEnabledAction(45443) ||
                 hclFrame.DocProxy.IsObjectSelected(1, true))
             {
-                widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.VisibilityVisible;
+                widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
             }
             else
             {
-                widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.VisibilityCollapsed;
+                widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapse;
             }
         }
     }
@@ -642,11 +642,11 @@ namespace Hcl.Updater.Shape
             // The line zone is shown only while action 45451 is enabled.
             if (hclFrame.IsEnabledAction(45451))
             {
-                widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.VisibilityVisible;
+                widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
             }
             else
             {
-                widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.VisibilityCollapsed;
+                widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapse;
             }
         }
     }
@@ -723,12 +723,12 @@ namespace Hcl.Updater.Shape
                 return;
             }
 
-            tabCtrl.Children[index].Visibility = Talretec.Foundation.Interface.AttrType.Visibility.VisibilityVisible;
+            tabCtrl.Children[index].Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
 
             // With exactly seven tabs, the tab at index 5 is collapsed. This runs after the chosen
             // tab is made visible, so index 5 is collapsed even if it is the one selected.
             if (tabCtrl.Children.Count == 7)
-                tabCtrl.Children[5].Visibility = Talretec.Foundation.Interface.AttrType.Visibility.VisibilityCollapsed;
+                tabCtrl.Children[5].Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapse;
 
             TabItem autoColorTabItem = tabCtrl.Find("IDC_AutoColorTabItem", false) as TabItem;
             int chartFormIndex = uiHelper.GetSelectedChartForm();
@@ -736,7 +736,7 @@ namespace Hcl.Updater.Shape
             {
                 // The automatic colour tab appears only while a chart form is selected. A chart
                 // form index of -1 means none is selected.
-                autoColorTabItem.Visibility = (chartFormIndex == -1) ? Talretec.Foundation.Interface.AttrType.Visibility.VisibilityCollapsed : Talretec.Foundation.Interface.AttrType.Visibility.VisibilityVisible;
+                autoColorTabItem.Visibility = (chartFormIndex == -1) ? Talretec.Foundation.Interface.AttrType.Visibility.Collapse : Talretec.Foundation.Interface.AttrType.Visibility.Show;
             }
 
             tabCtrl.SelectedIndex = index;
@@ -792,9 +792,9 @@ namespace Hcl.Updater.Shape
             TabItem lineAutoColorTabItem = tabCtrl.Find("IDC_LineAutoColorTabItem", false) as TabItem;
             if (lineAutoColorTabItem != null)
             {
-                lineAutoColorTabItem.Visibility = (chartFormIndex == -1) ? Talretec.Foundation.Interface.AttrType.Visibility.VisibilityCollapsed : Talretec.Foundation.Interface.AttrType.Visibility.VisibilityVisible;
+                lineAutoColorTabItem.Visibility = (chartFormIndex == -1) ? Talretec.Foundation.Interface.AttrType.Visibility.Collapse : Talretec.Foundation.Interface.AttrType.Visibility.Show;
             }
-            tabCtrl.Children[index].Visibility = Talretec.Foundation.Interface.AttrType.Visibility.VisibilityVisible;
+            tabCtrl.Children[index].Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
 
             tabCtrl.SelectedIndex = index;
         }

@@ -16,9 +16,9 @@ namespace Hcl.Updater.Shape
 
             // -1 means no chart is selected.
             if (uIHelper.GetSelectedChartForm() != -1)
-                widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.TALRETEC_HIDDEN;
+                widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Hide;
             else
-                widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.TALRETEC_VISIBLE;
+                widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
         }
     }
 }

@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
-using Talretec.Controls.Runtime;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using Talretec.Controls;
 using Talretec.Controls.Views;
 using System.IO;
-using Talretec.Controls.Util;
 using Talretec.Office.Util;
 using Talretec.Controls.Panels;
 using Talretec.Controls.Native;
@@ -18,14 +16,10 @@ using HclAppModule;
 using HclAppProperty;
 using HclOfficeModule;
 using Talretec.Office.UI;
-using Talretec.Foundation.Util;
-using Talretec.Controls.Native.Document;
 using System.Linq;
-using Talretec.Controls.Native.Packing;
 using System.Security.Cryptography;
 using System.Windows.Interop;
 using Hcl.Dlg;
-using Talretec.Foundation.Diagnostics;
 
 namespace Hcl.Updater.Shape
 {
@@ -70,9 +64,9 @@ namespace Hcl.Updater.Shape
                 for (int i = 0; i < this.propertyTab.Children.Count; ++i)
                 {
                     if (i == 5)
-                        ((View)this.propertyTab.Children[i]).Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
+                        ((View)this.propertyTab.Children[i]).Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
                     else
-                        ((View)this.propertyTab.Children[i]).Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapsed;
+                        ((View)this.propertyTab.Children[i]).Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapse;
                 }
                 this.propertyTab.SelectedIndex = 5;
             }
@@ -92,11 +86,11 @@ namespace Hcl.Updater.Shape
 
             // If the selected tab ended up collapsed, move to the first visible tab. When no tab
             // is visible the selection is left unchanged.
-            if (((View)this.propertyTab.Children[this.propertyTab.SelectedIndex]).Visibility != Talretec.Foundation.Interface.AttrType.Visibility.Visible)
+            if (((View)this.propertyTab.Children[this.propertyTab.SelectedIndex]).Visibility != Talretec.Foundation.Interface.AttrType.Visibility.Show)
             {
                 for (int i = 0; i < this.propertyTab.Children.Count; ++i)
                 {
-                    if (((View)this.propertyTab.Children[i]).Visibility == Talretec.Foundation.Interface.AttrType.Visibility.Visible)
+                    if (((View)this.propertyTab.Children[i]).Visibility == Talretec.Foundation.Interface.AttrType.Visibility.Show)
                     {
                         this.propertyTab.Select(i);
                         break;
@@ -106,11 +100,11 @@ namespace Hcl.Updater.Shape
 
             // Same check as the loop above, run a second time. It has an effect only if Select did
             // not leave a visible tab selected.
-            if (((View)this.propertyTab.Children[this.propertyTab.SelectedIndex]).Visibility != Talretec.Foundation.Interface.AttrType.Visibility.Visible)
+            if (((View)this.propertyTab.Children[this.propertyTab.SelectedIndex]).Visibility != Talretec.Foundation.Interface.AttrType.Visibility.Show)
             {
                 for (int i = 0; i < this.propertyTab.Children.Count; ++i)
                 {
-                    if (((View)this.propertyTab.Children[i]).Visibility == Talretec.Foundation.Interface.AttrType.Visibility.Visible)
+                    if (((View)this.propertyTab.Children[i]).Visibility == Talretec.Foundation.Interface.AttrType.Visibility.Show)
                     {
                         this.propertyTab.Select(i);
                         return;
@@ -146,7 +140,7 @@ namespace Hcl.Updater.Shape
                     break;
             }
 
-            ((View)this.propertyTab.Children[0]).Visibility = visible ? Talretec.Foundation.Interface.AttrType.Visibility.Visible : Talretec.Foundation.Interface.AttrType.Visibility.Collapsed;
+            ((View)this.propertyTab.Children[0]).Visibility = visible ? Talretec.Foundation.Interface.AttrType.Visibility.Show : Talretec.Foundation.Interface.AttrType.Visibility.Collapse;
         }
 
         /// <summary>
@@ -173,7 +167,7 @@ namespace Hcl.Updater.Shape
                     break;
             }
 
-            ((View)this.propertyTab.Children[1]).Visibility = visible ? Talretec.Foundation.Interface.AttrType.Visibility.Visible : Talretec.Foundation.Interface.AttrType.Visibility.Collapsed;
+            ((View)this.propertyTab.Children[1]).Visibility = visible ? Talretec.Foundation.Interface.AttrType.Visibility.Show : Talretec.Foundation.Interface.AttrType.Visibility.Collapse;
         }
 
         /// <summary>
@@ -194,8 +188,8 @@ namespace Hcl.Updater.Shape
                     break;
             }
 
-            ((View)this.propertyTab.Children[2]).Visibility = visible ? Talretec.Foundation.Interface.AttrType.Visibility.Visible : Talretec.Foundation.Interface.AttrType.Visibility.Collapsed;
-            ((View)this.propertyTab.Children[3]).Visibility = visible ? Talretec.Foundation.Interface.AttrType.Visibility.Visible : Talretec.Foundation.Interface.AttrType.Visibility.Collapsed;
+            ((View)this.propertyTab.Children[2]).Visibility = visible ? Talretec.Foundation.Interface.AttrType.Visibility.Show : Talretec.Foundation.Interface.AttrType.Visibility.Collapse;
+            ((View)this.propertyTab.Children[3]).Visibility = visible ? Talretec.Foundation.Interface.AttrType.Visibility.Show : Talretec.Foundation.Interface.AttrType.Visibility.Collapse;
         }
 
         /// <summary>
@@ -235,7 +229,7 @@ namespace Hcl.Updater.Shape
                     break;
             }
 
-            ((View)this.propertyTab.Children[4]).Visibility = visible ? Talretec.Foundation.Interface.AttrType.Visibility.Visible : Talretec.Foundation.Interface.AttrType.Visibility.Collapsed;
+            ((View)this.propertyTab.Children[4]).Visibility = visible ? Talretec.Foundation.Interface.AttrType.Visibility.Show : Talretec.Foundation.Interface.AttrType.Visibility.Collapse;
         }
 
         /// <summary>
@@ -257,7 +251,7 @@ namespace Hcl.Updater.Shape
                     break;
             }
 
-            ((View)this.propertyTab.Children[5]).Visibility = visible ? Talretec.Foundation.Interface.AttrType.Visibility.Visible : Talretec.Foundation.Interface.AttrType.Visibility.Collapsed;
+            ((View)this.propertyTab.Children[5]).Visibility = visible ? Talretec.Foundation.Interface.AttrType.Visibility.Show : Talretec.Foundation.Interface.AttrType.Visibility.Collapse;
         }
 
         /// <summary>
@@ -270,20 +264,20 @@ namespace Hcl.Updater.Shape
             Widget diagramTextWidget = this.propertyTab.Children[14];
             if (selectedObjectType == 15)
             {
-                if (((View)diagramTextWidget).Visibility != Talretec.Foundation.Interface.AttrType.Visibility.Visible)
+                if (((View)diagramTextWidget).Visibility != Talretec.Foundation.Interface.AttrType.Visibility.Show)
                 {
-                    ((View)diagramTextWidget).Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
+                    ((View)diagramTextWidget).Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
                 }
                 this.propertyTab.Select(14);
                 UpdateDataModel(uiHelper, diagramTextWidget);
                 return;
             }
-            ((View)diagramTextWidget).Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapsed;
+            ((View)diagramTextWidget).Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapse;
             if (this.propertyTab.SelectedIndex == 14)
             {
                 for (int i = 0; i < this.propertyTab.Count; ++i)
                 {
-                    if (((View)this.propertyTab.GetAt(i)).Visibility == Talretec.Foundation.Interface.AttrType.Visibility.Visible)
+                    if (((View)this.propertyTab.GetAt(i)).Visibility == Talretec.Foundation.Interface.AttrType.Visibility.Show)
                     {
                         this.propertyTab.Select(i);
                         return;
@@ -497,7 +491,7 @@ namespace Hcl.Updater.Shape
             int to = 13;
 
             for (int i = from; i <= to; ++i)
-                ((View)this.propertyTab.Children[i]).Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapsed;
+                ((View)this.propertyTab.Children[i]).Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapse;
 
             int index = -1;
             switch (selectedChartForm)
@@ -543,7 +537,7 @@ namespace Hcl.Updater.Shape
 
             // index is never 0 here, since every mapped value is between 6 and 13.
             if (index != 0)
-                ((View)this.propertyTab.Children[index]).Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
+                ((View)this.propertyTab.Children[index]).Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
 
             int currentIndex = this.propertyTab.SelectedIndex;
 
@@ -557,7 +551,7 @@ namespace Hcl.Updater.Shape
 
             // Otherwise, a selection that now points at a collapsed tab falls back to tab 0, even
             // if tab 0 itself is collapsed. OnUpdate corrects this afterwards.
-            if (((View)this.propertyTab.Children[currentIndex]).Visibility == Talretec.Foundation.Interface.AttrType.Visibility.Collapsed)
+            if (((View)this.propertyTab.Children[currentIndex]).Visibility == Talretec.Foundation.Interface.AttrType.Visibility.Collapse)
                 currentIndex = 0;
 
             this.propertyTab.SelectedIndex = currentIndex;

@@ -1,14 +1,10 @@
 using System;
 using System.Collections.Generic;
-using Talretec.Controls.Runtime;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using Talretec.Controls;
 using Talretec.Controls.Views;
-using Talretec.Controls.Util;
 using Talretec.Office.Util;
-using Talretec.Foundation.UI.Widgets;
-using Talretec.Foundation.UI.Runtime;
 using Talretec.Foundation.UI.Views;
 using Talretec.Controls.Panels;
 using Talretec.Controls.Native;
@@ -20,46 +16,20 @@ using HclAppProperty;
 using HclOfficeModule;
 using HclOfficeModule.Dlgs;
 using Talretec.Office.UI;
-using Talretec.Foundation.UI.Interface;
 using System.Windows.Interop;
-using Talretec.Foundation.Renderer.Drawing;
 using Talretec.Foundation.UI;
-using Talretec.Foundation.Util;
-using Talretec.Controls.Native.Document;
-using Talretec.Controls.Native.Packing;
 using System.Security.Cryptography;
-using Talretec.Foundation.Native.Rendering;
 using System.Windows.Threading;
-using Talretec.Foundation.Interface.Renderer;
-using Talretec.Foundation.Renderer.Shape;
 using System.Windows.Controls;
-using Talretec.Foundation.Native;
 using System.Windows.Documents;
-using Talretec.Foundation.UI.Controls;
-using Talretec.Foundation.Renderer.Presentation;
-using Talretec.Controls.Widgets.Presentation;
-using Talretec.Controls.Widgets.Native;
 using System.Windows.Resources;
-using Talretec.Foundation.Native.Reflection;
 using System.Reflection.Emit;
-using Talretec.Foundation.Native.Filtering;
-using Talretec.Controls.Runtime.Filtering;
 using System.Runtime.CompilerServices;
-using Talretec.Controls.Runtime.Graphics;
 using System.Windows.Shapes;
-using Talretec.Foundation.Native.Controls;
-using Talretec.Foundation.Interface.Controls;
-using Talretec.Controls.Runtime.Pad;
-using Talretec.Controls.Layout;
 using HclOfficeModule.ShapeProperty;
 using System.Windows.Media.TextFormatting;
 using Talretec.Office.Projection.Text.Tprt;
-using Talretec.Foundation.Native.Text.Pdr;
 using Talretec.Office.Drawing.Table;
-using Talretec.Foundation.Native.Text;
-using Talretec.Controls.Text;
-using Talretec.Foundation.Native.GradientLib;
-using Talretec.Controls.Native.WidgetGraphics;
 using Talretec.Office.UI.Util;
 using HclOfficeModule.Dlgs.Dialog.ColorGradationEditor;
 using HclOfficeModule.Dlgs.Dialog;
@@ -208,11 +178,11 @@ namespace Hcl.Updater.Shape
                 if (!button.IsEnabled &&
                     button.ContainerType == ContainerType.Drop)
                 {
-                    button.Visibility = AttrType.Visibility.Collapsed;
+                    button.Visibility = AttrType.Visibility.Collapse;
                     return;
                 }
 
-                button.Visibility = AttrType.Visibility.Visible;
+                button.Visibility = AttrType.Visibility.Show;
             }
         }
     }
@@ -278,9 +248,9 @@ namespace Hcl.Updater.Shape
             bool darkShow = false;
             bool brightShow = false;
 
-            if (darkSeparator.Visibility == AttrType.Visibility.Visible)
+            if (darkSeparator.Visibility == AttrType.Visibility.Show)
                 darkShow = true;
-            if (brightSeparator.Visibility == AttrType.Visibility.Visible)
+            if (brightSeparator.Visibility == AttrType.Visibility.Show)
                 brightShow = true;
 
             // Groups 1 and 3 keep only the bright list, captioned as the general gradient list.
@@ -297,14 +267,14 @@ namespace Hcl.Updater.Shape
 
                 if (darkShow)
                 {
-                    darkSeparator.Visibility = AttrType.Visibility.Collapsed;
-                    dark.Visibility = AttrType.Visibility.Collapsed;
+                    darkSeparator.Visibility = AttrType.Visibility.Collapse;
+                    dark.Visibility = AttrType.Visibility.Collapse;
                 }
 
                 if (brightShow == false)
                 {
-                    brightSeparator.Visibility = AttrType.Visibility.Visible;
-                    bright.Visibility = AttrType.Visibility.Visible;
+                    brightSeparator.Visibility = AttrType.Visibility.Show;
+                    bright.Visibility = AttrType.Visibility.Show;
                 }
 
                 brightSeparator.Caption = HclApp.StringManager.GetString("IDS_Gradation");
@@ -320,14 +290,14 @@ namespace Hcl.Updater.Shape
 
                 if (darkShow == false)
                 {
-                    darkSeparator.Visibility = AttrType.Visibility.Visible;
-                    dark.Visibility = AttrType.Visibility.Visible;
+                    darkSeparator.Visibility = AttrType.Visibility.Show;
+                    dark.Visibility = AttrType.Visibility.Show;
                 }
 
                 if (brightShow)
                 {
-                    brightSeparator.Visibility = AttrType.Visibility.Collapsed;
-                    bright.Visibility = AttrType.Visibility.Collapsed;
+                    brightSeparator.Visibility = AttrType.Visibility.Collapse;
+                    bright.Visibility = AttrType.Visibility.Collapse;
                 }
 
                 darkSeparator.Caption = HclApp.StringManager.GetString("IDS_Gradation");
@@ -345,14 +315,14 @@ namespace Hcl.Updater.Shape
 
                 if (darkShow == false)
                 {
-                    darkSeparator.Visibility = AttrType.Visibility.Visible;
-                    dark.Visibility = AttrType.Visibility.Visible;
+                    darkSeparator.Visibility = AttrType.Visibility.Show;
+                    dark.Visibility = AttrType.Visibility.Show;
                 }
 
                 if (brightShow == false)
                 {
-                    brightSeparator.Visibility = AttrType.Visibility.Visible;
-                    bright.Visibility = AttrType.Visibility.Visible;
+                    brightSeparator.Visibility = AttrType.Visibility.Show;
+                    bright.Visibility = AttrType.Visibility.Show;
                 }
 
                 brightSeparator.Caption = HclApp.StringManager.GetString("IDS_FillGradationBrightList");
@@ -410,16 +380,16 @@ namespace Hcl.Updater.Shape
                     // Palette order: dark 1, light 1, dark 2, light 2, then accents 1 to 6.
                     var paletteLists = new ColorInfo[]
                     {
-                        new ColorInfo(ColorSchemeStyle.D1),
-                        new ColorInfo(ColorSchemeStyle.L1),
-                        new ColorInfo(ColorSchemeStyle.D2),
-                        new ColorInfo(ColorSchemeStyle.L2),
-                        new ColorInfo(ColorSchemeStyle.Accent1),
-                        new ColorInfo(ColorSchemeStyle.Accent2),
-                        new ColorInfo(ColorSchemeStyle.Accent3),
-                        new ColorInfo(ColorSchemeStyle.Accent4),
-                        new ColorInfo(ColorSchemeStyle.Accent5),
-                        new ColorInfo(ColorSchemeStyle.Accent6),
+                        new ColorInfo(ColorSchemeStyle.dk1),
+                        new ColorInfo(ColorSchemeStyle.lt1),
+                        new ColorInfo(ColorSchemeStyle.dk2),
+                        new ColorInfo(ColorSchemeStyle.lt2),
+                        new ColorInfo(ColorSchemeStyle.accent1),
+                        new ColorInfo(ColorSchemeStyle.accent2),
+                        new ColorInfo(ColorSchemeStyle.accent3),
+                        new ColorInfo(ColorSchemeStyle.accent4),
+                        new ColorInfo(ColorSchemeStyle.accent5),
+                        new ColorInfo(ColorSchemeStyle.accent6),
                     };
 
                     colorPicker.SetDefaultPaletteColors(paletteLists, null);
@@ -432,7 +402,7 @@ namespace Hcl.Updater.Shape
             {
                 // Theme colours are remapped through the helper before display; explicit colours
                 // are passed through unchanged.
-                if (colorInfo.Type == ColorInfoType.Scheme)
+                if (colorInfo.Type == ColorInfoType.ColorSchemeStyle)
                     colorInfo.ColorSchemeStyle = (ColorSchemeStyle)uiHelper.ColorMapping((int)colorInfo.ColorSchemeStyle);
 
                 colorPicker.CurrentColor = colorInfo;
@@ -491,11 +461,11 @@ namespace Hcl.Updater.Shape
                 if (!button.IsEnabled &&
                     button.ContainerType == ContainerType.Drop)
                 {
-                    button.Visibility = AttrType.Visibility.Collapsed;
+                    button.Visibility = AttrType.Visibility.Collapse;
                     return;
                 }
 
-                button.Visibility = AttrType.Visibility.Visible;
+                button.Visibility = AttrType.Visibility.Show;
             }
         }
     }
@@ -516,7 +486,7 @@ namespace Hcl.Updater.Shape
 
             Talretec.Controls.Widgets.Widget w = widget as Talretec.Controls.Widgets.Widget;
             if (w != null)
-                ((Talretec.Controls.Views.View)w).Visibility = (uiHelper.ContainsShape() || uiHelper.ContainsPicture() || uiHelper.GetSelectedChartForm() != -1 || HclApp.Instance.Current.DocProxy.IsObjectSelected(6, false) || HclApp.Instance.Current.DocProxy.IsObjectSelected(1, false)) ? AttrType.Visibility.Visible : AttrType.Visibility.Collapsed;
+                ((Talretec.Controls.Views.View)w).Visibility = (uiHelper.ContainsShape() || uiHelper.ContainsPicture() || uiHelper.GetSelectedChartForm() != -1 || HclApp.Instance.Current.DocProxy.IsObjectSelected(6, false) || HclApp.Instance.Current.DocProxy.IsObjectSelected(1, false)) ? AttrType.Visibility.Show : AttrType.Visibility.Collapse;
         }
     }
 

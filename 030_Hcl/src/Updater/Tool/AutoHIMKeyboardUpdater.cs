@@ -2,7 +2,6 @@ using Talretec.Foundation.Interface;
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using Talretec.Controls.Panels;
-using Talretec.Controls.HimKeyboard;
 using HclAppModule;
 using HclDlgAppModule;
 

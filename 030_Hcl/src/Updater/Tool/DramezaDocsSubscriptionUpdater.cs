@@ -23,11 +23,11 @@ namespace Hcl.Updater.Tool
 
             if (true == widget.Engine.IsShowAdView)
             {
-                widget.Visibility = AttrType.Visibility.VISIBILITY_VISIBLE;
+                widget.Visibility = AttrType.Visibility.Show;
             }
             else
             {
-                widget.Visibility = AttrType.Visibility.VISIBILITY_COLLAPSED;
+                widget.Visibility = AttrType.Visibility.Collapse;
             }
 
             // The separator copies the button's final visibility so no separator is left standing

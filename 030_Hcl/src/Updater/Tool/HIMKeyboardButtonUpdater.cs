@@ -1,4 +1,4 @@
-using Talretec.Controls.Dlgs;
+using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 
@@ -23,11 +23,11 @@ namespace Hcl.Updater.Tool
         {
             if (false == IsVisible(widget))
             {
-                widget.Visibility = AttrType.Visibility.VISIBILITY_COLLAPSED;
+                widget.Visibility = AttrType.Visibility.Collapse;
             }
             else
             {
-                widget.Visibility = AttrType.Visibility.VISIBILITY_VISIBLE;
+                widget.Visibility = AttrType.Visibility.Show;
             }
         }
     }

@@ -1,4 +1,4 @@
-using Talretec.Controls.Dlgs;
+using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 
@@ -25,11 +25,11 @@ namespace Hcl.Updater.Tool
         {
             if (true == IsVisible(widget))
             {
-                widget.Visibility = AttrType.Visibility.VISIBILITY_VISIBLE;
+                widget.Visibility = AttrType.Visibility.Show;
             }
             else
             {
-                widget.Visibility = AttrType.Visibility.VISIBILITY_COLLAPSED;
+                widget.Visibility = AttrType.Visibility.Collapse;
             }
         }
     }

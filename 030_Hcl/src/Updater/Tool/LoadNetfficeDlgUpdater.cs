@@ -1,7 +1,6 @@
 using Talretec.Foundation.Interface;
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
-using Talretec.Controls.Dlgs;
 using Talretec.Office.UI;
 using Talretec.Office.Util;
 using BrineVo;
@@ -60,11 +59,11 @@ namespace Hcl.Updater.Tool
 
             if (false == IsVisible(widget))
             {
-                widget.Visibility = AttrType.Visibility.VISIBILITY_COLLAPSED;
+                widget.Visibility = AttrType.Visibility.Collapse;
             }
             else
             {
-                widget.Visibility = AttrType.Visibility.VISIBILITY_VISIBLE;
+                widget.Visibility = AttrType.Visibility.Show;
             }
         }
     }

@@ -1,7 +1,6 @@
 using Talretec.Foundation.Interface;
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
-using Talretec.Controls.Dlgs;
 using Talretec.Office.UI;
 using HclDlgAppModule;
 
@@ -17,14 +16,14 @@ namespace Hcl.Updater.Tool
             base.OnVisible(widget);
             // It is only ever hidden after the base decides visibility. Status bar widgets
             // collapse during recording so the stop control can take their place.
-            if (AttrType.Visibility.VISIBILITY_VISIBLE == widget.Visibility &&
+            if (AttrType.Visibility.Show == widget.Visibility &&
                 true == IsStatusBarWidget(widget))
             {
                 HclFrame frame = HclApp.Instance.Current;
                 if (null != frame && null != (object)frame.DocProxy &&
                     true == frame.DocProxy.IsMacroRecord())
                 {
-                    widget.Visibility = AttrType.Visibility.VISIBILITY_COLLAPSED;
+                    widget.Visibility = AttrType.Visibility.Collapse;
                 }
             }
         }

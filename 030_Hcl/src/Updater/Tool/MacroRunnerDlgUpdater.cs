@@ -1,7 +1,6 @@
 using Talretec.Foundation.Interface;
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
-using Talretec.Controls.Dlgs;
 using Talretec.Office.UI;
 using HclAppModule;
 using HclDlgAppModule;

@@ -28,9 +28,9 @@ namespace Hcl.Updater.Tool
             base.OnVisible(widget);
 
             if (false == IsVisible(widget))
-                widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.COLLAPSED;
+                widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapse;
             else
-                widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.VISIBLE;
+                widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
         }
 
         /// <summary>

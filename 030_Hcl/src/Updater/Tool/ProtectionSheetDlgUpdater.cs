@@ -1,5 +1,4 @@
 using Talretec.Foundation.Interface;
-using Talretec.Controls.Dlgs;
 using Talretec.Controls.Widgets;
 using HclAppModule;
 

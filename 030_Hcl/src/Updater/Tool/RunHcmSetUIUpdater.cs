@@ -31,9 +31,9 @@ namespace Hcl.Updater.Tool
                 return;
 
             if (false == IsVisible(widget))
-                widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.COLLAPSED;
+                widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapse;
             else
-                widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.VISIBLE;
+                widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
         }
     }
 }

@@ -1,6 +1,5 @@
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
-using Talretec.Controls.Dlgs;
 using Talretec.Foundation.Interface;
 using HclDlgAppModule;
 
@@ -22,11 +21,11 @@ namespace Hcl.Updater.Tool
             {
                 if (currentFrame.DocProxy.GetScriptType() == (int)ScriptType.Script)
                 {
-                    widget.Visibility = AttrType.Visibility.VISIBILITY_COLLAPSED;
+                    widget.Visibility = AttrType.Visibility.Collapse;
                 }
                 else
                 {
-                    widget.Visibility = AttrType.Visibility.VISIBILITY_VISIBLE;
+                    widget.Visibility = AttrType.Visibility.Show;
                 }
             }
         }

@@ -1,6 +1,5 @@
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
-using Talretec.Controls.Dlgs;
 using Talretec.Foundation.Interface;
 using Talretec.Office.UI;
 using Talretec.Office.Util;

@@ -14,7 +14,7 @@ namespace Hcl.Updater.Tool
         protected override void OnVisible(Widget widget)
         {
             base.OnVisible(widget);
-            if (AttrType.Visibility.VISIBILITY_VISIBLE == widget.Visibility &&
+            if (AttrType.Visibility.Show == widget.Visibility &&
                 true == IsStatusBarWidget(widget))
             {
                 HclFrame frame = HclApp.Instance.Current;
@@ -23,7 +23,7 @@ namespace Hcl.Updater.Tool
                 if (null != frame && null != (object)frame.DocProxy &&
                     false == frame.DocProxy.IsMacroRecord())
                 {
-                    widget.Visibility = AttrType.Visibility.VISIBILITY_COLLAPSED;
+                    widget.Visibility = AttrType.Visibility.Collapse;
                 }
             }
         }

@@ -1,6 +1,5 @@
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
-using Talretec.Controls.Dlgs;
 using Talretec.Foundation.Interface;
 using HclDlgAppModule;
 
@@ -25,11 +24,11 @@ namespace Hcl.Updater.Tool
             {
                 if (currentFrame.DocProxy.GetScriptType() == (int)ScriptType.VBA)
                 {
-                    widget.Visibility = AttrType.Visibility.VISIBILITY_COLLAPSED;
+                    widget.Visibility = AttrType.Visibility.Collapse;
                 }
                 else
                 {
-                    widget.Visibility = AttrType.Visibility.VISIBILITY_VISIBLE;
+                    widget.Visibility = AttrType.Visibility.Show;
                 }
             }
         }

@@ -133,7 +133,7 @@ namespace Hcl.Updater.Translate
 
                 cellList.Width = -2;
                 cellList.Height = -2;
-                cellList.Style = Talretec.Controls.Widgets.ListItemStyle.Text_Text;
+                cellList.Style = Talretec.Controls.Widgets.ListItemStyle.TextOnly;
                 cellList.ColCount = 1;
                 cellList.IsFixColCount = true;
 
@@ -144,7 +144,7 @@ namespace Hcl.Updater.Translate
 
                 shapeList.Width = -2;
                 shapeList.Height = -2;
-                shapeList.Style = Talretec.Controls.Widgets.ListItemStyle.Text_Text;
+                shapeList.Style = Talretec.Controls.Widgets.ListItemStyle.TextOnly;
                 shapeList.ColCount = 1;
                 shapeList.IsFixColCount = true;
 
@@ -155,7 +155,7 @@ namespace Hcl.Updater.Translate
 
                 memoList.Width = -2;
                 memoList.Height = -2;
-                memoList.Style = Talretec.Controls.Widgets.ListItemStyle.Text_Text;
+                memoList.Style = Talretec.Controls.Widgets.ListItemStyle.TextOnly;
                 memoList.ColCount = 1;
                 memoList.IsFixColCount = true;
 
@@ -311,7 +311,7 @@ namespace Hcl.Updater.Translate
             frame.FrameProxy.GetTranslateManager().ActivateTranslateItem(data);
 
             CurrentData = data;
-            HclApp.ContextMenuManager.Open(menu, widget);
+            HclApp.ContextMenuManager.Open(menu, widget, widget);
         }
 
         /// <summary>
@@ -383,15 +383,15 @@ namespace Hcl.Updater.Translate
 
             switch (errorCode)
             {
-                // After refreshing the balance, paid users get a YES prompt that runs the
-                // TranslateLogIn command when the result is 1; other users get a plain notice.
+                // After refreshing the balance, paid users get a Yes/No prompt that runs the
+                // TranslateLogIn command on a Yes answer; other users get a plain notice.
                 case 211:
                     {
                         translateManager.RefreshPaidRemainAmount();
 
                         if (TranslateUtil.IsPayment())
                         {
-                            if (HclApp.Framework.WarningMessage(message, "", Talretec.Controls.MsgType_.YES) == 1)
+                            if (HclApp.Framework.WarningMessage(message, "", Talretec.Controls.Framework.MB_YESNO) == Talretec.Controls.Framework.IDYES)
                             {
                                 Talretec.Controls.Command command = HclApp.CommandManager.GetCommand("TranslateLogIn");
                                 HclApp.ActorManager.Run(command, null);
@@ -399,15 +399,15 @@ namespace Hcl.Updater.Translate
                         }
                         else
                         {
-                            HclApp.Framework.WarningMessage(message, "", Talretec.Controls.MsgType_.OK);
+                            HclApp.Framework.WarningMessage(message, "", Talretec.Controls.Framework.MB_OK);
                         }
                     }
                     break;
-                // A YES result of 1 opens the payment page address from the session proxy through
+                // A Yes answer opens the payment page address from the session proxy through
                 // the shell.
                 case 212:
                     {
-                        if (HclApp.Framework.WarningMessage(message, "", Talretec.Controls.MsgType_.YES) == 1)
+                        if (HclApp.Framework.WarningMessage(message, "", Talretec.Controls.Framework.MB_YESNO) == Talretec.Controls.Framework.IDYES)
                         {
                             System.Diagnostics.ProcessStartInfo procStartInfo = new System.Diagnostics.ProcessStartInfo();
                             procStartInfo.UseShellExecute = true;
@@ -425,7 +425,7 @@ namespace Hcl.Updater.Translate
                         // 세션 만료
                         if (!translatorSessionUIProxy.CheckValidSession())
                         {
-                            HclApp.Framework.WarningMessage(message, "", Talretec.Controls.MsgType_.OK);
+                            HclApp.Framework.WarningMessage(message, "", Talretec.Controls.Framework.MB_OK);
                             Hcl.Actor.Tool.NetfficeUtil.LogoutNetffice();
                             translateManager.RefreshPaidRemainAmount();
                         }
@@ -433,7 +433,7 @@ namespace Hcl.Updater.Translate
                     break;
                 default:
                     {
-                        HclApp.Framework.WarningMessage(message, "", Talretec.Controls.MsgType_.OK);
+                        HclApp.Framework.WarningMessage(message, "", Talretec.Controls.Framework.MB_OK);
                     }
                     break;
             }

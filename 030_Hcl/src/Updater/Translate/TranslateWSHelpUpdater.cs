@@ -13,7 +13,7 @@ namespace Hcl.Updater.Translate
             base.OnVisible(widget);
             // Shown only for paid use outside the TFOffice option; otherwise collapsed so it takes
             // no space.
-            widget.Visibility = (TranslateUtil.IsPayment() == true && widget.Engine.Framework.IsOption("TFOffice") == false) ? AttrType.Visibility.Visible : AttrType.Visibility.Collapsed;
+            widget.Visibility = (TranslateUtil.IsPayment() == true && widget.Engine.Framework.IsOption("TFOffice") == false) ? AttrType.Visibility.Show : AttrType.Visibility.Collapse;
         }
         #endregion
 

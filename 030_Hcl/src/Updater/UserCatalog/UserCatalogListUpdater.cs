@@ -3,7 +3,6 @@ using Talretec.Controls;
 using Talretec.Controls.Manager;
 using Talretec.Controls.Panels;
 using Talretec.Controls.Widgets;
-using Talretec.Foundation.Argument;
 using Talretec.Foundation.Interface;
 using System;
 
@@ -209,7 +208,7 @@ namespace Hcl.Updater.UserCatalog
                 list.Width = -2d;
 
                 UserCatalogListUpdater.Thumb_Type ThumbType = (UserCatalogListUpdater.Thumb_Type)HclAppModule.HclWSUserCatalogProxy.GetInstance().GetUserCatalogThumbType((int)i);
-                list.Style = ListItemStyle.IconWithTextOrImage;
+                list.Style = ListItemStyle.IconText;
                 if (ThumbType == Thumb_Type.Icon)
                 {
                     ImageWidth = 30;

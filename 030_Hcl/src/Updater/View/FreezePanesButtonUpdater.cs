@@ -203,7 +203,7 @@ namespace Hcl.Updater.View
         protected override void OnUpdate(Widget widget, int flag)
         {
             // 체크 표시 갱신
-            if (widget.Engine.FrameSite.CurrentFrame.GetStatusBarVisibility() == Talretec.Foundation.Interface.AttrType.Visibility.Visible)
+            if (widget.Engine.FrameSite.CurrentFrame.GetStatusBarVisibility() == Talretec.Foundation.Interface.AttrType.Visibility.Show)
                 (widget as Talretec.Foundation.Interface.ITalretecCheckable).IsChecked = true;
             else
                 (widget as Talretec.Foundation.Interface.ITalretecCheckable).IsChecked = false;
@@ -449,7 +449,7 @@ namespace Hcl.Updater.View
                     // match skips items of other types.
                     if (HclApp.Framework.IsOleServerMode())
                     {
-                        Talretec.Controls.IWorkspaceItem wsItem = frame.FrameWindow.WorkspaceManager.Find("IDC_ChatBot", true);
+                        Talretec.Controls.Views.View wsItem = frame.FrameWindow.WorkspaceManager.Find("IDC_ChatBot", true);
                         if (wsItem is Talretec.Controls.Views.WorkspaceItem wsItem1)
                         {
                             wsItem1.IsDisabled = true;

@@ -7,7 +7,6 @@ using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using Talretec.Controls.Views;
 using Talretec.Foundation.Interface;
-using Talretec.Foundation.Util;
 using DB = Talretec.Foundation.Database;
 
 using HclEngine;
