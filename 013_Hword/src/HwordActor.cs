@@ -12,6 +12,7 @@ using Talretec.Hcell.Util;
 using Talretec.HBuffer;
 using Talretec.Frame.Dlg;
 using Talretec.Controls.Views;
+using Talretec.Controls.Widgets;
 
 namespace Hword
 {
@@ -47,7 +48,7 @@ namespace Hword
 
         protected virtual FrameWindow.UpdatePriority OnGetUpdatePriority()
         {
-            return FrameWindow.UpdatePriority.Normal;
+            return FrameWindow.UpdatePriority.Loaded;
         }
 
 		#endregion Override Methods
@@ -105,7 +106,7 @@ namespace Hword
                 return false;
             }
 
-            if (!HwordApp.ControlEngine.FrameSite.CheckDRMExecute(args.Command))
+            if (!HwordApp.ControlEngine.FrameSite.CheckDRMExecute(args.Command, null))
             {
                 return false;
             }
@@ -171,7 +172,7 @@ namespace Hword
             {
                 if (bRet)
                 {
-                    HwordBaseFrameManager<HwordViewerFrame>.Instance.ActiveFrame.Update(4, FrameWindow.UpdatePriority.Normal);
+                    HwordBaseFrameManager<HwordViewerFrame>.Instance.ActiveFrame.Update(4, FrameWindow.UpdatePriority.Loaded);
                 }
                 // Spin and slider controls keep focus so the user can go on adjusting them.
                 if ((args.Command as HwordCommand).ActorFlag == ActorFlag.ProhibitSetFocus || (args.Sender is Spin) || (args.Sender is Slider)

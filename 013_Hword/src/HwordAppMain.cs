@@ -552,7 +552,7 @@ namespace Hword
                 }
             }
 
-            MessageBoxResult result = MessageBox.Show(messageBoxText, HwordApp.PathManager.AppName, MessageBoxButton.YesNo, MessageBoxImage.Hand);
+            MessageBoxResult result = System.Windows.MessageBox.Show(messageBoxText, HwordApp.PathManager.AppName, MessageBoxButton.YesNo, MessageBoxImage.Hand);
             // Answering Yes leaves the exception unhandled, which ends the app. Any other answer
             // marks it handled and the app continues.
             if (result != MessageBoxResult.Yes)

@@ -327,7 +327,7 @@ namespace Hword
             // null is returned.
             if (HwordBaseFrameManager<BaseFrameDerivedClass>.Instance.GetFrameCount() >= 30)
             {
-                Talretec.Controls.MessageBox.Show(HwordApp.ControlEngine, HwordApp.StringManager.GetString("IDS_TALRETEC_BASE_ERROR_TOOMANY_WINDOW"), "", Talretec.Controls.MessageBox.ButtonStyle.OK, MessageBox.IconStyle.Error);
+                Talretec.Controls.MessageBox.Show(HwordApp.ControlEngine, HwordApp.StringManager.GetString("IDS_TALRETEC_BASE_ERROR_TOOMANY_WINDOW"), "", Talretec.Controls.MessageBox.ButtonStyle.Ok, MessageBox.IconStyle.Error);
                 HwordApp.LastError = FrameErrorType.FrameError_TooManyWindow;
                 return null;
             }
@@ -360,7 +360,7 @@ namespace Hword
             HwordApp.LastError = FrameErrorType.FrameError_NoError;
             if (HwordBaseFrameManager<BaseFrameDerivedClass>.Instance.GetFrameCount() >= 30)
             {
-                Talretec.Controls.MessageBox.Show(HwordApp.ControlEngine, HwordApp.StringManager.GetString("IDS_TALRETEC_BASE_ERROR_TOOMANY_WINDOW"), "", Talretec.Controls.MessageBox.ButtonStyle.OK, MessageBox.IconStyle.Error);
+                Talretec.Controls.MessageBox.Show(HwordApp.ControlEngine, HwordApp.StringManager.GetString("IDS_TALRETEC_BASE_ERROR_TOOMANY_WINDOW"), "", Talretec.Controls.MessageBox.ButtonStyle.Ok, MessageBox.IconStyle.Error);
                 HwordApp.LastError = FrameErrorType.FrameError_TooManyWindow;
                 return null;
             }

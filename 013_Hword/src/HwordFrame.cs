@@ -14,7 +14,6 @@ using Talretec.Controls.Windows.Input;
 using BrineVo;
 using Talretec.Controls.Views;
 using Talretec.Office.UI.Workspaces;
-using Talretec.Controls.Native.Controls;
 using Talretec.Office.Controls.Widgets;
 using BriraTor;
 using Talretec.Office.UI;
@@ -160,7 +159,7 @@ namespace Hword
                 if (statusBar == null)
                     return false;
 
-                return statusBar.Visibility == AttrType.Visibility.Visible;
+                return statusBar.Visibility == AttrType.Visibility.Show;
             }
             set
             {
@@ -376,7 +375,7 @@ namespace Hword
                 }
             }
 
-            Update(-1, FrameWindow.UpdatePriority.High);
+            Update(-1, FrameWindow.UpdatePriority.Send);
         }
 
         /// <summary>
@@ -562,7 +561,7 @@ namespace Hword
 
         public virtual void Update(
             int flag,
-            FrameWindow.UpdatePriority updatePriority = FrameWindow.UpdatePriority.Normal)
+            FrameWindow.UpdatePriority updatePriority = FrameWindow.UpdatePriority.Loaded)
         {
         }
 
@@ -1303,48 +1302,48 @@ namespace Hword
             // Each item and the separator after it share one visibility flag, so a hidden item
             // never leaves a stray separator.
             if(statusbarPageInfo != null)
-                statusbarPageInfo.Visibility = pageInfo ? AttrType.Visibility.Visible : AttrType.Visibility.Collapsed;
+                statusbarPageInfo.Visibility = pageInfo ? AttrType.Visibility.Show : AttrType.Visibility.Collapse;
             if (statusbarSeparator1 != null)
-                statusbarSeparator1.Visibility = pageInfo ? AttrType.Visibility.Visible : AttrType.Visibility.Collapsed;
+                statusbarSeparator1.Visibility = pageInfo ? AttrType.Visibility.Show : AttrType.Visibility.Collapse;
 
             if (statusbarWordInfo != null)
-                statusbarWordInfo.Visibility = wordInfo ? AttrType.Visibility.Visible : AttrType.Visibility.Collapsed;
+                statusbarWordInfo.Visibility = wordInfo ? AttrType.Visibility.Show : AttrType.Visibility.Collapse;
             if (statusbarSeparator2 != null)
-                statusbarSeparator2.Visibility = wordInfo ? AttrType.Visibility.Visible : AttrType.Visibility.Collapsed;
+                statusbarSeparator2.Visibility = wordInfo ? AttrType.Visibility.Show : AttrType.Visibility.Collapse;
 
             if (statusbarOver != null)
-                statusbarOver.Visibility = over ? AttrType.Visibility.Visible : AttrType.Visibility.Collapsed;
+                statusbarOver.Visibility = over ? AttrType.Visibility.Show : AttrType.Visibility.Collapse;
             if (statusbarSeparator3 != null)
-                statusbarSeparator3.Visibility = over ? AttrType.Visibility.Visible : AttrType.Visibility.Collapsed;
+                statusbarSeparator3.Visibility = over ? AttrType.Visibility.Show : AttrType.Visibility.Collapse;
 
             if (statusbarTrackChange != null)
-                statusbarTrackChange.Visibility = change ? AttrType.Visibility.Visible : AttrType.Visibility.Collapsed;
+                statusbarTrackChange.Visibility = change ? AttrType.Visibility.Show : AttrType.Visibility.Collapse;
             if (statusbarSeparator4 != null)
-                statusbarSeparator4.Visibility = change ? AttrType.Visibility.Visible : AttrType.Visibility.Collapsed;
+                statusbarSeparator4.Visibility = change ? AttrType.Visibility.Show : AttrType.Visibility.Collapse;
 
             if (statusbarCapslock != null)
-                statusbarCapslock.Visibility = capslock ? AttrType.Visibility.Visible : AttrType.Visibility.Collapsed;
+                statusbarCapslock.Visibility = capslock ? AttrType.Visibility.Show : AttrType.Visibility.Collapse;
             if (statusbarSeparator5 != null)
-                statusbarSeparator5.Visibility = capslock ? AttrType.Visibility.Visible : AttrType.Visibility.Collapsed;
+                statusbarSeparator5.Visibility = capslock ? AttrType.Visibility.Show : AttrType.Visibility.Collapse;
 
             // The layout item is always collapsed, regardless of any StatusbarManager setting.
             if (statusbarLayout != null)
-                statusbarLayout.Visibility = AttrType.Visibility.Collapsed;
+                statusbarLayout.Visibility = AttrType.Visibility.Collapse;
 
             if (statusbarZoomWidth != null)
-                statusbarZoomWidth.Visibility = viewMode ? AttrType.Visibility.Visible : AttrType.Visibility.Collapsed;
+                statusbarZoomWidth.Visibility = viewMode ? AttrType.Visibility.Show : AttrType.Visibility.Collapse;
             if (statusbarFitPage != null)
-                statusbarFitPage.Visibility = viewMode ? AttrType.Visibility.Visible : AttrType.Visibility.Collapsed;
+                statusbarFitPage.Visibility = viewMode ? AttrType.Visibility.Show : AttrType.Visibility.Collapse;
 
             if (statusbarZoomDec != null)
-                statusbarZoomDec.Visibility = zoom ? AttrType.Visibility.Visible : AttrType.Visibility.Collapsed;
+                statusbarZoomDec.Visibility = zoom ? AttrType.Visibility.Show : AttrType.Visibility.Collapse;
             if (statusbarSlider != null)
-                statusbarSlider.Visibility = zoom ? AttrType.Visibility.Visible : AttrType.Visibility.Collapsed;
+                statusbarSlider.Visibility = zoom ? AttrType.Visibility.Show : AttrType.Visibility.Collapse;
             if (statusbarZoomInc != null)
-                statusbarZoomInc.Visibility = zoom ? AttrType.Visibility.Visible : AttrType.Visibility.Collapsed;
+                statusbarZoomInc.Visibility = zoom ? AttrType.Visibility.Show : AttrType.Visibility.Collapse;
 
             if (statusbarZoomDlg != null)
-                statusbarZoomDlg.Visibility = zoominfo ? AttrType.Visibility.Visible : AttrType.Visibility.Collapsed;
+                statusbarZoomDlg.Visibility = zoominfo ? AttrType.Visibility.Show : AttrType.Visibility.Collapse;
 
             // Cleared only after every visibility has been applied. An early return above leaves
             // it set, which forces a full pass next time.

@@ -490,7 +490,7 @@ namespace Hword
 
         public override void Update(int flag)
         {
-            if (this.Visibility != System.Windows.Visibility.Visible)
+            if (this.Visibility != Talretec.Foundation.Interface.AttrType.Visibility.Show)
                 return;
         }
 
@@ -501,9 +501,9 @@ namespace Hword
         public bool IsScrollVisible(int bar)
         {
             if (bar == HwordAppConstants.SI_HORIZONTAL)
-                return (GetHorizScrollBar((int)DocumentTab.HorzScrollIndex.HorzScrollIndex_0).Visibility == Visibility.Visible);
+                return (GetHorizScrollBar((int)DocumentTab.HorzScrollIndex.HorzScrollIndex_0).Visibility == System.Windows.Visibility.Visible);
             else if (bar == HwordAppConstants.SI_VERTICAL)
-                return (GetVertScrollBar((int)DocumentTab.VertScrollIndex.VertScrollIndex_0).Visibility == Visibility.Visible);
+                return (GetVertScrollBar((int)DocumentTab.VertScrollIndex.VertScrollIndex_0).Visibility == System.Windows.Visibility.Visible);
             return false;
         }
 
@@ -515,12 +515,12 @@ namespace Hword
                 scrollBar = GetHorizScrollBar((int)DocumentTab.HorzScrollIndex.HorzScrollIndex_0);
                 if (scrollBar != null)
                 {
-                    scrollBar.Visibility = (visible ? Visibility.Visible : Visibility.Collapsed);
+                    scrollBar.Visibility = (visible ? System.Windows.Visibility.Visible : System.Windows.Visibility.Collapsed);
                 }
                 scrollBar = GetHorizScrollBar((int)DocumentTab.HorzScrollIndex.HorzScrollIndex_1);
                 if (scrollBar != null)
                 {
-                    scrollBar.Visibility = (visible ? Visibility.Visible : Visibility.Collapsed);
+                    scrollBar.Visibility = (visible ? System.Windows.Visibility.Visible : System.Windows.Visibility.Collapsed);
                 }
             }
             else if (bar == HwordAppConstants.SI_VERTICAL)
@@ -528,12 +528,12 @@ namespace Hword
                 scrollBar = GetVertScrollBar((int)DocumentTab.VertScrollIndex.VertScrollIndex_0);
                 if (scrollBar != null)
                 {
-                    scrollBar.Visibility = (visible ? Visibility.Visible : Visibility.Collapsed);
+                    scrollBar.Visibility = (visible ? System.Windows.Visibility.Visible : System.Windows.Visibility.Collapsed);
                 }
                 scrollBar = GetVertScrollBar((int)DocumentTab.VertScrollIndex.VertScrollIndex_1);
                 if (scrollBar != null)
                 {
-                    scrollBar.Visibility = (visible ? Visibility.Visible : Visibility.Collapsed);
+                    scrollBar.Visibility = (visible ? System.Windows.Visibility.Visible : System.Windows.Visibility.Collapsed);
                 }
             }
         }

@@ -122,7 +122,7 @@ namespace Hword
                         // dictionary.
                         map = Talretec.Office.Dlg.ChatBotUtil.CreateDicByText(commandArgs);
                     }
-                    RunEventArgs args = new RunEventArgs(Engine, command, map, CommandType.Battery);
+                    RunEventArgs args = new RunEventArgs(Engine, command, map, CommandType.CHATCOMMAND);
 
                     // The command runs later on the UI dispatcher, so this returns before the
                     // command finishes and errors do not reach the caller.

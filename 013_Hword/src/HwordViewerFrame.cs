@@ -124,7 +124,7 @@ namespace Hword
 				SetFocusMainView();
 			if (FrameWindow != null)
 			{
-				Update((int)HwordDefine.HwordCoreDef.Event.EVENT_INVALIDATE_ALL, FrameWindow.UpdatePriority.High);
+				Update((int)HwordDefine.HwordCoreDef.Event.EVENT_INVALIDATE_ALL, FrameWindow.UpdatePriority.Send);
 				FrameWindow.StatusBarPanel.Update(-1);
 			}
 		}
@@ -202,7 +202,7 @@ namespace Hword
 					VisibleHorzRuler = preVisibleHorzRuler;
 				}
 			}
-			Update((int)HwordDefine.HwordCoreDef.Event.EVENT_INVALIDATE_ALL, FrameWindow.UpdatePriority.High);
+			Update((int)HwordDefine.HwordCoreDef.Event.EVENT_INVALIDATE_ALL, FrameWindow.UpdatePriority.Send);
 		}
 		public void FremeWindow_SizeChanged(Object sender, EventArgs e)
 		{
@@ -284,13 +284,13 @@ namespace Hword
 		#region FrameWindow Events
 		protected override Talretec.Controls.ShortCutMode GetShortCutMode(object source)
 		{
-			return ShortCutMode.MainWindow;
+			return ShortCutMode.Default;
 		}
         protected override void FrameWindow_DocumentClosing(object sender, RoutedEventArgs e)
 		{
 			if (this.Document != null)
 				CloseDocument();
-			Update((int)HwordCoreDef.Event.EVENT_INVALIDATE_ALL, FrameWindow.UpdatePriority.High);
+			Update((int)HwordCoreDef.Event.EVENT_INVALIDATE_ALL, FrameWindow.UpdatePriority.Send);
 		}
 
 		public override void FrameWindow_WindowMessageProc(Object sender, WindowMessageEventArgs e)
@@ -435,7 +435,7 @@ namespace Hword
 
 		protected override void OnKeyDown(object sender, System.Windows.Input.KeyEventArgs e)
         {
-            ShortCutMode shortCutMode = ShortCutMode.MainWindow;
+            ShortCutMode shortCutMode = ShortCutMode.Default;
 			if (FrameWindow != null)
 			{
 				if (e.Key == Key.ImeProcessed)
@@ -551,7 +551,7 @@ namespace Hword
 		#region Method
 		public override void Update(
 			[Description("업데이트 플래그")] int flag,
-			[Description("업데이트 우선순위")] FrameWindow.UpdatePriority updatePriority = FrameWindow.UpdatePriority.Default)
+			[Description("업데이트 우선순위")] FrameWindow.UpdatePriority updatePriority = FrameWindow.UpdatePriority.Loaded)
 		{
 			if (FrameEventLock)
 				return;
@@ -565,7 +565,7 @@ namespace Hword
 			{
 				if (FrameWindow != null && Marker != null)
 				{
-					FrameWindow.UpdateUsingPriority((int)HwordCoreDef.Event.EVENT_INVALIDATE_ALL, FrameWindow.UpdatePriority.High, false);
+					FrameWindow.UpdateUsingPriority((int)HwordCoreDef.Event.EVENT_INVALIDATE_ALL, FrameWindow.UpdatePriority.Send, false);
 					isDoingUpdate = false;
 					lastUpdateTime = DateTime.Now;
 					return;
@@ -744,7 +744,7 @@ namespace Hword
 				if (ret && ActiveView != null)
 					UpdateRullerInfo();
 				if (openType == OpenType.OPEN_CURFRAME)
-					Update((int)HwordCoreDef.Event.EVENT_INVALIDATE_ALL, FrameWindow.UpdatePriority.Default);
+					Update((int)HwordCoreDef.Event.EVENT_INVALIDATE_ALL, FrameWindow.UpdatePriority.Loaded);
 				if (!ret)
 					SetFocusMainView();
 			}

@@ -460,9 +460,9 @@ namespace Hsl
                         commandParser.DocID, commandParser.IsDB, commandParser.IsCollection);
                     
                     if (bResult == false)
-                        Talretec.Controls.MessageBox.Show(Hsl.HslApp.ControlEngine, "Fail: Export Json", "", Talretec.Controls.MessageBox.ButtonStyle.OK, Talretec.Controls.MessageBox.IconStyle.Information);
+                        Talretec.Controls.MessageBox.Show(Hsl.HslApp.ControlEngine, "Fail: Export Json", "", Talretec.Controls.MessageBox.ButtonStyle.Ok, Talretec.Controls.MessageBox.IconStyle.Information);
                     else
-                        Talretec.Controls.MessageBox.Show(Hsl.HslApp.ControlEngine, "Success: Export Json", "", Talretec.Controls.MessageBox.ButtonStyle.OK, Talretec.Controls.MessageBox.IconStyle.Information);
+                        Talretec.Controls.MessageBox.Show(Hsl.HslApp.ControlEngine, "Success: Export Json", "", Talretec.Controls.MessageBox.ButtonStyle.Ok, Talretec.Controls.MessageBox.IconStyle.Information);
                     break;
                 case HslDef.HslShellCommandType.DocImportJsonWithOption:
                     {
@@ -488,11 +488,11 @@ namespace Hsl
 
                         if (bResult == false)
                         {
-                            Talretec.Controls.MessageBox.Show(Hsl.HslApp.ControlEngine, "Fail: Import Json", "", Talretec.Controls.MessageBox.ButtonStyle.OK, Talretec.Controls.MessageBox.IconStyle.Information);
+                            Talretec.Controls.MessageBox.Show(Hsl.HslApp.ControlEngine, "Fail: Import Json", "", Talretec.Controls.MessageBox.ButtonStyle.Ok, Talretec.Controls.MessageBox.IconStyle.Information);
                         }
                         else
                         {
-                            Talretec.Controls.MessageBox.Show(Hsl.HslApp.ControlEngine, "Success: Import Json", "", Talretec.Controls.MessageBox.ButtonStyle.OK, Talretec.Controls.MessageBox.IconStyle.Information);
+                            Talretec.Controls.MessageBox.Show(Hsl.HslApp.ControlEngine, "Success: Import Json", "", Talretec.Controls.MessageBox.ButtonStyle.Ok, Talretec.Controls.MessageBox.IconStyle.Information);
                         }
 
                     }
@@ -500,31 +500,31 @@ namespace Hsl
                 case HslDef.HslShellCommandType.DocExportHtmlWithOption:
                     bResult = HslFileManager.Instance.ExportHtml(commandParser.HslSourcePath, commandParser.DestPath);
                     if (bResult == false)
-                        Talretec.Controls.MessageBox.Show(Hsl.HslApp.ControlEngine, "Fail: Export Html", "", Talretec.Controls.MessageBox.ButtonStyle.OK, Talretec.Controls.MessageBox.IconStyle.Information);
+                        Talretec.Controls.MessageBox.Show(Hsl.HslApp.ControlEngine, "Fail: Export Html", "", Talretec.Controls.MessageBox.ButtonStyle.Ok, Talretec.Controls.MessageBox.IconStyle.Information);
                     else
-                        Talretec.Controls.MessageBox.Show(Hsl.HslApp.ControlEngine, "Success: Export Html", "", Talretec.Controls.MessageBox.ButtonStyle.OK, Talretec.Controls.MessageBox.IconStyle.Information);
+                        Talretec.Controls.MessageBox.Show(Hsl.HslApp.ControlEngine, "Success: Export Html", "", Talretec.Controls.MessageBox.ButtonStyle.Ok, Talretec.Controls.MessageBox.IconStyle.Information);
                     break;
                 case HslDef.HslShellCommandType.DocExportImageWithOption:
                     bResult = HslFileManager.Instance.ExportImage(commandParser.HslSourcePath, commandParser.DestPath,
                         commandParser.ImageType, commandParser.Resolution, commandParser.ImageWidth, commandParser.ImageHeight);
                     if (bResult == false)
-                        Talretec.Controls.MessageBox.Show(Hsl.HslApp.ControlEngine, "Fail: Export Image", "", Talretec.Controls.MessageBox.ButtonStyle.OK, Talretec.Controls.MessageBox.IconStyle.Information);
+                        Talretec.Controls.MessageBox.Show(Hsl.HslApp.ControlEngine, "Fail: Export Image", "", Talretec.Controls.MessageBox.ButtonStyle.Ok, Talretec.Controls.MessageBox.IconStyle.Information);
                     else
-                        Talretec.Controls.MessageBox.Show(Hsl.HslApp.ControlEngine, "Success: Export Image", "", Talretec.Controls.MessageBox.ButtonStyle.OK, Talretec.Controls.MessageBox.IconStyle.Information);
+                        Talretec.Controls.MessageBox.Show(Hsl.HslApp.ControlEngine, "Success: Export Image", "", Talretec.Controls.MessageBox.ButtonStyle.Ok, Talretec.Controls.MessageBox.IconStyle.Information);
                     break;
                 case HslDef.HslShellCommandType.DocExportTextWithOption:
                     bResult = HslFileManager.Instance.ExportText(commandParser.HslSourcePath, commandParser.DestPath);
                     if (bResult == false)
-                        Talretec.Controls.MessageBox.Show(Hsl.HslApp.ControlEngine, "Fail: Export Text", "", Talretec.Controls.MessageBox.ButtonStyle.OK, Talretec.Controls.MessageBox.IconStyle.Information);
+                        Talretec.Controls.MessageBox.Show(Hsl.HslApp.ControlEngine, "Fail: Export Text", "", Talretec.Controls.MessageBox.ButtonStyle.Ok, Talretec.Controls.MessageBox.IconStyle.Information);
                     else
-                        Talretec.Controls.MessageBox.Show(Hsl.HslApp.ControlEngine, "Success: Export Text", "", Talretec.Controls.MessageBox.ButtonStyle.OK, Talretec.Controls.MessageBox.IconStyle.Information);
+                        Talretec.Controls.MessageBox.Show(Hsl.HslApp.ControlEngine, "Success: Export Text", "", Talretec.Controls.MessageBox.ButtonStyle.Ok, Talretec.Controls.MessageBox.IconStyle.Information);
                     break;
                 case HslDef.HslShellCommandType.DocExportPdfWithOption:
                     bResult = HslFileManager.Instance.ExportPdf(commandParser.HslSourcePath, commandParser.DestPath);
                     if (bResult == false)
-                        Talretec.Controls.MessageBox.Show(Hsl.HslApp.ControlEngine, "Fail: Export Pdf", "", Talretec.Controls.MessageBox.ButtonStyle.OK, Talretec.Controls.MessageBox.IconStyle.Information);
+                        Talretec.Controls.MessageBox.Show(Hsl.HslApp.ControlEngine, "Fail: Export Pdf", "", Talretec.Controls.MessageBox.ButtonStyle.Ok, Talretec.Controls.MessageBox.IconStyle.Information);
                     else
-                        Talretec.Controls.MessageBox.Show(Hsl.HslApp.ControlEngine, "Success: Export Pdf", "", Talretec.Controls.MessageBox.ButtonStyle.OK, Talretec.Controls.MessageBox.IconStyle.Information);
+                        Talretec.Controls.MessageBox.Show(Hsl.HslApp.ControlEngine, "Success: Export Pdf", "", Talretec.Controls.MessageBox.ButtonStyle.Ok, Talretec.Controls.MessageBox.IconStyle.Information);
                     break;
                 default:
                     return false;
@@ -566,7 +566,7 @@ namespace Hsl
             // can tell this failure from others.
             if (FrameManager.GetCount() >= 30)
             {
-                Talretec.Controls.MessageBox.Show(ControlEngine, StringManager.GetString("IDS_TALRETEC_BASE_ERROR_TOOMANY_WINDOW"), "", Talretec.Controls.MessageBox.ButtonStyle.OK, Talretec.Controls.MessageBox.IconStyle.Information);
+                Talretec.Controls.MessageBox.Show(ControlEngine, StringManager.GetString("IDS_TALRETEC_BASE_ERROR_TOOMANY_WINDOW"), "", Talretec.Controls.MessageBox.ButtonStyle.Ok, Talretec.Controls.MessageBox.IconStyle.Information);
                 HslApp.LastError = HslDef.FrameErrorType.TooManyWindow;
                 return null;
             }
@@ -794,7 +794,7 @@ namespace Hsl
                     strMsg = HslApp.StringManager.GetString("IDS_NETFFICE_PROTOCOL_CONVERTING_FAIL");
                 }
 
-                Talretec.Controls.MessageBox.Show(HslApp.ControlEngine, strMsg, HslApp.StringManager.GetString("IDS_TASKTITLE"), Talretec.Controls.MessageBox.ButtonStyle.OK, Talretec.Controls.MessageBox.IconStyle.Warning);
+                Talretec.Controls.MessageBox.Show(HslApp.ControlEngine, strMsg, HslApp.StringManager.GetString("IDS_TASKTITLE"), Talretec.Controls.MessageBox.ButtonStyle.Ok, Talretec.Controls.MessageBox.IconStyle.Warning);
             }
             else
             {

@@ -209,11 +209,11 @@ namespace Hsl
         {
             if (isScroll)
             {
-                button.SubmenuResizeType = ResizeType.SubmenuScroll;
+                button.SubmenuResizeType = Talretec.Controls.Native.ResizeType.SubmenuScroll;
             }
             else
             {
-                button.SubmenuResizeType = ResizeType.SubmenuNone;
+                button.SubmenuResizeType = Talretec.Controls.Native.ResizeType.SubmenuNone;
             }
         }
         #endregion

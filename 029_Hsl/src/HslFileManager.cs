@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 using System.Windows;
-using Talretec.Controls.Data;
 using Hsl.Define;
 using Hsl.TypeEditor;
 
@@ -107,7 +106,7 @@ namespace Hsl
             currentFrame.FrameWindow.ToolBarPanel.IsAutoLoad = true;
             currentFrame.FrameWindow.StatusBarPanel.IsAutoLoad = true;
 
-            HslApp.ControlEngine.UpdaterManager.Update(-1, Talretec.Controls.Views.FrameWindow.UpdatePriority.Context, false);
+            HslApp.ControlEngine.UpdaterManager.Update(-1, Talretec.Controls.Views.FrameWindow.UpdatePriority.Loaded, false);
             return true;
         }
 
@@ -185,7 +184,7 @@ namespace Hsl
             }
 
 
-            HslApp.ControlEngine.UpdaterManager.Update(-1, Talretec.Controls.Views.FrameWindow.UpdatePriority.Context, false);
+            HslApp.ControlEngine.UpdaterManager.Update(-1, Talretec.Controls.Views.FrameWindow.UpdatePriority.Loaded, false);
             return true;
         }
 

@@ -1124,9 +1124,9 @@ namespace Hsl
 					// In Main mode, a key the Main table leaves unhandled gets a second chance in
 					// the Global table. The same fallback is applied again at the end of the
 					// method.
-					if (!e.Handled && (ShortCutMode)mode == ShortCutMode.Main)
+					if (!e.Handled && (ShortCutMode)mode == ShortCutMode.Default)
 					{
-						e.Handled = FrameWindow.ProcessShortCut(e, ShortCutMode.Global, true) != null;
+						e.Handled = FrameWindow.ProcessShortCut(e, ShortCutMode.None, true) != null;
 					}
 					return;
 				}
@@ -1135,7 +1135,7 @@ namespace Hsl
 					// With modifiers held under the IME, only Main mode rebuilds the key. Either
 					// way the code then falls through, and the ordinary lookup on e overwrites
 					// e.Handled.
-					if ((ShortCutMode)mode == ShortCutMode.Main)
+					if ((ShortCutMode)mode == ShortCutMode.Default)
 					{
 						Key nKey = KeyInterop.KeyFromVirtualKey((int)NativeMethods.ImmGetVirtualKey(FrameWindow.GetWindowHandle(true)));
 						PresentationSource ps = null;
@@ -1156,9 +1156,9 @@ namespace Hsl
 			}
 
 			e.Handled = FrameWindow.ProcessShortCut(e, (ShortCutMode)mode, isMultiTranslate) != null;
-			if (!e.Handled && (ShortCutMode)mode == ShortCutMode.Main)
+			if (!e.Handled && (ShortCutMode)mode == ShortCutMode.Default)
 			{
-				e.Handled = FrameWindow.ProcessShortCut(e, ShortCutMode.Global, isMultiTranslate) != null;
+				e.Handled = FrameWindow.ProcessShortCut(e, ShortCutMode.None, isMultiTranslate) != null;
 			}
 		}
 
@@ -1479,7 +1479,7 @@ namespace Hsl
 				// PreviewShow 기능 수행 시, Mouse Down으로 기능을 중단하는 상황에서,
 				// 애니메이션 탭 편집 중일 때 Preview 기능을 포기하는 상황을 방지하기 위함.
 				WorkspaceItem layout = FrameWindow.WorkspaceManager.Find("IDC_Animation", false) as WorkspaceItem;
-				if (layout != null && layout.Workspace != null && layout.Visibility == AttrType.Visibility.Visible)
+				if (layout != null && layout.Workspace != null && layout.Visibility == AttrType.Visibility.Show)
 				{
 					// Assumes the visible animation workspace always contains TimeLine_ME; when it
 					// is missing, timeList is null and the next line throws.

@@ -148,7 +148,7 @@ namespace Hsl
         {
             var item = sender as Talretec.Controls.Views.WorkspaceItem;
 
-            if (item.VisibilityStatus == Talretec.Foundation.Interface.AttrType.Visibility.Visible)
+            if (item.VisibilityStatus == Talretec.Foundation.Interface.AttrType.Visibility.Show)
             {
                 var marker = HslApp.Instance.Current.FrameProxy.GetMarker();
                 if (marker != null)

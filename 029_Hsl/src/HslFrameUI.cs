@@ -7,13 +7,10 @@ using Talretec.Controls.Native;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
-using Talretec.Foundation.Interface.AttrType;
+using static Talretec.Foundation.Interface.AttrType;
 using MelvaNor.Commands;
 using Hsl.Features;
 using Hsl.Properties;
-using DragDrop = Talretec.Controls.Widgets.ListDragDrop;
-using ComboBoxOptions = Talretec.Controls.Widgets.ComboBox.ComboBoxOptions;
-using ComboBoxOption = Talretec.Controls.Widgets.ComboBox.ComboBoxOption;
 using MelvaNor.TextSearch;
 
 namespace Hsl
@@ -190,7 +187,7 @@ namespace Hsl
                             // This sets Hidden rather than Collapsed, so the tab keeps its layout
                             // space; the comment above warns that setting Visibility directly may
                             // crash under the UIAutomation menu tests.
-                            matingTab.Visibility = Visibility.Hidden;
+                            matingTab.Visibility = Visibility.Hide;
                         }
                         // After selecting tab  "image editing"
                         MainMenuItem pictureTab = m_FrameWindow.FindMenuItem("IDC_Picture");
@@ -628,7 +625,7 @@ namespace Hsl
                 if (item.AutomationInfo != null && !m_AutomationTabs.ContainsKey(item))
                 {
                     m_AutomationTabs.Add(item, item.Visibility);
-                    item.Visibility = Visibility.Collapsed;
+                    item.Visibility = Visibility.Collapse;
                 }
             }
         }

@@ -20,7 +20,6 @@ using Talretec.Office.Util;
 using Talretec.Foundation.Type;
 using Talretec.Foundation.Interface;
 using Talretec.Controls.Manager;
-using Talretec.Controls.Native.Visual;
 using BriraTor;
 using TalretecInterfaceModule;
 using TalretecCommandModule;
@@ -108,7 +107,7 @@ namespace Hword.Actor
             int openType = (int)HwordDefine.OpenType.NONE;
             hwp.HwordApp.Instance.EngineSiteProxy.GetProperty((uint)HwordDefine.EngineProperty.PROPERTY_DW_OPEN_DOCUMENT_TYPE, ref openType);
 
-            return (HwordBaseFrameManager<HwordViewerFrame>.Instance.ActiveFrame.OpenDocument(recentFileList.CurrentFileInfo.FullName, (HwordDefine.OpenType)openType,
+            return (HwordBaseFrameManager<HwordViewerFrame>.Instance.ActiveFrame.OpenDocument(recentFileList.CurrentFileInfo.PathName, (HwordDefine.OpenType)openType,
                             HwordDefine.OpenAttr.RECENTFILE_OPEN, false));
         }
 

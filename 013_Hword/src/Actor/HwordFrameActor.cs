@@ -220,7 +220,7 @@ namespace Hword.Actor
 
         protected virtual Talretec.Controls.Views.FrameWindow.UpdatePriority OnGetUpdatePriority()
         {
-            return Talretec.Controls.Views.FrameWindow.UpdatePriority.High;
+            return Talretec.Controls.Views.FrameWindow.UpdatePriority.Send;
         }
         #endregion
     }
@@ -264,7 +264,7 @@ namespace Hword.Actor
             {
                 return;
             }
-            workspaceitem.VisibilityStatus = AttrType.Visibility.Visible;
+            workspaceitem.VisibilityStatus = AttrType.Visibility.Show;
         }
         protected virtual void OnSelectTab(Talretec.Controls.Views.WorkspaceItem workspaceitem)
         {
@@ -285,7 +285,7 @@ namespace Hword.Actor
             {
                 return;
             }
-            workspaceitem.VisibilityStatus = (workspaceitem.VisibilityStatus == AttrType.Visibility.Collapsed) ? AttrType.Visibility.Visible : AttrType.Visibility.Collapsed;
+            workspaceitem.VisibilityStatus = (workspaceitem.VisibilityStatus == AttrType.Visibility.Collapse) ? AttrType.Visibility.Show : AttrType.Visibility.Collapse;
         }
         #endregion 실행 관련
     }

@@ -47,7 +47,7 @@ namespace Hword.Actor
 			prevSkinName = args.Engine.PathManager.SkinName;
 			selectedSkinName = string.Empty;
 
-			contextMenu.PlacementTarget = (args.Sender as View).GetNativeImpl() as UIElement;
+			contextMenu.PlacementTarget = (args.Sender as Talretec.Controls.Views.View).GetNativeImpl() as UIElement;
 			contextMenu.Placement = PlacementMode.Bottom;
 			contextMenu.StaysOpen = true;
 
@@ -95,7 +95,7 @@ namespace Hword.Actor
                 //현재 OS의 설정테마가 기본 테마인 경우
                 if (SkinManager.GetAppSystemTheme() == SkinManager.ThemeType.Drameza)
                 {
-                    systemSettingRadio.Visibility = AttrType.Visibility.Hidden; //항목을 숨김
+                    systemSettingRadio.Visibility = AttrType.Visibility.Hide; //항목을 숨김
                 }
                 else
                 {

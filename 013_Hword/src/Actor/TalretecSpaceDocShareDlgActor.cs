@@ -33,8 +33,8 @@ namespace Hword.Actor
                 if (MessageBox.Show(HwordApp.ControlEngine,
                                         HwordApp.ControlEngine.StringManager.GetString("IDS_NeedToUploadFileMessage"),
                                         HwordApp.ControlEngine.StringManager.AppName,
-                                        MessageBox.ButtonStyle.OKCancel,
-                                        MessageBox.IconStyle.Information, null) != MessageBox.Result.OK)
+                                        MessageBox.ButtonStyle.OkCancel,
+                                        MessageBox.IconStyle.Information, null) != MessageBox.Result.Ok)
                 {
                     return false;
                 }

@@ -13,7 +13,7 @@ namespace Hword.Actor
         /// </summary>
         public bool Run(RunEventArgs args)
         {
-            if (!HwordApp.ControlEngine.FrameSite.CheckDRMExecute(args.Command))
+            if (!HwordApp.ControlEngine.FrameSite.CheckDRMExecute(args.Command, null))
             {
                 return false;
             }

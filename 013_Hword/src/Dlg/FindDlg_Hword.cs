@@ -366,7 +366,7 @@ namespace Hword.Dlg
         protected override void OnClosed()
         {
             base.OnClosed();
-            HwordAppView appView = HwordBaseFrameManager<HwordViewerFrame>.Instance.ActiveFrame.FrameView.GetView(DocumentTabItem.ViewPos.Main) as HwordAppView;
+            HwordAppView appView = HwordBaseFrameManager<HwordViewerFrame>.Instance.ActiveFrame.FrameView.GetView(Talretec.Controls.Views.DocumentTabItem.ViewPos.LeftBottom) as HwordAppView;
             if (appView != null)
             {
                 appView.ViewHost.ViewProxy.SetDrawFindArea(false);
@@ -776,8 +776,8 @@ namespace Hword.Dlg
                     {
                         string caption = HwordApp.StringManager.GetString("IDS_Replace");
                         string message = HwordApp.StringManager.GetString("IDS_FIND_MSG_CONTINUE_AT_DOC_BEGIN");
-                        int result = HwordApp.Framework.InfoMessage(message, caption, (uint)Talretec.Controls.Widgets.MessageBox.Button.YesNo);
-                        if (result != (int)Talretec.Controls.Widgets.MessageBox.Button.Yes)
+                        int result = HwordApp.Framework.InfoMessage(message, caption, Talretec.Controls.Framework.MB_YESNO);
+                        if (result != Talretec.Controls.Framework.IDYES)
                         {
                             return;
                         }
@@ -793,8 +793,8 @@ namespace Hword.Dlg
                     {
                         string caption = HwordApp.StringManager.GetString("IDS_Replace");
                         string message = HwordApp.StringManager.GetString("IDS_FIND_MSG_CONTINUE_AT_DOC_END");
-                        int result = HwordApp.Framework.InfoMessage(message, caption, (uint)Talretec.Controls.Widgets.MessageBox.Button.YesNo);
-                        if (result != (int)Talretec.Controls.Widgets.MessageBox.Button.Yes)
+                        int result = HwordApp.Framework.InfoMessage(message, caption, Talretec.Controls.Framework.MB_YESNO);
+                        if (result != Talretec.Controls.Framework.IDYES)
                         {
                             return;
                         }
@@ -866,8 +866,8 @@ namespace Hword.Dlg
                     {
                         string caption = HwordApp.StringManager.GetString("IDS_Find");
                         string message = HwordApp.StringManager.GetString("IDS_FIND_MSG_CONTINUE_AT_DOC_BEGIN");
-                        int result = HwordApp.Framework.InfoMessage(message, caption, (uint)Talretec.Controls.Widgets.MessageBox.Button.YesNo);
-                        if (result != (int)Talretec.Controls.Widgets.MessageBox.Button.Yes)
+                        int result = HwordApp.Framework.InfoMessage(message, caption, Talretec.Controls.Framework.MB_YESNO);
+                        if (result != Talretec.Controls.Framework.IDYES)
                         {
                             return;
                         }
@@ -883,8 +883,8 @@ namespace Hword.Dlg
                     {
                         string caption = HwordApp.StringManager.GetString("IDS_Find");
                         string message = HwordApp.StringManager.GetString("IDS_FIND_MSG_CONTINUE_AT_DOC_END");
-                        int result = HwordApp.Framework.InfoMessage(message, caption, (uint)Talretec.Controls.Widgets.MessageBox.Button.YesNo);
-                        if (result != (int)Talretec.Controls.Widgets.MessageBox.Button.Yes)
+                        int result = HwordApp.Framework.InfoMessage(message, caption, Talretec.Controls.Framework.MB_YESNO);
+                        if (result != Talretec.Controls.Framework.IDYES)
                         {
                             return;
                         }
@@ -1082,7 +1082,7 @@ namespace Hword.Dlg
         private void ReadingHighlight()
         {
             int index = readingHighlight.SelectedIndex;
-            HwordAppView appView = HwordBaseFrameManager<HwordViewerFrame>.Instance.ActiveFrame.FrameView.GetView(DocumentTabItem.ViewPos.Main) as HwordAppView;
+            HwordAppView appView = HwordBaseFrameManager<HwordViewerFrame>.Instance.ActiveFrame.FrameView.GetView(Talretec.Controls.Views.DocumentTabItem.ViewPos.LeftBottom) as HwordAppView;
             if (0 == index)
             {
                 findReplace.SetHighlight(true);
@@ -1474,44 +1474,44 @@ namespace Hword.Dlg
             if (Set.GetUInt((int)ItemId.IDC_ReplaceMode) == 1)
             {
                 Caption = Engine.StringManager.GetString("IDS_FindReplaceDlg");
-                replaceButton.Visibility = AttrType.Visibility.Visible;
-                replaceModeButton.Visibility = AttrType.Visibility.Hidden;
-                replaceAllButton.Visibility = AttrType.Visibility.Visible;
-                ((Find("IDC_ReplaceStringLabel", true) as Widget)).Visibility = AttrType.Visibility.Visible;
-                ((Find("IDC_ReplaceString", true) as Widget)).Visibility = AttrType.Visibility.Visible;
-                ((Find("IDC_ReplaceFormat", true) as Widget)).Visibility = AttrType.Visibility.Visible;
-                ((Find("IDC_ReplaceFormatDisplay", true) as Widget)).Visibility = AttrType.Visibility.Visible;
+                replaceButton.Visibility = AttrType.Visibility.Show;
+                replaceModeButton.Visibility = AttrType.Visibility.Hide;
+                replaceAllButton.Visibility = AttrType.Visibility.Show;
+                ((Find("IDC_ReplaceStringLabel", true) as Widget)).Visibility = AttrType.Visibility.Show;
+                ((Find("IDC_ReplaceString", true) as Widget)).Visibility = AttrType.Visibility.Show;
+                ((Find("IDC_ReplaceFormat", true) as Widget)).Visibility = AttrType.Visibility.Show;
+                ((Find("IDC_ReplaceFormatDisplay", true) as Widget)).Visibility = AttrType.Visibility.Show;
                 (Find("IDC_Replace", true) as DialogButton).IsDefault = true;
                 (Find("IDC_Find", true) as DialogButton).IsDefault = false;
                 (Find("IDC_FindString", true) as Combo).Focus();
                 Help = "/edit/replace_with.htm";
 
-                (Find("IDC_ReadingHighlight", true) as Widget).Visibility = AttrType.Visibility.Collapsed;
-                (Find("IDC_ReadingHighlightDisplay", true) as Widget).Visibility = AttrType.Visibility.Collapsed;
-                (Find("IDC_SearchPosition", true) as Widget).Visibility = AttrType.Visibility.Collapsed;
-                (Find("IDC_SearchPositionDisplay", true) as Widget).Visibility = AttrType.Visibility.Collapsed;
+                (Find("IDC_ReadingHighlight", true) as Widget).Visibility = AttrType.Visibility.Collapse;
+                (Find("IDC_ReadingHighlightDisplay", true) as Widget).Visibility = AttrType.Visibility.Collapse;
+                (Find("IDC_SearchPosition", true) as Widget).Visibility = AttrType.Visibility.Collapse;
+                (Find("IDC_SearchPositionDisplay", true) as Widget).Visibility = AttrType.Visibility.Collapse;
             }
             else
             {
                 Caption = Engine.StringManager.GetString("IDS_Find");
-                replaceButton.Visibility = AttrType.Visibility.Hidden;
-                replaceModeButton.Visibility = AttrType.Visibility.Visible;
-                replaceAllButton.Visibility = AttrType.Visibility.Hidden;
-                ((Find("IDC_ReplaceStringLabel", true) as Widget)).Visibility = AttrType.Visibility.Collapsed;
-                ((Find("IDC_ReplaceString", true) as Widget)).Visibility = AttrType.Visibility.Collapsed;
-                ((Find("IDC_ReplaceFormat", true) as Widget)).Visibility = AttrType.Visibility.Collapsed;
-                ((Find("IDC_ReplaceFormatDisplay", true) as Widget)).Visibility = AttrType.Visibility.Collapsed;
+                replaceButton.Visibility = AttrType.Visibility.Hide;
+                replaceModeButton.Visibility = AttrType.Visibility.Show;
+                replaceAllButton.Visibility = AttrType.Visibility.Hide;
+                ((Find("IDC_ReplaceStringLabel", true) as Widget)).Visibility = AttrType.Visibility.Collapse;
+                ((Find("IDC_ReplaceString", true) as Widget)).Visibility = AttrType.Visibility.Collapse;
+                ((Find("IDC_ReplaceFormat", true) as Widget)).Visibility = AttrType.Visibility.Collapse;
+                ((Find("IDC_ReplaceFormatDisplay", true) as Widget)).Visibility = AttrType.Visibility.Collapse;
                 (Find("IDC_Replace", true) as DialogButton).IsDefault = false;
                 (Find("IDC_Find", true) as DialogButton).IsDefault = true;
                 if (Set.GetUInt((int)ItemId.IDC_ReplaceMode) == 2)
                 {
-                    replaceModeButton.Visibility = AttrType.Visibility.Hidden;
+                    replaceModeButton.Visibility = AttrType.Visibility.Hide;
                 }
                 Help = "/edit/find/find.htm";
-                (Find("IDC_ReadingHighlight", true) as Widget).Visibility = AttrType.Visibility.Visible;
-                (Find("IDC_ReadingHighlightDisplay", true) as Widget).Visibility = AttrType.Visibility.Visible;
-                (Find("IDC_SearchPosition", true) as Widget).Visibility = AttrType.Visibility.Visible;
-                (Find("IDC_SearchPositionDisplay", true) as Widget).Visibility = AttrType.Visibility.Visible;
+                (Find("IDC_ReadingHighlight", true) as Widget).Visibility = AttrType.Visibility.Show;
+                (Find("IDC_ReadingHighlightDisplay", true) as Widget).Visibility = AttrType.Visibility.Show;
+                (Find("IDC_SearchPosition", true) as Widget).Visibility = AttrType.Visibility.Show;
+                (Find("IDC_SearchPositionDisplay", true) as Widget).Visibility = AttrType.Visibility.Show;
             }
         }
     }

@@ -229,7 +229,7 @@ namespace Hword.Dlg
 			{
 				mGotoEdit.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Hide;
 				mGotoMsgLabel.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Hide;
-				mGotoBookmarkCombo.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
+				mGotoBookmarkCombo.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
 				// In bookmark mode the Next button always acts as Go to, since a bookmark has no
 				// previous or next.
 				mNextButton.Caption = Engine.StringManager.GetString("IDS_GOTO");
@@ -239,8 +239,8 @@ namespace Hword.Dlg
 			}
 			else
 			{
-				mGotoEdit.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
-				mGotoMsgLabel.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
+				mGotoEdit.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
+				mGotoMsgLabel.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
 				mGotoBookmarkCombo.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Hide;
 				mNextButton.Caption = Engine.StringManager.GetString("IDS_Next");
 

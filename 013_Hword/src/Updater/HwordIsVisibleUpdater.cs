@@ -22,7 +22,7 @@ namespace Hword.Updater
             if (view == null)
                 return;
 
-            view.Visibility = (IsVisible(widget) == true) ? AttrType.Visibility.Visible : AttrType.Visibility.Collapsed;
+            view.Visibility = (IsVisible(widget) == true) ? AttrType.Visibility.Show : AttrType.Visibility.Collapse;
         }
     }
 }

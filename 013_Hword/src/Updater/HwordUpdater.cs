@@ -322,7 +322,7 @@ namespace Hword.Updater
             OnVisible(widget);
             // OnUpdate runs only for the active view and for widgets that are visible; everything
             // else is disabled.
-            if (HwordBaseFrameManager<HwordViewerFrame>.Instance.ActiveFrame.FrameProxy.IsActiveView() && widget.Visibility == Visibility.Visible)
+            if (HwordBaseFrameManager<HwordViewerFrame>.Instance.ActiveFrame.FrameProxy.IsActiveView() && widget.Visibility == Visibility.Show)
             {
                 OnUpdate(widget, flag);
                 
@@ -699,7 +699,7 @@ namespace Hword.Updater
             if (workspaceItem == null)
                 return false;
 
-            if (workspaceItem.VisibilityStatus != Visibility.Visible)
+            if (workspaceItem.VisibilityStatus != Visibility.Show)
                 return false;
 
             return true;

@@ -77,7 +77,7 @@ namespace Hword.Util
             // are still copied below.
             switch (colorInfo.Type)
             {
-                case ColorInfoType.Scheme:
+                case ColorInfoType.ColorSchemeStyle:
                     dlgSet.SetUInt((int)HwordDefine.Param.HPARAM_ColorType, 6, (int)HwordDefine.ColorType.ColorTypeScheme);
                     dlgSet.SetUInt((int)HwordDefine.Param.HPARAM_ColorValue, 6, (int)colorInfo.ColorSchemeStyle);
                     break;
@@ -234,7 +234,7 @@ namespace Hword.Util
 
             // If no actor is created, or the command is not an HwordCommand, the input set is
             // returned unchanged, just as if the dialog had succeeded.
-            IHwordActor actor = HwordApp.ActorManager.Create(command) as IHwordActor;
+            IHwordActor actor = HwordApp.ActorManager.Create(command, null) as IHwordActor;
             if (actor != null)
             {
                 var hwordCommand = command as HwordCommand;

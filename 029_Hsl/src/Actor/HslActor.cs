@@ -197,7 +197,7 @@ namespace Hsl.Actor
 
 		protected virtual FrameWindow.UpdatePriority OnGetUpdatePriority()
 		{
-			return FrameWindow.UpdatePriority.None;
+			return FrameWindow.UpdatePriority.Loaded;
 		}
 
 		protected virtual int GetDRMActionID()

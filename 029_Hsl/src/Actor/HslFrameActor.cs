@@ -104,7 +104,7 @@ namespace Hsl.Actor
 
 		protected virtual FrameWindow.UpdatePriority OnGetUpdatePriority()
 		{
-			return FrameWindow.UpdatePriority.None;
+			return FrameWindow.UpdatePriority.Loaded;
 		}
 
 		protected virtual int GetDRMActionID()
@@ -134,7 +134,7 @@ namespace Hsl.Actor
 	}
 	internal abstract class HslLauncherActor : HslFrameActor
 	{
-		public abstract Talretec.Controls.Native.LauncherBodyType GetBodyType();
+		public abstract Talretec.Controls.LauncherBodyType GetBodyType();
 
 		/// <summary>
 		/// If the launcher already holds a panel of this body type, it is only shown. Charge blanks
@@ -147,7 +147,7 @@ namespace Hsl.Actor
 			{
 				return false;
 			}
-			Talretec.Controls.Native.LauncherBodyType bodyType = GetBodyType();
+			Talretec.Controls.LauncherBodyType bodyType = GetBodyType();
 			if (args.Sender != null)
 			{
 				HslApp.ControlEngine.FrameSite.CurrentFrame.Launcher.CategoryFocus(args.Sender.CommandRef.Name);
@@ -159,14 +159,14 @@ namespace Hsl.Actor
 			}
 			switch (bodyType)
 			{
-			case Talretec.Controls.Native.LauncherBodyType.Charge:
+			case Talretec.Controls.LauncherBodyType.Charge:
 				if (HslApp.Instance.Current.IsTrialDaysOver() || HslApp.Instance.Current.IsNetfficeExpired())
 				{
-					HslApp.ControlEngine.FrameSite.CurrentFrame.Launcher.SetBodyPanel(Talretec.Controls.Native.LauncherBodyType.None);
+					HslApp.ControlEngine.FrameSite.CurrentFrame.Launcher.SetBodyPanel(Talretec.Controls.LauncherBodyType.None);
 				}
 				break;
-			case Talretec.Controls.Native.LauncherBodyType.AllApps:
-				HslApp.ControlEngine.FrameSite.CurrentFrame.Launcher.SetBodyPanel(Talretec.Controls.Native.LauncherBodyType.AllApps, new ViewAllAppsPanel(HslApp.ControlEngine));
+			case Talretec.Controls.LauncherBodyType.ViewAllApps:
+				HslApp.ControlEngine.FrameSite.CurrentFrame.Launcher.SetBodyPanel(Talretec.Controls.LauncherBodyType.ViewAllApps, new ViewAllAppsPanel(HslApp.ControlEngine));
 				break;
 			}
 			return true;

@@ -5,9 +5,7 @@ using System.Windows.Input;
 using System;
 using Hncx;
 using Talretec.Controls.Manager;
-using Talretec.Controls.Manager.Interface;
 using BriraTor;
-using Talretec.Foundation.UIDef;
 using Hsl.Graphic;
 using Hsl.Ruler;
 

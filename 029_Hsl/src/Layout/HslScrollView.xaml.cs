@@ -70,7 +70,7 @@ public partial class HslScrollView : Grid, IDisposable, HslAppModule.IHslViewScr
         int viewStyle, System.Windows.Visibility visibilityVerticalScrollbar, System.Windows.Visibility visibilityHorizontalScrollbar, 
         Thickness margin, bool isSupportRuler)
     {
-        Talretec.Util.ProfileUtil.Begin("HslScrollView 생성자");
+        Talretec.Controls.ProfileUtil.Begin("HslScrollView 생성자");
 
         // The view host must exist before InitScrollbar, because VisibleScrollbar reads its view
         // style for the page buttons, and before SetViewScroll and RegisterEvent.

@@ -68,16 +68,16 @@ namespace Hsl.Updater
                     // form the default palette.
                     ColorInfo[] colorInfos = new ColorInfo[]
                     {
-                        new ColorInfo(ColorSchemeStyle.ColorSchemeStyle_Color1),
-                        new ColorInfo(ColorSchemeStyle.ColorSchemeStyle_Color2),
-                        new ColorInfo(ColorSchemeStyle.ColorSchemeStyle_Color3),
-                        new ColorInfo(ColorSchemeStyle.ColorSchemeStyle_Color4),
-                        new ColorInfo(ColorSchemeStyle.ColorSchemeStyle_Accent1),
-                        new ColorInfo(ColorSchemeStyle.ColorSchemeStyle_Accent2),
-                        new ColorInfo(ColorSchemeStyle.ColorSchemeStyle_Accent3),
-                        new ColorInfo(ColorSchemeStyle.ColorSchemeStyle_Accent4),
-                        new ColorInfo(ColorSchemeStyle.ColorSchemeStyle_Accent5),
-                        new ColorInfo(ColorSchemeStyle.ColorSchemeStyle_Accent6)
+                        new ColorInfo(ColorSchemeStyle.dk1),
+                        new ColorInfo(ColorSchemeStyle.lt1),
+                        new ColorInfo(ColorSchemeStyle.dk2),
+                        new ColorInfo(ColorSchemeStyle.lt2),
+                        new ColorInfo(ColorSchemeStyle.accent1),
+                        new ColorInfo(ColorSchemeStyle.accent2),
+                        new ColorInfo(ColorSchemeStyle.accent3),
+                        new ColorInfo(ColorSchemeStyle.accent4),
+                        new ColorInfo(ColorSchemeStyle.accent5),
+                        new ColorInfo(ColorSchemeStyle.accent6)
                     };
 
                     colorPicker.SetDefaultPaletteColors(colorInfos);

@@ -32,7 +32,7 @@ namespace Hsl.Updater
                 return false;
             }
 
-            if (workspaceItem.VisibilityStatus != AttrType.Visibility.Visibility_Visible)
+            if (workspaceItem.VisibilityStatus != AttrType.Visibility.Show)
             {
                 return false;
             }

@@ -34,12 +34,12 @@ namespace Hword.Actor.View
             ToolBoxPanel scrollBar = (ToolBoxPanel)frameWindow.ToolBoxPanel;
             bool check = true;
             // With the bar visible and the box hidden, the result is both collapsed.
-            if (statusBar.Visibility == AttrType.Visibility.Visible || scrollBar.Visibility == AttrType.Visibility.Visible)
+            if (statusBar.Visibility == AttrType.Visibility.Show || scrollBar.Visibility == AttrType.Visibility.Show)
             {
                 check = false;
             }
-            statusBar.Visibility = (check == true) ? AttrType.Visibility.Visible : AttrType.Visibility.Collapsed;
-            scrollBar.Visibility = (check == true) ? AttrType.Visibility.Visible : AttrType.Visibility.Collapsed;
+            statusBar.Visibility = (check == true) ? AttrType.Visibility.Show : AttrType.Visibility.Collapse;
+            scrollBar.Visibility = (check == true) ? AttrType.Visibility.Show : AttrType.Visibility.Collapse;
             return (false);
         }
         #endregion 실행 관련

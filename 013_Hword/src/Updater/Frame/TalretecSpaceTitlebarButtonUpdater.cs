@@ -86,11 +86,11 @@ namespace Hword.Updater.Frame
             // The button is collapsed when the cloud space is not to be shown.
             if (!NetfficeUtil.IsVisibleDramezaSpace(widget.Engine.Framework))
             {
-                widget.Visibility = AttrType.Visibility.Collapsed;
+                widget.Visibility = AttrType.Visibility.Collapse;
                 return;
             }
 
-            widget.Visibility = AttrType.Visibility.Visible;
+            widget.Visibility = AttrType.Visibility.Show;
         }
 
         protected override void ForcedUpdate(Widget widget)

@@ -12,11 +12,11 @@ namespace Hword.Updater.View
         {
             int type = 0;
             float percent = 0.0f;
-            HwordApp.FrameManager.ActiveFrame.ActiveView.GetViewProxy().GetZoomState(ref type, ref percent);
+            HwordBaseFrameManager<HwordViewerFrame>.Instance.ActiveFrame.ActiveView.GetViewProxy().GetZoomState(ref type, ref percent);
 
             Button button = widget as Button;
             // Only the ribbon button's caption changes; other containers are left as they are.
-            if (button != null && button.ContainerType == ContainerType.Ribbon)
+            if (button != null && button.ContainerType == ContainerType.ToolBox)
             {
                 string caption = null;
                 // Fit modes show a named caption, and any other mode shows the percent.

@@ -18,7 +18,7 @@ namespace Hsl.Actor.File
             {
                 RecentFileData data = recentFileList.CurrentFileInfo;
                 // If CurrentFileInfo is null, this throws.
-                HslFileManager.Instance.OpenDocument(data.FullName, true, data.IsReadOnly, false, false);
+                HslFileManager.Instance.OpenDocument(data.PathName, true, data.IsReadOnly, false, false);
 
                 return true;
             }

@@ -1,11 +1,8 @@
 using Talretec.Controls.Widgets;
 
 using HD = Hsl.Define.HslDef;
-using Talretec.Controls.Engine;
 
 using System.IO;
-using Talretec.Controls.Properties;
-using Talretec.Controls.Util;
 
 using TalretecOda = Talretec.Office.Data;
 

@@ -1,5 +1,4 @@
 using System.IO;
-using Talretec.Controls.Engine;
 using Talretec.Controls.Widgets;
 
 using HD = Hsl.Define.HslDef;

@@ -1,4 +1,3 @@
-using Talretec.Controls.Engine;
 using Talretec.Controls.Manager;
 using Talretec.Controls.Widgets;
 

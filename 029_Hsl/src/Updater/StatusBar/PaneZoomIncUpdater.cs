@@ -24,17 +24,17 @@ namespace Hsl.Updater.StatusBar
             if ((int)hslFrame.LayoutManager.GetActiveLayoutType() == 7)
             {
                 // Outline View에서는 안나옴.
-                ((View)widget).Visibility = AttrType.Visibility.Visibility_Hidden;
+                ((View)widget).Visibility = AttrType.Visibility.Hide;
                 return;
             }
 
             if (hslFrame.StatusBarState.IsStatusBarZoomInOutSliderMenu)
             {
-                ((View)widget).Visibility = AttrType.Visibility.Visibility_Visible;
+                ((View)widget).Visibility = AttrType.Visibility.Show;
             }
             else
             {
-                ((View)widget).Visibility = AttrType.Visibility.Visibility_Hidden;
+                ((View)widget).Visibility = AttrType.Visibility.Hide;
             }
         }
     }

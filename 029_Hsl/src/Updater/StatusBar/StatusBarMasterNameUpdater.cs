@@ -24,18 +24,18 @@ namespace Hsl.Updater.StatusBar
             if ((int)hslFrame.LayoutManager.GetActiveLayoutType() == 7)
             {
                 // Outline View에서는 안나옴.
-                ((View)widget).Visibility = AttrType.Visibility.Visibility_Hidden;
+                ((View)widget).Visibility = AttrType.Visibility.Hide;
                 return;
             }
 
             // Outside layout type 7, visibility follows the user's status-bar menu option.
             if (hslFrame.StatusBarState.IsStatusBarMasterNameMenu)
             {
-                ((View)widget).Visibility = AttrType.Visibility.Visibility_Visible;
+                ((View)widget).Visibility = AttrType.Visibility.Show;
             }
             else
             {
-                ((View)widget).Visibility = AttrType.Visibility.Visibility_Hidden;
+                ((View)widget).Visibility = AttrType.Visibility.Hide;
             }
         }
 

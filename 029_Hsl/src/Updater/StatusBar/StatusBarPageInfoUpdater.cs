@@ -27,11 +27,11 @@ namespace Hsl.Updater.StatusBar
 
             if (hslFrame.StatusBarState.IsStatusBarPageInfoMenu)
             {
-                ((View)widget).Visibility = AttrType.Visibility.Visibility_Visible;
+                ((View)widget).Visibility = AttrType.Visibility.Show;
             }
             else
             {
-                ((View)widget).Visibility = AttrType.Visibility.Visibility_Hidden;
+                ((View)widget).Visibility = AttrType.Visibility.Hide;
             }
         }
 

@@ -25,18 +25,18 @@ namespace Hsl.Updater.StatusBar
             switch ((int)hslFrame.LayoutManager.GetActiveLayoutType())
             {
                 default:
-                    ((View)widget).Visibility = AttrType.Visibility.Visibility_Hidden;
+                    ((View)widget).Visibility = AttrType.Visibility.Hide;
                     return;
 
                 case 1:
                 case 8:
                     if (hslFrame.StatusBarState.IsStatusBarSlideNoteMenu)
                     {
-                        ((View)widget).Visibility = AttrType.Visibility.Visibility_Visible;
+                        ((View)widget).Visibility = AttrType.Visibility.Show;
                     }
                     else
                     {
-                        ((View)widget).Visibility = AttrType.Visibility.Visibility_Hidden;
+                        ((View)widget).Visibility = AttrType.Visibility.Hide;
                     }
 
                     return;

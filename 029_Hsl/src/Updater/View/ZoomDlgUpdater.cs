@@ -17,7 +17,7 @@ namespace Hsl.Updater.View
                 return;
             }
 
-            if (button.ContainerType == ContainerType.MenuItem)
+            if (button.ContainerType == ContainerType.Submenu)
             {
                 var hslFrame = HslApp.Instance.Current;
                 if (hslFrame == null)

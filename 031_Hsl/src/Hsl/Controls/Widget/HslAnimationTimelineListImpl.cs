@@ -9,10 +9,7 @@ using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Media;
 using Talretec.Controls.Widgets;   
-using Talretec.Controls.Native.ExternControl.UnComObject;
-using Talretec.Controls.Native.TimelinePanelFactory;
 using MelvaNor.Controls.ViewModel;
-using Talretec.Controls.Native .ObjectModel ;
 using Talretec.Controls.Native;
 
 namespace Hsl.Controls.Widget
@@ -65,7 +62,7 @@ namespace Hsl.Controls.Widget
         /// <summary>
         /// 접근성 지원 AutomationPeer
         /// </summary>
-        private Talretec.Controls.Native.WrapperSelectorAutomationPeer automationPeer;
+        private Talretec.Controls.Widgets.Automations.WrapperSelectorAutomationPeer automationPeer;
 
         /// <summary>
         /// IDispose 사용여부에 사용

@@ -3,6 +3,7 @@ using System.Windows.Automation.Peers;
 using System.Windows.Controls;
 
 using Talretec.Controls.Native;
+using Talretec.Controls.Widgets.Automations;
 
 namespace Hsl.Controls.Widget
 {

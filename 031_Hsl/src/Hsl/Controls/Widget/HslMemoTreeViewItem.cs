@@ -7,10 +7,9 @@ using System.Windows.Markup;
 using System.Xml.XPath;
 
 using Talretec.Controls.Widgets;
-using Talretec.Controls.Framework;
-using Talretec.Controls.Events;
 using Talretec.Controls.Manager;
 using Talretec.Controls;
+using TreeViewItem = System.Windows.Controls.TreeViewItem;
 
 namespace Hsl.Controls.Widget
 {

@@ -4,7 +4,6 @@ using System.Text;
 using System.Windows;
 using System.Windows.Media;
 using Talretec.Controls;
-using Talretec.Controls.Framework;
 using Talretec.Controls.Widgets;
 
 namespace Hsl.Controls.Widget

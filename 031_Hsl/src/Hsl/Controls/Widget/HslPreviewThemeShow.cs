@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Media;
 using Talretec.Controls;
-using Talretec.Controls.Framework;
 using Talretec.Controls.Widgets;
 
 

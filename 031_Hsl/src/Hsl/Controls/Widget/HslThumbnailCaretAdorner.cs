@@ -294,7 +294,7 @@ namespace Hsl.Controls.Widget
             }
             catch (Exception e)
             {
-                MessageBox.Show(e.Message);
+                System.Windows.MessageBox.Show(e.Message);
                 return (default(Rect));
             }
 

@@ -72,14 +72,14 @@ namespace Lannelia.Controls.Widget
             return m_Impl;
         }
 
-        public override IView  Find(String id, bool descendant) { return null; }
+        public override Talretec.Foundation.Interface.ITalretecView  Find(String id, bool descendant) { return null; }
         /// <summary>
         /// Updates are forwarded only while the widget is shown and an updater is set. Otherwise
         /// they are dropped.
         /// </summary>
         public override void Update(int flag)
         {
-            if (this.Visibility != AttrType.Visibility.Shown) return;
+            if (this.Visibility != Talretec.Foundation.Interface.AttrType.Visibility.Show) return;
 
             if (this.Updater == null) return;
             
@@ -253,7 +253,7 @@ namespace Lannelia.Controls.Widget
             foreach (LanneliaAnimationTimelineListItem item in GetImpl().Items)
             {
                 LanneliaTimeLineContextButtonImpl impl = item.GetTimelineContextButton();
-                if (impl != null && impl.Visibility == Visibility.Visible)
+                if (impl != null && impl.Visibility == System.Windows.Visibility.Visible)
                 {
                     return cnt;
                 }
@@ -765,13 +765,13 @@ namespace Lannelia.Controls.Widget
                     {
                         if (bShow)
                         {
-                            scroll.Visibility = Visibility.Visible;
+                            scroll.Visibility = System.Windows.Visibility.Visible;
                             gridItem.ColumnDefinitions[3].Width = new GridLength(105);
                             gridItem.ColumnDefinitions[4].Width = new GridLength(1, GridUnitType.Star);
                         }
                         else
                         {
-                            scroll.Visibility = Visibility.Collapsed;
+                            scroll.Visibility = System.Windows.Visibility.Collapsed;
                             gridItem.ColumnDefinitions[3].Width = new GridLength(1, GridUnitType.Star);
                             gridItem.ColumnDefinitions[4].Width = new GridLength(0);
                         }

@@ -287,11 +287,11 @@ namespace Lannelia.Controls.Widget
         #endregion
 
 
-        public override IView Find(String id, bool descendant) { return null; }
+        public override Talretec.Foundation.Interface.ITalretecView Find(String id, bool descendant) { return null; }
 
         public override void Update(int flag)
         {
-            if (this.Visibility != AttrType.Visibility.Shown) return;
+            if (this.Visibility != Talretec.Foundation.Interface.AttrType.Visibility.Show) return;
 
             if (this.Updater == null) return;
             

@@ -43,8 +43,8 @@ namespace Lannelia.Controls.Widget
 
         private static void RenderScheme(StringManager stringManager, DrawingContext dc, ColorScheme colorScheme, Rect rect)
         {
-            DrawBackground(dc, colorScheme[ColorSchemeStyle.ColorSchemeBackground], rect);
-            DrawText(stringManager, dc, colorScheme[ColorSchemeStyle.ColorSchemeDefaultChar], rect);
+            DrawBackground(dc, colorScheme[ColorSchemeStyle.lt1], rect);
+            DrawText(stringManager, dc, colorScheme[ColorSchemeStyle.dk1], rect);
             Size rectSize = new Size(6, 6);
             Double textRangeWith = 16;
             // The swatch row starts after two 6-pixel margins plus 16 pixels kept for the
@@ -55,9 +55,9 @@ namespace Lannelia.Controls.Widget
             Rect rectRangeRect = new Rect(startPoint, endPoint);
             // Relies on Custom1 to Custom6 being consecutive enum values, so the index passed runs
             // 0 to 5.
-            for (ColorSchemeStyle color = ColorSchemeStyle.ColorSchemeCustom1; color <= ColorSchemeStyle.ColorSchemeCustom6; color++)
+            for (ColorSchemeStyle color = ColorSchemeStyle.accent1; color <= ColorSchemeStyle.accent6; color++)
             {
-                DrawRect(dc, colorScheme[color], rectRangeRect, color - ColorSchemeStyle.ColorSchemeCustom1);
+                DrawRect(dc, colorScheme[color], rectRangeRect, color - ColorSchemeStyle.accent1);
             }
         }
 

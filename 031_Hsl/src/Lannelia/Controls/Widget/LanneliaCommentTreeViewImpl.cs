@@ -6,6 +6,7 @@ using System.Windows.Input;
 using System.Windows.Threading;
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
+using TreeView = System.Windows.Controls.TreeView;
 
 namespace Lannelia.Controls.Widget
 {

@@ -10,7 +10,7 @@ namespace Lannelia.Controls.Widget
     /// that.
     /// </summary>
     public class LanneliaMemoTreeViewCtrl :
-        Widget
+        Talretec.Controls.Widgets.Widget
     {
         private LanneliaMemoTreeViewCtrlImpl m_Impl;
 
@@ -27,7 +27,7 @@ namespace Lannelia.Controls.Widget
             set;
         }
 
-        public override IView Find(string id, bool descendant)
+        public override Talretec.Foundation.Interface.ITalretecView Find(string id, bool descendant)
         {
             // Exposes no child views, so any lookup returns null.
             return null;

@@ -25,8 +25,8 @@ namespace Lannelia.Controls.Widget
                 {
                     Rect rect = Bounds;
 
-                    int imgW = image.Width;
-                    int imgH = image.Height;
+                    int imgW = (int)image.Width;
+                    int imgH = (int)image.Height;
 
                     // Same fit as the album preview. A 400x100 wave in 200x80 bounds gives ratio 2
                     // and height 50, so it is drawn at Y+15.

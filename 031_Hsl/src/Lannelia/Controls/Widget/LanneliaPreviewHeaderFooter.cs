@@ -39,8 +39,8 @@ namespace Lannelia.Controls.Widget
             if (image != null)
             {
 
-                int imgW = image.Width;
-                int imgH = image.Height;
+                int imgW = (int)image.Width;
+                int imgH = (int)image.Height;
 
                 // A 300x200 image in 150x150 bounds gives ratio 2 and height 100, so rect becomes
                 // 150x100 at the original origin.

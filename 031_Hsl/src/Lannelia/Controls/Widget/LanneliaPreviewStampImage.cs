@@ -52,8 +52,8 @@ namespace Lannelia.Controls.Widget
                 // The 1-pixel inset keeps the image inside the border.
                 rect.Inflate(-1, -1);
 
-                int imgW = image.Width;
-                int imgH = image.Height;
+                int imgW = (int)image.Width;
+                int imgH = (int)image.Height;
 
                 double ratioW = imgW / rect.Width;
                 double ratioH = imgH / rect.Height;

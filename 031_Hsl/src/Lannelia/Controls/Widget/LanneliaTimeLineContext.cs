@@ -6,7 +6,6 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 
-using Talretec.Controls.Attributes;
 using Talretec.Controls.Widgets;
 using Talretec.Controls.Views;
 
@@ -78,7 +77,7 @@ namespace Lannelia.Controls.Widget
 
             if (wParent != null && wParent.Parent is FrameworkElement)
             {
-                ContextMenu wContextMenu = (wParent.Parent as FrameworkElement).ContextMenu;
+                System.Windows.Controls.ContextMenu wContextMenu = (wParent.Parent as FrameworkElement).ContextMenu;
 
                 if (wContextMenu != null)
                     wContextMenu.StaysOpen = true;
@@ -96,7 +95,7 @@ namespace Lannelia.Controls.Widget
 
             if (wParent != null && wParent.Parent is FrameworkElement)
             {
-                ContextMenu wContextMenu = (wParent.Parent as FrameworkElement).ContextMenu;
+                System.Windows.Controls.ContextMenu wContextMenu = (wParent.Parent as FrameworkElement).ContextMenu;
 
                 if (wContextMenu != null)
                     wContextMenu.StaysOpen = false;
@@ -199,7 +198,7 @@ namespace Lannelia.Controls.Widget
             disposed = true;
         }
 
-        public override IView Find(string id, bool descendant)
+        public override Talretec.Foundation.Interface.ITalretecView Find(string id, bool descendant)
         {
             return null;
         }
@@ -207,7 +206,7 @@ namespace Lannelia.Controls.Widget
         public override void Update(int flag)
         {
             // Updates are skipped unless the widget is shown and an Updater is set.
-            if (Visibility != Talretec.Controls.AttrType.Visibility.Show)
+            if (Visibility != Talretec.Foundation.Interface.AttrType.Visibility.Show)
                 return;
             if (Updater == null)
                 return;

@@ -42,7 +42,7 @@ namespace Lannelia.Controls.Widget
         #endregion
 
         #region IVIEW MEMBERS
-        public override Talretec.Controls.Views.IView Find(string id, bool descendant)
+        public override Talretec.Foundation.Interface.ITalretecView Find(string id, bool descendant)
         {
             return null;
         }
@@ -52,7 +52,7 @@ namespace Lannelia.Controls.Widget
         /// </summary>
         public override void Update(int flag)
         {
-            if (Visibility != Talretec.Controls.AttrType.Visibility.Visible)
+            if (Visibility != Talretec.Foundation.Interface.AttrType.Visibility.Show)
             {
                 return;
             }
