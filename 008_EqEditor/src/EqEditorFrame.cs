@@ -375,7 +375,7 @@ namespace EqEditor
         {
             // The key is marked handled only when a shortcut matched, so unmatched keys keep
             // routing to the view.
-            e.Handled = frameWindow.ProcessShortCut(e, ShortCutMode.Application, true) != null;
+            e.Handled = frameWindow.ProcessShortCut(e, ShortCutMode.Default, true) != null;
         }
 
         void OnActivated(object sender, EventArgs e)

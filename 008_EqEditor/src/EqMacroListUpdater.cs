@@ -189,7 +189,7 @@ namespace EqEditor
                }
                // The drop-down button holding the list remeasures because the list height may have
                // changed.
-               Talretec.Controls.Widgets.Button pButton = Util.FindAncestor<Talretec.Controls.Widgets.Button>(list);
+               Talretec.Controls.Widgets.Button pButton = Talretec.Controls.Views.Util.FindAncestor<Talretec.Controls.Widgets.Button>(list);
                if (pButton != null)
                {
                    pButton.ResetHeightMeasure();

@@ -324,7 +324,7 @@ namespace Hocr
                 return;
             }
 
-            if (Talretec.Foundation.Interface.AttrType.Visibility.VTRUE == panel.VisibilityStatus)
+            if (Talretec.Foundation.Interface.AttrType.Visibility.Show == panel.VisibilityStatus)
             {
                 // Refreshes the framework when the toolbox becomes visible.
                 Framework.Update(1024);

@@ -26,14 +26,14 @@ namespace Hwp
 			ListView list_DocVolume = this.Find("DocSummeryStatDlg::IDC_DocVolume", true) as ListView;
 			if (list_DocVolume != null && list_DocVolume.Header.Count >= 3)
 			{
-				list_DocVolume.Header[1].TextAlign = System.Windows.TextAlignment.Right;
-				list_DocVolume.Header[2].TextAlign = System.Windows.TextAlignment.Right;
+				list_DocVolume.Header[1].TextAlignment = System.Windows.TextAlignment.Right;
+				list_DocVolume.Header[2].TextAlignment = System.Windows.TextAlignment.Right;
 			}
 
 			// Only the text box starts visible; the yes/no and date inputs stay hidden until a
 			// UDM_Show* call picks the value type.
-			UserPropery_YESNOVisibility(AttrType.Visibility.collapse);
-			UserPropery_DateVisibility(AttrType.Visibility.collapse);
+			UserPropery_YESNOVisibility(AttrType.Visibility.Collapse);
+			UserPropery_DateVisibility(AttrType.Visibility.Collapse);
 		}
 
 		protected override void OnInitControl(View view)
@@ -139,32 +139,32 @@ namespace Hwp
 			{
 				// Each value type shows exactly one input group and hides the other two, so the
 				// dialog never shows two editors together.
-				UserPropery_EditBoxVisibility(AttrType.Visibility.visible);
-				UserPropery_YESNOVisibility(AttrType.Visibility.collapse);
-				UserPropery_DateVisibility(AttrType.Visibility.collapse);
+				UserPropery_EditBoxVisibility(AttrType.Visibility.Show);
+				UserPropery_YESNOVisibility(AttrType.Visibility.Collapse);
+				UserPropery_DateVisibility(AttrType.Visibility.Collapse);
 				(this.Find("UserPropertyDlg::IDC_EDIT_USERPROPERTY_VALUE", true) as Edit).IsNumeric = false;
 				return true;
 			}
 			else if (method == "UDM_ShowNumberEditBox")
 			{
-				UserPropery_EditBoxVisibility(AttrType.Visibility.visible);
-				UserPropery_YESNOVisibility(AttrType.Visibility.collapse);
-				UserPropery_DateVisibility(AttrType.Visibility.collapse);
+				UserPropery_EditBoxVisibility(AttrType.Visibility.Show);
+				UserPropery_YESNOVisibility(AttrType.Visibility.Collapse);
+				UserPropery_DateVisibility(AttrType.Visibility.Collapse);
 				(this.Find("UserPropertyDlg::IDC_EDIT_USERPROPERTY_VALUE", true) as Edit).IsNumeric = true;
 				return true;
 			}
 			else if (method == "UDM_ShowYesNo")
 			{
-				UserPropery_EditBoxVisibility(AttrType.Visibility.collapse);
-				UserPropery_YESNOVisibility(AttrType.Visibility.visible);
-				UserPropery_DateVisibility(AttrType.Visibility.collapse);
+				UserPropery_EditBoxVisibility(AttrType.Visibility.Collapse);
+				UserPropery_YESNOVisibility(AttrType.Visibility.Show);
+				UserPropery_DateVisibility(AttrType.Visibility.Collapse);
 				return true;
 			}
 			else if (method == "UDM_ShowDate")
 			{
-				UserPropery_EditBoxVisibility(AttrType.Visibility.collapse);
-				UserPropery_YESNOVisibility(AttrType.Visibility.collapse);
-				UserPropery_DateVisibility(AttrType.Visibility.visible);
+				UserPropery_EditBoxVisibility(AttrType.Visibility.Collapse);
+				UserPropery_YESNOVisibility(AttrType.Visibility.Collapse);
+				UserPropery_DateVisibility(AttrType.Visibility.Show);
 				return true;
 			}
 			return false;
@@ -277,35 +277,35 @@ namespace Hwp
 			// 텍스트 입력만 가능
 			if (method == "UDM_ShowTextEditBox")
 			{
-				UserPropery_EditBoxVisibility(AttrType.Visibility.visible);
-				UserPropery_YESNOVisibility(AttrType.Visibility.collapse);
-				UserPropery_DateVisibility(AttrType.Visibility.collapse);
+				UserPropery_EditBoxVisibility(AttrType.Visibility.Show);
+				UserPropery_YESNOVisibility(AttrType.Visibility.Collapse);
+				UserPropery_DateVisibility(AttrType.Visibility.Collapse);
 				(this.Find("IDC_EDIT_EDIT_USERPROPERTY_VALUE", true) as Edit).IsNumeric = false;
 				return true;
 			}
 			// 숫자 입력만 가능
 			if (method == "UDM_ShowNumberEditBox")
 			{
-				UserPropery_EditBoxVisibility(AttrType.Visibility.visible);
-				UserPropery_YESNOVisibility(AttrType.Visibility.collapse);
-				UserPropery_DateVisibility(AttrType.Visibility.collapse);
+				UserPropery_EditBoxVisibility(AttrType.Visibility.Show);
+				UserPropery_YESNOVisibility(AttrType.Visibility.Collapse);
+				UserPropery_DateVisibility(AttrType.Visibility.Collapse);
 				(this.Find("IDC_EDIT_EDIT_USERPROPERTY_VALUE", true) as Edit).IsNumeric = true;
 				return true;
 			}
 			// 예/아니오 선택만 가능
 			if (method == "UDM_ShowYesNo")
 			{
-				UserPropery_EditBoxVisibility(AttrType.Visibility.collapse);
-				UserPropery_YESNOVisibility(AttrType.Visibility.visible);
-				UserPropery_DateVisibility(AttrType.Visibility.collapse);
+				UserPropery_EditBoxVisibility(AttrType.Visibility.Collapse);
+				UserPropery_YESNOVisibility(AttrType.Visibility.Show);
+				UserPropery_DateVisibility(AttrType.Visibility.Collapse);
 				return true;
 			}
 			// 날짜 입력만 가능
 			if (method == "UDM_ShowDate")
 			{
-				UserPropery_EditBoxVisibility(AttrType.Visibility.collapse);
-				UserPropery_YESNOVisibility(AttrType.Visibility.collapse);
-				UserPropery_DateVisibility(AttrType.Visibility.visible);
+				UserPropery_EditBoxVisibility(AttrType.Visibility.Collapse);
+				UserPropery_YESNOVisibility(AttrType.Visibility.Collapse);
+				UserPropery_DateVisibility(AttrType.Visibility.Show);
 				return true;
 			}
 			return false;

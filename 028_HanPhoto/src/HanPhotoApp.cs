@@ -3,6 +3,7 @@ namespace HanPhoto
 	using Talretec.Controls;
 	using Talretec.Controls.Manager;
 	using Talretec.Controls.Views;
+	using Talretec.Controls.Widgets;
 
 	/// <summary>
 	/// Process-wide singleton that opens one picture in a modal frame and tears the whole frame
@@ -143,9 +144,9 @@ namespace HanPhoto
 			FrameEngine.Init("hoffice", "110", "HPhoto", null, null, cultureName, null);
 			// Custom node types are registered after Init so that UX XML naming PreviewWidget or
 			// HanPhotoRuler resolves to these loaders.
-			FrameEngine.UxXmlLoader.Register(Talretec.Frame.Loader.UxXmlLoader.NodeType.WidgetA, "PreviewWidget",
+			FrameEngine.UxXmlLoader.Register(Talretec.Frame.Loader.UxXmlLoader.NodeType.Widget, "PreviewWidget",
 				new Loader.PreviewWidgetLoader(FrameEngine));
-			FrameEngine.UxXmlLoader.Register( Talretec.Frame.Loader.UxXmlLoader.NodeType.WidgetA,  "HanPhotoRuler",
+			FrameEngine.UxXmlLoader.Register( Talretec.Frame.Loader.UxXmlLoader.NodeType.Widget,  "HanPhotoRuler",
 				new Loader.HanPhotoRulerLoader(FrameEngine));
 		}
 
@@ -208,7 +209,7 @@ namespace HanPhoto
 			args.Handled = frame.ProcessShortCut(e, Talretec.Controls.ShortCutMode.Tooltip, true) == true;
 		}
 
-		void frame_Loaded(FrameWindow frame)
+		void frame_Loaded(object sender, System.EventArgs e)
 		{
 		}
 
@@ -229,7 +230,7 @@ namespace HanPhoto
 			{
 				if(flag)
 				{
-					string confirmSaveString = string.Format(HanPhotoApp.Instance.FrameEngine.ControlEngine.StringManager.GetFormatString("IDS_ConfirmSave", ContainerType.Ineffective), AppName, AppName);
+					string confirmSaveString = string.Format(HanPhotoApp.Instance.FrameEngine.ControlEngine.StringManager.GetFormatString("IDS_ConfirmSave", ContainerType.None), AppName, AppName);
 					int nRet = Framework.WarningMessage(confirmSaveString, "", 3);
 					if (nRet == 6)
 					{
@@ -260,13 +261,13 @@ namespace HanPhoto
 			Talretec.Controls.Views.WorkspaceItem workspaceItem = HanPhotoApp.Instance.HanPhotoFrame.WorkspaceManager.Find(workspaceId, false) as Talretec.Controls.Views.WorkspaceItem;
 			if (workspaceItem != null) 
 			{
-				if (workspaceItem.VisibilityStatus == Talretec.Controls.AttrType.Visibility.Visible) 
+				if (workspaceItem.VisibilityStatus == Talretec.Foundation.Interface.AttrType.Visibility.Show) 
 				{
-					workspaceItem.VisibilityStatus = Talretec.Controls.AttrType.Visibility.Collapsed;
+					workspaceItem.VisibilityStatus = Talretec.Foundation.Interface.AttrType.Visibility.Collapse;
 				} 
 				else 
 				{
-					workspaceItem.VisibilityStatus = Talretec.Controls.AttrType.Visibility.Visible;
+					workspaceItem.VisibilityStatus = Talretec.Foundation.Interface.AttrType.Visibility.Show;
 				}
 			}
 		}

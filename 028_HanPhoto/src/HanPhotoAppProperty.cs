@@ -9,6 +9,7 @@ using System.IO;
 using Talretec.Controls;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
+using Talretec.Foundation.Interface;
 
 using HanPhoto.Control;
 using HanPhoto.Loader;
@@ -78,25 +79,25 @@ namespace HanPhoto
             WorkspaceItem workspaceTransparency = HanPhotoApp.Instance.HanPhotoFrame.WorkspaceManager
                 .Find("IDC_TransparencyWorkspace", false) as WorkspaceItem;
 
-            if ((workspaceTransparency != null) && (workspaceTransparency.VisibilityStatus == AttrType.Visibility.Visible))
+            if ((workspaceTransparency != null) && (workspaceTransparency.VisibilityStatus == AttrType.Visibility.Show))
                 return (int)WorkspaceType.Transparency;
 
             WorkspaceItem workspaceAdjustment = HanPhotoApp.Instance.HanPhotoFrame.WorkspaceManager
                 .Find("IDC_AdjustmentWorkspace", false) as WorkspaceItem;
 
-            if ((workspaceAdjustment != null) && (workspaceAdjustment.VisibilityStatus == AttrType.Visibility.Visible))
+            if ((workspaceAdjustment != null) && (workspaceAdjustment.VisibilityStatus == AttrType.Visibility.Show))
                 return (int)WorkspaceType.Adjustment;
             
             WorkspaceItem workspaceOutFocusing = HanPhotoApp.Instance.HanPhotoFrame.WorkspaceManager
                 .Find("IDC_OutFocusingWorkspace", false) as WorkspaceItem;
 
-            if ((workspaceOutFocusing != null) && (workspaceOutFocusing.VisibilityStatus == AttrType.Visibility.Visible))
+            if ((workspaceOutFocusing != null) && (workspaceOutFocusing.VisibilityStatus == AttrType.Visibility.Show))
                 return (int)WorkspaceType.OutFocusing;
                        
             WorkspaceItem workspaceStraighten = HanPhotoApp.Instance.HanPhotoFrame.WorkspaceManager
                 .Find("IDC_StraightenWorkspace", false) as WorkspaceItem;
 
-            if ((workspaceStraighten != null) && (workspaceStraighten.VisibilityStatus == AttrType.Visibility.Visible))
+            if ((workspaceStraighten != null) && (workspaceStraighten.VisibilityStatus == AttrType.Visibility.Show))
                 return (int)WorkspaceType.Straignten;
                         
             return (int)WorkspaceType.Empty;
@@ -168,7 +169,7 @@ namespace HanPhoto
             if (null == workspaceTransparency)
                 return;
             
-            if (!(workspaceTransparency.VisibilityStatus == AttrType.Visibility.Visible))
+            if (!(workspaceTransparency.VisibilityStatus == AttrType.Visibility.Show))
                 return;
             
             PreviewWidget previewWidget = workspaceTransparency.Find("IDC_ZoomedPreview", true) as PreviewWidget;
@@ -196,7 +197,7 @@ namespace HanPhoto
             if (null == workspaceTransparency)
                 return;
             
-            if (!(workspaceTransparency.VisibilityStatus == AttrType.Visibility.Visible))
+            if (!(workspaceTransparency.VisibilityStatus == AttrType.Visibility.Show))
                 return;
             
             PreviewWidget previewWidget = workspaceTransparency.Find("IDC_ZoomedRGBAPreview", true) as PreviewWidget;

@@ -3,7 +3,7 @@ namespace HanPhoto
 	using System;
 
 	using Talretec.Controls;
-	using Talretec.Controls.ProgressDlg;
+	using static Talretec.Controls.ProgressDlg;
 
 	/// <summary>
 	/// Progress-dialog callback that runs pixel removal on the given bitmap region, guarded by a

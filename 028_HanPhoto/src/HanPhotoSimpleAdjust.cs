@@ -6,7 +6,7 @@ namespace HanPhoto
 
 	using HanPhotoAppModule;
 	using Talretec.Controls;
-	using Talretec.Controls.ProgressDlg;
+	using static Talretec.Controls.ProgressDlg;
 	using Talretec.Controls.Views;
 
 	/// <summary>

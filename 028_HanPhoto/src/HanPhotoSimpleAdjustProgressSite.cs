@@ -2,7 +2,7 @@ namespace HanPhoto
 {
 	using HanPhotoAppModule;
 	using Talretec.Controls;
-	using Talretec.Controls.ProgressDlg;
+	using static Talretec.Controls.ProgressDlg;
 	using System;
 
 	/// <summary>

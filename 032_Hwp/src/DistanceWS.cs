@@ -140,7 +140,7 @@ namespace Hwp
         public override void Update(int flag)
         {
             int visibility = (int)Visibility;
-            if (visibility != (int)AttrType.Visibility.Visible)
+            if (visibility != (int)AttrType.Visibility.Show)
             {
                 return;
             }
@@ -174,7 +174,7 @@ namespace Hwp
             // A collapsed pane still replays a document-instance change through Update, but Update
             // returns early unless the pane is Visible, so this call has an effect only if
             // visibility changed meanwhile.
-            if (VisibilityStatus == AttrType.Visibility.Collapsed)
+            if (VisibilityStatus == AttrType.Visibility.Collapse)
             {
                 if (distanceView != null && distanceView.ViewProxy != null)
                 {

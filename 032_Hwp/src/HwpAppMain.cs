@@ -678,7 +678,7 @@ namespace Hwp
 
             // Answering Yes leaves the exception unhandled, which lets the process terminate. Any
             // other answer keeps the app running.
-            if (MessageBox.Show(mainMessage, HwpApp.PathManager.AppName,
+            if (System.Windows.MessageBox.Show(mainMessage, HwpApp.PathManager.AppName,
                 MessageBoxButton.YesNo, MessageBoxImage.Error) != MessageBoxResult.Yes)
                 e.Handled = true;
         }

@@ -7,7 +7,7 @@ using HwpEngineWrapper;
 
 namespace Hwp
 {
-    using Talretec.Controls.Window;
+    using Talretec.Controls.Views;
     using Talretec.Controls;
     using Talretec.Controls.Manager;
     using Hwp.XControl.Widget;
@@ -95,8 +95,8 @@ namespace Hwp
             // set, and null is returned.
             if (HwpApp.FrameManager.GetCount() >= 30)
             {
-                Talretec.Controls.MessageBox.Show(HwpApp.ControlEngine, HwpApp.StringManager.GetString("IDS_TALRETEC_BASE_ERROR_TOOMANY_WINDOW", false), string.Empty, Talretec.Controls.MessageBox.ButtonStyle.OK,
-                    Talretec.Controls.MessageBox.IconStyle.ERROR);
+                Talretec.Controls.MessageBox.Show(HwpApp.ControlEngine, HwpApp.StringManager.GetString("IDS_TALRETEC_BASE_ERROR_TOOMANY_WINDOW", false), string.Empty, Talretec.Controls.MessageBox.ButtonStyle.Ok,
+                    Talretec.Controls.MessageBox.IconStyle.Error);
                 HwpApp.Instance.SetLastError(13);
                 return null;
             }

@@ -33,7 +33,7 @@ namespace Hwp
     {
         public HwpFrame frame;
 
-        private ContextMenu contextMenu = null;
+        private Talretec.Controls.Views.ContextMenu contextMenu = null;
         private bool disposed = false;
         private HwpDocumentTabItem lastActiveTabItem = null;
 
@@ -180,10 +180,10 @@ namespace Hwp
                 return;
             // In a column split, the top bar scrolls the right pane only when that pane is active.
             // Otherwise it scrolls the left pane, which also covers the unsplit case.
-            if (ActiveTabItem.IsColumnSplitted && ActiveTabItem.GetFrameView(DocumentTabItem.ViewPos.ViewTR) == ActiveTabItem.ActiveView)
-                ActiveTabItem.GetFrameView(DocumentTabItem.ViewPos.ViewTR).OnVScroll(action, newValue);
+            if (ActiveTabItem.IsColumnSplitted && ActiveTabItem.GetFrameView(DocumentTabItem.ViewPos.RightTop) == ActiveTabItem.ActiveView)
+                ActiveTabItem.GetFrameView(DocumentTabItem.ViewPos.RightTop).OnVScroll(action, newValue);
             else
-                ActiveTabItem.GetFrameView(DocumentTabItem.ViewPos.ViewTL).OnVScroll(action, newValue);
+                ActiveTabItem.GetFrameView(DocumentTabItem.ViewPos.LeftTop).OnVScroll(action, newValue);
 
             ShowScrollPageNumToolTip();
 
@@ -196,10 +196,10 @@ namespace Hwp
             int newValue = (int)e.NewValue;
             if (ActiveTabItem == null)
                 return;
-            if (ActiveTabItem.IsColumnSplitted && ActiveTabItem.GetFrameView(DocumentTabItem.ViewPos.ViewBR) == ActiveTabItem.ActiveView)
-                ActiveTabItem.GetFrameView(DocumentTabItem.ViewPos.ViewBR).OnVScroll(action, newValue);
+            if (ActiveTabItem.IsColumnSplitted && ActiveTabItem.GetFrameView(DocumentTabItem.ViewPos.RightBottom) == ActiveTabItem.ActiveView)
+                ActiveTabItem.GetFrameView(DocumentTabItem.ViewPos.RightBottom).OnVScroll(action, newValue);
             else
-                ActiveTabItem.GetFrameView(DocumentTabItem.ViewPos.ViewBL).OnVScroll(action, newValue);
+                ActiveTabItem.GetFrameView(DocumentTabItem.ViewPos.LeftBottom).OnVScroll(action, newValue);
 
             ShowScrollPageNumToolTip();
             e.Handled = true;
@@ -213,10 +213,10 @@ namespace Hwp
                 return;
             // In a row split, the left bar drives the top pane only when that pane is active.
             // Otherwise it drives the bottom pane.
-            if (ActiveTabItem.IsRowSplitted && ActiveTabItem.GetFrameView(DocumentTabItem.ViewPos.ViewTL) == ActiveTabItem.ActiveView)
-                ActiveTabItem.GetFrameView(DocumentTabItem.ViewPos.ViewTL).OnHScroll(action, newValue);
+            if (ActiveTabItem.IsRowSplitted && ActiveTabItem.GetFrameView(DocumentTabItem.ViewPos.LeftTop) == ActiveTabItem.ActiveView)
+                ActiveTabItem.GetFrameView(DocumentTabItem.ViewPos.LeftTop).OnHScroll(action, newValue);
             else
-                ActiveTabItem.GetFrameView(DocumentTabItem.ViewPos.ViewBL).OnHScroll(action, newValue);
+                ActiveTabItem.GetFrameView(DocumentTabItem.ViewPos.LeftBottom).OnHScroll(action, newValue);
 
             e.Handled = true;
         }
@@ -227,10 +227,10 @@ namespace Hwp
             int newValue = (int)e.NewValue;
             if (ActiveTabItem == null)
                 return;
-            if (ActiveTabItem.IsRowSplitted && ActiveTabItem.GetFrameView(DocumentTabItem.ViewPos.ViewTR) == ActiveTabItem.ActiveView)
-                ActiveTabItem.GetFrameView(DocumentTabItem.ViewPos.ViewTR).OnHScroll(action, newValue);
+            if (ActiveTabItem.IsRowSplitted && ActiveTabItem.GetFrameView(DocumentTabItem.ViewPos.RightTop) == ActiveTabItem.ActiveView)
+                ActiveTabItem.GetFrameView(DocumentTabItem.ViewPos.RightTop).OnHScroll(action, newValue);
             else
-                ActiveTabItem.GetFrameView(DocumentTabItem.ViewPos.ViewBR).OnHScroll(action, newValue);
+                ActiveTabItem.GetFrameView(DocumentTabItem.ViewPos.RightBottom).OnHScroll(action, newValue);
 
             e.Handled = true;
         }
@@ -535,10 +535,10 @@ namespace Hwp
                     StringBuilder message = new StringBuilder();
                     message.AppendFormat(Engine.StringManager.GetFormatString(warningMessage), docTitle);
 
-                    int result = HwpApp.Framework.WarningMessage(message.ToString(), "", (int)(Talretec.Foundation.Const.Value.eMB_YESNOCANCEL), frame.FrameWindow.GetWindowHandle(true));
+                    int result = HwpApp.Framework.WarningMessage(message.ToString(), "", (int)(Talretec.Controls.Framework.MB_YESNOCANCEL), frame.FrameWindow.GetWindowHandle(true));
                     // FinishFileSearch is sent only after a successful save or an explicit No, and
                     // always before the tab is removed.
-                    if (result == Const.Value.eID_YES)
+                    if (result == Talretec.Controls.Framework.IDYES)
                     {
                         if (frame.SaveActiveDocument() == true)
                         {
@@ -555,7 +555,7 @@ namespace Hwp
                             return false;
                         }
                     }
-                    else if (result == Const.Value.eID_NO)
+                    else if (result == Talretec.Controls.Framework.IDNO)
                     {
                         if (isAskToSaveForAIFileSearch)
                         {
@@ -563,7 +563,7 @@ namespace Hwp
                         }
                         RemoveTabItem(activeTabItem, updateTitle, closeFrame);
                     }
-                    else if (result == Const.Value.eID_CANCEL)
+                    else if (result == Talretec.Controls.Framework.IDCANCEL)
                     {
                         doc.Clear();
                         return false;
@@ -696,7 +696,7 @@ namespace Hwp
 
             if (updateTitle)
             {
-                frame.Update(1, FrameWindow.UpdatePriority.High);
+                frame.Update(1, FrameWindow.UpdatePriority.Send);
             }
             return true;
         }
@@ -745,7 +745,7 @@ namespace Hwp
 
         public override void Update(int flag)
         {
-            if (Visibility != AttrType.Visibility.Visible)
+            if (Visibility != AttrType.Visibility.Show)
                 return;
             for (int i = 0; i < TabCount; i++)
             {
@@ -825,16 +825,16 @@ namespace Hwp
                 // The vertical bar is chosen by whether the view sits in the bottom pane. The
                 // horizontal bar is chosen by whether it sits in the left pane.
                 if (ActiveTabItem.IsBottom(appView))
-                    tScrollBar = GetVertScrollBar(DocumentTab.ScrollBarVert.Bottom);
+                    tScrollBar = GetVertScrollBar((int)DocumentTab.VertScrollIndex.VertScrollIndex_1);
                 else
-                    tScrollBar = GetVertScrollBar(DocumentTab.ScrollBarVert.Top);
+                    tScrollBar = GetVertScrollBar((int)DocumentTab.VertScrollIndex.VertScrollIndex_0);
             }
             else
             {
                 if (ActiveTabItem.IsLeft(appView))
-                    tScrollBar = GetHorizScrollBar(DocumentTab.ScrollBarHoriz.Left);
+                    tScrollBar = GetHorizScrollBar((int)DocumentTab.HorzScrollIndex.HorzScrollIndex_0);
                 else
-                    tScrollBar = GetHorizScrollBar(DocumentTab.ScrollBarHoriz.Right);
+                    tScrollBar = GetHorizScrollBar((int)DocumentTab.HorzScrollIndex.HorzScrollIndex_1);
             }
 
             return tScrollBar;

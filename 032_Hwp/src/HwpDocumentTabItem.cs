@@ -48,7 +48,7 @@ namespace Hwp
 
             var pView = new HwpAppView(frame, doc, false);
             this.Caption = doc.GetTitle();
-            SetView(ViewPos.BOTTOM_LEFT, pView);
+            SetView(ViewPos.LeftBottom, pView);
             this.Closing += OnClosing;
             SplitStateChanged += OnSplitStateChanged;
 
@@ -79,19 +79,19 @@ namespace Hwp
                     //텍스트 뷰에서 메모보기 -> 쪽윤곽에서 로우 분할 버튼 클릭 -> 그림뷰에서  메모보기 -> 메모보기 하단에서 로우 분할버튼 클릭
                     if (this.MemoChanging || mySelf.SplitState == HwpDef.SplitViewState.MEMO_BOTTOM_AND_COLUMN_SPLIT)
                     {
-                        var leftTopView = GetFrameView(ViewPos.TOP_LEFT);
-                        var leftBottomView = GetFrameView(ViewPos.BOTTOM_LEFT);
+                        var leftTopView = GetFrameView(ViewPos.LeftTop);
+                        var leftBottomView = GetFrameView(ViewPos.LeftBottom);
 
                         // Both slots are cleared through the base only, so neither view is
                         // disposed during the swap.
-                        base.RemoveView(ViewPos.TOP_LEFT);
-                        base.RemoveView(ViewPos.BOTTOM_LEFT);
+                        base.RemoveView(ViewPos.LeftTop);
+                        base.RemoveView(ViewPos.LeftBottom);
 
                         // The views trade slots so the old top view ends up at TOP_LEFT and is the
                         // one disposed next; the former bottom view survives at BOTTOM_LEFT.
-                        SetView(ViewPos.BOTTOM_LEFT, leftTopView);
-                        SetView(ViewPos.TOP_LEFT, leftBottomView);
-                        RemoveView(ViewPos.TOP_LEFT);
+                        SetView(ViewPos.LeftBottom, leftTopView);
+                        SetView(ViewPos.LeftTop, leftBottomView);
+                        RemoveView(ViewPos.LeftTop);
                         // leftTopView was captured before the swap, so this refers to the view now
                         // at BOTTOM_LEFT.
                         leftTopView.FocusViewHost(false);
@@ -101,12 +101,12 @@ namespace Hwp
                     }
                     else
                     {
-                        RemoveView(ViewPos.TOP_LEFT);
+                        RemoveView(ViewPos.LeftTop);
                         SplitState = HwpDef.SplitViewState.NORMAL_VIEW;
 
                         if (IsColumnSplitted == true)
                         {
-                            RemoveView(ViewPos.TOP_RIGHT);
+                            RemoveView(ViewPos.RightTop);
                             // A column split that outlives the row merge overrides the NORMAL_VIEW
                             // state set just above.
                             SplitState = HwpDef.SplitViewState.COLUMN_SPLIT;
@@ -119,11 +119,11 @@ namespace Hwp
                     if (MemoChanging == true)
                     {
                         var memoView = new HwpAppView(frame, AppDocProxy, true);
-                        var leftBottomView = GetFrameView(ViewPos.BOTTOM_LEFT);
+                        var leftBottomView = GetFrameView(ViewPos.LeftBottom);
 
                         // The memo view is placed before ChangeMemoListView so the bottom view can
                         // link to a view that is already in the layout.
-                        SetView(ViewPos.TOP_LEFT, memoView);
+                        SetView(ViewPos.LeftTop, memoView);
 
                         if (leftBottomView.ChangeMemoListView(memoView))
                         {
@@ -139,14 +139,14 @@ namespace Hwp
                     else
                     {
                         var leftTopView = new HwpAppView(frame, AppDocProxy, true);
-                        SetView(ViewPos.TOP_LEFT, leftTopView);
+                        SetView(ViewPos.LeftTop, leftTopView);
                         SplitState = HwpDef.SplitViewState.ROW_SPLIT;
                         HwpDRMManagerCli.Instance.NotifyDocumentOpened(null, leftTopView.GetWindowHandle());
 
                        if (IsColumnSplitted == true)
                         {
                             HwpAppView rightTopView = new HwpAppView(frame, AppDocProxy, true);
-                            SetView(ViewPos.TOP_RIGHT, rightTopView);
+                            SetView(ViewPos.RightTop, rightTopView);
                             SplitState = HwpDef.SplitViewState.COLUMN_AND_ROW_SPLIT;
                             HwpDRMManagerCli.Instance.NotifyDocumentOpened(null, rightTopView.GetWindowHandle());
                         }
@@ -157,12 +157,12 @@ namespace Hwp
             {
                 if (IsColumnSplitted == false)
                 {
-                    RemoveView(ViewPos.BOTTOM_RIGHT);
+                    RemoveView(ViewPos.RightBottom);
                     SplitState = HwpDef.SplitViewState.NORMAL_VIEW;
 
                     if (IsRowSplitted == true)
                     {
-                        RemoveView(ViewPos.TOP_RIGHT);
+                        RemoveView(ViewPos.RightTop);
                         SplitState = HwpDef.SplitViewState.ROW_SPLIT;
                     }
                     ActiveView.FocusViewHost(true);
@@ -170,7 +170,7 @@ namespace Hwp
                 else
                 {
                     var bottomRightView = new HwpAppView(frame, AppDocProxy, true);
-                    SetView(ViewPos.BOTTOM_RIGHT, bottomRightView);
+                    SetView(ViewPos.RightBottom, bottomRightView);
                     SplitState = HwpDef.SplitViewState.COLUMN_SPLIT;
 
                     HwpDRMManagerCli.Instance.NotifyDocumentOpened(null, bottomRightView.GetWindowHandle());
@@ -178,7 +178,7 @@ namespace Hwp
                     if (IsRowSplitted == true)
                     {
                         HwpAppView topRightView = new HwpAppView(frame, AppDocProxy, true);
-                        SetView(ViewPos.TOP_RIGHT, topRightView);
+                        SetView(ViewPos.RightTop, topRightView);
                         SplitState = HwpDef.SplitViewState.COLUMN_AND_ROW_SPLIT;
                         HwpDRMManagerCli.Instance.NotifyDocumentOpened(null, topRightView.GetWindowHandle());
                     }
@@ -327,22 +327,22 @@ namespace Hwp
         //두개의 화면의 방향정보 추가 조합
         public bool IsLeftBottom(HwpAppView view)
         {
-            return view == GetFrameView(ViewPos.BOTTOM_LEFT);
+            return view == GetFrameView(ViewPos.LeftBottom);
         }
 
         public bool IsLeftTop(HwpAppView view)
         {
-            return view == GetFrameView(ViewPos.TOP_LEFT);
+            return view == GetFrameView(ViewPos.LeftTop);
         }
 
         public bool IsRightBottom(HwpAppView view)
         {
-            return view == GetFrameView(ViewPos.BOTTOM_RIGHT);
+            return view == GetFrameView(ViewPos.RightBottom);
         }
 
         public bool IsRightTop(HwpAppView view)
         {
-            return view == GetFrameView(ViewPos.TOP_RIGHT);
+            return view == GetFrameView(ViewPos.RightTop);
         }
 
         public bool IsLeft(HwpAppView view)
@@ -399,10 +399,10 @@ namespace Hwp
 
         public void SetVisibleRuler(HwpDef.Orientation orientation, bool visible)
         {
-            var pView = GetFrameView(ViewPos.TOP_LEFT);
-            var vView = GetFrameView(ViewPos.BOTTOM_LEFT);
-            var pView2 = GetFrameView(ViewPos.TOP_RIGHT);
-            var vView2 = GetFrameView(ViewPos.BOTTOM_RIGHT);
+            var pView = GetFrameView(ViewPos.LeftTop);
+            var vView = GetFrameView(ViewPos.LeftBottom);
+            var pView2 = GetFrameView(ViewPos.RightTop);
+            var vView2 = GetFrameView(ViewPos.RightBottom);
 
             if (pView != null)
                 pView.SetVisibleRuler(orientation, visible);
@@ -421,7 +421,7 @@ namespace Hwp
         {
             // Hidden tabs skip the update, so the caption may be stale until they become visible
             // and are updated again.
-            if (Visibility != Talretec.Foundation.Interface.AttrType.Visibility.Visible)
+            if (Visibility != Talretec.Foundation.Interface.AttrType.Visibility.Show)
                 return;
 
             // Flag 128 reloads the skin brushes, so a skin change also recolors the caption.
@@ -448,10 +448,10 @@ namespace Hwp
 
         public void OnIdle()
         {
-            var pView = GetFrameView(ViewPos.TOP_LEFT);
-            var vView = GetFrameView(ViewPos.BOTTOM_LEFT);
-            var pView2 = GetFrameView(ViewPos.TOP_RIGHT);
-            var vView2 = GetFrameView(ViewPos.BOTTOM_RIGHT);
+            var pView = GetFrameView(ViewPos.LeftTop);
+            var vView = GetFrameView(ViewPos.LeftBottom);
+            var pView2 = GetFrameView(ViewPos.RightTop);
+            var vView2 = GetFrameView(ViewPos.RightBottom);
 
             if (pView != null)
                 pView.OnIdle();
@@ -487,17 +487,17 @@ namespace Hwp
         /// </summary>
         public HwpAppView IsContain(IntPtr pNativeAppView)
         {
-            var cView = GetFrameView(ViewPos.TOP_LEFT);
+            var cView = GetFrameView(ViewPos.LeftTop);
             if (cView != null && cView.IsEqual(pNativeAppView))
                 return cView;
-            cView = GetFrameView(ViewPos.BOTTOM_LEFT);
+            cView = GetFrameView(ViewPos.LeftBottom);
             if (cView != null && cView.IsEqual(pNativeAppView))
                 return cView;
 
-            cView = GetFrameView(ViewPos.TOP_RIGHT);
+            cView = GetFrameView(ViewPos.RightTop);
             if (cView != null && cView.IsEqual(pNativeAppView))
                 return cView;
-            cView = GetFrameView(ViewPos.BOTTOM_RIGHT);
+            cView = GetFrameView(ViewPos.RightBottom);
             if (cView != null && cView.IsEqual(pNativeAppView))
                 return cView;
 
@@ -506,11 +506,11 @@ namespace Hwp
 
         private int ActiveViewOrder(KeyValuePair<ViewPos, HwpAppView> item)
         {
-            if (item.Key == ViewPos.TOP_LEFT)
+            if (item.Key == ViewPos.LeftTop)
                 return 0;
-            if (ViewPos.TOP_RIGHT == item.Key)
+            if (ViewPos.RightTop == item.Key)
                 return 1;
-            if (ViewPos.BOTTOM_LEFT == item.Key)
+            if (ViewPos.LeftBottom == item.Key)
                 return 2;
 
             return 3;

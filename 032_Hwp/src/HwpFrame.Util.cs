@@ -206,7 +206,7 @@ namespace Hwp
         {
             var framHwnd = frame.GetWindowHandle();
             RECT frameRect = new RECT();
-            NativeMethods.GetWindowRect(framHwnd, ref frameRect);
+            NativeMethods.GetWindowRect(framHwnd, out frameRect);
             return PtInRect(frameRect, pt);
         }
 

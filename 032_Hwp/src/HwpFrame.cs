@@ -13,7 +13,6 @@ using Talretec.Foundation.Interface;
 using Talretec.Controls;
 using Talretec.Controls.Native;
 using Talretec.Controls.Views;
-using Talretec.Controls.Views.Editing.Editor;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Drawing.Imaging;
 using Talretec.Multimedia.Widgets;
@@ -245,7 +244,7 @@ namespace Hwp
             {
                 if (FrameWindow.StatusBarPanel != null)
                     return FrameWindow.StatusBarPanel.Visibility;
-                return Visibility.Disable;
+                return Visibility.Collapse;
             }
             set
             {
@@ -300,7 +299,7 @@ namespace Hwp
 
             SetFocusMainView();
 
-            Update(UpdateFlag.FRAME_ACTIVATED, FrameWindow.UpdatePriority.Inmediate);
+            Update(UpdateFlag.FRAME_ACTIVATED, FrameWindow.UpdatePriority.Sync);
 
             // While the frame is hidden for OLE server use, is read-only, is a viewer, preview,
             // service or launcher frame, or the edit view is unfocused, any simple AI chat is
@@ -470,7 +469,7 @@ namespace Hwp
 
             if (FrameMode == HwpDef.FrameModeFlag.FMD_OLEINPLACE)
             {
-                mode = ShortCutMode.Ole;
+                mode = ShortCutMode.Object;
             }
             else if (FrameWindow.Launcher != null && FrameWindow.Launcher.IsShow())
             {
@@ -480,7 +479,7 @@ namespace Hwp
             {
                 if ((ActiveView as HwpAppView).IsFocusedEdittingView)
                 {
-                    mode = ShortCutMode.Editor;
+                    mode = ShortCutMode.Edit;
 
                     if (contextId == (int)HContextType.HCONTEXT_TABLE_OP)
                     {
@@ -650,12 +649,12 @@ namespace Hwp
                 WorkspaceItem itemAA = frameWindow.WorkspaceManager.Find("IDC_AIAssistant", false) as WorkspaceItem;
                 if (itemAA != null)
                 {
-                    itemAA.VisibilityListVisibility = Visibility.Disable;
+                    itemAA.VisibilityListVisibility = Visibility.Collapse;
                 }
                 WorkspaceItem itemAH = frameWindow.WorkspaceManager.Find("IDC_AIHelp", false) as WorkspaceItem;
                 if (itemAH != null)
                 {
-                    itemAH.VisibilityListVisibility = Visibility.Disable;
+                    itemAH.VisibilityListVisibility = Visibility.Collapse;
                 }
             }
 
@@ -875,7 +874,7 @@ namespace Hwp
             {
                 frameWindow.View = null;
                 frameWindow.SetOleInPlaceUIElement(active.EventData, docTab.GetNativeImpl());
-                docTab.Visibility = Visibility.Enable;
+                docTab.Visibility = Visibility.Show;
                 docTab.EnableSplitter(true, false);
                 docTab.EnableSplitter(false, false);
 
@@ -1148,7 +1147,7 @@ namespace Hwp
                 ExecuteSetAction((int)HwpActionID.HAI_FILE_PUBLIC_INFO_SAFE, null);
 
             WorkspaceItem itemPopup = FrameWindow.WorkspaceManager.Find("IDC_AIAssistant", false) as WorkspaceItem;
-            if (itemPopup != null) itemPopup.VisibilityStatus = Visibility.Enable;
+            if (itemPopup != null) itemPopup.VisibilityStatus = Visibility.Show;
 
             return true;
         }
@@ -1375,7 +1374,7 @@ namespace Hwp
 
                         if (GetActiveDocument().OpenDocument(path, openAttr))
                         {
-                            app_frame.Update(UpdateFlag.DOC_CHANGED, FrameWindow.UpdatePriority.Inmediate);
+                            app_frame.Update(UpdateFlag.DOC_CHANGED, FrameWindow.UpdatePriority.Sync);
 
                             app_frame.FrameWindow.Activate();
                             app_frame.SetFocusMainView();
@@ -1402,7 +1401,7 @@ namespace Hwp
             //OpenSub
             if (pdoc != null && pdoc.OpenDocument(path, openAttr))
             {
-                pframe.Update(UpdateFlag.DOC_CHANGED, FrameWindow.UpdatePriority.Inmediate);
+                pframe.Update(UpdateFlag.DOC_CHANGED, FrameWindow.UpdatePriority.Sync);
                 pframe.FrameProxy.UpdateAllWindows();
 
                 return true;
@@ -1452,7 +1451,7 @@ namespace Hwp
                 if (GetActiveDocument().OpenDocument(path, openAttr))
                 {
                     SetFocusMainView();
-                    Update(UpdateFlag.DOC_CHANGED, FrameWindow.UpdatePriority.Inmediate);
+                    Update(UpdateFlag.DOC_CHANGED, FrameWindow.UpdatePriority.Sync);
                     FrameProxy.UpdateAllWindows();
 
                     return true;
@@ -1700,7 +1699,7 @@ namespace Hwp
         /// is loading, and when there is no layout. Then the status bar, layout and caption are
         /// updated in that order before the shared updater.
         /// </summary>
-        public virtual void Update(int updateFlags, FrameWindow.UpdatePriority updatePriority = FrameWindow.UpdatePriority.Inmediate)
+        public virtual void Update(int updateFlags, FrameWindow.UpdatePriority updatePriority = FrameWindow.UpdatePriority.Sync)
         {
             if (HwpApp.Instance.IsCrtBusy() != -1)
             {
@@ -1950,7 +1949,7 @@ namespace Hwp
                         // background-save time. One that is already visible keeps updating at
                         // once. A negative rate hides it. At 100 or more, the completion caption
                         // is used.
-                        var progress_delay = (progress.Visibility == Visibility.Enable) ? 0 : 500;
+                        var progress_delay = (progress.Visibility == Visibility.Show) ? 0 : 500;
 
                         string progress_caption = HwpApp.ControlEngine.StringManager.GetString(
                             progress_value < 100 ? "IDS_StatusBarTaskProgress" : "IDS_StatusBarTaskProgress_100"
@@ -1958,18 +1957,18 @@ namespace Hwp
 
                         if (progress_value >= 0 && frame.FrameProxy.GetBgSaveElapsedTime() >= progress_delay)
                         {
-                            progress.Visibility = Visibility.Enable;
+                            progress.Visibility = Visibility.Show;
                             progress.Min = 0;
                             progress.Max = 100;
                             progress.Cur = progress_value;
-                            textLabel.Visibility = Visibility.Enable;
+                            textLabel.Visibility = Visibility.Show;
                             textLabel.Caption = string.Format(progress_caption, progress_value);
                         }
                         else
                         {
                             textLabel.Caption = "";
-                            textLabel.Visibility = Visibility.Disable;
-                            progress.Visibility = Visibility.Disable;
+                            textLabel.Visibility = Visibility.Collapse;
+                            progress.Visibility = Visibility.Collapse;
                         }
                     }
                 }
@@ -2091,7 +2090,7 @@ namespace Hwp
                 }
             }
 
-            FrameWindow.UpdatePriority updatePriority = sync ? FrameWindow.UpdatePriority.High : FrameWindow.UpdatePriority.Low;
+            FrameWindow.UpdatePriority updatePriority = sync ? FrameWindow.UpdatePriority.Send : FrameWindow.UpdatePriority.Loaded;
             Update(flags, updatePriority);
         }
 

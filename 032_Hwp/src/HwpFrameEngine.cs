@@ -17,7 +17,7 @@ namespace Hwp
     using Newtonsoft.Json;
     using Newtonsoft.Json.Linq;
     using Talretec.Controls.Manager;
-    using Talretec.Controls.Window;
+    using Talretec.Controls.Views;
     using Hwp.XControl;
     using Talretec.Foundation.UI.Addin;
     using BriraTor;
@@ -339,7 +339,7 @@ namespace Hwp
                     {
                         fi.Delete();
                         Talretec.Controls.MessageBox.Show(HwpApp.ControlEngine, HwpApp.ControlEngine.StringManager.GetString("IDS_FileSizeOver", false), string.Empty,
-                            Talretec.Controls.MessageBox.ButtonStyle.OK, Talretec.Controls.MessageBox.IconStyle.WARN);
+                            Talretec.Controls.MessageBox.ButtonStyle.Ok, Talretec.Controls.MessageBox.IconStyle.Warning);
                         return false;
                     }
                 }
@@ -422,17 +422,17 @@ namespace Hwp
             if (base.Init(productName, versionName, appName, uxXmlName, skinName, cultureName, helpMainUrl) == false)
                 return false;
 
-            UxXmlLoader.Register(UxXmlLoader.NodeType.CONTROL, "XButton", new Hwp.XControl.XButtonLoader(this));
-            UxXmlLoader.Register(UxXmlLoader.NodeType.CONTROL, "XGroupButton", new Hwp.XControl.XGroupButtonLoader(this));
-            UxXmlLoader.Register(UxXmlLoader.NodeType.CONTROL, "XCanvas", new Hwp.XControl.XCanvasLoader(this));
-            UxXmlLoader.Register(UxXmlLoader.NodeType.CONTROL, "XLineStyleCombo", new Hwp.XControl.XLineStyleComboLoader(this));
-            UxXmlLoader.Register(UxXmlLoader.NodeType.CONTROL, "XArrowSizeCombo", new Hwp.XControl.XArrowSizeComboLoader(this));
-            UxXmlLoader.Register(UxXmlLoader.NodeType.CONTROL, "XTreeView", new Hwp.XControl.XTreeViewLoader(this));
-            UxXmlLoader.Register(UxXmlLoader.NodeType.CONTROL, "XStyleListView", new Hwp.XControl.XStyleListViewLoader(this));
-            UxXmlLoader.Register(UxXmlLoader.NodeType.CONTROL, "XPrinterList", new Hwp.XControl.XPrinterListLoader(this));
+            UxXmlLoader.Register(Talretec.Frame.Loader.UxXmlLoader.NodeType.Widget, "XButton", new Hwp.XControl.XButtonLoader(this));
+            UxXmlLoader.Register(Talretec.Frame.Loader.UxXmlLoader.NodeType.Widget, "XGroupButton", new Hwp.XControl.XGroupButtonLoader(this));
+            UxXmlLoader.Register(Talretec.Frame.Loader.UxXmlLoader.NodeType.Widget, "XCanvas", new Hwp.XControl.XCanvasLoader(this));
+            UxXmlLoader.Register(Talretec.Frame.Loader.UxXmlLoader.NodeType.Widget, "XLineStyleCombo", new Hwp.XControl.XLineStyleComboLoader(this));
+            UxXmlLoader.Register(Talretec.Frame.Loader.UxXmlLoader.NodeType.Widget, "XArrowSizeCombo", new Hwp.XControl.XArrowSizeComboLoader(this));
+            UxXmlLoader.Register(Talretec.Frame.Loader.UxXmlLoader.NodeType.Widget, "XTreeView", new Hwp.XControl.XTreeViewLoader(this));
+            UxXmlLoader.Register(Talretec.Frame.Loader.UxXmlLoader.NodeType.Widget, "XStyleListView", new Hwp.XControl.XStyleListViewLoader(this));
+            UxXmlLoader.Register(Talretec.Frame.Loader.UxXmlLoader.NodeType.Widget, "XPrinterList", new Hwp.XControl.XPrinterListLoader(this));
             UxXmlLoader.RegisterWorkspaceItemFactory(new HwpWorkspaceItemFactory());
 
-            UxXmlLoader.Register(UxXmlLoader.NodeType.CONTROL, "ComposeCharsDlgPreview", new Hwp.Dlg.ComposeCharsDlgLoader(this));
+            UxXmlLoader.Register(Talretec.Frame.Loader.UxXmlLoader.NodeType.Widget, "ComposeCharsDlgPreview", new Hwp.Dlg.ComposeCharsDlgLoader(this));
 
             ControlEngine.ContextMenuManager.RegisterFactory(new ContextMenuFactory(ControlEngine));
 

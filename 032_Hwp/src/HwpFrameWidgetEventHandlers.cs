@@ -86,7 +86,7 @@ namespace Hwp
 
             if (sender is ToolBoxGallery)
             {
-                View tempTarget = (sender as ToolBoxGallery).Find("IDC_FormatStyle", false);
+                View tempTarget = (sender as ToolBoxGallery).Find("IDC_FormatStyle", false) as View;
                 list = tempTarget as List;
             }
             else

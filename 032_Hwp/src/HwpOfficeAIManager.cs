@@ -347,7 +347,7 @@ namespace Hwp
                 return;
             HwpEngineWrapper.HwpMarker marker = frame.ActiveView.GetNative().GetMarker();
             string selcontents;
-            if (widget.GetWidgetType() == AIWidgetType.AIWidgetType_Popup)
+            if (widget.GetWidgetType() == AIWidgetType.EditPopup)
             {
                 if (marker.GetSelectionType() == HwpMarker.Type.TABLE)
                     selcontents = HwpAIUtil.GetSelectedTable(widget);
@@ -380,7 +380,7 @@ namespace Hwp
                 return;
             HwpEngineWrapper.HwpMarker marker = frame.ActiveView.GetNative().GetMarker();
             string selcontents;
-            if (widget.GetWidgetType() == AIWidgetType.AIWidgetType_Popup)
+            if (widget.GetWidgetType() == AIWidgetType.EditPopup)
             {
                 selcontents = HwpAIUtil.GetSelectedText(widget);
             }
@@ -482,7 +482,7 @@ namespace Hwp
         }
         public bool InsertStreamText(string content, IOfficeAIWidget widget)
         {
-            return HwpAIUtil.AIInsertStreamText(widget, ReplaceChar(content), widget.GetWidgetType() == AIWidgetType.AIWidgetType_Popup);
+            return HwpAIUtil.AIInsertStreamText(widget, ReplaceChar(content), widget.GetWidgetType() == AIWidgetType.EditPopup);
         }
         public bool StreamState(bool isStart, IOfficeAIWidget widget)
         {
@@ -655,7 +655,7 @@ namespace Hwp
                 {
                     (widget as AssistantWS).IsDisabled = true;
                 }
-                frame.Update(38, FrameWindow.UpdatePriority.Now);
+                frame.Update(38, FrameWindow.UpdatePriority.Sync);
             }
         }
         public override Dialog GetDialog(string key)
@@ -982,7 +982,7 @@ namespace Hwp
                 (widget as AssistantWS).IsDisabled = false;
             }
 
-            frame.Update(38, FrameWindow.UpdatePriority.Now);
+            frame.Update(38, FrameWindow.UpdatePriority.Sync);
         }
 
         public override void CancelSimpleChat(string args, IOfficeAIWidget widget)
@@ -1020,7 +1020,7 @@ namespace Hwp
 
         public void HidePopupView(IOfficeAIWidget widget)
         {
-            if (widget != null && widget.GetWidgetType() == AIWidgetType.AIWidgetType_Popup)
+            if (widget != null && widget.GetWidgetType() == AIWidgetType.EditPopup)
             {
                 Engine.WebViewPopupManager.Hide("AIPopup");
                 Engine.WebViewPopupManager.Hide("AIPromptPopup");
@@ -1525,7 +1525,7 @@ namespace Hwp
                 }
                 catch
                 {
-                    Talretec.Controls.MessageBox.Show(HwpApp.ControlEngine, HwpApp.StringManager.GetString("IDS_DramezaAIFileErrorMessage"), "", Talretec.Controls.MessageBox.ButtonStyle.OK, Talretec.Controls.MessageBox.IconStyle.Warning);
+                    Talretec.Controls.MessageBox.Show(HwpApp.ControlEngine, HwpApp.StringManager.GetString("IDS_DramezaAIFileErrorMessage"), "", Talretec.Controls.MessageBox.ButtonStyle.Ok, Talretec.Controls.MessageBox.IconStyle.Warning);
                 }
                 fileInfo["docId"] = MakeHashCode(path);
                 files.Add(fileInfo);
@@ -2544,7 +2544,7 @@ namespace Hwp
             string mode;
             switch (widget.GetWidgetType())
             {
-                case AIWidgetType.AIWidgetType_Popup:
+                case AIWidgetType.EditPopup:
                     mode = "empty";
                     if (!((OfficeAIPopup)widget).Id.Equals("AIPromptPopup"))
                     {
@@ -2583,7 +2583,7 @@ namespace Hwp
                 DicArgs.Add("docId", hashcode);
                 DicArgs.Add("locale", GetLocale());
                 DicArgs.Add("fileName", file);
-                if (widget.GetWidgetType() == AIWidgetType.AIWidgetType_Popup)
+                if (widget.GetWidgetType() == AIWidgetType.EditPopup)
                 {
                     DicArgs.Add("simpleChatMode", mode);
                 }
@@ -2600,7 +2600,7 @@ namespace Hwp
                 DicArgs.Add("docId", hashcode);
                 DicArgs.Add("locale", GetLocale());
                 DicArgs.Add("fileName", file);
-                if (widget.GetWidgetType() == AIWidgetType.AIWidgetType_Popup)
+                if (widget.GetWidgetType() == AIWidgetType.EditPopup)
                 {
                     DicArgs.Add("simpleChatMode", mode);
                 }
@@ -2639,7 +2639,7 @@ namespace Hwp
             if (docIdMap.Count > 0)
                 SendDocId("");
             AppChatStart = false;
-            if (widget.GetWidgetType() == AIWidgetType.AIWidgetType_Webview)
+            if (widget.GetWidgetType() == AIWidgetType.Webview)
             {
                 frame.SetFocusMainView();
             }
@@ -2709,7 +2709,7 @@ namespace Hwp
 
                 case "RequestFieldInfo":
                 // 일반문서 선택영역 요약 서술형
-                if (widget != null && widget.GetWidgetType().Equals(AIWidgetType.AIWidgetType_Webview)
+                if (widget != null && widget.GetWidgetType().Equals(AIWidgetType.Webview)
                     && ((aiMessages.Count == 1 && aiMessages[0].Equals("RequestSelection"))
                     || (aiMessages.Count >= 2 && aiMessages[aiMessages.Count - 1].Equals("RequestSelection")
                     && !aiMessages[aiMessages.Count - 2].Equals("RequestSelectionTable")
@@ -2720,11 +2720,11 @@ namespace Hwp
                 break;
 
                 case "RequestSelectionTable":
-                if (widget != null && widget.GetWidgetType().Equals(AIWidgetType.AIWidgetType_Webview))
+                if (widget != null && widget.GetWidgetType().Equals(AIWidgetType.Webview))
                 { // 일반문서 선택영역요약 표형
                     Engine.LogManager.AddUsabilityLog(LogManager.UsabilityLogType.UsabilityLogType_Statistics, "Assistant_SummaryText", Engine.FrameSite.CurrentFrame.Id, "4");
                 }
-                else if (widget != null && widget.GetWidgetType().Equals(AIWidgetType.AIWidgetType_Popup))
+                else if (widget != null && widget.GetWidgetType().Equals(AIWidgetType.EditPopup))
                 { // OCR 블록수식 검수
                     Engine.LogManager.AddUsabilityLog(LogManager.UsabilityLogType.UsabilityLogType_Statistics, "Assistant_SummaryText", Engine.FrameSite.CurrentFrame.Id, "0");
                 }
@@ -2746,7 +2746,7 @@ namespace Hwp
                         if (json.ContainsKey("type"))
                             message = json["type"].ToString();
 
-                        if (widget != null && widget.GetWidgetType().Equals(AIWidgetType.AIWidgetType_Webview))
+                        if (widget != null && widget.GetWidgetType().Equals(AIWidgetType.Webview))
                         {
                             if (message.Equals("title"))
                             {
@@ -2763,7 +2763,7 @@ namespace Hwp
                 }
 
                 case "RequestSelectionImage":
-                if (widget != null && widget.GetWidgetType().Equals(AIWidgetType.AIWidgetType_Popup))
+                if (widget != null && widget.GetWidgetType().Equals(AIWidgetType.EditPopup))
                 { // OCR
                     Engine.LogManager.AddUsabilityLog(LogManager.UsabilityLogType.UsabilityLogType_Statistics, "Assistant_OCR", Engine.FrameSite.CurrentFrame.Id, "0");
                 }
@@ -2786,13 +2786,13 @@ namespace Hwp
                                 int endindex = content.IndexOf('(');
                                 string findedstr = content.Substring(startindex, endindex - startindex);
 
-                                if (widget != null && widget.GetWidgetType().Equals(AIWidgetType.AIWidgetType_Webview))
+                                if (widget != null && widget.GetWidgetType().Equals(AIWidgetType.Webview))
                                 {
                                     Engine.LogManager.AddUsabilityLog(LogManager.UsabilityLogType.UsabilityLogType_Statistics, "Assistant_" + name + "_" + findedstr, Engine.FrameSite.CurrentFrame.Id, "4");
                                 }
                             }
                             else if (name.Equals("executeActionByName")
-                                && content.Equals("ImportCellData") && widget != null && widget.GetWidgetType().Equals(AIWidgetType.AIWidgetType_Webview))
+                                && content.Equals("ImportCellData") && widget != null && widget.GetWidgetType().Equals(AIWidgetType.Webview))
                             { // 표 불러오기
                                 Engine.LogManager.AddUsabilityLog(LogManager.UsabilityLogType.UsabilityLogType_Statistics, "Assistant_" + name + "_" + content, Engine.FrameSite.CurrentFrame.Id, "4");
                             }
@@ -2802,7 +2802,7 @@ namespace Hwp
                 break;
 
                 case "RequestCurrentFileInfo":
-                if (widget != null && widget.GetWidgetType().Equals(AIWidgetType.AIWidgetType_Webview))
+                if (widget != null && widget.GetWidgetType().Equals(AIWidgetType.Webview))
                 {// 현재문서 공유 질문
                     Engine.LogManager.AddUsabilityLog(LogManager.UsabilityLogType.UsabilityLogType_Statistics, "Assistant_FileSearchCurrent", Engine.FrameSite.CurrentFrame.Id, "4");
                 }
@@ -2815,7 +2815,7 @@ namespace Hwp
 
                 case "FinishFileSearch":
                 // 공유 문서 열기
-                if (widget != null && widget.GetWidgetType().Equals(AIWidgetType.AIWidgetType_Webview)
+                if (widget != null && widget.GetWidgetType().Equals(AIWidgetType.Webview)
                     && aiMessages.Count > 0 && aiMessages[aiMessages.Count - 1].Equals("RequestFilePath"))
                 {
                     Engine.LogManager.AddUsabilityLog(LogManager.UsabilityLogType.UsabilityLogType_Statistics, "Assistant_FileSearchOther", Engine.FrameSite.CurrentFrame.Id, "4");
@@ -2824,7 +2824,7 @@ namespace Hwp
 
                 case "RequestFileExtraction":
                 // 파일 분석 요청
-                if (widget != null && widget.GetWidgetType().Equals(AIWidgetType.AIWidgetType_Webview))
+                if (widget != null && widget.GetWidgetType().Equals(AIWidgetType.Webview))
                 {
                     Engine.LogManager.AddUsabilityLog(LogManager.UsabilityLogType.UsabilityLogType_Statistics, "Assistant_FileExtraction", Engine.FrameSite.CurrentFrame.Id, "4");
                 }
@@ -2832,7 +2832,7 @@ namespace Hwp
 
                 case "RequestBase64Encoding":
                 // OCR
-                if (widget != null && widget.GetWidgetType().Equals(AIWidgetType.AIWidgetType_Webview))
+                if (widget != null && widget.GetWidgetType().Equals(AIWidgetType.Webview))
                 {
                     Engine.LogManager.AddUsabilityLog(LogManager.UsabilityLogType.UsabilityLogType_Statistics, "Assistant_OCR", Engine.FrameSite.CurrentFrame.Id, "4");
                 }
@@ -2840,14 +2840,14 @@ namespace Hwp
 
                 case "Template":
                 // 일반문서 선택영역 요약
-                if (widget != null && widget.GetWidgetType().Equals(AIWidgetType.AIWidgetType_Webview))
+                if (widget != null && widget.GetWidgetType().Equals(AIWidgetType.Webview))
                 {
                     Engine.LogManager.AddUsabilityLog(LogManager.UsabilityLogType.UsabilityLogType_Statistics, "Assistant_" + type, Engine.FrameSite.CurrentFrame.Id, "4");
                 }
                 break;
 
                 case "OnSimpleChatStatus":
-                if (widget != null && widget.GetWidgetType().Equals(AIWidgetType.AIWidgetType_Popup))
+                if (widget != null && widget.GetWidgetType().Equals(AIWidgetType.EditPopup))
                 {
                     JObject json = JsonConvert.DeserializeObject(args) as JObject;
                     string message = "";

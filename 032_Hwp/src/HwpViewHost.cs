@@ -9,6 +9,7 @@ using Hwp;
 using Hwp.Dlg;
 using Hwp.XControl;
 using HwpAppModule;
+using Talretec.Controls;
 using Talretec.Controls.Native;
 using Talretec.Controls.Views;
 using HwpEngineWrapper;
@@ -183,7 +184,7 @@ namespace Hwp
                                 // refreshed to keep it in step.
                                 if ((HwpFrameUtil.LOWORD((int)wParam) & (int)HwpDef.WHEEL_FLAGS.MK_HWHEEL) != 0)
                                     HwpBaseFrameManager<HwpViewerFrame>.Instance.Current.Update((int)HwpDef.Command.Ruler,
-                                        Talretec.Controls.Views.FrameWindow.UpdatePriority.Normal);
+                                        Talretec.Controls.Views.FrameWindow.UpdatePriority.Loaded);
                                 handled = true;
                                 return IntPtr.Zero;
                             }

@@ -102,7 +102,7 @@ namespace Hwp
 
            // The viewer shows a single document, so the document tab and its add button are hidden
            // right after the base frame is built.
-           docTab.ActiveTabItem.Visibility = Visibility.Collapsed;
+           docTab.ActiveTabItem.Visibility = Visibility.Collapse;
            docTab.VisibleTabAdd = System.Windows.Visibility.Collapsed;
            // Refreshes the tab item after its visibility changes; -1 is passed straight through to
            // Update.
@@ -211,7 +211,7 @@ namespace Hwp
 
         public override IntPtr HitTestWorkspace(POINT point)
         {
-            IntPtr ptrViewport = NativeMethods.WindowFromPoint((System.Drawing.Point)point);
+            IntPtr ptrViewport = NativeMethods.WindowFromPoint(point);
             // Matches only while the distance panel is docked; a floating panel never counts as a
             // hit.
             if(ptrViewport != IntPtr.Zero && wsDistance != null && wsDistance.Workspace != null && !wsDistance.Workspace.Floating)
@@ -319,30 +319,30 @@ namespace Hwp
             bool visibleZoomInfo = StatusbarManager.GetVisible("ZoomInfo");
             StatusbarManager.GetVisible("AddOnInfo");
 
-            if(statusbarPageInfo != null) statusbarPageInfo.Visibility = visiblePageInfo ? Visibility.Visible : Visibility.Collapsed;
-            if(statusbarColumnNo != null) statusbarColumnNo.Visibility = visibleColumnNo ? Visibility.Visible : Visibility.Collapsed;
+            if(statusbarPageInfo != null) statusbarPageInfo.Visibility = visiblePageInfo ? Visibility.Show : Visibility.Collapse;
+            if(statusbarColumnNo != null) statusbarColumnNo.Visibility = visibleColumnNo ? Visibility.Show : Visibility.Collapse;
             // A separator shows when either item beside it shows. For example, PageInfo hidden and
             // ColumnNo visible keeps Separator1 visible.
-            if(statusbarSeparator1 != null) statusbarSeparator1.Visibility = (visiblePageInfo || visibleColumnNo) ? Visibility.Visible : Visibility.Collapsed;
-            if(statusbarLineInfo != null) statusbarLineInfo.Visibility = visibleLineInfo ? Visibility.Visible : Visibility.Collapsed;
-            if(statusbarCharUnit != null) statusbarCharUnit.Visibility = visibleCharUnit ? Visibility.Visible : Visibility.Collapsed;
-            if(statusbarSeparator2 != null) statusbarSeparator2.Visibility = (visibleLineInfo || visibleCharUnit) ? Visibility.Visible : Visibility.Collapsed;
-            if(statusbarCharacterInfo != null) statusbarCharacterInfo.Visibility = visibleCharacterInfo ? Visibility.Visible : Visibility.Collapsed;
-            if(statusbarSeparator3 != null) statusbarSeparator3.Visibility = visibleCharacterInfo ? Visibility.Visible : Visibility.Collapsed;
-            if(statusbarViewType != null) statusbarViewType.Visibility = visibleViewType ? Visibility.Visible : Visibility.Collapsed;
-            if(statusbarSeparator5 != null) statusbarSeparator5.Visibility = visibleViewType ? Visibility.Visible : Visibility.Collapsed;
-            if(statusbarOver != null) statusbarOver.Visibility = visibleOver ? Visibility.Visible : Visibility.Collapsed;
-            if(statusbarSeparator6 != null) statusbarSeparator6.Visibility = visibleOver ? Visibility.Visible : Visibility.Collapsed;
-            if(statusbarLayout != null) statusbarLayout.Visibility = visibleViewMode ? Visibility.Visible : Visibility.Collapsed;
-            if(statusbarFitWidth != null) statusbarFitWidth.Visibility = visibleViewMode ? Visibility.Visible : Visibility.Collapsed;
-            if(statusbarFitPage != null) statusbarFitPage.Visibility = visibleViewMode ? Visibility.Visible : Visibility.Collapsed;
-            if(statusbarSlider != null) statusbarSlider.Visibility = visibleZoomSlider ? Visibility.Visible : Visibility.Collapsed;
-            if(statusbarZoomDec != null) statusbarZoomDec.Visibility = visibleZoomSlider ? Visibility.Visible : Visibility.Collapsed;
-            if(statusbarZoomInc != null) statusbarZoomInc.Visibility = visibleZoomSlider ? Visibility.Visible : Visibility.Collapsed;
-            if(statusbarZoomDlg != null) statusbarZoomDlg.Visibility = visibleZoomInfo ? Visibility.Visible : Visibility.Collapsed;
+            if(statusbarSeparator1 != null) statusbarSeparator1.Visibility = (visiblePageInfo || visibleColumnNo) ? Visibility.Show : Visibility.Collapse;
+            if(statusbarLineInfo != null) statusbarLineInfo.Visibility = visibleLineInfo ? Visibility.Show : Visibility.Collapse;
+            if(statusbarCharUnit != null) statusbarCharUnit.Visibility = visibleCharUnit ? Visibility.Show : Visibility.Collapse;
+            if(statusbarSeparator2 != null) statusbarSeparator2.Visibility = (visibleLineInfo || visibleCharUnit) ? Visibility.Show : Visibility.Collapse;
+            if(statusbarCharacterInfo != null) statusbarCharacterInfo.Visibility = visibleCharacterInfo ? Visibility.Show : Visibility.Collapse;
+            if(statusbarSeparator3 != null) statusbarSeparator3.Visibility = visibleCharacterInfo ? Visibility.Show : Visibility.Collapse;
+            if(statusbarViewType != null) statusbarViewType.Visibility = visibleViewType ? Visibility.Show : Visibility.Collapse;
+            if(statusbarSeparator5 != null) statusbarSeparator5.Visibility = visibleViewType ? Visibility.Show : Visibility.Collapse;
+            if(statusbarOver != null) statusbarOver.Visibility = visibleOver ? Visibility.Show : Visibility.Collapse;
+            if(statusbarSeparator6 != null) statusbarSeparator6.Visibility = visibleOver ? Visibility.Show : Visibility.Collapse;
+            if(statusbarLayout != null) statusbarLayout.Visibility = visibleViewMode ? Visibility.Show : Visibility.Collapse;
+            if(statusbarFitWidth != null) statusbarFitWidth.Visibility = visibleViewMode ? Visibility.Show : Visibility.Collapse;
+            if(statusbarFitPage != null) statusbarFitPage.Visibility = visibleViewMode ? Visibility.Show : Visibility.Collapse;
+            if(statusbarSlider != null) statusbarSlider.Visibility = visibleZoomSlider ? Visibility.Show : Visibility.Collapse;
+            if(statusbarZoomDec != null) statusbarZoomDec.Visibility = visibleZoomSlider ? Visibility.Show : Visibility.Collapse;
+            if(statusbarZoomInc != null) statusbarZoomInc.Visibility = visibleZoomSlider ? Visibility.Show : Visibility.Collapse;
+            if(statusbarZoomDlg != null) statusbarZoomDlg.Visibility = visibleZoomInfo ? Visibility.Show : Visibility.Collapse;
             // Separator10 follows the view-mode group, not the zoom controls, so hiding only the
             // zoom slider keeps it visible.
-            if(statusbarSeparator10 != null) statusbarSeparator10.Visibility = visibleViewMode ? Visibility.Visible : Visibility.Collapsed;
+            if(statusbarSeparator10 != null) statusbarSeparator10.Visibility = visibleViewMode ? Visibility.Show : Visibility.Collapse;
 
             // Cleared only after every view has been updated. The next pass does nothing until the
             // manager marks the settings dirty again.

@@ -8,6 +8,7 @@ using Talretec.Office.Dialog;
 using HwpEngineWrapper;
 using Clipboard = System.Windows.Forms.Clipboard;
 using Key = System.Windows.Input.Key;
+using TreeViewItem = Talretec.Controls.Widgets.TreeViewItem;
 
 #region namespace Hwp
 
@@ -136,7 +137,7 @@ namespace Hwp
 
         private void OnVisibilityChanged(object sender, EventArgs e)
         {
-            hwpSubViewCli.OnShowWindow(VisibilityStatus == AttrType.Visibility.ALL);
+            hwpSubViewCli.OnShowWindow(VisibilityStatus == AttrType.Visibility.Show);
         }
 
         #endregion
@@ -146,7 +147,7 @@ namespace Hwp
         public override void Update(int flag)
         {
             // Updates are skipped while the panel is not fully visible.
-            if (Visibility != AttrType.Visibility.ALL)
+            if (Visibility != AttrType.Visibility.Show)
             {
                 return;
             }
@@ -168,7 +169,7 @@ namespace Hwp
             // DOC_CHANGED 상황에서는 Update 를 호출
             // 강제로 Update 를 호출해야 changed document 로 outline dlg 의 corflict 상황을 막을 수 있다.
             // 내부에서 visible 일때 document 가 다를 경우 update 되는 형태가 반복적이어서 성능상 좋지는 않다.
-            if (VisibilityStatus == AttrType.Visibility.HIDE && hwpSubViewCli != null && Updater.UpdateFlag.IsContainExceptAll(flag, 1))
+            if (VisibilityStatus == AttrType.Visibility.Hide && hwpSubViewCli != null && Updater.UpdateFlag.IsContainExceptAll(flag, 1))
             {
                 Update(1);
             }

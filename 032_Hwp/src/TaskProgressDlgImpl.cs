@@ -1,5 +1,5 @@
 using Talretec.Controls;
-using Talretec.Controls.ProgressDlg;
+using IProgressEngineSite = Talretec.Controls.ProgressDlg.IProgressEngineSite;
 using HwpAppModule;
 using System;
 

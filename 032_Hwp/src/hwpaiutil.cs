@@ -36,7 +36,7 @@ namespace Hwp
 
             switch (type)
             {
-                case AIWidgetType.AIWIDGET_ASSISTANT:
+                case AIWidgetType.Webview:
                     // The "as" cast is not checked for null, so a widget reporting
                     // AIWIDGET_ASSISTANT must really be an AssistantWS. Otherwise the next line
                     // throws NullReferenceException instead of returning null.
@@ -47,7 +47,7 @@ namespace Hwp
                     }
                     frame = HwpViewerFrame.Instance.Get(assit.FrameWindowRef);
                     break;
-                case AIWidgetType.AIWIDGET_POPUP:
+                case AIWidgetType.EditPopup:
                     // Same rule as the assistant case: a widget reporting AIWIDGET_POPUP must be
                     // an OfficeAIPopup, or the null check below throws.
                     var ai = widget as Talretec.Controls.Views.OfficeAIPopup;
@@ -58,7 +58,7 @@ namespace Hwp
 
                     frame = HwpViewerFrame.Instance.Get(ai.FrameWindowRef);
                     break;
-                case AIWidgetType.AI_DUMMY_TEST:
+                case AIWidgetType.Undefined:
                     {
                         // Test widgets carry their frame directly and skip the viewer lookup. The
                         // frame may still be null here, and GetHwpFrame then falls back to the
@@ -98,7 +98,7 @@ namespace Hwp
         {
             var frameWindow = HwpApp.FrameManager.CurrentFrame;
             if (widget != null &&
-                widget.GetWidgetType() == AIWidgetType.AIWIDGET_POPUP)
+                widget.GetWidgetType() == AIWidgetType.EditPopup)
             {
                 var widgetPopup = widget as Talretec.Controls.Views.OfficeAIPopup;
                 if (widgetPopup != null && widgetPopup.FrameWindowRef != null)

@@ -63,7 +63,7 @@ namespace EqEditor.View
         {
             // A click on the native window while focus is elsewhere moves WPF focus here and
             // consumes the activation.
-            if (msg == (int)WM.WM_MOUSEACTIVATE)
+            if (msg == (int)WM.MOUSEACTIVATE)
             {
                 if (NativeMethods.GetFocus() != this.Handle)
                 {

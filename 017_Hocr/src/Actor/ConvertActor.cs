@@ -45,7 +45,7 @@ namespace Hocr.Actor
             if(!Directory.Exists(OcrManager.Instance.SavePath))
             {
                 string msg = HocrApp.StringManager.GetString("IDS_INVALID_SAVE_PATH", false);
-                HocrApp.Framework.WarningMessage(msg, "", MessageBoxButtons.OK);
+                HocrApp.Framework.WarningMessage(msg, "", Talretec.Controls.Framework.MB_OK);
 
                 return false;
             }
@@ -117,7 +117,7 @@ namespace Hocr.Actor
                 string msg = HocrApp.StringManager.GetString("IDS_NotInstallFontMsg", ContainerType.UI, false);
                 // Answering NO opens the download page; either answer ends this run without
                 // converting.
-                if (HocrApp.Framework.InfoMessage(msg, "", MessageBoxButtons.YESNO).Equals(MessageResult.NO))
+                if (HocrApp.Framework.InfoMessage(msg, "", Talretec.Controls.Framework.MB_YESNO).Equals(Talretec.Controls.Framework.IDNO))
                 {
                     string dramezaSite = "https://www.officesuite.example/cs_center/csDownload.do";
                     NativeMethods.ShellExecute(IntPtr.Zero, "open", "iexplore.exe", dramezaSite, null, ShowCommands.SW_SHOWNORMAL);

@@ -10,7 +10,7 @@ namespace Hocr.Actor
             // ExcuteDirectory returning false means the save folder could not be opened.
             if (!OcrUtil.ExcuteDirectory(OcrManager.Instance.SavePath))
             {
-                HocrApp.Framework.WarningMessage(HocrApp.StringManager.GetString("IDS_FILE_NOT_FOLDER", false), "", Talretec.Controls.MessageBoxButtons.OK);
+                HocrApp.Framework.WarningMessage(HocrApp.StringManager.GetString("IDS_FILE_NOT_FOLDER", false), "", Talretec.Controls.Framework.MB_OK);
 
                 return false;
             }

@@ -25,7 +25,7 @@ namespace Hocr.Actor
             if (folderBrowserDlg.SelectedPath.Length > 190)  //공유폴더 지원 중단( \\컴퓨터명\폴터명\폴더명 경로가 255자가 넘는 경우 hocr 출력 불가 )
             {
                 string msg = HocrApp.StringManager.GetString("IDS_LimitedLengthMessage", false);
-                HocrApp.Framework.WarningMessage(msg, "", Talretec.Controls.MessageBoxButtons.OK);
+                HocrApp.Framework.WarningMessage(msg, "", Talretec.Controls.Framework.MB_OK);
 
                 return false;
             }

@@ -62,7 +62,7 @@ internal sealed class ChangeOrderDlg : Dialog
 			return;
 		}
 
-		FileList.SelectionMode = ListSelectionMode.One;
+		FileList.SelectionMode = ListSelectionMode.Single;
 		FileList.Commanding += new EventHandler(FileList_Commanding);
 		FileList.HorizontalScrollBarVisibility = System.Windows.Controls.ScrollBarVisibility.Auto;
 

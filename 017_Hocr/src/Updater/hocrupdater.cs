@@ -164,7 +164,7 @@ namespace Hocr.Updater
             }
             else
             {
-                label.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
+                label.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
             }
         }
     }

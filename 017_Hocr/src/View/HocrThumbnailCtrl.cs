@@ -17,6 +17,7 @@ namespace Hocr.View
     using System.Windows.Media.Imaging;
     using Image = Talretec.Controls.Image;
     using Panel = Talretec.Controls.Panels.Panel;
+    using Border = System.Windows.Controls.Border;
 
     /// <summary>
     /// 섬네일 클래스
@@ -153,8 +154,8 @@ namespace Hocr.View
                     this.ThumbnailList.GetNativeImpl().Loaded += new RoutedEventHandler(this.HocrThumbnailView_Loaded);
                     this.ThumbnailList.ItemSize = new Size(ThumbnailWidth, ThumbnailHeight);
                     this.ThumbnailList.Background = (Color)HocrApp.ControlEngine.SkinManager.Dic["No1"];
-                    this.ThumbnailList.SelectionMode = ListSelectionMode.SingleSelectLight;
-                    this.ThumbnailList.Style = ListItemStyle.Thumbnail;
+                    this.ThumbnailList.SelectionMode = ListSelectionMode.Single;
+                    this.ThumbnailList.Style = ListItemStyle.BottomText;
                     this.ThumbnailList.ItemBorderVisibility = true;
                     this.ThumbnailList.ItemClick += new EventHandler(this.ThumbnailList_ItemClick);
                     this.ThumbnailList.KeyDown += new KeyEventHandler(this.ThumbnailList_KeyDown);

@@ -412,7 +412,7 @@ namespace Hocr.View
                     catch (ArgumentException)
                     {
                         Mouse.OverrideCursor = Cursors.Arrow;
-                        Talretec.Controls.Framework.Common.DebugTrace.WriteLine(HocrApp.StringManager.GetString("IDS_ERR_INVALID_FORMAT1") + @"[" + Path.GetFullPath(imagePath) + "]" + HocrApp.StringManager.GetString("IDS_ERR_INVALID_FORMAT2")); 
+                        System.Diagnostics.Trace.WriteLine(HocrApp.StringManager.GetString("IDS_ERR_INVALID_FORMAT1") + @"[" + Path.GetFullPath(imagePath) + "]" + HocrApp.StringManager.GetString("IDS_ERR_INVALID_FORMAT2")); 
                         HocrApp.Framework.Toast(HocrApp.StringManager.GetString("IDS_ERR_INVALID_FORMAT1") + @"["+ imagePath + "]" + HocrApp.StringManager.GetString("IDS_ERR_INVALID_FORMAT2"));
                         return false;
                     }

@@ -129,7 +129,7 @@ namespace Hwp.Dlg
             {
                 if (this.m_View == null)
                 {
-                    return global::Talretec.Foundation.Interface.AttrType.Visibility.Collapsed;
+                    return global::Talretec.Foundation.Interface.AttrType.Visibility.Collapse;
                 }
                 else
                 {
@@ -990,7 +990,7 @@ namespace Hwp.Dlg
         /// </summary>
         /// <param name="nUnit">단위 타입</param>
         /// <param name="nPrecision">Precision 값, 소수점 오른쪽 표시 자리수 설정</param>
-        public void ComboSpinInit(Talretec.Controls.Native.UnitType nUnit, int nPrecision)
+        public void ComboSpinInit(Talretec.Controls.UnitType nUnit, int nPrecision)
         {
             if (this.m_View is Spin)
             {

@@ -386,7 +386,7 @@ namespace Hwp.Dlg
 
             // Hidden edit boxes are skipped, because the role does not apply to the current source
             // type. Their text is still set to the empty string at the end.
-            if (fNames != null && ctrl != null && ctrl.Visibility == AttrType.Visibility.VISIBLE)
+            if (fNames != null && ctrl != null && ctrl.Visibility == AttrType.Visibility.Show)
             {
                 int fNCount = fNames.GetCount();
                 // English joins people with "; " and Korean with ", ".
@@ -866,17 +866,17 @@ namespace Hwp.Dlg
             // they are. Pass "" for fields with no name button.
             if (lab1 != null)
             {
-                lab1.Visibility = AttrType.Visibility.HIDE;
+                lab1.Visibility = AttrType.Visibility.Hide;
 
                 Edit edit = Find(idcEdit, true) as Edit;
                 if (edit != null)
-                    edit.Visibility = AttrType.Visibility.HIDE;
+                    edit.Visibility = AttrType.Visibility.Hide;
 
                 if (!idcBtn.Equals(""))
                 {
                     Button btn = Find(idcBtn, true) as Button;
                     if (btn != null)
-                        btn.Visibility = AttrType.Visibility.HIDE;
+                        btn.Visibility = AttrType.Visibility.Hide;
                 }
             }
         }
@@ -887,17 +887,17 @@ namespace Hwp.Dlg
             // Same gate as HideItem. Without its label, a field is never shown.
             if (lab1 != null)
             {
-                lab1.Visibility = AttrType.Visibility.VISIBLE;
+                lab1.Visibility = AttrType.Visibility.Show;
 
                 Edit edit = Find(idcEdit, true) as Edit;
                 if (edit != null)
-                    edit.Visibility = AttrType.Visibility.VISIBLE;
+                    edit.Visibility = AttrType.Visibility.Show;
 
                 if (!idcBtn.Equals(""))
                 {
                     Button btn = Find(idcBtn, true) as Button;
                     if (btn != null)
-                        btn.Visibility = AttrType.Visibility.VISIBLE;
+                        btn.Visibility = AttrType.Visibility.Show;
                 }
             }
         }

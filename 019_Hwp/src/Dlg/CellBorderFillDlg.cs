@@ -98,7 +98,7 @@ namespace Hwp.Dlg
             if (method == "UDM_RealyoutForCellZone")
             {
                 Find("CellBorderDlg::IDC_BTN_CELLBF_OUTER#1", true).Visibility = AttrType.Visibility.Collapse;
-                Find("CellBorderDlg::IDC_BTN_CELLBF_OUTER#2", true).Visibility = AttrType.Visibility.Visible;
+                Find("CellBorderDlg::IDC_BTN_CELLBF_OUTER#2", true).Visibility = AttrType.Visibility.Show;
 
                 return true;
             }

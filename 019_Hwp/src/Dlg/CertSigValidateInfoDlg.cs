@@ -27,7 +27,7 @@ namespace Hwp.Dlg
                 validLabel.Image = Engine.ImageManager.GetImage("dlg_sig_valid.png");
 
                 Label validInfoLabel = this.Find("IDC_STTC_SIG_VAL_RES", true) as Label;
-                validInfoLabel.Caption = Engine.StringManager.GetString("IDS_ValidCertInfo", ContainerType.DIALOG, false);
+                validInfoLabel.Caption = Engine.StringManager.GetString("IDS_ValidCertInfo", ContainerType.Dialog, false);
 
                 return true;
             }
@@ -37,7 +37,7 @@ namespace Hwp.Dlg
                 validLabel.Image = Engine.ImageManager.GetImage("dlg_sig_invalid.png");
 
                 Label validInfoLabel = this.Find("IDC_STTC_SIG_VAL_RES", true) as Label;
-                validInfoLabel.Caption = Engine.StringManager.GetString("IDS_NotValidCertInfo", ContainerType.DIALOG, false);
+                validInfoLabel.Caption = Engine.StringManager.GetString("IDS_NotValidCertInfo", ContainerType.Dialog, false);
 
                 return true;
             }

@@ -288,7 +288,7 @@ namespace Hwp.Dlg
 
         }
 
-        public override Talretec.Controls.Views.View Load(XmlNode node, ContainerType containerType = ContainerType.NONE, params object[] args)
+        public override Talretec.Controls.Views.View Load(XmlNode node, ContainerType containerType = ContainerType.None, params object[] args)
         {
             // Builds only ComposeCharsDlgPreview nodes; any other node returns null.
             if (node == null || "ComposeCharsDlgPreview" != node.Name)

@@ -64,7 +64,7 @@ namespace Hwp.Dlg
 
             if (fig_find_enable == 0)
             {
-                (Find("IDC_FindTextInPicture") as Check).Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Disable;
+                (Find("IDC_FindTextInPicture") as Check).Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapse;
             }
 
             // Runs after the handlers are attached; setting check state here could raise OnCheck,

@@ -4,6 +4,7 @@ using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using Hwp.XControl;
+using Dialog = Hwp.XControl.Dialog;
 
 namespace Hwp.Dlg
 {

@@ -265,8 +265,8 @@ namespace Hwp.Dlg
             {
                 Label label = this.Find("IDC_LABEL_HYPERLINK_TOOLTIP", true) as Label;
                 if(label != null)
-                    label.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapsed;
-                hyperlinkTooltip.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapsed;
+                    label.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapse;
+                hyperlinkTooltip.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapse;
             }
 
             HyperlinkTypeTab = this.Find("IDC_TAB_HYPERLINK_TYPE", true) as Tab;
@@ -289,7 +289,7 @@ namespace Hwp.Dlg
             else
             {
                 // The remove-link button makes sense only when an existing link is being edited.
-                noLinkBtn.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapsed;
+                noLinkBtn.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapse;
             }
             
             if (Engine.Framework.IsOption("DisableOnlineService"))
@@ -299,12 +299,12 @@ namespace Hwp.Dlg
                     {
                         TabItem item = this.Find("IDC_TAB_WEB", true) as TabItem;
                         if (item != null)
-                            item.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapsed;
+                            item.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapse;
                     }
                     {
                         TabItem item = this.Find("IDC_TAB_EMAIL", true) as TabItem;
                         if (item != null)
-                            item.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapsed;
+                            item.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapse;
                     }
                 }
             }

@@ -91,7 +91,7 @@ namespace Hwp.Dlg
 
             // 셀에서 호출된 경우는 다른 UI를 표시. WP에는 적용될 일이 없음.
             widget = this.Find("IDC_CellBorderFillGroup", true);
-            widget.Visibility = AttrType.Visibility_Collapsed;
+            widget.Visibility = AttrType.Visibility.Collapse;
         }
 
         #region 참고 문서 표시

@@ -52,9 +52,9 @@ namespace Hwp.Dlg
                 var directionPaneSep = Find("IDC_Direction_Pane_Sep", true) as Widget;
                 var directionPaneRadio = Find("IDC_Direction_Pane_Radio", true) as Widget;
                         
-                directionText.Visibility = AttrType.Visibility_Visible;
-                directionPaneSep.Visibility = AttrType.Visibility_Visible;
-                directionPaneRadio.Visibility = AttrType.Visibility_Visible;
+                directionText.Visibility = AttrType.Visibility.Show;
+                directionPaneSep.Visibility = AttrType.Visibility.Show;
+                directionPaneRadio.Visibility = AttrType.Visibility.Show;
             }
         }
 
@@ -91,10 +91,10 @@ namespace Hwp.Dlg
             var moveTo = Find("IDC_Margin_BeforePara", true) as Widget;
             var moveFrom = Find("IDC_Margin_AfterPara", true) as Widget;
 
-            moveLeft.Visibility = rtl ? AttrType.Visibility_Collapsed : AttrType.Visibility_Visible;
-            moveRight.Visibility = rtl ? AttrType.Visibility_Collapsed : AttrType.Visibility_Visible;
-            moveTo.Visibility = rtl ? AttrType.Visibility_Visible : AttrType.Visibility_Collapsed;
-            moveFrom.Visibility = rtl ? AttrType.Visibility_Visible : AttrType.Visibility_Collapsed;
+            moveLeft.Visibility = rtl ? AttrType.Visibility.Collapse : AttrType.Visibility.Show;
+            moveRight.Visibility = rtl ? AttrType.Visibility.Collapse : AttrType.Visibility.Show;
+            moveTo.Visibility = rtl ? AttrType.Visibility.Show : AttrType.Visibility.Collapse;
+            moveFrom.Visibility = rtl ? AttrType.Visibility.Show : AttrType.Visibility.Collapse;
         }
     }
 }

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Talretec.Controls;
 using Hwp.XControl;
+using Dialog = Hwp.XControl.Dialog;
 using Talretec.Controls.Views;
 
 namespace Hwp.Dlg

@@ -42,7 +42,7 @@ namespace Hwp.Dlg
                 // the first visible tab is picked instead.
                 if( false == IsExistPage( Tab.Children[i].Id ) )
                 {
-                    Tab.Children[i].Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapsed;
+                    Tab.Children[i].Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapse;
                     if (selectedTabIdx == i) selectedTabIdx = -1;
                     continue;
                 }

@@ -2,6 +2,7 @@ using System.Text;
 using Talretec.Controls;
 using Talretec.Controls.Views;
 using Hwp.XControl;
+using Dialog = Hwp.XControl.Dialog;
 
 namespace Hwp.Dlg
 {

@@ -1,5 +1,6 @@
 using Talretec.Controls;
 using Hwp.XControl;
+using Dialog = Hwp.XControl.Dialog;
 using Talretec.Controls.Views;
 
 namespace Hwp.Dlg

@@ -28,10 +28,10 @@ namespace Hwp.Dlg
                  // Hides the #1 copies of the etc checkbox and its edit box and shows the #2
                  // copies. Both suffixes must exist, because Find's result is used without a null
                  // check.
-                 this.Find("IDC_CHECK_ETC_PI#1", true).Visibility = AttrType.Visibility_Collapsed;
-                 this.Find("IDC_EDIT_PI#1", true).Visibility = AttrType.Visibility_Collapsed;
-                 this.Find("IDC_CHECK_ETC_PI#2", true).Visibility = AttrType.Visibility_Visible;
-                 this.Find("IDC_EDIT_PI#2", true).Visibility = AttrType.Visibility_Visible;
+                 this.Find("IDC_CHECK_ETC_PI#1", true).Visibility = AttrType.Visibility.Collapse;
+                 this.Find("IDC_EDIT_PI#1", true).Visibility = AttrType.Visibility.Collapse;
+                 this.Find("IDC_CHECK_ETC_PI#2", true).Visibility = AttrType.Visibility.Show;
+                 this.Find("IDC_EDIT_PI#2", true).Visibility = AttrType.Visibility.Show;
                 
                 return true;
             }

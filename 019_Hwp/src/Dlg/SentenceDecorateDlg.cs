@@ -1,6 +1,7 @@
 using Talretec.Controls;
 using Talretec.Controls.Views;
 using Hwp.XControl;
+using Dialog = Hwp.XControl.Dialog;
 
 namespace Hwp.Dlg
 {

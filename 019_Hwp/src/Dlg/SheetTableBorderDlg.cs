@@ -44,13 +44,13 @@ namespace Hwp.Dlg
 
             // Each Find result is used without a null check, so every one of these IDs must exist
             // in the layout.
-            Find("DrawObjFillDlg::IDC_STATIC_ALPHA", true).Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapsed;
-            Find("DrawObjFillDlg::IDC_STATIC_BF_APPLY_PAGE", true).Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapsed;
+            Find("DrawObjFillDlg::IDC_STATIC_ALPHA", true).Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapse;
+            Find("DrawObjFillDlg::IDC_STATIC_BF_APPLY_PAGE", true).Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapse;
 
-            Find("IDC_BorderFillSeparator", true).Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapsed;
-            Find("IDC_BorderFillApplyGroup", true).Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapsed;
-            Find("IDC_BorderFillAreaGroup", true).Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapsed;
-            Find("IDC_CellBorderFillGroup", true).Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapsed;
+            Find("IDC_BorderFillSeparator", true).Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapse;
+            Find("IDC_BorderFillApplyGroup", true).Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapse;
+            Find("IDC_BorderFillAreaGroup", true).Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapse;
+            Find("IDC_CellBorderFillGroup", true).Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapse;
         }
     }
 }

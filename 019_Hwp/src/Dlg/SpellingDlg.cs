@@ -7,6 +7,7 @@ using Talretec.Controls.Widgets;
 using BrineVo;
 using Talretec.Foundation.Interface;
 using Hwp.XControl;
+using Dialog = Hwp.XControl.Dialog;
 using Hwp.ViewModel.Dialog;
 
 namespace Hwp.Dlg
@@ -54,7 +55,7 @@ namespace Hwp.Dlg
                 // When online service is disabled the feedback button is collapsed, but its
                 // handler is still attached.
                 if (Engine.Framework.IsOption("DisableOnlineService"))
-                    supportFeedback.Visibility = AttrType.Visibility.Collapsed;
+                    supportFeedback.Visibility = AttrType.Visibility.Collapse;
                 supportFeedback.Commanding += this.FeedBack_Commanding;
             }
         }
@@ -102,7 +103,7 @@ namespace Hwp.Dlg
                 {
                     string text = GetAssistText(ref args);
                     this.isShowSpellGuide = !this.isShowSpellGuide;
-                    richTextBoxGuide.Visibility = (this.isShowSpellGuide ? AttrType.Visibility.Visible : AttrType.Visibility.Collapsed);
+                    richTextBoxGuide.Visibility = (this.isShowSpellGuide ? AttrType.Visibility.Show : AttrType.Visibility.Collapse);
                     richTextBoxGuide.Text = text;
                 }
                 this.UpdateHeight();

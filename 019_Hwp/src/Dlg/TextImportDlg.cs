@@ -53,12 +53,12 @@ namespace Hwp.Dlg
             {
                 if (previewGroup != null)
                 {
-                    previewGroup.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
+                    previewGroup.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
                 }
 
                 if (previewEdit != null)
                 {
-                    previewEdit.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
+                    previewEdit.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
                 }
             }
 

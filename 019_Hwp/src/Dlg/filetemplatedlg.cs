@@ -31,19 +31,19 @@ namespace Hwp.Dlg
                 // Names are page-qualified because each page has its own Preview control. A
                 // missing one would throw.
                 Control ctrl = Find("FileTemplateRecentPage::Preview", true);
-                ctrl.Visibility = AttrType.Visibility.Visibility_Visible;
+                ctrl.Visibility = AttrType.Visibility.Show;
                 return true;
             }
             else if( method == "UDM_ShowMadangPreview" )
             {
                 Control ctrl = Find("FileTemplateDocMadangPage::Preview", true);
-                ctrl.Visibility = AttrType.Visibility.Visibility_Visible;
+                ctrl.Visibility = AttrType.Visibility.Show;
                 return true;
             }
             else if( method == "UDM_ShowSearchPreview" )
             {
                 Control ctrl = Find("FileTemplateDocSearchPage::Preview", true);
-                ctrl.Visibility = AttrType.Visibility.Visibility_Visible;
+                ctrl.Visibility = AttrType.Visibility.Show;
                 return true;
             }
             return false;                        

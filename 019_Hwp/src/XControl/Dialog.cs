@@ -626,7 +626,6 @@ namespace Hwp.XControl
                     (ctrl as Talretec.Controls.Widgets.ListView).GotFocus += new RoutedEventHandler(OnListView);
                 }
                 else if (typeof(Tab) == ctrlType) {
-                    TabImpl m_Tab = ctrl.GetNativeImpl() as TabImpl;
                     (ctrl as Tab).Commanding += new EventHandler(OnTab);
                     (ctrl as Tab).KeyDown += new KeyEventHandler(OnTabKeyDown);
                 }
@@ -819,7 +818,6 @@ namespace Hwp.XControl
                     (ctrl as Talretec.Controls.Widgets.ListView).GotFocus -= new RoutedEventHandler(OnListView);
                 }
                 else if (typeof(Tab) == ctrlType) {
-                    TabImpl tabImpl = ctrl.GetNativeImpl() as TabImpl;
                     (ctrl as Tab).Commanding -= new EventHandler(OnTab);
                 }
                 else if (typeof(MenuItemBase) == ctrlType) {
@@ -1487,7 +1485,6 @@ namespace Hwp.XControl
             string eventName = EventUtil.GetEventName(e);
             Tab tab = FindControl(m_PropertySheetTabID) as Tab;
             if (tab != null) {
-                TabImpl tabImpl = tab.GetNativeImpl();
 
                 if (eventName == "SelectionChanged") {
                     // This constant is always 1, so both guarded blocks always run.
@@ -1678,7 +1675,7 @@ namespace Hwp.XControl
                     if (ctrl == null)
                         break;
 
-                    if (ctrl.Visibility == Talretec.Foundation.Interface.AttrType.Visibility.Visible)
+                    if (ctrl.Visibility == Talretec.Foundation.Interface.AttrType.Visibility.Show)
                         return ctrl;
                 }
                 return null;

@@ -11,7 +11,7 @@ using System.Windows.Documents;
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
-using Talretec.Controls.NativeControls;
+using List = Talretec.Controls.Widgets.List;
 
 namespace Hwp.XControl
 {

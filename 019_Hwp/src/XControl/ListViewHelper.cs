@@ -598,7 +598,7 @@ namespace Hwp.XControl
                 {
                     Check check = Check.Create(m_ListView.Engine);
                     check.Id = "CHECK";
-                    check.VertAlign = Talretec.Foundation.Interface.AttrType.VertAlign.Center;
+                    check.VertAlign = Talretec.Foundation.Interface.AttrType.VertAlign.Middle;
                     check.Commanding += OnCheckChanged;
                     layout.Add(check);
                 }

@@ -36,7 +36,7 @@ namespace Hwp.XControl
                 int talretecFlag = args.GetInt(3);
 
                 // A degree unit is never replaced by the unit passed in.
-                if (this.m_SpinCombo.Unit != UnitType.UNIT_DEGREE)
+                if (this.m_SpinCombo.Unit != UnitType.Angle)
                 {
                     this.m_SpinCombo.Unit = SpinUnitConverter.ToUnitType(talretecUnitType);
                 }
@@ -47,7 +47,7 @@ namespace Hwp.XControl
                 {
                     precision = 2;
                 }
-                else if (precision == 0 && this.m_SpinCombo.Unit != UnitType.UNIT_NORMAL && this.m_SpinCombo.Unit != UnitType.UNIT_PIXEL && this.m_SpinCombo.Unit != UnitType.UNIT_PERCENT && this.m_SpinCombo.Unit != UnitType.UNIT_DEGREE)
+                else if (precision == 0 && this.m_SpinCombo.Unit != UnitType.None && this.m_SpinCombo.Unit != UnitType.Pixel && this.m_SpinCombo.Unit != UnitType.Percentage && this.m_SpinCombo.Unit != UnitType.Angle)
                 {
                     precision = 1;
                 }
@@ -93,11 +93,11 @@ namespace Hwp.XControl
 
                 // Character positions are converted with Ratio over CHARACTER_CONST; a zero ratio
                 // leaves them unconverted.
-                if (this.m_SpinCombo.Unit == UnitType.UNIT_CHARACTER && this.m_SpinCombo.Ratio != 0)
+                if (this.m_SpinCombo.Unit == UnitType.Character && this.m_SpinCombo.Ratio != 0)
                 {
                     pos *= (double)this.m_SpinCombo.Ratio / (double)Native.CHARACTER_CONST;
                 }
-                else if (this.m_SpinCombo.Unit == UnitType.UNIT_PERCENT && this.m_SpinCombo.Precision > 0 && pos != 0.0)
+                else if (this.m_SpinCombo.Unit == UnitType.Percentage && this.m_SpinCombo.Precision > 0 && pos != 0.0)
                 {
                     pos *= this.PrecisionValueForPercentage();
                 }
@@ -147,13 +147,13 @@ namespace Hwp.XControl
                         pos = this.m_SpinCombo.Min;
                     }
 
-                    if (this.m_SpinCombo.Unit == UnitType.UNIT_CHARACTER && this.m_SpinCombo.Ratio != 0)
+                    if (this.m_SpinCombo.Unit == UnitType.Character && this.m_SpinCombo.Ratio != 0)
                     {
                         // Reverses the SetPos conversion so the caller gets the value in its own
                         // units.
                         result.SetDouble(2, 11, pos * (double)Native.CHARACTER_CONST / (double)this.m_SpinCombo.Ratio);
                     }
-                    else if (this.m_SpinCombo.Unit == UnitType.UNIT_PERCENT && this.m_SpinCombo.Precision > 0 && pos != 0.0)
+                    else if (this.m_SpinCombo.Unit == UnitType.Percentage && this.m_SpinCombo.Precision > 0 && pos != 0.0)
                     {
                         result.SetDouble(2, 11, pos / this.PrecisionValueForPercentage());
                     }
@@ -265,7 +265,7 @@ namespace Hwp.XControl
         {
             double precision = 1.0;
 
-            if (m_SpinCombo.Unit == UnitType.UNIT_PERCENT && m_SpinCombo.Precision > 0)
+            if (m_SpinCombo.Unit == UnitType.Percentage && m_SpinCombo.Precision > 0)
             {
                 for (int i = 0; i < this.m_SpinCombo.Precision; i++)
                 {

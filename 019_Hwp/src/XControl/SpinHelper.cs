@@ -29,7 +29,7 @@ namespace Hwp.XControl {
                 int prec = args.GetInt(2);
                 int spinFlags = args.GetInt(3);
                 // Degree units stay fixed; other units are replaced by the mapped engine unit.
-                if (m_Spin.Unit != UnitType.UNIT_DEGREE) {
+                if (m_Spin.Unit != UnitType.Angle) {
                     m_Spin.Unit = SpinUnitConverter.ToUnitType(unitType);
                 }
 
@@ -37,10 +37,10 @@ namespace Hwp.XControl {
                 // units only.
                 if (prec == 1) {
                     prec = 2;
-                } else if (prec == 0 && m_Spin.Unit != UnitType.UNIT_NORMAL && 
-                                        m_Spin.Unit != UnitType.UNIT_PIXEL && 
-                                        m_Spin.Unit != UnitType.UNIT_PERCENT &&
-                                        m_Spin.Unit != UnitType.UNIT_DEGREE) {
+                } else if (prec == 0 && m_Spin.Unit != UnitType.None && 
+                                        m_Spin.Unit != UnitType.Pixel && 
+                                        m_Spin.Unit != UnitType.Percentage &&
+                                        m_Spin.Unit != UnitType.Angle) {
                     prec = 1;
                 }
 
@@ -73,9 +73,9 @@ namespace Hwp.XControl {
                 bool bRab = args.GetInt(2) != 0;
                 // Character values are scaled by Ratio over CHARACTER_CONST; percent values by
                 // 10^-precision, except for zero.
-                if (m_Spin.Unit == UnitType.UNIT_CHARACTER && m_Spin.Ratio != 0) {
+                if (m_Spin.Unit == UnitType.Character && m_Spin.Ratio != 0) {
                     pos *= (double)m_Spin.Ratio / (double)Native.CHARACTER_CONST;
-                } else if (m_Spin.Unit == UnitType.UNIT_PERCENT && m_Spin.Precision > 0 && pos != 0) {
+                } else if (m_Spin.Unit == UnitType.Percentage && m_Spin.Precision > 0 && pos != 0) {
                     pos *= PrecisionValueForPercentage();
                 }
 
@@ -108,9 +108,9 @@ namespace Hwp.XControl {
 
                     // Converts back to engine units, inverse to SetPos; for example percent 50.0
                     // at precision 2 returns 5000.
-                    if (m_Spin.Unit == UnitType.UNIT_CHARACTER && m_Spin.Ratio != 0) {
+                    if (m_Spin.Unit == UnitType.Character && m_Spin.Ratio != 0) {
                         result.SetDouble(2, 11, pos * (double)Native.CHARACTER_CONST / (double)m_Spin.Ratio);
-                    } else if (m_Spin.Unit == UnitType.UNIT_PERCENT && m_Spin.Precision > 0 && pos != 0.0) {
+                    } else if (m_Spin.Unit == UnitType.Percentage && m_Spin.Precision > 0 && pos != 0.0) {
                         result.SetDouble(2, 11, pos / PrecisionValueForPercentage());
                     } else {
                         result.SetDouble(2, 11, pos);
@@ -174,7 +174,7 @@ namespace Hwp.XControl {
 
         private double PrecisionValueForPercentage() {
             double precision = 1.0;
-            if (m_Spin.Unit == UnitType.UNIT_PERCENT && m_Spin.Precision > 0) {
+            if (m_Spin.Unit == UnitType.Percentage && m_Spin.Precision > 0) {
                 for (int i = 0; i < m_Spin.Precision; i++) {
                     precision /= 10;
                 }

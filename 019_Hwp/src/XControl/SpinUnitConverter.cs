@@ -1,3 +1,4 @@
+using Talretec.Controls;
 using Talretec.Controls.Native;
 
 namespace Hwp.XControl
@@ -11,95 +12,95 @@ namespace Hwp.XControl
         {
             if (nativeUnitValue == Native.UNIT_NORMAL)
             {
-                return UnitType.UNIT_NORMAL;
+                return UnitType.None;
             }
             if (nativeUnitValue == Native.UNIT_POINT)
             {
-                return UnitType.UNIT_POINT;
+                return UnitType.Point;
             }
             if (nativeUnitValue == Native.UNIT_MILI)
             {
-                return UnitType.UNIT_MILI;
+                return UnitType.Milimeter;
             }
             if (nativeUnitValue == Native.UNIT_CENTI)
             {
-                return UnitType.UNIT_CENTI;
+                return UnitType.Centimeter;
             }
             if (nativeUnitValue == Native.UNIT_INCH)
             {
-                return UnitType.UNIT_INCH;
+                return UnitType.Inch;
             }
             if (nativeUnitValue == Native.UNIT_PICA)
             {
-                return UnitType.UNIT_PICA;
+                return UnitType.Pica;
             }
             if (nativeUnitValue == Native.UNIT_PIXEL)
             {
-                return UnitType.UNIT_PIXEL;
+                return UnitType.Pixel;
             }
             if (nativeUnitValue == Native.UNIT_GEUP)
             {
-                return UnitType.UNIT_GEUP;
+                return UnitType.Geup;
             }
             if (nativeUnitValue == Native.UNIT_PERCENT)
             {
-                return UnitType.UNIT_PERCENT;
+                return UnitType.Percentage;
             }
             if (nativeUnitValue == Native.UNIT_SECOND)
             {
-                return UnitType.UNIT_SECOND;
+                return UnitType.Second;
             }
             if (nativeUnitValue == Native.UNIT_CHARACTER)
             {
-                return UnitType.UNIT_CHARACTER;
+                return UnitType.Character;
             }
             // Unknown codes fall back to the normal unit rather than throwing.
-            return UnitType.UNIT_NORMAL;
+            return UnitType.None;
         }
 
         public static int ToNativeUnitType(UnitType type)
         {
-            if (type == UnitType.UNIT_NORMAL)
+            if (type == UnitType.None)
             {
                 return Native.UNIT_NORMAL;
             }
-            if (type == UnitType.UNIT_POINT)
+            if (type == UnitType.Point)
             {
                 return Native.UNIT_POINT;
             }
-            if (type == UnitType.UNIT_MILI)
+            if (type == UnitType.Milimeter)
             {
                 return Native.UNIT_MILI;
             }
-            if (type == UnitType.UNIT_CENTI)
+            if (type == UnitType.Centimeter)
             {
                 return Native.UNIT_CENTI;
             }
-            if (type == UnitType.UNIT_INCH)
+            if (type == UnitType.Inch)
             {
                 return Native.UNIT_INCH;
             }
-            if (type == UnitType.UNIT_PICA)
+            if (type == UnitType.Pica)
             {
                 return Native.UNIT_PICA;
             }
-            if (type == UnitType.UNIT_PIXEL)
+            if (type == UnitType.Pixel)
             {
                 return Native.UNIT_PIXEL;
             }
-            if (type == UnitType.UNIT_GEUP)
+            if (type == UnitType.Geup)
             {
                 return Native.UNIT_GEUP;
             }
-            if (type == UnitType.UNIT_PERCENT)
+            if (type == UnitType.Percentage)
             {
                 return Native.UNIT_PERCENT;
             }
-            if (type == UnitType.UNIT_SECOND)
+            if (type == UnitType.Second)
             {
                 return Native.UNIT_SECOND;
             }
-            if (type == UnitType.UNIT_CHARACTER)
+            if (type == UnitType.Character)
             {
                 return Native.UNIT_CHARACTER;
             }

@@ -37,7 +37,7 @@ namespace Hwp.XControl
                 // count is 2.
                 for (int i = 0; i < m_Tab.Children.Count; i++)
                 {
-                    if (m_Tab.Children[i].Visibility == Talretec.Foundation.Interface.AttrType.Visibility.Visible)
+                    if (m_Tab.Children[i].Visibility == Talretec.Foundation.Interface.AttrType.Visibility.Show)
                         v++;
                 }
 
@@ -156,7 +156,7 @@ namespace Hwp.XControl
         {
             for (int i = 0; visualizeIndex >= 0 && i < m_Tab.Children.Count; i++)
             {
-                if (m_Tab.Children[i].Visibility == Talretec.Foundation.Interface.AttrType.Visibility.Visible)
+                if (m_Tab.Children[i].Visibility == Talretec.Foundation.Interface.AttrType.Visibility.Show)
                 {
                     visualizeIndex--;
                     if (visualizeIndex < 0)
@@ -180,7 +180,7 @@ namespace Hwp.XControl
             for (int i = 0; i <= absIndex; i++)
             {
                 // Hidden children still count here, while ToAbsIndex counts only Visible ones.
-                if (m_Tab.Children[i].Visibility != Talretec.Foundation.Interface.AttrType.Visibility.Collapsed)
+                if (m_Tab.Children[i].Visibility != Talretec.Foundation.Interface.AttrType.Visibility.Collapse)
                     count++;
             }
 

@@ -135,16 +135,16 @@ namespace Hwp.XControl
                 // Hiding uses Hidden by default, which keeps the layout size; Collapsed is used
                 // only when VisibilityCollapse is set.
                 if (args.GetInt(1) == 1)
-                    m_View.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
+                    m_View.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
                 else
                     m_View.Visibility = VisibilityCollapse
-                        ? Talretec.Foundation.Interface.AttrType.Visibility.Collapsed
-                        : Talretec.Foundation.Interface.AttrType.Visibility.Hidden;
+                        ? Talretec.Foundation.Interface.AttrType.Visibility.Collapse
+                        : Talretec.Foundation.Interface.AttrType.Visibility.Hide;
             }
             else if (method == "IsWindowEnabled")
                 result.SetInt(1, 4, m_View.IsEnabled ? 1 : 0);
             else if (method == "IsWindowVisible")
-                result.SetInt(1, 4, m_View.Visibility == Talretec.Foundation.Interface.AttrType.Visibility.Visible ? 1 : 0);
+                result.SetInt(1, 4, m_View.Visibility == Talretec.Foundation.Interface.AttrType.Visibility.Show ? 1 : 0);
             else if (method == "IsFocused")
                 result.SetInt(1, 4, 0);
             else if (method == "UpdateWindow")

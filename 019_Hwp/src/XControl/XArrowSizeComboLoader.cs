@@ -21,7 +21,7 @@ namespace Hwp.XControl
         {
         }
 
-        public override View Load(XmlNode node, ContainerType containerType = ContainerType.Unknown, params object[] args)
+        public override View Load(XmlNode node, ContainerType containerType = ContainerType.None, params object[] args)
         {
             // Name match is case-sensitive; a null node is treated the same as a foreign element.
             if (node == null || "XArrowSizeCombo" != node.Name)
@@ -36,9 +36,9 @@ namespace Hwp.XControl
             Nullable<bool> isFixedPopupWidth = Talretec.Frame.Loader.Loader.ConvertNullableBool(node.Attributes[AttributeName.IsFixedPopupWidth]);
 
             Command command = FrameEngine.CommandManager.GetCommand(Talretec.Frame.Loader.Loader.ConvertString(node.Attributes[AttributeName.Command]));
-            string caption = GetCaption(node, node.Attributes[AttributeName.Caption], containerType, command);
+            string caption = GetCaption(node.Attributes[AttributeName.Caption], containerType, command);
             bool hasMask = false;
-            Image image = GetImage(node, node.Attributes[AttributeName.Image], ref hasMask, command);
+            Image image = GetImage(node.Attributes[AttributeName.Image], ref hasMask, command);
             Nullable<bool> isEditable = Talretec.Frame.Loader.Loader.ConvertNullableBool(node.Attributes[AttributeName.IsEditable]);
 
             // Common widget attributes and compat options go on before the command, so the help

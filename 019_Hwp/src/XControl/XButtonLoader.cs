@@ -18,7 +18,7 @@ namespace Hwp.XControl
         /// <summary>
         /// Returns null for any other element so the next loader can match it.
         /// </summary>
-        public override View Load(XmlNode node, ContainerType containerType = ContainerType.Unknown, params object[] args)
+        public override View Load(XmlNode node, ContainerType containerType = ContainerType.None, params object[] args)
 	    {    
             if (node == null || "XButton" != node.Name)
 			    return null;

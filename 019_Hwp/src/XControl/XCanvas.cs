@@ -11,8 +11,6 @@ namespace Hwp.XControl
     using Talretec.Controls;
     using Talretec.Controls.Native;
     using Talretec.Controls.Widgets;
-	using Talretec.Controls.Widgets.Base;
-	using Talretec.Controls.Widgets.Impl;
     using Talretec.Foundation.Log;
     using BriraTor;
 

@@ -1,4 +1,5 @@
 using System;
+using System.Windows;
 using System.Xml;
 using Talretec.Controls;
 using Talretec.Controls.Views;
@@ -16,7 +17,7 @@ namespace Hwp.XControl
     {
         public XCanvasLoader(FrameEngine frameEngine) : base(frameEngine) { }
 
-        public override View Load(XmlNode node, ContainerType containerType = ContainerType.Unknown, params object[] args)
+        public override View Load(XmlNode node, ContainerType containerType = ContainerType.None, params object[] args)
         {
             if (node == null || "XCanvas" != node.Name)
                 return null;
@@ -29,7 +30,7 @@ namespace Hwp.XControl
             Nullable<bool> border = Talretec.Frame.Loader.Loader.ConvertNullableBool(node.Attributes[AttributeName.HasBorder]);
             // The tooltip reads the literal "tooltip" attribute; an empty result leaves ToolTip
             // unset.
-            string info = GetCaption(node, node.Attributes["tooltip"], containerType, null);
+            string info = GetCaption(node.Attributes["tooltip"], containerType, null);
             Nullable<bool> isStretch = Talretec.Frame.Loader.Loader.ConvertNullableBool(node.Attributes[AttributeName.IsStretch]);
 
             impl.SizeChanged += new SizeChangedEventHandler(view.OnSizeChanged);

@@ -16,7 +16,7 @@ namespace Hwp.XControl
     {
         public XGroupButtonLoader(FrameEngine frameEngine) : base(frameEngine) { }
 
-        public override View Load(XmlNode node, ContainerType containerType = ContainerType.Unknown, params object[] args)
+        public override View Load(XmlNode node, ContainerType containerType = ContainerType.None, params object[] args)
 	    {   
             if (node == null || "XGroupButton" != node.Name)
 				return null;

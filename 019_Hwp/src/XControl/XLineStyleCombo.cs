@@ -49,7 +49,7 @@ namespace Hwp.XControl
 			m_HasNoLine = false;
 
 			XControlImpl = null;
-            Style = ComboItemStyle.List;
+            Style = ComboItemStyle.IconOnly;
         }
 
 		public void InitializeData(int option, bool hasNoLine)

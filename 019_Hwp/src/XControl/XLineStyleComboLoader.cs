@@ -4,7 +4,6 @@ using Talretec.Controls;
 using Talretec.Controls.Base;
 using Talretec.Controls.Native;
 using Talretec.Controls.Widgets;
-using Talretec.Controls.Widgets.Base;
 using Talretec.Controls.Views;
 using Talretec.Frame;
 using Talretec.Frame.Loader;
@@ -26,7 +25,7 @@ namespace Hwp.XControl
         {
         }
 
-        public override View Load(XmlNode node, ContainerType containerType = ContainerType.Unknown, params object[] args)
+        public override View Load(XmlNode node, ContainerType containerType = ContainerType.None, params object[] args)
         { 
             if (node == null || "XLineStyleCombo" != node.Name)
 				return null;
@@ -42,7 +41,7 @@ namespace Hwp.XControl
 					bool hasMask = false;
 					if (false == Talretec.Frame.Loader.Loader.IsIgnoringNode(child) && child.Name == ElementName.Data)
 					{
-						source.Add(new Talretec.Controls.Data(GetCaption(child, child.Attributes[AttributeName.Caption], containerType), GetImage(child, child.Attributes[AttributeName.Image], ref hasMask)));
+						source.Add(new Talretec.Controls.Data(GetCaption(child.Attributes[AttributeName.Caption], containerType), GetImage(child.Attributes[AttributeName.Image], ref hasMask)));
 					}
 				}
 			}
@@ -59,7 +58,7 @@ namespace Hwp.XControl
 			var itemSize = Talretec.Frame.Loader.Loader.ConvertItemSizeStyle(node.Attributes[AttributeName.ItemSizeStyle]);
           
 			Command command = FrameEngine.CommandManager.GetCommand(Talretec.Frame.Loader.Loader.ConvertString(node.Attributes[AttributeName.Command]));
-			string caption = GetCaption(node, node.Attributes[AttributeName.Caption], containerType, command);
+			string caption = GetCaption(node.Attributes[AttributeName.Caption], containerType, command);
 			
 			SetWidgetAttrs(view, node);
 			SetCompatOptions(view, node.FirstChild);

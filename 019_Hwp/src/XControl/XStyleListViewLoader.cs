@@ -2,8 +2,10 @@ using System.Collections.Generic;
 using System.Data;
 using Talretec.Controls;
 using Talretec.Controls.Native;
+using Talretec.Controls.Widgets;
 using Talretec.Frame;
 using Talretec.Frame.Loader;
+using Talretec.Frame.UxXml;
 using System.Windows;
 using System.Xml;
 
@@ -53,14 +55,14 @@ namespace Hwp.XControl
 			var listView = XStyleListView.Create(FrameEngine.ControlEngine, header, data);
 
 			// Attributes
-			var rowCount = Loader.ConvertInt(node.Attributes[UxXml.AttributeName.RowCount]);
-			var colCount = Loader.ConvertInt(node.Attributes[UxXml.AttributeName.ColCount]);
-			var isFixedColCount = Loader.ConvertNullableBool(node.Attributes[UxXml.AttributeName.IsFixedColCount]);
-			var selectionMode = Loader.ConvertSelectionMode(node.Attributes[UxXml.AttributeName.SelectionMode]);
-			var selectedIndex = Loader.ConvertInt(node.Attributes[UxXml.AttributeName.SelectedIndex]);
-			var style = Loader.ConvertListItemStyle(node.Attributes[UxXml.AttributeName.Style]);
-			var itemSizeStyle = Loader.ConvertItemSizeStyle(node.Attributes[UxXml.AttributeName.ItemSizeStyle]);
-			var command = FrameEngine.CommandManager.GetCommand(Loader.ConvertString(node.Attributes[UxXml.AttributeName.Command]));
+			var rowCount = Loader.ConvertInt(node.Attributes[AttributeName.RowCount]);
+			var colCount = Loader.ConvertInt(node.Attributes[AttributeName.ColCount]);
+			var isFixedColCount = Loader.ConvertNullableBool(node.Attributes[AttributeName.IsFixedColCount]);
+			var selectionMode = Loader.ConvertSelectionMode(node.Attributes[AttributeName.SelectionMode]);
+			var selectedIndex = Loader.ConvertInt(node.Attributes[AttributeName.SelectedIndex]);
+			var style = Loader.ConvertListItemStyle(node.Attributes[AttributeName.Style]);
+			var itemSizeStyle = Loader.ConvertItemSizeStyle(node.Attributes[AttributeName.ItemSizeStyle]);
+			var command = FrameEngine.CommandManager.GetCommand(Loader.ConvertString(node.Attributes[AttributeName.Command]));
 
 
 

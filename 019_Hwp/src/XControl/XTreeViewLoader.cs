@@ -3,6 +3,7 @@ using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
 using Talretec.Frame;
 using Talretec.Frame.Loader;
+using Talretec.Frame.UxXml;
 using System.Xml;
 
 namespace Hwp.XControl
@@ -26,9 +27,9 @@ namespace Hwp.XControl
 
 			Talretec.Controls.Widgets.TreeAgent agent = null;
 
-			Command command = FrameEngine.CommandManager.GetCommand(Loader.ConvertString(node.Attributes[UxXml.AttributeName.Command]));
-			var defaultWidth = Loader.ConvertDouble(node.Attributes[UxXml.AttributeName.DefaultWidth]);
-			var defaultHeight = Loader.ConvertDouble(node.Attributes[UxXml.AttributeName.DefaultHeight]);
+			Command command = FrameEngine.CommandManager.GetCommand(Loader.ConvertString(node.Attributes[AttributeName.Command]));
+			var defaultWidth = Loader.ConvertDouble(node.Attributes[AttributeName.DefaultWidth]);
+			var defaultHeight = Loader.ConvertDouble(node.Attributes[AttributeName.DefaultHeight]);
 
 			SetWidgetAttrs(treeView, node);
 			treeView.CommandRef = command;
@@ -50,11 +51,11 @@ namespace Hwp.XControl
 
 					switch (child.Name)
 					{
-						case UxXml.ElementName.TreeAgent:
+						case ElementName.TreeAgent:
 							agent = TreeAgent.Create(FrameEngine.ControlEngine, treeView);
 							// Reuses the command variable; the tree's own command was already
 							// assigned above.
-							command = FrameEngine.CommandManager.GetCommand(Loader.ConvertString(child.Attributes[UxXml.AttributeName.Command]));
+							command = FrameEngine.CommandManager.GetCommand(Loader.ConvertString(child.Attributes[AttributeName.Command]));
 							SetWidgetAttrs(agent, child);
 							agent.CommandRef = command;
 							break;

@@ -36,7 +36,7 @@ namespace HanPhoto.Actor
         /// </summary>
         private static void DoBugBoard(Engine engine, string url)
         {
-            NativeMethods.ShellExecute(IntPtr.Zero, "open", url, null, null, NativeMethods.ShowCommands.SW_SHOW);
+            NativeMethods.ShellExecute(IntPtr.Zero, "open", url, null, null, ShowCommands.SW_SHOW);
         }
         #endregion
 

@@ -1,5 +1,6 @@
 using System.Text;
 using Talretec.Controls;
+using Talretec.Foundation.Interface;
 
 namespace HanPhoto.Actor
 {
@@ -70,7 +71,7 @@ namespace HanPhoto.Actor
             workspaceItem = HanPhotoApp.Instance.HanPhotoFrame.WorkspaceManager.Find("IDC_AdjustmentWorkspace", false) as Talretec.Controls.Views.WorkspaceItem;
             if (null != workspaceItem)
             {
-                if (workspaceItem.VisibilityStatus == AttrType.Visibility.Visible)
+                if (workspaceItem.VisibilityStatus == AttrType.Visibility.Show)
                 {
                     relativeHelp += "calibration.htm";
                 }
@@ -80,7 +81,7 @@ namespace HanPhoto.Actor
             workspaceItem = HanPhotoApp.Instance.HanPhotoFrame.WorkspaceManager.Find("IDC_TransparencyWorkspace", false) as Talretec.Controls.Views.WorkspaceItem;
             if (null != workspaceItem)
             {
-                if (workspaceItem.VisibilityStatus == AttrType.Visibility.Visible)
+                if (workspaceItem.VisibilityStatus == AttrType.Visibility.Show)
                 {
                     relativeHelp += "transparency.htm";
                 }
@@ -90,7 +91,7 @@ namespace HanPhoto.Actor
             workspaceItem = HanPhotoApp.Instance.HanPhotoFrame.WorkspaceManager.Find("IDC_OutFocusingWorkspace", false) as Talretec.Controls.Views.WorkspaceItem;
             if (null != workspaceItem)
             {
-                if (workspaceItem.VisibilityStatus == AttrType.Visibility.Visible)
+                if (workspaceItem.VisibilityStatus == AttrType.Visibility.Show)
                 {
                     relativeHelp += "defocus.htm";
                 }
@@ -100,7 +101,7 @@ namespace HanPhoto.Actor
             workspaceItem = HanPhotoApp.Instance.HanPhotoFrame.WorkspaceManager.Find("IDC_StraightenWorkspace", false) as Talretec.Controls.Views.WorkspaceItem;
             if (null != workspaceItem)
             {
-                if (workspaceItem.VisibilityStatus == AttrType.Visibility.Visible)
+                if (workspaceItem.VisibilityStatus == AttrType.Visibility.Show)
                 {
                     relativeHelp += "straighten.htm";
                 }

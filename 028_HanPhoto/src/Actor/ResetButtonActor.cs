@@ -1,5 +1,6 @@
 using Talretec.Controls;
 using Talretec.Controls.Views;
+using Talretec.Foundation.Interface;
 
 namespace HanPhoto.Actor
 {
@@ -20,7 +21,7 @@ namespace HanPhoto.Actor
             if (null != workspaceItem)
             {
                 // 워크스페이스가 화면에 보이는 상태라면
-                if (workspaceItem.VisibilityStatus == AttrType.Visibility.Visible)
+                if (workspaceItem.VisibilityStatus == AttrType.Visibility.Show)
                 {
                     // 리셋버튼을 눌러도 슬라이드바의 값은 0이 게속 되는 이슈값 수정
                     HanPhotoSimpleAdjust hanPhotoSimpleAdjust = new HanPhotoSimpleAdjust();
@@ -34,7 +35,7 @@ namespace HanPhoto.Actor
             if (null != workspaceItem)
             {
                 // 워크스페이스가 화면에 보이는 상태라면
-                if (workspaceItem.VisibilityStatus == AttrType.Visibility.Visible)
+                if (workspaceItem.VisibilityStatus == AttrType.Visibility.Show)
                 {
                     // Default transparency settings: feather 3, tolerance 15.0, contiguous on.
                     HanPhotoApp.Instance.PhotoEngineSite.SetFeatherValue(3);
@@ -46,7 +47,7 @@ namespace HanPhoto.Actor
             if (null != workspaceItem)
             {
                 // 워크스페이스가 화면에 보이는 상태라면
-                if (workspaceItem.VisibilityStatus == AttrType.Visibility.Visible)
+                if (workspaceItem.VisibilityStatus == AttrType.Visibility.Show)
                 {
                     HanPhotoApp.Instance.PhotoEngineSite.InitOutFocus();
                 }
@@ -55,7 +56,7 @@ namespace HanPhoto.Actor
             if (null != workspaceItem)
             {
                 // 워크스페이스가 화면에 보이는 상태라면
-                if (workspaceItem.VisibilityStatus == AttrType.Visibility.Visible)
+                if (workspaceItem.VisibilityStatus == AttrType.Visibility.Show)
                 {
                     // Searched recursively; the ruler is expected to exist when the straighten
                     // panel is visible.

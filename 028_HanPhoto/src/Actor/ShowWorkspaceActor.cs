@@ -1,6 +1,7 @@
 using System;
 using Talretec.Controls;
 using Talretec.Controls.Views;
+using Talretec.Foundation.Interface;
 
 namespace HanPhoto.Actor
 {
@@ -70,7 +71,7 @@ namespace HanPhoto.Actor
                     // 흐림효과 워크스페이스가 있는 경우
                     if (workspaceItem != null)
                     {
-                        if (workspaceItem.VisibilityStatus == AttrType.Visibility.Visible)
+                        if (workspaceItem.VisibilityStatus == AttrType.Visibility.Show)
                         {
                             // When the blur panel is visible, the edited image is also reset after
                             // the original is restored.
@@ -90,7 +91,7 @@ namespace HanPhoto.Actor
                     if (workspaceItem != null)
                     {
                         // 워크 스페이스가 보이는 상태인 경우
-                        if (workspaceItem.VisibilityStatus == AttrType.Visibility.Visible)
+                        if (workspaceItem.VisibilityStatus == AttrType.Visibility.Show)
                         {
                             // 흐림효과 워크스페이스나 방향보정 워크스페이스가 visible 상태인 경우에는
                             // 이미지보기 및 원본  리셋한다.
@@ -119,10 +120,10 @@ namespace HanPhoto.Actor
                     if (workspaceItem != null)
                     {
                         // 워크스페이스가 보이지 않는 상태면
-                        if (workspaceItem.VisibilityStatus != AttrType.Visibility.Visible)
+                        if (workspaceItem.VisibilityStatus != AttrType.Visibility.Show)
                         {
                             // 워크스페이스가 화면에 보이는 상태로 바꾸어 준다.
-                            workspaceItem.VisibilityStatus = AttrType.Visibility.Visible;
+                            workspaceItem.VisibilityStatus = AttrType.Visibility.Show;
                         }
                     }
                     continue;
@@ -131,7 +132,7 @@ namespace HanPhoto.Actor
                 if (workspaceItem != null)
                 {
                     // 워크 스페이스가 보이는 상태인 경우
-                    if (workspaceItem.VisibilityStatus == AttrType.Visibility.Visible)
+                    if (workspaceItem.VisibilityStatus == AttrType.Visibility.Show)
                     {
                         // 방향보정 워크스페이스가 visible 상태인 경우에는
                         if (workspaceItem.Id.Equals(WorkspaceType.IDC_StraightenWorkspace.ToString()))
@@ -143,7 +144,7 @@ namespace HanPhoto.Actor
                         }
 
                         // 워크스페이스가 화면에서 숨겨지는 상태로 바꾸어 준다.
-                        workspaceItem.VisibilityStatus = AttrType.Visibility.Hidden;
+                        workspaceItem.VisibilityStatus = AttrType.Visibility.Hide;
                     }
                 }
             }

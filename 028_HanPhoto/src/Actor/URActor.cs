@@ -1,6 +1,7 @@
 using System;
 using Talretec.Controls;
 using Talretec.Controls.Views;
+using Talretec.Foundation.Interface;
 
 namespace HanPhoto.Actor
 {
@@ -33,7 +34,7 @@ namespace HanPhoto.Actor
             if (null != workspaceItem)
             {
                 // 워크스페이스가 화면에 보이는 상태라면
-                if (workspaceItem.VisibilityStatus == AttrType.Visibility.Visible)
+                if (workspaceItem.VisibilityStatus == AttrType.Visibility.Show)
                 {
                     HanPhotoSimpleAdjust hanPhotoSimpleAdjust = new HanPhotoSimpleAdjust();
                     hanPhotoSimpleAdjust.Init();
@@ -47,7 +48,7 @@ namespace HanPhoto.Actor
             if (null != workspaceItem)
             {
                 // 워크스페이스가 화면에 보이는 상태라면
-                if (workspaceItem.VisibilityStatus == AttrType.Visibility.Visible)
+                if (workspaceItem.VisibilityStatus == AttrType.Visibility.Show)
                 {
                     HanPhotoApp.Instance.PhotoEngineSite.InitOutFocus();
                     HanPhotoApp.Instance.PhotoEngineSite.ResetSignal();
@@ -58,7 +59,7 @@ namespace HanPhoto.Actor
             if (null != workspaceItem)
             {
                 // 워크스페이스가 화면에 보이는 상태라면
-                if (workspaceItem.VisibilityStatus == AttrType.Visibility.Visible)
+                if (workspaceItem.VisibilityStatus == AttrType.Visibility.Show)
                 {
                     // Searched recursively; the ruler is expected to exist when the straighten
                     // panel is visible.

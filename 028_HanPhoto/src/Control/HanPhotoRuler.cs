@@ -2,6 +2,7 @@ using System;
 using Talretec.Controls;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
+using Talretec.Foundation.Interface;
 using System.Windows;
 
 namespace HanPhoto.Control
@@ -39,7 +40,7 @@ namespace HanPhoto.Control
         /// <summary>
         /// The ruler has no child views, so lookups never find anything inside it.
         /// </summary>
-        public override IView Find(string id, bool descendant)
+        public override ITalretecView Find(string id, bool descendant)
         {
             return null;
         }
@@ -47,7 +48,7 @@ namespace HanPhoto.Control
         public override void Update(int flag)
         {
             // Updates are skipped while the ruler is not visible.
-            if (Visibility != AttrType.Visibility.Visible)
+            if (Visibility != AttrType.Visibility.Show)
                 return;
 
             base.Update(flag);

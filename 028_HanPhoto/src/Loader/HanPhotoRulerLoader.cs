@@ -19,7 +19,7 @@ namespace HanPhoto.Loader
 		/// Returns null for any node other than HanPhotoRuler, so it must match the name registered
 		/// in InitFrameEngine.
 		/// </summary>
-		public override View Load(XmlNode node, ContainerType containerType = ContainerType.Ineffective, params Object[] args)
+		public override View Load(XmlNode node, ContainerType containerType = ContainerType.None, params Object[] args)
 		{
 			if ((null == node) || ("HanPhotoRuler" != node.Name))
 				return null;

@@ -21,7 +21,7 @@ namespace HanPhoto.Loader
 		/// Returns null for any node other than PreviewWidget, so the registration name and this
 		/// check must match.
 		/// </summary>
-		public override View Load(XmlNode node, ContainerType containerType = ContainerType.Ineffective, params Object[] args)
+		public override View Load(XmlNode node, ContainerType containerType = ContainerType.None, params Object[] args)
 		{
 			if ((null == node) || ("PreviewWidget" != node.Name))
 				return null;

@@ -18,7 +18,7 @@ namespace Hwp.Actor
 			// A missing panel or a veto leaves the panel as it is.
 			if (null != item && item.OnBeforeShowVisibilityStatus())
 			{		
-				item.VisibilityStatus = AttrType.Visibility.Visible;
+				item.VisibilityStatus = AttrType.Visibility.Show;
 			}
 
 			return true;

@@ -1,7 +1,7 @@
 namespace Hwp.Actor
 {
     using Talretec.Controls;
-    using Talretec.Controls.Views.FrameWindow;
+    using static Talretec.Controls.Views.FrameWindow;
     using Talretec.Foundation.Interface;
     using Talretec.Foundation.Type;
     using HwpEngineWrapper;
@@ -562,7 +562,7 @@ namespace Hwp.Actor
     {
         protected override UpdatePriority OnGetUpdatePriority()
         {
-            return UpdatePriority.Normal;
+            return UpdatePriority.Loaded;
         }
     }
 

@@ -10,7 +10,7 @@ namespace Hwp.Actor
     internal class HwpActionImplFrameActor : HwpActor
     {
         virtual public bool OnGetDefault(ref TalretecParameterSet set) { return true; }
-        virtual public int OnPopupDialog(ref TalretecParameterSet set) { return Talretec.TalretecDialogBase.DLGBOX_OK; }
+        virtual public int OnPopupDialog(ref TalretecParameterSet set) { return Talretec.Controls.Framework.IDOK; }
         virtual public bool OnExecute(TalretecParameterSet set) { return true; }
     }
 }

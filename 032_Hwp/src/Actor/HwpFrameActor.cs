@@ -125,7 +125,7 @@ namespace Hwp.Actor
 
 		virtual protected FrameWindow.UpdatePriority OnGetUpdatePriority()
 		{
-			return FrameWindow.UpdatePriority.WindowAndPage;
+			return FrameWindow.UpdatePriority.Loaded;
 		}
         #endregion
     }

@@ -45,7 +45,7 @@ namespace Hwp.Actor
                     // The subclass edits the defaults before the dialog shows them. Only a
                     // DLGBOX_OK result executes.
                     OnModify(args, set);
-                    if (action.PopupDlg(actioncontext, set) == Talretec.TalretecDialogBase.DLGBOX_OK)
+                    if (action.PopupDlg(actioncontext, set) == Talretec.Controls.Framework.IDOK)
                     {result = action.Execute(actioncontext, set);}
                 }
                 // Disposal runs whether or not GetDefault succeeded.
@@ -71,7 +71,7 @@ namespace Hwp.Actor
         /// </summary>
         virtual protected bool OnPopupDlg(TalretecAction action, TalretecParameterSet set)
         {
-            return (action.PopupDlg(set) == Talretec.TalretecDialogBase.DLGBOX_OK);
+            return (action.PopupDlg(set) == Talretec.Controls.Framework.IDOK);
         }
         #endregion
     }

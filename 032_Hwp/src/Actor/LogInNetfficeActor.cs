@@ -25,7 +25,7 @@ namespace Hwp.Actor
             {
                 string log_out_Msg = HwpApp.ControlEngine.StringManager.GetString("IDS_LogoutMsg");
                 string name = HwpApp.ControlEngine.StringManager.AppName;
-                if(HwpApp.ControlEngine.Framework.WarningMessage(log_out_Msg, name, MessageBox.ButtonStyle.OKCancel) == MessageBox.ResultType.OK)
+                if(HwpApp.ControlEngine.Framework.WarningMessage(log_out_Msg, name, Talretec.Controls.Framework.MB_OKCANCEL) == Talretec.Controls.Framework.IDOK)
                 {
                     // In service-frame mode only the cloud-drive session is logged out; the space
                     // config logout is skipped.
@@ -41,7 +41,7 @@ namespace Hwp.Actor
                 if (NetfficeUtil.Login(HwpApp.ControlEngine, true))
                 {
                     // Only a successful login refreshes the frame with update flag 4096.
-                    HwpBaseFrameManager<HwpViewerFrame>.Instance.Current.Update(4096, Talretec.Controls.Views.FrameWindow.UpdatePriority.High);
+                    HwpBaseFrameManager<HwpViewerFrame>.Instance.Current.Update(4096, Talretec.Controls.Views.FrameWindow.UpdatePriority.Send);
                 }
             }
 

@@ -22,7 +22,7 @@ namespace Hwp.Actor
             // The panel can veto being shown through OnBeforeShowVisibilityStatus.
             if (null != item && item.OnBeforeShowVisibilityStatus())
             {
-				item.VisibilityStatus = AttrType.Visibility.Visible;
+				item.VisibilityStatus = AttrType.Visibility.Show;
 			}
 
 			return true;

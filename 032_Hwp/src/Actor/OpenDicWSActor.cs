@@ -14,7 +14,7 @@ namespace Hwp.Actor
 		{
 			HwpViewerFrame sFrame = HwpBaseFrameManager<HwpViewerFrame>.Instance.Current;
 			View workspace = sFrame.FrameWindow.WorkspaceManager.Find("IDC_WORKSPACE_Dic", false);
-			(workspace as WorkspaceItem).VisibilityStatus = AttrType.Visibility.Visible;
+			(workspace as WorkspaceItem).VisibilityStatus = AttrType.Visibility.Show;
 			return true;
 		}
 	}

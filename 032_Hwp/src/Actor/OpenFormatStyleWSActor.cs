@@ -16,7 +16,7 @@ namespace Hwp.Actor
 			// The search is not recursive, so the panel must be a direct child of the workspace
 			// manager.
 			View workspace = sFrame.FrameWindow.WorkspaceManager.Find("IDC_WS_Style", false);
-			(workspace as WorkspaceItem).VisibilityStatus = AttrType.Visibility.Visible;
+			(workspace as WorkspaceItem).VisibilityStatus = AttrType.Visibility.Show;
 			return true;
 		}
 	}

@@ -21,7 +21,7 @@ namespace Hwp.Actor
 				// Any state other than Collapse counts as visible, so the next run collapses it.
 				bool visible = statusView.Visibility != AttrType.Visibility.Collapse;
 
-				statusView.Visibility = visible ? AttrType.Visibility.Collapse : AttrType.Visibility.Visible;
+				statusView.Visibility = visible ? AttrType.Visibility.Collapse : AttrType.Visibility.Show;
 			}
 
 			ITalretecCheckable checkable = args.Sender as ITalretecCheckable;

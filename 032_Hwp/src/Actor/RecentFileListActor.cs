@@ -47,7 +47,7 @@ namespace Hwp.Actor
                         if (Talretec.Office.Util.NetfficeUtil.Login(HwpApp.ControlEngine, true))
                         {
                             haveNetfficeFile = Talretec.Office.Util.PathUtil.NetfficeFileExist(list.CurrentWebFilePath, netfficeUtil);
-                            HwpBaseFrameManager<HwpViewerFrame>.Instance.Current.Update(4096, Talretec.Controls.Views.FrameWindow.UpdatePriority.ForcedUpdate);
+                            HwpBaseFrameManager<HwpViewerFrame>.Instance.Current.Update(4096, Talretec.Controls.Views.FrameWindow.UpdatePriority.Sync);
                         }
                         else //netffice에 로그인 하지 않았거나 로그인에 실패한 경우
                         {
@@ -76,7 +76,7 @@ namespace Hwp.Actor
                     // A local entry with no file info is skipped and returns false.
                     if (list.CurrentFileInfo == null)
                         return false;
-                    HwpBaseFrameManager<HwpViewerFrame>.Instance.Current.OpenDocument(list.CurrentFileInfo.FullName, topid, 0);
+                    HwpBaseFrameManager<HwpViewerFrame>.Instance.Current.OpenDocument(list.CurrentFileInfo.PathName, topid, 0);
                 }
                 // Invoking an empty delegate at ContextIdle waits until the dispatcher has drained
                 // the higher-priority work queued by the open.

@@ -27,13 +27,13 @@ namespace Hwp.Actor
 															netfficeUtilPoxy.GetNetfficeDriveUrl(),
 															"IDS_InternetCheck", "IDS_AppName", true);
 
-			if (eWebState == EnableWebState.NotAvailable)
+			if (eWebState == EnableWebState.Fail)
 			{
 				string szMsgError = HwpApp.ControlEngine.StringManager.GetString("IDS_TRANS_STATUS_NETWORK_CONNECTION_FAILED", false);
 				HwpApp.ControlEngine.Framework.WarningMessage(szMsgError, HwpApp.ControlEngine.StringManager.AppName);
 				return false;
 			}
-			else if (eWebState == EnableWebState.Disable)
+			else if (eWebState == EnableWebState.OfflineMode)
 			{
 				return false;
 			}
@@ -49,7 +49,7 @@ namespace Hwp.Actor
 			if (CheckEnableWeb())
 			{
 				View workspace = sFrame.FrameWindow.WorkspaceManager.Find("IDC_WS_Translate", false);
-				(workspace as WorkspaceItem).VisibilityStatus = AttrType.Visibility.Visible;
+				(workspace as WorkspaceItem).VisibilityStatus = AttrType.Visibility.Show;
 			}
 
 			return true;

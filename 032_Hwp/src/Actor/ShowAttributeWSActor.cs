@@ -16,8 +16,8 @@ namespace Hwp.Actor
 			View view = sFrame.FrameWindow.WorkspaceManager.Find("IDC_WS_Attribute", false);
 			WorkspaceItem item = view as WorkspaceItem;
 			// Any state other than Visible becomes Visible.
-			if (item.VisibilityStatus == AttrType.Visibility.Visible) item.VisibilityStatus = AttrType.Visibility.Collapse;
-			else item.VisibilityStatus = AttrType.Visibility.Visible;
+			if (item.VisibilityStatus == AttrType.Visibility.Show) item.VisibilityStatus = AttrType.Visibility.Collapse;
+			else item.VisibilityStatus = AttrType.Visibility.Show;
 			return true;
 		}
 	}

@@ -13,7 +13,7 @@ namespace Hwp.Actor
 			AttrType.Visibility visibility = HwpBaseFrameManager<HwpViewerFrame>.Instance.Current.StatusBarVisibility;
 
 			// Any state other than Visible, Collapse included, becomes Visible.
-			HwpBaseFrameManager<HwpViewerFrame>.Instance.Current.StatusBarVisibility = (visibility == AttrType.Visibility.Visible) ? AttrType.Visibility.Collapse : AttrType.Visibility.Visible;
+			HwpBaseFrameManager<HwpViewerFrame>.Instance.Current.StatusBarVisibility = (visibility == AttrType.Visibility.Show) ? AttrType.Visibility.Collapse : AttrType.Visibility.Show;
 
 			return true;
 		}

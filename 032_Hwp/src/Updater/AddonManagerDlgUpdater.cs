@@ -18,7 +18,7 @@ namespace Hwp.Updater
         {
             if (widget.Engine.Framework.IsOption("TFOffice"))
             {
-                widget.Visibility = AttrType.Visibility.Hidden;
+                widget.Visibility = AttrType.Visibility.Hide;
             }
             else
             {

@@ -16,7 +16,7 @@ namespace Hwp.Updater
             }
             else
             {
-                widget.Visibility = AttrType.Visibility.Hidden;
+                widget.Visibility = AttrType.Visibility.Hide;
             }
         }
     }

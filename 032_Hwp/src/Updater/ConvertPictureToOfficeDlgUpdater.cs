@@ -28,7 +28,7 @@ namespace Hwp.Updater
 
             if (IsVisible(widget) == false)
             {
-                widget.Visibility = AttrType.Visibility.Hidden;
+                widget.Visibility = AttrType.Visibility.Hide;
                 return;
             }
             widget.Visibility = AttrType.Visibility.Show;

@@ -36,7 +36,7 @@ namespace Hwp.Updater
             }
             else
             {
-                widget.Visibility = AttrType.Visibility.Hidden;
+                widget.Visibility = AttrType.Visibility.Hide;
             }
 
             // Copies the widget's final visibility to the separator, so the separator never stays

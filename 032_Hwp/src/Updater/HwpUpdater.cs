@@ -779,7 +779,7 @@ namespace Hwp.Updater
                 return false;
             }
 
-            if(workspaceItem.VisibilityStatus != AttrType.Visibility.SHOW)
+            if(workspaceItem.VisibilityStatus != AttrType.Visibility.Show)
             {
                 return false;
             }
@@ -959,11 +959,11 @@ namespace Hwp.Updater
             {
                 // Visibility follows only the DisableOnlineService framework option, independent
                 // of the engine property.
-                widget.Visibility = AttrType.Visibility.SHOW;
+                widget.Visibility = AttrType.Visibility.Show;
             }
             else
             {
-                widget.Visibility = AttrType.Visibility.HIDE;
+                widget.Visibility = AttrType.Visibility.Hide;
             }
         }
 

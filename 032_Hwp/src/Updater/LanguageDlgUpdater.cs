@@ -38,12 +38,12 @@ namespace Hwp.Updater
             }
             else
             {
-                widget.Visibility = AttrType.Visibility.Hidden;
+                widget.Visibility = AttrType.Visibility.Hide;
                 widget.IsEnabled = false;
 
                 if (viw != null)
                 {
-                    viw.Visibility = AttrType.Visibility.Hidden;
+                    viw.Visibility = AttrType.Visibility.Hide;
                 }
             }
         }

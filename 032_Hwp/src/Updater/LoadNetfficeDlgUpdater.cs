@@ -47,7 +47,7 @@ namespace Hwp.Updater
             base.OnVisible(widget);
             if (IsVisible(widget) == false)
             {
-                widget.Visibility = AttrType.Visibility.Hidden;
+                widget.Visibility = AttrType.Visibility.Hide;
                 return;
             }
             widget.Visibility = AttrType.Visibility.Show;

@@ -17,7 +17,7 @@ namespace Hwp.Updater
     {
         protected override void OnVisible(Widget widget)
         {
-            widget.Visibility = HwpNativeUtilFuncCaller.IsInstalledODTEditor() ? AttrType.Visibility.Show : AttrType.Visibility.Hidden;
+            widget.Visibility = HwpNativeUtilFuncCaller.IsInstalledODTEditor() ? AttrType.Visibility.Show : AttrType.Visibility.Hide;
         }
     }
 
@@ -28,7 +28,7 @@ namespace Hwp.Updater
     {
         protected override void OnVisible(Widget widget)
         {
-            widget.Visibility = HwpNativeUtilFuncCaller.IsInstalledODTEditor() ? AttrType.Visibility.Show : AttrType.Visibility.Hidden;
+            widget.Visibility = HwpNativeUtilFuncCaller.IsInstalledODTEditor() ? AttrType.Visibility.Show : AttrType.Visibility.Hide;
         }
     }
 }

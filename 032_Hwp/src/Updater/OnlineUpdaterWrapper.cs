@@ -27,7 +27,7 @@ namespace Hwp.Updater
             if(IsVisible(widget) == false)
                 widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapse;
             else
-                widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
+                widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
         }
     }
     
@@ -58,14 +58,14 @@ namespace Hwp.Updater
         {
             if (widget is Button == false)
             {
-                widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
+                widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
                 return;
             }
 
             Button button = widget as Button;
             if (button.ContainerType != Talretec.Controls.ContainerType.Document)
             {
-                widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
+                widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
                 return;
             }
 
@@ -76,7 +76,7 @@ namespace Hwp.Updater
             }
             else
             {
-                widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
+                widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
             }
         }
     }
@@ -90,21 +90,21 @@ namespace Hwp.Updater
         {
             if (widget is Button == false)
             {
-                widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
+                widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
                 return;
             }
 
             Button button = widget as Button;
             if (button.ContainerType != Talretec.Controls.ContainerType.Document)
             {
-                widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
+                widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
                 return;
             }
 
 
             if (HwpBaseFrameManager<HwpViewerFrame>.Instance.Current.FrameProxy.CheckBlockMode() == true)
             {
-                widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
+                widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
             }
             else
             {

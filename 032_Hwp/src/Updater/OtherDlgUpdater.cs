@@ -116,7 +116,7 @@ namespace Hwp.Updater
             if (widget.Engine.Framework.IsOption("TFOffice") &&
                 widget.Engine.Framework.IsOption("DisableOnlineService"))
             {
-                widget.Visibility = AttrType.Visibility.Hidden;
+                widget.Visibility = AttrType.Visibility.Hide;
             }
             else
             {
@@ -189,7 +189,7 @@ namespace Hwp.Updater
 
             if (IsVisible(widget) == false)
             {
-                widget.Visibility = AttrType.Visibility.Hidden;
+                widget.Visibility = AttrType.Visibility.Hide;
                 return;
             }
             widget.Visibility = AttrType.Visibility.Show;

@@ -15,7 +15,7 @@ namespace Hwp.Updater
             // If the panel is not found the item shows unchecked.
             if (view != null)
             {
-                ischecked = view.Visibility != Talretec.Foundation.Interface.AttrType.Visibility.Collapsed ? true : false;
+                ischecked = view.Visibility != Talretec.Foundation.Interface.AttrType.Visibility.Collapse ? true : false;
             }
 
             if (widget is Button)

@@ -20,7 +20,7 @@ namespace Hwp.Updater
             base.OnVisible(widget);
 
             widget.Visibility = widget.Engine.Framework.IsOption("DisableOnlineService") ?
-                AttrType.Visibility.Hidden : AttrType.Visibility.Show;
+                AttrType.Visibility.Hide : AttrType.Visibility.Show;
         }
         // Edu. Edit Text
         protected override void OnUpdate(Widget widget, int flag)

@@ -21,10 +21,10 @@ namespace Hwp.Updater
 
             if (widget.Engine.Framework.IsOption("TFOffice"))
             {
-                widget.Visibility = AttrType.Visibility.Hidden;
+                widget.Visibility = AttrType.Visibility.Hide;
                 if (separator != null)
                 {
-                    separator.Visibility = AttrType.Visibility.Hidden;
+                    separator.Visibility = AttrType.Visibility.Hide;
                 }
             }
             else
@@ -48,7 +48,7 @@ namespace Hwp.Updater
         {
             if (widget.Engine.Framework.IsOption("TFOffice"))
             {
-                widget.Visibility = AttrType.Visibility.Hidden;
+                widget.Visibility = AttrType.Visibility.Hide;
             }
             else
             {
@@ -66,7 +66,7 @@ namespace Hwp.Updater
         {
             if (widget.Engine.Framework.IsOption("TFOffice"))
             {
-                widget.Visibility = AttrType.Visibility.Hidden;
+                widget.Visibility = AttrType.Visibility.Hide;
             }
             else
             {
@@ -87,10 +87,10 @@ namespace Hwp.Updater
 
             if (widget.Engine.Framework.IsOption("TFOffice"))
             {
-                widget.Visibility = AttrType.Visibility.Hidden;
+                widget.Visibility = AttrType.Visibility.Hide;
                 if (separator != null)
                 {
-                    separator.Visibility = AttrType.Visibility.Hidden;
+                    separator.Visibility = AttrType.Visibility.Hide;
                 }
             }
             else
@@ -113,7 +113,7 @@ namespace Hwp.Updater
         {
             if (widget.Engine.Framework.IsOption("TFOffice"))
             {
-                widget.Visibility = AttrType.Visibility.Hidden;
+                widget.Visibility = AttrType.Visibility.Hide;
             }
             else
             {
@@ -131,7 +131,7 @@ namespace Hwp.Updater
         {
             if (widget.Engine.Framework.IsOption("TFOffice"))
             {
-                widget.Visibility = AttrType.Visibility.Hidden;
+                widget.Visibility = AttrType.Visibility.Hide;
             }
             else
             {
@@ -152,10 +152,10 @@ namespace Hwp.Updater
 
             if (widget.Engine.Framework.IsOption("TFOffice"))
             {
-                widget.Visibility = AttrType.Visibility.Hidden;
+                widget.Visibility = AttrType.Visibility.Hide;
                 if (separator != null)
                 {
-                    separator.Visibility = AttrType.Visibility.Hidden;
+                    separator.Visibility = AttrType.Visibility.Hide;
                 }
             }
             else

@@ -20,11 +20,11 @@ namespace Hwp.Updater
             // bar.
             if (bCapOn && (bViewVisible == true))
             {
-                label.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
+                label.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
             }
             else
             {
-                label.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapsed;
+                label.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapse;
             }
 
             // The neighbouring separator follows the label's visibility so no bare separator

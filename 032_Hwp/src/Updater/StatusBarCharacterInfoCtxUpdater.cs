@@ -12,7 +12,7 @@ namespace Hwp.Updater
             // In this frame state the item is collapsed and no caption or readout is built.
             if (widget != null && HwpBaseFrameManager<HwpViewerFrame>.Instance.Current.IsEasterEgg())
             {
-                widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapsed;
+                widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapse;
                 return;
             }
 

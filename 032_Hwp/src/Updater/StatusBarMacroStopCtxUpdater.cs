@@ -15,7 +15,7 @@ namespace Hwp.Updater
             Button wgt = widget as Button;
             if (wgt != null)
             {
-                wgt.Caption = HwpApp.StringManager.GetFormatString("HWPAID_INDICATOR_MACRO_STOP", ContainerType.STATUSBAR);
+                wgt.Caption = HwpApp.StringManager.GetFormatString("HWPAID_INDICATOR_MACRO_STOP", ContainerType.StatusBar);
                 wgt.IsChecked = HwpBaseFrameManager<HwpViewerFrame>.Instance.Current.StatusbarManager
                 .GetVisible("MacroStop");
             }

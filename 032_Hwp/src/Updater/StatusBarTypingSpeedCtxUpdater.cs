@@ -14,15 +14,15 @@ namespace Hwp.Updater
         {
             // 옵션을 적용한다.
             widget.Visibility = HwpApp.Framework.IsOption("DisableTypingNumber") || HwpApp.Framework.IsOption("DisableOnlineService")
-                ? AttrType.Visibility.Collapsed : widget.Visibility;
+                ? AttrType.Visibility.Collapse : widget.Visibility;
             // Once collapsed by an option, nothing else is updated, so caption and check state
             // stay as they were.
-            if (widget.Visibility == AttrType.Visibility.Collapsed)
+            if (widget.Visibility == AttrType.Visibility.Collapse)
                 return;
 
             if (!(widget is RightCaptionButton))
                 return;
-            (widget as RightCaptionButton).Caption = HwpApp.StringManager.GetFormatString("IDS_StatusBarTypingSpeed", ContainerType.STATUSBAR);
+            (widget as RightCaptionButton).Caption = HwpApp.StringManager.GetFormatString("IDS_StatusBarTypingSpeed", ContainerType.StatusBar);
 
             (widget as RightCaptionButton).IsChecked = HwpBaseFrameManager<HwpViewerFrame>.Instance.Current.StatusbarManager
                 .GetVisible("TypingSpeed");

@@ -17,9 +17,9 @@ namespace Hwp.Updater
             // visibility is kept, not reset to visible.
             widget.Visibility = (HwpApp.Framework.IsOption("DisableTypingNumber")
                         || HwpApp.Framework.IsOption("DisableOnlineService"))
-                        ? AttrType.Visibility.Collapsed : widget.Visibility;
+                        ? AttrType.Visibility.Collapse : widget.Visibility;
 
-            if (widget.Visibility == AttrType.Visibility.Collapsed)
+            if (widget.Visibility == AttrType.Visibility.Collapse)
                 return;
 
             // Even when not collapsed, nothing is computed while the status bar has the

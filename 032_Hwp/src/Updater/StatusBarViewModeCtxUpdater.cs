@@ -15,14 +15,14 @@ namespace Hwp.Updater
             // never set.
             if (widget != null && HwpBaseFrameManager<HwpViewerFrame>.Instance.Current.IsEasterEgg())
             {
-                widget.Visibility = AttrType.Visibility.Collapsed;
+                widget.Visibility = AttrType.Visibility.Collapse;
                 return;
             }
             // A non-button widget keeps its caption and check mark unchanged.
             Button wgt = widget as Button;
             if (wgt != null)
             {
-                wgt.Caption = HwpApp.StringManager.GetFormatString("IDS_StatusBarViewMode", ContainerType.STATUSBAR);
+                wgt.Caption = HwpApp.StringManager.GetFormatString("IDS_StatusBarViewMode", ContainerType.StatusBar);
                 wgt.IsChecked = HwpBaseFrameManager<HwpViewerFrame>.Instance.Current.StatusbarManager.GetVisible("ViewMode");
             }
         }

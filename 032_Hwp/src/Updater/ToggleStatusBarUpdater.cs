@@ -14,7 +14,7 @@ namespace Hwp.Updater
             // Widgets that cannot show a check mark are ignored.
             ITalretecCheckable checkable = widget as ITalretecCheckable;
             if (checkable != null)
-                checkable.IsChecked = visiblilty == AttrType.Visibility.Visible;
+                checkable.IsChecked = visiblilty == AttrType.Visibility.Show;
         }
     }
 }

@@ -1,6 +1,6 @@
 using System.Text;
 using BriraTor;
-using Talretec.Controls.Domain;
+using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.InternalInterface;
 using Hwp.Updater;
