@@ -121,7 +121,7 @@ namespace Talretec.Controls.Widgets
         /// Removes and disposes the node; with selectNext the next sibling (or else the previous
         /// one, or else the parent) is selected.
         /// </summary>
-        public void RemoveItem(TreeViewItem item, bool selectNext)
+        public void RemoveItem(TreeViewItem item, bool selectNext = false)
         {
             if (item == null) return;
             List<TreeViewItem> siblings = GetSiblings(item);

@@ -120,6 +120,14 @@ namespace Talretec.Controls.Widgets
         #region Methods
 
         /// <summary>
+        /// The first child node (where new children are inserted), or null.
+        /// </summary>
+        public TreeViewItem GetChildItem()
+        {
+            return this.children.Count > 0 ? this.children[0] : null;
+        }
+
+        /// <summary>
         /// The parent node, or null for a top node.
         /// </summary>
         public TreeViewItem GetParent()

@@ -104,7 +104,7 @@ namespace Talretec.Frame.UxXml
         public static readonly string ToolBox = "ToolBox";
         public const string ToolBoxes = "ToolBoxes";
         public static readonly string Gallery = "Gallery";
-        public static readonly string TreeAgent = "TreeAgent";
+        public const string TreeAgent = "TreeAgent";
         public static readonly string TreeView = "TreeView";
         public static readonly string TreeViewItem = "TreeViewItem";
         public static readonly string UndoRedo = "UndoRedo";
