@@ -705,6 +705,13 @@ namespace Talretec.OAuth
                     return false;
                 }
             }
+            catch (System.Net.Sockets.SocketException ex)
+            {
+                // Mono reports an address already in use this way instead of HttpListenerException.
+                Util.WriteLog("[Talretec.OAuth.OAuthMain-CheckhttpListener] SocketException : " + ex.ToString());
+                httpListenerCheck.Close();
+                return false;
+            }
 
             Util.WriteLog("[Talretec.OAuth.OAuthMain-CheckhttpListener] End");
             return true;
