@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Windows;
 using System.Windows.Forms;
-using Talretec.Win32;
 using System.Net;
 using System.Runtime.InteropServices;
 using Newtonsoft.Json;

@@ -4,24 +4,23 @@ using System.Text;
 using Microsoft.Win32;
 using System.IO;
 using System.Security.Cryptography;
-using Talretec.Win32;
 
 namespace Talretec.YandexDisk
 {
     /// <summary>
     /// 토큰 정보를 가지고 있는 클래스
     /// </summary>
-    internal class Token
+    public class Token
     {
         #region Consts
         // Storage 루트 키
         private const string RegistryPath_Storage = @"SOFTWARE\TALRETEC\Shared\Storage";
 
-        // YandexDisk 토큰 키
-        private const string RegistryPath_YandexDisk = @"SOFTWARE\TALRETEC\Shared\Storage\YandexDisk";
+        // 토큰 키 (Storage 아래 서비스 키: YandexDisk, Dropbox)
+        private readonly string RegistryPath_YandexDisk;
 
-        // YandexDisk Key 이름
-        private const string RegistryName_YandexDisk = @"YandexDisk";
+        // 서비스 Key 이름
+        private readonly string RegistryName_YandexDisk;
 
         // Stamp 이름
         private const string RegistryName_Stamp = @"Stamp";
@@ -62,8 +61,10 @@ namespace Talretec.YandexDisk
         #endregion
 
         #region Constructor
-        public Token()
+        public Token(string serviceName = "YandexDisk")
         {
+            RegistryName_YandexDisk = serviceName;
+            RegistryPath_YandexDisk = RegistryPath_Storage + @"\" + serviceName;
             IsRevoke = false;
         }
         #endregion

@@ -3,7 +3,6 @@ using System.Runtime.InteropServices;
 using System;
 using Dropbox.Api;
 using Dropbox.Api.Files;
-using Dropbox.Api.Sharing;
 using Dropbox.Api.Users;
 
 namespace Talretec.Vfs.DropboxWrap

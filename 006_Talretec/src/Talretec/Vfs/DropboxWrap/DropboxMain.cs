@@ -6,6 +6,7 @@ using System.Security.Cryptography;
 using System.Text;
 using Microsoft.Win32;
 using Dropbox.Api;
+using Talretec.YandexDisk;
 
 namespace Talretec.Vfs.DropboxWrap
 {
@@ -61,7 +62,7 @@ namespace Talretec.Vfs.DropboxWrap
 
 		public DropboxMain()
 		{
-            token = new Token();
+            token = new Token("Dropbox");
 			token.Init();
             fileTranfer = new FileTransfer(this);
 
@@ -401,7 +402,11 @@ namespace Talretec.Vfs.DropboxWrap
 				}
 			}
 
-			this.Close();
+			// The stored token is gone: close only what this instance had opened.
+			if (accessTokenStamp != 0)
+			{
+				this.Close();
+			}
 		}
 
 		[ComVisible(false)]

@@ -1,0 +1,272 @@
+// Stand-in for the Yandex.Disk REST service (cloud-api /v1/disk/resources...): an HttpListener on
+// 127.0.0.1 over a local folder that stands for the disk. It answers resource metadata and paged
+// listings, folder creation, deletion, move, and upload/download links whose targets ("/upload",
+// "/download") it serves too. The /v1 calls need an "Authorization: OAuth <token>" header.
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using Newtonsoft.Json.Linq;
+
+namespace YandexDiskServerStub
+{
+    public sealed class YandexDiskServer : IDisposable
+    {
+        private readonly HttpListener listener = new HttpListener();
+        private Thread thread;
+
+        public YandexDiskServer(string diskFolder, int port = 0)
+        {
+            DiskFolder = diskFolder;
+            if (port == 0)
+            {
+                TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+                probe.Start();
+                port = ((IPEndPoint)probe.LocalEndpoint).Port;
+                probe.Stop();
+            }
+            Url = "http://127.0.0.1:" + port;
+            listener.Prefixes.Add(Url + "/");
+        }
+
+        /// <summary>The address to store as "Server"; the REST paths go below it.</summary>
+        public string Url { get; private set; }
+
+        public string DiskFolder { get; private set; }
+
+        public void Start()
+        {
+            Directory.CreateDirectory(DiskFolder);
+            listener.Start();
+            thread = new Thread(Serve) { IsBackground = true };
+            thread.Start();
+        }
+
+        public void Dispose()
+        {
+            if (listener.IsListening)
+                listener.Stop();
+            listener.Close();
+            if (thread != null)
+                thread.Join(5000);
+        }
+
+        private void Serve()
+        {
+            while (true)
+            {
+                HttpListenerContext context;
+                try
+                {
+                    context = listener.GetContext();
+                }
+                catch (Exception)
+                {
+                    return;
+                }
+
+                try
+                {
+                    Handle(context.Request, context.Response);
+                }
+                catch (Exception e)
+                {
+                    try
+                    {
+                        Answer(context.Response, 500, Error("InternalServerError", e.Message));
+                    }
+                    catch (Exception)
+                    {
+                        // the answer was already sent or the client went away
+                    }
+                }
+            }
+        }
+
+        private void Handle(HttpListenerRequest request, HttpListenerResponse response)
+        {
+            string route = request.Url.AbsolutePath.TrimEnd('/');
+            string path = DiskPath(request.QueryString["path"]);
+            string local = Local(path);
+
+            if (route == "/upload" && (request.HttpMethod == "PUT" || request.HttpMethod == "POST"))
+            {
+                File.WriteAllBytes(local, Content(request));
+                Answer(response, 201, null);
+                return;
+            }
+            if (route == "/download" && File.Exists(local))
+            {
+                byte[] data = File.ReadAllBytes(local);
+                response.ContentType = "application/octet-stream";
+                response.ContentLength64 = data.Length;
+                response.OutputStream.Write(data, 0, data.Length);
+                response.Close();
+                return;
+            }
+
+            string authorization = request.Headers["Authorization"] ?? "";
+            if (!authorization.StartsWith("OAuth ") || authorization.Trim().Length <= "OAuth".Length)
+            {
+                Answer(response, 401, Error("UnauthorizedError", "Unauthorized"));
+                return;
+            }
+
+            bool exists = File.Exists(local) || Directory.Exists(local);
+            string key = request.HttpMethod + " " + route;
+            if (key == "GET /v1/disk/resources")
+            {
+                if (!exists)
+                    Answer(response, 404, Error("DiskNotFoundError", "Resource not found."));
+                else
+                    Answer(response, 200, Resource(path, Int(request.QueryString["limit"], 20), Int(request.QueryString["offset"], 0)));
+            }
+            else if (key == "PUT /v1/disk/resources")
+            {
+                if (exists || !Directory.Exists(Path.GetDirectoryName(local)))
+                    Answer(response, 409, Error("DiskPathPointsToExistentDirectoryError", "Conflict."));
+                else
+                {
+                    Directory.CreateDirectory(local);
+                    Answer(response, 201, Link("/v1/disk/resources", path, "GET"));
+                }
+            }
+            else if (key == "DELETE /v1/disk/resources")
+            {
+                if (!exists)
+                    Answer(response, 404, Error("DiskNotFoundError", "Resource not found."));
+                else
+                {
+                    if (File.Exists(local))
+                        File.Delete(local);
+                    else
+                        Directory.Delete(local, true);
+                    Answer(response, 204, null);
+                }
+            }
+            else if (key == "POST /v1/disk/resources/move")
+            {
+                string from = Local(DiskPath(request.QueryString["from"]));
+                if (!File.Exists(from) && !Directory.Exists(from))
+                    Answer(response, 404, Error("DiskNotFoundError", "Resource not found."));
+                else if (exists)
+                    Answer(response, 409, Error("DiskResourceAlreadyExistsError", "Conflict."));
+                else
+                {
+                    if (File.Exists(from))
+                        File.Move(from, local);
+                    else
+                        Directory.Move(from, local);
+                    Answer(response, 201, Link("/v1/disk/resources", path, "GET"));
+                }
+            }
+            else if (key == "GET /v1/disk/resources/upload")
+            {
+                if (exists && request.QueryString["overwrite"] != "true")
+                    Answer(response, 409, Error("DiskResourceAlreadyExistsError", "Conflict."));
+                else
+                    Answer(response, 200, Link("/upload", path, "PUT"));
+            }
+            else if (key == "GET /v1/disk/resources/download")
+            {
+                if (!File.Exists(local))
+                    Answer(response, 404, Error("DiskNotFoundError", "Resource not found."));
+                else
+                    Answer(response, 200, Link("/download", path, "GET"));
+            }
+            else
+                Answer(response, 404, Error("NotFoundError", "Not found."));
+        }
+
+        // "disk:/a/b", "/a/b/" and "a/b" all name "/a/b".
+        private static string DiskPath(string path)
+        {
+            path = path ?? "";
+            if (path.StartsWith("disk:"))
+                path = path.Substring("disk:".Length);
+            return "/" + path.Trim('/');
+        }
+
+        private string Local(string path)
+        {
+            return Path.Combine(DiskFolder, path.TrimStart('/').Replace('/', Path.DirectorySeparatorChar));
+        }
+
+        private JObject Resource(string path, int limit, int offset)
+        {
+            string local = Local(path);
+            JObject resource = new JObject();
+            resource["name"] = path == "/" ? "disk" : path.Substring(path.LastIndexOf('/') + 1);
+            resource["path"] = "disk:" + path;
+            resource["modified"] = (File.Exists(local) ? File.GetLastWriteTimeUtc(local) : Directory.GetLastWriteTimeUtc(local)).ToString("yyyy-MM-ddTHH:mm:ss+00:00");
+            if (File.Exists(local))
+            {
+                resource["type"] = "file";
+                resource["size"] = new FileInfo(local).Length;
+                return resource;
+            }
+            resource["type"] = "dir";
+            string[] entries = Directory.GetFileSystemEntries(local).OrderBy(e => e, StringComparer.Ordinal).ToArray();
+            JArray items = new JArray();
+            foreach (string entry in entries.Skip(offset).Take(limit))
+                items.Add(Resource(path.TrimEnd('/') + "/" + Path.GetFileName(entry), 0, 0));
+            if (limit > 0)
+                resource["_embedded"] = new JObject { { "items", items }, { "path", "disk:" + path }, { "limit", limit }, { "offset", offset }, { "total", entries.Length } };
+            return resource;
+        }
+
+        private JObject Link(string route, string path, string method)
+        {
+            return new JObject { { "href", Url + route + "?path=" + Uri.EscapeDataString(path) }, { "method", method }, { "templated", false } };
+        }
+
+        private static JObject Error(string error, string message)
+        {
+            return new JObject { { "error", error }, { "message", message }, { "description", message } };
+        }
+
+        private static int Int(string value, int otherwise)
+        {
+            int result;
+            return int.TryParse(value, out result) ? result : otherwise;
+        }
+
+        // A PUT carries the file as it is; WebClient.UploadFile posts it as one multipart/form-data part.
+        private static byte[] Content(HttpListenerRequest request)
+        {
+            byte[] body;
+            using (MemoryStream memory = new MemoryStream())
+            {
+                request.InputStream.CopyTo(memory);
+                body = memory.ToArray();
+            }
+            string contentType = request.ContentType ?? "";
+            int at = contentType.IndexOf("boundary=", StringComparison.OrdinalIgnoreCase);
+            if (!contentType.StartsWith("multipart/form-data") || at < 0)
+                return body;
+
+            Encoding latin1 = Encoding.GetEncoding("ISO-8859-1");
+            string text = latin1.GetString(body);
+            string boundary = "\r\n--" + contentType.Substring(at + "boundary=".Length).Trim('"');
+            int start = text.IndexOf("\r\n\r\n", StringComparison.Ordinal) + 4;
+            int end = text.IndexOf(boundary, start, StringComparison.Ordinal);
+            return latin1.GetBytes(text.Substring(start, end - start));
+        }
+
+        private static void Answer(HttpListenerResponse response, int status, JObject json)
+        {
+            response.StatusCode = status;
+            if (json != null)
+            {
+                byte[] body = Encoding.UTF8.GetBytes(json.ToString());
+                response.ContentType = "application/json; charset=utf-8";
+                response.ContentLength64 = body.Length;
+                response.OutputStream.Write(body, 0, body.Length);
+            }
+            response.Close();
+        }
+    }
+}

@@ -1,0 +1,182 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
+using Microsoft.Win32;
+using OAuthProvidersStub;
+using Talretec.Vfs.DropboxWrap;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Talretec.Dropbox.Tests
+{
+    /// <summary>
+    /// Against stubs/Dropbox.Api (DROPBOX_STUB_ROOT is the folder that stands for the cloud) and
+    /// stubs/OAuthProviders: a private Mono registry points the providers at the stand-in (HKCU
+    /// ...\Shared\OAuth "Server") and names the stand-in exe as the browser (HKLM App Paths).
+    /// </summary>
+    public sealed class DropboxMainTests : IDisposable
+    {
+        private const string StorageKey = @"SOFTWARE\TALRETEC\Shared\Storage\Dropbox";
+        private static readonly string RegistryRoot = Path.Combine(Path.GetTempPath(), "dropbox-registry-" + Guid.NewGuid().ToString("N"));
+        private readonly string root;
+        private readonly string cloud;
+        private readonly OAuthProviders providers;
+        private readonly DropboxMain main;
+
+        static DropboxMainTests()
+        {
+            Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(RegistryRoot, "machine"));
+            typeof(RegistryKey).Assembly.GetType("Microsoft.Win32.KeyHandler")
+                .GetField("user_store", BindingFlags.NonPublic | BindingFlags.Static)
+                .SetValue(null, Path.Combine(RegistryRoot, "user"));
+        }
+
+        public DropboxMainTests()
+        {
+            root = Path.Combine(Path.GetTempPath(), "DropboxTests_" + Guid.NewGuid().ToString("N"));
+            cloud = Path.Combine(root, "cloud");
+            Directory.CreateDirectory(Path.Combine(cloud, "docs"));
+            File.WriteAllText(Path.Combine(cloud, "a.txt"), "alpha");
+            Environment.SetEnvironmentVariable("DROPBOX_STUB_ROOT", cloud);
+            Registry.CurrentUser.DeleteSubKeyTree(StorageKey, false);
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\App Paths\chrome.exe"))
+                key.SetValue(null, typeof(OAuthProviders).Assembly.Location);
+            main = new DropboxMain();
+        }
+
+        public void Dispose()
+        {
+            main.Dispose();
+            Directory.Delete(root, true);
+        }
+
+        // Knows DropboxMain's own application key; the secret it accepts is given.
+        private static OAuthProviders StartProviders(string secret)
+        {
+            OAuthProviders server = new OAuthProviders(new Dictionary<string, string> { { "YOUR_APP_KEY", secret } });
+            server.Start();
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(@"SOFTWARE\TALRETEC\Shared\OAuth"))
+                key.SetValue("Server", server.Url);
+            return server;
+        }
+
+        // A token handed over by another instance; main picks it up from the registry.
+        private void OpenWithStoredToken()
+        {
+            using (DropboxMain other = new DropboxMain())
+                Assert.True(other.SetValidProduct("token-1"));
+            Assert.True(main.IsOpen());
+            main.GetCurrent().SetCurrentPath("/");
+        }
+
+        [Fact]
+        public void SignInStoresTokenEncryptedNewInstanceReloadsItCloseRemovesIt()
+        {
+            using (StartProviders("YOUR_APP_SECRET"))
+                Assert.True(main.Open());
+            Assert.True(main.IsOpen());
+            using (RegistryKey key = Registry.CurrentUser.OpenSubKey(StorageKey))
+            {
+                string stored = Encoding.UTF8.GetString((byte[])key.GetValue("Token"));
+                Assert.DoesNotContain("access-", stored);
+                Assert.NotEmpty((string)key.GetValue("Hash"));
+            }
+            using (DropboxMain other = new DropboxMain())
+            {
+                Assert.True(other.IsOpen());
+                Assert.Contains("@", other.GetAccountEMail());
+            }
+
+            main.Close();
+            Assert.Null(Registry.CurrentUser.OpenSubKey(StorageKey));
+            using (DropboxMain other = new DropboxMain())
+                Assert.False(other.IsOpen());
+        }
+
+        [Fact]
+        public void AbortedSignInStoresNothing()
+        {
+            using (OAuthProviders refusing = StartProviders("other-secret"))
+            {
+                Task<bool> open = Task.Run(() => main.Open());
+                while (refusing.Refused == 0 && !open.IsCompleted)
+                    Thread.Sleep(100);
+                main.Abort();
+
+                Assert.False(open.Result);
+                Assert.False(main.IsOpen());
+                Assert.Null(Registry.CurrentUser.OpenSubKey(StorageKey));
+            }
+        }
+
+        [Fact]
+        public void BrowsesFoldersAndItems()
+        {
+            OpenWithStoredToken();
+            ITalretecDropboxCurrent current = main.GetCurrent();
+            Assert.Equal(2, current.GetItemCount());
+            Assert.True(current.GetItemFromPath(main.GetRootURL() + "/a.txt").IsFile());
+            Assert.Equal(5, current.GetItemFromPath("/a.txt").GetSize());
+
+            Assert.Equal("/docs", current.SetCurrentPath(main.GetRootURL() + "/docs/").GetPath());
+            Assert.Equal(0, current.GetItemCount());
+            Assert.Null(current.SetCurrentPath("/missing"));
+        }
+
+        [Fact]
+        public void CreatesFolder()
+        {
+            OpenWithStoredToken();
+            Assert.True(main.GetCurrent().CreateFolder("/new"));
+            Assert.True(Directory.Exists(Path.Combine(cloud, "new")));
+            Assert.False(main.GetCurrent().CreateFolder("/new"));
+        }
+
+        [Fact]
+        public void RenamesItem()
+        {
+            OpenWithStoredToken();
+            Assert.True(main.GetCurrent().Rename("/a.txt", "/b.txt"));
+            Assert.Equal("alpha", File.ReadAllText(Path.Combine(cloud, "b.txt")));
+            Assert.NotNull(main.GetCurrent().GetItemFromPath("/b.txt"));
+            Assert.False(main.GetCurrent().Rename("/a.txt", "/c.txt"));
+        }
+
+        [Fact]
+        public void DeletesItem()
+        {
+            OpenWithStoredToken();
+            Assert.True(main.GetCurrent().Delete("/docs"));
+            Assert.False(Directory.Exists(Path.Combine(cloud, "docs")));
+            Assert.Equal(1, main.GetCurrent().GetItemCount());
+            Assert.False(main.GetCurrent().Delete("/docs"));
+        }
+
+        [Fact]
+        public void UploadsFile()
+        {
+            OpenWithStoredToken();
+            string local = Path.Combine(root, "up.txt");
+            File.WriteAllText(local, "uploaded");
+            Assert.True(main.GetFileTransfer().Upload(local, "/docs/up.txt", false));
+            Assert.Equal("uploaded", File.ReadAllText(Path.Combine(cloud, "docs", "up.txt")));
+            Assert.False(main.GetFileTransfer().Upload(local, "/docs/up.txt", false));
+        }
+
+        [Fact]
+        public void DownloadsFile()
+        {
+            OpenWithStoredToken();
+            string local = Path.Combine(root, "down", "a.txt");
+            Assert.True(main.GetFileTransfer().Download("/a.txt", local, false));
+            Assert.Equal("alpha", File.ReadAllText(local));
+            Assert.False(main.GetFileTransfer().Download("/a.txt", local, false));
+            Assert.False(main.GetFileTransfer().Download("/none.txt", Path.Combine(root, "none.txt"), true));
+        }
+    }
+}
