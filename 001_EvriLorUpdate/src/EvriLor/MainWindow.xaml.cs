@@ -11,12 +11,9 @@ using Microsoft.Win32;
 
 using EvriLor.Update;
 using EvriLor.Update.UpdateControl;
-using EvriLor.Update.UpdateControl.ServerResource;
-using EvriLor.Update.UpdateControl.Share;
 using EvriLor.Update.UpdateControl.Util;
 using EvriLor.Update.UpdateControl.Filter;
 using EvriLor.Update.UpdateControl.Filter.Delta;
-using Update_PacketLib130;
 
 #pragma warning disable SA1300
 namespace EvriLor

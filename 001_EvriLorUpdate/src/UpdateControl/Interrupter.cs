@@ -80,7 +80,7 @@ namespace EvriLor.Update.UpdateControl
             {
                 if ( UpdatePage.IsAlreadyAbortCheck == false )
                 {
-					if ( UpdatePage.MsgDialog( UpdateServerResult.UserAbortCheck ) == PageEventArgs.States.None )
+					if ( UpdatePage.MsgDialog( UpdateServerResult.UserAbortCheck ) == NoticeMsgBox.ButtonType.OK )
 					{
 						UpdateLog.WriteLog( "[Abort]", "Abort" );
 						UpdatePage.IsAlreadyAbortCheck = true;

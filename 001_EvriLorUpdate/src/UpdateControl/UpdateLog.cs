@@ -205,6 +205,10 @@ namespace EvriLor.Update.UpdateControl
             // Line format "(S)_message//Result", with S for success and F for failure.
             _WriteLog("(" + (success ? "S" : "F") + ")_" + message + "//" + result.ToString(), null);
         }
+        public static void WriteLog(Boolean success, String message)
+        {
+            _WriteLog("(" + (success ? "S" : "F") + ")_" + message, null);
+        }
         public static void WriteLogResumePoint(Boolean success, String message, UpdateServerResult result)
         {
             _WriteLog("(" + (success ? "S" : "F") + ")_" + message + "//" + result.ToString(), MakeResumePoint(message));

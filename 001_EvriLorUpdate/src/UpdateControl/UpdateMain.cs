@@ -10,7 +10,7 @@ using System.Management;
 using System.Collections.Generic;
 using System.Xml;
 using Microsoft.Win32;
-using EvriLor.External;
+using Talretec.Update.External;
 using EvriLor.Update.UpdateControl.Filter;
 
 namespace EvriLor.Update.UpdateControl
@@ -409,7 +409,7 @@ namespace EvriLor.Update.UpdateControl
                     return UpdateServerResult.Error_Cannot_Create_Update_Engnie;
 				}
 			}
-			foreach (EvriLor.External.ExternalItem item in m_externalList)
+			foreach (Talretec.Update.External.ExternalItem item in m_externalList)
 			{
 				if (item.Get_Filter() == null)
 				{
@@ -794,7 +794,7 @@ namespace EvriLor.Update.UpdateControl
 					}
 				}
 			}
-			foreach (EvriLor.External.ExternalItem package in m_externalList)
+			foreach (Talretec.Update.External.ExternalItem package in m_externalList)
 			{
 				foreach (IExternalPackageItemBase pkg in package.Get_Filter().GetPackageList())
 				{
@@ -860,7 +860,7 @@ namespace EvriLor.Update.UpdateControl
                         string update_status = Util.CommonMethods.InsertErrCode(result, item.GetUpdateVersion());
                         m_protocol.ReportUpdateStatus(UniqueID + ";" + ip + ";" + projVersion.ToString(), item.GetInstallVersion(), update_status, true, 10);
                     }
-                    foreach (EvriLor.External.ExternalItem item in m_externalList)
+                    foreach (Talretec.Update.External.ExternalItem item in m_externalList)
                     {
                         string update_status = Util.CommonMethods.InsertErrCode(result, item.Get_Update_Version());
                         m_protocol.ReportUpdateStatus(UniqueID + ";" + ip + ";" + projVersion.ToString(), item.Get_Package_Current_Version(), update_status, true, 10);
@@ -873,7 +873,7 @@ namespace EvriLor.Update.UpdateControl
                         string update_status = Util.CommonMethods.InsertErrCode(result, item.GetUpdateVersion());
                         m_protocol.ReportUpdateStatus(UniqueID + ";" + ip + ";" + projVersion.ToString(), item.GetInstallVersion(), update_status, false, 10);
                     }
-                    foreach (EvriLor.External.ExternalItem item in m_externalList)
+                    foreach (Talretec.Update.External.ExternalItem item in m_externalList)
                     {
                         string update_status = Util.CommonMethods.InsertErrCode(result, item.Get_Update_Version());
                         m_protocol.ReportUpdateStatus(UniqueID + ";" + ip + ";" + projVersion.ToString(), item.Get_Package_Current_Version(), update_status, true, 10);

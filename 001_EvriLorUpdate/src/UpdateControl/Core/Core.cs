@@ -8,9 +8,7 @@ using EvriLor.Update.UpdateControl.Filter.Delta;
 using EvriLor.Update.UpdateControl.Filter.External;
 using EvriLor.Update.UpdateControl.Protocol;
 using EvriLor.Update.UpdateControl.Patch;
-using EvriLor.External;
-using EvriLor.Common;
-using EvriLor.UpdateControl.Util;
+using Talretec.Update.External;
 
 namespace EvriLor.Update.UpdateControl.Core
 {
@@ -64,7 +62,7 @@ namespace EvriLor.Update.UpdateControl.Core
 			{
 				if (!UpdatePage.IsAlreadyAbortCheck)
 				{
-					if (MessageBoxResult.None == UpdatePage.MsgDialog(UpdateServerResult.UserAbortCheck))
+					if (NoticeMsgBox.ButtonType.OK == UpdatePage.MsgDialog(UpdateServerResult.UserAbortCheck))
 					{
 						// 로그기록
 						UpdateLog.WriteLog("[Abort]", "Abort");

@@ -8,6 +8,7 @@ using System.Management;
 using EvriLor.Update.UpdateControl.Protocol;
 using EvriLor.Update.UpdateControl.Filter;
 using EvriLor.Update.UpdateControl.Util;
+using External = Talretec.Update.External;
 
 namespace EvriLor.Update.UpdateControl.Core
 {
@@ -507,7 +508,7 @@ namespace EvriLor.Update.UpdateControl.Core
             return UpdateServerResult.OK;
         }
 
-        private UpdateServerResult _RunUpdateDownload(EvriLor.External.ExternalItem item)
+        private UpdateServerResult _RunUpdateDownload(Talretec.Update.External.ExternalItem item)
         {
             m_protocol.SetCDN(item.Get_CDN_Path());
             m_protocol.SetKey(item.Get_Encoding_Key());
@@ -1043,7 +1044,7 @@ namespace EvriLor.Update.UpdateControl.Core
             return UpdateServerResult.OK;
         }
 
-        private UpdateServerResult RunUpdateApply(EvriLor.External.ExternalItem item)
+        private UpdateServerResult RunUpdateApply(Talretec.Update.External.ExternalItem item)
         {
             ExternalPackageListBase productList = item.Get_Filter().GetPackageList();
 
@@ -1155,7 +1156,7 @@ namespace EvriLor.Update.UpdateControl.Core
         /// Finalize gets the matched product name, or null when no product in the package matches
         /// this phase.
         /// </summary>
-        private void RunUpdateFinalize(EvriLor.External.ExternalItem item)
+        private void RunUpdateFinalize(Talretec.Update.External.ExternalItem item)
         {
             ExternalPackageListBase productList = item.Get_Filter().GetPackageList();
 

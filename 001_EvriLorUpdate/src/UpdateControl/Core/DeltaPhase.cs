@@ -11,6 +11,7 @@ using EvriLor.Update.UpdateControl.Util;
 using System.Text;
 using System.Security.Cryptography;
 using Path = EvriLor.Update.UpdateControl.Util.Path;
+using EvriLor.Update.UpdateControl.Patch;
 
 namespace EvriLor.Update.UpdateControl.Core
 {

@@ -1,5 +1,4 @@
 using Drameza.Server.PacketLib;
-using EvriLor.Update.UpdateControl.Utillity.Log;
 using Microsoft.Win32;
 using System;
 using System.Net;

@@ -1,6 +1,6 @@
-using Talretec.Update;
-using Talretec.Update.Filter;
-using Talretec.Update.Util;
+using EvriLor.Update.UpdateControl;
+using EvriLor.Update.UpdateControl.Filter;
+using EvriLor.Update.UpdateControl.Util;
 
 namespace Talretec.Update.External
 {

@@ -1,7 +1,7 @@
 using System.Collections;
-using EvreRio;
-using Talretec.Update.Protocol;
-using Talretec.Update.Util;
+using EvriLor.Update.UpdateControl;
+using EvriLor.Update.UpdateControl.Protocol;
+using EvriLor.Update.UpdateControl.Util;
 
 namespace Talretec.Update.External
 {

@@ -1,0 +1,175 @@
+using System;
+using System.IO;
+using System.Linq;
+using EvriLor.Update.UpdateControl;
+using EvriLor.Update.UpdateControl.Core;
+using EvriLor.Update.UpdateControl.Filter;
+using EvriLor.Update.UpdateControl.Filter.External;
+using EvriLor.Update.UpdateControl.Protocol;
+using XmlManager = EvriLor.Update.UpdateControl.Util.XmlManager;
+using Microsoft.Win32;
+using UpdateServerStub;
+using Xunit;
+
+namespace EvriLorUpdate.Tests
+{
+    /// <summary>
+    /// The updater's jobs that run without its window, against the stand-in update server on
+    /// 127.0.0.1 (the registry's _protocol\tcp Path). mono.runsettings puts the registry and the
+    /// download temp folder under /tmp/EvriLorUpdate.Tests.
+    /// </summary>
+    public sealed class UpdaterTests : IDisposable
+    {
+        const string UpdateKey = @"SOFTWARE\TALRETEC\Shared\TalretecUpdate";
+        // the updater's own product key; Mono's registry gives key names in lower case
+        const string Product = "talretecutils_2024";
+        readonly string root = Path.Combine(Path.GetTempPath(), "server-" + Guid.NewGuid().ToString("N"));
+        readonly UpdateServer server;
+
+        public UpdaterTests()
+        {
+            Directory.CreateDirectory(Path.Combine(root, "Utils"));
+            File.WriteAllText(Path.Combine(root, "server.xml"),
+                "<UpdateServer><Product Name=\"" + Product + "\" Folder=\"Utils\" Key=\"k1\" Project=\"090100\" Delta=\"090102\" ForceUpdate=\"False\" Wait=\"0\"/>" +
+                "<Product Name=\"DigitalSignature\" Url=\"O=Talretec;CN=Talretec\"/></UpdateServer>");
+            Registry.LocalMachine.CreateSubKey(UpdateKey + @"\_protocol\tcp").SetValue("Path", "127.0.0.1");
+            SetInstalled("090102");
+            // the port is the code's fixed one, which another test assembly may hold for a while
+            for (int tries = 0; ; tries++)
+            {
+                server = new UpdateServer(root);
+                try
+                {
+                    server.Start();
+                    break;
+                }
+                catch (System.Net.Sockets.SocketException) when (tries < 60)
+                {
+                    server.Dispose();
+                    System.Threading.Thread.Sleep(1000);
+                }
+            }
+        }
+
+        public void Dispose()
+        {
+            server.Dispose();
+            Directory.Delete(root, true);
+        }
+
+        static void SetInstalled(string delta)
+        {
+            RegistryKey key = Registry.LocalMachine.CreateSubKey(UpdateKey + @"\" + Product);
+            key.SetValue("UpdateVersion", "2024");
+            key.SetValue("Product", Product);
+            key.SetValue("Project", "090100");
+            key.SetValue("Delta", delta);
+        }
+
+        [Theory]
+        [InlineData("090102", UpdateServerResult.Success_No_Update)]
+        [InlineData("090101", UpdateServerResult.OK)]
+        public void Check_compares_installed_version_with_server(string installedDelta, UpdateServerResult expected)
+        {
+            SetInstalled(installedDelta);
+            Assert.Equal(expected, new UpdateMain().IsOccurUpdate());
+        }
+
+        [Fact]
+        public void Status_report_reaches_server()
+        {
+            ProtocolTCP protocol = new ProtocolTCP();
+            Assert.Equal(UpdateServerResult.OK, protocol.ReportUpdateStatus("id;ip;1", Product + ";090100;090101", Product + ";090100;090102", true, 10));
+            Assert.Contains(server.Reports, r => r.Contains(Product + ";090100;090102"));
+        }
+
+        [Fact]
+        public void Download_of_unsigned_file_is_refused()
+        {
+            File.WriteAllText(Path.Combine(root, "Utils", "a.bin"), "payload");
+            ProtocolTCP protocol = new ProtocolTCP();
+            protocol.SetDigitalSignValue();
+            protocol.SetCDN(server.HttpUrl + "/Utils");
+            string local = Path.Combine(Path.GetTempPath(), "a.bin");
+            Assert.Equal(UpdateServerResult.Error_Invalid_Digital_Signature, protocol.DownloadFile("a.bin", local));
+            Assert.False(File.Exists(local));
+        }
+
+        // the external package list of a catalog on the server; CreateFilter's download of the
+        // catalog is refused like any unsigned file, so the test puts it where CreateFilter saves it
+        ExternalPackageListBase BuildExternalList()
+        {
+            File.WriteAllText(Path.Combine(root, "Utils", "Ext.xml"),
+                "<Main><VersionInfo Package=\"Ext\" Project=\"1\"/><Product><Viewer Setup=\"setup.exe\" Param=\"/s\"/></Product></Main>");
+            Directory.CreateDirectory(Path.Combine(root, "Utils", "Main"));
+            File.WriteAllText(Path.Combine(root, "Utils", "Main", "setup.exe"), "setup-bytes");
+            string folder = EvriLor.Update.UpdateControl.Util.Path.AddBackslash(EvriLor.Update.UpdateControl.Util.Path.GetDownloadTempPath()) + "Ext";
+            Directory.CreateDirectory(folder);
+            new System.Net.WebClient().DownloadFile(server.HttpUrl + "/Utils/Ext.cab", folder + "\\Ext.cab");
+            XmlManager.addXml(folder + "\\Ext.cab", "k1");
+
+            ProtocolTCP protocol = new ProtocolTCP();
+            protocol.SetCDN(server.HttpUrl + "/Utils");
+            ConfigFilterExternal filter = new ConfigFilterExternal(folder, folder + "\\Ext.cab", "Ext");
+            Assert.Equal(UpdateServerResult.OK, filter.Prepare(protocol));
+            return filter.GetPackageList();
+        }
+
+        [Fact]
+        public void Update_list_is_built_from_catalog_with_server_sizes()
+        {
+            IExternalPackageItemBase viewer = (IExternalPackageItemBase)Assert.Single(BuildExternalList());
+            Assert.Equal("setup.exe", viewer.GetSetupPath());
+            Assert.Equal("setup-bytes".Length, viewer.GetDownloadSize());
+        }
+
+        [Fact]
+        public void Disk_space_check_over_update_list()
+        {
+            CheckDiskSpace space = new CheckDiskSpace();
+            foreach (IExternalPackageItemBase package in BuildExternalList())
+                space.AddTarget(package);
+            Assert.True(space.IsOK());
+        }
+
+        [Fact]
+        public void Finalize_removes_downloaded_setup()
+        {
+            string setup = Path.Combine(Path.GetTempPath(), "setup-" + Guid.NewGuid().ToString("N") + ".exe");
+            File.WriteAllText(setup, "x");
+            File.SetAttributes(setup, FileAttributes.ReadOnly);
+            new DeltaPhase().Finalize(setup);
+            Assert.False(File.Exists(setup));
+        }
+
+        [Fact]
+        public void Rollback_after_stopped_apply_restores_files_and_registry()
+        {
+            string installed = Path.Combine(Path.GetTempPath(), "installed-" + Guid.NewGuid().ToString("N"));
+            string changed = Path.Combine(installed, "a.dll"), added = Path.Combine(installed, "b.dll");
+            Directory.CreateDirectory(installed);
+            File.WriteAllText(changed, "old");
+            UpdateMain updater = new UpdateMain();
+            UpdateLog.SetAction(UpdateLog.LogAction.Apply);
+
+            // what an apply records before it changes things, stopped before its last change ended
+            Rollback records = new Rollback(EvriLor.Update.UpdateControl.Util.Path.GetDownloadTempPath());
+            RegistryKey key = Registry.LocalMachine.OpenSubKey(UpdateKey + @"\" + Product, true);
+            records.AddRegistryValue(key, "Delta");
+            key.SetValue("Delta", "090109");
+            records.Add(changed, Path.Combine(installed + "_Rollback", "a.dll"), false);
+            File.WriteAllText(changed, "new");
+            records.Add(added, Path.Combine(installed + "_Rollback", "b.dll"), false);
+            File.WriteAllText(added, "new");
+
+            // no server for the research that rebuilds the list
+            Registry.LocalMachine.CreateSubKey(UpdateKey + @"\_protocol\tcp").SetValue("Path", "");
+            Assert.True(updater.IsAbnormalStopped());
+            Assert.Equal(UpdateServerResult.OK, updater.DoRollback());
+
+            Assert.Equal("old", File.ReadAllText(changed));
+            Assert.False(File.Exists(added));
+            Assert.Equal("090102", key.GetValue("Delta"));
+        }
+    }
+}
