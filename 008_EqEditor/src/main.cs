@@ -141,7 +141,7 @@ namespace EqEditor
     {
         protected override bool OnRun(RunEventArgs args)
         {
-            ExplorerStyleFileDlg exStyleDlg = new ExplorerStyleFileDlg(ExplorerStyleFileDlg.DIALOG_TYPE.OPENFILE, EqEditorApp.Instance.Engine.ControlEngine.Framework as IStringSiteCli);
+            ExplorerStyleFileDlg exStyleDlg = new ExplorerStyleFileDlg(ExplorerStyleFileDlg.DIALOG_TYPE.openFileDlg, EqEditorApp.Instance.Engine.ControlEngine.Framework as IStringSiteCli);
             String sTitle = EqEditorApp.Instance.Engine.ControlEngine.StringManager.GetString("IDS_EqLoadMacroDlg", false);
             String sFilter = EqEditorApp.Instance.Engine.ControlEngine.StringManager.GetString("IDS_EqMacroFilter", false);
             exStyleDlg.SetTitle(sTitle);
@@ -189,7 +189,7 @@ namespace EqEditor
     {
         protected override bool OnRun(RunEventArgs args)
         {
-            ExplorerStyleFileDlg exStyleDlg = new ExplorerStyleFileDlg(ExplorerStyleFileDlg.DIALOG_TYPE.SAVEFILE, EqEditorApp.Instance.Engine.ControlEngine.Framework as IStringSiteCli);
+            ExplorerStyleFileDlg exStyleDlg = new ExplorerStyleFileDlg(ExplorerStyleFileDlg.DIALOG_TYPE.saveFileDlg, EqEditorApp.Instance.Engine.ControlEngine.Framework as IStringSiteCli);
             String sTitle = EqEditorApp.Instance.Engine.ControlEngine.StringManager.GetString("IDS_EqSaveMacroDlg", false);
             String sFilter = EqEditorApp.Instance.Engine.ControlEngine.StringManager.GetString("IDS_EqMacroFilter", false);
             exStyleDlg.SetTitle(sTitle);

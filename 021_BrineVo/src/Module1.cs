@@ -1,6 +1,6 @@
 using System;
 
-internal partial class Module1
+internal partial class Module1 : TalretecOfficeUtil.Natives
 {
     /// <summary>
     /// The argument carries a method token rather than a callable address. It is narrowed to int,

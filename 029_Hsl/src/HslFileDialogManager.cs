@@ -438,11 +438,11 @@ namespace Hsl
             // The save settings item is always enabled. Only the password item and the
             // save-and-open check depend on the file type.
             fileDlg.SetControlItemState((uint)DlgCtrlID.SaveTool, (uint)DlgCtrlID.SavePDFOption,
-                                        ExplorerStyleFileDlg.CTRL_STATE.CTRL_STATE_ENABLED);//세이브 정보 설정 버튼
+                                        ExplorerStyleFileDlg.CTRL_STATE.CTRL_ENABLEDVISIBLE);//세이브 정보 설정 버튼
             fileDlg.SetControlItemState((uint)DlgCtrlID.SaveTool, (uint)DlgCtrlID.SavePassword,
-                                        (isSlide || isSlideAll) ? ExplorerStyleFileDlg.CTRL_STATE.CTRL_STATE_ENABLED : ExplorerStyleFileDlg.CTRL_STATE.CTRL_STATE_DISABLED);  	//세이브 암호 설정 버튼
+                                        (isSlide || isSlideAll) ? ExplorerStyleFileDlg.CTRL_STATE.CTRL_ENABLEDVISIBLE : ExplorerStyleFileDlg.CTRL_STATE.CTRL_VISIBLE);  	//세이브 암호 설정 버튼
             fileDlg.SetControlState((uint)DlgCtrlID.SavePDFAndOpen,
-                                    isPdfEnabled ? ExplorerStyleFileDlg.CTRL_STATE.CTRL_STATE_ENABLED : ExplorerStyleFileDlg.CTRL_STATE.CTRL_STATE_INACTIVE);  //PDF 문서로 열기 기능
+                                    isPdfEnabled ? ExplorerStyleFileDlg.CTRL_STATE.CTRL_ENABLEDVISIBLE : ExplorerStyleFileDlg.CTRL_STATE.CTRL_INACTIVE);  //PDF 문서로 열기 기능
 
             #region 템플릿 사용시 저장 위치 변경 처리
             // Template types (hsdt, potx) move the dialog to the user's template folder. The
@@ -531,11 +531,11 @@ namespace Hsl
             if (Path.GetExtension(e.FilePath) == ".swf")
             {
                 m_IsIncludeDocument = true;
-                fileDlg.SetControlState((uint)DlgCtrlID.ContainDocument, ExplorerStyleFileDlg.CTRL_STATE.CTRL_STATE_INACTIVE);
+                fileDlg.SetControlState((uint)DlgCtrlID.ContainDocument, ExplorerStyleFileDlg.CTRL_STATE.CTRL_INACTIVE);
             }
             else
             {
-                fileDlg.SetControlState((uint)DlgCtrlID.ContainDocument, ExplorerStyleFileDlg.CTRL_STATE.CTRL_STATE_ENABLED);
+                fileDlg.SetControlState((uint)DlgCtrlID.ContainDocument, ExplorerStyleFileDlg.CTRL_STATE.CTRL_ENABLEDVISIBLE);
             }
         }
         #endregion // event
@@ -544,7 +544,7 @@ namespace Hsl
         private bool PopupOpenDialog(Type type, bool isMulti, IntPtr owner, out HslFileDialogInfo info)
         {
             info = new HslFileDialogInfo();
-            ExplorerStyleFileDlg dlg = new ExplorerStyleFileDlg(ExplorerStyleFileDlg.DIALOG_TYPE.DLGTYPE_OPEN, (IStringSiteCli)HslApp.Framework);
+            ExplorerStyleFileDlg dlg = new ExplorerStyleFileDlg(ExplorerStyleFileDlg.DIALOG_TYPE.openFileDlg, (IStringSiteCli)HslApp.Framework);
 
             m_Type = type;
             dlg.SetTitle(GetTitle(type));
@@ -656,7 +656,7 @@ namespace Hsl
                                       ItemSelectedDelegate delegator, HtmlPageTitleDelegate htmldelegator, HtmlPageSetTitleDelegate htmlSetTitledelegator)
         {
             info = new HslFileDialogInfo();
-            ExplorerStyleFileDlg dlg = new ExplorerStyleFileDlg(ExplorerStyleFileDlg.DIALOG_TYPE.DLGTYPE_SAVE_AS, (IStringSiteCli)HslApp.Framework);
+            ExplorerStyleFileDlg dlg = new ExplorerStyleFileDlg(ExplorerStyleFileDlg.DIALOG_TYPE.saveFileDlg, (IStringSiteCli)HslApp.Framework);
 
             m_Type = type;
 
@@ -723,7 +723,7 @@ namespace Hsl
 
             // An existing local directory in the given name overrides the remembered folder. Web
             // paths keep the remembered folder.
-            if (!String.IsNullOrEmpty(newFileName) && !PathUtil.IsWebPath(newFileName)) // 웹 경로는 띄우지 않는다.
+            if (!String.IsNullOrEmpty(newFileName) && !Talretec.Util.PathUtil.IsWebPath(newFileName)) // 웹 경로는 띄우지 않는다.
             {
                 string directoryPath = Path.GetDirectoryName(newFileName);
                 if (!String.IsNullOrEmpty(directoryPath))
@@ -758,7 +758,7 @@ namespace Hsl
             // "Save and open" counts only if it is checked and still enabled, so a check left on
             // while a non-PDF type was selected is ignored.
             m_IsCheckSavePDFAndOpen = dlg.GetCheckButtonState((uint)DlgCtrlID.SavePDFAndOpen) &&
-                dlg.GetControlState((uint)DlgCtrlID.SavePDFAndOpen) == ExplorerStyleFileDlg.CTRL_STATE.CTRL_STATE_ENABLED;
+                dlg.GetControlState((uint)DlgCtrlID.SavePDFAndOpen) == ExplorerStyleFileDlg.CTRL_STATE.CTRL_ENABLEDVISIBLE;
             info.SavePDFAndOpen = m_IsCheckSavePDFAndOpen;
 
             // Communiting saves do not update the remembered folder or filter.

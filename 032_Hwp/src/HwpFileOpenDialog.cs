@@ -1,7 +1,7 @@
 namespace Hwp
 {
     using AlbeNia;
-    using AlbeNia.ExplorerStyleFileDlg;
+    using static AlbeNia.ExplorerStyleFileDlg;
     using BriraTor;
     using HwpAppModule;
     using Hwp.Dlg;
@@ -39,7 +39,7 @@ namespace Hwp
         public uint Attr { get; private set; }
 
         public HwpFileOpenDialog(uint attr) :
-            base(HwpApp.ControlEngine, HwpApp.Framework, DIALOG_TYPE.DT_FILE_OPEN)
+            base(HwpApp.ControlEngine, HwpApp.Framework, DIALOG_TYPE.openFileDlg)
         {
             this.Attr = attr;
         }

@@ -9,7 +9,7 @@ using HwpEngineWrapper;
 using Hwp.Manager;
 using Talretec.Foundation.Interface;
 using Talretec.Util.String;
-using AlbeNia.ExplorerStyleFileDlg;
+using static AlbeNia.ExplorerStyleFileDlg;
 using BrineVo;
 using Talretec.Controls.Util;
 using Talretec.Foundation.UI.Focus;
@@ -110,7 +110,7 @@ namespace Hwp
             AddCheck((uint)Control.SAVEANDOPEN, name, saveAndOpen);
             CheckChanged += new CheckChangedHandler(CheckChangedHandler);
             MakeProminent((uint)Control.SAVE, true);
-            SetControlState((uint)Control.IMAGE_COMPRESS, CTRL_STATE.CTRL_ENABLE);
+            SetControlState((uint)Control.IMAGE_COMPRESS, CTRL_STATE.CTRL_ENABLEDVISIBLE);
 
             HwpFrame frame = HwpBaseFrameManager<HwpViewerFrame>.Instance.Current;
 
@@ -353,9 +353,9 @@ namespace Hwp
             // save-and-open check, whatever the selected type.
             if ((attr & FILE_OP_DISTRIBUTE) != 0)
             {
-                SetControlItemState((uint)Control.TOOL, (uint)ToolCommandID.TOOL_PASSWORD, CTRL_STATE.CTRL_UNSELECTABLE);
-                SetControlItemState((uint)Control.TOOL, (uint)ToolCommandID.TOOL_SAVESETTING, CTRL_STATE.CTRL_UNSELECTABLE);
-                SetControlState((uint)Control.SAVEANDOPEN, CTRL_STATE.CTRL_DISABLE);
+                SetControlItemState((uint)Control.TOOL, (uint)ToolCommandID.TOOL_PASSWORD, CTRL_STATE.CTRL_VISIBLE);
+                SetControlItemState((uint)Control.TOOL, (uint)ToolCommandID.TOOL_SAVESETTING, CTRL_STATE.CTRL_VISIBLE);
+                SetControlState((uint)Control.SAVEANDOPEN, CTRL_STATE.CTRL_VISIBLE);
             }
             else
             {
@@ -367,50 +367,50 @@ namespace Hwp
                     // Filter entries whose name contains "97~3.0" get no password or save options.
                     if (filterName.Contains("97~3.0"))
                     {
-                        SetControlItemState((uint)Control.TOOL, (uint)ToolCommandID.TOOL_PASSWORD, CTRL_STATE.CTRL_UNSELECTABLE);
-                        SetControlItemState((uint)Control.TOOL, (uint)ToolCommandID.TOOL_SAVESETTING, CTRL_STATE.CTRL_UNSELECTABLE);
-                        SetControlState((uint)Control.SAVEANDOPEN, CTRL_STATE.CTRL_DISABLE);
+                        SetControlItemState((uint)Control.TOOL, (uint)ToolCommandID.TOOL_PASSWORD, CTRL_STATE.CTRL_VISIBLE);
+                        SetControlItemState((uint)Control.TOOL, (uint)ToolCommandID.TOOL_SAVESETTING, CTRL_STATE.CTRL_VISIBLE);
+                        SetControlState((uint)Control.SAVEANDOPEN, CTRL_STATE.CTRL_VISIBLE);
                     }
                     else
                     {
-                        SetControlItemState((uint)Control.TOOL, (uint)ToolCommandID.TOOL_PASSWORD, CTRL_STATE.CTRL_ENABLE);
-                        SetControlItemState((uint)Control.TOOL, (uint)ToolCommandID.TOOL_SAVESETTING, CTRL_STATE.CTRL_ENABLE);
-                        SetControlState((uint)Control.SAVEANDOPEN, CTRL_STATE.CTRL_DISABLE);
+                        SetControlItemState((uint)Control.TOOL, (uint)ToolCommandID.TOOL_PASSWORD, CTRL_STATE.CTRL_ENABLEDVISIBLE);
+                        SetControlItemState((uint)Control.TOOL, (uint)ToolCommandID.TOOL_SAVESETTING, CTRL_STATE.CTRL_ENABLEDVISIBLE);
+                        SetControlState((uint)Control.SAVEANDOPEN, CTRL_STATE.CTRL_VISIBLE);
                     }
                 }
                 else if (HwpFileSaveDialog.isImageFormat(type))
                 {
-                    SetControlItemState((uint)Control.TOOL, (uint)ToolCommandID.TOOL_PASSWORD, CTRL_STATE.CTRL_UNSELECTABLE);
-                    SetControlItemState((uint)Control.TOOL, (uint)ToolCommandID.TOOL_SAVESETTING, CTRL_STATE.CTRL_ENABLE);
-                    SetControlState((uint)Control.SAVEANDOPEN, CTRL_STATE.CTRL_DISABLE);
+                    SetControlItemState((uint)Control.TOOL, (uint)ToolCommandID.TOOL_PASSWORD, CTRL_STATE.CTRL_VISIBLE);
+                    SetControlItemState((uint)Control.TOOL, (uint)ToolCommandID.TOOL_SAVESETTING, CTRL_STATE.CTRL_ENABLEDVISIBLE);
+                    SetControlState((uint)Control.SAVEANDOPEN, CTRL_STATE.CTRL_VISIBLE);
                 }
                 else if (type.Equals("*.pdf"))
                 {
-                    SetControlItemState((uint)Control.TOOL, (uint)ToolCommandID.TOOL_PASSWORD, CTRL_STATE.CTRL_UNSELECTABLE);
-                    SetControlItemState((uint)Control.TOOL, (uint)ToolCommandID.TOOL_SAVESETTING, CTRL_STATE.CTRL_ENABLE);
-                    SetControlState((uint)Control.SAVEANDOPEN, CTRL_STATE.CTRL_ENABLE);
+                    SetControlItemState((uint)Control.TOOL, (uint)ToolCommandID.TOOL_PASSWORD, CTRL_STATE.CTRL_VISIBLE);
+                    SetControlItemState((uint)Control.TOOL, (uint)ToolCommandID.TOOL_SAVESETTING, CTRL_STATE.CTRL_ENABLEDVISIBLE);
+                    SetControlState((uint)Control.SAVEANDOPEN, CTRL_STATE.CTRL_ENABLEDVISIBLE);
                 }
                 else if (type.Equals("*.html"))
                 {
-                    SetControlItemState((uint)Control.TOOL, (uint)ToolCommandID.TOOL_PASSWORD, CTRL_STATE.CTRL_UNSELECTABLE);
-                    SetControlItemState((uint)Control.TOOL, (uint)ToolCommandID.TOOL_SAVESETTING, CTRL_STATE.CTRL_ENABLE);
-                    SetControlState((uint)Control.SAVEANDOPEN, CTRL_STATE.CTRL_DISABLE);
+                    SetControlItemState((uint)Control.TOOL, (uint)ToolCommandID.TOOL_PASSWORD, CTRL_STATE.CTRL_VISIBLE);
+                    SetControlItemState((uint)Control.TOOL, (uint)ToolCommandID.TOOL_SAVESETTING, CTRL_STATE.CTRL_ENABLEDVISIBLE);
+                    SetControlState((uint)Control.SAVEANDOPEN, CTRL_STATE.CTRL_VISIBLE);
                 }
                 else
                 {
-                    SetControlItemState((uint)Control.TOOL, (uint)ToolCommandID.TOOL_PASSWORD, CTRL_STATE.CTRL_UNSELECTABLE);
-                    SetControlItemState((uint)Control.TOOL, (uint)ToolCommandID.TOOL_SAVESETTING, CTRL_STATE.CTRL_UNSELECTABLE);
-                    SetControlState((uint)Control.SAVEANDOPEN, CTRL_STATE.CTRL_DISABLE);
+                    SetControlItemState((uint)Control.TOOL, (uint)ToolCommandID.TOOL_PASSWORD, CTRL_STATE.CTRL_VISIBLE);
+                    SetControlItemState((uint)Control.TOOL, (uint)ToolCommandID.TOOL_SAVESETTING, CTRL_STATE.CTRL_VISIBLE);
+                    SetControlState((uint)Control.SAVEANDOPEN, CTRL_STATE.CTRL_VISIBLE);
                 }
 
                 // The auto-save item is enabled only for *.hml.
                 if (type.Equals("*.hml"))
                 {
-                    SetControlItemState((uint)Control.SAVE, (uint)ToolCommandID.TOOL_SAVEAUTO, CTRL_STATE.CTRL_ENABLE);
+                    SetControlItemState((uint)Control.SAVE, (uint)ToolCommandID.TOOL_SAVEAUTO, CTRL_STATE.CTRL_ENABLEDVISIBLE);
                 }
                 else
                 {
-                    SetControlItemState((uint)Control.SAVE, (uint)ToolCommandID.TOOL_SAVEAUTO, CTRL_STATE.CTRL_DISABLE);
+                    SetControlItemState((uint)Control.SAVE, (uint)ToolCommandID.TOOL_SAVEAUTO, CTRL_STATE.CTRL_VISIBLE);
                 }
             }
         }

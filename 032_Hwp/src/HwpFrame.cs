@@ -995,11 +995,11 @@ namespace Hwp
 
             // The last folder and the filter index are stored even when the dialog was cancelled,
             // so the next dialog reopens where this one left off.
-            Hwp.Dlg.HwpFileDialog.fileDlgRecentFolder = dlg.GetLastFolder();
+            Hwp.Dlg.HwpFileDialog.fileDlgRecentFolder = dlg.GetFolder();
             HwpFileOpenDialog.openDlgFilterIndex = dlg.GetFilterIndex();
 
             if (set.ItemExist((int)HwpParamID.string_LastFolder))
-                set.SetString((int)HwpParamID.string_LastFolder, dlg.GetLastFolder());
+                set.SetString((int)HwpParamID.string_LastFolder, dlg.GetFolder());
 
             dlg.Dispose();
 
@@ -1324,7 +1324,7 @@ namespace Hwp
             }
 
             HwpFileOpenDialog.openDlgFilterIndex = cDlg.GetFilterIndex();
-            Hwp.Dlg.HwpFileDialog.fileDlgRecentFolder = cDlg.GetLastFolder();
+            Hwp.Dlg.HwpFileDialog.fileDlgRecentFolder = cDlg.GetFolder();
 
             return true;
         }

@@ -12,7 +12,6 @@ using Hwp.Dlg;
 using Talretec.Office.Util;
 using Hwp.Dlg.ExportData;
 using AlbeNia;
-using AlbeNia.Dialog;
 using System.Threading;
 using System.Threading.Tasks;
 using HwpEngineWrapper;
@@ -1497,7 +1496,7 @@ namespace Hwp
                     else
                         HwpNativeUtilFuncCaller.GetHwpWorkFolder(ref folder);
 
-                    ExplorerStyleFileDlg dlg = new FileDlg(Engine, ExplorerStyleFileDlg.DIALOG_TYPE.OPEN, "", filter);
+                    ExplorerStyleFileDlg dlg = new FileDlg(Engine, ExplorerStyleFileDlg.DIALOG_TYPE.openFileDlg, "", filter);
                     dlg.SetFolder(folder);
                     if (type == "DramezaAIFileExtraction")
                         dlg.SetAllowMultiSelect(true);
@@ -1510,7 +1509,7 @@ namespace Hwp
                             paths.Add(dlg.GetPathName(i));
                         }
                     }
-                    lastFolderMap[type] = dlg.GetLastFolder();
+                    lastFolderMap[type] = dlg.GetFolder();
                 }
             }
 
@@ -1609,7 +1608,7 @@ namespace Hwp
             if (filepath.Length == 0)
             {
                 string filter = Engine.StringManager.GetString("IDS_FILTER_FILE_EXTRACTION");
-                ExplorerStyleFileDlg dlg = new FileDlg(Engine, ExplorerStyleFileDlg.DIALOG_TYPE.OPEN, "", filter);
+                ExplorerStyleFileDlg dlg = new FileDlg(Engine, ExplorerStyleFileDlg.DIALOG_TYPE.openFileDlg, "", filter);
                 HwpFrame frame = HwpBaseFrameManager<HwpViewerFrame>.Instance.Current;
                 if (dlg.ShowDialog(frame.GetWindowHandle()))
                 {

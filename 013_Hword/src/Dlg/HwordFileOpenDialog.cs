@@ -15,7 +15,7 @@ namespace Hword.Dlg
 		private bool disposed = false;
 
 		public HwordFileOpenDialog()
-			: base(DIALOG_TYPE.FILE_OPEN, HwordApp.Framework)
+			: base(DIALOG_TYPE.openFileDlg, HwordApp.Framework)
 		{
 		}
 

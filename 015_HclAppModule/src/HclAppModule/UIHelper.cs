@@ -1,6 +1,5 @@
 using HclEngineWrapper;
 using HclUIWrapper;
-using BrineVo.PublicDefinesModule;
 using BriraTor;
 using System;
 using System.Collections.Generic;
@@ -690,7 +689,7 @@ namespace HclAppModule
         /// because GetNative is called on it before any check. When the frame or the native set is
         /// missing, the call does nothing.
         /// </summary>
-        public void SetRecentBrush(TalretecParameterSet set, bool isPen)
+        public unsafe void SetRecentBrush(TalretecParameterSet set, bool isPen)
         {
             CHclFrame frame = m_Frame.GetNativeFrame();
             if (null == frame)
@@ -700,9 +699,7 @@ namespace HclAppModule
             if (null == hclUIHelper)
                 return;
 
-            // This is a direct cast, so a native object of another type throws an
-            // InvalidCastException here instead of returning.
-            CTalretecParameterSet nativeSet = (CTalretecParameterSet)set.GetNative();
+            CTalretecParameterSet* nativeSet = set.GetNative();
             if (null == nativeSet)
                 return;
 
@@ -850,7 +847,7 @@ namespace HclAppModule
         /// Asks the engine whether the given duotone set matches sepia. It returns false when the
         /// frame or the native set is missing, and doutoneSet itself must be non-null.
         /// </summary>
-        public bool IsSepia(TalretecParameterSet doutoneSet)
+        public unsafe bool IsSepia(TalretecParameterSet doutoneSet)
         {
             CHclFrame frame = m_Frame.GetNativeFrame();
             if (null == frame)
@@ -860,9 +857,7 @@ namespace HclAppModule
             if (null == hclUIHelper)
                 return false;
 
-            // A direct cast, like the one in SetRecentBrush: the wrong native type throws instead
-            // of returning false.
-            CTalretecParameterSet nativeDoutoneSet = (CTalretecParameterSet)doutoneSet.GetNative();
+            CTalretecParameterSet* nativeDoutoneSet = doutoneSet.GetNative();
             if (null == nativeDoutoneSet)
                 return false;
             return hclUIHelper.IsSepia(nativeDoutoneSet);

@@ -15,7 +15,7 @@ internal class OpenDlgActor : HocrActor
 		if (stringInterface == null)
 			return false;
 
-		AlbeNia.ExplorerStyleFileDlg dlg = new(AlbeNia.ExplorerStyleFileDlg.DIALOG_TYPE.OPEN_DLG, stringInterface);
+		AlbeNia.ExplorerStyleFileDlg dlg = new(AlbeNia.ExplorerStyleFileDlg.DIALOG_TYPE.openFileDlg, stringInterface);
 
 		dlg.SetAllowMultiSelect(true);
 		dlg.SetTitle(HocrApp.StringManager.GetString("IDS_OpenDlg", false));

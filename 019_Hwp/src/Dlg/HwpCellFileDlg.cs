@@ -35,7 +35,7 @@ namespace Hwp.Dlg
             // Both options default to 1 (checked) when the value has never been saved.
             int rowHeader = (int)HwpDlgKey.GetValue("RowHeader", 1);
             int create = (int)HwpDlgKey.GetValue("AutoCreateDocument", 1);
-            FileDlg Filedlg = new FileDlg(Engine, AlbeNia.ExplorerStyleFileDlg.DIALOG_TYPE.DIALOG_SINGLE_FILEOPEN, "", str);
+            FileDlg Filedlg = new FileDlg(Engine, AlbeNia.ExplorerStyleFileDlg.DIALOG_TYPE.filePickerDlg, "", str);
             Filedlg.AddCheck(0x00000066, Engine.StringManager.GetString("IDS_ImportCellData_AutoCreateDocument", false), create == 1 ? true : false);
             Filedlg.AddCheck(0x00000065, Engine.StringManager.GetString("IDS_ImportCellData_RowHeader", false), rowHeader == 1 ? true : false);
             Filedlg.SetFolder(ExistFileDlgRecentFolder);
@@ -45,7 +45,7 @@ namespace Hwp.Dlg
                 return false;
             }
 
-            ExistFileDlgRecentFolder = Filedlg.GetLastFolder();
+            ExistFileDlgRecentFolder = Filedlg.GetFolder();
             HwpDlgKey.SetValue("RowHeader", Filedlg.GetCheckButtonState(0x00000065), RegistryValueKind.DWord);
             HwpDlgKey.SetValue("AutoCreateDocument", Filedlg.GetCheckButtonState(0x00000066), RegistryValueKind.DWord);
 

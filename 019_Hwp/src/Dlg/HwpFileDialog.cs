@@ -23,7 +23,7 @@ namespace Hwp.Dlg
         /// </summary>
         public static string fileDlgRecentFolder = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal);
 
-        public HwpFileDialog(Engine engine, IStringSiteCli stringSitecli, DIALOG_TYPE dialogType = DIALOG_TYPE.OPEN)
+        public HwpFileDialog(Engine engine, IStringSiteCli stringSitecli, DIALOG_TYPE dialogType = DIALOG_TYPE.openFileDlg)
             : base(dialogType, stringSitecli)
         {
             SetAllowMultiSelect(false);
@@ -222,24 +222,24 @@ namespace Hwp.Dlg
             // 쪽 정의
             if (fileType.Contains("txt") || fileType.Contains("htm") || fileType.Contains("dbf") || fileType.Contains("2b"))
             {
-                base.SetControlState(KeepPageLayoutCheckId, CTRL_STATE.DISABLE);
+                base.SetControlState(KeepPageLayoutCheckId, CTRL_STATE.CTRL_VISIBLE);
             }
             else
             {
-                base.SetControlState(KeepPageLayoutCheckId, CTRL_STATE.ENABLE);
+                base.SetControlState(KeepPageLayoutCheckId, CTRL_STATE.CTRL_ENABLEDVISIBLE);
             }
             // 글자 모양, 문단 모앙
             if (fileType.Contains("txt") || fileType.Contains("dbf") || fileType.Contains("2b"))
             {
-                base.SetControlState(KeepCharShapeCheckId, CTRL_STATE.DISABLE);
-                base.SetControlState(KeepParaShapeCheckId, CTRL_STATE.DISABLE);
-                base.SetControlState(KeepStyleCheckId, CTRL_STATE.DISABLE);
+                base.SetControlState(KeepCharShapeCheckId, CTRL_STATE.CTRL_VISIBLE);
+                base.SetControlState(KeepParaShapeCheckId, CTRL_STATE.CTRL_VISIBLE);
+                base.SetControlState(KeepStyleCheckId, CTRL_STATE.CTRL_VISIBLE);
             }
             else
             {
-                base.SetControlState(KeepCharShapeCheckId, CTRL_STATE.ENABLE);
-                base.SetControlState(KeepParaShapeCheckId, CTRL_STATE.ENABLE);
-                base.SetControlState(KeepStyleCheckId, CTRL_STATE.ENABLE);
+                base.SetControlState(KeepCharShapeCheckId, CTRL_STATE.CTRL_ENABLEDVISIBLE);
+                base.SetControlState(KeepParaShapeCheckId, CTRL_STATE.CTRL_ENABLEDVISIBLE);
+                base.SetControlState(KeepStyleCheckId, CTRL_STATE.CTRL_ENABLEDVISIBLE);
             }
 
 

@@ -821,7 +821,7 @@ namespace Hwp.Dlg
             string strTitle = Engine.StringManager.GetString("IDS_CreateNewDocument");
             string strFilter = Engine.StringManager.GetString("IDS_HWP_FILTER");
 
-            FileDlg fileDlg = new FileDlg(Engine, AlbeNia.ExplorerStyleFileDlg.DIALOG_TYPE.FILE_SAVE, strTitle, strFilter);
+            FileDlg fileDlg = new FileDlg(Engine, AlbeNia.ExplorerStyleFileDlg.DIALOG_TYPE.saveFileDlg, strTitle, strFilter);
             fileDlg.SetFolder(HyperlinkDlg.NewFileDlgRecentFolder);
 
             if (fileDlg.ShowDialog(GetHandle()))
@@ -841,14 +841,14 @@ namespace Hwp.Dlg
             }
             // The last folder is remembered in a static field even when the dialog is cancelled,
             // so later instances of this dialog start there.
-            HyperlinkDlg.NewFileDlgRecentFolder = fileDlg.GetLastFolder();
+            HyperlinkDlg.NewFileDlgRecentFolder = fileDlg.GetFolder();
             UpdateOkBtn();
             fileDlg.Dispose();
         }
 
         private void ExistFileOpenBtn_Commanding(object sender, EventArgs e)
         {
-            FileDlg fileDlg = new FileDlg(Engine, AlbeNia.ExplorerStyleFileDlg.DIALOG_TYPE.FILE_OPEN);
+            FileDlg fileDlg = new FileDlg(Engine, AlbeNia.ExplorerStyleFileDlg.DIALOG_TYPE.openFileDlg);
 
             string strTitle = Engine.StringManager.GetString("IDS_Browse",Talretec.Controls.ContainerType.Widgets,false);
 
@@ -883,7 +883,7 @@ namespace Hwp.Dlg
                 }
                 UpdateConvertButton();
             }
-            HyperlinkDlg.ExistFileDlgRecentFolder = fileDlg.GetLastFolder();
+            HyperlinkDlg.ExistFileDlgRecentFolder = fileDlg.GetFolder();
             UpdateOkBtn();
             fileDlg.Dispose();
         }
@@ -1075,7 +1075,7 @@ namespace Hwp.Dlg
         {
             string strTitle = Engine.StringManager.GetString("IDS_LinkHwp");
             string strFilter = Engine.StringManager.GetString("IDS_LINKHWP_LOAD_FILTERS");
-            FileDlg fileDlg = new FileDlg(Engine, AlbeNia.ExplorerStyleFileDlg.DIALOG_TYPE.FILE_OPEN, strTitle, strFilter);
+            FileDlg fileDlg = new FileDlg(Engine, AlbeNia.ExplorerStyleFileDlg.DIALOG_TYPE.openFileDlg, strTitle, strFilter);
             fileDlg.SetFolder(HyperlinkDlg.ExistHwpDlgRecentFolder);
             fileDlg.SetFilterIndex(ExistHwpDlgRecentFilter);
             if (fileDlg.ShowDialog(GetHandle()))
@@ -1102,7 +1102,7 @@ namespace Hwp.Dlg
                 UpdateDocumentTree();
             }
             HyperlinkDlg.ExistHwpDlgRecentFilter = fileDlg.GetFilterIndex();
-            HyperlinkDlg.ExistHwpDlgRecentFolder = fileDlg.GetLastFolder();
+            HyperlinkDlg.ExistHwpDlgRecentFolder = fileDlg.GetFolder();
             fileDlg.Dispose();
         }
 

@@ -56,7 +56,7 @@ namespace Hwp.Dlg
             bool isSupportInsertFileNameInCaption = false,
             bool isSupportAutoRotate = false,
             bool isSupportUseTextInPicture = false )
-            : base(engine, engine.Framework as AlbeNia.IStringSiteCli, DIALOG_TYPE.OPEN_DIALOG) 
+            : base(engine, engine.Framework as AlbeNia.IStringSiteCli, DIALOG_TYPE.openFileDlg) 
         {            
             this.isSupportDrag = isSupportDrag;
             this.isSupportTreatAsChar = isSupportTreatAsChar;
@@ -140,7 +140,7 @@ namespace Hwp.Dlg
                 {
                     // Drag creation and adjusting to the previous object exclude each other, so
                     // the latter is grayed.
-                    SetControlState((uint)Control.ADJUST_PREV_OBJECT, ExplorerStyleFileDlg.CTRL_STATE.CONTROL_GRAY);
+                    SetControlState((uint)Control.ADJUST_PREV_OBJECT, ExplorerStyleFileDlg.CTRL_STATE.CTRL_VISIBLE);
                 }
                 SetCheckButtonState((uint)Control.ADJUST_TABLE_CELL, isAdjustTableCell);
                 // isTreatAsChar && enableAdjustTableCell은 한쌍이다.
@@ -148,7 +148,7 @@ namespace Hwp.Dlg
                 {
                     // Table cell adjustment is offered only when treat-as-character is on and the
                     // caller allows it.
-                    SetControlState((uint)Control.ADJUST_TABLE_CELL, ExplorerStyleFileDlg.CTRL_STATE.CONTROL_GRAY);
+                    SetControlState((uint)Control.ADJUST_TABLE_CELL, ExplorerStyleFileDlg.CTRL_STATE.CTRL_VISIBLE);
                 }
                 SetCheckButtonState((uint)Control.FILENAME_TABLE_CELL, isInsertFileNameInCaption);
                 SetCheckButtonState((uint)Control.AUTO_ROTATE, isAutoRotate);
@@ -157,7 +157,7 @@ namespace Hwp.Dlg
                 if (isTreatAsChar)
                 {
                     // Treat-as-character rules out drag creation.
-                    SetControlState((uint)Control.CREATE_ON_DRAG, ExplorerStyleFileDlg.CTRL_STATE.CONTROL_GRAY);
+                    SetControlState((uint)Control.CREATE_ON_DRAG, ExplorerStyleFileDlg.CTRL_STATE.CTRL_VISIBLE);
                 }
             }           
             return true;
@@ -175,9 +175,9 @@ namespace Hwp.Dlg
                 // Several selected files act like treat-as-character and disable drag creation.
                 if (GetPathCount() > 1 || isTreatAsChar)
                 {
-                    SetControlState((uint)Control.CREATE_ON_DRAG, ExplorerStyleFileDlg.CTRL_STATE.CONTROL_GRAY);
+                    SetControlState((uint)Control.CREATE_ON_DRAG, ExplorerStyleFileDlg.CTRL_STATE.CTRL_VISIBLE);
                     ExplorerStyleFileDlg.CTRL_STATE state = enableAdjustTableCell ?
-                        ExplorerStyleFileDlg.CTRL_STATE.CONTROL_ENABLED : ExplorerStyleFileDlg.CTRL_STATE.CONTROL_GRAY;
+                        ExplorerStyleFileDlg.CTRL_STATE.CTRL_ENABLEDVISIBLE : ExplorerStyleFileDlg.CTRL_STATE.CTRL_VISIBLE;
                     SetControlState((uint)Control.ADJUST_TABLE_CELL, state);
                     // Flips the stored value instead of reading the box, so it can drift from what
                     // is shown.
@@ -185,21 +185,21 @@ namespace Hwp.Dlg
                 }
                 else
                 {
-                    SetControlState((uint)Control.CREATE_ON_DRAG, ExplorerStyleFileDlg.CTRL_STATE.CONTROL_ENABLED);
+                    SetControlState((uint)Control.CREATE_ON_DRAG, ExplorerStyleFileDlg.CTRL_STATE.CTRL_ENABLEDVISIBLE);
                     // With the option grayed its value is forced off.
                     isAdjustTableCell = false;
-                    SetControlState((uint)Control.ADJUST_TABLE_CELL, ExplorerStyleFileDlg.CTRL_STATE.CONTROL_GRAY);
+                    SetControlState((uint)Control.ADJUST_TABLE_CELL, ExplorerStyleFileDlg.CTRL_STATE.CTRL_VISIBLE);
                 }
                                                                 
                 // Adjust-previous is grayed only while drag is checked and treat-as-character is
                 // off.
                 if (GetCheckButtonState((uint)Control.CREATE_ON_DRAG) && !isTreatAsChar)
                 {
-                    SetControlState((uint)Control.ADJUST_PREV_OBJECT, ExplorerStyleFileDlg.CTRL_STATE.CONTROL_GRAY);
+                    SetControlState((uint)Control.ADJUST_PREV_OBJECT, ExplorerStyleFileDlg.CTRL_STATE.CTRL_VISIBLE);
                 }
                 else
                 {
-                    SetControlState((uint)Control.ADJUST_PREV_OBJECT, ExplorerStyleFileDlg.CTRL_STATE.CONTROL_ENABLED);
+                    SetControlState((uint)Control.ADJUST_PREV_OBJECT, ExplorerStyleFileDlg.CTRL_STATE.CTRL_ENABLEDVISIBLE);
                 }
             }
             else if (e.CtrlID == (uint)Control.CREATE_ON_DRAG)
@@ -207,11 +207,11 @@ namespace Hwp.Dlg
                 isDrag = e.Checked;
                 if (isDrag)
                 {
-                    SetControlState((uint)Control.ADJUST_PREV_OBJECT, ExplorerStyleFileDlg.CTRL_STATE.CONTROL_GRAY);
+                    SetControlState((uint)Control.ADJUST_PREV_OBJECT, ExplorerStyleFileDlg.CTRL_STATE.CTRL_VISIBLE);
                 }
                 else
                 {
-                    SetControlState((uint)Control.ADJUST_PREV_OBJECT, ExplorerStyleFileDlg.CTRL_STATE.CONTROL_ENABLED);
+                    SetControlState((uint)Control.ADJUST_PREV_OBJECT, ExplorerStyleFileDlg.CTRL_STATE.CTRL_ENABLEDVISIBLE);
                 }
             }
             else if (e.CtrlID == (uint)Control.ADJUST_PREV_OBJECT)

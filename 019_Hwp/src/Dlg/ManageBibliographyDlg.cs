@@ -919,7 +919,7 @@ namespace Hwp.Dlg
 
 			if(buttonName != null && filter != null)
 			{
-				FileDlg dlg = new FileDlg(Engine, ExplorerStyleFileDlg.DIALOG_TYPE.FILEDIALOG_OPEN, buttonName,  filter);
+				FileDlg dlg = new FileDlg(Engine, ExplorerStyleFileDlg.DIALOG_TYPE.openFileDlg, buttonName,  filter);
 				dlg.SetFolder(BibRecentLoadFolder);
 				
 				if(dlg.ShowDialog(GetHandle()))
@@ -990,7 +990,7 @@ namespace Hwp.Dlg
 				
 				// The folder is remembered even when the dialog is cancelled and is static, so it
 				// carries over to the next time this dialog opens.
-				BibRecentLoadFolder = dlg.GetLastFolder();
+				BibRecentLoadFolder = dlg.GetFolder();
 				dlg.Dispose();
 			}
 		}
@@ -1002,7 +1002,7 @@ namespace Hwp.Dlg
 
 			if(buttonName != null && filter != null)
 			{
-				FileDlg dlg = new FileDlg(Engine, ExplorerStyleFileDlg.DIALOG_TYPE.FILEDIALOG_SAVE, buttonName,  filter);
+				FileDlg dlg = new FileDlg(Engine, ExplorerStyleFileDlg.DIALOG_TYPE.saveFileDlg, buttonName,  filter);
 				dlg.SetFolder(BibRecentSaveFolder);
 				
 				if(dlg.ShowDialog(GetHandle()))
@@ -1014,7 +1014,7 @@ namespace Hwp.Dlg
 					HwpBibliographyCli.Instance.SaveBibliography(filename, Set);
 				}
 				
-				BibRecentSaveFolder = dlg.GetLastFolder();
+				BibRecentSaveFolder = dlg.GetFolder();
 				dlg.Dispose();
 			}
 		}

@@ -100,7 +100,7 @@ namespace Hwp.XControl
                 }
             }
 
-            result.SetString(31, dlg.GetLastFolder());
+            result.SetString(31, dlg.GetFolder());
 
             return bOK;
         }
@@ -112,11 +112,11 @@ namespace Hwp.XControl
             FileDlg dlg = null;
             if(info.openFileDialog)
             {
-                dlg = new FileDlg(Engine, ExplorerStyleFileDlg.DIALOG_TYPE.EDT_FILE);
+                dlg = new FileDlg(Engine, ExplorerStyleFileDlg.DIALOG_TYPE.openFileDlg);
             }
             else
             {
-                dlg = new FileDlg(Engine, ExplorerStyleFileDlg.DIALOG_TYPE.EDT_FOLDER);
+                dlg = new FileDlg(Engine, ExplorerStyleFileDlg.DIALOG_TYPE.saveFileDlg);
             }
             SetFileDialogInfo(dlg, info);
             ShowDialogAndFillResultSet(dlg, info, result);
@@ -138,7 +138,7 @@ namespace Hwp.XControl
             }
             else
             {
-                dlg = new SecFileDialog(Engine, regKey, ExplorerStyleFileDlg.DIALOG_TYPE.EDT_FOLDER);
+                dlg = new SecFileDialog(Engine, regKey, ExplorerStyleFileDlg.DIALOG_TYPE.saveFileDlg);
             }
 
             SetFileDialogInfo(dlg, info);
@@ -212,7 +212,7 @@ namespace Hwp.XControl
                 result.SetInt(71, dlg.isUseTextInPicture ? 1 : 0);
             }
             result.SetInt(33, dlg.GetFilterIndex());
-            result.SetString(31, dlg.GetLastFolder());
+            result.SetString(31, dlg.GetFolder());
 
             dlg.Dispose();
             return true;
@@ -228,11 +228,11 @@ namespace Hwp.XControl
             QCorrectFileDlg dlg = null;
             if (info.openFileDialog)
             {
-                dlg = new QCorrectFileDlg(Engine, ExplorerStyleFileDlg.DIALOG_TYPE.EDT_FILE);
+                dlg = new QCorrectFileDlg(Engine, ExplorerStyleFileDlg.DIALOG_TYPE.openFileDlg);
             }
             else
             {
-                dlg = new QCorrectFileDlg(Engine, ExplorerStyleFileDlg.DIALOG_TYPE.EDT_FOLDER);
+                dlg = new QCorrectFileDlg(Engine, ExplorerStyleFileDlg.DIALOG_TYPE.saveFileDlg);
             }
             SetFileDialogInfo(dlg, info);
 
@@ -259,11 +259,11 @@ namespace Hwp.XControl
             UserInfoFileDialog dlg = null;
             if (info.openFileDialog)
             {
-                dlg = new UserInfoFileDialog(Engine, ExplorerStyleFileDlg.DIALOG_TYPE.EDT_FILE);
+                dlg = new UserInfoFileDialog(Engine, ExplorerStyleFileDlg.DIALOG_TYPE.openFileDlg);
             }
             else
             {
-                dlg = new UserInfoFileDialog(Engine, ExplorerStyleFileDlg.DIALOG_TYPE.EDT_FOLDER);
+                dlg = new UserInfoFileDialog(Engine, ExplorerStyleFileDlg.DIALOG_TYPE.saveFileDlg);
             }
 
             SetFileDialogInfo(dlg, info);
@@ -293,11 +293,11 @@ namespace Hwp.XControl
             InsertDocFileDlg dlg = null;
             if (info.openFileDialog)
             {
-                dlg = new InsertDocFileDlg(Engine, ExplorerStyleFileDlg.DIALOG_TYPE.EDT_FILE);
+                dlg = new InsertDocFileDlg(Engine, ExplorerStyleFileDlg.DIALOG_TYPE.openFileDlg);
             }
             else
             {
-                dlg = new InsertDocFileDlg(Engine, ExplorerStyleFileDlg.DIALOG_TYPE.EDT_FOLDER);
+                dlg = new InsertDocFileDlg(Engine, ExplorerStyleFileDlg.DIALOG_TYPE.saveFileDlg);
             }
 
             SetFileDialogInfo(dlg, info);
@@ -330,11 +330,11 @@ namespace Hwp.XControl
             PrintToImageDlg dlg = null;
             if (info.openFileDialog)
             {
-                dlg = new PrintToImageDlg(Engine, defDepth, defDpi, ExplorerStyleFileDlg.DIALOG_TYPE.EDT_FILE);
+                dlg = new PrintToImageDlg(Engine, defDepth, defDpi, ExplorerStyleFileDlg.DIALOG_TYPE.openFileDlg);
             }
             else
             {
-                dlg = new PrintToImageDlg(Engine, defDepth, defDpi, ExplorerStyleFileDlg.DIALOG_TYPE.EDT_FOLDER);
+                dlg = new PrintToImageDlg(Engine, defDepth, defDpi, ExplorerStyleFileDlg.DIALOG_TYPE.saveFileDlg);
             }
             SetFileDialogInfo(dlg, info);
             if (ShowDialogAndFillResultSet(dlg, info, result))

@@ -14,7 +14,7 @@ namespace AlbeNia
             // The structure is read by raw offset. When the uint at byte offset 20 is 8 or more,
             // the first field is a pointer to the characters. Otherwise the characters start
             // inline at the structure's own address.
-            WideString* pwchStr = (WideString*)(intPtr.ToPointer());
+            std.WideString* pwchStr = (std.WideString*)(intPtr.ToPointer());
 
             ushort* pStr = (ushort*)pwchStr;
             if (8 <= *(uint*)((byte*)pwchStr + 20))

@@ -192,6 +192,30 @@ namespace AlbeNia
         }
 
         /// <summary>
+        /// The OLE formats are registered clipboard formats: their ids come from the system by name.
+        /// </summary>
+        static ClipboardFormat()
+        {
+            Native = Register("Native");
+            OwnerLink = Register("OwnerLink");
+            ObjectLink = Register("ObjectLink");
+            EmbeddedObject = Register("Embedded Object");
+            EmbedSource = Register("Embed Source");
+            LinkSource = Register("Link Source");
+            ObjectDescriptor = Register("Object Descriptor");
+            LinkSourceDescriptor = Register("Link Source Descriptor");
+            FileName = Register("FileName");
+            FileNameW = Register("FileNameW");
+            RichTextFormat = Register("Rich Text Format");
+            RichTextAndObjects = Register("RichEdit Text and Objects");
+        }
+
+        private static uint Register(String name)
+        {
+            return (uint)System.Windows.DataFormats.GetDataFormat(name).Id;
+        }
+
+        /// <summary>
         /// Clipboard data format Id on the Native part.
         /// </summary>
         public static uint Native;

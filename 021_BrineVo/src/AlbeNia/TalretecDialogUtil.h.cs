@@ -264,7 +264,7 @@ namespace AlbeNia
         /// </summary>
         /// <param name="index">A selected path index</param>
         /// <returns>A path name string.</returns>
-        public unsafe String GetPathName(int index)
+        public unsafe String GetPathName(int index = 0)
         {
             return MarshalUtil.ToNetString(Module1.cld(nativePointer, index));
         }

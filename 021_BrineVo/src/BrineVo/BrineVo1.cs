@@ -5,6 +5,7 @@ using System.Runtime.InteropServices;
 using System.Runtime.ExceptionServices;
 using AlbeNia;
 using System.Windows.Interop;
+using TalretecOfficeUtil.Value;
 
 namespace BrineVo
 {
@@ -1054,6 +1055,11 @@ namespace BrineVo
         public unsafe ITalretecTFDriveItem* GetNative()
         {
             return ((ITalretecTFDriveItem*)(this.m_Native));
+        }
+
+        public unsafe string GetUrlPath()
+        {
+            return MarshalUtil.ToNetString(this.m_Native->GetUrlPath());
         }
 
         public void Dispose()

@@ -47,6 +47,24 @@ namespace BrineVo
         }
 
         /// <summary>
+        /// The spelling guide text as a document for the guide pane, one paragraph a line; null
+        /// when there is no text.
+        /// </summary>
+        public System.Windows.Documents.FlowDocument MakeDispalyHelpMessage(string source)
+        {
+            if (string.IsNullOrEmpty(source))
+            {
+                return null;
+            }
+            System.Windows.Documents.FlowDocument document = new System.Windows.Documents.FlowDocument();
+            foreach (string line in source.Split(new[] { "\r\n", "\n" }, StringSplitOptions.None))
+            {
+                document.Blocks.Add(new System.Windows.Documents.Paragraph(new System.Windows.Documents.Run(line)));
+            }
+            return document;
+        }
+
+        /// <summary>
         /// Not thread-safe: two threads calling at once can each create a proxy.
         /// </summary>
         public static SpellManagerProxy GetInstance()

@@ -80,6 +80,20 @@ namespace BrineVo
         {
             return m_Native->InitProtocolModule();
         }
+
+        public unsafe string GetAccountId()
+        {
+            return AlbeNia.MarshalUtil.ToNetString(m_Native->GetAccountId());
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        public unsafe bool IsExistItem(string path)
+        {
+            fixed (char* text = path)
+            {
+                return m_Native->IsExistItem((ushort*)text);
+            }
+        }
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             NativeDispose();

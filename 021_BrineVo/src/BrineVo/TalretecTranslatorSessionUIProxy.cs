@@ -63,6 +63,26 @@ namespace BrineVo
             return (result != 0);
         }
 
+        public unsafe string GetLoginUserId()
+        {
+            return AlbeNia.MarshalUtil.ToNetString(GetNative()->GetLoginUserId());
+        }
+
+        public unsafe string GetUserPaymentUrl()
+        {
+            return AlbeNia.MarshalUtil.ToNetString(GetNative()->GetUserPaymentUrl());
+        }
+
+        public unsafe string GetUserInfoUrl()
+        {
+            return AlbeNia.MarshalUtil.ToNetString(GetNative()->GetUserInfoUrl());
+        }
+
+        public unsafe string GetExpertTranslationUrl()
+        {
+            return AlbeNia.MarshalUtil.ToNetString(GetNative()->GetExpertTranslationUrl());
+        }
+
         /// <summary>
         /// Every public member goes through here, so the native object exists before each call.
         /// </summary>

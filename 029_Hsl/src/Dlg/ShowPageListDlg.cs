@@ -58,7 +58,7 @@ namespace Hsl.Dlg
 				{
 					// The chosen zero-based list index is sent as the slide to jump to. It matches
 					// the slide only if no title was skipped.
-					set.SetUInt(16385, 8, (uint)iSel);
+					set.SetUInt(16385, 8, iSel);
 					hslFrame.ExecuteSetAction(0x8901, set);
 				}
 			}

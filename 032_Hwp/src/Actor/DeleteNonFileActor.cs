@@ -31,7 +31,7 @@ namespace Hwp.Actor
                 {
                     args.Engine.RecentManager.AddRecentFileList(data);
                 }
-                else if (PathUtil.IsWebPath(data.PathName) && data.PathName.Contains("netffice"))
+                else if (Talretec.Util.PathUtil.IsWebPath(data.PathName) && data.PathName.Contains("netffice"))
                 {
                     bool netfficeFileExist = false;
                     var netfficeUtil = new NetfficeUtilProxy();

@@ -6,7 +6,6 @@ using Talretec.Controls.Forms;
 using HwpAppModule;
 using Talretec.Controls.Widgets;
 using BrineVo;
-using BrineVo.Model;
 using HwpEngineWrapper;
 using Talretec.Controls.Views;
 

@@ -29,7 +29,7 @@ namespace Hwp.XControl
             {
                 int objType = args.GetInt((int)ServiceApi.SelectToolboxArg.ToolBoxServiceFocusType);
                 bool bSucceeded = HwpBaseFrameManager<HwpViewerFrame>.Instance.Current.SelectToolBoxTab(objType);
-                result.SetInt((int)Service.HwpResultParam.bSucceeded, (int)BriraTor.TalretecParameterSet.Id.Integer, bSucceeded ? 1 : 0);
+                result.SetInt((int)Service.HwpResultParam.bSucceeded, (int)BriraTor.TalretecParameterItemType.Integer, bSucceeded ? 1 : 0);
                 return true;
             }
 

@@ -172,7 +172,7 @@ namespace Hwp.Dlg.Dialogs
             string strTitle = Engine.StringManager.GetString("IDS_XML_SCHEMA_LOAD_DLG_STR");
             string strFilter = Engine.StringManager.GetString("IDS_XML_SCHEMA_LOAD_FILTERS");
 
-            FileDlg fileDlg = new FileDlg(Engine, ExplorerStyleFileDlg.DIALOG_TYPE.FILE_OPEN, strTitle, strFilter);
+            FileDlg fileDlg = new FileDlg(Engine, ExplorerStyleFileDlg.DIALOG_TYPE.openFileDlg, strTitle, strFilter);
 
             if (fileDlg.ShowDialog(GetHandle()))
             {
@@ -197,7 +197,7 @@ namespace Hwp.Dlg.Dialogs
             string strTitle = Engine.StringManager.GetString("IDS_XML_TEMPLATE_SAVE_DLG_STR");
             string strFilter = Engine.StringManager.GetString("IDS_XML_TEMPLATE_SAVE_FILTERS");
 
-            FileDlg fileDlg = new FileDlg(Engine, ExplorerStyleFileDlg.DIALOG_TYPE.FILE_SAVE, strTitle, strFilter);
+            FileDlg fileDlg = new FileDlg(Engine, ExplorerStyleFileDlg.DIALOG_TYPE.saveFileDlg, strTitle, strFilter);
             // The default extension is appended when the user types a name without one, so a bare
             // name becomes .hwtx and passes the check below.
             fileDlg.SetDefaultExtension("hwtx");
@@ -224,7 +224,7 @@ namespace Hwp.Dlg.Dialogs
             string strTitle = Engine.StringManager.GetString("IDS_XML_HWP_LOAD_DLG_STR");
             string strFilter = Engine.StringManager.GetString("IDS_XML_HWP_LOAD_FILTERS");
 
-            FileDlg fileDlg = new FileDlg(Engine, ExplorerStyleFileDlg.DIALOG_TYPE.FILE_OPEN, strTitle, strFilter);
+            FileDlg fileDlg = new FileDlg(Engine, ExplorerStyleFileDlg.DIALOG_TYPE.openFileDlg, strTitle, strFilter);
 
             if (fileDlg.ShowDialog(GetHandle()))
             {

@@ -154,7 +154,7 @@ namespace Hwp.Dlg.Dialogs
 			string strTitle = Engine.StringManager.GetString("IDS_XML_XMLDOC_LOAD_DLG_STR");
 			string strFilter = Engine.StringManager.GetString("IDS_OPEN_XML_FILTERS");
 
-			FileDlg fileDlg = new FileDlg(Engine, ExplorerStyleFileDlg.DIALOG_TYPE.FILE_OPEN, strTitle, strFilter);
+			FileDlg fileDlg = new FileDlg(Engine, ExplorerStyleFileDlg.DIALOG_TYPE.openFileDlg, strTitle, strFilter);
 
 			if (fileDlg.ShowDialog(GetHandle()))
 			{
@@ -178,7 +178,7 @@ namespace Hwp.Dlg.Dialogs
 			string strTitle = Engine.StringManager.GetString("IDS_XML_XSL_LOAD_DLG_STR");
 			string strFilter = Engine.StringManager.GetString("IDS_SAVE_XML_DOC_FILTERS");
 
-			FileDlg fileDlg = new FileDlg(Engine, ExplorerStyleFileDlg.DIALOG_TYPE.FILE_OPEN, strTitle, strFilter);
+			FileDlg fileDlg = new FileDlg(Engine, ExplorerStyleFileDlg.DIALOG_TYPE.openFileDlg, strTitle, strFilter);
 
 			if (fileDlg.ShowDialog(GetHandle()))
 			{

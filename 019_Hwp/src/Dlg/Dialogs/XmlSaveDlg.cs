@@ -101,7 +101,7 @@ namespace Hwp.Dlg.Dialogs
 			string strTitle = Engine.StringManager.GetString("IDS_XML_XMLDOC_SAVE_DLG_STR");
 			string strFilter = Engine.StringManager.GetString("IDS_OPEN_XML_FILTERS");
 
-			FileDlg fileDlg = new FileDlg(Engine, ExplorerStyleFileDlg.DIALOG_TYPE.FILE_SAVE, strTitle, strFilter);
+			FileDlg fileDlg = new FileDlg(Engine, ExplorerStyleFileDlg.DIALOG_TYPE.saveFileDlg, strTitle, strFilter);
 			// Starts the picker at the current path when its folder exists; an invalid path is
 			// ignored and the picker opens with its defaults.
 			if (!string.IsNullOrEmpty(xmlFileName.Text))
@@ -148,7 +148,7 @@ namespace Hwp.Dlg.Dialogs
 			string strTitle = Engine.StringManager.GetString("IDS_XML_XSL_SAVE_DLG_STR");
 			string strFilter = Engine.StringManager.GetString("IDS_SAVE_XML_DOC_FILTERS");
 
-			FileDlg fileDlg = new FileDlg(Engine, ExplorerStyleFileDlg.DIALOG_TYPE.FILE_SAVE, strTitle, strFilter);
+			FileDlg fileDlg = new FileDlg(Engine, ExplorerStyleFileDlg.DIALOG_TYPE.saveFileDlg, strTitle, strFilter);
 			if (!string.IsNullOrEmpty(xslFileName.Text))
 			{
 				try

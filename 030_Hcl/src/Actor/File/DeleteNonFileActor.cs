@@ -35,7 +35,7 @@ namespace Hcl.Actor.File
                     continue;
                 }
 
-                if (PathUtil.IsWebPath(rfd.PathName) && rfd.PathName.Contains("netffice"))
+                if (Talretec.Util.PathUtil.IsWebPath(rfd.PathName) && rfd.PathName.Contains("netffice"))
                 {
                     NetfficeUtilProxy proxy = new NetfficeUtilProxy();
 

@@ -133,7 +133,7 @@ namespace Hcl.Actor.Insert
                 return false;
             }
 
-            var dlg = new HclImageFileOpenDialog(AlbeNia.ExplorerStyleFileDlg.DIALOG_TYPE.OPEN, HclApp.Framework);
+            var dlg = new HclImageFileOpenDialog(AlbeNia.ExplorerStyleFileDlg.DIALOG_TYPE.openFileDlg, HclApp.Framework);
             dlg.SetTitle(HclApp.StringManager.GetString("IDS_OpenImageTitle"));
             dlg.SetFilter(Talretec.Office.Util.ImageFilterUtil.GetLoadedImageFilter(HclApp.StringManager));
 

@@ -25,7 +25,7 @@ namespace Hcl.Actor.Picture
                 return false;
             }
 
-            var dlg = new Hcl.FileDialog.HclImageFileOpenDialog(AlbeNia.ExplorerStyleFileDlg.DIALOG_TYPE.OPEN, HclApp.Framework);
+            var dlg = new Hcl.FileDialog.HclImageFileOpenDialog(AlbeNia.ExplorerStyleFileDlg.DIALOG_TYPE.openFileDlg, HclApp.Framework);
             dlg.SetTitle(HclApp.StringManager.GetString("IDS_ChangePictureDlg"));
             dlg.SetFilter(Talretec.Office.Util.ImageFilterUtil.GetLoadedImageFilter(HclApp.StringManager));
 

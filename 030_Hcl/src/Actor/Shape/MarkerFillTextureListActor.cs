@@ -23,7 +23,7 @@ namespace Hcl.Actor.Shape
 		protected override TalretecParameterSet OnGetParameterSet(int groupIndex, int itemIndex)
 		{
 			TalretecParameterSet set = new TalretecParameterSet(0x00000866);
-			set.SetUInt(0x7001, 9, (uint)itemIndex);
+			set.SetUInt(0x7001, 9, itemIndex);
 			
 			return set;
 		}

@@ -23,7 +23,7 @@ namespace Hcl.Actor.Shape
 		{	// gradient
 			TalretecParameterSet set = new TalretecParameterSet(SetId);
 
-			TalretecParameterSet angle_set = new TalretecParameterSet((int)SetID.Linear);
+			TalretecParameterSet angle_set = new TalretecParameterSet((int)HccParameterSet.ID.Linear);
 			angle_set.SetFloat(PropertyID.TRANS_ANGLE, 10, (float)value);
 			// The nested set is disposed after it has been added here, so it must already be
 			// stored by this point.

@@ -4,8 +4,6 @@ using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using System;
-using GeoParamType = BriraTor.HccGeoParaMeter.Type;
-using ParamType = BriraTor.TalretecParameterSet.ParamType;
 using SetID = BriraTor.HccParameterSet.ID;
 namespace Hcl.Actor.Shape
 {

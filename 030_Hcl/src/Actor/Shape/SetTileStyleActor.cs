@@ -44,7 +44,7 @@ namespace Hcl.Actor.Shape
 				return false;
 
 			TalretecParameterSet set = new TalretecParameterSet(SetId);
-			TalretecParameterSet item_set = new TalretecParameterSet((int)SetID.TransBgFillMethod);
+			TalretecParameterSet item_set = new TalretecParameterSet((int)HccParameterSet.ID.TransBgFillMethod);
 
 //체크해제됨->질감을 타일식으로
 //체크됨->채우기

@@ -39,7 +39,7 @@ namespace Hcl.Updater.Chart
 			// nonzero value counts as checked.
 			if (parameterSet.ItemExist(40966))
 			{
-				uint @uint = parameterSet.GetUInt(40966);
+				uint @uint = (uint)parameterSet.GetUInt(40966);
 				widget.Visibility = AttrType.Visibility.Show;
 				talretecCheckable.IsChecked = new bool?(Convert.ToBoolean(@uint));
 			}
@@ -476,7 +476,7 @@ namespace Hcl.Updater.Chart
             }
             else
             {
-                uint @uint = parameterSet.GetUInt(40961);
+                uint @uint = (uint)parameterSet.GetUInt(40961);
                 string text = "";
                 // A type outside 0 to 5 leaves the text empty, so the caption is just the series
                 // part in parentheses.
@@ -499,7 +499,7 @@ namespace Hcl.Updater.Chart
                         break;
                     case 5u:
                         {
-                            uint uint2 = parameterSet.GetUInt(40962);
+                            uint uint2 = (uint)parameterSet.GetUInt(40962);
                             // A moving-average caption includes the period from item 40962 as its
                             // format argument.
                             text = string.Format(HclApp.StringManager.GetFormatString("IDS_TrendlineType_MovingAvg_Legend", Talretec.Controls.ContainerType.Label), uint2);
@@ -685,7 +685,7 @@ namespace Hcl.Updater.Chart
                 {
                     return;
                 }
-                uint @uint = parameterSet.GetUInt(40961);
+                uint @uint = (uint)parameterSet.GetUInt(40961);
                 bool flag2 = parameterSet.GetUInt(40967) == 1u;
                 check.IsChecked = new bool?(flag2);
                 // Types 2 to 5 disable the intercept check, though it still shows the stored flag.
@@ -727,7 +727,7 @@ namespace Hcl.Updater.Chart
                 {
                     return;
                 }
-                uint @uint = parameterSet.GetUInt(40961);
+                uint @uint = (uint)parameterSet.GetUInt(40961);
                 // The value is shown only while the intercept flag is 1, formatted with at least
                 // one and at most four decimals, so 2 shows as "2.0" and 1.23456 as "1.2346".
                 if (parameterSet.GetUInt(40967) == 1u)

@@ -92,7 +92,7 @@ namespace Hcl.Updater.Chart
 				return;
 			}
 			// Item 40963 is read without an ItemExist check.
-			uint errorBarType = hnParameterSet.GetUInt(40963);
+			uint errorBarType = (uint)hnParameterSet.GetUInt(40963);
 
 			if (errorBarType != 1U)
 			{
@@ -127,7 +127,7 @@ namespace Hcl.Updater.Chart
 			{
 				return;
 			}
-			uint errorBarType = hnParameterSet.GetUInt(40963);
+			uint errorBarType = (uint)hnParameterSet.GetUInt(40963);
 
 			if (errorBarType != 2U)
 			{
@@ -162,7 +162,7 @@ namespace Hcl.Updater.Chart
 			{
 				return;
 			}
-			uint errorBarType = hnParameterSet.GetUInt(40963);
+			uint errorBarType = (uint)hnParameterSet.GetUInt(40963);
 
 			if (errorBarType != 3U)
 			{

@@ -15,7 +15,7 @@ namespace Hcl.Updater.File
             // Assumes the widget is a Button; any other widget type makes the caption assignment
             // throw.
             Button button = widget as Button;
-            BrineVo.TalretecCloudServiceUtilProxy cloudservice = new BrineVo.TalretecCloudServiceUtilProxy(BrineVo.CloudServiceType.YanDex);
+            BrineVo.TalretecCloudServiceUtilProxy cloudservice = new BrineVo.TalretecCloudServiceUtilProxy(BrineVo.CloudServiceType.YandexDisk);
 
             if (cloudservice.FindSession())
             {

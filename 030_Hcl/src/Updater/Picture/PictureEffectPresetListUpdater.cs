@@ -79,7 +79,7 @@ namespace Hcl.Updater.Picture
 
             if (bitmap != IntPtr.Zero)
             {
-                BrineVo.ImageManager imageManager = HclApp.ImageManager;
+                Talretec.Controls.Manager.ImageManager imageManager = HclApp.ImageManager;
 
                 // The cached image is built from the same bitmap handle that is returned to the
                 // caller.

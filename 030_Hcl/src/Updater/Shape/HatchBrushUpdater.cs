@@ -68,7 +68,7 @@ namespace Hcl.Updater.Shape
             // hatchStyle_                                  : 무늬 스타일
             uint hatchStyle_ = 0;
             if (hatchSet.ItemExist(40961))
-                hatchStyle_ = hatchSet.GetUInt(40961);
+                hatchStyle_ = (uint)hatchSet.GetUInt(40961);
 
 
             // [ 무늬 채우기 전경색 영역 ]

@@ -54,7 +54,7 @@ namespace Hcl.Updater.Shape
 			}
 
 			//获取当前艺术效果类型
-			UInt32 artEffect = artEffectSet.GetUInt(40961);
+			UInt32 artEffect = (uint)artEffectSet.GetUInt(40961);
 			if (artEffect != (UInt32)Hcl.Plotter.ArtEffectType.IEA_ArtEffectType_GaussianBlur)
 			{
 				Talretec.Controls.Widgets.Slider transparencySlider = widget.Find("IDC_ArtTransparencySlider", true) as Talretec.Controls.Widgets.Slider;

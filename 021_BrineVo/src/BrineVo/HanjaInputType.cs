@@ -1,0 +1,9 @@
+namespace BrineVo
+{
+    /// <summary>
+    /// Input kind checked by HanjaUtilProxy.IsValid; passed to the native utility unchanged.
+    /// </summary>
+    public enum HanjaInputType
+    {
+    }
+}

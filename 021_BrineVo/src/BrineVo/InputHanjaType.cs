@@ -1,0 +1,9 @@
+namespace BrineVo
+{
+    /// <summary>
+    /// Input kind of HanjaUtilProxy.SearchMatchWord.
+    /// </summary>
+    public enum InputHanjaType
+    {
+    }
+}

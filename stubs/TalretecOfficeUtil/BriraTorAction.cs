@@ -1,0 +1,52 @@
+// Stand-in for the native action objects of the office utility engine (TalretecOfficeUtil) behind
+// BriraTor.TalretecAction: an action keeps its action id, the id of its parameter set and the
+// values it last ran with, which it hands out as its defaults.
+using System;
+using System.Runtime.InteropServices;
+
+[StructLayout(LayoutKind.Sequential)]
+public unsafe struct CTalretecAction
+{
+    public int m_ActionId;
+    public int m_SetId;
+    public CTalretecParameterSet* m_pValues;
+}
+
+namespace TalretecOfficeUtil
+{
+    public unsafe partial class Natives
+    {
+        public static CTalretecAction* ActionCreate(int actionId, int setId)
+        {
+            CTalretecAction* action = Alloc<CTalretecAction>();
+            action->m_ActionId = actionId;
+            action->m_SetId = setId;
+            action->m_pValues = ParameterSetCreate(setId);
+            return action;
+        }
+
+        public static void ActionRelease(CTalretecAction* action)
+        {
+            ParameterRelease(action->m_pValues);
+            delete(action, (uint)sizeof(CTalretecAction));
+        }
+
+        public static int ActionGetSetId(CTalretecAction* action) => action->m_SetId;
+
+        public static bool ActionGetDefault(CTalretecAction* action, CTalretecParameterSet* set)
+        {
+            if (set != null) ParameterSetMerge(set, action->m_pValues);
+            return true;
+        }
+
+        /// <summary>The stand-in actions have no dialog of their own, so the values are accepted as they are (IDOK).</summary>
+        public static int ActionPopupDlg(CTalretecAction* action, CTalretecParameterSet* set) => 1;
+
+        /// <summary>Keeps the values it ran with; they are the defaults of the next run.</summary>
+        public static bool ActionExecute(CTalretecAction* action, CTalretecParameterSet* set)
+        {
+            if (set != null) ParameterSetMerge(action->m_pValues, set);
+            return true;
+        }
+    }
+}

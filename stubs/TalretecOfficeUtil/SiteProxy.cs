@@ -1,0 +1,56 @@
+// Stand-in for the native side of the office framework site in the office utility engine
+// (TalretecOfficeUtil): the proxy object whose gcroot cells hold the managed framework, the cell
+// itself (4 bytes, an index into a process-wide table of managed objects), the native marker and
+// context-menu types it passes along, and the path placeholders the engine resolves.
+using System;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+using N = TalretecOfficeUtil.Natives;
+
+public unsafe struct NativeCellF
+{
+    public int index;
+
+    static readonly List<object> s_Objects = new List<object> { null };
+
+    public static void Set(NativeCellF* cell, object target)
+    {
+        lock (s_Objects)
+        {
+            s_Objects.Add(target);
+            cell->index = s_Objects.Count - 1;
+        }
+    }
+
+    public static object Get(NativeCellF* cell)
+    {
+        lock (s_Objects) return s_Objects[cell->index];
+    }
+}
+
+/// <summary>The framework site; its services sit in cells at offsets 4, 8, 20, 28, 32, 36 and 44.</summary>
+[StructLayout(LayoutKind.Sequential, Size = 48)]
+public struct OfficeFrameworkSiteProxy { }
+
+public struct ITalretecMarker { public int unused; }
+
+public struct IContextMenuData { public int unused; }
+
+public static unsafe partial class NativeMethods
+{
+    /// <summary>
+    /// Expands the folder placeholders: ${UserData} is the user's application data folder for the
+    /// suite, ${UserSharedData} its Shared folder, ${SharedData} the Shared folder beside the
+    /// program folder.
+    /// </summary>
+    public static ushort* PathUtil_PathToAbsolute(ushort* path)
+    {
+        string text = N.Text(path);
+        if (text == null) return null;
+        string userData = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\Talretec";
+        text = text.Replace("${UserSharedData}", userData + "\\Shared")
+                   .Replace("${UserData}", userData)
+                   .Replace("${SharedData}", AppDomain.CurrentDomain.BaseDirectory.TrimEnd('\\', '/') + "\\..\\Shared");
+        return N.Str(text);
+    }
+}
