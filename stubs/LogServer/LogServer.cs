@@ -5,13 +5,12 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
-using System.Net.Sockets;
 using System.Text;
-using System.Threading;
+using LocalHttpStub;
 
 namespace LogServerStub
 {
-    public sealed class LogServer : IDisposable
+    public sealed class LogServer : LocalHttpServer
     {
         private const string CODE_SERVER_READY = "01.001";
         private const string CODE_AUTHENTICATION_FAILED = "02.001";
@@ -23,27 +22,14 @@ namespace LogServerStub
         private const string CODE_INTERNAL_SERVER_ERROR = "04.001";
         private const string CODE_SERVER_NOT_COLLECT_DATA = "05.001";
 
-        private readonly HttpListener listener = new HttpListener();
         private readonly Dictionary<string, string> tickets = new Dictionary<string, string>();
         private readonly List<string> received = new List<string>();
-        private Thread thread;
 
-        public LogServer(string uploadFolder, int port = 0)
+        /// <summary>Serves at Url, the base address to pass to BradaRex; it asks Url + "/status" and Url + "/upload".</summary>
+        public LogServer(string uploadFolder, int port = 0) : base(port)
         {
             UploadFolder = uploadFolder;
-            if (port == 0)
-            {
-                TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-                probe.Start();
-                port = ((IPEndPoint)probe.LocalEndpoint).Port;
-                probe.Stop();
-            }
-            Url = "http://127.0.0.1:" + port;
-            listener.Prefixes.Add(Url + "/");
         }
-
-        /// <summary>The base address to pass to BradaRex; it asks Url + "/status" and Url + "/upload".</summary>
-        public string Url { get; private set; }
 
         public string UploadFolder { get; private set; }
 
@@ -56,63 +42,39 @@ namespace LogServerStub
             get { lock (received) return received.ToArray(); }
         }
 
-        public void Start()
+        public override void Start()
         {
             Directory.CreateDirectory(UploadFolder);
-            listener.Start();
-            thread = new Thread(Serve) { IsBackground = true };
-            thread.Start();
+            base.Start();
         }
 
-        public void Dispose()
+        protected override void Serve(HttpListenerContext context)
         {
-            if (listener.IsListening)
-                listener.Stop();
-            listener.Close();
-            if (thread != null)
-                thread.Join(5000);
-        }
-
-        private void Serve()
-        {
-            while (true)
+            string path = context.Request.Url.AbsolutePath.TrimEnd('/');
+            string json;
+            try
             {
-                HttpListenerContext context;
-                try
+                if (path.EndsWith("/status", StringComparison.OrdinalIgnoreCase))
+                    json = Status(context.Request);
+                else if (path.EndsWith("/upload", StringComparison.OrdinalIgnoreCase) && context.Request.HttpMethod == "POST")
+                    json = Upload(context.Request);
+                else
                 {
-                    context = listener.GetContext();
-                }
-                catch (Exception)
-                {
+                    context.Response.StatusCode = 404;
+                    context.Response.Close();
                     return;
                 }
-
-                string path = context.Request.Url.AbsolutePath.TrimEnd('/');
-                string json;
-                try
-                {
-                    if (path.EndsWith("/status", StringComparison.OrdinalIgnoreCase))
-                        json = Status(context.Request);
-                    else if (path.EndsWith("/upload", StringComparison.OrdinalIgnoreCase) && context.Request.HttpMethod == "POST")
-                        json = Upload(context.Request);
-                    else
-                    {
-                        context.Response.StatusCode = 404;
-                        context.Response.Close();
-                        continue;
-                    }
-                }
-                catch (Exception)
-                {
-                    json = Code(CODE_INTERNAL_SERVER_ERROR);
-                }
-
-                byte[] body = Encoding.UTF8.GetBytes(json);
-                context.Response.ContentType = "application/json; charset=utf-8";
-                context.Response.ContentLength64 = body.Length;
-                context.Response.OutputStream.Write(body, 0, body.Length);
-                context.Response.Close();
             }
+            catch (Exception)
+            {
+                json = Code(CODE_INTERNAL_SERVER_ERROR);
+            }
+
+            byte[] body = Encoding.UTF8.GetBytes(json);
+            context.Response.ContentType = "application/json; charset=utf-8";
+            context.Response.ContentLength64 = body.Length;
+            context.Response.OutputStream.Write(body, 0, body.Length);
+            context.Response.Close();
         }
 
         private string Status(HttpListenerRequest request)

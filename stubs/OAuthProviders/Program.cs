@@ -4,7 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
-using System.Threading;
+using LocalHttpStub;
 
 namespace OAuthProvidersStub
 {
@@ -29,21 +29,20 @@ namespace OAuthProvidersStub
                 return;
             }
 
-            int port = 0;
-            Dictionary<string, string> clients = new Dictionary<string, string>();
-            foreach (string arg in args)
+            LocalHttpServer.Run(args, null, () =>
             {
-                int at = arg.IndexOf('=');
-                if (at > 0)
-                    clients[arg.Substring(0, at)] = arg.Substring(at + 1);
-                else
-                    port = int.Parse(arg);
-            }
-
-            OAuthProviders server = new OAuthProviders(clients, port);
-            server.Start();
-            Console.WriteLine(server.Url);
-            Thread.Sleep(Timeout.Infinite);
+                int port = 0;
+                Dictionary<string, string> clients = new Dictionary<string, string>();
+                foreach (string arg in args)
+                {
+                    int at = arg.IndexOf('=');
+                    if (at > 0)
+                        clients[arg.Substring(0, at)] = arg.Substring(at + 1);
+                    else
+                        port = int.Parse(arg);
+                }
+                return new OAuthProviders(clients, port);
+            });
         }
     }
 }

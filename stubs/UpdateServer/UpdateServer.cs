@@ -23,39 +23,29 @@ using System.Threading;
 using System.Web.Script.Serialization;
 using System.Xml.Linq;
 using Ionic.Zip;
+using LocalHttpStub;
 
 namespace UpdateServerStub
 {
-    public sealed class UpdateServer : IDisposable
+    public sealed class UpdateServer : LocalHttpServer
     {
         public const int DefaultTcpPort = 49478;
         const int LEADING_BYTES = 8;
         static readonly byte[] SIGNATURE = { (byte)'P', (byte)'0', (byte)'0', 1 };
 
         private readonly TcpListener tcp;
-        private readonly HttpListener http = new HttpListener();
         private readonly List<XElement> products;
         private readonly List<string> reports = new List<string>();
 
-        public UpdateServer(string root, int tcpPort = DefaultTcpPort, int httpPort = 0)
+        /// <summary>Url is the HTTP address.</summary>
+        public UpdateServer(string root, int tcpPort = DefaultTcpPort, int httpPort = 0) : base(httpPort)
         {
             Root = Path.GetFullPath(root);
             products = XDocument.Load(Path.Combine(Root, "server.xml")).Root.Elements("Product").ToList();
-            if (httpPort == 0)
-            {
-                TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-                probe.Start();
-                httpPort = ((IPEndPoint)probe.LocalEndpoint).Port;
-                probe.Stop();
-            }
-            HttpUrl = "http://127.0.0.1:" + httpPort;
-            http.Prefixes.Add(HttpUrl + "/");
             tcp = new TcpListener(IPAddress.Loopback, tcpPort);
         }
 
         public string Root { get; private set; }
-
-        public string HttpUrl { get; private set; }
 
         /// <summary>Each report received, as "cmd|field|field...".</summary>
         public IList<string> Reports
@@ -63,20 +53,41 @@ namespace UpdateServerStub
             get { lock (reports) return reports.ToArray(); }
         }
 
-        public void Start()
+        public override void Start()
         {
             tcp.Start();
-            http.Start();
+            base.Start();
             new Thread(AcceptTcp) { IsBackground = true }.Start();
-            new Thread(ServeHttp) { IsBackground = true }.Start();
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
             tcp.Stop();
-            if (http.IsListening)
-                http.Stop();
-            http.Close();
+            base.Dispose();
+        }
+
+        public override string ToString()
+        {
+            return "tcp " + tcp.LocalEndpoint + " http " + Url;
+        }
+
+        /// <summary>Starts a server on the fixed TCP port, which another process may hold for a while: tries again for up to a minute.</summary>
+        public static UpdateServer StartWhenFree(string root)
+        {
+            for (int tries = 0; ; tries++)
+            {
+                UpdateServer server = new UpdateServer(root);
+                try
+                {
+                    server.Start();
+                    return server;
+                }
+                catch (SocketException) when (tries < 60)
+                {
+                    server.Dispose();
+                    Thread.Sleep(1000);
+                }
+            }
         }
 
         private void AcceptTcp()
@@ -160,7 +171,7 @@ namespace UpdateServerStub
             string serial = request.ContainsKey("serial") ? Field(request, "serial") : Field(request, "pidKey");
             reply["errCode"] = product == null ? 103 : (serial.Length > 0 && serial != "1" ? 101 : 0);
             reply["waitTime"] = product == null || Field(request, "noWait") == "True" ? 0 : (int?)product.Attribute("Wait") ?? 0;
-            reply["url"] = product == null ? "" : (string)product.Attribute("Url") ?? HttpUrl + "/" + (string)product.Attribute("Folder");
+            reply["url"] = product == null ? "" : (string)product.Attribute("Url") ?? Url + "/" + (string)product.Attribute("Folder");
             reply["key"] = product == null ? "" : (string)product.Attribute("Key") ?? "";
             reply["project"] = product == null ? "" : (string)product.Attribute("Project") ?? "";
             reply["delta"] = product == null ? "" : (string)product.Attribute("Delta") ?? "";
@@ -177,35 +188,22 @@ namespace UpdateServerStub
             return request.TryGetValue(name, out value) && value != null ? Convert.ToString(value) : "";
         }
 
-        private void ServeHttp()
+        protected override void Serve(HttpListenerContext context)
         {
-            while (true)
+            try
             {
-                HttpListenerContext context;
-                try
-                {
-                    context = http.GetContext();
-                }
-                catch (Exception)
-                {
-                    return;
-                }
-
-                try
-                {
-                    DateTime modified;
-                    byte[] data = Load(Uri.UnescapeDataString(context.Request.Url.AbsolutePath).Trim('/'), out modified);
-                    if (data == null)
-                        context.Response.StatusCode = 404;
-                    else
-                        Send(context, data, modified);
-                }
-                catch (Exception)
-                {
-                    context.Response.StatusCode = 500;
-                }
-                context.Response.Close();
+                DateTime modified;
+                byte[] data = Load(Uri.UnescapeDataString(context.Request.Url.AbsolutePath).Trim('/'), out modified);
+                if (data == null)
+                    context.Response.StatusCode = 404;
+                else
+                    Send(context, data, modified);
             }
+            catch (Exception)
+            {
+                context.Response.StatusCode = 500;
+            }
+            context.Response.Close();
         }
 
         private byte[] Load(string path, out DateTime modified)

@@ -1,8 +1,7 @@
 // Stand-in for the Yandex.Disk REST service: starts YandexDiskServer on 127.0.0.1 over a folder and
 // runs until stopped. Point Talretec.YandexDisk at it with the string value "Server" (the printed
 // address) under HKCU\SOFTWARE\TALRETEC\Shared\YandexDisk.
-using System;
-using System.Threading;
+using LocalHttpStub;
 
 namespace YandexDiskServerStub
 {
@@ -11,16 +10,8 @@ namespace YandexDiskServerStub
         // YandexDiskServer.exe <disk folder> [port]
         public static void Main(string[] args)
         {
-            if (args.Length < 1)
-            {
-                Console.Error.WriteLine("usage: YandexDiskServer.exe <disk folder> [port]");
-                Environment.Exit(2);
-            }
-
-            YandexDiskServer server = new YandexDiskServer(args[0], args.Length > 1 ? int.Parse(args[1]) : 0);
-            server.Start();
-            Console.WriteLine(server.Url);
-            Thread.Sleep(Timeout.Infinite);
+            LocalHttpServer.Run(args, "YandexDiskServer.exe <disk folder> [port]",
+                () => new YandexDiskServer(args[0], args.Length > 1 ? int.Parse(args[1]) : 0));
         }
     }
 }

@@ -6,82 +6,43 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using System.Text;
-using System.Threading;
+using LocalHttpStub;
 using Newtonsoft.Json.Linq;
 
 namespace YandexDiskServerStub
 {
-    public sealed class YandexDiskServer : IDisposable
+    public sealed class YandexDiskServer : LocalHttpServer
     {
-        private readonly HttpListener listener = new HttpListener();
-        private Thread thread;
-
-        public YandexDiskServer(string diskFolder, int port = 0)
+        /// <summary>Serves at Url, the address to store as "Server"; the REST paths go below it.</summary>
+        public YandexDiskServer(string diskFolder, int port = 0) : base(port)
         {
             DiskFolder = diskFolder;
-            if (port == 0)
-            {
-                TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-                probe.Start();
-                port = ((IPEndPoint)probe.LocalEndpoint).Port;
-                probe.Stop();
-            }
-            Url = "http://127.0.0.1:" + port;
-            listener.Prefixes.Add(Url + "/");
         }
-
-        /// <summary>The address to store as "Server"; the REST paths go below it.</summary>
-        public string Url { get; private set; }
 
         public string DiskFolder { get; private set; }
 
-        public void Start()
+        public override void Start()
         {
             Directory.CreateDirectory(DiskFolder);
-            listener.Start();
-            thread = new Thread(Serve) { IsBackground = true };
-            thread.Start();
+            base.Start();
         }
 
-        public void Dispose()
+        protected override void Serve(HttpListenerContext context)
         {
-            if (listener.IsListening)
-                listener.Stop();
-            listener.Close();
-            if (thread != null)
-                thread.Join(5000);
-        }
-
-        private void Serve()
-        {
-            while (true)
+            try
             {
-                HttpListenerContext context;
+                Handle(context.Request, context.Response);
+            }
+            catch (Exception e)
+            {
                 try
                 {
-                    context = listener.GetContext();
+                    Answer(context.Response, 500, Error("InternalServerError", e.Message));
                 }
                 catch (Exception)
                 {
-                    return;
-                }
-
-                try
-                {
-                    Handle(context.Request, context.Response);
-                }
-                catch (Exception e)
-                {
-                    try
-                    {
-                        Answer(context.Response, 500, Error("InternalServerError", e.Message));
-                    }
-                    catch (Exception)
-                    {
-                        // the answer was already sent or the client went away
-                    }
+                    // the answer was already sent or the client went away
                 }
             }
         }

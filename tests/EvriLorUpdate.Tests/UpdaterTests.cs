@@ -35,20 +35,7 @@ namespace EvriLorUpdate.Tests
             Registry.LocalMachine.CreateSubKey(UpdateKey + @"\_protocol\tcp").SetValue("Path", "127.0.0.1");
             SetInstalled("090102");
             // the port is the code's fixed one, which another test assembly may hold for a while
-            for (int tries = 0; ; tries++)
-            {
-                server = new UpdateServer(root);
-                try
-                {
-                    server.Start();
-                    break;
-                }
-                catch (System.Net.Sockets.SocketException) when (tries < 60)
-                {
-                    server.Dispose();
-                    System.Threading.Thread.Sleep(1000);
-                }
-            }
+            server = UpdateServer.StartWhenFree(root);
         }
 
         public void Dispose()
@@ -89,7 +76,7 @@ namespace EvriLorUpdate.Tests
             File.WriteAllText(Path.Combine(root, "Utils", "a.bin"), "payload");
             ProtocolTCP protocol = new ProtocolTCP();
             protocol.SetDigitalSignValue();
-            protocol.SetCDN(server.HttpUrl + "/Utils");
+            protocol.SetCDN(server.Url + "/Utils");
             string local = Path.Combine(Path.GetTempPath(), "a.bin");
             Assert.Equal(UpdateServerResult.Error_Invalid_Digital_Signature, protocol.DownloadFile("a.bin", local));
             Assert.False(File.Exists(local));
@@ -105,11 +92,11 @@ namespace EvriLorUpdate.Tests
             File.WriteAllText(Path.Combine(root, "Utils", "Main", "setup.exe"), "setup-bytes");
             string folder = EvriLor.Update.UpdateControl.Util.Path.AddBackslash(EvriLor.Update.UpdateControl.Util.Path.GetDownloadTempPath()) + "Ext";
             Directory.CreateDirectory(folder);
-            new System.Net.WebClient().DownloadFile(server.HttpUrl + "/Utils/Ext.cab", folder + "\\Ext.cab");
+            new System.Net.WebClient().DownloadFile(server.Url + "/Utils/Ext.cab", folder + "\\Ext.cab");
             XmlManager.addXml(folder + "\\Ext.cab", "k1");
 
             ProtocolTCP protocol = new ProtocolTCP();
-            protocol.SetCDN(server.HttpUrl + "/Utils");
+            protocol.SetCDN(server.Url + "/Utils");
             ConfigFilterExternal filter = new ConfigFilterExternal(folder, folder + "\\Ext.cab", "Ext");
             Assert.Equal(UpdateServerResult.OK, filter.Prepare(protocol));
             return filter.GetPackageList();

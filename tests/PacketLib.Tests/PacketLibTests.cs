@@ -19,21 +19,8 @@ namespace PacketLib.Tests
             Directory.CreateDirectory(Root);
             File.WriteAllText(Path.Combine(Root, "server.xml"),
                 "<UpdateServer><Product Name=\"TalretecUtils\" Folder=\"Utils\" Key=\"k1\" Project=\"090100\" Delta=\"090101\"/></UpdateServer>");
-            // Another test assembly may hold the fixed port for a while: try again for up to a minute.
-            for (int attempt = 1; ; attempt++)
-            {
-                Server = new UpdateServer(Root);
-                try
-                {
-                    Server.Start();
-                    return;
-                }
-                catch (System.Net.Sockets.SocketException) when (attempt < 60)
-                {
-                    Server.Dispose();
-                    System.Threading.Thread.Sleep(1000);
-                }
-            }
+            // Another test assembly may hold the fixed port for a while.
+            Server = UpdateServer.StartWhenFree(Root);
         }
 
         public void Dispose()
@@ -81,7 +68,7 @@ namespace PacketLib.Tests
             string cdn = null, key = null, project = null, delta = null;
             int auth = 0, errCode = -1, delay = -1;
             Assert.True(packet.GetDataURL_Key_Version_Auth(ref cdn, ref key, ref project, ref delta, ref auth, ref errCode, ref delay));
-            Assert.Equal(fixture.Server.HttpUrl + "/Utils", cdn);
+            Assert.Equal(fixture.Server.Url + "/Utils", cdn);
             Assert.Equal(new[] { "k1", "090100", "090101" }, new[] { key, project, delta });
             Assert.Equal(2, auth);
             Assert.Equal(0, errCode);

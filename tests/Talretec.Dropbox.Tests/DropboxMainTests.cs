@@ -1,12 +1,11 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using Microsoft.Win32;
 using OAuthProvidersStub;
+using Talretec.Tests;
 using Talretec.Vfs.DropboxWrap;
 using Xunit;
 
@@ -22,18 +21,13 @@ namespace Talretec.Dropbox.Tests
     public sealed class DropboxMainTests : IDisposable
     {
         private const string StorageKey = @"SOFTWARE\TALRETEC\Shared\Storage\Dropbox";
-        private static readonly string RegistryRoot = Path.Combine(Path.GetTempPath(), "dropbox-registry-" + Guid.NewGuid().ToString("N"));
         private readonly string root;
         private readonly string cloud;
-        private readonly OAuthProviders providers;
         private readonly DropboxMain main;
 
         static DropboxMainTests()
         {
-            Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(RegistryRoot, "machine"));
-            typeof(RegistryKey).Assembly.GetType("Microsoft.Win32.KeyHandler")
-                .GetField("user_store", BindingFlags.NonPublic | BindingFlags.Static)
-                .SetValue(null, Path.Combine(RegistryRoot, "user"));
+            SignInSetup.UsePrivateRegistry("dropbox-registry-");
         }
 
         public DropboxMainTests()
@@ -44,8 +38,6 @@ namespace Talretec.Dropbox.Tests
             File.WriteAllText(Path.Combine(cloud, "a.txt"), "alpha");
             Environment.SetEnvironmentVariable("DROPBOX_STUB_ROOT", cloud);
             Registry.CurrentUser.DeleteSubKeyTree(StorageKey, false);
-            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\App Paths\chrome.exe"))
-                key.SetValue(null, typeof(OAuthProviders).Assembly.Location);
             main = new DropboxMain();
         }
 
@@ -53,16 +45,6 @@ namespace Talretec.Dropbox.Tests
         {
             main.Dispose();
             Directory.Delete(root, true);
-        }
-
-        // Knows DropboxMain's own application key; the secret it accepts is given.
-        private static OAuthProviders StartProviders(string secret)
-        {
-            OAuthProviders server = new OAuthProviders(new Dictionary<string, string> { { "YOUR_APP_KEY", secret } });
-            server.Start();
-            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(@"SOFTWARE\TALRETEC\Shared\OAuth"))
-                key.SetValue("Server", server.Url);
-            return server;
         }
 
         // A token handed over by another instance; main picks it up from the registry.
@@ -77,7 +59,7 @@ namespace Talretec.Dropbox.Tests
         [Fact]
         public void SignInStoresTokenEncryptedNewInstanceReloadsItCloseRemovesIt()
         {
-            using (StartProviders("YOUR_APP_SECRET"))
+            using (SignInSetup.StartProviders("YOUR_APP_KEY", "YOUR_APP_SECRET"))
                 Assert.True(main.Open());
             Assert.True(main.IsOpen());
             using (RegistryKey key = Registry.CurrentUser.OpenSubKey(StorageKey))
@@ -101,7 +83,7 @@ namespace Talretec.Dropbox.Tests
         [Fact]
         public void AbortedSignInStoresNothing()
         {
-            using (OAuthProviders refusing = StartProviders("other-secret"))
+            using (OAuthProviders refusing = SignInSetup.StartProviders("YOUR_APP_KEY", "other-secret"))
             {
                 Task<bool> open = Task.Run(() => main.Open());
                 while (refusing.Refused == 0 && !open.IsCompleted)

@@ -1,11 +1,9 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
 using System.Threading.Tasks;
-using Microsoft.Win32;
 using OAuthProvidersStub;
 using Talretec.OAuth;
+using Talretec.Tests;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -19,8 +17,8 @@ namespace Talretec.OAuth.Tests
     /// </summary>
     public sealed class SignInTests : IDisposable
     {
-        private static readonly string Root = Path.Combine(Path.GetTempPath(), "oauth-tests-" + Guid.NewGuid().ToString("N"));
-        private readonly OAuthProviders providers = new OAuthProviders(new Dictionary<string, string> { { "app-key", "app-secret" } });
+        private static readonly string Root;
+        private readonly OAuthProviders providers = SignInSetup.StartProviders("app-key", "app-secret");
 
         private sealed class Client : ITalretecOAuthClient
         {
@@ -32,19 +30,7 @@ namespace Talretec.OAuth.Tests
 
         static SignInTests()
         {
-            Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(Root, "machine"));
-            typeof(RegistryKey).Assembly.GetType("Microsoft.Win32.KeyHandler")
-                .GetField("user_store", BindingFlags.NonPublic | BindingFlags.Static)
-                .SetValue(null, Path.Combine(Root, "user"));
-        }
-
-        public SignInTests()
-        {
-            providers.Start();
-            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(@"SOFTWARE\TALRETEC\Shared\OAuth"))
-                key.SetValue("Server", providers.Url);
-            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\App Paths\chrome.exe"))
-                key.SetValue(null, typeof(OAuthProviders).Assembly.Location);
+            Root = SignInSetup.UsePrivateRegistry("oauth-tests-");
         }
 
         public void Dispose()

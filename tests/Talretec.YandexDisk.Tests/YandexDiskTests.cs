@@ -1,10 +1,9 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
 using System.Text;
 using Microsoft.Win32;
 using OAuthProvidersStub;
+using Talretec.Tests;
 using Xunit;
 using YandexDiskServerStub;
 
@@ -22,7 +21,6 @@ namespace Talretec.YandexDisk.Tests
     {
         private const string StorageKey = @"SOFTWARE\TALRETEC\Shared\Storage\YandexDisk";
         private const string Root = "https://disk.yandex.com/client/disk";
-        private static readonly string RegistryRoot = Path.Combine(Path.GetTempPath(), "yandex-registry-" + Guid.NewGuid().ToString("N"));
         private readonly string root;
         private readonly string disk;
         private readonly YandexDiskServer server;
@@ -30,10 +28,7 @@ namespace Talretec.YandexDisk.Tests
 
         static YandexDiskTests()
         {
-            Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(RegistryRoot, "machine"));
-            typeof(RegistryKey).Assembly.GetType("Microsoft.Win32.KeyHandler")
-                .GetField("user_store", BindingFlags.NonPublic | BindingFlags.Static)
-                .SetValue(null, Path.Combine(RegistryRoot, "user"));
+            SignInSetup.UsePrivateRegistry("yandex-registry-");
         }
 
         public YandexDiskTests()
@@ -67,15 +62,8 @@ namespace Talretec.YandexDisk.Tests
         [Fact]
         public void SignInStoresTokenEncryptedNewInstanceReloadsItCloseRemovesIt()
         {
-            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\App Paths\chrome.exe"))
-                key.SetValue(null, typeof(OAuthProviders).Assembly.Location);
-            using (OAuthProviders providers = new OAuthProviders(new Dictionary<string, string> { { "YOUR_APP_KEY", "YOUR_APP_SECRET" } }))
-            {
-                providers.Start();
-                using (RegistryKey key = Registry.CurrentUser.CreateSubKey(@"SOFTWARE\TALRETEC\Shared\OAuth"))
-                    key.SetValue("Server", providers.Url);
+            using (SignInSetup.StartProviders("YOUR_APP_KEY", "YOUR_APP_SECRET"))
                 Assert.True(main.Open());
-            }
 
             using (RegistryKey key = Registry.CurrentUser.OpenSubKey(StorageKey))
             {
@@ -111,13 +99,16 @@ namespace Talretec.YandexDisk.Tests
             Assert.Equal(21, current.GetItemCount());
         }
 
-        [Fact]
-        public void CreatesFolder()
+        [Theory]
+        [InlineData("new", true)]
+        [InlineData("docs", false)]
+        public void CreatesFolderOrDeletesItemOnce(string name, bool create)
         {
             ITalretecYandexDiskCurrent current = OpenWithStoredToken();
-            Assert.True(current.CreateFolder(Root + "/new"));
-            Assert.True(Directory.Exists(Path.Combine(disk, "new")));
-            Assert.False(current.CreateFolder(Root + "/new"));
+            Func<bool> run = () => create ? current.CreateFolder(Root + "/" + name) : current.Delete(Root + "/" + name);
+            Assert.True(run());
+            Assert.Equal(create, Directory.Exists(Path.Combine(disk, name)));
+            Assert.False(run());
         }
 
         [Fact]
@@ -128,15 +119,6 @@ namespace Talretec.YandexDisk.Tests
             Assert.Equal("alpha", File.ReadAllText(Path.Combine(disk, "b.txt")));
             Assert.NotNull(current.GetItemFromPath(Root + "/b.txt"));
             Assert.False(current.Rename(Root + "/a.txt", "c.txt"));
-        }
-
-        [Fact]
-        public void DeletesItem()
-        {
-            ITalretecYandexDiskCurrent current = OpenWithStoredToken();
-            Assert.True(current.Delete(Root + "/docs"));
-            Assert.False(Directory.Exists(Path.Combine(disk, "docs")));
-            Assert.False(current.Delete(Root + "/docs"));
         }
 
         [Fact]
