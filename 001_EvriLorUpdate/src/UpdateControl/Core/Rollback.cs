@@ -145,25 +145,25 @@ namespace EvriLor.Update.UpdateControl.Core
                     Registry.SetValue(rec[1], rec[2], data, kind);
                     break;
                 case "v":
-                    using (RegistryKey key = OpenKey(rec[1], out RegistryKey root, out string subKey))
+                    using (RegistryKey key = RootOf(rec[1], out string subKey).OpenSubKey(subKey, true))
                         if (key != null)
                             key.DeleteValue(rec[2], false);
                     break;
                 case "K":
-                    OpenKey(rec[1], out RegistryKey parent, out string keyPath)?.Close();
+                    RegistryKey root = RootOf(rec[1], out string keyPath);
                     if (rec[2] == "0")
-                        parent.DeleteSubKeyTree(keyPath, false);
+                        root.DeleteSubKeyTree(keyPath, false);
                     else
-                        parent.CreateSubKey(keyPath).Close();
+                        root.CreateSubKey(keyPath).Close();
                     break;
             }
         }
 
         /// <summary>
-        /// Opens a key by its full name ("HKEY_LOCAL_MACHINE\...") for writing, also giving its
-        /// root and path under that root.
+        /// The root of a key given by its full name ("HKEY_LOCAL_MACHINE\..."), and its path under
+        /// that root.
         /// </summary>
-        private static RegistryKey OpenKey(string name, out RegistryKey root, out string subKey)
+        private static RegistryKey RootOf(string name, out string subKey)
         {
             Dictionary<string, RegistryKey> roots = new Dictionary<string, RegistryKey>(StringComparer.OrdinalIgnoreCase)
             {
@@ -173,9 +173,8 @@ namespace EvriLor.Update.UpdateControl.Core
                 { Registry.Users.Name, Registry.Users },
             };
             int split = name.IndexOf('\\');
-            root = roots[name.Substring(0, split)];
             subKey = name.Substring(split + 1);
-            return root.OpenSubKey(subKey, true);
+            return roots[name.Substring(0, split)];
         }
 
         private void Write(params string[] fields)
