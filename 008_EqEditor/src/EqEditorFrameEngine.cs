@@ -9,7 +9,6 @@ using Talretec.Controls.Views;
 using Talretec.Office.Dlg;
 using Talretec.Frame;
 
-using Talretec.Office.Core;
 
 using Talretec.Office.Util;
 using Talretec.ScriptTypes;

@@ -13,7 +13,6 @@ using Talretec.Controls.Commands;
 using Talretec.Controls.Windows.Input;
 using BrineVo;
 using Talretec.Controls.Views;
-using Talretec.Office.UI.Workspaces;
 using Talretec.Office.Controls.Widgets;
 using BriraTor;
 using Talretec.Office.UI;

@@ -12,7 +12,6 @@ using HwordAppModule;
 using Talretec.Controls.Manager;
 using Talretec.Office.Dlg;
 using Talretec.Office;
-using Talretec.Office.HwpX;
 using Talretec.Foundation.Expert;
 using Talretec.DRMManager.WPF;
 using Microsoft.Win32;

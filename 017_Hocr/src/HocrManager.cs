@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Windows.Controls;
 using Talretec.Controls.Widgets;
-using Talretec.Office.Data;
 using Talretec.Office.Dlg;
 using Talretec.Sdm;
 using Hocr.View;

@@ -1,4 +1,3 @@
-using Talretec.Office.Data;
 using Talretec.Office.Util;
 using Talretec.Sdm;
 using Talretec.Sdm.Data;

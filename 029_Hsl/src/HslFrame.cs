@@ -16,8 +16,6 @@ using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using Talretec.Office.Controls.Widgets;
-using Talretec.Office.Core;
-using Talretec.Office.Interop;
 using Talretec.Office.UI;
 using Talretec.Office.Util;
 using BrineVo;

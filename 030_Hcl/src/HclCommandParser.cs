@@ -5,7 +5,6 @@ namespace Hcl
     using System;
     using System.Windows.Automation.Peers;
     using System.IO;
-    using Talretec.Office.Region;
     using Talretec.Static;
 
    public sealed class HclCommandParser : Talretec.Static.CommandParser

@@ -4,7 +4,6 @@ using Hcl.Widgets;
 using Talretec.Controls;
 using Talretec.Frame;
 using Talretec.Frame.Loader;
-using Talretec.Office.UI.Model;
 using Talretec.Office.UI.Manager;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;

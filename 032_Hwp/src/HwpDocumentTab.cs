@@ -11,7 +11,6 @@ using Talretec.Controls.Ui;
 using Talretec.Controls.Views;
 using Talretec.Foundation;
 using Talretec.Foundation.Interface;
-using Talretec.Office.ScriptModel;
 using Hwp.Dlg;
 using HwpEngineWrapper;
 using System;

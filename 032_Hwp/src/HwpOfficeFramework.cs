@@ -4,7 +4,6 @@ using Talretec.Controls.Nom;
 using Talretec.Controls.Views;
 using Talretec.Foundation.StringExUtil;
 using Talretec.Grid;
-using Talretec.Office.Common;
 using Talretec.Office.Dlg;
 using Talretec.Util;
 using Newtonsoft.Json;

@@ -4,7 +4,6 @@ using System.Windows.Input;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
-using Talretec.Office.Dialog;
 using HwpEngineWrapper;
 using Clipboard = System.Windows.Forms.Clipboard;
 using Key = System.Windows.Input.Key;

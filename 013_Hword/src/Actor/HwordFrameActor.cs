@@ -16,7 +16,6 @@ using HwordAppModule;
 using HwordDefine;
 using hwp = Hword;
 using HwordDefine.Default;
-using Talretec.Office.IPC;
 using Hword.Dlg;
 
 namespace Hword.Actor

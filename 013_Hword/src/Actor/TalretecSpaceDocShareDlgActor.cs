@@ -28,7 +28,7 @@ namespace Hword.Actor
 
             string parentId = null;
             string filePath = HwordBaseFrameManager<HwordViewerFrame>.Instance.ActiveFrame.Document.GetFilePath();
-            if (!TalretecSpaceDocShareUtil.IsExistTalretecSpace(filePath, ref parentId))
+            if (!TalretecSpaceDocShareUtil.IsExistTalretecSpace(filePath, out parentId))
             {
                 if (MessageBox.Show(HwordApp.ControlEngine,
                                         HwordApp.ControlEngine.StringManager.GetString("IDS_NeedToUploadFileMessage"),
@@ -51,7 +51,7 @@ namespace Hword.Actor
 
                     // The existence check is repeated after upload to obtain parentId. Without it,
                     // sharing cannot proceed.
-                    if (!TalretecSpaceDocShareUtil.IsExistTalretecSpace(filePath, ref parentId))
+                    if (!TalretecSpaceDocShareUtil.IsExistTalretecSpace(filePath, out parentId))
                     {
                         return false;
                     }
@@ -60,7 +60,7 @@ namespace Hword.Actor
 
             string editLink = string.Empty;
 
-            if (!TalretecSpaceDocShareUtil.DocShare(HwordApp.ControlEngine, parentId, ref editLink))
+            if (!TalretecSpaceDocShareUtil.DocShare(HwordApp.ControlEngine, parentId, out editLink))
                 return false;
 
             if (!string.IsNullOrEmpty(editLink))

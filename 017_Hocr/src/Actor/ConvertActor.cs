@@ -150,7 +150,7 @@ namespace Hocr.Actor
     {
         protected override bool OnRun(RunEventArgs args)
         {
-            AboutDlg aboutDlg = new AboutDlg(HocrApp.ControlEngine);
+            Hocr.Dlg.AboutDlg aboutDlg = new Hocr.Dlg.AboutDlg(HocrApp.ControlEngine);
             aboutDlg.ShowDialog();
 
             aboutDlg.Dispose();

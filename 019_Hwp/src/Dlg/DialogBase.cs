@@ -1,6 +1,5 @@
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
-using Talretec.Office.Model;
 using Talretec.Office.Dlg;
 
 using AlbeNia;

@@ -4,7 +4,6 @@ using Hwp.XControl;
 using System.Windows.Controls;
 using System.Windows;
 using BriraTor;
-using Talretec.Office.UI.Intellisense;
 using Talretec.Foundation;
 using Microsoft.Win32;
 

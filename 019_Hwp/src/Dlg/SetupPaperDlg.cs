@@ -2,9 +2,7 @@ using Talretec.Foundation.Input;
 using Talretec.Foundation.Interface;
 using Talretec.FoundationBase;
 using Talretec.FoundationBase.Document;
-using Talretec.Office.Context;
 using Talretec.Office.Dlg;
-using Talretec.Office.Dlg.Controls;
 using Talretec.Office.UI;
 
 namespace Hwp.Dlg

@@ -8,10 +8,7 @@ using Talretec.Foundation.UI;
 using Talretec.FoundationBase;
 using Talretec.FoundationBase.Define;
 using Talretec.FoundationBase.Document;
-using Talretec.Office.Context;
 using Talretec.Office.Dlg;
-using Talretec.Office.Dlg.Controls;
-using Talretec.Office.Text;
 using Talretec.Office.UI;
 
 namespace Hwp.Dlg

@@ -1,6 +1,5 @@
 using Talretec.Foundation.Interface;
 using Talretec.Office.Dlg;
-using Talretec.Office.Dlg.Controls;
 using Talretec.FoundationBase;
 using Talretec.Office.UI;
 

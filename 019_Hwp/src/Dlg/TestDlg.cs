@@ -1,7 +1,6 @@
 using Talretec.Controls;
 using Talretec.Foundation.Interface;
 using Talretec.Office.Dlg;
-using Talretec.Office.Dlg.Controls;
 using Talretec.Office.UI;
 
 namespace Hwp.Dlg

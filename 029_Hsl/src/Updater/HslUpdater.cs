@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using Talretec.Office.Object.Chart;
-using Talretec.Office.Object.DrawingML;
 using Talretec.Controls;
 using Talretec.Controls.Native;
 using Talretec.Controls.DLIcon;
@@ -12,26 +10,7 @@ using Talretec.Controls.Views;
 using Talretec.Controls.Update;
 using Talretec.Controls.ResizeNotify;
 using Talretec.Office.Util;
-using Talretec.Office.Interop;
-using Talretec.Office.Interop.DrawingML;
-using Talretec.Office.Shape.Interface;
 
-using TalretecWord = Talretec.Office.Word;
-using TalretecXml = Talretec.Office.Xml;
-using TalretecDR = Talretec.Office.Object.DrawingML;
-using HWord = Talretec.Office.Word;
-using HEtabacs = Talretec.Office.Word.EtabsAlignment;
-using HEtabLds = Talretec.Office.Word.EtabsLeaderChar;
-using HPgNums = Talretec.Office.Word.PageNumberAlign;
-using HWgpa = Talretec.Office.Word.GridPageAlign;
-using HCmds = Talretec.Office.Word.CellMergingDirections;
-using HCtw = Talretec.Office.tagHCtw;
-using HwpDrawingDisplay = Talretec.Office.Object.HwpDrawingDisplay;
-using HwpDrawingWrap = Talretec.Office.Object.HwpDrawingWrap;
-using HwpDrawingVerticalRelativeFrom = Talretec.Office.Object.HwpDrawingVerticalRelativeFrom;
-using HwpDrawingHorizontalRelativeFrom = Talretec.Office.Object.HwpDrawingHorizontalRelativeFrom;
-using HwpDrawingVerticalAlignFrom = Talretec.Office.Object.HwpDrawingVerticalAlignFrom;
-using HwpDrawingHorizontalAlignFrom = Talretec.Office.Object.HwpDrawingHorizontalAlignFrom;
 
 using Hsl.Define;
 using Hsl.Util;

@@ -5,7 +5,6 @@ using Talretec.Controls;
 using TalretecId;
 using Hsl.Define;
 using Talretec.Office.Util;
-using Talretec.Office.Interop;
 using Talretec.Poi.Acp;
 using BriraTor;
 

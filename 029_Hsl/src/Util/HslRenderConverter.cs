@@ -3,12 +3,9 @@ using System.Windows;
 using Talretec.Office.Util;
 using Talretec.Base.Util;
 using Talretec.Base.Type;
-using Talretec.Office.Interop.DrawingML;
-using Talretec.Office.Interop.CommonDataStructure;
 using Hsl.Define;
 using Talretec.Base.Util.Collection;
 
-using Talretec.Office.Drawing;
 
 namespace Hsl.Util
 {

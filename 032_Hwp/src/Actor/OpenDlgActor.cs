@@ -1,4 +1,3 @@
-using Talretec.OfficeDlgs;
 using Hwp.Dlg;
 using Hwp.Dlg.HwpDef;
 using HwpEngineWrapper;

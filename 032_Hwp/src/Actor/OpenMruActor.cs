@@ -3,7 +3,6 @@ using Talretec.Shell;
 using Talretec.Controls.Events;
 using Talretec.Controls.Widgets;
 
-using Talretec.OfficeDlgs;
 using Hwp.Dlg;
 using Hwp.Dlg.HwpDef;
 using HwpEngineWrapper;

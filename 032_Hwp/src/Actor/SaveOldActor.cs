@@ -5,7 +5,6 @@ using Talretec.Controls.Events;
 using Talretec.Controls;
 
 using Talretec.Office.Dlg;
-using Talretec.Office.Sci;
 using Talretec.Wdk;
 using System.Windows;
 using HwpDialogModule;

@@ -1,5 +1,4 @@
 using Hwp.Dlg.HwpDef;
-using Talretec.OfficeModule;
 
 namespace Hwp.Updater
 {

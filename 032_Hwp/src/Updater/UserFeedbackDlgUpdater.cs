@@ -5,7 +5,6 @@ using Talretec.Controls.Widgets;
 using Talretec.Controls.Forms;
 using Talretec.Controls.Utils;
 using HwpEngineWrapper;
-using Talretec.Office.Forms.Dialogs;
 using Talretec.Controls.Views;
 using Talretec.Controls.Managers;
 using Talretec.Controls.Services.Navigation;

@@ -1,5 +1,5 @@
 using Talretec.Controls;
-using Talretec.Controls.Dialog;
+using Talretec.Office.Dlg;
 using Talretec.Controls.Widgets;
 using System;
 using System.Text;

@@ -54,16 +54,18 @@ namespace Talretec.Controls.Manager
         }
 
         /// <summary>
-        /// Keeps the dialog until it closes.
+        /// Keeps the dialog until it closes; returns the one already registered under its key.
         /// </summary>
-        public void RegisterModeless(Dialog dialog)
+        public Dialog RegisterModeless(Dialog dialog)
         {
             string keyName = GetDlgKeyName(dialog);
-            if (this.modelessDialogs.ContainsKey(keyName))
-                return;
+            Dialog registered;
+            if (this.modelessDialogs.TryGetValue(keyName, out registered))
+                return registered;
 
             this.modelessDialogs.Add(keyName, dialog);
             dialog.Closed += OnModelessClosed;
+            return dialog;
         }
 
         /// <summary>

@@ -416,7 +416,7 @@ namespace Talretec.Controls.Widgets
         private void OnCommanding()
         {
             if (this.IsEventLock) return;
-            OnCommanding();
+            base.OnCommanding();
         }
 
         private void impl_SelectionChanged(object sender, SelectionChangedEventArgs e)

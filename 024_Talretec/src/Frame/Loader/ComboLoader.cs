@@ -12,7 +12,7 @@ namespace Talretec.Frame.Loader
 	/// <summary>
 	/// Builds a combo box whose items come from a named data source, or else from its child nodes.
 	/// </summary>
-	internal sealed class ComboLoader : ViewLoader
+	public class ComboLoader : ViewLoader
 	{
 		public ComboLoader(FrameEngine frameEngine)
 			: base(frameEngine)
@@ -44,7 +44,7 @@ namespace Talretec.Frame.Loader
 				}
 			}
 
-			Combo combo = new Combo(FrameEngine.ControlEngine, dataSource);
+			Combo combo = CreateCombo(FrameEngine.ControlEngine, dataSource);
 
 			Command command = FrameEngine.CommandManager.GetCommand(ConvertString(node.Attributes[AttributeName.Command]));
 			String caption = GetCaption(node.Attributes[AttributeName.Caption], containerType, command);
@@ -134,6 +134,14 @@ namespace Talretec.Frame.Loader
 			}
 
 			return combo;
+		}
+
+		/// <summary>
+		/// Creates the combo the node describes; a loader of a derived combo gives its own.
+		/// </summary>
+		protected virtual Combo CreateCombo(Engine engine, DataSource dataSource)
+		{
+			return new Combo(engine, dataSource);
 		}
 	}
 }

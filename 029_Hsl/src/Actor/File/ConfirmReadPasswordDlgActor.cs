@@ -26,7 +26,7 @@ namespace Hsl.Actor.File
             // Maps dialog item 0 to the engine's password-request id. The value goes in the
             // ToEngine direction only.
             converter.Add(0, 1, (int)BriraTor.TalretecParameterID.OPEN_DLG_OPEN_REQUEST_PASSWORD,
-                                1, false, ParameterSetConverter.ConvertDir.ToEngine);
+                                1, false, Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.ToEngine);
 
             return converter;
         }

@@ -4,7 +4,6 @@ using HD = Hsl.Define.HslDef;
 
 using System.IO;
 
-using TalretecOda = Talretec.Office.Data;
 
 namespace Hsl.Updater.File
 {

@@ -154,7 +154,7 @@ namespace Hcl.Actor.Chart
     /// Maps the selected radio item to a series shape code and returns the set for the base class
     /// to run.
     /// </summary>
-    internal class ColumnShapeRadioActor : Talretec.Office.Util.HclSelectEditableActor
+    internal class ColumnShapeRadioActor : HclSelectEditableActor
     {
         /// <summary>
         /// Returns null for no selection (-1); any other index outside 0 to 3 still yields a set

@@ -6,7 +6,6 @@ using Talretec.Controls.Widgets;
 using Talretec.Controls.Views;
 using Talretec.Foundation.Interface;
 using Talretec.Office.Dlg;
-using Talretec.Office.View;
 using BriraTor;
 
 namespace Hcl.Actor.Clipboard

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using Talretec.Foundation.Interface;
 using Talretec.Office;
 using Talretec.Office.UI;
-using Talretec.Office.UI.Presenters;
-using Talretec.Office.UI.Commands;
 using Talretec.Controls;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;

@@ -10,8 +10,6 @@ using Talretec.Controls;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
 using Talretec.Controls.Panels;
-using Talretec.Office.InteropMessages;
-using Talretec.Office.Xachment;
 using Talretec.Office.Util;
 
 using HclAppModule;

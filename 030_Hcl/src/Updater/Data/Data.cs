@@ -1,8 +1,6 @@
 using Talretec.Foundation.Interface;
 using Talretec.Office;
 using Talretec.Office.UI;
-using Talretec.Office.UI.Presenters;
-using Talretec.Office.UI.Commands;
 using Talretec.Controls;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;

@@ -1,7 +1,6 @@
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using Talretec.Office.Controls.Widgets;
-using Talretec.Office.Interface;
 using BrineVo;
 
 #nullable disable

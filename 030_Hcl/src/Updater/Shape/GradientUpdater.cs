@@ -1,4 +1,3 @@
-using Talretec.Office.UI.Command;
 using Talretec.Controls.Views;
 using Talretec.Office.UI;
 using HclAppModule;
@@ -8,7 +7,6 @@ using PGS = HCell.Rcc.PGS.PGS;
 using OSi = HCell.Rcc.OSi.OSi;
 using Hcl.Updater;
 using Talretec.Foundation.Interface;
-using Talretec.Office.Constant;
 using Talretec.Controls.Widgets;
 using BriraTor;
 using HclEngineWrapper;

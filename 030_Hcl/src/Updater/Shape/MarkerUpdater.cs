@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Talretec.Office.UI.Command;
 using Talretec.Controls.Views;
 using Talretec.Office.UI;
 using HclAppModule;
@@ -9,7 +8,6 @@ using PGS = HCell.Rcc.PGS.PGS;
 using OSi = HCell.Rcc.OSi.OSi;
 using Hcl.Updater;
 using Talretec.Foundation.Interface;
-using Talretec.Office.Constant;
 using Talretec.Controls.Widgets;
 using BriraTor;
 using HclEngineWrapper;
