@@ -16,6 +16,7 @@ namespace Talretec.Office.Util
     public class OfficeRecentManager : RecentManager
     {
         private const int MaxFindStringCount = 10;
+        private const int MaxRecentSymbolCount = 30;
         private const int MaxShapeCount = 10;
         private const int MaxFileTemplateCount = 10;
 
@@ -210,6 +211,14 @@ namespace Talretec.Office.Util
         public List<string> GetRecentSymbols(string appName)
         {
             return GetStringList(appName, "RecentSymbols", "RecentSymbol");
+        }
+
+        /// <summary>
+        /// Puts an inserted symbol first in the recent symbols (as many as the symbol gallery shows).
+        /// </summary>
+        public void AddRecentSymbol(string appName, string symbol)
+        {
+            AddString(appName, "RecentSymbols", "RecentSymbol", symbol, MaxRecentSymbolCount);
         }
 
         #endregion

@@ -95,14 +95,6 @@ namespace Talretec.Office.Controls.Widgets
             }
         }
 
-        /// <summary>
-        /// Shows the entry (the manager's tagged entry text) as the manager renders it.
-        /// </summary>
-        public void ShowEntry(string entry)
-        {
-            GetImpl().Document = string.IsNullOrEmpty(entry) ? new FlowDocument() : this.DicManager.ToFlowDocument(entry);
-        }
-
         public override FrameworkElement GetNativeImpl()
         {
             return GetImpl();

@@ -5,6 +5,7 @@ using System.Windows.Media;
 using BriraTor;
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
+using Talretec.Office.Util;
 
 namespace Talretec.Office.Dlg
 {
@@ -176,6 +177,11 @@ namespace Talretec.Office.Dlg
             }
 
             Set.SetString(PARA_TEXT_ID, text);
+            OfficeRecentManager recentManager = Engine.RecentManager as OfficeRecentManager;
+            if (recentManager != null)
+            {
+                recentManager.AddRecentSymbol(Engine.PathManager.AppName, text);
+            }
             base.OnOK();
         }
 
