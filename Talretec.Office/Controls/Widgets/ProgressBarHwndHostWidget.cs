@@ -9,6 +9,10 @@ using Talretec.Foundation.Interface;
 
 namespace Talretec.Office.Controls.Widgets
 {
+    // Inside the namespace, so that the framework's NativeMethods wins over the native
+    // utility's global one.
+    using Talretec.Controls.Native;
+
     /// <summary>
     /// The progress bar of a frame's status bar, as native child windows (a progress control and
     /// a text) in an HwndHostWidget, so that it repaints at once while the engine keeps the UI
@@ -19,7 +23,6 @@ namespace Talretec.Office.Controls.Widgets
     {
         private const int WS_CHILD = 0x40000000;
         private const int WS_VISIBLE = 0x10000000;
-        private const int GWL_STYLE = -16;
         private const int SS_LEFT = 0x0000;
         private const int SS_CENTERIMAGE = 0x0200;
         private const int SS_ENDELLIPSIS = 0x4000;
@@ -189,7 +192,7 @@ namespace Talretec.Office.Controls.Widgets
                 SetMarquee(value == -1);
                 if (value >= 0)
                 {
-                    SendMessage(this.barHandle, PBM_SETPOS, (IntPtr)value, IntPtr.Zero);
+                    NativeMethods.SendMessage(this.barHandle, PBM_SETPOS, (IntPtr)value, IntPtr.Zero);
                 }
             }
             if (this.textHandle != IntPtr.Zero)
@@ -277,7 +280,7 @@ namespace Talretec.Office.Controls.Widgets
             this.textHandle = CreateWindowEx(0, "static", string.Empty, WS_CHILD | WS_VISIBLE | SS_LEFT | SS_CENTERIMAGE | SS_ENDELLIPSIS, 0, 0, 0, 0, host, IntPtr.Zero, IntPtr.Zero, IntPtr.Zero);
             if (this.barHandle != IntPtr.Zero)
             {
-                SendMessage(this.barHandle, PBM_SETRANGE32, IntPtr.Zero, (IntPtr)100);
+                NativeMethods.SendMessage(this.barHandle, PBM_SETRANGE32, IntPtr.Zero, (IntPtr)100);
             }
         }
 
@@ -286,8 +289,8 @@ namespace Talretec.Office.Controls.Widgets
         /// </summary>
         private void Layout()
         {
-            RECT client;
-            if (this.Handle == IntPtr.Zero || GetClientRect(this.Handle, out client) == false)
+            RECT client = RECT.Empty;
+            if (this.Handle == IntPtr.Zero || NativeMethods.GetClientRect(this.Handle, ref client) == false)
             {
                 return;
             }
@@ -297,11 +300,11 @@ namespace Talretec.Office.Controls.Widgets
             int barWidth = Math.Min(BarWidth, width / 2);
             if (this.barHandle != IntPtr.Zero)
             {
-                MoveWindow(this.barHandle, 0, 2, barWidth, Math.Max(0, height - 4), true);
+                NativeMethods.MoveWindow(this.barHandle, 0, 2, barWidth, Math.Max(0, height - 4), true);
             }
             if (this.textHandle != IntPtr.Zero)
             {
-                MoveWindow(this.textHandle, barWidth + Gap, 0, Math.Max(0, width - barWidth - Gap), height, true);
+                NativeMethods.MoveWindow(this.textHandle, barWidth + Gap, 0, Math.Max(0, width - barWidth - Gap), height, true);
             }
         }
 
@@ -312,9 +315,9 @@ namespace Talretec.Office.Controls.Widgets
                 return;
             }
 
-            int style = GetWindowLong(this.barHandle, GWL_STYLE);
-            SetWindowLong(this.barHandle, GWL_STYLE, marquee ? style | PBS_MARQUEE : style & ~PBS_MARQUEE);
-            SendMessage(this.barHandle, PBM_SETMARQUEE, (IntPtr)(marquee ? 1 : 0), (IntPtr)30);
+            int style = NativeMethods.GetWindowLong(this.barHandle, NativeMethods.GWL_STYLE);
+            NativeMethods.SetWindowLong(this.barHandle, NativeMethods.GWL_STYLE, marquee ? style | PBS_MARQUEE : style & ~PBS_MARQUEE);
+            NativeMethods.SendMessage(this.barHandle, PBM_SETMARQUEE, (IntPtr)(marquee ? 1 : 0), (IntPtr)30);
             this.isMarquee = marquee;
         }
 
@@ -337,15 +340,6 @@ namespace Talretec.Office.Controls.Widgets
         }
 
         [StructLayout(LayoutKind.Sequential)]
-        private struct RECT
-        {
-            public int left;
-            public int top;
-            public int right;
-            public int bottom;
-        }
-
-        [StructLayout(LayoutKind.Sequential)]
         private struct INITCOMMONCONTROLSEX
         {
             public int dwSize;
@@ -359,22 +353,7 @@ namespace Talretec.Office.Controls.Widgets
         private static extern IntPtr CreateWindowEx(int dwExStyle, string lpClassName, string lpWindowName, int dwStyle, int x, int y, int nWidth, int nHeight, IntPtr hWndParent, IntPtr hMenu, IntPtr hInstance, IntPtr lpParam);
 
         [DllImport("user32.dll", CharSet = CharSet.Unicode)]
-        private static extern IntPtr SendMessage(IntPtr hWnd, int msg, IntPtr wParam, IntPtr lParam);
-
-        [DllImport("user32.dll", CharSet = CharSet.Unicode)]
         private static extern bool SetWindowText(IntPtr hWnd, string text);
-
-        [DllImport("user32.dll")]
-        private static extern bool GetClientRect(IntPtr hWnd, out RECT rect);
-
-        [DllImport("user32.dll")]
-        private static extern bool MoveWindow(IntPtr hWnd, int x, int y, int width, int height, bool repaint);
-
-        [DllImport("user32.dll")]
-        private static extern int GetWindowLong(IntPtr hWnd, int index);
-
-        [DllImport("user32.dll")]
-        private static extern int SetWindowLong(IntPtr hWnd, int index, int newLong);
 
         [DllImport("user32.dll")]
         private static extern bool RedrawWindow(IntPtr hWnd, IntPtr rcUpdate, IntPtr hrgnUpdate, int flags);

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Runtime.InteropServices;
 using System.Windows.Input;
 using System.Windows.Media.Imaging;
 using Talretec.Controls;
@@ -9,6 +8,10 @@ using Talretec.Controls.Widgets;
 
 namespace Talretec.Office.Dlg
 {
+    // Inside the namespace, so that the framework's NativeMethods wins over the native
+    // utility's global one.
+    using Talretec.Controls.Native;
+
     /// <summary>
     /// Shows a picture of each window on the desktop; OK keeps the picked one
     /// (GetSelectedBitmap).
@@ -19,9 +22,6 @@ namespace Talretec.Office.Dlg
         private List list;
         private BitmapSource selectedBitmap;
         private bool disposed;
-
-        [DllImport("gdi32.dll")]
-        private static extern bool DeleteObject(IntPtr hObject);
 
         public ScreenShotDlg(Engine engine)
             : base(engine, "common_screenshot_dlg.xml")
@@ -96,7 +96,7 @@ namespace Talretec.Office.Dlg
                 }
                 finally
                 {
-                    DeleteObject(hBitmap);
+                    NativeMethods.DeleteObject(hBitmap);
                 }
                 if (image == null)
                 {

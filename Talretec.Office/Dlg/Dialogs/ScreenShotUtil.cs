@@ -6,47 +6,17 @@ using System.Text;
 
 namespace Talretec.Office.Dlg
 {
+    // Inside the namespace, so that the framework's NativeMethods wins over the native
+    // utility's global one.
+    using Talretec.Controls.Native;
+
     /// <summary>
     /// Pictures of the windows on the desktop, for inserting a screenshot.
     /// </summary>
     public static class ScreenShotUtil
     {
-        private const int GWL_EXSTYLE = -20;
-        private const uint GW_OWNER = 4;
         private const int WS_EX_TOOLWINDOW = 0x00000080;
         private const uint PW_RENDERFULLCONTENT = 0x00000002;
-
-        private delegate bool EnumWindowsProc(IntPtr hWnd, IntPtr lParam);
-
-        [StructLayout(LayoutKind.Sequential)]
-        private struct RECT
-        {
-            public int left;
-            public int top;
-            public int right;
-            public int bottom;
-        }
-
-        [DllImport("user32.dll", EntryPoint = "EnumWindows")]
-        private static extern bool EnumTopLevelWindows(EnumWindowsProc lpEnumFunc, IntPtr lParam);
-
-        [DllImport("user32.dll")]
-        private static extern bool IsWindow(IntPtr hWnd);
-
-        [DllImport("user32.dll")]
-        private static extern bool IsWindowVisible(IntPtr hWnd);
-
-        [DllImport("user32.dll")]
-        private static extern IntPtr GetWindow(IntPtr hWnd, uint uCmd);
-
-        [DllImport("user32.dll")]
-        private static extern int GetWindowLong(IntPtr hWnd, int nIndex);
-
-        [DllImport("user32.dll")]
-        private static extern bool GetWindowRect(IntPtr hWnd, out RECT lpRect);
-
-        [DllImport("user32.dll")]
-        private static extern bool PrintWindow(IntPtr hwnd, IntPtr hdcBlt, uint nFlags);
 
         [DllImport("user32.dll", CharSet = CharSet.Unicode)]
         private static extern int GetWindowText(IntPtr hWnd, StringBuilder lpString, int nMaxCount);
@@ -66,7 +36,7 @@ namespace Talretec.Office.Dlg
             List<KeyValuePair<string, IntPtr>> windows = new List<KeyValuePair<string, IntPtr>>();
             int currentProcessId = Process.GetCurrentProcess().Id;
 
-            EnumTopLevelWindows(delegate (IntPtr hWnd, IntPtr lParam)
+            NativeMethods.EnumWindows(delegate (IntPtr hWnd, IntPtr lParam)
             {
                 if (IsCapturable(hWnd, currentProcessId))
                 {
@@ -84,13 +54,13 @@ namespace Talretec.Office.Dlg
         /// </summary>
         public static IntPtr CreateWindowScreenShot(IntPtr hWnd)
         {
-            if (hWnd == IntPtr.Zero || IsWindow(hWnd) == false)
+            if (hWnd == IntPtr.Zero || NativeMethods.IsWindow(hWnd) == false)
             {
                 return IntPtr.Zero;
             }
 
             RECT rect;
-            if (GetWindowRect(hWnd, out rect) == false)
+            if (NativeMethods.GetWindowRect(hWnd, out rect) == false)
             {
                 return IntPtr.Zero;
             }
@@ -110,7 +80,7 @@ namespace Talretec.Office.Dlg
                     bool printed;
                     try
                     {
-                        printed = PrintWindow(hWnd, hdc, PW_RENDERFULLCONTENT);
+                        printed = NativeMethods.PrintWindow(hWnd, hdc, PW_RENDERFULLCONTENT);
                     }
                     finally
                     {
@@ -129,15 +99,15 @@ namespace Talretec.Office.Dlg
 
         private static bool IsCapturable(IntPtr hWnd, int currentProcessId)
         {
-            if (IsWindowVisible(hWnd) == false || IsIconic(hWnd))
+            if (NativeMethods.IsWindowVisible(hWnd) == false || IsIconic(hWnd))
             {
                 return false;
             }
-            if (GetWindow(hWnd, GW_OWNER) != IntPtr.Zero)
+            if (NativeMethods.GetWindow(hWnd, NativeMethods.GW_OWNER) != IntPtr.Zero)
             {
                 return false;
             }
-            if ((GetWindowLong(hWnd, GWL_EXSTYLE) & WS_EX_TOOLWINDOW) != 0)
+            if ((NativeMethods.GetWindowLong(hWnd, NativeMethods.GWL_EXSTYLE) & WS_EX_TOOLWINDOW) != 0)
             {
                 return false;
             }
