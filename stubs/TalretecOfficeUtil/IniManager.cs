@@ -28,7 +28,7 @@ public unsafe struct CTalretecIniManager
     public static Data Of(CTalretecIniManager* p) => (Data)GCHandle.FromIntPtr(p->data).Target;
 }
 
-public static unsafe partial class NativeMethods
+internal static unsafe partial class NativeMethods
 {
     static CTalretecIniManager.Section IniSection(CTalretecIniManager* p, int secidx)
     {

@@ -6,7 +6,7 @@ using TalretecOfficeUtil;
 using TalretecOfficeUtil.Dictionary;
 using N = TalretecOfficeUtil.Natives;
 
-public static unsafe partial class NativeMethods
+internal static unsafe partial class NativeMethods
 {
     public static void* @new(uint size) => N.@new(size);
     public static void delete(void* p, uint size) => N.delete(p, size);

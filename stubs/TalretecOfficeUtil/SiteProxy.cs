@@ -36,7 +36,7 @@ public struct ITalretecMarker { public int unused; }
 
 public struct IContextMenuData { public int unused; }
 
-public static unsafe partial class NativeMethods
+internal static unsafe partial class NativeMethods
 {
     /// <summary>
     /// Expands the folder placeholders: ${UserData} is the user's application data folder for the
