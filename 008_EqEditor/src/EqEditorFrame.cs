@@ -62,7 +62,7 @@ namespace EqEditor
 
         EqRecentManager recentManager { get { return EqEditorApp.Instance.RecentManager; } }
 
-        public EqEditor.View.EqEditorView EqView { get; private set; }
+        public global::EqEditor.View.EqEditorView EqView { get; private set; }
 
         int appMode = 0;
 
@@ -440,7 +440,7 @@ namespace EqEditor
 
             if (EqEditorApp.Instance.AppProxy.CreateFrame(frameWindow.GetWindowHandle(true)))
             {
-                EqView = new EqEditor.View.EqEditorView();
+                EqView = new global::EqEditor.View.EqEditorView();
                 frameWindow.View = EqView;
 
                 frameWindow.ToolBarPanel.LoadCurrent();

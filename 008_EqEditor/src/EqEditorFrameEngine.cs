@@ -11,7 +11,6 @@ using Talretec.Frame;
 
 
 using Talretec.Office.Util;
-using Talretec.ScriptTypes;
 using Talretec.Foundation.Interface;
 
 namespace EqEditor

@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using EqMacro;
-using EqControl.MathDoc;
 using Talretec.Controls.Manager;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
@@ -170,11 +169,11 @@ namespace EqEditor
             else
             {
                 // Load results other than these two show no message, but still return false.
-                if (result == LoadResult.SuccessButSaveError)
+                if (result == LoadResult.OverCount)
                 {
                     EqEditorApp.Instance.Engine.ControlEngine.Framework.WarningMessageUsingKey("IDS_EqMacroError2", "IDS_EqLoadMacroDlg");
                 }
-                else if (result == LoadResult.FileNotFound)
+                else if (result == LoadResult.NonExistFile)
                 {
                     EqEditorApp.Instance.Engine.ControlEngine.Framework.WarningMessageUsingKey("IDS_EqMacroError1", "IDS_EqLoadMacroDlg");
                 }
