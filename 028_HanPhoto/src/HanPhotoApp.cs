@@ -156,9 +156,7 @@ namespace HanPhoto
 		}
 		
 		/// <summary>
-		/// Reading PhotoEngineSite here recreates the site if it is null, so the null check always
-		/// passes and a fresh site may be built and disposed. Clearing s_Instance makes the next
-		/// Instance call start from scratch.
+		/// Clearing s_Instance makes the next Instance call start from scratch.
 		/// </summary>
 		void ExitInstance()
 		{
@@ -167,9 +165,9 @@ namespace HanPhoto
 				AppProperty.Dispose();
 				AppProperty = null;
 			}
-			if (PhotoEngineSite != null)
+			if (photoEngineSite != null)
 			{
-				PhotoEngineSite.Dispose();
+				photoEngineSite.Dispose();
 				photoEngineSite = null;
 			}
 			if(applyFlag)

@@ -238,7 +238,7 @@ namespace HanPhoto
                 // holds the bitmap when it is freed.
                 Gdi32.SelectObject(hDC, hOldObj);
                 Gdi32.DeleteObject(hBmp);
-                User32.ReleaseDC(IntPtr.Zero, hDC);
+                Gdi32.DeleteDC(hDC);
             }
 
             return result;

@@ -3,11 +3,12 @@ namespace HanPhoto
 	using Talretec.Controls.Manager;
 
 	/// <summary>
-	/// Persists the last view mode under the application name in the recent-settings store.
+	/// Persists the last view mode in the app's section of the recent-settings store, the one
+	/// RecentManager.Save writes.
 	/// </summary>
 	public class HanPhotoRecentManager : RecentManager
 	{
-		public static string appName = "HanPhoto";
+		public static string appName = "HPhoto";
 
 		/// <summary>
 		/// Reads the first element only. Leaves value untouched and returns false when the element
@@ -15,13 +16,13 @@ namespace HanPhoto
 		/// </summary>
 		bool GetInteger(string groupName, string elementName, string attributeName, ref int value)
 		{
-			int count = HanPhotoApp.Instance.RecentManager.IniManager.GetElementCount(appName, groupName, elementName, false);
+			int count = IniManager.GetElementCount(appName, groupName, elementName, false);
 			int result = 0;
 			bool success = false;
 
 			if (count > 0)
 			{
-				string xml = HanPhotoApp.Instance.RecentManager.IniManager.GetElement(appName, groupName, elementName, 0, false);
+				string xml = IniManager.GetElement(appName, groupName, elementName, 0, false);
 				if (xml != null)
 				{
 					string data = XmlToData(xml, attributeName);
@@ -46,8 +47,8 @@ namespace HanPhoto
 		/// </summary>
 		void AddItem(string groupName, string elementName, string attributeName, string value)
 		{
-			HanPhotoApp.Instance.RecentManager.IniManager.Clear(appName, groupName, elementName, false);
-			HanPhotoApp.Instance.RecentManager.IniManager.AddData(appName, groupName, DataToXml(elementName, attributeName, value), false);
+			IniManager.Clear(appName, groupName, elementName, false);
+			IniManager.AddData(appName, groupName, DataToXml(elementName, attributeName, value), false);
 		}
 
 		public bool GetViewMode(ref int value)
@@ -59,8 +60,8 @@ namespace HanPhoto
 
 			if (GetInteger(groupName, elementName, attrName, ref value))
 			{
-				// This condition is true for every integer, so any parsed value is accepted.
-				if ((value > 0) || (value < 3))
+				// Only the view modes 0, 1 and 2 are accepted.
+				if ((value >= 0) && (value < 3))
 				{
 					isSuccess = true;
 				}
@@ -74,7 +75,7 @@ namespace HanPhoto
 		public void AddViewMode()
 		{
 			int viewModeValue = HanPhotoApp.Instance.PhotoEngineSite.GetBeforeViewMode();
-			if ((viewModeValue > 0) || (viewModeValue < 3))
+			if ((viewModeValue >= 0) && (viewModeValue < 3))
 			{
 				AddItem("FrameInfos", "ViewMode", "Value", viewModeValue.ToString());
 			}

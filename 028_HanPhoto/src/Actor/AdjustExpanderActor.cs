@@ -36,8 +36,7 @@ namespace HanPhoto.Actor
                 }
             }
 
-            // IsChecked.Value throws if the state is null.
-            hanPhotoSimpleAdjust.ProgressAdjustView((int)id, stepValue, expander.IsChecked.Value);
+            hanPhotoSimpleAdjust.ProgressAdjustView((int)id, stepValue, expander.IsChecked);
             return true;
         }
 

@@ -1,6 +1,5 @@
 using System;
 using Talretec.Controls;
-using Talretec.Native;
 
 namespace HanPhoto.Actor
 {

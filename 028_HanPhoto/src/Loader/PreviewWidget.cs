@@ -1,4 +1,3 @@
-using Talretec.Controls.Resource;
 namespace HanPhoto.Loader
 {
 	using Talretec.Controls;

@@ -5,7 +5,6 @@ namespace HanPhoto.Loader
 	using System.Xml;
 
 	using Talretec.Controls;
-	using Talretec.Controls.Resource;
 	using Talretec.Controls.Views;
 	using Talretec.Frame;
 	using Talretec.Frame.Loader;
