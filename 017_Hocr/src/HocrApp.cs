@@ -198,6 +198,11 @@ namespace Hocr
             }
         }
 
+        /// <summary>
+        /// The app's own folders (user data).
+        /// </summary>
+        public static HocrFilePath FilePath { get; } = new HocrFilePath();
+
         public static Talretec.Controls.Framework Framework
         {
             get

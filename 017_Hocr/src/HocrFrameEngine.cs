@@ -10,6 +10,8 @@ namespace Hocr
 		{
             this.ControlEngine = new HocrControlEngine();
             this.ControlEngine.RecentManager = new HocrRecentManager();
+            this.ControlEngine.ActorManager.ActorFactory = new Hocr.Actor.HocrActorFactory();
+            this.ControlEngine.UpdaterManager.UpdaterFactory = new Hocr.Updater.HocrUpdaterFactory();
 		}
     }
 }

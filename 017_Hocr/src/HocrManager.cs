@@ -4,7 +4,6 @@ using System.IO;
 using System.Windows.Controls;
 using Talretec.Controls.Widgets;
 using Talretec.Office.Dlg;
-using Talretec.Sdm;
 using Hocr.View;
 
 namespace Hocr

@@ -1,6 +1,4 @@
 using Talretec.Office.Util;
-using Talretec.Sdm;
-using Talretec.Sdm.Data;
 using Talretec.Controls;
 using Talretec.Office.Dlg;
 

@@ -3,7 +3,6 @@ using System.IO;
 using Talretec.Controls;
 using Talretec.Controls.Native;
 using Talretec.Controls.Views;
-using Talretec.Foundation.Command;
 using Talretec.Office.Dlg;
 using Hocr.Dlg;
 using Hocr.View;

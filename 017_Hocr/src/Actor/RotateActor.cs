@@ -1,8 +1,6 @@
 using Talretec.Controls;
-using Talretec.Foundation.Command;
 using Talretec.Foundation.Interface;
 using Talretec.Office.Dlg;
-using Hocr.Command;
 using Hocr.View;
 
 namespace Hocr.Actor

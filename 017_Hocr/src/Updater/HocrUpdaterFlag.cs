@@ -1,6 +1,4 @@
 using Talretec.Controls;
-using Talretec.Controls.Updater;
-using Hocr.Command;
 
 namespace Hocr.Updater
 {

@@ -155,12 +155,12 @@ namespace Hocr.Updater
                 return;
             }
 
-            // With no page, the caption is cleared and the label falls back to default visibility.
-            // The count itself is written in OnUpdate, which runs after this.
+            // With no page, the caption is cleared and the label's visibility is left as it is
+            // (None changes nothing). The count itself is written in OnUpdate, which runs after this.
             if (HocrViewManager.Instance.MainView.ImageView.HasImage == false)
             {
                 label.Caption = string.Empty;
-                label.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Default;
+                label.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.None;
             }
             else
             {
