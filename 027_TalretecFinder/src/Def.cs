@@ -1,5 +1,4 @@
 using Talretec.Base;
-using Talretec.Finder.Dao;
 
 namespace TalretecFinder
 {

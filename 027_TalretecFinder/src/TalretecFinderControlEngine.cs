@@ -34,6 +34,7 @@ namespace TalretecFinder
             : base()
         {
             ControlEngine = new TalretecFinderControlEngine();
+            ControlEngine.ActorManager.ActorFactory = new TalretecFinder.Actor.TalretecFinderActorFactory();
         }
     }
 
@@ -273,6 +274,8 @@ namespace TalretecFinder
             // The view is created only after the frame exists, because it is hosted in
             // FrameWindow.View.
             view = TalretecFinderView.Create(FrameEngine.ControlEngine);
+            TalretecFinder.Misc.RecentListUtil.LoadFolderList(View);
+            TalretecFinder.Misc.RecentListUtil.LoadKeywordList(View);
             FrameWindow.View = View.GetNativeImpl();
             FrameWindow.AppendMnemonicItem(View.ViewPanel);
 

@@ -1,6 +1,5 @@
 using Talretec.Base;
 using Talretec.Controls;
-using Talretec.Finder.Public;
 using TalretecFinder.Misc;
 using System.Runtime.Remoting;
 using System.Windows.Forms;
