@@ -54,3 +54,15 @@ internal static unsafe partial class NativeMethods
         return N.Str(text);
     }
 }
+
+namespace TalretecOfficeUtil
+{
+    /// <summary>
+    /// The native office framework site that the wrappers hold by pointer (from
+    /// SiteCreator.CreateOfficeFrameworkSite) and hand on; nothing is called on it.
+    /// </summary>
+    public struct IOfficeFrameworkSite
+    {
+        public int unused;
+    }
+}
