@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.IO;
 using Talretec.Office.Dlg;
 using Talretec.Office.Util;
+using Shared.Tests;
 using Xunit;
 
 namespace Talretec.Office.Tests
@@ -26,14 +27,14 @@ namespace Talretec.Office.Tests
         [Fact]
         public void FindHistoryKeepsTheTenNewestAcrossRuns()
         {
-            OfficeRecentManager run = this.folders.StartRecentManager("Hword", "971");
+            OfficeRecentManager run = this.folders.StartRecentManager<OfficeRecentManager>("Hword", "971");
             for (int i = 1; i <= 11; i++)
                 run.AddFindString("Hword", "text" + i);
             run.AddFindString("Hword", "text5");
             run.AddReplaceString("Hword", "new text");
             run.Save();
 
-            OfficeRecentManager next = this.folders.StartRecentManager("Hword", "971");
+            OfficeRecentManager next = this.folders.StartRecentManager<OfficeRecentManager>("Hword", "971");
             Assert.Equal(new[] { "text5", "text11", "text10", "text9", "text8", "text7", "text6", "text4", "text3", "text2" },
                 next.GetFindStringList("Hword"));
             Assert.Equal(new[] { "new text" }, next.GetReplaceStringList("Hword"));
@@ -54,13 +55,13 @@ namespace Talretec.Office.Tests
                 OcrManager.Instance.SavePath = saveFolder;
                 settings[OcrManager.LanguageKey] = "eng";
                 settings["Stale"] = "old";
-                OfficeRecentManager run = this.folders.StartRecentManager("Hocr", "972");
+                OfficeRecentManager run = this.folders.StartRecentManager<OfficeRecentManager>("Hocr", "972");
                 run.SaveConvertSettings(settings);
                 settings.Remove("Stale");
                 run.SaveConvertSettings(settings);
                 run.Save();
 
-                OfficeRecentManager next = this.folders.StartRecentManager("Hocr", "972");
+                OfficeRecentManager next = this.folders.StartRecentManager<OfficeRecentManager>("Hocr", "972");
                 Dictionary<string, string> loaded = new Dictionary<string, string>
                 {
                     { OcrManager.LanguageKey, OcrManager.DefaultLanguage },
