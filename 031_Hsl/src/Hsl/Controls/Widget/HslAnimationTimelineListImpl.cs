@@ -9,7 +9,6 @@ using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Media;
 using Talretec.Controls.Widgets;   
-using MelvaNor.Controls.ViewModel;
 using Talretec.Controls.Native;
 
 namespace Hsl.Controls.Widget

@@ -1,6 +1,5 @@
 #region Using Directives
 
-using Hsl.Constant;
 using Hsl.Controls.ViewModel;
 using System;
 using System.Collections.Generic;
@@ -518,6 +517,11 @@ namespace Hsl.Controls.Widget
             }
 
             return rect;
+        }
+
+        public Size GetItemSize()
+        {
+            return GetItemSize(false);
         }
 
         public Size GetItemSize(bool isSubItem)

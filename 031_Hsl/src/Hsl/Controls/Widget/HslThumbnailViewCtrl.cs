@@ -446,6 +446,15 @@ namespace Hsl.Controls.Widget
             ItemNumberMinWidth = (double)HslControlEngineSite.Instance.Engine.SkinManager.Dic["Thumbnail.NumberMinSize"];
         }
 
+        /// <summary>
+        /// A viewer's list: slides cannot be dragged to another place.
+        /// </summary>
+        public HslThumbnailViewCtrl(bool isViewer)
+            : this()
+        {
+            IsEnableDrag = !isViewer;
+        }
+
         #endregion /생성자/소멸자
 
         #region '컨트롤 함수'
@@ -3141,6 +3150,8 @@ namespace Hsl.Controls.Widget
             Wrap,     // 줄바꿈
             Presenter, // 슬라이드 쇼...
             ShowPreview,
+            Normal = Presenter,     // the slide show's names of the presenter strip
+            Horizontal = Presenter,
         }
 
         public enum PasteOption

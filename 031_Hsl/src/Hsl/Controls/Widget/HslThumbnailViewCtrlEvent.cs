@@ -1,4 +1,3 @@
-using Hsl.Controls.Interactivity;
 
 namespace Hsl.Controls.Widget
 {

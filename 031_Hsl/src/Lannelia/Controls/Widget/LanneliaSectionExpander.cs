@@ -7,10 +7,9 @@ using System.Windows.Media;
 using System.Windows.Media.Animation;
 using System.Windows.Data;
 using System.Windows.Input;
-using Lannelia.Controls.Util;
+using Hsl.Controls.Util;
 
-using Lannelia.Controls.Manager;
-using Lannelia.Controls.ViewModel;
+using Hsl.Controls.ViewModel;
 
 namespace Lannelia.Controls.Widget
 {

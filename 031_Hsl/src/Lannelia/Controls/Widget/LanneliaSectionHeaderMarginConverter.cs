@@ -3,7 +3,7 @@ using System.Globalization;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
-using Lannelia.Controls.ViewModel;
+using Hsl.Controls.ViewModel;
 
 namespace Lannelia.Controls.Widget
 {

@@ -5,7 +5,7 @@ using System.Windows.Documents;
 using System.Windows.Media;
 using System.Windows.Media.Effects;
 using System.Windows.Shapes;
-using Lannelia.Controls.ViewModel;
+using Hsl.Controls.ViewModel;
 
 namespace Lannelia.Controls.Widget
 {

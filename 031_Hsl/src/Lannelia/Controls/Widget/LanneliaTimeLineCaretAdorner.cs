@@ -4,7 +4,7 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Media.Animation;
 
-using Lannelia.Controls.Util;
+using Hsl.Controls.Util;
 
 namespace Lannelia.Controls.Widget
 {

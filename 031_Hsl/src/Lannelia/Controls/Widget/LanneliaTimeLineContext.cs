@@ -9,7 +9,7 @@ using System.Windows.Input;
 using Talretec.Controls.Widgets;
 using Talretec.Controls.Views;
 
-using Lannelia.Controls.Util;
+using Hsl.Controls.Util;
 
 namespace Lannelia.Controls.Widget
 {

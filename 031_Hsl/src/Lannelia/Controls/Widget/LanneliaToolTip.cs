@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 
-using Lannelia.Controls.Manager;
 
 namespace Lannelia.Controls.Widget
 {

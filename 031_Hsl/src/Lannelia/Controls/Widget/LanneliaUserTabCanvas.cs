@@ -4,7 +4,7 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using System.Windows.Media.Animation;
-using Lannelia.Controls.ViewModel;
+using Hsl.Controls.ViewModel;
 using Talretec.Controls.Native;
 
 namespace Lannelia.Controls.Widget

@@ -1,0 +1,28 @@
+// Hsl and Lannelia prefixes name one library: each name below is the other prefix's name of a class that exists.
+global using HslSectionExpander = Lannelia.Controls.Widget.LanneliaSectionExpander;
+global using HslCommentTreeViewImpl = Lannelia.Controls.Widget.LanneliaCommentTreeViewImpl;
+global using HslThumbnailListBoxItem = Lannelia.Controls.Widget.LanneliaThumbnailListBoxItem;
+global using HslThumbnailItemMargin = Lannelia.Controls.Widget.LanneliaThumbnailItemMargin;
+global using HslThumbnailMasterItemMargin = Lannelia.Controls.Widget.LanneliaThumbnailMasterItemMargin;
+global using HslThumbnailMoveAdorner = Lannelia.Controls.Widget.LanneliaThumbnailMoveAdorner;
+global using HslUserTabCanvas = Lannelia.Controls.Widget.LanneliaUserTabCanvas;
+global using HslTimeLineCaretAdorner = Lannelia.Controls.Widget.LanneliaTimeLineCaretAdorner;
+global using HslVirtualizingPanel = Lannelia.Controls.Widget.LanneliaVirtualizingPanel;
+global using LanneliaControlEngineSite = Hsl.Controls.HslControlEngineSite;
+global using LanneliaUserTab = Hsl.Controls.HslUserTab;
+global using LanneliaSearchControl = Hsl.Controls.Util.HslSearchControl;
+global using LanneliaSectionItem = Hsl.Controls.ViewModel.HslSectionItem;
+global using LanneliaThumbnailInsertData = Hsl.Controls.ViewModel.HslThumbnailInsertData;
+global using LanneliaRulerViewModel = Hsl.Controls.ViewModel.HslRulerViewModel;
+global using LanneliaCommentItem = Hsl.Controls.Widget.HslCommentItem;
+global using LanneliaThumbnailTreeViewItem = Hsl.Controls.Widget.HslThumbnailTreeViewItem;
+global using LanneliaThumbnailViewCtrl = Hsl.Controls.Widget.HslThumbnailViewCtrl;
+global using LanneliaThumbnailViewCtrlPanel = Hsl.Controls.Widget.HslThumbnailViewCtrlPanel;
+global using LanneliaThumbnailViewCtrlItem = Hsl.Controls.ViewModel.HslThumbnailViewCtrlItem;
+global using LanneliaThumbnailViewZoomModel = Hsl.Controls.ViewModel.HslThumbnailViewZoomModel;
+global using LanneliaAnimationScrollViewer = Hsl.Controls.Widget.HslAnimationScrollViewer;
+global using ILanneliaThumbnailPanel = Hsl.Controls.Widget.IHslThumbnailPanel;
+global using LanneliaChangeUserTabEventArgs = Hsl.Controls.Widget.HslChangeUserTabEventArgs;
+global using Hsl.Controls;
+global using Hsl.Controls.Widget;
+global using Lannelia.Controls.Widget;

@@ -1,0 +1,14 @@
+namespace Hsl.Controls
+{
+    /// <summary>
+    /// Kind of a tab stop.
+    /// </summary>
+    public enum UserTabType
+    {
+        None,
+        Left,
+        Center,
+        Right,
+        Decimal,
+    }
+}
