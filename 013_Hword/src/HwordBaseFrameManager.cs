@@ -8,7 +8,7 @@ namespace Hword
 {
     using Talretec.Controls;
     using HwordAppModule;
-    using static Hword.HwordDefine;
+    using HwordDefine;
 
     /// <summary>
     /// HwordFrame 관리

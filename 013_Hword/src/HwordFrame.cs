@@ -22,6 +22,8 @@ namespace Hword
 {
     public class HwordFrame : IHwordFrameSiteProxy
     {
+        /// <summary>The viewer's frame manager, which holds the active frame.</summary>
+        public static HwordBaseFrameManager<HwordViewerFrame> Instance => HwordBaseFrameManager<HwordViewerFrame>.Instance;
         protected string filePath = null;
         protected System.Windows.Forms.Timer updaterTimer = null;
         protected bool isDisposed = false;

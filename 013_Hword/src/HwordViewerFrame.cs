@@ -1110,7 +1110,7 @@ namespace Hword
 			bool isClose = true;
 			// With more than one frame, or in viewer builds, closing the document closes the whole
 			// frame. The return value is FrameClosed, which OnClosed sets once the window is gone.
-			if (HwordBaseFrameManager<HwordViewerFrame>.Instance.GetFrameCount() > 1 || HwordDefine.HwordAppDefine.IsViewer)
+			if (HwordBaseFrameManager<HwordViewerFrame>.Instance.GetFrameCount() > 1 || HwordAppDefine.IsViewer)
 			{
 				HwordBaseFrameManager<HwordViewerFrame>.Instance.CloseFrame(FrameWindow);
 				// 프레임이 윈도우에서 제거 될 때 exit 체크한다.

@@ -1,9 +1,5 @@
 using System;
 
-// TalretecFoundationUI
-using TalretecFoundationUI;
-// TalretecOfficeUI
-using TalretecOfficeUI;
 using BriraTor;
 
 namespace HwordAppModule

@@ -17,6 +17,14 @@ namespace HwordAppModule
             m_pDocPropertiesSetHandlerProxy = pHandler;
         }
 
+        /// <summary>
+        /// Whether the document is protected (only the commands allowed under protection run).
+        /// </summary>
+        public unsafe bool IsDocumentProtectionState()
+        {
+            return HwordAppModuleApi.HwordEngineApi.StatusIsDocumentProtection((IHwordStatusManager*)m_pDocPropertiesSetHandlerProxy);
+        }
+
         protected virtual void Dispose(bool disposing)
         {
         }
@@ -150,6 +158,16 @@ namespace HwordAppModule
         }
 
         /// <summary>
+        /// The document-properties handler of this status manager, made on first use.
+        /// </summary>
+        public unsafe HwordDocPropertiesSetHandlerProxy GetDocPropertiesSetHandlerProxy()
+        {
+            if (m_DocPropertiesSetHandlerProxy == null)
+                m_DocPropertiesSetHandlerProxy = new HwordDocPropertiesSetHandlerProxy((IHwordDocPropertiesSetHandler*)m_pStatusManagerProxy);
+            return m_DocPropertiesSetHandlerProxy;
+        }
+
+        /// <summary>
         /// No finalizer exists, so wrappers are disposed only through an explicit Dispose call.
         /// </summary>
         protected virtual void Dispose(bool disposing)
@@ -230,6 +248,41 @@ namespace HwordAppModule
         static public bool IsInstalledHword()   
         {
            return CNeedUpdateLanguageNative.IsInstalledHword() == 1;
+        }
+
+        private const string NetfficeScheme = "netffice://";
+
+        /// <summary>
+        /// Whether path is a link of the suite's cloud drive (netffice://...).
+        /// </summary>
+        static public bool IsNetfficeProtocol(string path)
+        {
+            return path != null && path.StartsWith(NetfficeScheme, StringComparison.OrdinalIgnoreCase);
+        }
+
+        /// <summary>
+        /// Turns a netffice:// link into the drive's URL (the drive URL the cloud session gives,
+        /// followed by the link's path); 1 on success, 0 when the link or the drive URL is missing,
+        /// url then left as it was.
+        /// </summary>
+        static public uint ConvertNetfficeProtocolToUrl(string path, ref string url)
+        {
+            if (!IsNetfficeProtocol(path))
+                return 0;
+            string driveUrl = new BrineVo.NetfficeUtilProxy().GetNetfficeDriveUrl();
+            if (string.IsNullOrEmpty(driveUrl))
+                return 0;
+            url = driveUrl.TrimEnd('/') + "/" + path.Substring(NetfficeScheme.Length).TrimStart('/');
+            return 1;
+        }
+
+        /// <summary>
+        /// Decodes the percent-escapes of a VFS path in place.
+        /// </summary>
+        static public void DecodeVfsPath(ref string path)
+        {
+            if (!string.IsNullOrEmpty(path))
+                path = Uri.UnescapeDataString(path);
         }
     }
 

@@ -550,5 +550,73 @@ namespace HwordAppModule
             return reval;
         }
 
+    
+        /// <summary>
+        /// The user's name, machine name or security id.
+        /// </summary>
+        public virtual string GetUserInfo(UserInfo infoType)
+        {
+            switch (infoType)
+            {
+                case UserInfo.USER_NAME: return Environment.UserName;
+                case UserInfo.USER_MACHINE: return Environment.MachineName;
+                default: return System.Security.Principal.WindowsIdentity.GetCurrent().User?.Value ?? Environment.UserName;
+            }
+        }
+
+        /// <summary>
+        /// A stored date (round-trip or any parsable form) in the current culture's long form;
+        /// text that is no date is given back as it is.
+        /// </summary>
+        public virtual string GetDateString(string date)
+        {
+            DateTime value;
+            if (DateTime.TryParse(date, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.RoundtripKind, out value))
+                return value.ToString("F", System.Globalization.CultureInfo.CurrentCulture);
+            return date;
+        }
+
+        /// <summary>
+        /// Product name, version, build and the licence holder (none: unlicensed).
+        /// </summary>
+        public virtual string[] GetProductInfo()
+        {
+            System.Reflection.Assembly main = System.Reflection.Assembly.GetEntryAssembly() ?? typeof(HwordUIHelper).Assembly;
+            System.Reflection.AssemblyName name = main.GetName();
+            return new string[] { name.Name, name.Version.ToString(2), name.Version.ToString(), string.Empty };
+        }
+
+        /// <summary>
+        /// The program, shared, user data, user shared data, temp and template folders.
+        /// </summary>
+        public virtual string[] GetProductFolderInfo()
+        {
+            string baseDir = AppDomain.CurrentDomain.BaseDirectory;
+            string userData = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Talretec");
+            return new string[] { baseDir, System.IO.Path.Combine(baseDir, "..", "Shared"), userData, System.IO.Path.Combine(userData, "Shared"),
+                System.IO.Path.GetTempPath(), System.IO.Path.Combine(userData, "User", "Hword", "Template") };
+        }
+
+        /// <summary>
+        /// Saves the print settings of set (save) into the frame's print settings, or loads them
+        /// back into set.
+        /// </summary>
+        public virtual void SerializePrintSettingData(TalretecParameterSet set, bool save)
+        {
+            if (set == null)
+                return;
+            if (save)
+            {
+                if (m_PrintSettings != null) m_PrintSettings.Dispose();
+                m_PrintSettings = new TalretecParameterSet(set.GetSetID());
+                m_PrintSettings.Merge(set);
+            }
+            else if (m_PrintSettings != null)
+            {
+                set.Merge(m_PrintSettings);
+            }
+        }
+
+        private TalretecParameterSet m_PrintSettings;
     }
 }

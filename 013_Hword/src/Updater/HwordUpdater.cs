@@ -51,27 +51,27 @@ namespace Hword.Updater
 
                 // An exact float comparison is used, so a factor that differs slightly from a
                 // preset is shown as typed text instead.
-                if (HwordDefine.ZOOM_1X.Equals(zoomFloat))
+                if (HwordDefine.ZoomValue.ZOOM_1X.Equals(zoomFloat))
                 {
                     comboZoom.SelectedIndex = 3;
                 }
-                else if (HwordDefine.ZOOM_125X.Equals(zoomFloat))
+                else if (HwordDefine.ZoomValue.ZOOM_125X.Equals(zoomFloat))
                 {
                     comboZoom.SelectedIndex = 4;
                 }
-                else if (HwordDefine.ZOOM_15X.Equals(zoomFloat))
+                else if (HwordDefine.ZoomValue.ZOOM_15X.Equals(zoomFloat))
                 {
                     comboZoom.SelectedIndex = 5;
                 }
-                else if (HwordDefine.ZOOM_2X.Equals(zoomFloat))
+                else if (HwordDefine.ZoomValue.ZOOM_2X.Equals(zoomFloat))
                 {
                     comboZoom.SelectedIndex = 6;
                 }
-                else if (HwordDefine.ZOOM_3X.Equals(zoomFloat))
+                else if (HwordDefine.ZoomValue.ZOOM_3X.Equals(zoomFloat))
                 {
                     comboZoom.SelectedIndex = 7;
                 }
-                else if (HwordDefine.ZOOM_5X.Equals(zoomFloat))
+                else if (HwordDefine.ZoomValue.ZOOM_5X.Equals(zoomFloat))
                 {
                     comboZoom.SelectedIndex = 8;
                 }

@@ -1,0 +1,62 @@
+using BriraTor;
+using HwordAppModuleApi;
+
+namespace HwordAppModule
+{
+    /// <summary>
+    /// Creates the engine's actions by id for a marker, view and document, and answers whether an
+    /// action exists, takes parameters, and is enabled or checked.
+    /// </summary>
+    public class HwordActionManager
+    {
+        private static HwordActionManager s_Instance;
+
+        public static HwordActionManager GetInstance()
+        {
+            if (s_Instance == null)
+                s_Instance = new HwordActionManager();
+            return s_Instance;
+        }
+
+        /// <summary>
+        /// Engine action ids are positive.
+        /// </summary>
+        public bool IsExitsAction(int actionId)
+        {
+            return actionId > 0;
+        }
+
+        /// <summary>
+        /// Each engine action takes the parameter set with its own id.
+        /// </summary>
+        public bool HasParam(int actionId)
+        {
+            return IsExitsAction(actionId);
+        }
+
+        /// <summary>
+        /// An action runs on a document: without one it is disabled.
+        /// </summary>
+        public bool IsEnabledAction(HwordMarkerProxy marker, HwordViewProxy view, HwordDocProxy doc, int actionId)
+        {
+            return IsExitsAction(actionId) && doc != null;
+        }
+
+        public bool UpdateAction(HwordMarkerProxy marker, HwordViewProxy view, HwordDocProxy doc, int actionId, out bool isEnable, out bool isCheck)
+        {
+            isEnable = IsEnabledAction(marker, view, doc, actionId);
+            isCheck = false;
+            return IsExitsAction(actionId);
+        }
+
+        /// <summary>
+        /// A new action for actionId whose parameter set has the same id; null for an unknown id.
+        /// </summary>
+        public unsafe TalretecAction CreateAction(HwordMarkerProxy marker, HwordViewProxy view, HwordDocProxy doc, uint actionId)
+        {
+            if (!IsExitsAction((int)actionId))
+                return null;
+            return new TalretecAction(TalretecOfficeUtil.Natives.ActionCreate((int)actionId, (int)actionId));
+        }
+    }
+}

@@ -1,0 +1,95 @@
+using System;
+using HwordAppModuleApi;
+
+namespace HwordAppModule
+{
+    /// <summary>
+    /// A document of the engine: its paths, title, modes, DRM rights, print option, statistics and
+    /// the frames that show it.
+    /// </summary>
+    public class HwordDocProxy : IDisposable
+    {
+        unsafe CHwordDoc* m_Native;
+
+        internal unsafe HwordDocProxy(CHwordDoc* native)
+        {
+            m_Native = native;
+        }
+
+        unsafe public CHwordDoc* GetNativeDoc()
+        {
+            return m_Native;
+        }
+
+        private unsafe DocState State
+        {
+            get { return HwordEngineApi.DocGet(m_Native); }
+        }
+
+        public unsafe bool Open(HwordFrameProxy frame, string filePath, string password, int openAttr, int codePage)
+        {
+            return HwordEngineApi.DocOpen(m_Native, frame.GetNativeFrame(), filePath, password, openAttr, codePage);
+        }
+
+        public unsafe void AddFrame(HwordFrameProxy frame)
+        {
+            HwordEngineApi.DocAddFrame(m_Native, frame.GetNativeFrame());
+        }
+
+        public unsafe void RemoveFrame(HwordFrameProxy frame)
+        {
+            HwordEngineApi.DocRemoveFrame(m_Native, frame.GetNativeFrame());
+        }
+
+        public string GetFilePath() { return State.FilePath; }
+        public void SetFilePath(string path) { State.FilePath = path; }
+        public void SetLocalFilePath(string path) { State.LocalFilePath = path; }
+        public void SetIsLocalPath(bool isLocal) { State.IsLocalPath = isLocal; }
+        public string GetTitle() { return State.Title; }
+        public void SetTitle(string title) { State.Title = title; }
+        public bool GetReadOnlyMode() { return State.ReadOnlyMode; }
+        public void SetReadOnlyMode(bool readOnly) { State.ReadOnlyMode = readOnly; }
+        public bool GetReadOnlyFile() { return State.ReadOnlyFile; }
+        public int GetDRMAuthority() { return (int)State.DrmAuthority; }
+        public void SetDRMAuthority(uint authority) { State.DrmAuthority = authority; }
+        public uint GetDocumentType() { return State.DocumentType; }
+        public uint GetDocStatus() { return State.Status; }
+        public uint GetDocLastError() { return (uint)State.LastError; }
+        public int GetPrintOption() { return State.PrintOption; }
+        public void SetPrintOption(int option) { State.PrintOption = option; }
+        public int GetTotalPage() { return State.TotalPage; }
+
+        /// <summary>
+        /// Sets the document's password; kind 1 is the read password.
+        /// </summary>
+        public void Password(string password, int kind)
+        {
+            if (kind == 1)
+                State.Password = password;
+        }
+
+        /// <summary>
+        /// The words of the whole document (total) or of the text up to the caret's page.
+        /// </summary>
+        public int GetWordCount(bool total)
+        {
+            return HwordEngineApi.CountWords(State.Text);
+        }
+
+        public int GetSelectedWordCount(HwordFrameProxy frame, HwordMarkerProxy marker)
+        {
+            return marker == null ? 0 : HwordEngineApi.CountWords(marker.GetSelectedText());
+        }
+
+        internal unsafe void Release()
+        {
+            HwordEngineApi.DocDelete(m_Native);
+            m_Native = null;
+        }
+
+        public void Dispose()
+        {
+            GC.SuppressFinalize(this);
+        }
+    }
+}

@@ -1,0 +1,124 @@
+using System;
+using HwordAppModuleApi;
+
+namespace HwordAppModule
+{
+    /// <summary>
+    /// A view of a document in a frame: its zoom, rulers, find highlight and its marker.
+    /// </summary>
+    public class HwordViewProxy : IDisposable
+    {
+        unsafe CHwordFrameAppView* m_Native;
+        HwordMarkerProxy m_Marker;
+        IHwordAppViewSiteProxy m_Site;
+        bool m_DrawFindArea;
+        int m_Redraws;
+
+        public unsafe HwordViewProxy(HwordFrameProxy frame, HwordDocProxy doc)
+        {
+            m_Native = HwordEngineApi.ViewCreate(frame.GetNativeFrame(), doc.GetNativeDoc());
+            m_Marker = new HwordMarkerProxy(this);
+        }
+
+        unsafe public CHwordFrameAppView* GetNativeAppView()
+        {
+            return m_Native;
+        }
+
+        private unsafe ViewState State
+        {
+            get { return HwordEngineApi.ViewGet(m_Native); }
+        }
+
+        public void SetViewSite(IHwordAppViewSiteProxy site)
+        {
+            m_Site = site;
+        }
+
+        public HwordMarkerProxy GetMarker()
+        {
+            return m_Marker;
+        }
+
+        /// <summary>
+        /// The engine view has no window of its own here.
+        /// </summary>
+        public IntPtr GetWindowHandle()
+        {
+            return IntPtr.Zero;
+        }
+
+        /// <summary>
+        /// The zoom kind (HwordDefine.ZoomList) and factor.
+        /// </summary>
+        public void GetZoomState(ref int zoomType, ref float zoom)
+        {
+            zoomType = State.ZoomType;
+            zoom = State.Zoom;
+        }
+
+        public void SetZoomState(int zoomType, float zoom)
+        {
+            State.ZoomType = zoomType;
+            State.Zoom = zoom;
+            Invalidate();
+        }
+
+        /// <summary>
+        /// The factor at which rows by cols pages of A4 (210 by 297 mm at 96 dpi) fit a 1000 by
+        /// 700 pixel view, by page (fitPage) or by width.
+        /// </summary>
+        public float ComputeZoom(int rows, int cols, bool fitPage)
+        {
+            const float pageWidth = 794f, pageHeight = 1123f, viewWidth = 1000f, viewHeight = 700f;
+            float byWidth = viewWidth / (pageWidth * Math.Max(1, cols));
+            if (!fitPage)
+                return byWidth;
+            return Math.Min(byWidth, viewHeight / (pageHeight * Math.Max(1, rows)));
+        }
+
+        public void SetDrawFindArea(bool draw)
+        {
+            m_DrawFindArea = draw;
+            Invalidate();
+        }
+
+        public bool IsRulerVisible(int rulerStyle)
+        {
+            return rulerStyle == 0 ? State.HorzRuler : State.VertRuler;
+        }
+
+        public void SetVisibleRuler(int rulerStyle, bool visible)
+        {
+            if (rulerStyle == 0)
+                State.HorzRuler = visible;
+            else
+                State.VertRuler = visible;
+        }
+
+        public void OnSkinChange()
+        {
+            Invalidate();
+        }
+
+        public void OnCoreEventAtRullerManager(int eventId)
+        {
+            Invalidate();
+        }
+
+        /// <summary>
+        /// Counts the redraws asked of the view.
+        /// </summary>
+        public void Invalidate()
+        {
+            m_Redraws++;
+        }
+
+        public unsafe void Dispose()
+        {
+            HwordEngineApi.ViewDelete(m_Native);
+            m_Native = null;
+            GC.SuppressFinalize(this);
+        }
+    }
+}

@@ -1,0 +1,6 @@
+namespace HwordAppModule
+{
+    public interface IHwordFrameworkSiteProxy
+    {
+    }
+}

@@ -1,0 +1,73 @@
+// Stand-in for the members of the Hword engine's native objects: the plain state each keeps
+// (paths, titles, flags, the document's text and page count, a view's zoom and rulers, a marker's
+// page and mouse mode).
+using System;
+using System.Collections.Generic;
+
+namespace HwordAppModuleApi
+{
+    public sealed class AppState
+    {
+        public bool Initialized;
+        public bool DrmRegistered;
+        public int Skin;
+        public object Site;
+        public readonly List<IntPtr> Frames = new List<IntPtr>();
+        public readonly List<object> ClipboardSites = new List<object>();
+    }
+
+    public sealed class FrameState
+    {
+        public IntPtr Window;
+        public object Site;
+        public IntPtr ActiveView;
+        public IntPtr Document;
+        public string Culture;
+        public bool EventLock;
+        public int UnlicensedFontChecks;
+        public bool OleServerMode, OleInplaceMode;
+        public readonly List<string> RegisteredPaths = new List<string>();
+        public readonly List<PrintJob> PrintJobs = new List<PrintJob>();
+    }
+
+    public sealed class PrintJob
+    {
+        public string FilePath, PrinterName;
+        public bool DefaultSetting;
+        public int Pages;
+    }
+
+    public sealed class DocState
+    {
+        public string FilePath = "", LocalFilePath = "", Title = "", Password = "";
+        public bool ReadOnlyMode, ReadOnlyFile, IsLocalPath = true;
+        public uint DrmAuthority, DocumentType, Status = 1;
+        public int PrintOption, LastError, TotalPage = 1;
+        public string Text = "";
+        public readonly List<IntPtr> Frames = new List<IntPtr>();
+    }
+
+    public sealed class ViewState
+    {
+        public IntPtr Frame, Document, Marker;
+        public float Zoom = 1.0f;
+        public int ZoomType;
+        public bool HorzRuler = true, VertRuler = true;
+    }
+
+    public sealed class MarkerState
+    {
+        public IntPtr View;
+        public int CurrentPage;
+        public int MouseMode;
+        public int FrameTheme;
+        public string SelectedText = "";
+        public readonly List<string> Bookmarks = new List<string>();
+        public IntPtr StatusManager;
+    }
+
+    public sealed class StatusState
+    {
+        public bool DocumentProtection;
+    }
+}

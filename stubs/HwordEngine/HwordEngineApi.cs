@@ -1,0 +1,254 @@
+// Stand-in for the flat entry points of the native Hword engine that the HwordAppModule wrapper
+// calls: the app's life cycle, frames, documents (open reads the file, a text file decoded with the
+// chosen code page), views and markers, the file-type check, and the licence and DRM checks, which
+// always refuse (licence expired, DRM authentication refused, actions not allowed by DRM).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Text.RegularExpressions;
+
+namespace HwordAppModuleApi
+{
+    public static unsafe class HwordEngineApi
+    {
+        static CHwordApp* s_App;
+
+        static AppState App(CHwordApp* p) => NativeHeap.State<AppState>(p);
+        static FrameState Frame(CHwordFrame* p) => NativeHeap.State<FrameState>(p);
+        static DocState Doc(CHwordDoc* p) => NativeHeap.State<DocState>(p);
+        static ViewState View(CHwordFrameAppView* p) => NativeHeap.State<ViewState>(p);
+        static MarkerState Marker(CHwordMarker* p) => NativeHeap.State<MarkerState>(p);
+
+        // ---- app ----
+        public static CHwordApp* HwordGetApp()
+        {
+            if (s_App == null) s_App = NativeHeap.New<CHwordApp>(new AppState());
+            return s_App;
+        }
+        public static void HwordAppSetSite(CHwordApp* app, object site) => App(app).Site = site;
+        public static int HwordAppInitInstance(CHwordApp* app) { App(app).Initialized = true; return 1; }
+        public static int HwordAppPostInitInstance(CHwordApp* app) => App(app).Initialized ? 1 : 0;
+        public static void HwordAppExitInstance(CHwordApp* app)
+        {
+            AppState s = App(app);
+            s.Initialized = false;
+            s.Frames.Clear();
+        }
+        public static void HwordAppClearMemory(CHwordApp* app) => GC.Collect();
+        public static void HwordAppRegisterDRMModule(CHwordApp* app) => App(app).DrmRegistered = true;
+        public static void HwordAppRegisterClipboardSite(CHwordApp* app, object site) => App(app).ClipboardSites.Add(site);
+        public static void HwordAppUnregisterClipboardSite(CHwordApp* app, object site) => App(app).ClipboardSites.Remove(site);
+        public static void HwordAppChangeSkin(CHwordApp* app) => App(app).Skin++;
+        public static CHwordFrame* HwordAppCreateFrame(CHwordApp* app)
+        {
+            CHwordFrame* frame = NativeHeap.New<CHwordFrame>(new FrameState());
+            App(app).Frames.Add((IntPtr)frame);
+            return frame;
+        }
+        public static void HwordAppDestroyFrame(CHwordApp* app, CHwordFrame* frame)
+        {
+            App(app).Frames.Remove((IntPtr)frame);
+            NativeHeap.Delete(frame);
+        }
+
+        // ---- frame ----
+        public static void FrameSetSite(CHwordFrame* f, object site) => Frame(f).Site = site;
+        public static object FrameGetSite(CHwordFrame* f) => Frame(f)?.Site;
+        public static void FrameSetWindow(CHwordFrame* f, IntPtr hwnd) => Frame(f).Window = hwnd;
+        public static void FrameSetActiveView(CHwordFrame* f, CHwordFrameAppView* v) => Frame(f).ActiveView = (IntPtr)v;
+        public static CHwordFrameAppView* FrameGetActiveView(CHwordFrame* f) => (CHwordFrameAppView*)Frame(f).ActiveView;
+        public static void FrameSetDocument(CHwordFrame* f, CHwordDoc* d) => Frame(f).Document = (IntPtr)d;
+        public static void FrameSetCulture(CHwordFrame* f, string culture) => Frame(f).Culture = culture;
+        public static void FrameSetEventLock(CHwordFrame* f, bool locked) => Frame(f).EventLock = locked;
+        public static bool FrameGetEventLock(CHwordFrame* f) => Frame(f).EventLock;
+        public static void FrameRegisterFilePath(CHwordFrame* f, string path)
+        {
+            var paths = Frame(f).RegisteredPaths;
+            paths.Remove(path);
+            paths.Insert(0, path);
+        }
+        /// <summary>The server path of a document opened from the cloud (not a local path); else empty.</summary>
+        public static string FrameGetServerFileId(CHwordFrame* f)
+        {
+            DocState d = Doc((CHwordDoc*)Frame(f).Document);
+            return d != null && !d.IsLocalPath ? d.FilePath : string.Empty;
+        }
+        /// <summary>No font licence is had here: every check counts the document as using unlicensed fonts.</summary>
+        public static void FrameCheckFontLicense(CHwordFrame* f) => Frame(f).UnlicensedFontChecks++;
+        /// <summary>Queues a print job of the frame's document (its path, the printer, the settings).</summary>
+        public static void FramePrint(CHwordFrame* f, string printerName, bool defaultSetting)
+        {
+            FrameState fs = Frame(f);
+            DocState d = Doc((CHwordDoc*)fs.Document);
+            if (d != null)
+                fs.PrintJobs.Add(new PrintJob { FilePath = d.FilePath, PrinterName = printerName, DefaultSetting = defaultSetting, Pages = d.TotalPage });
+        }
+        public static void FrameEndOleServerMode(CHwordFrame* f) => Frame(f).OleServerMode = false;
+        public static void FrameEndOleInplaceMode(CHwordFrame* f) => Frame(f).OleInplaceMode = false;
+
+        /// <summary>
+        /// A file that is a zip package (its first bytes "PK") must hold an end-of-central-directory
+        /// record; one without it cannot be repaired. Other files pass unchanged (no repaired path).
+        /// </summary>
+        public static bool FrameOpenRepairZip(CHwordFrame* f, string path, out string repairedPath)
+        {
+            repairedPath = "";
+            if (!File.Exists(path)) return true;
+            byte[] data = File.ReadAllBytes(path);
+            if (data.Length < 2 || data[0] != (byte)'P' || data[1] != (byte)'K') return true;
+            for (int i = data.Length - 22; i >= 0 && i >= data.Length - 22 - 65535; i--)
+                if (data[i] == 0x50 && data[i + 1] == 0x4b && data[i + 2] == 0x05 && data[i + 3] == 0x06)
+                    return true;
+            return false;
+        }
+
+        // ---- documents ----
+        public static CHwordDoc* DocCreate() => NativeHeap.New<CHwordDoc>(new DocState());
+        public static void DocDelete(CHwordDoc* d) => NativeHeap.Delete(d);
+        public static DocState DocGet(CHwordDoc* d) => Doc(d);
+        public static void DocAddFrame(CHwordDoc* d, CHwordFrame* f) { if (!Doc(d).Frames.Contains((IntPtr)f)) Doc(d).Frames.Add((IntPtr)f); }
+        public static void DocRemoveFrame(CHwordDoc* d, CHwordFrame* f) => Doc(d).Frames.Remove((IntPtr)f);
+
+        /// <summary>
+        /// Opens path into the document: a missing or unreadable file fails (last error 1); a text
+        /// file is decoded with codePage (0: UTF-8) and split into pages of 40 lines; other files
+        /// keep one page. The title is the file name without its extension.
+        /// </summary>
+        public static bool DocOpen(CHwordDoc* d, CHwordFrame* f, string path, string password, int openAttr, int codePage)
+        {
+            DocState s = Doc(d);
+            if (string.IsNullOrEmpty(path) || !File.Exists(path))
+            {
+                s.LastError = 1;
+                return false;
+            }
+            byte[] data;
+            try { data = File.ReadAllBytes(path); }
+            catch (IOException) { s.LastError = 1; return false; }
+            catch (UnauthorizedAccessException) { s.LastError = 1; return false; }
+
+            string ext = Path.GetExtension(path).ToLowerInvariant();
+            s.DocumentType = DocumentTypeOf(ext);
+            if (s.DocumentType == 2 || s.DocumentType == 4)
+            {
+                s.Text = Decode(data, codePage);
+                int lines = s.Text.Split('\n').Length;
+                s.TotalPage = Math.Max(1, (lines + 39) / 40);
+            }
+            else
+            {
+                s.Text = "";
+                s.TotalPage = 1;
+            }
+            s.FilePath = path;
+            s.LocalFilePath = path;
+            s.Title = Path.GetFileNameWithoutExtension(path);
+            s.ReadOnlyFile = (File.GetAttributes(path) & FileAttributes.ReadOnly) != 0;
+            s.Status = 0;
+            s.LastError = 0;
+            if (!s.Frames.Contains((IntPtr)f)) s.Frames.Add((IntPtr)f);
+            return true;
+        }
+
+        static uint DocumentTypeOf(string ext)
+        {
+            switch (ext)
+            {
+                case ".hwp": case ".hwpx": return 1;
+                case ".txt": return 2;
+                case ".htm": case ".html": return 4;
+                case ".pdf": return 8;
+                default: return 16;
+            }
+        }
+
+        static string Decode(byte[] data, int codePage)
+        {
+            Encoding enc;
+            try { enc = codePage == 0 ? new UTF8Encoding(false) : Encoding.GetEncoding(codePage); }
+            catch (ArgumentException) { enc = new UTF8Encoding(false); }
+            catch (NotSupportedException) { enc = new UTF8Encoding(false); }
+            return enc.GetString(data);
+        }
+
+        /// <summary>Words are runs of letters or digits.</summary>
+        public static int CountWords(string text) => string.IsNullOrEmpty(text) ? 0 : Regex.Matches(text, @"[\p{L}\p{N}]+").Count;
+
+        /// <summary>The first 4096 bytes of the file decoded with codePage; null for a missing file.</summary>
+        public static string PreviewText(string path, int codePage)
+        {
+            if (!File.Exists(path)) return null;
+            byte[] all = File.ReadAllBytes(path);
+            byte[] head = all.Take(4096).ToArray();
+            return Decode(head, codePage);
+        }
+
+        /// <summary>
+        /// The kind of a file, as the engine's file-type codes: 0 none, 1 not a file, 2 an office
+        /// file of another app, 3 docx, 4 UTF-8 text, 5 other text, 6 pdf, 7 hwt, 8 dotx, 9 hwpx.
+        /// </summary>
+        public static int GetFileType(string path)
+        {
+            if (string.IsNullOrEmpty(path) || Directory.Exists(path)) return 1;
+            if (!File.Exists(path)) return 0;
+            switch (Path.GetExtension(path).ToLowerInvariant())
+            {
+                case ".docx": case ".doc": return 3;
+                case ".txt":
+                    try
+                    {
+                        new UTF8Encoding(false, true).GetString(File.ReadAllBytes(path));
+                        return 4;
+                    }
+                    catch (DecoderFallbackException) { return 5; }
+                case ".pdf": return 6;
+                case ".hwt": return 7;
+                case ".dotx": return 8;
+                case ".hwpx": return 9;
+                default: return 2;
+            }
+        }
+
+        // ---- views and markers ----
+        public static CHwordFrameAppView* ViewCreate(CHwordFrame* f, CHwordDoc* d)
+        {
+            var vs = new ViewState { Frame = (IntPtr)f, Document = (IntPtr)d };
+            CHwordFrameAppView* v = NativeHeap.New<CHwordFrameAppView>(vs);
+            var ms = new MarkerState { View = (IntPtr)v };
+            ms.StatusManager = (IntPtr)NativeHeap.New<IHwordStatusManager>(new StatusState());
+            vs.Marker = (IntPtr)NativeHeap.New<CHwordMarker>(ms);
+            return v;
+        }
+        public static void ViewDelete(CHwordFrameAppView* v)
+        {
+            ViewState vs = View(v);
+            if (vs == null) return;
+            MarkerState ms = NativeHeap.State<MarkerState>((void*)vs.Marker);
+            if (ms != null) NativeHeap.Delete((void*)ms.StatusManager);
+            NativeHeap.Delete((void*)vs.Marker);
+            NativeHeap.Delete(v);
+        }
+        public static ViewState ViewGet(CHwordFrameAppView* v) => View(v);
+        public static CHwordMarker* ViewGetMarker(CHwordFrameAppView* v) => (CHwordMarker*)View(v).Marker;
+        public static MarkerState MarkerGet(CHwordMarker* m) => Marker(m);
+        public static CHwordDoc* MarkerGetDoc(CHwordMarker* m)
+        {
+            MarkerState ms = Marker(m);
+            return ms == null ? null : (CHwordDoc*)NativeHeap.State<ViewState>((void*)ms.View).Document;
+        }
+        public static IHwordStatusManager* MarkerGetStatusManager(CHwordMarker* m) => (IHwordStatusManager*)Marker(m).StatusManager;
+        public static bool StatusIsDocumentProtection(IHwordStatusManager* s) => NativeHeap.State<StatusState>(s).DocumentProtection;
+
+        // ---- licence and DRM: these stay refused ----
+        /// <summary>The licence has always expired here.</summary>
+        public static bool IsLicenseExpired() => true;
+        /// <summary>DRM authentication is refused: no rights (0).</summary>
+        public static uint DRMAuthenticate(string path) => 0;
+        /// <summary>DRM does not allow the action.</summary>
+        public static bool DRMCheckAction(int actionId) => false;
+        /// <summary>DRM does not allow the named action.</summary>
+        public static bool DRMCheckAction(string actionName) => false;
+    }
+}
