@@ -1,10 +1,8 @@
 using Talretec.Controls;
-using Talretec.Controls.Dialogs;
 using Talretec.Controls.Manager;
 using Talretec.Controls.Views;
 using Talretec.Frame;
 using Talretec.Frame.Loader;
-using Talretec.Model;
 using Talretec.Office.Dlg;
 using Talretec.Office.Util;
 using Talretec.Util;
@@ -13,7 +11,6 @@ using Hsl.Controls;
 using Hsl.Define;
 using Hsl.Util;
 using HslAppModule;
-using TalretecFileManagerModule;
 using BrineVo;
 using BriraTor;
 using System;
@@ -277,7 +274,7 @@ namespace Hsl
         /// </summary>
         public static bool PreProcessShellCommand(HslCommandParser commandParser)
         {
-            HslDef.HslShellCommandType commandType = commandParser.HslShellCommand;
+            HslDef.HslShellCommandType commandType = (HslDef.HslShellCommandType)commandParser.HslShellCommand;
             switch (commandType)
             {
                 #region  HslDef.HslShellCommandType.ViewerRegisterButTestApp
@@ -319,7 +316,7 @@ namespace Hsl
         public bool ProcessShellCommand(HslCommandParser commandParser, bool isShowLauncher)
         {
             bool bResult = false;
-            HslDef.HslShellCommandType commandType = commandParser.HslShellCommand;
+            HslDef.HslShellCommandType commandType = (HslDef.HslShellCommandType)commandParser.HslShellCommand;
             switch (commandType)
             {
                 case HslDef.HslShellCommandType.FileNew:
@@ -581,7 +578,7 @@ namespace Hsl
                     // check launcher setting
                     if (RecentManager.GetLauncherDontShowAgain(PathManager.AppName) == false)
                     {
-                        pHslFrame.IsShowLauncher = false;
+                        pHslFrame.IsShowLauncher = true;
                     }
                 }
             }
@@ -749,6 +746,8 @@ namespace Hsl
             m_bClearMemory = false;
             AppProperty = new HslAppProperty();
             FrameEngine = new HslFrameEngine();
+            FrameEngine.ControlEngine.ActorManager.ActorFactory = new HslActorFactory();
+            FrameEngine.ControlEngine.UpdaterManager.UpdaterFactory = new Hsl.Updater.HslUpdaterFactory();
             // One AppUnit is 914400 units.
             AppUnit = Unit.Create(914400);
 

@@ -13,6 +13,7 @@ using System.Windows.Threading;
 using System.Threading;
 using System.Text;
 using System.Xml;
+using Hsl.Define;
 
 namespace Hsl
 {
@@ -568,6 +569,85 @@ namespace Hsl
 			{
 				e.Handled = true;
 			}
+		}
+
+		/// <summary>
+		/// Runs a command line, at start (isForce) or sent by another instance. Requests that come
+		/// while the app is still starting, while another start runs, or while a system dialog is
+		/// open are queued again at idle priority and count as done.
+		/// </summary>
+		private bool StartApp(HslCommandParser commandParser, bool isForce)
+		{
+			if (isInitApp && HslApp.FrameManager.ActivateSubModalFrame())
+			{
+				return true;
+			}
+
+			if (!isForce && (!isStartUp || lockStartApp || IsInitializingAppEngine))
+			{
+				Application.Current.Dispatcher.BeginInvoke(DispatcherPriority.ApplicationIdle, new Action(() => StartApp(commandParser, false)));
+				return true;
+			}
+
+			if (!isForce && isInitApp && HslApp.ControlEngine.FrameSite.GetSystemDialogHandle(HslApp.ControlEngine.FrameSite.CurrentFrame) != IntPtr.Zero)
+			{
+				Application.Current.Dispatcher.BeginInvoke(DispatcherPriority.Background, new Action(() => StartApp(commandParser, false)));
+				return true;
+			}
+
+			lockStartApp = true;
+
+			if (isInitApp && System.Windows.Interop.ComponentDispatcher.IsThreadModal)
+			{
+				HslApp.ControlEngine.DlgManager.ClearModal();
+			}
+
+			if (!isInitApp)
+			{
+				IsInitializingAppEngine = true;
+				bool isInit = InitFrameEngine();
+				if (isInit)
+				{
+					HslApp.Instance.CreateAppEngine();
+					isInit = HslApp.Instance.InitAppEngine() && HslApp.Instance.PostInitAppEngine();
+				}
+				IsInitializingAppEngine = false;
+				if (!isInit)
+				{
+					lockStartApp = false;
+					return false;
+				}
+
+				idleManager = new HslIdleManager();
+				idleManager.Init();
+				isInitApp = true;
+			}
+
+			AgreeUsabilityDataUsage(HslApp.ControlEngine);
+
+			HslApp.ControlEngine.SetShowAdView(ViewerUtil.IsViewerAdActive());
+
+			// The documents open into the current frame; the first request makes it. A new or
+			// empty open request on a frame that shows the launcher shows the frame with it.
+			if (HslApp.Instance.Current == null && HslApp.Instance.CreateFrame() == null)
+			{
+				lockStartApp = false;
+				return false;
+			}
+
+			HslDef.HslShellCommandType commandType = (HslDef.HslShellCommandType)commandParser.HslShellCommand;
+			bool isShowLauncher = HslApp.Instance.Current.IsShowLauncher &&
+				(commandType == HslDef.HslShellCommandType.FileNew ||
+				(commandType == HslDef.HslShellCommandType.FileOpen && commandParser.HslSourcePaths.Count == 0));
+			if (isShowLauncher)
+			{
+				HslApp.Instance.Current.ShowFrame(true);
+			}
+
+			bool result = HslApp.Instance.ProcessShellCommand(commandParser, isShowLauncher);
+
+			lockStartApp = false;
+			return result;
 		}
 
 		private bool InitFrameEngine()

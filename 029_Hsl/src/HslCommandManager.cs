@@ -1,7 +1,6 @@
 using System;
 using Talretec.Controls.Views;
 using Talretec.Controls;
-using Talretec.Controls.Extension;
 using Talretec.Frame;
 
 namespace Hsl

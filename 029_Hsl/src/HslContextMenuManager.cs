@@ -3,7 +3,6 @@ using Talretec.Office.Controls.Manager;
 using Talretec.Controls;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
-using Talretec.Controls.Extension;
 
 namespace Hsl
 {

@@ -6,11 +6,7 @@ using BriraTor;
 
 using Talretec.Controls;
 using Talretec.Controls.Views;
-using Talretec.Renderer;
-using Talretec.Model;
 using Talretec.Frame;
-using Talretec.Frame.Layout;
-using Talretec.Utils;
 using Talretec.Controls.Manager;
 using Hsl.Actor;
 using Hsl.Define;

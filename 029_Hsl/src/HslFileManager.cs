@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using System.Windows;
 using Hsl.Define;
-using Hsl.TypeEditor;
 
 namespace Hsl
 {

@@ -21,7 +21,6 @@ using Talretec.Office.Util;
 using BrineVo;
 using BriraTor;
 using HslAppModule;
-using HslInterop;
 using Hsl.Controls.Widget;
 using Hsl.Define;
 using Hsl.Layout;
@@ -2986,6 +2985,18 @@ namespace Hsl
             FrameWindow.PostProcessInputWnd += new PostProcessInputWndHandler(FrameWindow_PostProcessInputWnd);
 			
 			HslApp.ControlEngine.ContextMenuManager.Closed += new RoutedEventHandler(ContextMenuManager_Closed);
+		}
+
+		/// <summary>
+		/// A second instance posts UM_FILE_OPEN with its process id (0 when it had no files); the
+		/// command line it left in shared memory is opened here.
+		/// </summary>
+		private void FrameWindow_WindowMessageProc(object sender, WindowMessageEventArgs e)
+		{
+			if (e.Msg == HslAppMain.UM_FILE_OPEN && HslApp.Instance.AppMain != null)
+			{
+				HslApp.Instance.AppMain.OpenFromOtherInstance(e.IParam == IntPtr.Zero ? 0 : e.IParam.ToInt64());
+			}
 		}
 
 		private void UnregisterEvent()

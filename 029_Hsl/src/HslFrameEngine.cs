@@ -7,7 +7,6 @@ using BriraTor;
 using Talretec.Office.Util;
 using Newtonsoft.Json;
 using Talretec.Foundation.Interface;
-using TalretecComponentModel.BasicTypes;
 using Hsl.Define;
 
 namespace Hsl
@@ -123,6 +122,27 @@ namespace Hsl
             }
 
             return "";
+        }
+
+        /// <summary>
+        /// The office clipboard list came on the screen: the engine fills it as a clipboard site.
+        /// </summary>
+        private static void clipboard_Initialized(object sender, EventArgs eventArgs)
+        {
+            Talretec.Office.Controls.Widgets.Clipboard clipboard = sender as Talretec.Office.Controls.Widgets.Clipboard;
+            if (clipboard != null)
+            {
+                HslApp.Instance.AppProxy.RegisterClipboardSite(clipboard);
+            }
+        }
+
+        private static void clipboard_Uninitialized(object sender, EventArgs eventArgs)
+        {
+            Talretec.Office.Controls.Widgets.Clipboard clipboard = sender as Talretec.Office.Controls.Widgets.Clipboard;
+            if (clipboard != null)
+            {
+                HslApp.Instance.AppProxy.UnregisterClipboardSite(clipboard);
+            }
         }
 
         private static void AnimationOptionButton_SubmenuOpend(object sender, EventArgs eventArgs)

@@ -8,10 +8,6 @@ using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using static Talretec.Foundation.Interface.AttrType;
-using MelvaNor.Commands;
-using Hsl.Features;
-using Hsl.Properties;
-using MelvaNor.TextSearch;
 
 namespace Hsl
 {

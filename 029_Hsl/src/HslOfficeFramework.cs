@@ -1,9 +1,4 @@
 using HslAppModule;
-using HslAppModule.Precomp;
-using HslChartModule;
-using HslFrameModule;
-using HslPictureModule;
-using HslPictureModule.Utility;
 using BriraTor;
 using MelvaNor;
 using MelvaNor.Controls;
@@ -29,13 +24,10 @@ using Size = System.Windows.Size;
 using UserControl = System.Windows.Controls.UserControl;
 
 using HAccel = System.IntPtr;
-using TalretecApplication = HshOfficeModule.TalretecApplication;
 using Visibility = System.Windows.Visibility;
 using Talretec.Office.UI;
 using Talretec.Controls;
-using Talretec.Foundation.InterfaceDefine;
 using Hsl.Actor;
-using Talretec.Foundation.Data;
 
 namespace Hsl
 {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using HslAppModule;
 using BriraTor;
-using HslFrameModule;
 
 namespace Hsl
 {

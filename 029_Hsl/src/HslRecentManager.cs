@@ -1,6 +1,4 @@
-using TalretecCoreModule;
 using Talretec.Controls.Manager;
-using Talretec.IR;
 using Talretec.Office.Util;
 using System;
 using System.Collections.Generic;

@@ -1,6 +1,5 @@
 using BriraTor;
 using Hsl.Define;
-using Hsl.Runtime;
 
 namespace Hsl
 {

@@ -47,6 +47,54 @@ namespace Hsl.Actor
 			Action = null;
 		}
 
+		/// <summary>
+		/// Checks the command (DRM, init, enabled), then runs the engine action in three steps on
+		/// one set: its defaults, the subclass's Modify (a dialog, where there is one), and Execute.
+		/// Views are refreshed only after a successful run.
+		/// </summary>
+		public bool Run(RunEventArgs args)
+		{
+			HslCommand command = args.Command as HslCommand;
+			if (command == null)
+			{
+				return false;
+			}
+			if (!command.IsDRMCheckExecute(GetDRMActionID()))
+			{
+				return false;
+			}
+			if (!Init(command) || !IsEnabled(command))
+			{
+				return false;
+			}
+			if (OnPreExecute())
+			{
+				return true;
+			}
+			if (Action == null)
+			{
+				return false;
+			}
+			TalretecParameterSet set = new TalretecParameterSet(SetId > 0 ? SetId : Action.GetSetId());
+			OnPreGetDefault(ref set, args);
+			bool result = GetDefault(ref set) && Modify(ref set) == (int)Hsl.Define.HslDef.HslActorResult.ACT_OK && Execute(set);
+			if (set != null)
+			{
+				set.Dispose();
+			}
+			ReleaseAction();
+			if (result)
+			{
+				if (command.IsFocusToMain && HslApp.Instance.Current != null)
+				{
+					HslApp.Instance.Current.FrameProxy.SetFocusMainView();
+				}
+				OnUpdate();
+				HslApp.UpdaterManager.Update(1024, OnGetUpdatePriority(), false);
+			}
+			return result;
+		}
+
 		public void Dispose()
 		{
 			Dispose(true);

@@ -41,6 +41,42 @@ namespace Hsl.Actor
 			SetId = -1;
 		}
 
+		/// <summary>
+		/// Checks the command (DRM, init, enabled) and calls OnRun. After a successful run the
+		/// launcher closes unless the actor keeps it, and the views are refreshed.
+		/// </summary>
+		public bool Run(RunEventArgs args)
+		{
+			HslCommand command = args.Command as HslCommand;
+			if (command == null)
+			{
+				return false;
+			}
+			if (!command.IsDRMCheckExecute(GetDRMActionID()))
+			{
+				return false;
+			}
+			if (!Init(command) || !IsEnabled(command))
+			{
+				return false;
+			}
+			bool result = OnRun(args);
+			if (result)
+			{
+				if (command.IsFocusToMain && !(args.Sender is Spin) && HslApp.Instance.Current != null)
+				{
+					HslApp.Instance.Current.FrameProxy.SetFocusMainView();
+				}
+				if (!OnIsShowLauncher() && HslApp.ControlEngine.FrameSite.CurrentFrame != null && HslApp.ControlEngine.FrameSite.CurrentFrame.Launcher != null)
+				{
+					HslApp.ControlEngine.FrameSite.CurrentFrame.Launcher.Close();
+				}
+				OnUpdate();
+				HslApp.UpdaterManager.Update(1024, OnGetUpdatePriority(), false);
+			}
+			return result;
+		}
+
 		public void Dispose()
 		{
 		}
@@ -148,9 +184,9 @@ namespace Hsl.Actor
 				return false;
 			}
 			Talretec.Controls.LauncherBodyType bodyType = GetBodyType();
-			if (args.Sender != null)
+			if (args.Sender is Widget)
 			{
-				HslApp.ControlEngine.FrameSite.CurrentFrame.Launcher.CategoryFocus(args.Sender.CommandRef.Name);
+				HslApp.ControlEngine.FrameSite.CurrentFrame.Launcher.CategoryFocus(((Widget)args.Sender).CommandRef.Name);
 			}
 			if (HslApp.ControlEngine.FrameSite.CurrentFrame.Launcher.ContainBodyPanel(bodyType))
 			{

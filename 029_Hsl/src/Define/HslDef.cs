@@ -1077,6 +1077,94 @@ namespace Hsl.Define
             TextTypeSize_Point = 0,
             TextTypeSize_Percent = 1,
         }
+    
+        /// <summary>
+        /// The command a command line asks for, as HslCommandParser.HslShellCommand holds it: the
+        /// framework parser's values up to 16 (FileNew 0, FileOpen 1, print 2 and 3, register 5,
+        /// unregister 6, embedding 7, automation 8, template open "-to" 13), then the parser's own
+        /// (exit "/x" 18, "/slideshow" 20, the export and import switches 21 to 26).
+        /// </summary>
+        public enum HslShellCommandType
+        {
+            FileNew = 0,
+            FileOpen = 1,
+            ViewerPrint = 2,
+            ViewerPrintTo = 3,
+            ViewerRegisterButTestApp = 5,
+            ViewerUnregister = 6,
+            ViewerEmbedding = 7,
+            ViewerAutomation = 8,
+            ViewerBeginShow = 13,
+            ViewerExit = 18,
+            ViewerShow = 20,
+            DocExportJsonWithOption = 21,
+            DocImportJsonWithOption = 22,
+            DocExportHtmlWithOption = 23,
+            DocExportImageWithOption = 24,
+            DocExportTextWithOption = 25,
+            DocExportPdfWithOption = 26,
+        }
+
+        /// <summary>
+        /// State of a stored colour property: a parameter set is held, or it was cleared.
+        /// </summary>
+        public enum HslColorValueState
+        {
+            ErrorNull = -1,
+            ErrorNone = 0,
+        }
+
+        /// <summary>
+        /// The active view style the frame reports, in the eViewStyle* numbering above.
+        /// </summary>
+        public enum HslViewStyle
+        {
+            eViewStyleSlide = HslDef.eViewStyleSlide,
+            eViewStyleNotes = HslDef.eViewStyleNoteText,
+            eViewStyleOutline = HslDef.eViewStyleSlideOutline,
+            eViewStyleThumbnail = HslDef.eViewStyleSlideThumbnail,
+        }
+
+        /// <summary>
+        /// The view styles a layout hands out its views by.
+        /// </summary>
+        public static class HslViewStyleConst
+        {
+            public const int eViewStyleEditor = HslDef.eViewStyleSlide;
+            public const int eViewStyleSlideSorter = HslDef.eViewStyleSlideSorter;
+            public const int eViewStyleSlideNote = HslDef.eViewStyleSlideNote;
+            public const int eViewStyleOutline = HslDef.eViewStyleSlideOutline;
+        }
+
+        /// <summary>
+        /// What an actor's Modify returns: the dialog was accepted, or cancelled.
+        /// </summary>
+        public enum HslActorResult
+        {
+            ACT_CANCEL = 0,
+            ACT_OK = 1,
+        }
+
+        /// <summary>
+        /// Engine actions the frame asks about by id outside the command table.
+        /// </summary>
+        public enum FrameActionID
+        {
+            SetShowInkColor = 34476,
+        }
+
+        /// <summary>
+        /// The slide-show ink in use, numbered as HslSlideShowPenType.
+        /// </summary>
+        public enum HslShowInkType
+        {
+            TypeNoneInk = (int)HslSlideShowPenType.eShowPenNone,
+            TypePenInk = (int)HslSlideShowPenType.eShowPenPen,
+            TypeSignPenInk = (int)HslSlideShowPenType.eShowPenSignPen,
+            TypeMarkerSignPenInk = (int)HslSlideShowPenType.eShowPenMarkerSignPen,
+            TypeMarkerPenInk = (int)HslSlideShowPenType.eShowPenMarkerPen,
+            TypeEraserInk = (int)HslSlideShowPenType.eShowPenEraser,
+        }
     }
     
 }

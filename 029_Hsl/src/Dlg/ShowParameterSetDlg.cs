@@ -4,7 +4,6 @@ using Talretec.Office.Dlg;
 using System;
 using System.Windows.Interop;
 
-using Talretec.Controls.Main;
 using Talretec.Controls.Widgets;
 using Talretec.Office;
 using Talretec.Office.Dlg;
@@ -13,7 +12,6 @@ using BriraTor;
 
 using Talretec.Foundation.Interface;
 using System.Windows;
-using Talretec.Controls.Base;
 
 
 namespace Hsl.Dlg

@@ -1,6 +1,5 @@
 using System.Windows;
 using BriraTor;
-using Talretec.Foundation.UIDef;
 using Hsl.Define;
 
 namespace Hsl.Layout
@@ -259,7 +258,7 @@ namespace Hsl.Layout
 
         public bool IsSplitScreen()
         {
-            return SplitScreenType != HslDef.HslSplitScreenType.eScreenTypeNone
+            return SplitScreenType != HslDef.HslSplitScreenType.eScreenTypeSplitNull
                   && SplitScreenType != HslDef.HslSplitScreenType.eScreenTypeSplitNone;
         }
 

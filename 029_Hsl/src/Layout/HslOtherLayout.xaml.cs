@@ -3,11 +3,8 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System;
-using Hncx;
 using Talretec.Controls.Manager;
 using BriraTor;
-using Hsl.Graphic;
-using Hsl.Ruler;
 
 namespace Hsl.Layout
 {

@@ -1,9 +1,7 @@
 using Talretec.Controls.Widgets;
 using Talretec.Office.Util;
 using BriraTor;
-using Talretec.Foundation.Util;
 using System;
-using Hsl.Document.Presentation;
 
 
 

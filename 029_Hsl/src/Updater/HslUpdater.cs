@@ -3,21 +3,14 @@ using System.Collections.Generic;
 
 using Talretec.Controls;
 using Talretec.Controls.Native;
-using Talretec.Controls.DLIcon;
-using Talretec.Controls.Dialogs;
 using Talretec.Controls.Widgets;
 using Talretec.Controls.Views;
-using Talretec.Controls.Update;
-using Talretec.Controls.ResizeNotify;
 using Talretec.Office.Util;
 
 
 using Hsl.Define;
 using Hsl.Util;
-using Hsl.Menus;
-using Hsl.Visitor;
 using Microsoft.Win32;
-using Talretec.Foundation.Logger;
 
 namespace Hsl.Updater
 {

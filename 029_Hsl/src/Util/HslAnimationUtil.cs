@@ -2,10 +2,8 @@ using System;
 using Talretec.Base.Type;
 using Talretec.Controls;
 
-using TalretecId;
 using Hsl.Define;
 using Talretec.Office.Util;
-using Talretec.Poi.Acp;
 using BriraTor;
 
 

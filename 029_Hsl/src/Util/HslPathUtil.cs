@@ -4,9 +4,6 @@ using System.IO;
 using Microsoft.Win32;
 using Talretec.Office.Util;
 using Talretec.Controls;
-using Talretec.Controls.Util;
-using Talretec.Foundation.Logger;
-using Talretec.Foundation.ResourceManager;
 using Talretec.Controls.Native;
 
 namespace Hsl.Util

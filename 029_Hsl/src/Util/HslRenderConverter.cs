@@ -1,10 +1,8 @@
 using System.Windows;
 
 using Talretec.Office.Util;
-using Talretec.Base.Util;
 using Talretec.Base.Type;
 using Hsl.Define;
-using Talretec.Base.Util.Collection;
 
 
 namespace Hsl.Util

@@ -1,12 +1,8 @@
-using Talretec.Core.UI;
 using Talretec.Office;
-using TalretecCoreModule;
 using Hsl.Controls.Widget;
 using Hsl.Controls.ViewModel;
 using Hsl.Define;
 using HslAppModule;
-using HslConMethodModule;
-using Hsl.SyncThumbnail;
 
 using BriraTor;
 using System;

@@ -11,7 +11,6 @@ using HslAppModule;
 using Hsl.Controls;
 using Hsl.Controls.ViewModel;
 using Hsl.Controls.Widget;
-using Hsl.Controls.Widget.HslThumbnailCustomPanel;
 
 using HHslCmd = Hsl.Constant.HHslCmd;
 using HslDef = Hsl.Define.HslDef;

@@ -3,7 +3,6 @@ using System;
 using Talretec.Controls;
 using Talretec.Controls.Manager;
 using Talretec.Controls.Panels;
-using Talretec.Controls.Primitives;
 using Talretec.Office.Dlg;
 using Talretec.Office.Util;
 using Talretec.Util;
@@ -12,7 +11,6 @@ using BrineVo;
 
 using Hsl;
 using Hsl.Define;
-using Hsl.Properties;
 using Hsl.Resource;
 using Hsl.Util;
 

@@ -2,7 +2,6 @@ using System;
 
 using Talretec.Controls;
 using Talretec.Controls.Manager;
-using Talretec.Controls.Primitives;
 using Talretec.Office.Dlg;
 using Talretec.Office.Util;
 using Talretec.Util;
@@ -11,7 +10,6 @@ using BrineVo;
 
 using Hsl;
 using Hsl.Define;
-using Hsl.Properties;
 using Hsl.Resource;
 using Hsl.Util;
 

@@ -2,7 +2,6 @@ using System.Text;
 
 using Talretec.Controls.Widgets;
 using HslAppModule;
-using Hsl.Operation.File;
 
 using HD = Hsl.Define.HslDef;
 

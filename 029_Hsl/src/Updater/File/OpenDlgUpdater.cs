@@ -6,7 +6,6 @@ using Talretec.Controls.Widgets;
 using Talretec.Controls.Views;
 
 using HslAppModule;
-using Hsl.Operation.File;
 
 namespace Hsl.Updater.File
 {

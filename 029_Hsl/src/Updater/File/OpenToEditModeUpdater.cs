@@ -5,7 +5,6 @@ using HD = Hsl.Define.HslDef;
 using Hsl.Util;
 
 using HslAppModule;
-using Hsl.Operation.File;
 
 namespace Hsl.Updater.File
 {

@@ -4,8 +4,6 @@ using Talretec.Controls.Widgets;
 using Talretec.Controls.Views;
 
 using HslAppModule;
-using Hsl.Operation.File;
-using Hsl.Operation.Edit;
 
 namespace Hsl.Updater.File
 {

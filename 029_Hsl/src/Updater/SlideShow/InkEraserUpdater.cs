@@ -6,7 +6,6 @@ using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
 
 using HslAppModule;
-using Hsl.Operation.File;
 
 namespace Hsl.Updater.SlideShow
 {

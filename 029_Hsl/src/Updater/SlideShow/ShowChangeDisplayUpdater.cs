@@ -1,5 +1,4 @@
 using HslAppModule;
-using Hsl.Operation.File;
 
 namespace Hsl.Updater.SlideShow
 {

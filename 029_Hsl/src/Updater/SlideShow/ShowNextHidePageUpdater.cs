@@ -1,7 +1,6 @@
 using HD = Hsl.Define.HslDef;
 
 using HslAppModule;
-using Hsl.Operation.File;
 using Talretec.Controls.Widgets;
 
 namespace Hsl.Updater.SlideShow

@@ -5,7 +5,6 @@ using HD = Hsl.Define.HslDef;
 using Talretec.Controls.Widgets;
 
 using HslAppModule;
-using Hsl.Operation.File;
 using Talretec.Office.Util;
 
 namespace Hsl.Updater.SlideShow
