@@ -35,7 +35,7 @@ namespace HslAppModule
 			CHslShowPagePreviewFrame* native = this.m_Native;
 			if (native != null)
 			{
-				HslAppModule.Module1.diw(native, 0);
+				Module1.diw(native, 0);
 				this.m_Native = null;
 			}
 		}
@@ -48,28 +48,28 @@ namespace HslAppModule
 		public virtual unsafe bool IsDelayLoad([MarshalAs(UnmanagedType.I4)] int pageIndex)
 		{
 			CHslShowPagePreviewFrame* native = this.m_Native;
-			return native != null && HslAppModule.Module1.diu(native, pageIndex);
+			return native != null && Module1.diu(native, pageIndex);
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
 		public virtual unsafe bool IsHideSlide([MarshalAs(UnmanagedType.I4)] int pageIndex)
 		{
 			CHslShowPagePreviewFrame* native = this.m_Native;
-			return native != null && HslAppModule.Module1.dit(native, pageIndex);
+			return native != null && Module1.dit(native, pageIndex);
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
 		public virtual unsafe bool IsAnimationTransition([MarshalAs(UnmanagedType.I4)] int pageIndex)
 		{
 			CHslShowPagePreviewFrame* native = this.m_Native;
-			return native != null && HslAppModule.Module1.dis(native, pageIndex);
+			return native != null && Module1.dis(native, pageIndex);
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
 		public virtual unsafe bool IsEditedSlide([MarshalAs(UnmanagedType.I4)] int pageIndex)
 		{
 			CHslShowPagePreviewFrame* native = this.m_Native;
-			return native != null && HslAppModule.Module1.diq(native, pageIndex);
+			return native != null && Module1.diq(native, pageIndex);
 		}
 
 		/// <summary>
@@ -127,9 +127,9 @@ namespace HslAppModule
 			HslShowPreviewSiteProxy* nativeSite = this.m_NativeSite;
 			if (nativeSite != null)
 			{
-				HslAppModule.Module1.bzw(nativeSite);
+				Module1.bzw(nativeSite);
 				// The size passed to delete must match the native site object's allocation.
-				HslAppModule.Module1.delete((void*)nativeSite, 8U);
+				Module1.delete((void*)nativeSite, 8U);
 				this.m_NativeSite = null;
 			}
 		}
@@ -137,14 +137,14 @@ namespace HslAppModule
 		public unsafe int GetPageCount()
 		{
 			CHslShowPagePreviewFrame* native = this.m_Native;
-			return (native != null) ? HslAppModule.Module1.dik(native) : 0;
+			return (native != null) ? Module1.dik(native) : 0;
 		}
 
 		public unsafe int GetCurrentPageIndex()
 		{
 			CHslShowPagePreviewFrame* native = this.m_Native;
 			// -1 means no native frame, unlike GetPageCount, which reports 0.
-			return (native != null) ? HslAppModule.Module1.dij(native) : -1;
+			return (native != null) ? Module1.dij(native) : -1;
 		}
 
 		public unsafe void SetUIFixedClick([MarshalAs(UnmanagedType.U1)] bool bFixed)
@@ -152,7 +152,7 @@ namespace HslAppModule
 			CHslShowPagePreviewFrame* native = this.m_Native;
 			if (native != null)
 			{
-				HslAppModule.Module1.dii(native, bFixed);
+				Module1.dii(native, bFixed);
 			}
 		}
 
@@ -161,7 +161,7 @@ namespace HslAppModule
 		{
 			// A zero window handle is refused before the native call, so the native side never
 			// receives a null window.
-			return this.m_Native != null && !(appPreview == IntPtr.Zero) && HslAppModule.Module1.dih(this.m_Native, (HWND__*)appPreview.ToPointer());
+			return this.m_Native != null && !(appPreview == IntPtr.Zero) && Module1.dih(this.m_Native, (HWND__*)appPreview.ToPointer());
 		}
 
 		/// <summary>

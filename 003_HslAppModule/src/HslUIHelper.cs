@@ -5,13 +5,6 @@ using System.Runtime.ConstrainedExecution;
 using System.Runtime.ExceptionServices;
 using BrineVo;
 using HslAppModule;
-using HslFrameUIDef;
-using HslUIAppProxy.desktop.Drawing;
-using HslUIAppProxy.desktop.HslPresentationFrame;
-using HslUIAppProxy.desktop.HslSpreadSheetFrame;
-using HslUIAppProxy.desktop.HslUIFrame;
-using HslUIAppProxy.desktop.HslUIFrame.HslUtils;
-using HslUIAppProxy.desktop.HslWordFrame;
 using BriraTor;
 
 namespace HslAppModule

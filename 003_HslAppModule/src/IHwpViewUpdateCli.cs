@@ -17,6 +17,9 @@ namespace HslAppModule
         StateEditorBounds = 0x00000005,
         ViewInvalidate = 0x00000006,
         PageSelectChanged = 0x00000007,
+        eUpdateScreenPage = 0x00000008,
+        eUpdateView = 0x00000009,
+        CALLONERASE = ViewInvalidate,
     }
 
     // INTERFACE for BrineVo

@@ -6,9 +6,6 @@ using System.Diagnostics;
 
 unsafe partial class Module1
 {
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    [SuppressUnmanagedCodeSecurity]
-    extern internal static void delete(void* pointer, uint size);
     [System.Runtime.CompilerServices.SpecialName]
     static internal NativeValueA* CopyFrameSiteHandle(NativeValueA* handle, NativeValueA* source)
     {

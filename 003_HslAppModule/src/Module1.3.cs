@@ -11,13 +11,6 @@ using HslAppModule;
 
 internal partial class Module1
 {
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-[MethodImpl(MethodImplOptions.Unmanaged)]
-[System.Security.SuppressUnmanagedCodeSecurityAttribute()]
-internal static extern unsafe  void DestroyNativeString(CTalretecStringW* p0);
-[System.Security.SuppressUnmanagedCodeSecurityAttribute()]
-[MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
-internal static extern unsafe  void delete(void* p0,uint p1);
 [DllImport("user32.dll", EntryPoint = "InvalidateRect", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [System.Security.SuppressUnmanagedCodeSecurityAttribute()]
@@ -777,5 +770,13 @@ internal static unsafe  void ResetScrollSize2(HslViewScrollSiteProxy* n,int tota
 {
 if(GetViewScrollSite((NativeValueE*)((byte*)n+4))!=null)
 GetViewScrollSite((NativeValueE*)((byte*)n+4)).ResetScrollSize(totalX,totalY,pageX,pageY);
+}
+[SecuritySafeCritical]
+internal static unsafe  IHslViewScrollSiteCli GetViewScrollSite(NativeValueE* n)
+{
+IntPtr IntPtr1 = new IntPtr(*(int*)n);
+GCHandle GCHandle1;
+GCHandle1=(GCHandle)IntPtr1;
+return (IHslViewScrollSiteCli)GCHandle1.Target;
 }
 }

@@ -6,7 +6,7 @@ using System.Windows;
 using TalretecOfficeUtil;
 using HslAppModule;
 
-internal partial class Module1
+internal partial class Module1 : HslEngine.HslNatives
 {
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool TryGetResourceString(

@@ -95,6 +95,12 @@ namespace HslAppModule
         PictureRepaint,
         BackgroundPictureLuminance,
         ShowPenWidth,
+        // the names the viewer's updaters use for the members above, and for no parameter
+        ColorScheme = ColorSchemeCurrentDoc,
+        PT_COLOR = ColorSchemeCurrentDoc,
+        HSLPET_ShowInkColor = InkColor,
+        HSLPET_ShowPenWidth = ShowPenWidth,
+        PT_NONE = -1,
     }
 
     /// <summary>
