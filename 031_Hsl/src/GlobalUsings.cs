@@ -8,6 +8,9 @@ global using HslThumbnailMoveAdorner = Lannelia.Controls.Widget.LanneliaThumbnai
 global using HslUserTabCanvas = Lannelia.Controls.Widget.LanneliaUserTabCanvas;
 global using HslTimeLineCaretAdorner = Lannelia.Controls.Widget.LanneliaTimeLineCaretAdorner;
 global using HslVirtualizingPanel = Lannelia.Controls.Widget.LanneliaVirtualizingPanel;
+global using HslTimeLineBarControl = Lannelia.Controls.Widget.LanneliaTimeLineBarControl;
+global using HslTimeLineContextButtonImpl = Lannelia.Controls.Widget.LanneliaTimeLineContextButtonImpl;
+global using HslAnimationTimelineRuler = Lannelia.Controls.Widget.LanneliaAnimationTimelineRuler;
 global using LanneliaControlEngineSite = Hsl.Controls.HslControlEngineSite;
 global using LanneliaUserTab = Hsl.Controls.HslUserTab;
 global using LanneliaSearchControl = Hsl.Controls.Util.HslSearchControl;
@@ -22,6 +25,9 @@ global using LanneliaThumbnailViewCtrlItem = Hsl.Controls.ViewModel.HslThumbnail
 global using LanneliaThumbnailViewZoomModel = Hsl.Controls.ViewModel.HslThumbnailViewZoomModel;
 global using LanneliaAnimationScrollViewer = Hsl.Controls.Widget.HslAnimationScrollViewer;
 global using ILanneliaThumbnailPanel = Hsl.Controls.Widget.IHslThumbnailPanel;
+global using LanneliaAnimationTimelineListItem = Hsl.Controls.Widget.HslAnimationTimelineListItem;
+global using LanneliaAnimationTimelineListImpl = Hsl.Controls.Widget.HslAnimationTimelineListImpl;
+global using LanneliaTimeLineControl = Hsl.Controls.Widget.HslTimeLineControl;
 global using LanneliaChangeUserTabEventArgs = Hsl.Controls.Widget.HslChangeUserTabEventArgs;
 global using Hsl.Controls;
 global using Hsl.Controls.Widget;

@@ -95,6 +95,16 @@ namespace Hsl.Controls.ViewModel
             set { if (isMouseHover != value) { isMouseHover = value; OnPropertyChanged("IsMouseHover"); } }
         }
 
+        private int pageNumber;
+        /// <summary>
+        /// Number shown beside the thumbnail: a slide's page number, or a master's number.
+        /// </summary>
+        public int PageNumber
+        {
+            get { return pageNumber; }
+            set { if (pageNumber != value) { pageNumber = value; OnPropertyChanged("PageNumber"); } }
+        }
+
         private string caption;
         /// <summary>
         /// Tool tip text of the item.

@@ -50,13 +50,6 @@ namespace Hsl.Controls.ViewModel
             set { if (section != value) { section = value; OnPropertyChanged("Section"); } }
         }
 
-        private int pageNumber;
-        public int PageNumber
-        {
-            get { return pageNumber; }
-            set { if (pageNumber != value) { pageNumber = value; OnPropertyChanged("PageNumber"); } }
-        }
-
         private int totalPageNumber;
         /// <summary>
         /// Number of the last page, which sets the width the page numbers need.

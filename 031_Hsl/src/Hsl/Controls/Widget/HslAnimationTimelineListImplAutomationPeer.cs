@@ -48,8 +48,13 @@ namespace Hsl.Controls.Widget
     public class HslAnimationTimelineListImplAutomationPeer : WrapperSelectorAutomationPeer
     {
         public HslAnimationTimelineListImplAutomationPeer(HslAnimationTimelineListImpl owner)
-            : base(owner, typeof(HslAnimationTimelineListDataAutomationPeer))
+            : base(owner)
         { }
+
+        protected override ItemAutomationPeer CreateItemAutomationPeer(object item)
+        {
+            return new HslAnimationTimelineListDataAutomationPeer(item, this);
+        }
 
         protected override string GetClassNameCore()
         {
