@@ -10,7 +10,7 @@ namespace HslAppModule
     /// Wraps a native item list without owning it; each item returned is a new wrapper over the
     /// same native memory.
     /// </summary>
-    public class HslAxAttrItems : IDisposable
+    public partial class HslAxAttrItems : IDisposable
     {
 
         public unsafe HslAxAttrItems(CHslAxAttrItems *native) { m_Native = native; }

@@ -3,7 +3,7 @@ namespace HslAppModule
     /// <summary>
     /// Has no state or behaviour.
     /// </summary>
-    public class HslBasePath
+    public partial class HslBasePath
     {
         public HslBasePath() { }
     }

@@ -6,7 +6,7 @@ using System.Runtime.InteropServices;
 
 namespace HslAppModule
 {
-    public class HslDRMManagerProxy : IDisposable
+    public partial class HslDRMManagerProxy : IDisposable
     {
         public HslDRMManagerProxy() { }
 

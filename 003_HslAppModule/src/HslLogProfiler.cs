@@ -9,7 +9,7 @@ namespace HslAppModule
     /// Lazily created singleton. The null check is not locked, so two threads calling at the same
     /// moment can each build an instance.
     /// </summary>
-    public class HslLogProfiler : IDisposable
+    public partial class HslLogProfiler : IDisposable
     {
         protected HslLogProfiler()
         {

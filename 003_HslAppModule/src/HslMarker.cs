@@ -6,7 +6,7 @@ namespace HslAppModule
     /// <summary>
     /// The HslMarker proxy for IDisposable
     /// </summary>
-    public class HslMarker : IDisposable
+    public partial class HslMarker : IDisposable
     {
         /// <summary>
         /// The IHslMarker pointer

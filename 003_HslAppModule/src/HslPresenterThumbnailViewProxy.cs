@@ -9,7 +9,7 @@ namespace HslAppModule
 	/// The navigator pointer starts as null and is never assigned here, so the page queries return
 	/// their fallback values.
 	/// </summary>
-	unsafe public class HslPresenterThumbnailViewProxy: IHslUpdateThumbnailSiteCli, IDisposable
+	unsafe public partial class HslPresenterThumbnailViewProxy: IHslUpdateThumbnailSiteCli, IDisposable
 	{
 		private Show.CHslShowNavigator* m_pNaviagtor = null;
 		private int m_ViewStyle;

@@ -9,7 +9,7 @@ namespace HslAppModule
     /// <summary>
     /// Borrows the native printer and never frees it; disposal only drops the pointer.
     /// </summary>
-    unsafe public class HslPrinter : System.IDisposable{
+    unsafe public partial class HslPrinter : System.IDisposable{
         private CHslPrinter*
 		    m_Native = null;
         public  HslPrinter(CHslPrinter* native)

@@ -5,7 +5,7 @@ namespace HslAppModule
     /// <summary>
     /// The HslPrinterManager proxy for IDisposable
     /// </summary>
-    public class HslPrinterManager : IDisposable
+    public partial class HslPrinterManager : IDisposable
     {
         /// <summary>
         /// The HslPrinterManager pointer

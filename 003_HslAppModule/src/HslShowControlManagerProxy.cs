@@ -6,7 +6,7 @@ using System.Runtime.InteropServices;
 
 namespace HslAppModule
 {
-    public class HslShowControlManagerProxy : IDisposable
+    public partial class HslShowControlManagerProxy : IDisposable
     {
         public unsafe HslShowControlManagerProxy()
         {

@@ -10,7 +10,7 @@ namespace HslAppModule
 	/// Wraps a native show-preview frame; every query degrades to a neutral result (false, 0, -1)
 	/// once the native pointer is null, so calls after disposal are harmless.
 	/// </summary>
-	public class HslShowPreviewProxy : IHslUpdateThumbnailSiteCli, IDisposable
+	public partial class HslShowPreviewProxy : IHslUpdateThumbnailSiteCli, IDisposable
 	{
 		public unsafe HslShowPreviewProxy()
 		{

@@ -73,7 +73,7 @@ namespace HslAppModule
 			/// The native theme manager is destroyed and freed only when m_IsCreate is set;
 			/// otherwise it is borrowed and simply dropped.
 			/// </summary>
-			unsafe public class HslThemeManagerProxy : System.IDisposable
+			unsafe public partial class HslThemeManagerProxy : System.IDisposable
 			{
 			private CHslThemeManager *m_Native = null;
 			bool m_IsCreate;

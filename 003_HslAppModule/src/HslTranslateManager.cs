@@ -43,7 +43,7 @@ namespace HslAppModule
 	/// Holds only the login and cancel-session-check flags for translation; it owns no native
 	/// resource, so disposing releases nothing.
 	/// </summary>
-	public class HslTranslateManager : IDisposable
+	public partial class HslTranslateManager : IDisposable
 	{
 		private HslFrameProxy m_FrameProxy;
         private bool m_Login = false;
@@ -95,7 +95,7 @@ namespace HslAppModule
 		/// Wraps a native marker pointer it does not own; disposal only forgets the pointer and
 		/// never frees it.
 		/// </summary>
-		unsafe public class HslShowMarker : System.IDisposable
+		unsafe public partial class HslShowMarker : System.IDisposable
 		{
 			private Show.IHslShowMarker* m_Native = null;
 			public  HslShowMarker(Show.IHslShowMarker* native)
@@ -228,7 +228,7 @@ namespace HslAppModule
 		/// Owns the record-show site, which it destroys and frees, but only borrows the rehearsal
 		/// manager pointer.
 		/// </summary>
-		unsafe public class HslRehearsalManagerProxy : System.IDisposable
+		unsafe public partial class HslRehearsalManagerProxy : System.IDisposable
 		{
 			private IHslRehearsalManager* m_Native = null;
 			private HslRecordShowSiteProxy* m_Site = null;

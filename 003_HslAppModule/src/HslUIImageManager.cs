@@ -9,7 +9,7 @@ namespace HslAppModule
 	/// Holds only a frame reference and owns no native memory, so releasing native resources does
 	/// nothing.
 	/// </summary>
-	public class HslUIImageManager : IDisposable
+	public partial class HslUIImageManager : IDisposable
 	{
 		public HslUIImageManager(HslFrameProxy frame)
 		{

@@ -3,13 +3,10 @@ using System;
 
 using Talretec.Controls;
 using HwordAppModule;
+using Hword.Actor;
 using System.Windows;
 using System.Windows.Threading;
-using TalretecAppModule;
-using TalretecControlPad;
 using Talretec.Foundation.Interface;
-using Talretec.Hcell.Util;
-using Talretec.HBuffer;
 using Talretec.Frame.Dlg;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;

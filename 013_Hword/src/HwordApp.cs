@@ -2,11 +2,8 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using Talretec.Controls.Acts;
 using Talretec.Controls.Manager;
 using Talretec.Controls.Native;
-using Talretec.Controls.Recent;
-using Talretec.Foundation.Log;
 using Talretec.Static;
 using Talretec.Util;
 using HwordAppModule;
@@ -144,6 +141,14 @@ namespace Hword
         public static Talretec.Controls.Manager.ActorManager ActorManager
         {
             get { return Instance.FrameEngine.ControlEngine.ActorManager; }
+        }
+
+        /// <summary>
+        /// The engine's action manager, which creates and runs the engine actions by id.
+        /// </summary>
+        public static HwordAppModule.HwordActionManager ActionManager
+        {
+            get { return HwordAppModule.HwordActionManager.GetInstance(); }
         }
 
         /// <summary>

@@ -1,8 +1,6 @@
 namespace Hword
 {
     using Talretec.Controls;
-    using Talretec.Definitions;
-    using Talretec.Foundation.Framework;
     using Talretec.Office.Controls;
     using Talretec.Util;
     using System;

@@ -15,6 +15,15 @@ namespace Hword
     /// </summary>
     public class HwordBaseFrameManager<BaseFrameDerivedClass> where BaseFrameDerivedClass : HwordFrame, new()
     {
+        /// <summary>
+        /// The theme the engine draws a frame's document with: the "MS2016" UX takes the modern one.
+        /// </summary>
+        public enum FrameTheme
+        {
+            THEME_DEFAULT = 0,
+            THEME_MODERNUX1 = 1,
+        }
+
         #region var
         /// <summary>
         /// One manager exists per frame type, since each closed generic type gets its own static
@@ -341,7 +350,7 @@ namespace Hword
             // State is loaded before the document is set, so the document lays out in the restored
             // window.
             frame.LoadState();
-            frame.SetDocument(doc);
+            frame.SetDocument(doc, doc.GetFilePath());
             frame.ShowFrame(true);
             frame.FrameWindow.UpdateLayout();
             frame.UpdateRullerInfo();
@@ -374,7 +383,7 @@ namespace Hword
             // file-open modes skip showing the window here and leave that to their own callers.
             if (mode == FrameModeFlag.ViewerOpen)
             {
-                frame.OpenNewDocument();
+                frame.OpenNewDocument(false);
                 frame.ShowFrame(true);
             }
             else if (mode != HwordDefine.FrameModeFlag.OleView && mode != HwordDefine.FrameModeFlag.OleServerView && mode != HwordDefine.FrameModeFlag.NormalNoRuncher && mode != HwordDefine.FrameModeFlag.HwordCtrl && mode != HwordDefine.FrameModeFlag.FileOpen)
@@ -383,7 +392,7 @@ namespace Hword
                 // empty frame.
                 if (HwordApp.RecentManager.GetLauncherDontShowAgain(HwordApp.PathManager.AppName) == true)
                 {
-                    frame.OpenNewDocument();
+                    frame.OpenNewDocument(false);
                 }
                 frame.ShowFrame(true);
             }

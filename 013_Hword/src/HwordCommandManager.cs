@@ -2,7 +2,6 @@ using Talretec.Controls;
 using Talretec.Controls.Views;
 using Talretec.Frame;
 using Hword.Actor;
-using Hword.Manager;
 
 namespace Hword
 {

@@ -3,14 +3,11 @@ using System.IO;
 using System.Windows.Interop;
 using System.Threading;
 
-using Talretec.Controls.Windows;
 using Talretec.Foundation.Interface;
 using HwordAppModule;
 using Talretec.Controls.Native;
 using System.Collections.Generic;
 
-using Talretec.Controls.Commands;
-using Talretec.Controls.Windows.Input;
 using BrineVo;
 using Talretec.Controls.Views;
 using Talretec.Office.Controls.Widgets;
@@ -414,8 +411,8 @@ namespace Hword
                                  {
                                      string title = HwordApp.StringManager.GetString("IDS_Find");
                                      string info1 = HwordApp.StringManager.GetString("IDS_FIND_MSG_CONTINUE_AT_DOC_BEGIN");
-                                     var nRet = HwordApp.Framework.InfoMessage(info1, title, MessageBoxButton.YesNo);
-                                     if (nRet != MessageBoxResultEx.Yes)
+                                     var nRet = HwordApp.Framework.InfoMessage(info1, title, (int)System.Windows.MessageBoxButton.YesNo);
+                                     if (nRet != (int)System.Windows.MessageBoxResult.Yes)
                                          return;
                                  }
 
@@ -655,7 +652,7 @@ namespace Hword
         public TalretecAction CreateAction(int actionID)
         {
             return HwordActionManager.GetInstance().CreateAction(
-                Marker, ActiveView != null ? ActiveView.GetViewProxy() : null, Document, actionID);
+                Marker, ActiveView != null ? ActiveView.GetViewProxy() : null, Document, (uint)actionID);
         }
 
         public virtual IntPtr GetOwnerDrawItem(

@@ -1,5 +1,4 @@
 using Talretec.Controls;
-using Talretec.Controls.Dlg;
 using Talretec.Controls.Manager;
 using Talretec.Frame;
 using Talretec.Office.Controls.Manager;

@@ -12,7 +12,6 @@ using Talretec.Controls.Views;
 using Talretec.Office.Util;
 using HwordAppModule;
 using Hword.Util;
-using Hword.View;
 using System.Windows.Interop;
 using Talretec.Controls.Native;
 
@@ -88,7 +87,7 @@ namespace Hword
 
                 if (isActiveViewChanged == true)
                 {
-                    Frame.Update();
+                    Frame.Update((int)HwordDefine.HwordCoreDef.Event.EVENT_INVALIDATE_ALL);
                 }
             }
         }
@@ -120,7 +119,7 @@ namespace Hword
                 }
 
                 HwordDocumentTabItem tabItem = new HwordDocumentTabItem(Engine, Frame, value);
-                this.Add(tabItem, true);
+                this.Add(tabItem);
                 if (oldTabItem != null)
                 {
                     // Selects the newly added last tab. The old tab is then closed with
@@ -767,7 +766,7 @@ namespace Hword
         /// </summary>
         /// <param name="height">분할 위치</param>
         /// <returns>생성된 ViewProxy</returns>
-        public HwordAppViewProxy SplitHorizon(int height)
+        public HwordViewProxy SplitHorizon(int height)
         {
             if (IsRowSplitted)
                 return null;
@@ -780,7 +779,7 @@ namespace Hword
             else
                 appView = GetView(DocumentTabItem.ViewPos.LeftBottom);
 
-            return appView.GetAppViewProxy();
+            return appView.GetViewProxy();
         }
 
         /// <summary>

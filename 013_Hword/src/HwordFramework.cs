@@ -3,19 +3,13 @@ using System.IO;
 using System.Windows;
 using Talretec.Frame;
 using Talretec.Controls;
-using Talretec.Controls.Dlg;
 using Talretec.Office.Controls.Manager;
 
-using TalretecOfficeAppModule;
-using TalretecOfficeAppModule.BootupTask;
 using HwordAppModule;
 using Talretec.Controls.Manager;
 using Talretec.Office.Dlg;
 using Talretec.Office;
-using Talretec.Foundation.Expert;
-using Talretec.DRMManager.WPF;
 using Microsoft.Win32;
-using Talretec.DRMManager;
 
 namespace Hword
 {

@@ -8,7 +8,6 @@ using Talretec.Controls;
 using Talretec.Controls.Native;
 using Talretec.Controls.Views;
 
-using TalretecOfficeDialogManagerInterfaceModule;
 using BriraTor;
 using HwordAppModule;
 using BrineVo;
@@ -214,7 +213,7 @@ namespace Hword
 			{
 				if (!isDisposed)
 				{
-					TalretecAction action = CreateAction((uint)HwordAppModule.ActionID.FIND_FIND);
+					TalretecAction action = CreateAction((int)HwordAppModule.ActionID.FIND_FIND);
 					TalretecParameterSet parameterSet = new TalretecParameterSet(9);
 					parameterSet.SetString((int)HwordAppModule.HwordFind.SZ_FIND_NAME, e.EventData);
 					// The match-case and match-word options are always off for quick search.
@@ -236,7 +235,7 @@ namespace Hword
                     {
                         string message = HwordApp.StringManager.GetString("IDS_Find");
                         string content = HwordApp.StringManager.GetString("IDS_FIND_MSG_CONTINUE_AT_DOC_BEGIN");
-						if (HwordApp.Framework.InfoMessage(content, message, MessageBoxButton.YesNo) != MessageBoxResult.Yes)
+						if (HwordApp.Framework.InfoMessage(content, message, (int)MessageBoxButton.YesNo) != (int)MessageBoxResult.Yes)
                             return;
                     }
 
@@ -355,7 +354,7 @@ namespace Hword
 				case (int)HwordEventDefine.WM_HWORD_EVENT_ID.WM_HWORD_EVENT_CB_ERROR:
 					String warningTitle = HwordApp.StringManager.AppName;
 					String warningMessage = HwordApp.StringManager.GetString("IDS_ERROR_DRAW_SHAPE_NO_MEMORY");
-					HwordApp.Framework.ShowMessageBox(warningMessage, warningTitle, System.Windows.MessageBoxImage.Warning);
+					HwordApp.Framework.ShowMessageBox(warningMessage, warningTitle, (int)System.Windows.MessageBoxImage.Warning);
 					break;
 				case (int)HwordEventDefine.WM_HWORD_EVENT_ID.WM_HWORD_EVENT_ACTION:
 					// Three action IDs open their dialogs directly, and every other ID goes to
@@ -565,7 +564,7 @@ namespace Hword
 			{
 				if (FrameWindow != null && Marker != null)
 				{
-					FrameWindow.UpdateUsingPriority((int)HwordCoreDef.Event.EVENT_INVALIDATE_ALL, FrameWindow.UpdatePriority.Send, false);
+					FrameWindow.UpdateUsingPriority((int)HwordCoreDef.Event.EVENT_INVALIDATE_ALL, FrameWindow.UpdatePriority.Send);
 					isDoingUpdate = false;
 					lastUpdateTime = DateTime.Now;
 					return;

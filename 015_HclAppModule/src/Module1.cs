@@ -1,4 +1,4 @@
-internal partial class Module1
+internal partial class Module1 : HclEngine.HclNatives
 {
     /// <summary>
     /// Converts the structure to a packed value first, so both overloads share one set of sentinel

@@ -418,6 +418,83 @@ namespace Hcl
         }
 
         /// <summary>
+        /// 쉘에서 실행되어야하는 커맨드를 실행한다. A new or empty open command gives the first frame
+        /// a blank workbook with the launcher (a request from another instance opens a new window
+        /// instead); files open each into a frame; print commands open the file in a hidden frame
+        /// and print it; embedding and automation create a hidden workbook and register the COM
+        /// objects. Registering and unregistering (done in PreProcessShellCommand) end the run.
+        /// </summary>
+        /// <param name="commandParser">명령어 파서.</param>
+        /// <param name="isStart">true while the app starts, false for a request from another instance.</param>
+        public bool ProcessShellCommand(HclCommandParser commandParser, bool isStart)
+        {
+            HclFileManager fileManager = HclFileManager.Instance;
+            switch (commandParser.ShellCommand)
+            {
+                case CommandParser.ShellCommandType.FileOpen:
+                    {
+                        string[] paths = commandParser.SourcePaths;
+                        if (paths != null && paths.Length > 0)
+                        {
+                            return fileManager.OpenDocumentByShell(paths);
+                        }
+                        return NewDocumentByShell(commandParser, isStart);
+                    }
+                case CommandParser.ShellCommandType.FileTempleteOpen:
+                    return fileManager.OpenDocumentByShellForTemplete(commandParser.SourcePaths);
+                case CommandParser.ShellCommandType.FilePrint:
+                case CommandParser.ShellCommandType.FilePrintTo:
+                    return fileManager.PrintDocFromShell(commandParser.SourcePath, commandParser.PrinterName,
+                        commandParser.PrinterDriver, commandParser.PrinterPort);
+                case CommandParser.ShellCommandType.AppRegister:
+                case CommandParser.ShellCommandType.AppUnregister:
+                    return false;
+                case CommandParser.ShellCommandType.appEmbedded:
+                    {
+                        bool result = fileManager.NewDocument(HclDef.FrameMode.NEW, false) && Current != null;
+                        if (result)
+                        {
+                            Current.ShowFrame(false);
+                            RegisterDocObject();
+                        }
+                        return result;
+                    }
+                case CommandParser.ShellCommandType.appAutomated:
+                    {
+                        // Class objects are registered before the workbook is made so that
+                        // automation clients can connect; the workbook is not shown.
+                        RegisterClassObjects();
+                        bool result = fileManager.NewDocument(HclDef.FrameMode.NEW, false) && Current != null;
+                        if (result)
+                        {
+                            Current.ShowFrame(false);
+                        }
+                        return result;
+                    }
+                default:
+                    return NewDocumentByShell(commandParser, isStart);
+            }
+        }
+
+        /// <summary>
+        /// At start the first frame is created and gets a blank workbook with the launcher; a
+        /// later request opens a new window.
+        /// </summary>
+        private bool NewDocumentByShell(HclCommandParser commandParser, bool isStart)
+        {
+            if (!isStart || commandParser.IsOpenFromOtherInstance)
+            {
+                return HclFileManager.Instance.NewDocument(HclDef.FrameMode.NEW, commandParser.IsOpenFromOtherInstance);
+            }
+
+            if (GetFrameCount() == 0 && CreateFrame() == null)
+            {
+                return false;
+            }
+            return HclFileManager.Instance.NewDocument(HclDef.FrameMode.NEW_BY_LAUNCHER, false);
+        }
+
+        /// <summary>
         /// 최대로 Idle(더이상 Native 메시지가 오지 않았을 경우 계속 루프를 돌리므로) 횟수, OnThreadFilterMessage 에서 조건 체크에 사용됨.
         /// </summary>
         private static int MAX_IDLE_COUNT = 2;

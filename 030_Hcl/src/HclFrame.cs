@@ -26,7 +26,6 @@ using BriraTor;
 using System.Windows.Threading;
 using TalretecTbControl;
 using System.Drawing.Imaging;
-using HclDlg;
 using TouchKeyboard;
 
 namespace Hcl

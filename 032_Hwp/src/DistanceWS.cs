@@ -6,7 +6,6 @@ using Talretec.Foundation.Interface;
 using Talretec.Controls.Panels;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
-using Talretec.Controls.Util;
 using Hwp.Updater;
 using ScrollBar = Talretec.Controls.Widgets.ScrollBar;
 

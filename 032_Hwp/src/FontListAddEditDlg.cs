@@ -5,7 +5,6 @@ using Talretec.Foundation.Interface;
 using System;
 using System.Collections.Generic;
 using System.Windows.Controls;
-using XmlStructuredResource;
 
 namespace Hwp
 {

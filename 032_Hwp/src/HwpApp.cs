@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.Windows;
 using System.Windows.Input;
 using System.Windows.Interop;
@@ -9,23 +9,19 @@ namespace Hwp
     using Hwp.Dlg;
     using Talretec.Controls.Manager;
     using Talretec.Static;
-    using Talretec.Win32;
     using HwpAppModule;
-    using HwpNativeHelper;
     using Talretec.Controls;
     using Talretec.Util;
     using Talretec.Frame;
     using Talretec.Office.Util;
     using Talretec.Office.Dlg;
     using HwpEngineWrapper;
-    using Talretec.Controls.Attributes;
     using Talretec.Controls.Native;
     using Talretec.Foundation.UI.Addin;
     using Newtonsoft.Json;
     using Newtonsoft.Json.Linq;
     using Talretec.Foundation.InternalInterface;
     using BriraTor;
-    using Talretec.Core.TalretecString;
 
     /// <summary>
     /// HWP App
@@ -388,6 +384,100 @@ namespace Hwp
                     }
                     break;
             }
+        }
+
+        /// <summary>
+        /// Runs the command line's command: documents open into the current frame, which the
+        /// first request creates. Print commands close the frame they printed from.
+        /// </summary>
+        public bool ProcessShellCommand(CommandParser commandParser)
+        {
+            HwpBaseFrameManager<HwpViewerFrame> frames = HwpBaseFrameManager<HwpViewerFrame>.Instance;
+            bool isShow = true;
+            switch (commandParser.ShellCommand)
+            {
+                case CommandParser.ShellCommandType.AppRegister:
+                case CommandParser.ShellCommandType.AppUnregister:
+                    // PreProcessShellCommand has registered the server; nothing is opened.
+                    Application.Current.Shutdown();
+                    return true;
+                case CommandParser.ShellCommandType.appEmbedded:
+                    isShow = false;
+                    break;
+                case CommandParser.ShellCommandType.appAutomated:
+                    RegisterClassObjects();
+                    isShow = false;
+                    break;
+            }
+
+            HwpViewerFrame frame = frames.Current;
+            if (frame == null)
+                frame = frames.CreateFrame(isShow);
+            if (frame == null)
+                return false;
+
+            if (commandParser.ShellCommand == CommandParser.ShellCommandType.appEmbedded)
+            {
+                RegisterDocObject();
+                return true;
+            }
+
+            string path = commandParser.SourcePath;
+            if (string.IsNullOrEmpty(path))
+                return true;
+
+            uint openType = 0;
+            HwpEngineSiteCli.GetInstance().GetProperty((int)HwpPropDef.HwpPropID.HPID_NEWTABOPEN_OPTION, ref openType);
+
+            bool result = false;
+            switch (commandParser.ShellCommand)
+            {
+                case CommandParser.ShellCommandType.AI:
+                case CommandParser.ShellCommandType.AIWorkspace:
+                    {
+                        int scenario = 0;
+                        int.TryParse(commandParser.Scenario, out scenario);
+                        result = frame.OpenAIDocument(path, scenario);
+                    }
+                    break;
+                case CommandParser.ShellCommandType.FilePrint:
+                case CommandParser.ShellCommandType.FilePrintTo:
+                    result = frame.OpenDocument(path, 0, 0);
+                    if (result)
+                    {
+                        frame.PrintDocFromShell(commandParser.PrinterName, commandParser.PrintDefaultSetting);
+                        frame.CloseFrame(0);
+                    }
+                    break;
+                case CommandParser.ShellCommandType.FilePrintFootNote:
+                case CommandParser.ShellCommandType.FilePrintFootNoteTo:
+                    result = frame.OpenDocument(path, 0, 0);
+                    if (result)
+                    {
+                        // The command line carries one footnote text; it is printed at the left.
+                        frame.PrintDocFromShellFootNote(commandParser.PrinterName, commandParser.PrintFootnote,
+                            string.Empty, string.Empty, commandParser.PrintDefaultSetting);
+                        frame.CloseFrame(0);
+                    }
+                    break;
+                case CommandParser.ShellCommandType.PrintPdfEx:
+                    result = frame.OpenDocument(path, 0, 0);
+                    if (result)
+                    {
+                        frame.PrintPdfExFromShell(commandParser.OutputPath);
+                        frame.CloseFrame(0);
+                    }
+                    break;
+                default:
+                    // Each path opens in turn; the result is that of the last one.
+                    foreach (string sourcePath in commandParser.SourcePaths)
+                    {
+                        if (!string.IsNullOrEmpty(sourcePath))
+                            result = frame.OpenDocument(sourcePath, openType, 0);
+                    }
+                    break;
+            }
+            return result;
         }
 
         /// <summary>

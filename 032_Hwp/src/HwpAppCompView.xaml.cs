@@ -1,7 +1,6 @@
 using HwpAppModule;
 using HwpEngineWrapper;
 using Hwp.Dlg;
-using Talretec.Foundation.InternalInterface.Doc;
 using System;
 using System.Windows.Controls;
 using System.Windows.Input;

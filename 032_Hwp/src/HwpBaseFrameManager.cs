@@ -10,7 +10,6 @@ namespace Hwp
     using Talretec.Controls.Views;
     using Talretec.Controls;
     using Talretec.Controls.Manager;
-    using Hwp.XControl.Widget;
     using HwpAppModule;
 
     /// <summary>

@@ -2,7 +2,6 @@ using Talretec.Controls;
 using Talretec.Frame.Loader;
 using HwpDialogModule;
 using HwpEngineWrapper;
-using Key = Talretec.Controls.KEY;
 
 namespace Hwp
 {

@@ -4,7 +4,6 @@ using System.Windows.Threading;
 using HwpEngineWrapper;
 using HwpAppModule;
 using HwpDialogModule;
-using HwpDialogModule.Controls;
 using Talretec.Controls.Views;
 
 namespace Hwp

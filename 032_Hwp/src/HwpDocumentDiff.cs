@@ -5,6 +5,7 @@ using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
 using HwpEngineWrapper;
 using HwpAppModule;
+using Hwp.Dlg;
 
 using System.Windows.Controls.Primitives;
 

@@ -1,13 +1,6 @@
-using Talretec.App.UI;
 using Talretec.Controls;
-using Talretec.Controls.Badge;
-using Talretec.Controls.Events;
-using Talretec.Controls.Extensions;
-using Talretec.Controls.Helpers.Command;
 using Talretec.Controls.Manager;
 using Talretec.Controls.Native;
-using Talretec.Controls.Text;
-using Talretec.Controls.Ui;
 using Talretec.Controls.Views;
 using Talretec.Foundation;
 using Talretec.Foundation.Interface;

@@ -6,9 +6,7 @@ namespace Hwp
     using HwpAppModule;
     using Hwp.Dlg;
     using HwpEngineWrapper;
-    using HwpModule;
     using Talretec.Controls.Manager;
-    using Talretec.Controls.Util;
 
     /// <summary>
     /// Open dialog with multi-select, read-only and copy-open items, and a keep-current-window

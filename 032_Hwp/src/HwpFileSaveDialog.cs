@@ -6,13 +6,9 @@ using Talretec.Controls.Manager;
 using HwpAppModule;
 using AlbeNia;
 using HwpEngineWrapper;
-using Hwp.Manager;
 using Talretec.Foundation.Interface;
-using Talretec.Util.String;
 using static AlbeNia.ExplorerStyleFileDlg;
 using BrineVo;
-using Talretec.Controls.Util;
-using Talretec.Foundation.UI.Focus;
 using Hwp.Dlg;
 
 namespace Hwp

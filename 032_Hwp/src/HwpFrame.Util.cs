@@ -1,6 +1,5 @@
 using Talretec.Controls.Native;
 using Talretec.Controls.Widgets;
-using Talretec.Foundation.UI.Drawing;
 using BriraTor;
 using HwpAppModule;
 using HwpEngineWrapper;

@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -14,24 +14,17 @@ using Talretec.Controls;
 using Talretec.Controls.Native;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
-using Talretec.Foundation.Drawing.Imaging;
-using Talretec.Multimedia.Widgets;
 using Talretec.Office.Util;
 using Talretec.Util;
 using AlbeNia;
-using TalretecDocModule;
-using TalretecDocumentModule;
 using BrineVo;
 using BriraTor;
-using TalretecPrintingModule;
-using TalretecPrintModule;
 using HwpAppModule;
 using HwpDialogModule;
 using HwpEngineWrapper;
 using Newtonsoft.Json;
 using Talretec.Office.Controls.Widgets;
 using System.Runtime.Remoting.Contexts;
-using HwpEngineLib;
 using Hwp.Updater;
 using HwpDef = Hwp.Dlg.HwpDef;
 using Visibility = Talretec.Foundation.Interface.AttrType.Visibility;
@@ -727,6 +720,32 @@ namespace Hwp
             if (editView != null)
             {
                 editView.NotifySmartTag((int)HwpDef.HwpSmartTagNotify.STN_REPOSITION);
+            }
+        }
+
+        /// <summary>
+        /// Process id of the last command line read from another instance; UM_FILE_OPEN_CHECK
+        /// answers 1 for it so that instance stops waiting.
+        /// </summary>
+        static long lastOpenedThreadId = 0;
+
+        /// <summary>
+        /// A second instance posts UM_FILE_OPEN with its process id (0 when it had no files); the
+        /// command line it left in shared memory is opened here.
+        /// </summary>
+        protected virtual void OnWndProc(object sender, WindowMessageEventArgs e)
+        {
+            if (e.Msg == (int)HwpAppMain.UM_FILE_OPEN && HwpApp.Instance.AppMain != null)
+            {
+                long threadId = e.IParam == IntPtr.Zero ? 0 : e.IParam.ToInt64();
+                HwpApp.Instance.AppMain.OpenFromOtherInstance(threadId);
+                lastOpenedThreadId = threadId;
+            }
+            else if (e.Msg == (int)HwpAppMain.UM_FILE_OPEN_CHECK)
+            {
+                bool handled = true;
+                e.Result = e.IParam.ToInt64() == lastOpenedThreadId ? 1 : 0;
+                e.SetHandled(ref handled);
             }
         }
 

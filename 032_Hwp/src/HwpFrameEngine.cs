@@ -1,19 +1,18 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using Talretec.Win32;
 
 namespace Hwp
 {
     using System.ComponentModel;
 
     using Talretec.Controls.Native;
+    using Hwp.Dlg;
     using Talretec.Controls;
     using Talretec.Frame;
     using Talretec.Office.Dlg;
     using Talretec.Office.Util;
     using Talretec.Office.Controls.Manager;
-    using Hwp.Render;
     using Newtonsoft.Json;
     using Newtonsoft.Json.Linq;
     using Talretec.Controls.Manager;
@@ -21,17 +20,10 @@ namespace Hwp
     using Hwp.XControl;
     using Talretec.Foundation.UI.Addin;
     using BriraTor;
-    using Hwp.Icon;
     using HwpAppModule;
     using HwpDialogModule;
     using HwpEngineWrapper;
-    using Talretec.Controls.Events.Cache;
-    using Talretec.Controls.Events.New;
-    using Hwp.XControl.Widget;
-    using Hwp.XControl.Mapper;
-    using Talretec.Controls.Events;
     using Talretec.Util;
-    using Talretec.Core.NetfficeID;
     using System.IO;
 
     /// <summary>
@@ -40,6 +32,28 @@ namespace Hwp
     /// </summary>
     class HwpFrameEngine : FrameEngine
     {
+        /// <summary>
+        /// The same HwpCommandManager serves as app command manager and DRM manager; the control
+        /// engine is the dialog engine that holds the XControl dialog manager.
+        /// </summary>
+        public HwpFrameEngine()
+            : base(false)
+        {
+            this.CommandManager.CommandFactory = new HwpCommandFactory();
+
+            HwpCommandManager appCommandManager = new HwpCommandManager();
+            this.CommandManager.AppCommandManager = appCommandManager;
+            this.CommandManager.AppDRMManager = appCommandManager;
+
+            this.ControlEngine = new HwpControlEngine(new HwpOfficeFramework());
+            this.ControlEngine.UpdaterManager.UpdaterFactory = new Hwp.Updater.HwpUpdaterFactory();
+            this.ControlEngine.ActorManager.ActorFactory = new Hwp.Actor.HwpActorFactory();
+
+            this.ControlEngine.ContextMenuManager = new HwpContextMenuManager(this.ControlEngine);
+            this.ControlEngine.RecentManager = new HwpRecentManager();
+            this.ControlEngine.OfficeAIManager = new HwpOfficeAIManager(this.ControlEngine);
+        }
+
         /// <summary>
         /// 프레임 지원을 위한 다이얼로지컨트롤 객체 생성
         /// </summary>

@@ -10,7 +10,6 @@ using Talretec.Controls.Manager;
 using Newtonsoft.Json;
 using Hwp.Dlg;
 using Talretec.Office.Util;
-using Hwp.Dlg.ExportData;
 using AlbeNia;
 using System.Threading;
 using System.Threading.Tasks;
@@ -27,7 +26,6 @@ using System.Windows.Controls;
 using System.Xml.Linq;
 using Talretec.Foundation.Interface;
 using Microsoft.Win32.SafeHandles;
-using static Hwp.Dlg.IndexLinkRelationshipDlgCli.QueryOption;
 using static System.Collections.Specialized.BitVector32;
 
 using System.Windows;

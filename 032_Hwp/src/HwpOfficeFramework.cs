@@ -1,9 +1,6 @@
 using Talretec.Controls;
 using Talretec.Controls.Engine;
-using Talretec.Controls.Nom;
 using Talretec.Controls.Views;
-using Talretec.Foundation.StringExUtil;
-using Talretec.Grid;
 using Talretec.Office.Dlg;
 using Talretec.Util;
 using Newtonsoft.Json;
@@ -15,7 +12,6 @@ using Talretec.Foundation;
 using System;
 using Hwp.Updater;
 using Hwp.Dlg;
-using EngineServices.Interface;
 
 namespace Hwp
 {	

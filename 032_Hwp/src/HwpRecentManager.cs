@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using HwpEngineWrapper;
-using Talretec.Foundation.Types;
 using System.Xml;
 using System.Text;
 using System.Globalization;

@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.Windows;
 using System.Windows.Controls;
 using Talretec.Controls;
@@ -6,7 +6,6 @@ using Talretec.Controls.Manager;
 using Talretec.Controls.Native;
 using Talretec.Controls.Views;
 using Hwp.Dlg;
-using Hwp.Input;
 using HwpAppModule;
 using HwpEngineWrapper;
 using BriraTor;
@@ -20,6 +19,14 @@ namespace Hwp
     /// </remarks>
     public sealed class HwpViewerFrame : HwpFrame
     {
+        /// <summary>
+        /// The manager that keeps the viewer frames.
+        /// </summary>
+        public static HwpBaseFrameManager<HwpViewerFrame> Instance
+        {
+            get { return HwpBaseFrameManager<HwpViewerFrame>.Instance; }
+        }
+
         #region 선언
 
         /// <summary>

@@ -32,6 +32,14 @@ namespace HwordAppModule
         [System.Runtime.InteropServices.DllImport("ole32.dll")]
         private static extern int OleFlushClipboard();
 
+        /// <summary>
+        /// Whether the file is one the engine saved on its own (an auto-save copy).
+        /// </summary>
+        public bool IsAutoSavedFile(string filePath)
+        {
+            return !string.IsNullOrEmpty(filePath) && HwordEngineApi.IsAutoSavedFile(filePath);
+        }
+
         public bool IsLicenseExpired()
         {
             return HwordEngineApi.IsLicenseExpired();

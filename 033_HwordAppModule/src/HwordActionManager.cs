@@ -50,6 +50,32 @@ namespace HwordAppModule
         }
 
         /// <summary>
+        /// The engine's flags of an action (ui: how it updates, uiEx: when it is enabled), which the
+        /// app ORs into its own command flags.
+        /// </summary>
+        public void GetActionFlag(int actionId, out uint ui, out uint uiEx)
+        {
+            HwordEngineApi.ActionGetFlags(actionId, out ui, out uiEx);
+        }
+
+        /// <summary>
+        /// Runs an action that takes no parameters; a disabled or unknown action does not run.
+        /// </summary>
+        public bool ExecuteAction(HwordMarkerProxy marker, HwordViewProxy view, HwordDocProxy doc, uint actionId)
+        {
+            if (!IsEnabledAction(marker, view, doc, (int)actionId))
+                return false;
+
+            TalretecAction action = CreateAction(marker, view, doc, actionId);
+            if (action == null)
+                return false;
+
+            bool result = action.Execute(null);
+            action.Dispose();
+            return result;
+        }
+
+        /// <summary>
         /// A new action for actionId whose parameter set has the same id; null for an unknown id.
         /// </summary>
         public unsafe TalretecAction CreateAction(HwordMarkerProxy marker, HwordViewProxy view, HwordDocProxy doc, uint actionId)

@@ -1,4 +1,5 @@
 using System;
+using BriraTor;
 using HwordAppModuleApi;
 
 namespace HwordAppModule
@@ -42,6 +43,7 @@ namespace HwordAppModule
         }
 
         public string GetFilePath() { return State.FilePath; }
+        public string GetLocalFilePath() { return State.LocalFilePath; }
         public void SetFilePath(string path) { State.FilePath = path; }
         public void SetLocalFilePath(string path) { State.LocalFilePath = path; }
         public void SetIsLocalPath(bool isLocal) { State.IsLocalPath = isLocal; }
@@ -76,9 +78,30 @@ namespace HwordAppModule
             return HwordEngineApi.CountWords(State.Text);
         }
 
-        public int GetSelectedWordCount(HwordFrameProxy frame, HwordMarkerProxy marker)
+        /// <summary>
+        /// The document's statistics as a copy of set with the counts filled in as strings: pages
+        /// (520), paragraphs (530), lines (529), characters with spaces (528) and size in bytes
+        /// (522).
+        /// </summary>
+        public unsafe TalretecParameterSet GetStatisticInfo(TalretecParameterSet set)
         {
-            return marker == null ? 0 : HwordEngineApi.CountWords(marker.GetSelectedText());
+            TalretecParameterSet result = new TalretecParameterSet(set.GetSetID());
+            result.Merge(set);
+            int[] stats = HwordEngineApi.DocGetStatistics(m_Native);
+            int[] items = { 520, 530, 529, 528, 522 };
+            for (int i = 0; i < items.Length; i++)
+                result.SetString(items[i], stats[i].ToString());
+            return result;
+        }
+
+        /// <summary>
+        /// The words selected in the frame's active view; a selection is counted whole whether or
+        /// not the whole document's statistics are shown.
+        /// </summary>
+        public int GetSelectedWordCount(HwordFrameProxy frame, bool total)
+        {
+            HwordViewProxy view = frame == null ? null : frame.GetActiveView();
+            return view == null ? 0 : HwordEngineApi.CountWords(view.GetMarker().GetSelectedText());
         }
 
         internal unsafe void Release()

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace HwordAppModule
 {
     /// <summary>
@@ -8,6 +10,25 @@ namespace HwordAppModule
         public int ItemCount { get; set; }
         public int CurrentItem { get; set; } = -1;
         public int VisitedCount { get; set; }
+        /// <summary>How many matches the last replace-all replaced.</summary>
+        public int ReplaceCount { get; set; }
+        /// <summary>The search ranges the document offers besides the whole document.</summary>
+        public List<int> FindRanges { get; } = new List<int>();
+
+        public bool IsInFirstFindItem()
+        {
+            return ItemCount > 0 && CurrentItem == 0;
+        }
+
+        public int GetReplaceCount()
+        {
+            return ReplaceCount;
+        }
+
+        public List<int> GetFindRange()
+        {
+            return new List<int>(FindRanges);
+        }
 
         public bool IsFindItem()
         {

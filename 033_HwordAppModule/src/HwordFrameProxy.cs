@@ -49,6 +49,11 @@ namespace HwordAppModule
             HwordEngineApi.FrameSetActiveView(m_Native, view == null ? null : view.GetNativeAppView());
         }
 
+        public HwordViewProxy GetActiveView()
+        {
+            return m_ActiveView;
+        }
+
         public bool IsActiveView()
         {
             return m_ActiveView != null;

@@ -50,12 +50,37 @@ namespace HwordAppModule
         /// <summary>
         /// The bookmark names of the document; the stand-in engine's documents carry none.
         /// </summary>
-        public List<string> GetBookmarkNames(bool sort, bool includeHidden)
+        public string[] GetBookmarkNames(bool sort, bool includeHidden)
         {
             List<string> names = new List<string>(State.Bookmarks);
             if (sort)
                 names.Sort(StringComparer.CurrentCulture);
-            return names;
+            return names.ToArray();
+        }
+
+        /// <summary>
+        /// Moves to the what-th kind of target (HwordDefine's GotoWhat order: page, section, line,
+        /// ...) by number: opt 0 to number num, 1 num forward, 2 num back.
+        /// </summary>
+        public unsafe bool GotoWhatNumber(int what, int num, int opt)
+        {
+            bool moved = HwordEngineApi.MarkerGoto(m_Native, what, num, opt);
+            if (moved)
+                m_View.Invalidate();
+            return moved;
+        }
+
+        public unsafe bool GotoBookmark(string name)
+        {
+            return !string.IsNullOrEmpty(name) && HwordEngineApi.MarkerGotoBookmark(m_Native, name);
+        }
+
+        /// <summary>
+        /// Whether a print range such as "1-3,5" names pages of the document.
+        /// </summary>
+        public unsafe bool IsValidPrintRange(string range)
+        {
+            return HwordEngineApi.MarkerIsValidPrintRange(m_Native, range);
         }
 
         /// <summary>

@@ -77,23 +77,58 @@ namespace HwordAppModule
             return Math.Min(byWidth, viewHeight / (pageHeight * Math.Max(1, rows)));
         }
 
+        /// <summary>
+        /// Turns the drawing of the document's content on or off.
+        /// </summary>
+        public void SetDrawContent(bool draw)
+        {
+            State.DrawContent = draw;
+            Invalidate();
+        }
+
         public void SetDrawFindArea(bool draw)
         {
             m_DrawFindArea = draw;
             Invalidate();
         }
 
+        /// <summary>
+        /// rulerStyle 1 is the horizontal ruler, 2 the vertical one.
+        /// </summary>
         public bool IsRulerVisible(int rulerStyle)
         {
-            return rulerStyle == 0 ? State.HorzRuler : State.VertRuler;
+            return rulerStyle == 1 ? State.HorzRuler : State.VertRuler;
         }
 
         public void SetVisibleRuler(int rulerStyle, bool visible)
         {
-            if (rulerStyle == 0)
+            if (rulerStyle == 1)
                 State.HorzRuler = visible;
             else
                 State.VertRuler = visible;
+        }
+
+        public unsafe ScrollInfo GetScrollInfo(int bar)
+        {
+            ScrollInfo info = new ScrollInfo();
+            HwordEngineApi.ViewGetScrollInfo(m_Native, bar, out info.nMin, out info.nMax, out info.nPage, out info.nPos);
+            info.nTrackPos = info.nPos;
+            return info;
+        }
+
+        /// <summary>
+        /// Scrolls the view by a scroll command (HwordDefine.HCBSCROLLCOMMAND) and reports the new
+        /// range of the bar to the view's site.
+        /// </summary>
+        public unsafe void OnScroll(int bar, int command, int pos)
+        {
+            if (command < 0)
+                return;
+
+            HwordEngineApi.ViewScroll(m_Native, bar, command, pos);
+            if (m_Site != null)
+                m_Site.SetScrollInfo(bar, GetScrollInfo(bar));
+            Invalidate();
         }
 
         public void OnSkinChange()

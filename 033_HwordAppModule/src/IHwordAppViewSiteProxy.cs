@@ -8,5 +8,6 @@ namespace HwordAppModule
         HwordViewProxy GetViewProxy();
         HwordMarkerProxy GetMarkerProxy();
         void FocusViewHost();
+        void SetScrollInfo(int bar, ScrollInfo scInfo);
     }
 }

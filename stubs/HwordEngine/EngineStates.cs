@@ -14,6 +14,8 @@ namespace HwordAppModuleApi
         public object Site;
         public readonly List<IntPtr> Frames = new List<IntPtr>();
         public readonly List<object> ClipboardSites = new List<object>();
+        /// <summary>The files the engine saved on its own; the viewer saves none.</summary>
+        public readonly List<string> AutoSavedFiles = new List<string>();
     }
 
     public sealed class FrameState
@@ -52,7 +54,10 @@ namespace HwordAppModuleApi
         public IntPtr Frame, Document, Marker;
         public float Zoom = 1.0f;
         public int ZoomType;
+        public bool DrawContent = true;
         public bool HorzRuler = true, VertRuler = true;
+        /// <summary>The scroll position of each bar (0 horizontal, 1 vertical).</summary>
+        public readonly int[] ScrollPos = new int[2];
     }
 
     public sealed class MarkerState

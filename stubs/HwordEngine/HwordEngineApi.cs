@@ -174,6 +174,80 @@ namespace HwordAppModuleApi
         }
 
         /// <summary>Words are runs of letters or digits.</summary>
+        /// <summary>The engine's own flags of an action; the stand-in's actions add none to the app's.</summary>
+        public static void ActionGetFlags(int actionId, out uint ui, out uint uiEx)
+        {
+            ui = 0;
+            uiEx = 0;
+        }
+
+        /// <summary>Pages, paragraphs (non-empty lines), lines, characters with spaces and file size in bytes.</summary>
+        public static int[] DocGetStatistics(CHwordDoc* d)
+        {
+            DocState s = Doc(d);
+            string[] lines = s.Text.Length == 0 ? new string[0] : s.Text.Replace("\r\n", "\n").Split('\n');
+            long size = File.Exists(s.LocalFilePath) ? new FileInfo(s.LocalFilePath).Length : 0;
+            return new[] { s.TotalPage, lines.Count(l => l.Trim().Length > 0), lines.Length,
+                s.Text.Replace("\r", "").Replace("\n", "").Length, (int)size };
+        }
+
+        /// <summary>
+        /// Moves the marker to a page (what 0) or a line (what 2, 40 lines a page): opt 0 to number
+        /// num, 1 num forward, 2 num back. The stand-in's documents have one section and no notes
+        /// or memos, so other targets do not move; false then, or for a target out of range.
+        /// </summary>
+        public static bool MarkerGoto(CHwordMarker* m, int what, int num, int opt)
+        {
+            MarkerState ms = Marker(m);
+            DocState d = Doc(MarkerGetDoc(m));
+            if (ms == null || d == null || (what != 0 && what != 2))
+                return false;
+            int unitsPerPage = what == 0 ? 1 : 40;
+            int count = what == 0 ? d.TotalPage : Math.Max(1, d.Text.Split('\n').Length);
+            int current = ms.CurrentPage * unitsPerPage;
+            int target = opt == 1 ? current + num : opt == 2 ? current - num : num - 1;
+            if (target < 0 || target >= count)
+                return false;
+            ms.CurrentPage = target / unitsPerPage;
+            return true;
+        }
+
+        public static bool MarkerGotoBookmark(CHwordMarker* m, string name)
+        {
+            MarkerState ms = Marker(m);
+            return ms != null && ms.Bookmarks.Contains(name);
+        }
+
+        /// <summary>
+        /// A print range such as "1-3,5": comma-separated pages or page spans within the
+        /// document's pages, each span ascending.
+        /// </summary>
+        public static bool MarkerIsValidPrintRange(CHwordMarker* m, string range)
+        {
+            DocState d = Doc(MarkerGetDoc(m));
+            if (d == null || string.IsNullOrWhiteSpace(range))
+                return false;
+            foreach (string part in range.Split(','))
+            {
+                string[] ends = part.Split('-');
+                if (ends.Length > 2)
+                    return false;
+                if (!int.TryParse(ends[0].Trim(), out int from))
+                    return false;
+                int to = from;
+                if (ends.Length == 2 && !int.TryParse(ends[1].Trim(), out to))
+                    return false;
+                if (from < 1 || to < from || to > d.TotalPage)
+                    return false;
+            }
+            return true;
+        }
+
+        public static bool IsAutoSavedFile(string path)
+        {
+            return App(HwordGetApp()).AutoSavedFiles.Exists(f => string.Equals(f, path, StringComparison.OrdinalIgnoreCase));
+        }
+
         public static int CountWords(string text) => string.IsNullOrEmpty(text) ? 0 : Regex.Matches(text, @"[\p{L}\p{N}]+").Count;
 
         /// <summary>The first 4096 bytes of the file decoded with codePage; null for a missing file.</summary>
@@ -231,6 +305,47 @@ namespace HwordAppModuleApi
             NativeHeap.Delete(v);
         }
         public static ViewState ViewGet(CHwordFrameAppView* v) => View(v);
+
+        // ---- view scrolling: a page is 1000 units high, the view as wide as one page, a line 100 ----
+        const int PageUnits = 1000, LineUnits = 100;
+
+        /// <summary>The range, page and position of a bar (0 horizontal, 1 vertical).</summary>
+        public static void ViewGetScrollInfo(CHwordFrameAppView* v, int bar, out int min, out int max, out int page, out int pos)
+        {
+            ViewState vs = View(v);
+            DocState d = Doc((CHwordDoc*)vs.Document);
+            min = 0;
+            page = PageUnits;
+            max = bar == 1 ? PageUnits * (d == null ? 1 : d.TotalPage) : PageUnits;
+            pos = vs.ScrollPos[bar];
+        }
+
+        /// <summary>
+        /// Moves a bar by a scroll command (the Win32 SB_* codes); scrolling vertically moves the
+        /// marker to the page at the new position.
+        /// </summary>
+        public static void ViewScroll(CHwordFrameAppView* v, int bar, int command, int thumbPos)
+        {
+            ViewState vs = View(v);
+            ViewGetScrollInfo(v, bar, out int min, out int max, out int page, out int pos);
+            switch (command)
+            {
+                case 0: pos -= LineUnits; break;
+                case 1: pos += LineUnits; break;
+                case 2: pos -= page; break;
+                case 3: pos += page; break;
+                case 4:
+                case 5: pos = thumbPos; break;
+                case 6: pos = min; break;
+                case 7: pos = max - page; break;
+                default: return;
+            }
+            pos = Math.Max(min, Math.Min(pos, Math.Max(min, max - page)));
+            vs.ScrollPos[bar] = pos;
+            MarkerState ms = NativeHeap.State<MarkerState>((void*)vs.Marker);
+            if (bar == 1 && ms != null)
+                ms.CurrentPage = pos / PageUnits;
+        }
         public static CHwordMarker* ViewGetMarker(CHwordFrameAppView* v) => (CHwordMarker*)View(v).Marker;
         public static MarkerState MarkerGet(CHwordMarker* m) => Marker(m);
         public static CHwordDoc* MarkerGetDoc(CHwordMarker* m)

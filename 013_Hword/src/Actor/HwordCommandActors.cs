@@ -5,7 +5,6 @@ using System;
 using System.Windows;
 using HwordAppModule;
 using HwordDefine;
-using Interface;
 
 namespace Hword.Actor
 {
@@ -25,7 +24,7 @@ namespace Hword.Actor
 				if (System.IO.File.Exists(activeDoc.GetFilePath()))
 					initialPath = System.IO.Path.GetDirectoryName(activeDoc.GetFilePath());
 			}
-			Hword.Dlg.HwordFileDialogManager.HwordFileDialogInfo result = null;
+			HwordFileDialogManager.HwordFileDialogInfo result = null;
 			bool bResult = false;
 
 			if (HwordFileDialogManager.Instance.OnPopupDialog(HwordFileDialogManager.Type.FileOpen, initialPath, "", out result, HwordBaseFrameManager<HwordViewerFrame>.Instance.ActiveFrame.GetWindowHandle()))
@@ -56,7 +55,7 @@ namespace Hword.Actor
 
 			}
 			if (!bResult)
-				HwordApp.Framework.Update((uint)HwordAppModule.UpdateType.UpdateStatusString);
+				HwordApp.Framework.Update((int)HwordAppModule.UpdateType.UpdateStatusString);
 
 			return bResult;
 		}

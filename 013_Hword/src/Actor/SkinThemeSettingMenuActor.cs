@@ -4,7 +4,6 @@ using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
 using Talretec.Frame.Dlg;
 using Talretec.Foundation.Interface;
-using TalretecAppModule;
 using System;
 using System.Text;
 using System.Windows;

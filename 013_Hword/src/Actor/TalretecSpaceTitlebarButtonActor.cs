@@ -10,8 +10,6 @@ using Talretec.Controls.Views;
 
 using HwordAppModule;
 using BriraTor;
-using TalretecControlPad;
-using HnAuthUtilModuleCs;
 
 namespace Hword.Actor
 {

@@ -1,7 +1,6 @@
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
-using TalretecAppModule;
 using HwordAppModule;
 using BriraTor;
 using System;

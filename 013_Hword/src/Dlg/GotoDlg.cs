@@ -3,7 +3,6 @@ using Talretec.Controls;
 using Talretec.Controls.Native;
 using Talretec.Controls.Widgets;
 using Talretec.Office.Dlg;
-using Talretec.Controls.Resource;
 using System.Windows;
 using Talretec.Foundation.Interface;
 using System;

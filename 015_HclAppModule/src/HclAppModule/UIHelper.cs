@@ -6,7 +6,7 @@ using System.Collections.Generic;
 
 namespace HclAppModule
 {
-    public partial class UIHelper : IDisposable
+    public unsafe partial class UIHelper : IDisposable
     {
         /// <summary>
         /// Proxy for the editor frame. Every query goes through it to reach the current native
@@ -41,7 +41,7 @@ namespace HclAppModule
         /// </summary>
         public bool IsCheckedAction(int actionId)
         {
-            CHclFrame frame = m_Frame.GetNativeFrame();
+            CHclFrame* frame = m_Frame.GetNativeFrame();
             if (null == frame)
                 return false;
 
@@ -57,7 +57,7 @@ namespace HclAppModule
         /// </summary>
         public int ACellTypeUpdateUI()
         {
-            CHclFrame frame = m_Frame.GetNativeFrame();
+            CHclFrame* frame = m_Frame.GetNativeFrame();
             if (null == frame)
                 return 0;
 
@@ -74,7 +74,7 @@ namespace HclAppModule
         /// </summary>
         public int GetGeometryShapeType(int groupIndex, int itemIndex)
         {
-            CHclFrame frame = m_Frame.GetNativeFrame();
+            CHclFrame* frame = m_Frame.GetNativeFrame();
             if (null == frame)
                 return -1;
 
@@ -87,7 +87,7 @@ namespace HclAppModule
 
         public int GetSelectionMode()
         {
-            CHclFrame frame = m_Frame.GetNativeFrame();
+            CHclFrame* frame = m_Frame.GetNativeFrame();
             if (null == frame)
                 return -1;
 
@@ -100,7 +100,7 @@ namespace HclAppModule
 
         public int GetShapeStyleIndex()
         {
-            CHclFrame frame = m_Frame.GetNativeFrame();
+            CHclFrame* frame = m_Frame.GetNativeFrame();
             if (null == frame)
                 return -1;
 
@@ -113,7 +113,7 @@ namespace HclAppModule
 
         public int GetTextStyleIndex()
         {
-            CHclFrame frame = m_Frame.GetNativeFrame();
+            CHclFrame* frame = m_Frame.GetNativeFrame();
             if (null == frame)
                 return -1;
 
@@ -126,7 +126,7 @@ namespace HclAppModule
 
         public int GetTextBrushType(bool isPen)
         {
-            CHclFrame frame = m_Frame.GetNativeFrame();
+            CHclFrame* frame = m_Frame.GetNativeFrame();
             if (null == frame)
                 return -1;
 
@@ -139,7 +139,7 @@ namespace HclAppModule
 
         public int GetGradientGroupType()
         {
-            CHclFrame frame = m_Frame.GetNativeFrame();
+            CHclFrame* frame = m_Frame.GetNativeFrame();
             if (null == frame)
                 return -1;
 
@@ -152,7 +152,7 @@ namespace HclAppModule
 
         public int GetGradientBrushCount()
         {
-            CHclFrame frame = m_Frame.GetNativeFrame();
+            CHclFrame* frame = m_Frame.GetNativeFrame();
             if (null == frame)
                 return -1;
 
@@ -217,7 +217,7 @@ namespace HclAppModule
 
         public int GetChartMarkerGradientStyle(bool isPen)
         {
-            CHclFrame frame = m_Frame.GetNativeFrame();
+            CHclFrame* frame = m_Frame.GetNativeFrame();
             if (null == frame)
                 return -1;
 
@@ -230,7 +230,7 @@ namespace HclAppModule
 
         public int GetHatchBrushIndex()
         {
-            CHclFrame frame = m_Frame.GetNativeFrame();
+            CHclFrame* frame = m_Frame.GetNativeFrame();
             if (null == frame)
                 return -1;
 
@@ -243,7 +243,7 @@ namespace HclAppModule
 
         public int GetTextHatchBrushIndex()
         {
-            CHclFrame frame = m_Frame.GetNativeFrame();
+            CHclFrame* frame = m_Frame.GetNativeFrame();
             if (null == frame)
                 return -1;
 
@@ -256,7 +256,7 @@ namespace HclAppModule
 
         public int GetMarkerHatchBrushIndex()
         {
-            CHclFrame frame = m_Frame.GetNativeFrame();
+            CHclFrame* frame = m_Frame.GetNativeFrame();
             if (null == frame)
                 return -1;
 
@@ -272,7 +272,7 @@ namespace HclAppModule
         /// </summary>
         public int GetFillOverlayCount(int groupIndex)
         {
-            CHclFrame frame = m_Frame.GetNativeFrame();
+            CHclFrame* frame = m_Frame.GetNativeFrame();
             if (null == frame)
                 return 0;
 
@@ -285,7 +285,7 @@ namespace HclAppModule
 
         public int GetDashStyleIndex()
         {
-            CHclFrame frame = m_Frame.GetNativeFrame();
+            CHclFrame* frame = m_Frame.GetNativeFrame();
             if (null == frame)
                 return -1;
 
@@ -298,7 +298,7 @@ namespace HclAppModule
 
         public int GetThicknessIndex()
         {
-            CHclFrame frame = m_Frame.GetNativeFrame();
+            CHclFrame* frame = m_Frame.GetNativeFrame();
             if (null == frame)
                 return -1;
 
@@ -311,7 +311,7 @@ namespace HclAppModule
 
         public int GetArrowInfoIndex()
         {
-            CHclFrame frame = m_Frame.GetNativeFrame();
+            CHclFrame* frame = m_Frame.GetNativeFrame();
             if (null == frame)
                 return -1;
 
@@ -324,7 +324,7 @@ namespace HclAppModule
 
         public int GetCameraType()
         {
-            CHclFrame frame = m_Frame.GetNativeFrame();
+            CHclFrame* frame = m_Frame.GetNativeFrame();
             if (null == frame)
                 return -1;
 
@@ -337,7 +337,7 @@ namespace HclAppModule
 
         public int GetShapeEffectUIIndex(int actionID)
         {
-            CHclFrame frame = m_Frame.GetNativeFrame();
+            CHclFrame* frame = m_Frame.GetNativeFrame();
             if (null == frame)
                 return -1;
 
@@ -350,7 +350,7 @@ namespace HclAppModule
 
         public int GetTextDashStyleIndex()
         {
-            CHclFrame frame = m_Frame.GetNativeFrame();
+            CHclFrame* frame = m_Frame.GetNativeFrame();
             if (null == frame)
                 return -1;
 
@@ -363,7 +363,7 @@ namespace HclAppModule
 
         public int GetTextThicknessIndex()
         {
-            CHclFrame frame = m_Frame.GetNativeFrame();
+            CHclFrame* frame = m_Frame.GetNativeFrame();
             if (null == frame)
                 return -1;
 
@@ -376,7 +376,7 @@ namespace HclAppModule
 
         public int GetTextEffectUIIndex(int actionID)
         {
-            CHclFrame frame = m_Frame.GetNativeFrame();
+            CHclFrame* frame = m_Frame.GetNativeFrame();
             if (null == frame)
                 return -1;
 
@@ -389,7 +389,7 @@ namespace HclAppModule
 
         public int GetTextGradientGroupType(bool isOutline)
         {
-            CHclFrame frame = m_Frame.GetNativeFrame();
+            CHclFrame* frame = m_Frame.GetNativeFrame();
             if (null == frame)
                 return -1;
 
@@ -406,7 +406,7 @@ namespace HclAppModule
         /// </summary>
         public int GetPictrueArtEffectIndex()
         {
-            CHclFrame frame = m_Frame.GetNativeFrame();
+            CHclFrame* frame = m_Frame.GetNativeFrame();
             if (null == frame)
                 return 0;
 
@@ -423,7 +423,7 @@ namespace HclAppModule
         /// </summary>
         public int GetPictureEffectPresetIndex(int actionID)
         {
-            CHclFrame frame = m_Frame.GetNativeFrame();
+            CHclFrame* frame = m_Frame.GetNativeFrame();
             if (null == frame)
                 return -1;
 
@@ -436,7 +436,7 @@ namespace HclAppModule
 
         public bool ContainsImage()
         {
-            CHclFrame frame = m_Frame.GetNativeFrame();
+            CHclFrame* frame = m_Frame.GetNativeFrame();
             if (null == frame)
                 return false;
 
@@ -453,7 +453,7 @@ namespace HclAppModule
         /// </summary>
         public int GetChartStyleCount()
         {
-            CHclFrame frame = m_Frame.GetNativeFrame();
+            CHclFrame* frame = m_Frame.GetNativeFrame();
             if (null == frame)
                 return 0;
 
@@ -466,7 +466,7 @@ namespace HclAppModule
 
         public int GetChartStyleIndex()
         {
-            CHclFrame frame = m_Frame.GetNativeFrame();
+            CHclFrame* frame = m_Frame.GetNativeFrame();
             if (null == frame)
                 return 0;
 
@@ -482,7 +482,7 @@ namespace HclAppModule
         /// </summary>
         public int GetChartPanelType()
         {
-            CHclFrame frame = m_Frame.GetNativeFrame();
+            CHclFrame* frame = m_Frame.GetNativeFrame();
             if (null == frame)
                 return -1;
 
@@ -495,7 +495,7 @@ namespace HclAppModule
 
         public bool IsVtChart()
         {
-            CHclFrame frame = m_Frame.GetNativeFrame();
+            CHclFrame* frame = m_Frame.GetNativeFrame();
             if (null == frame)
                 return false;
 
@@ -508,7 +508,7 @@ namespace HclAppModule
 
         public int GetChartLayoutCount()
         {
-            CHclFrame frame = m_Frame.GetNativeFrame();
+            CHclFrame* frame = m_Frame.GetNativeFrame();
             if (null == frame)
                 return 0;
 
@@ -521,7 +521,7 @@ namespace HclAppModule
 
         public int GetChartLayoutGroupIndex()
         {
-            CHclFrame frame = m_Frame.GetNativeFrame();
+            CHclFrame* frame = m_Frame.GetNativeFrame();
             if (null == frame)
                 return 0;
 
@@ -538,7 +538,7 @@ namespace HclAppModule
         /// </summary>
         public int GetSelectedChartForm()
         {
-            CHclFrame frame = m_Frame.GetNativeFrame();
+            CHclFrame* frame = m_Frame.GetNativeFrame();
             if (null != frame)
             {
                 CHclUIHelper hclUIHelper = new CHclUIHelper(frame);
@@ -554,7 +554,7 @@ namespace HclAppModule
 
         public bool Is3DChart()
         {
-            CHclFrame frame = m_Frame.GetNativeFrame();
+            CHclFrame* frame = m_Frame.GetNativeFrame();
             if (null != frame)
             {
                 CHclUIHelper hclUIHelper = new CHclUIHelper(frame);
@@ -576,7 +576,7 @@ namespace HclAppModule
         /// </summary>
         public bool IsChartTextEnable()
         {
-            CHclFrame frame = m_Frame.GetNativeFrame();
+            CHclFrame* frame = m_Frame.GetNativeFrame();
             if (null == frame)
                 return false;
 
@@ -614,7 +614,7 @@ namespace HclAppModule
 
         public int GetChartRecommendationCount()
         {
-            CHclFrame frame = m_Frame.GetNativeFrame();
+            CHclFrame* frame = m_Frame.GetNativeFrame();
             if (null == frame)
                 return 0;
 
@@ -627,7 +627,7 @@ namespace HclAppModule
 
         public bool IsSelectedTextArtContentsForm()
         {
-            CHclFrame frame = m_Frame.GetNativeFrame();
+            CHclFrame* frame = m_Frame.GetNativeFrame();
             if (null != frame)
             {
                 CHclUIHelper hclUIHelper = new CHclUIHelper(frame);
@@ -643,7 +643,7 @@ namespace HclAppModule
 
         public bool IsEnableMathEditor()
         {
-            CHclFrame frame = m_Frame.GetNativeFrame();
+            CHclFrame* frame = m_Frame.GetNativeFrame();
             if (null == frame)
                 return false;
 
@@ -660,7 +660,7 @@ namespace HclAppModule
         /// </summary>
         public int GetCurrentFontSize()
         {
-            CHclFrame frame = m_Frame.GetNativeFrame();
+            CHclFrame* frame = m_Frame.GetNativeFrame();
             if (null == frame)
                 return 0;
 
@@ -673,7 +673,7 @@ namespace HclAppModule
 
         public int GetCurrentLineSpacing()
         {
-            CHclFrame frame = m_Frame.GetNativeFrame();
+            CHclFrame* frame = m_Frame.GetNativeFrame();
             if (null == frame)
                 return 0;
 
@@ -691,7 +691,7 @@ namespace HclAppModule
         /// </summary>
         public unsafe void SetRecentBrush(TalretecParameterSet set, bool isPen)
         {
-            CHclFrame frame = m_Frame.GetNativeFrame();
+            CHclFrame* frame = m_Frame.GetNativeFrame();
             if (null == frame)
                 return;
 
@@ -713,7 +713,7 @@ namespace HclAppModule
         /// </summary>
         public bool IsSupportedBevel()
         {
-            CHclFrame frame = m_Frame.GetNativeFrame();
+            CHclFrame* frame = m_Frame.GetNativeFrame();
 
             if (null == frame)
                 return true;
@@ -727,7 +727,7 @@ namespace HclAppModule
 
         public bool IsEnableSp3D()
         {
-            CHclFrame frame = m_Frame.GetNativeFrame();
+            CHclFrame* frame = m_Frame.GetNativeFrame();
             if (null == frame)
                 return true;
 
@@ -743,7 +743,7 @@ namespace HclAppModule
         /// </summary>
         public bool IsEmptyShape3DSet()
         {
-            CHclFrame frame = m_Frame.GetNativeFrame();
+            CHclFrame* frame = m_Frame.GetNativeFrame();
             if (null == frame)
                 return true;
 
@@ -832,7 +832,7 @@ namespace HclAppModule
         /// </summary>
         public bool ContainsInnerShadow(ParameterType type)
         {
-            CHclFrame frame = m_Frame.GetNativeFrame();
+            CHclFrame* frame = m_Frame.GetNativeFrame();
             if (null == frame)
                 return false;
 
@@ -849,7 +849,7 @@ namespace HclAppModule
         /// </summary>
         public unsafe bool IsSepia(TalretecParameterSet doutoneSet)
         {
-            CHclFrame frame = m_Frame.GetNativeFrame();
+            CHclFrame* frame = m_Frame.GetNativeFrame();
             if (null == frame)
                 return false;
 
@@ -868,7 +868,7 @@ namespace HclAppModule
         /// </summary>
         public float GetFirstShapeWidth()
         {
-            CHclFrame frame = m_Frame.GetNativeFrame();
+            CHclFrame* frame = m_Frame.GetNativeFrame();
 
             if (null == frame)
                 return 0.0f;
@@ -882,7 +882,7 @@ namespace HclAppModule
 
         public float GetFirstShapeHeight()
         {
-            CHclFrame frame = m_Frame.GetNativeFrame();
+            CHclFrame* frame = m_Frame.GetNativeFrame();
 
             if (null == frame)
                 return 0.0f;
@@ -947,7 +947,7 @@ namespace HclAppModule
 
         public bool IsAllConnection()
         {
-            CHclFrame frame = m_Frame.GetNativeFrame();
+            CHclFrame* frame = m_Frame.GetNativeFrame();
             if (null == frame)
                 return false;
 
@@ -960,7 +960,7 @@ namespace HclAppModule
 
         public bool ContainsShape()
         {
-            CHclFrame frame = m_Frame.GetNativeFrame();
+            CHclFrame* frame = m_Frame.GetNativeFrame();
             if (null == frame)
                 return false;
 
@@ -973,7 +973,7 @@ namespace HclAppModule
 
         public bool ContainsPicture()
         {
-            CHclFrame frame = m_Frame.GetNativeFrame();
+            CHclFrame* frame = m_Frame.GetNativeFrame();
             if (null == frame)
                 return false;
 
@@ -986,7 +986,7 @@ namespace HclAppModule
 
         public int GetObjectPosMode()
         {
-            CHclFrame frame = m_Frame.GetNativeFrame();
+            CHclFrame* frame = m_Frame.GetNativeFrame();
             if (null == frame)
                 return 0;
 
@@ -999,7 +999,7 @@ namespace HclAppModule
 
         public bool IsPrintObjectMode()
         {
-            CHclFrame frame = m_Frame.GetNativeFrame();
+            CHclFrame* frame = m_Frame.GetNativeFrame();
             if (null == frame)
                 return false;
 
@@ -1012,7 +1012,7 @@ namespace HclAppModule
 
         public int GetHorizontalAlign()
         {
-            CHclFrame frame = m_Frame.GetNativeFrame();
+            CHclFrame* frame = m_Frame.GetNativeFrame();
             if (null == frame)
                 return 0;
 
@@ -1025,7 +1025,7 @@ namespace HclAppModule
 
         public int GetVerticalAlign()
         {
-            CHclFrame frame = m_Frame.GetNativeFrame();
+            CHclFrame* frame = m_Frame.GetNativeFrame();
             if (null == frame)
                 return 0;
 
@@ -1038,7 +1038,7 @@ namespace HclAppModule
 
         public bool IsCheckedSegmentEdtPoint(int actionId)
         {
-            CHclFrame frame = m_Frame.GetNativeFrame();
+            CHclFrame* frame = m_Frame.GetNativeFrame();
             if (null == frame)
                 return false;
 
@@ -1054,7 +1054,7 @@ namespace HclAppModule
         /// </summary>
         public void UndoRedo(int itemIndex, int baseIndex, int actionID)
         {
-            CHclFrame frame = m_Frame.GetNativeFrame();
+            CHclFrame* frame = m_Frame.GetNativeFrame();
             if (null == frame)
                 return;
 
@@ -1067,7 +1067,7 @@ namespace HclAppModule
 
         public bool GetLastAction()
         {
-            CHclFrame frame = m_Frame.GetNativeFrame();
+            CHclFrame* frame = m_Frame.GetNativeFrame();
             if (null == frame)
                 return false;
 
@@ -1080,7 +1080,7 @@ namespace HclAppModule
 
         public bool IsSelectedTable(bool isPivotTable)
         {
-            CHclFrame frame = m_Frame.GetNativeFrame();
+            CHclFrame* frame = m_Frame.GetNativeFrame();
             if (null == frame)
                 return false;
 
@@ -1093,7 +1093,7 @@ namespace HclAppModule
 
         public int CustomTableStyleNum(bool isPivotTable)
         {
-            CHclFrame frame = m_Frame.GetNativeFrame();
+            CHclFrame* frame = m_Frame.GetNativeFrame();
             if (null == frame)
                 return 0;
 
@@ -1109,7 +1109,7 @@ namespace HclAppModule
         /// </summary>
         public int APivotDataFuncUpdateUI()
         {
-            CHclFrame frame = m_Frame.GetNativeFrame();
+            CHclFrame* frame = m_Frame.GetNativeFrame();
             if (null == frame)
                 return - 1;
 
@@ -1122,7 +1122,7 @@ namespace HclAppModule
 
         public int GetTextDirection()
         {
-            CHclFrame frame = m_Frame.GetNativeFrame();
+            CHclFrame* frame = m_Frame.GetNativeFrame();
             if (null == frame)
                 return 0;
 
@@ -1138,7 +1138,7 @@ namespace HclAppModule
         /// </summary>
         public int GetCurrentPageMarginIndex()
         {
-            CHclFrame frame = m_Frame.GetNativeFrame();
+            CHclFrame* frame = m_Frame.GetNativeFrame();
             if (null == frame)
                 return -1;
 
@@ -1151,7 +1151,7 @@ namespace HclAppModule
 
         public int GetChartSeriesCount()
         {
-            CHclFrame frame = m_Frame.GetNativeFrame();
+            CHclFrame* frame = m_Frame.GetNativeFrame();
             if (null == frame)
                 return 0;
 
@@ -1164,7 +1164,7 @@ namespace HclAppModule
 
         public int GetChartCategoryCount()
         {
-            CHclFrame frame = m_Frame.GetNativeFrame();
+            CHclFrame* frame = m_Frame.GetNativeFrame();
             if (null == frame)
                 return 0;
 
@@ -1177,7 +1177,7 @@ namespace HclAppModule
 
         public bool GetTrendlineErrData()
         {
-            CHclFrame frame = m_Frame.GetNativeFrame();
+            CHclFrame* frame = m_Frame.GetNativeFrame();
             if (null == frame)
                 return false;
 
@@ -1193,7 +1193,7 @@ namespace HclAppModule
         /// </summary>
         public int IsCustomTextObject()
         {
-            CHclFrame frame = m_Frame.GetNativeFrame();
+            CHclFrame* frame = m_Frame.GetNativeFrame();
             if (null == frame)
                 return 0;
 
@@ -1206,7 +1206,7 @@ namespace HclAppModule
 
         public int IsOverflowTextObject()
         {
-            CHclFrame frame = m_Frame.GetNativeFrame();
+            CHclFrame* frame = m_Frame.GetNativeFrame();
             if (null == frame)
                 return 0;
 
@@ -1219,7 +1219,7 @@ namespace HclAppModule
 
         public int ColorMapping(int schemeStyle)
         {
-            CHclFrame frame = m_Frame.GetNativeFrame();
+            CHclFrame* frame = m_Frame.GetNativeFrame();
             if (null == frame)
                 return 0;
 
@@ -1232,7 +1232,7 @@ namespace HclAppModule
 
         public bool Is3DChartPenEnable()
         {
-            CHclFrame frame = m_Frame.GetNativeFrame();
+            CHclFrame* frame = m_Frame.GetNativeFrame();
             if (null == frame)
                 return false;
 
@@ -1248,7 +1248,7 @@ namespace HclAppModule
         /// </summary>
         public int GetDiagramColorsCount(int groupIndex)
         {
-            CHclFrame frame = m_Frame.GetNativeFrame();
+            CHclFrame* frame = m_Frame.GetNativeFrame();
             if (null == frame)
                 return 0;
 
@@ -1261,7 +1261,7 @@ namespace HclAppModule
 
         public int GetDiagramColorsIndex(int groupIndex)
         {
-            CHclFrame frame = m_Frame.GetNativeFrame();
+            CHclFrame* frame = m_Frame.GetNativeFrame();
             if (null == frame)
                 return -1;
 
@@ -1274,7 +1274,7 @@ namespace HclAppModule
 
         public int GetDiagramStyleCount()
         {
-            CHclFrame frame = m_Frame.GetNativeFrame();
+            CHclFrame* frame = m_Frame.GetNativeFrame();
             if (null == frame)
                 return 0;
 
@@ -1287,7 +1287,7 @@ namespace HclAppModule
 
         public int GetDiagramStyleIndex()
         {
-            CHclFrame frame = m_Frame.GetNativeFrame();
+            CHclFrame* frame = m_Frame.GetNativeFrame();
             if (null == frame)
                 return -1;
 
@@ -1300,7 +1300,7 @@ namespace HclAppModule
 
         public int GetDiagramLayoutIndex()
         {
-            CHclFrame frame = m_Frame.GetNativeFrame();
+            CHclFrame* frame = m_Frame.GetNativeFrame();
             if (null == frame)
                 return -1;
 
@@ -1317,7 +1317,7 @@ namespace HclAppModule
         /// </summary>
         public IntPtr GetOleUIAddVerbMenu()
         {
-            CHclFrame frame = m_Frame.GetNativeFrame();
+            CHclFrame* frame = m_Frame.GetNativeFrame();
             if (null == frame)
                 return new IntPtr(0);
 
@@ -1330,7 +1330,7 @@ namespace HclAppModule
 
         public bool IsBackgroundRemovalNeedToResizeImage()
         {
-            CHclFrame frame = m_Frame.GetNativeFrame();
+            CHclFrame* frame = m_Frame.GetNativeFrame();
             if (null == frame)
                 return false;
 
@@ -1343,7 +1343,7 @@ namespace HclAppModule
 
         public bool IsRecordAssistant()
         {
-            CHclFrame frame = m_Frame.GetNativeFrame();
+            CHclFrame* frame = m_Frame.GetNativeFrame();
             if (null == frame)
                 return false;
 
@@ -1360,7 +1360,7 @@ namespace HclAppModule
         /// </summary>
         private CHclUIHelper GetNativeUIHelper()
         {
-            CHclFrame frame = m_Frame.GetNativeFrame();
+            CHclFrame* frame = m_Frame.GetNativeFrame();
             if (null == frame)
                 return null;
 

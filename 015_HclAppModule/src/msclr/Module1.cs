@@ -11,6 +11,7 @@ using System.Threading;
 using b;
 using std;
 using HclAppModule;
+using bm = StringHandle;
 
 internal unsafe partial class Module1
 {

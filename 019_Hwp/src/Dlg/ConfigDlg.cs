@@ -4,7 +4,6 @@ using Talretec.Controls;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
 using Talretec.Office.Dlg;
-using Hwp.Xml;
 using Hwp.XControl;
 using Talretec.Foundation.Interface;
 using HwpEngineWrapper;
@@ -100,7 +99,7 @@ namespace Hwp.Dlg
 
             // Only unchecking is intercepted here; the option values themselves are written in
             // OnClosing.
-            ITalretecCheck iUsabilityLog = this.Find("ConfigEtcDlg::IDC_AgreeCollectingUsabilityData") as ITalretecCheck;
+            ITalretecCheckable iUsabilityLog = this.Find("ConfigEtcDlg::IDC_AgreeCollectingUsabilityData") as ITalretecCheckable;
             if (iUsabilityLog != null)
             {
                 iUsabilityLog.Commanding += new EventHandler(EnableUserbilityLog_Commanding);
@@ -213,7 +212,7 @@ namespace Hwp.Dlg
                 // written in OnClosing.
                 if (Engine.Framework.IsOption("TFOffice") || Engine.Framework.IsOption("DisableOnlineService"))
                 {
-                    checkUserInfo.Visibility = Visibility.Collapsed;
+                    checkUserInfo.Visibility = Visibility.Collapse;
                 }
                 else
                 {
@@ -234,7 +233,7 @@ namespace Hwp.Dlg
             {
                 if (Engine.Framework.IsOption("TFOffice"))
                 {
-                    buttonMoreView.Visibility = Visibility.Collapsed;
+                    buttonMoreView.Visibility = Visibility.Collapse;
                 }
                 else
                 {
@@ -277,7 +276,7 @@ namespace Hwp.Dlg
 
         private void EnableUserbilityLog_Commanding(object sender, EventArgs e)
         {
-            ITalretecCheck check = sender as ITalretecCheck;
+            ITalretecCheckable check = sender as ITalretecCheckable;
             if(check != null)
             {
                 // Runs after the click has cleared the check; a Yes answer to the agreement

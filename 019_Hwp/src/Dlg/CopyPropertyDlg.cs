@@ -1,8 +1,6 @@
-using HwpCtrlDlgLib.HDraw;
 using HwpEngineWrapper;
 
 using Talretec.Controls;
-using Talretec.Controls.Sets;
 using Talretec.Controls.Views;
 using Talretec.Office.Dlg;
 using Hwp.XControl;

@@ -1,15 +1,11 @@
-using Hwp.Xml;
 using Hwp.XControl;
 using Talretec.Controls;
-using Talretec.Controls.Sets;
 using Talretec.Controls.Views;
 using Talretec.Office.Dlg;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 
 using HwpEngineWrapper;
-using HwpCtrlControl;
-using HwpCtrlDlgLib.HDraw;
 
 namespace Hwp.Dlg
 {

@@ -2,12 +2,8 @@ using Hwp.XControl;
 using Talretec.Controls;
 using Talretec.Controls.Views;
 using Talretec.Office.Dlg;
-using Talretec.Controls.Sets;
-using Hwp.Xml;
-using Talretec.Controls.XmlDesign;
 using Talretec.Foundation.Interface;
 using Talretec.Controls.Widgets;
-using Talretec.Controls.XmlDesign.Dlg;
 
 namespace Hwp.Dlg
 {

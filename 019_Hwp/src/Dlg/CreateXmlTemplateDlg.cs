@@ -2,13 +2,9 @@ using Hwp.XControl;
 
 using Talretec.Controls;
 using Talretec.Controls.Views;
-using Talretec.Controls.ViewEvents;
 using Talretec.Controls.Widgets;
-using Talretec.Controls.Sets;
 using Talretec.Office.Dlg;
-using Talretec.Controls.XmlDesign;
 using Talretec.Foundation.Interface;
-using Talretec.Controls.XmlDesign.Dlg;
 
 namespace Hwp.Dlg
 {

@@ -9,11 +9,7 @@ using BriraTor;
 using Talretec.Office.UI;
 using Talretec.Foundation.UI;
 using System.Windows;
-using Talretec.Declaration;
-using Hwp.UI;
-using Hwp.Diagnostic;
 using HwpEngineWrapper;
-using HwpUINative;
 
 namespace Hwp.Dlg
 {
@@ -92,15 +88,15 @@ namespace Hwp.Dlg
             // non-zero value counts as ticked.
             if (save)//UI -> 파라미터셋
             {
-                base.Set.SetUInt(16387, 6, matchCase.IsChecked == true ? 1u : 0u);
-                base.Set.SetUInt(16391, 6, wholeWordonly.IsChecked == true ? 1u : 0u);
-                base.Set.SetUInt(16389, 6, findMultipleWords.IsChecked == true ? 1u : 0u);
-                base.Set.SetUInt(16388, 6, ignorSpacing.IsChecked == true ? 1u : 0u);
-                base.Set.SetUInt(16390, 6, wildeCards.IsChecked == true ? 1u : 0u);
-                base.Set.SetUInt(16403, 6, findChineseUsingKorean.IsChecked == true ? 1u : 0u);
-                base.Set.SetUInt(16404, 6, findKoreanAlphabetUnit.IsChecked == true ? 1u : 0u);
-                base.Set.SetUInt(16405, 6, useconditional.IsChecked == true ? 1u : 0u);
-                base.Set.SetUInt(16407, 6, fieldsWithinSearch.IsChecked == true ? 1u : 0u);
+                base.Set.SetUInt(16387, 6, matchCase.IsChecked == true ? 1 : 0);
+                base.Set.SetUInt(16391, 6, wholeWordonly.IsChecked == true ? 1 : 0);
+                base.Set.SetUInt(16389, 6, findMultipleWords.IsChecked == true ? 1 : 0);
+                base.Set.SetUInt(16388, 6, ignorSpacing.IsChecked == true ? 1 : 0);
+                base.Set.SetUInt(16390, 6, wildeCards.IsChecked == true ? 1 : 0);
+                base.Set.SetUInt(16403, 6, findChineseUsingKorean.IsChecked == true ? 1 : 0);
+                base.Set.SetUInt(16404, 6, findKoreanAlphabetUnit.IsChecked == true ? 1 : 0);
+                base.Set.SetUInt(16405, 6, useconditional.IsChecked == true ? 1 : 0);
+                base.Set.SetUInt(16407, 6, fieldsWithinSearch.IsChecked == true ? 1 : 0);
             
             }
             else//파라미터셋 -> UI

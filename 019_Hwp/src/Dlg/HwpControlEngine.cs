@@ -1,5 +1,4 @@
 using Talretec.Controls;
-using Talretec.Controls.Interface;
 using Talretec.Foundation.Interface;
 using Hwp.XControl;
 using HwpDialogModule;

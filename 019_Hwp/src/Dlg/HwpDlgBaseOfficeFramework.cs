@@ -6,7 +6,6 @@ using System.Collections.Generic;
 
 using Talretec.Controls;
 using Talretec.Office.Dlg;
-using Talretec.Controls.Sets;
 
 namespace Hwp.Dlg
 {

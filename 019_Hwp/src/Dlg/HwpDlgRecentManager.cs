@@ -4,7 +4,6 @@ using System.Text;
 using System.Xml;
 
 using Talretec.Controls;
-using Talretec.Controls.Sets;
 using Talretec.Office.Util;
 
 

@@ -6,7 +6,6 @@ using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using Talretec.Controls.Native;
 using Talretec.Foundation.Interface;
-using Talretec.Declaration;
 using Talretec.Office.Dlg;
 using HwpEngineWrapper;
 using BriraTor;

@@ -1,15 +1,10 @@
 using BriraTor;
 using Talretec.Controls;
-using Talretec.Controls.Event;
 using Talretec.Controls.Native;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using HwpEngineWrapper;
-using HwpEngineWrapper.Foundation;
-using HwpEngineWrapper.Foundation.UI;
-using HwpEngineWrapper.Talretec.Foundation.UI;
-using HwpEngineWrapper.Talretec.Office.UI;
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -365,12 +360,12 @@ namespace Hwp.Dlg
             DataGridRow row = (DataGridRow)cellGrid.GetImpl().ItemContainerGenerator.ContainerFromIndex(rowIndex);
             if (row != null)
             {
-                DataGridCellsPresenter presenter = GetVisualChild<DataGridCellsPresenter>(row);
+                System.Windows.Controls.Primitives.DataGridCellsPresenter presenter = GetVisualChild<System.Windows.Controls.Primitives.DataGridCellsPresenter>(row);
 
                 if (presenter == null)
                 {
                     cellGrid.GetImpl().ScrollIntoView(row, cellGrid.GetImpl().Columns[columnIndex]);//try bringing it into view
-                    presenter = GetVisualChild<DataGridCellsPresenter>(row);//try getting the presenter again
+                    presenter = GetVisualChild<System.Windows.Controls.Primitives.DataGridCellsPresenter>(row);//try getting the presenter again
                 }
 
                 if (presenter != null)

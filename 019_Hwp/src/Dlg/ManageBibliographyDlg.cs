@@ -2,7 +2,6 @@ using System;
 using AlbeNia;
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
-using Talretec.Controls.Layouts;
 using Talretec.Controls.Views;
 using Talretec.Foundation;
 using Talretec.Foundation.Interface;

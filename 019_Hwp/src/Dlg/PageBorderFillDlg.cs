@@ -90,7 +90,7 @@ namespace Hwp.Dlg
             Widget widget;
 
             // 셀에서 호출된 경우는 다른 UI를 표시. WP에는 적용될 일이 없음.
-            widget = this.Find("IDC_CellBorderFillGroup", true);
+            widget = this.Find("IDC_CellBorderFillGroup", true) as Widget;
             widget.Visibility = AttrType.Visibility.Collapse;
         }
 

@@ -23,8 +23,8 @@ namespace Hwp.Dlg
                         // source.
                         DataSource data = new DataSource(Engine);
 
-                        data.Add(new Data("", (ITalretecImage)Engine.ImageManager.GetImage("sm_cert")));
-                        data.Add(new Data("", (ITalretecImage)Engine.ImageManager.GetImage("sm_expiration_cert")));
+                        data.Add(new Data("", (Image)Engine.ImageManager.GetImage("sm_cert")));
+                        data.Add(new Data("", (Image)Engine.ImageManager.GetImage("sm_expiration_cert")));
 
                         SetControlDataSource(view.Id, data);
                         break;

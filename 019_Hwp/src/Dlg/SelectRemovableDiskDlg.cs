@@ -23,10 +23,10 @@ namespace Hwp.Dlg
                         // adding or reordering entries shifts those positions.
                         DataSource data = new DataSource(Engine);
 
-                        data.Add(new Data("", (ITalretecImage)Engine.ImageManager.GetImage("dlg_floppy_drive.png")));
-                        data.Add(new Data("", (ITalretecImage)Engine.ImageManager.GetImage("dlg_disk_drive.png")));
-                        data.Add(new Data("", (ITalretecImage)Engine.ImageManager.GetImage("dlg_cd_drive.png")));
-                        data.Add(new Data("", (ITalretecImage)Engine.ImageManager.GetImage("dlg_network_drive.png")));
+                        data.Add(new Data("", (Image)Engine.ImageManager.GetImage("dlg_floppy_drive.png")));
+                        data.Add(new Data("", (Image)Engine.ImageManager.GetImage("dlg_disk_drive.png")));
+                        data.Add(new Data("", (Image)Engine.ImageManager.GetImage("dlg_cd_drive.png")));
+                        data.Add(new Data("", (Image)Engine.ImageManager.GetImage("dlg_network_drive.png")));
                         SetControlDataSource(view.Id, data);
                         break;
                     }

@@ -1,6 +1,5 @@
 using Talretec.Foundation.Interface;
 using Talretec.Office.Dlg;
-using Talretec.FoundationBase;
 using Talretec.Office.UI;
 
 

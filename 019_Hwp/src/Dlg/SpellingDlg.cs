@@ -8,7 +8,6 @@ using BrineVo;
 using Talretec.Foundation.Interface;
 using Hwp.XControl;
 using Dialog = Hwp.XControl.Dialog;
-using Hwp.ViewModel.Dialog;
 
 namespace Hwp.Dlg
 {

@@ -1,5 +1,4 @@
 using Talretec.Controls;
-using Talretec.Controls.Resource;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;

@@ -30,19 +30,19 @@ namespace Hwp.Dlg
             {
                 // Names are page-qualified because each page has its own Preview control. A
                 // missing one would throw.
-                Control ctrl = Find("FileTemplateRecentPage::Preview", true);
+                Widget ctrl = Find("FileTemplateRecentPage::Preview", true) as Widget;
                 ctrl.Visibility = AttrType.Visibility.Show;
                 return true;
             }
             else if( method == "UDM_ShowMadangPreview" )
             {
-                Control ctrl = Find("FileTemplateDocMadangPage::Preview", true);
+                Widget ctrl = Find("FileTemplateDocMadangPage::Preview", true) as Widget;
                 ctrl.Visibility = AttrType.Visibility.Show;
                 return true;
             }
             else if( method == "UDM_ShowSearchPreview" )
             {
-                Control ctrl = Find("FileTemplateDocSearchPage::Preview", true);
+                Widget ctrl = Find("FileTemplateDocSearchPage::Preview", true) as Widget;
                 ctrl.Visibility = AttrType.Visibility.Show;
                 return true;
             }

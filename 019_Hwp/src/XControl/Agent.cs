@@ -2,8 +2,6 @@ using Talretec.Office.Dlg;
 using Talretec.Office.UI;
 using AlbeNia;
 using BriraTor;
-using HntCoreModule;
-using HntCoreUIModule;
 using System;
 using System.Windows;
 using System.Windows.Threading;

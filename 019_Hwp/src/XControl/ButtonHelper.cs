@@ -22,7 +22,7 @@ namespace Hwp.XControl
 		{
 			if (method == "GetControlType")
 			{
-				result.SetInt(1, (int)ParaDataType.HPARA_INT, (int)HINT.HINT_BUTTON);
+				result.SetInt(1, (int)ParaDataType.HPARA_INT, ControlType.Button);
 			}
 			else if (method == "SetCheck")
 			{

@@ -23,7 +23,7 @@ namespace Hwp.XControl
 
 			if (method == "GetControlType")
 			{
-				result.SetInt(1, (int)ParaDataType.HPARA_INT, (int)HINT.HINT_CHECK);
+				result.SetInt(1, (int)ParaDataType.HPARA_INT, ControlType.Check);
 			}
 			else if (method == "SetCheck")
 			{

@@ -35,7 +35,7 @@ namespace Hwp.XControl
          // more slots are written explicitly.
          if (method == "GetControlType")
          {
-            result.SetInt(ParameterId.FIRST, (int)ParameterType.PARAMETER_INT, (int)XCONTROL.CT_COMBO);
+            result.SetInt(ParameterId.FIRST, (int)ParameterType.PARAMETER_INT, ControlType.Combo);
          }
          else if (method == "GetCount")
          {

@@ -1,4 +1,3 @@
-using HntWindowsControl;
 using System;
 using System.Windows;
 

@@ -27,47 +27,47 @@ namespace Hwp.XControl
       {
          if (method == "GetControlType")
          {
-            result.SetInt(ParameterId.FIRST, (int)ParameterType.PARAMETER_INT, (int)XCONTROL.CT_DATEPICKER);
+            result.SetInt(ParameterId.FIRST, (int)ParameterType.PARAMETER_INT, ControlType.DateTime);
          }
          else if (method == "SetRange")
          {
-            DatePickerImpl impl = m_DatePicker.GetImpl();
+            System.Windows.Controls.DatePicker impl = m_DatePicker.GetImpl();
             int mode = args.GetInt(ParameterId.FIRST);
             // The mode is a bit mask; only MIN, MAX or both exactly are handled, and any other
             // value changes nothing.
             if (mode == Native.GDTR_MIN)
             {
-               impl.DateStart = CreateDateTime(args.GetItemSet(ParameterId.SECOND));
+               impl.DisplayDateStart = CreateDateTime(args.GetItemSet(ParameterId.SECOND));
             }
             else if (mode == Native.GDTR_MAX)
             {
-               impl.DateEnd = CreateDateTime(args.GetItemSet(ParameterId.SECOND));
+               impl.DisplayDateEnd = CreateDateTime(args.GetItemSet(ParameterId.SECOND));
             }
             else if (mode == (Native.GDTR_MIN | Native.GDTR_MAX))
             {
-               impl.DateStart = CreateDateTime(args.GetItemSet(ParameterId.SECOND));
-               impl.DateEnd = CreateDateTime(args.GetItemSet(ParameterId.THIRD));
+               impl.DisplayDateStart = CreateDateTime(args.GetItemSet(ParameterId.SECOND));
+               impl.DisplayDateEnd = CreateDateTime(args.GetItemSet(ParameterId.THIRD));
             }
          }
          else if (method == "GetRange")
          {
-            DatePickerImpl impl = m_DatePicker.GetImpl();
+            System.Windows.Controls.DatePicker impl = m_DatePicker.GetImpl();
             int mode = 0;
-            if (impl.DateStart.HasValue)
+            if (impl.DisplayDateStart.HasValue)
             {
                mode |= Native.GDTR_MIN;
                TalretecParameterSet item_set = new TalretecParameterSet(2);
                result.SetItemSet(ParameterId.SECOND, item_set);
-               ToSet(impl.DateStart.Value, item_set);
+               ToSet(impl.DisplayDateStart.Value, item_set);
             }
-            if (impl.DateEnd.HasValue)
+            if (impl.DisplayDateEnd.HasValue)
             {
                mode |= Native.GDTR_MAX;
                TalretecParameterSet item_set = new TalretecParameterSet(2);
                // The end date goes in THIRD only when a start date took SECOND; otherwise it moves
                // up to SECOND.
-               result.SetItemSet(impl.DateStart.HasValue ? ParameterId.THIRD : ParameterId.SECOND, item_set);
-               ToSet(impl.DateEnd.Value, item_set);
+               result.SetItemSet(impl.DisplayDateStart.HasValue ? ParameterId.THIRD : ParameterId.SECOND, item_set);
+               ToSet(impl.DisplayDateEnd.Value, item_set);
             }
             // The mode is written last, after the date sets, and reports which bounds exist.
             result.SetInt(ParameterId.FIRST, (int)ParameterType.PARAMETER_UINT16_T, mode);

@@ -67,7 +67,7 @@ namespace Hwp.XControl
             TalretecParameterSet result = new TalretecParameterSet((int)DialogParameter.RESULT_SET);
             this.Invoke(GetID(), set != null ? "DoModalEx" : "DoModal", ref set, ref result);
 
-            bool isOk = result.GetInt((int)DialogResult.RESULT_CODE) == 1;
+            bool isOk = result.GetInt((int)DialogParameter.RESULT_CODE) == 1;
 
             result.Dispose();
             return isOk;
@@ -199,7 +199,7 @@ namespace Hwp.XControl
                         tab = FindControl(m_PropertySheetTabID) as Tab;
                         // When the first tab stop is a tab header, focus is moved on into the
                         // selected page, so that the header does not keep it.
-                        if (tab != null && FocusManager.GetFocusedElement(GetNativeImpl()) is TabItemImpl) {
+                        if (tab != null && FocusManager.GetFocusedElement(GetNativeImpl()) is System.Windows.Controls.TabItem) {
                             tab.Children[tab.SelectedIndex].GetNativeImpl().MoveFocus(new TraversalRequest(FocusNavigationDirection.Next));
                         }
                     }

@@ -35,7 +35,7 @@ namespace Hwp.XControl
       {
          if (method == "GetControlType")
          {
-            result.SetInt(ParameterId.FIRST, (int)ParameterType.PARAMETER_INT, (int)XCONTROL.CT_DIALOG);
+            result.SetInt(ParameterId.FIRST, (int)ParameterType.PARAMETER_INT, ControlType.Dialog);
          }
          else if (method == "InitDialog")
          {

@@ -28,7 +28,7 @@ namespace Hwp.XControl
       {
          if (method == "GetControlType")
          {
-            result.SetInt(ParameterId.FIRST, (int)ParameterType.PARAMETER_INT, (int)XCONTROL.CT_EDIT);
+            result.SetInt(ParameterId.FIRST, (int)ParameterType.PARAMETER_INT, ControlType.Edit);
          }
          else if (method == "SetWindowText")
          {

@@ -24,7 +24,7 @@ namespace Hwp.XControl
         {
             if (method == "GetControlType")
             {
-                result.SetInt(1, (int)CONTROL_TYPE.CONTROL_TYPE_VISUAL_GROUP_BOX);
+                result.SetInt(1, ControlType.GroupBox);
             }
             else if (method == "SetWindowText")
             {

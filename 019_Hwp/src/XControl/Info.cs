@@ -382,6 +382,9 @@ namespace Hwp.XControl
         /// <summary> CProgress : NSProg 컨트롤 </summary>
         public const int Progress = 18;
 
+        /// <summary> GroupBox </summary>
+        public const int GroupBox = 19;
+
         #endregion
 
     }

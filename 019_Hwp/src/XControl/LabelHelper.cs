@@ -23,7 +23,7 @@ namespace Hwp.XControl
         {
             if (method == "GetControlType")
             {
-                result.SetInt(1, (int)CONTROL_TYPE.CONTROL_TYPE_VISUAL_LABEL);
+                result.SetInt(1, ControlType.Static);
             }
             else if (method == "SetWindowText")
             {

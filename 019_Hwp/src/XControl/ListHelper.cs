@@ -29,7 +29,7 @@ namespace Hwp.XControl
         {
             if (method == "GetControlType")
             {
-                result.SetInt(1, (int)CONTROL_TYPE.CONTROL_TYPE_VISUAL_COMBO_BOX);
+                result.SetInt(1, ControlType.Combo);
             }
             else if (method == "ResetContent")
             {

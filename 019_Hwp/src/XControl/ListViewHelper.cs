@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 
 using Talretec.Controls;
-using Talretec.Controls.Commands;
 using Talretec.Controls.Panels;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;

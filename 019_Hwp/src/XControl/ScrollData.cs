@@ -141,7 +141,8 @@ namespace Hwp.XControl {
             // Adds one placeholder row per value from min to max inclusive; the rows give the
             // content its height.
             for (int i = 0; i <= m_ScrollMax - m_ScrollMin; ++i) {
-                Label item = Label.Create(m_Dialog.Engine, "A");
+                Label item = Label.Create(m_Dialog.Engine);
+                item.Caption = "A";
                 if (m_ChildItemHeight != 0) {
                     item.Height = m_ChildItemHeight;
                 }

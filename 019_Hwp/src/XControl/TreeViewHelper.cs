@@ -577,7 +577,7 @@ namespace Hwp.XControl
                 string strPrinterName = args.GetString(1);
                 // The printer must match an item's full string; a negative result means no match,
                 // and the selection is left as it was.
-                int nCurSel = FindItem(ComboListItem.FindOptions.FullString, strPrinterName, true);
+                int nCurSel = FindItem(0, strPrinterName, true);
                 if (nCurSel >= 0)
                 {
                     // Scrolls the native list so the newly selected printer is in view.

@@ -74,10 +74,10 @@ namespace Hwp.XControl
             for (int i = 0; i < 9; i++)
             {
                 TalretecParameterSet xcp = new TalretecParameterSet(1);
-                xcp.SetInt(1, (int)Talretec.Controls.ParameterDataType.Integer32, i);
+                xcp.SetInt(1, (int)ParameterDataType.Integer32, i);
                 xcp.SetString(2, "");
-                xcp.SetInt(3, (int)Talretec.Controls.ParameterDataType.Integer32, IMAGE_WIDTH);
-                xcp.SetInt(4, (int)Talretec.Controls.ParameterDataType.Integer32, IMAGE_HEIGHT);
+                xcp.SetInt(3, (int)ParameterDataType.Integer32, IMAGE_WIDTH);
+                xcp.SetInt(4, (int)ParameterDataType.Integer32, IMAGE_HEIGHT);
 
                 Talretec.Controls.Image image = null;
                 TalretecParameterSet pResult = new TalretecParameterSet(2);

@@ -1,14 +1,12 @@
 using System;
 using System.Xml;
 using Talretec.Controls;
-using Talretec.Controls.Base;
 using Talretec.Controls.Native;
 using Talretec.Controls.Widgets;
 using Talretec.Controls.Views;
 using Talretec.Frame;
 using Talretec.Frame.Loader;
 using Talretec.Frame.UxXml;
-using Talretec.Foundation.Log;
 using BriraTor;
 using XControl;
 
@@ -50,7 +48,7 @@ namespace Hwp.XControl
 			Nullable<int> rowCount = Talretec.Frame.Loader.Loader.ConvertInt(node.Attributes[AttributeName.RowCount]);
 			Nullable<int> colCount = Talretec.Frame.Loader.Loader.ConvertInt(node.Attributes[AttributeName.ColCount]);
 			Nullable<bool> isFixedColCount = Talretec.Frame.Loader.Loader.ConvertNullableBool(node.Attributes[AttributeName.IsFixedColCount]);
-			Nullable<SelectionMode> selectionMode = Talretec.Frame.Loader.Loader.ConvertSelectionMode(node.Attributes[AttributeName.SelectionMode]);
+			Nullable<ListSelectionMode> selectionMode = Talretec.Frame.Loader.Loader.ConvertSelectionMode(node.Attributes[AttributeName.SelectionMode]);
 			Nullable<int> selectedIndex = Talretec.Frame.Loader.Loader.ConvertInt(node.Attributes[AttributeName.SelectedIndex]);
 			Nullable<ListItemStyle> style = Talretec.Frame.Loader.Loader.ConvertListItemStyle(node.Attributes[AttributeName.Style]);
 			// Row, column, mode, style and item-size values are parsed but never applied to the

@@ -93,7 +93,7 @@ namespace Hwp.XControl
 		public XTreeViewItem FindItem(int id, bool parent = false)
 		{
 			XTreeViewItem res = null;
-            FindItem(GetNativeImpl().Items, id, parent, ref res);
+            FindItem((GetNativeImpl() as System.Windows.Controls.ItemsControl).Items, id, parent, ref res);
 			return res;
 		}
 
@@ -109,12 +109,12 @@ namespace Hwp.XControl
 		/// </summary>
 		public XTreeViewItem GetXRootItem()
 		{
-			if (!GetNativeImpl().HasItems)
+			if (!(GetNativeImpl() as System.Windows.Controls.ItemsControl).HasItems)
 			{
 				return null;
 			}
 
-			return GetNativeImpl().Items.GetItemAt(0) as XTreeViewItem;
+			return (GetNativeImpl() as System.Windows.Controls.ItemsControl).Items.GetItemAt(0) as XTreeViewItem;
 		}
 
 		public XTreeViewItem FindChildItem(int id)
@@ -141,7 +141,7 @@ namespace Hwp.XControl
 			ItemCollection items = null;
 			if (parent == null)
 			{
-				items = GetNativeImpl().Items;
+				items = (GetNativeImpl() as System.Windows.Controls.ItemsControl).Items;
 			}
 			else
 			{
@@ -174,7 +174,7 @@ namespace Hwp.XControl
 			ItemCollection items = null;
 			if (parent == null)
 			{
-				items = GetNativeImpl().Items;
+				items = (GetNativeImpl() as System.Windows.Controls.ItemsControl).Items;
 			}
 			else
 			{

@@ -20,7 +20,7 @@ namespace Hcl.Updater
         /// <summary>
         /// Duplicate updater names throw, because Dictionary.Add rejects an existing key.
         /// </summary>
-        private static void ADD(string updaterName, int actionId, int flag)
+        internal static void ADD(string updaterName, int actionId, int flag)
         {
             map.Add(updaterName, new KeyValuePair<int, int>(actionId, flag));
         }

@@ -1,10 +1,7 @@
-using Talretec.Shell;
-using Talretec.Controls.Events;
 using Talretec.Controls;
 
-using Hwp.UseCase;
 
-using Hwp.Dlg.HwpDef;
+using static Hwp.Dlg.HwpDef;
 using HwpEngineWrapper;
 using System.Windows;
 using BriraTor;

@@ -1,6 +1,5 @@
-using Talretec.Controls.Events;
 using Hwp.Dlg;
-using Hwp.Dlg.HwpDef;
+using static Hwp.Dlg.HwpDef;
 using HwpEngineWrapper;
 using BriraTor;
 

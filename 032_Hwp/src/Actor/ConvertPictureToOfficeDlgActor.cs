@@ -1,8 +1,7 @@
 using Talretec.Controls;
-using Talretec.Controls.Events;
 using Talretec.Office.Dlg;
 
-using Hwp.Dlg.HwpDef;
+using static Hwp.Dlg.HwpDef;
 using System;
 
 namespace Hwp.Actor

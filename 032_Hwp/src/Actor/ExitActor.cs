@@ -1,12 +1,9 @@
 using System.Windows.Threading;
-using Talretec.Shell;
 
-using Talretec.Controls.Events;
 using Talretec.Controls;
 
-using Hwp.UseCase;
 
-using Hwp.Dlg.HwpDef;
+using static Hwp.Dlg.HwpDef;
 using HwpEngineWrapper;
 using System.Windows;
 using BriraTor;

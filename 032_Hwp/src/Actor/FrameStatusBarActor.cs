@@ -3,13 +3,12 @@ namespace Hwp.Actor
     using Talretec.Controls;
     using static Talretec.Controls.Views.FrameWindow;
     using Talretec.Foundation.Interface;
-    using Talretec.Foundation.Type;
     using HwpEngineWrapper;
     using BriraTor;
+    using Talretec.Office.Util;
     using Talretec.Controls.Widgets;
     using Talretec.Base;
     using Talretec.Base.Type;
-    using Hwp.Extension;
     using System;
 
     // 페이지 쪽

@@ -1,6 +1,5 @@
 using Talretec.Controls.Widgets;
 using Talretec.Office.Util;
-using Hwp.Wrapper;
 using HwpAppModule;
 using HwpDialogModule;
 using BriraTor;

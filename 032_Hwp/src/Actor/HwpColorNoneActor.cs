@@ -1,6 +1,5 @@
 using Talretec.Controls;
 using HwpAppModule;
-using Hwp.Interface;
 
 namespace Hwp.Actor
 {

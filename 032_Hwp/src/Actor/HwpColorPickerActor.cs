@@ -1,6 +1,5 @@
 using Talretec.Controls.Widgets;
 using Talretec.Office.Util;
-using Hwp.Wrapper;
 using HwpAppModule;
 using BriraTor;
 using Widget = Talretec.Controls.Widgets.Widget;

@@ -1,8 +1,6 @@
 namespace Hwp.Actor 
 {
     using Talretec.Controls;
-    using Hwp.Extension;
-    using Hwp.Office.Dlg;
     using BriraTor;
     using HwpEngineWrapper;
 

@@ -2,7 +2,6 @@ using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using Talretec.Office.Util;
 using Hwp.Dlg;
-using Hwp.Wrapper;
 using HwpAppModule;
 using HwpDialogModule;
 

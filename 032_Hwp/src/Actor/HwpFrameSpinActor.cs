@@ -1,7 +1,6 @@
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using Hwp.Dlg;
-using Hwp.Wrapper;
 using HwpAppModule;
 using HwpDialogModule;
 

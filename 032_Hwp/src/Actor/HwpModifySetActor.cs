@@ -1,6 +1,5 @@
 using Talretec.Controls;
 using Hwp.Dlg;
-using Hwp.Wrapper;
 using HwpAppModule;
 using HwpDialogModule;
 using BriraTor;

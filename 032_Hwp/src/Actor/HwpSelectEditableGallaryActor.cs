@@ -1,6 +1,5 @@
 using Talretec.Foundation.Interface;
 using Hwp.Dlg;
-using Hwp.Interface;
 using HwpAppModule;
 using HwpEngineWrapper;
 using BriraTor;

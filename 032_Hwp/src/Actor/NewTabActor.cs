@@ -1,12 +1,8 @@
-using Talretec.Shell;
 
-using Talretec.Controls.Events;
-using Talretec.Documents;
 using Talretec.Controls;
 
-using Hwp.Dlg.HwpDef;
+using static Hwp.Dlg.HwpDef;
 using TalretecWnd;
-using Talretec.Graphics;
 using HwpEngineWrapper;
 using Talretec.Controls.Widgets;
 using BriraTor;

@@ -1,5 +1,5 @@
 using Hwp.Dlg;
-using Hwp.Dlg.HwpDef;
+using static Hwp.Dlg.HwpDef;
 using HwpEngineWrapper;
 using System.Collections.Generic;
 using BriraTor;

@@ -1,10 +1,8 @@
-using Talretec.Shell;
 
-using Talretec.Controls.Events;
 using Talretec.Controls.Widgets;
 
 using Hwp.Dlg;
-using Hwp.Dlg.HwpDef;
+using static Hwp.Dlg.HwpDef;
 using HwpEngineWrapper;
 using BriraTor;
 

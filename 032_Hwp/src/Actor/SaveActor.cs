@@ -1,9 +1,7 @@
-using Talretec.Shell;
 
-using Talretec.Controls.Events;
 using Talretec.Controls;
 
-using Hwp.Dlg.HwpDef;
+using static Hwp.Dlg.HwpDef;
 using BriraTor;
 
 namespace Hwp.Actor

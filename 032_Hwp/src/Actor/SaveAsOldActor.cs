@@ -1,11 +1,8 @@
-using Talretec.Shell;
 
-using Talretec.Controls.Events;
 using Talretec.Controls;
 
-using Hwp.Dlg.HwpDef;
+using static Hwp.Dlg.HwpDef;
 using TalretecWnd;
-using Talretec.Wdk;
 using System.Windows;
 using HwpDialogModule;
 

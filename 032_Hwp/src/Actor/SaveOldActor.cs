@@ -1,11 +1,8 @@
-using Hwp.Dlg.HwpDef;
-using Talretec.Shell;
+using static Hwp.Dlg.HwpDef;
 
-using Talretec.Controls.Events;
 using Talretec.Controls;
 
 using Talretec.Office.Dlg;
-using Talretec.Wdk;
 using System.Windows;
 using HwpDialogModule;
 using HwpEngineWrapper;

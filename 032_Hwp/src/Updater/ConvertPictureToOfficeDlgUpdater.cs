@@ -1,10 +1,8 @@
 using Talretec.Foundation.Interface;
 using Talretec.Controls.Widgets;
-using Talretec.Controls.Forms;
 using HwpEngineWrapper;
 using Talretec.Office.Util;
 using HwpAppModule;
-using Atalp.Formula;
 using Talretec.Controls.Views;
 
 namespace Hwp.Updater

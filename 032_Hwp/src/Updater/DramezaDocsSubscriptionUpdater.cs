@@ -1,15 +1,8 @@
 using Talretec.Foundation.Interface;
-using Talretec.Foundation.Program;
 using Talretec.Office.Util;
 using Talretec.Controls.Widgets;
-using Talretec.Controls.Forms;
-using Talretec.Controls.Utils;
 using HwpEngineWrapper;
 using Talretec.Controls.Views;
-using Talretec.Controls.Managers;
-using Talretec.Controls.Services.Navigation;
-using Talretec.Foundation.Controls;
-using Talretec.Controls.ViewDelegaters;
 
 namespace Hwp.Updater
 {

@@ -1,5 +1,4 @@
 using System;
-using HwpViewerApp;
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using Talretec.Controls.Views;

@@ -2,13 +2,8 @@ using Talretec.Foundation.Interface;
 using HwpAppModule;
 using Talretec.Office.Util;
 using HwpEngineWrapper;
-using Talretec.Common.Hwp.Controls;
 using Talretec.Controls.Widgets;
-using Talretec.Controls.Forms;
 using Talretec.Controls.Views;
-using Atalp.Formula;
-using Talretec.Controls.Services.Navigation;
-using Atalp.Foundation;
 
 namespace Hwp.Updater
 {

@@ -1,8 +1,6 @@
 using System.Text;
 using Talretec.Foundation.Interface;
 using Talretec.Office.Util;
-using Talretec.Common.Hwp.Util;
-using Talretec.Controls.Forms;
 using HwpAppModule;
 using Talretec.Controls.Widgets;
 using BrineVo;

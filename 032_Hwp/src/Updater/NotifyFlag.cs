@@ -34,6 +34,25 @@ namespace Hwp.Updater
         public const int MetatagChanged = 0x00010000;
         public const int TaskProgressChanged = 0x00020000;
         public const int DocumentClosing = 0x00040000;
+        public const int AIFieldChanged = 0x00080000;
+        public const int AIFieldClicked = 0x00100000;
+        public const int SelectionChanged = 0x00200000;
+        public const int OnlySelectionChanged = 0x00400000;
+        public const int WorkspaceChanged = 0x00800000;
+        public const int SignatureCaptionChanged = 0x01000000;
+
+        // The names the frame, caption and document code use for the same bits.
+        public const int Document = ActiveDocumentChanged;
+        public const int State = FrameStatusChanged;
+        public const int DOC_CHANGED = DocDataChanged;
+        public const int FRAME_ACTIVATED = ActiveFrameChanged;
+        public const int PROGRESS_CHANGED = TaskProgressChanged;
+        public const int AI_UPDATE = AIFieldChanged;
+        public const int AI_SELECTION_CHANGED = AIFieldClicked;
+        public const int SELECTION_CHANGED = SelectionChanged;
+        public const int ONLY_SELECTION_CHANGED = OnlySelectionChanged;
+        public const int WORKSPACE_CHANGED = WorkspaceChanged;
+        public const int Digital_Signature_Add_CaptionText = SignatureCaptionChanged;
 
         // 38 = DocTitleChanged | ZoomChanged | DocDataChanged
         public const int DefaultChanged = (DocTitleChanged | ZoomChanged | DocDataChanged);//0x0026

@@ -1,13 +1,8 @@
 using Talretec.Foundation.Interface;
 using Talretec.Controls.Widgets;
 using HwpEngineWrapper;
-using Talretec.Controls.Forms;
-using Talretec.Common.Hwp.Controls;
-using Talretec.Controls.ViewModels;
 using Talretec.Controls.Views;
 using HwpAppModule;
-using Talretec.Common.Hwp;
-using Talretec.Foundation.Util;
 using Talretec.Office.Util;
 
 namespace Hwp.Updater

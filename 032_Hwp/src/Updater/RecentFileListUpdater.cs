@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Talretec.Foundation.Interface;
 using Talretec.Controls.Manager;
-using Talretec.Common.Hwp.Controls;
 using System.IO;
 using HwpAppModule;
 using Talretec.Controls.Views;

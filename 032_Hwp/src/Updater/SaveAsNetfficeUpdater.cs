@@ -1,10 +1,8 @@
 using Talretec.Foundation.Interface;
 using HwpAppModule;
 using Talretec.Controls.Widgets;
-using Talretec.Controls.Forms;
 using Talretec.Office.Util;
 using HwpEngineWrapper;
-using Atalp.Formula;
 using BrineVo;
 using Talretec.Controls.Views;
 

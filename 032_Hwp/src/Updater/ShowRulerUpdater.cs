@@ -1,6 +1,6 @@
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
-using Hwp.Dlg.HwpDef;
+using static Hwp.Dlg.HwpDef;
 
 namespace Hwp.Updater
 {

@@ -1,4 +1,3 @@
-using Talretec.Controls.Properties;
 using Talretec.Controls.Widgets;
 using Hwp.Updater;
 

@@ -1,5 +1,4 @@
 using Talretec.Controls.Widgets;
-using Talretec.Controls.Properties;
 using Hwp.Updater;
 using System.Windows.Forms;
 

@@ -1,5 +1,4 @@
 using System.Text;
-using Talretec.Controls.Domain;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.InternalInterface;
 

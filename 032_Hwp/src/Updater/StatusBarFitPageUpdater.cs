@@ -1,4 +1,3 @@
-using Talretec.Controls.Domain;
 using Talretec.Controls.Widgets;
 using Hwp.Updater;
 

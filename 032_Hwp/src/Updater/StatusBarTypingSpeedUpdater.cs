@@ -1,5 +1,3 @@
-using Talretec.Controls.Commands;
-using Talretec.Controls.Properties;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using Hwp.Updater;

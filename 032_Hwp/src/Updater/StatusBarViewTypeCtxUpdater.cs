@@ -1,4 +1,3 @@
-using Talretec.Controls.Domain;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.InternalInterface;
 

@@ -2,7 +2,6 @@ using Talretec.Foundation.Interface;
 using HwpAppModule;
 using Talretec.Office.Util;
 using Talretec.Controls.Widgets;
-using Atalp.Formula;
 using Talretec.Controls.Views;
 
 namespace Hwp.Updater

@@ -1,4 +1,4 @@
-using Hwp.Dlg.HwpDef;
+using static Hwp.Dlg.HwpDef;
 
 namespace Hwp.Updater
 {

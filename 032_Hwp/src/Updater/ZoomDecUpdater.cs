@@ -1,4 +1,3 @@
-using Talretec.Controls.Commands;
 using Talretec.Controls.Widgets;
 using BriraTor;
 using Hwp.Updater;

@@ -4,7 +4,6 @@ using Talretec.Controls.Native;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
-using Talretec.Foundation.Type;
 using BriraTor;
 using HwordAppModule;
 using HwordDefine;

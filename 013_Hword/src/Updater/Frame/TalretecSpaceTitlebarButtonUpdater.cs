@@ -8,7 +8,6 @@ using System.Windows;
 using System.Windows.Media;
 using System.Windows.Controls;
 using System.Windows.Threading;
-using Talretec.Controls.Xaml;
 using Talretec.Foundation.Interface;
 using Button = Talretec.Controls.Widgets.Button;
 
