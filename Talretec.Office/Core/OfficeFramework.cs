@@ -39,6 +39,17 @@ namespace Talretec.Office.Dlg
         /// The cursor file of name (e.g. "ObjectDragCopy" gives ObjectDragCopy.cur): the skin's
         /// cursor when it has one, else the common one. The file may not exist.
         /// </summary>
+        /// <summary>
+        /// Asks the product certification of the native utility whether the product runs as a trial.
+        /// </summary>
+        public override bool IsTrialProduct()
+        {
+            using (TalretecCertificationProxy certification = new TalretecCertificationProxy())
+            {
+                return certification.IsTrialProduct();
+            }
+        }
+
         public virtual string GetCursorPathName(string name)
         {
             if (string.IsNullOrEmpty(name))

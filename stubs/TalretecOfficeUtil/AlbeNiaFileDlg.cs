@@ -33,7 +33,7 @@ namespace TalretecOfficeUtil
     public sealed class FileDlgState
     {
         public int Type;
-        public string Title, Filter, Folder, FileName, DefaultExtension;
+        public string Title, OkButtonLabel, Filter, Folder, FileName, DefaultExtension;
         public int FilterIndex = 1;
         public bool MultiSelect, MruFolder, OpenDropDown;
         public uint ProminentCtrl;
@@ -73,6 +73,7 @@ namespace TalretecOfficeUtil
 
         // ---- settings
         public static int FileDlgSetTitle(CExplorerStyleFileDlg* dlg, ushort* title) { Dlg(dlg).Title = Text(title); return 0; }
+        public static int FileDlgSetOkButtonLabel(CExplorerStyleFileDlg* dlg, ushort* label) { Dlg(dlg).OkButtonLabel = Text(label); return 0; }
         /// <summary>Pairs of description and pattern separated by '|'; trailing separators are dropped.</summary>
         public static int FileDlgSetFilter(CExplorerStyleFileDlg* dlg, ushort* filter) { Dlg(dlg).Filter = Text(filter)?.TrimEnd('|'); return 0; }
         public static int FileDlgSetFolder(CExplorerStyleFileDlg* dlg, ushort* folder) { Dlg(dlg).Folder = Text(folder); return 0; }

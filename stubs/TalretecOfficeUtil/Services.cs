@@ -129,7 +129,7 @@ namespace TalretecOfficeUtil
         public int CheckProductID(int skipCert) { checkedCount++; return CERTIFI_PRODUCT_FAIL; }
         public int ValidateProductID() => 0;
         public bool InvalidateProductID() => false;
-        public int IsTrialProduct() => 0;
+        public int IsTrialProduct() => 1;
         public int IsNetfficeFreemiumUser() => 0;
         public int IsNetfficeProduct() => 0;
         public int GetTransactionType() => 0;

@@ -137,6 +137,24 @@ namespace AlbeNia
                 return Module1.FileDlgFindFilter(nativePointer, (ushort*)p, ignoreCase);
         }
 
+        /// <summary>
+        /// The caption of the dialog's OK button.
+        /// </summary>
+        public unsafe int SetOkButtonLabel(String label)
+        {
+            fixed (char* p = label)
+                return Module1.FileDlgSetOkButtonLabel(nativePointer, (ushort*)p);
+        }
+
+        /// <summary>
+        /// Adds a push button; its clicks come as ButtonClick with ctrlID.
+        /// </summary>
+        public unsafe int AddButton(uint ctrlID, String label)
+        {
+            fixed (char* p = label)
+                return Module1.FileDlgAddItem(nativePointer, ctrlID, (ushort*)p);
+        }
+
         public unsafe int AddCheck(uint ctrlID, String label, bool isChecked)
         {
             fixed (char* p = label)

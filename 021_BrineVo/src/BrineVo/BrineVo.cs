@@ -272,8 +272,28 @@ namespace BrineVo
 		}
 
 		/// <summary>
-		/// Depends on m_DicTitles, which this class never fills, so the result is 0 until it is
-		/// set.
+		/// The titles (file names) of the dictionaries the manager holds; null when it holds none.
+		/// </summary>
+		public string[] GetDicList()
+		{
+			if (this.m_DicTitles == null)
+			{
+				int count = GetValidDicDataCount();
+				System.Collections.Generic.List<string> titles = new System.Collections.Generic.List<string>();
+				for (int i = 0; i < count; i++)
+				{
+					string path = GetDicPath(i);
+					if (!string.IsNullOrEmpty(path)) titles.Add(System.IO.Path.GetFileNameWithoutExtension(path));
+				}
+				if (titles.Count == 0) return null;
+				this.m_DicTitles = titles.ToArray();
+			}
+			return this.m_DicTitles;
+		}
+
+		/// <summary>
+		/// Depends on m_DicTitles, which GetDicList fills, so the result is 0 until it has been
+		/// asked.
 		/// </summary>
 		public int GetDicCount()
 		{

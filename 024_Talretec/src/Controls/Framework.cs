@@ -1151,6 +1151,15 @@ namespace Talretec.Controls
             return value;
         }
 
+        /// <summary>
+        /// True while the product runs as a trial. The framework alone holds no licence, so it
+        /// answers trial; an office framework asks the product certification.
+        /// </summary>
+        public virtual bool IsTrialProduct()
+        {
+            return true;
+        }
+
         public virtual bool ClearAssetInfo()
         {
             AssetInfo = null;

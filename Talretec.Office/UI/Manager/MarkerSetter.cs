@@ -1,4 +1,5 @@
 using Talretec.Controls;
+using Talretec.Controls.Manager;
 
 namespace Talretec.Office.UI.Manager
 {
@@ -8,7 +9,7 @@ namespace Talretec.Office.UI.Manager
     /// sender, else the app's default marker (that of the current frame). An app derives one
     /// for its marker and actor types and sets it as ActorManager.MarkerSetter.
     /// </summary>
-    public abstract class MarkerSetter
+    public abstract class MarkerSetter : IMarkerSetter
     {
         /// <summary>
         /// Sets the marker of the actor created for the run; false when there is no marker or

@@ -134,6 +134,11 @@ namespace Talretec.Controls.Manager
             return Run(new RunEventArgs(this.Engine, widget, CommandType.None), sender);
         }
 
+        /// <summary>
+        /// Gives each actor its marker before it runs; set by apps that have markers.
+        /// </summary>
+        public IMarkerSetter MarkerSetter { get; set; }
+
         public bool Run(RunEventArgs args, object sender = null)
         {
             if (args == null || args.Command == null)
@@ -148,6 +153,9 @@ namespace Talretec.Controls.Manager
             IActor actor = Create(args.Command, args.Sender);
             if (actor == null)
                 return false;
+
+            if (this.MarkerSetter != null)
+                this.MarkerSetter.SetMarker(actor, args);
 
             bool result;
             try
@@ -175,6 +183,7 @@ namespace Talretec.Controls.Manager
 
             this.AfterRunActor = null;
             this.ActorFactory = null;
+            this.MarkerSetter = null;
             this.Engine = null;
             this.disposed = true;
         }

@@ -242,11 +242,6 @@ namespace Talretec.Controls.Widgets
             Add(item as Widget, null);
         }
 
-        public void SetTextColor(Color color)
-        {
-            this.FontColor = color;
-        }
-
         /// <summary>
         /// Where the submenu popup opens relative to the button.
         /// </summary>

@@ -265,6 +265,17 @@ namespace Talretec.Controls.Widgets
             return data != null ? data.Tag : null;
         }
 
+        public void SetItemData(int index, object itemData)
+        {
+            Data data = GetItemAt(index);
+            if (data != null) data.Tag = itemData;
+        }
+
+        public bool IsDropDownOpen
+        {
+            get { return GetImpl().IsDropDownOpen; }
+        }
+
         public void Insert(int index, Data data)
         {
             if (this.itemsSource == null)

@@ -29,6 +29,14 @@ namespace Talretec.Controls.Widgets
         }
 
         /// <summary>
+        /// The colour of the caption.
+        /// </summary>
+        public void SetTextColor(System.Windows.Media.Color color)
+        {
+            GetImpl().Foreground = new System.Windows.Media.SolidColorBrush(color);
+        }
+
+        /// <summary>
         /// Returns the widget itself when it is a menu item, else a WidgetMenuItem around it.
         /// </summary>
         public static MenuItemBase ToMenuItem(Widget widget)

@@ -75,6 +75,66 @@ namespace Talretec.Controls.Widgets
             GetList().Items.Insert(index, data.Caption);
         }
 
+        /// <summary>
+        /// The preset shown in the box, or -1; setting it shows that preset's caption.
+        /// </summary>
+        public int SelectedIndex
+        {
+            get { return GetItemIndex(this.Text); }
+            set
+            {
+                Data data = GetItemAt(value);
+                this.Text = data != null ? data.Caption : string.Empty;
+            }
+        }
+
+        public bool IsDropDownOpen
+        {
+            get { return this.partPopup != null && this.partPopup.IsOpen; }
+        }
+
+        public void ClearItems()
+        {
+            this.ItemsSource = null;
+        }
+
+        public void RemoveItemAt(int index)
+        {
+            if (GetItemAt(index) == null) return;
+            this.itemsSource.RemoveAt(index);
+            GetList().Items.RemoveAt(index);
+        }
+
+        public Data GetItemAt(int index)
+        {
+            if (this.itemsSource == null || index < 0 || index >= this.itemsSource.Count) return null;
+            return this.itemsSource.GetAt(index);
+        }
+
+        /// <summary>
+        /// The index of the first preset with this caption, or -1.
+        /// </summary>
+        public int GetItemIndex(string caption)
+        {
+            for (int i = 0; i < this.ItemsCount; i++)
+            {
+                if (GetItemAt(i).Caption == caption) return i;
+            }
+            return -1;
+        }
+
+        public object GetItemData(int index)
+        {
+            Data data = GetItemAt(index);
+            return data != null ? data.Tag : null;
+        }
+
+        public void SetItemData(int index, object itemData)
+        {
+            Data data = GetItemAt(index);
+            if (data != null) data.Tag = itemData;
+        }
+
         public double ListHeight
         {
             get { return GetList().MaxHeight; }
