@@ -63,9 +63,19 @@ namespace Talretec.Controls
 
                     foreach (Type t in all)
                     {
-                        if (t == null || t.IsAbstract || t.IsInterface || !baseType.IsAssignableFrom(t))
+                        if (t == null || t.IsAbstract || t.IsInterface)
                             continue;
-                        if (t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) == null)
+                        bool fits;
+                        try
+                        {
+                            // A type whose base or fields cannot be loaded here is no candidate.
+                            fits = baseType.IsAssignableFrom(t) && t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null;
+                        }
+                        catch (TypeLoadException)
+                        {
+                            fits = false;
+                        }
+                        if (!fits)
                             continue;
                         // The first class of a name wins when two namespaces hold the same name.
                         if (!types.ContainsKey(t.Name))
