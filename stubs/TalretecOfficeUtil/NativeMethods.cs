@@ -18,6 +18,9 @@ internal static unsafe partial class NativeMethods
     /// <summary>Add-in fonts are a purchased extra: the stand-in never grants them.</summary>
     public static bool FontUtil_IsUsableAddInFont() => false;
 
+    /// <summary>No add-in modules are installed here.</summary>
+    public static uint AddonManagerUtil_GetEnabledModuleCount(int programType) => 0;
+
     /// <summary>No clip-art keyword index is installed here.</summary>
     public static int KeySearch_Init(int pid) => 0;
 
