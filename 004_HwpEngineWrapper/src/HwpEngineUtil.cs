@@ -61,6 +61,68 @@ namespace HwpEngineWrapper
 			return util.IsValidHyperlinkPath(marker, szLinkTarget);
 		}
 
+        /// <summary>
+        /// Turns target into a path relative to the folder of basePath when it is absolute, or
+        /// into an absolute path from that folder when it is relative.
+        /// </summary>
+        public static void ConvertRelativeAbsolutePath(string basePath, string target, ref string result)
+        {
+            if (string.IsNullOrEmpty(target) || string.IsNullOrEmpty(basePath))
+            {
+                result = target;
+                return;
+            }
+            string folder = System.IO.Path.GetDirectoryName(basePath) + System.IO.Path.DirectorySeparatorChar;
+            if (System.IO.Path.IsPathRooted(target))
+            {
+                Uri relative = new Uri(folder).MakeRelativeUri(new Uri(target));
+                result = Uri.UnescapeDataString(relative.ToString()).Replace('/', System.IO.Path.DirectorySeparatorChar);
+            }
+            else
+            {
+                result = System.IO.Path.GetFullPath(System.IO.Path.Combine(folder, target));
+            }
+        }
+
+        /// <summary>
+        /// The folder documents are saved to by default: the user's documents folder.
+        /// </summary>
+        public static void GetTalretecWorkFolder(ref string folder)
+        {
+            folder = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments);
+        }
+
+        /// <summary>
+        /// True on the thread the engine was started on.
+        /// </summary>
+        public static bool IsMainThreadProc()
+        {
+            return System.Threading.Thread.CurrentThread.ManagedThreadId == HwpEngine.MainThreadId;
+        }
+
+        /// <summary>
+        /// A preview of the composed characters of set (item 1, the text), width by height, as a
+        /// GDI bitmap the caller deletes.
+        /// </summary>
+        public static IntPtr GetCharComposePreviewBitmap(HwpMarker marker, BriraTor.TalretecParameterSet set, IntPtr hwnd, double width, double height)
+        {
+            int w = Math.Max(1, (int)width), h = Math.Max(1, (int)height);
+            using (System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(w, h))
+            {
+                using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(bitmap))
+                {
+                    g.Clear(System.Drawing.Color.White);
+                    string text = set == null ? null : set.GetString(1);
+                    if (!string.IsNullOrEmpty(text))
+                    {
+                        using (System.Drawing.Font font = new System.Drawing.Font(System.Drawing.FontFamily.GenericSerif, Math.Max(1f, h / 2f), System.Drawing.GraphicsUnit.Pixel))
+                            g.DrawString(text, font, System.Drawing.Brushes.Black, 0, 0);
+                    }
+                }
+                return bitmap.GetHbitmap();
+            }
+        }
+
         ~HwpEngineUtil()
         {
             Dispose(false);

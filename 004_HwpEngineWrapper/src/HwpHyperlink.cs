@@ -91,6 +91,48 @@ namespace HwpEngineWrapper
             return 1;
         }
 
+        /// <summary>
+        /// The document at path (or the marker's document when path is empty) as a tree: one parent
+        /// holding the document's headings, each with its id and level.
+        /// </summary>
+        unsafe public List<HyperlinkObjectParent> BuildHwpObjectTree(HwpMarker marker, string path)
+        {
+            List<HyperlinkObjectParent> tree = new List<HyperlinkObjectParent>();
+            string docPath = string.IsNullOrEmpty(path) && marker != null ? marker.GetDocumentPath() : path;
+            List<HyperlinkObjectItem> items = new List<HyperlinkObjectItem>();
+            foreach (HwpEngineNative.Outline o in HwpEngine.DocumentOutlines(docPath))
+                items.Add(new HyperlinkObjectItem(o.Text, o.Id, o.Level));
+            tree.Add(new HyperlinkObjectParent(items));
+            return tree;
+        }
+
+        /// <summary>
+        /// 1 when the link target is a web address, or a file path (relative ones from the
+        /// marker's document) that starts with a drive name or exists; else 0.
+        /// </summary>
+        unsafe public int IsValidHyperlinkPath(HwpMarker marker, string szLinkTarget)
+        {
+            if (string.IsNullOrEmpty(szLinkTarget))
+                return 0;
+            if (szLinkTarget.StartsWith("http://", StringComparison.OrdinalIgnoreCase) || szLinkTarget.StartsWith("https://", StringComparison.OrdinalIgnoreCase))
+                return 1;
+            string target = szLinkTarget;
+            int hash = target.IndexOf('#');
+            if (hash >= 0)
+                target = target.Substring(0, hash);
+            if (target.Length == 0)
+                return 1;
+            fixed (char* p = target)
+            {
+                if (PathIsValidDriveName((ushort*)p) == 1 && System.IO.File.Exists(target))
+                    return 1;
+            }
+            string basePath = marker == null ? string.Empty : marker.GetDocumentPath();
+            if (!System.IO.Path.IsPathRooted(target) && basePath.Length > 0)
+                target = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(basePath), target);
+            return System.IO.File.Exists(target) ? 1 : 0;
+        }
+
 		[HandleProcessCorruptedStateExceptions()]
 		protected virtual void Dispose(bool disposing)
 		{

@@ -69,6 +69,36 @@ namespace HwpEngineWrapper
             GC.SuppressFinalize(this);
         }
 
+        private System.Collections.Generic.List<string> m_Tags;
+
+        /// <summary>
+        /// Starts a walk over the meta tags of the active document; false when it has none.
+        /// </summary>
+        unsafe public bool InitMetaTag()
+        {
+            if (m_Metatag == null)
+                m_Metatag = (HwpMetatagNative*)HwpEngine.OperatorNew(8);
+            m_Metatag->position = 0;
+            m_Tags = HwpEngine.MetaTags();
+            return m_Tags.Count > 0;
+        }
+
+        /// <summary>
+        /// The next tag as its text; info gets its type and instance id. False past the last one.
+        /// </summary>
+        unsafe public bool NextMetaTagString(ref string tag, MetaTagInfoCli info)
+        {
+            if (m_Metatag == null || m_Tags == null || m_Metatag->position >= m_Tags.Count)
+                return false;
+            int index = m_Metatag->position++;
+            string entry = m_Tags[index];
+            int colon = entry.IndexOf(':');
+            tag = entry.Substring(colon + 1);
+            if (info != null)
+                info.SetMetaTagInfo(entry.Substring(0, colon), (uint)(index + 1));
+            return true;
+        }
+
         /// <summary>
         /// A null lease keeps the remoted singleton alive for the life of the process.
         /// </summary>

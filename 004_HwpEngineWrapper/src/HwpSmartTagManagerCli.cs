@@ -25,6 +25,15 @@ namespace HwpEngineWrapper
 		{
 		}
         
+        /// <summary>
+        /// Passes a view notification (scrolled, resized...) to the smart tags shown on the view.
+        /// </summary>
+        public unsafe void Notify(HwpViewProxy view, uint notifyType)
+        {
+            if (view != null && view.GetNative() != null)
+                HwpEngine.View(view.GetNative()).Redraws++;
+        }
+
         ~HwpSmartTagManagerCli()
         {
             Dispose(false);

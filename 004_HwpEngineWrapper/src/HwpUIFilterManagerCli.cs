@@ -23,6 +23,15 @@ namespace HwpEngineWrapper
         {
         }
 
+        /// <summary>
+        /// Hands the dialog's UI description (json) to the engine's UI filters; true when a filter
+        /// changed it.
+        /// </summary>
+        public bool GetDialogUI(int id, string json)
+        {
+            return HwpEngine.ApplyDialogUIFilter(id, ref json);
+        }
+
         ~HwpUIFilterManagerCli()
         {
             Dispose(false);

@@ -254,7 +254,7 @@ namespace Hsl
 		}
 
 		/// <summary>
-		/// Entering MAIN_PREVIEW from any other layout saves and closes the open workspaces, swaps
+		/// Entering the print preview layout from any other layout saves and closes the open workspaces, swaps
 		/// in the preview status-bar menu, hides the menu-bar extras and forces the tool area open.
 		/// The expanded state is remembered so the other branch can restore it.
 		/// </summary>
@@ -271,7 +271,7 @@ namespace Hsl
 
 			// oldLayoutType starts equal to layoutType. Without a layout manager, the preview
 			// branch therefore never runs.
-			if (oldLayoutType != (int)HslLayout.MAIN_PREVIEW && layoutType == (int)HslLayout.MAIN_PREVIEW)
+			if (oldLayoutType != HslDef.eFrameLayoutPrintPreview && layoutType == HslDef.eFrameLayoutPrintPreview)
 			{// preview
 				FrameWindow.WorkspaceManager.SaveOpeningWorkspacesId();
 				FrameWindow.WorkspaceManager.CloseAllWorkspaces();
@@ -1289,7 +1289,7 @@ namespace Hsl
 
 			// 스펠링 검색 기능 수행 시, happening 때문에 닫아야 함 코드 추가
 			if (!IsSpellingAction)
-				ResetSpellingDlg();
+				FrameProxy?.ResetSpellingDlg();
 
 			// 236934	[자동 완성] 보이지 않는 자동완성 리스트 숨기기 명령
 			HslApp.Framework.Update(524288);
@@ -2066,7 +2066,7 @@ namespace Hsl
 
 			if (isCheckLayout && (actionId != ActionDefID.OPENDOCUMENT_DIALOG)) 
 			{
-				if (LayoutManager.GetActiveLayoutType() == (int)HslLayout.INVALID)
+				if (LayoutManager.GetActiveLayoutType() == HslDef.eFrameLayoutNull)
                 {
 					return false;
 				}

@@ -7,6 +7,7 @@ using Talretec.Controls.Native;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
+using Hsl.Define;
 using static Talretec.Foundation.Interface.AttrType;
 
 namespace Hsl
@@ -276,7 +277,7 @@ namespace Hsl
                 m_FrameWindow.FindMenuItem("IDC_Shape").IsEnabled = false;
             // The switch to page  the preview interface, mode view the hide left navigation bar and mode panning buttons etc.
             // View flashing occurs when the page switching; HIC0306-001, 0001-90903
-            if (layoutType == (int)ViewType.E_ViewPreview)
+            if (layoutType == HslDef.eFrameLayoutPrintPreview)
             {
                 // Hide panning mode button
                 m_FrameWindow.ShowToolBarPanel(false);
@@ -298,7 +299,7 @@ namespace Hsl
                 // This works on a copy because IDC_Shape may be appended, and the cached list in
                 // m_LayoutTabs must not grow on each call.
                 List<string> showItems = new List<string>(items);
-                if (layoutType == (int)ViewType.E_ViewPreview)
+                if (layoutType == HslDef.eFrameLayoutPrintPreview)
                 {
 
                     // This saves the selection before preview replaces it, so leaving preview can
@@ -331,8 +332,8 @@ namespace Hsl
                 m_FrameWindow.ShowMenuTabs(showItems.ToArray(), true);
             }
             //Slide master, the contents of mode and enable the handout master, all file menu, edit menu, format menu disabled in the picture and Audio file
-            if (layoutType == (int)ViewType.E_ViewSlideMaster || layoutType == (int)ViewType.E_ViewNotesMaster ||
-                layoutType == (int)ViewType.E_ViewHandoutMaster || layoutType == (int)ViewType.E_ViewPreview)
+            if (layoutType == HslDef.eFrameLayoutSlideMaster || layoutType == HslDef.eFrameLayoutSlideNoteMaster ||
+                layoutType == HslDef.eFrameLayoutHandoutMaster || layoutType == HslDef.eFrameLayoutPrintPreview)
             {
                 // Master and preview views always open on the Standard-style tab; LastMenuTabId is
                 // cleared so that no stale tab is reselected later.
@@ -375,14 +376,14 @@ namespace Hsl
             // so these entries stay fixed.
             m_LayoutTabs = new Dictionary<int, List<string>>()
             {
-                { (int)ViewType.E_ViewNormal, GetLayoutTab((int)ViewType.E_ViewNormal) },
-                { (int)ViewType.E_ViewNormalText, GetLayoutTab((int)ViewType.E_ViewNormalText) },
-                { (int)ViewType.E_ViewOutline, GetLayoutTab((int)ViewType.E_ViewOutline) },
-                { (int)ViewType.E_ViewSlideMaster, GetLayoutTab((int)ViewType.E_ViewSlideMaster) },
-                { (int)ViewType.E_ViewNotesMaster, GetLayoutTab((int)ViewType.E_ViewNotesMaster) },
-                { (int)ViewType.E_ViewHandoutMaster, GetLayoutTab((int)ViewType.E_ViewHandoutMaster) },
-                { (int)ViewType.E_ViewSildeShow, GetLayoutTab((int)ViewType.E_ViewSildeShow) },
-                { (int)ViewType.E_ViewPreview, GetLayoutTab((int)ViewType.E_ViewPreview) },
+                { HslDef.eFrameLayoutNormal, GetLayoutTab(HslDef.eFrameLayoutNormal) },
+                { HslDef.eFrameLayoutSlideNote, GetLayoutTab(HslDef.eFrameLayoutSlideNote) },
+                { HslDef.eFrameLayoutOutline, GetLayoutTab(HslDef.eFrameLayoutOutline) },
+                { HslDef.eFrameLayoutSlideMaster, GetLayoutTab(HslDef.eFrameLayoutSlideMaster) },
+                { HslDef.eFrameLayoutSlideNoteMaster, GetLayoutTab(HslDef.eFrameLayoutSlideNoteMaster) },
+                { HslDef.eFrameLayoutHandoutMaster, GetLayoutTab(HslDef.eFrameLayoutHandoutMaster) },
+                { HslDef.eFrameLayoutSlideSorter, GetLayoutTab(HslDef.eFrameLayoutSlideSorter) },
+                { HslDef.eFrameLayoutPrintPreview, GetLayoutTab(HslDef.eFrameLayoutPrintPreview) },
             };
         }
 
@@ -423,9 +424,9 @@ namespace Hsl
             List<string> items = new List<string>();
             switch (layoutType)
             {
-                case (int)ViewType.E_ViewNormal:
-                case (int)ViewType.E_ViewNormalText:
-                case (int)ViewType.E_ViewOutline:
+                case HslDef.eFrameLayoutNormal:
+                case HslDef.eFrameLayoutSlideNote:
+                case HslDef.eFrameLayoutOutline:
                     items.Add("IDC_File");
                     items.Add("IDC_Edit");
                     items.Add("IDC_View");
@@ -437,7 +438,7 @@ namespace Hsl
                     items.Add("IDC_Tool");
                     items.Add("IDC_Memo");
                     break;
-                case (int)ViewType.E_ViewSlideMaster:
+                case HslDef.eFrameLayoutSlideMaster:
                     items.Add("IDC_SlideMaster");
                     items.Add("IDC_File");
                     items.Add("IDC_Edit");
@@ -447,7 +448,7 @@ namespace Hsl
                     items.Add("IDC_Animation");
                     items.Add("IDC_Tool");
                     break;
-                case (int)ViewType.E_ViewNotesMaster:
+                case HslDef.eFrameLayoutSlideNoteMaster:
                     items.Add("IDC_NoteMaster");
                     items.Add("IDC_File");
                     items.Add("IDC_Edit");
@@ -456,7 +457,7 @@ namespace Hsl
                     items.Add("IDC_Format");
                     items.Add("IDC_Tool");
                     break;
-                case (int)ViewType.E_ViewHandoutMaster:
+                case HslDef.eFrameLayoutHandoutMaster:
                     items.Add("IDC_HandoutMaster");
                     items.Add("IDC_File");
                     items.Add("IDC_Edit");
@@ -465,7 +466,7 @@ namespace Hsl
                     items.Add("IDC_Format");
                     items.Add("IDC_Tool");
                     break;
-                case (int)ViewType.E_ViewSildeShow:
+                case HslDef.eFrameLayoutSlideSorter:
                     items.Add("IDC_File");
                     items.Add("IDC_Edit");
                     items.Add("IDC_View");
@@ -474,7 +475,7 @@ namespace Hsl
                     items.Add("IDC_ViewSlideShow");
                     items.Add("IDC_Tool");
                     break;
-                case (int)ViewType.E_ViewPreview:
+                case HslDef.eFrameLayoutPrintPreview:
                     items.Add("IDC_Preview");
                     break;
             }
@@ -491,18 +492,18 @@ namespace Hsl
             // Nothing in this class calls this method.
             switch (layoutType)
             {
-                case (int)ViewType.E_ViewNormal:
-                case (int)ViewType.E_ViewNormalText:
-                case (int)ViewType.E_ViewOutline:
-                case (int)ViewType.E_ViewSildeShow:
+                case HslDef.eFrameLayoutNormal:
+                case HslDef.eFrameLayoutSlideNote:
+                case HslDef.eFrameLayoutOutline:
+                case HslDef.eFrameLayoutSlideSorter:
                     return "IDC_Edit";
-                case (int)ViewType.E_ViewSlideMaster:
+                case HslDef.eFrameLayoutSlideMaster:
                     return "IDC_SlideMaster";
-                case (int)ViewType.E_ViewNotesMaster:
+                case HslDef.eFrameLayoutSlideNoteMaster:
                     return "IDC_NoteMaster";
-                case (int)ViewType.E_ViewHandoutMaster:
+                case HslDef.eFrameLayoutHandoutMaster:
                     return "IDC_HandoutMaster";
-                case (int)ViewType.E_ViewPreview:
+                case HslDef.eFrameLayoutPrintPreview:
                     return "IDC_Preview";
                 default:
                     return "";

@@ -181,7 +181,7 @@ namespace Hsl
             }
 
             // Booleans are stored as 1 or 0 so that GetValue's zero test reads them back.
-            statusBarSet.SetUInt(itemID, (int)PARA_ITEM_DEF.ITEMTYPE_BOOL, (state) ? 1 : 0);
+            statusBarSet.SetUInt(itemID, Def.PIT_UI1, (state) ? 1 : 0);
         }
         #endregion
     }

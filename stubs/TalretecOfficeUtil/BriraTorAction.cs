@@ -1,6 +1,7 @@
 // Stand-in for the native action objects of the office utility engine (TalretecOfficeUtil) behind
 // BriraTor.TalretecAction: an action keeps its action id, the id of its parameter set and the
-// values it last ran with, which it hands out as its defaults.
+// values it last ran with, which it hands out as its defaults. An engine stand-in may register a
+// handler that runs an action it created (ActionHandlers).
 using System;
 using System.Runtime.InteropServices;
 
@@ -16,6 +17,10 @@ namespace TalretecOfficeUtil
 {
     public unsafe partial class Natives
     {
+        /// <summary>Actions an engine runs itself: the handler gets the action and the set it runs with.</summary>
+        public static readonly System.Collections.Generic.Dictionary<IntPtr, Func<IntPtr, IntPtr, bool>> ActionHandlers =
+            new System.Collections.Generic.Dictionary<IntPtr, Func<IntPtr, IntPtr, bool>>();
+
         public static CTalretecAction* ActionCreate(int actionId, int setId)
         {
             CTalretecAction* action = Alloc<CTalretecAction>();
@@ -27,6 +32,7 @@ namespace TalretecOfficeUtil
 
         public static void ActionRelease(CTalretecAction* action)
         {
+            ActionHandlers.Remove((IntPtr)action);
             ParameterRelease(action->m_pValues);
             delete(action, (uint)sizeof(CTalretecAction));
         }
@@ -46,6 +52,8 @@ namespace TalretecOfficeUtil
         public static bool ActionExecute(CTalretecAction* action, CTalretecParameterSet* set)
         {
             if (set != null) ParameterSetMerge(action->m_pValues, set);
+            Func<IntPtr, IntPtr, bool> handler;
+            if (ActionHandlers.TryGetValue((IntPtr)action, out handler)) return handler((IntPtr)action, (IntPtr)set);
             return true;
         }
     }

@@ -52,7 +52,7 @@ namespace Hsl.Layout
                     // was assigned.
                     this.arrowImage?.Dispose();
                     this.arrowImage = value;
-                    this.arrowImage?.RefCount++;
+                    if (this.arrowImage != null) this.arrowImage.RefCount++;
                 }
             }
         }

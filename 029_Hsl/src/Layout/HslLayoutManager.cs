@@ -4,6 +4,7 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using HslAppModule;
 using BriraTor;
+using Hsl.Define;
 
 namespace Hsl.Layout
 {
@@ -212,7 +213,7 @@ namespace Hsl.Layout
             bool isNewInit = false;
 
             // Normal보기에 해당하는 레이아웃을 초기화 한다.
-            if ((layoutType == (int)ProxyView.ViewerType.Normal) && (m_NormalLayout == null))
+            if ((layoutType == HslDef.eFrameLayoutNormal) && (m_NormalLayout == null))
             {
                 m_NormalLayout = new HslNormalLayout(this);
                 m_NormalLayout.InitLayout();
@@ -229,7 +230,7 @@ namespace Hsl.Layout
         /// <returns>해당 보기유형의 레이아웃</returns>
         public FrameworkElement GetLayout(int layoutType)
         {
-            if (layoutType == (int)ProxyView.ViewerType.Normal)
+            if (layoutType == HslDef.eFrameLayoutNormal)
             {
                 return m_NormalLayout;
             }
@@ -258,11 +259,11 @@ namespace Hsl.Layout
             // including the active type.
             if (pViewLayout == null) return;
 
-            if (layoutType == (int)ProxyView.ViewerType.Normal)
+            if (layoutType == HslDef.eFrameLayoutNormal)
             {
                 m_NormalViewProperty.IsOutlineIcon = true;
             }
-            else if (layoutType == (int)ProxyView.ViewerType.Outline)
+            else if (layoutType == HslDef.eFrameLayoutOutline)
             {
                 m_NormalViewProperty.IsOutlineIcon = false;
             }
@@ -502,7 +503,7 @@ namespace Hsl.Layout
             int layoutType = GetActiveLayoutType();
 
             // Outline is accepted alongside Normal because both are served by the normal layout.
-            if (((layoutType == (int)ProxyView.ViewerType.Normal) || (layoutType == (int)ProxyView.ViewerType.Outline)) && (m_NormalLayout != null))
+            if (((layoutType == HslDef.eFrameLayoutNormal) || (layoutType == HslDef.eFrameLayoutOutline)) && (m_NormalLayout != null))
             {
                 return m_NormalLayout.CloseActiveObject();
             }
@@ -543,33 +544,22 @@ namespace Hsl.Layout
         /// <returns></returns>
         public object GetView(int viewStyle)
         {
-            // Any viewStyle not listed leaves layoutType at 0. Master, Background and Handout map
-            // to the normal layout. The original viewStyle is passed on so the layout can pick the
-            // specific view.
-            int layoutType = 0;
+            // Any viewStyle not listed leaves layoutType at 0 (no layout). Slide master and handout
+            // master map to the normal layout. The original viewStyle is passed on so the layout can
+            // pick the specific view.
+            int layoutType = HslDef.eFrameLayoutNull;
             switch (viewStyle)
             {
-                case (int)ProxyView.ViewerType.Normal:
-                case (int)ProxyView.ViewerType.Master:
-                case (int)ProxyView.ViewerType.Background:
-                case (int)ProxyView.ViewerType.Handout:
-                    layoutType = (int)ProxyView.ViewerType.Normal;
+                case HslDef.eFrameLayoutNormal:
+                case HslDef.eFrameLayoutSlideMaster:
+                case HslDef.eFrameLayoutHandoutMaster:
+                    layoutType = HslDef.eFrameLayoutNormal;
                     break;
-                case (int)ProxyView.ViewerType.Notes:
-                case (int)ProxyView.ViewerType.MemoRight:
-                    layoutType = (int)ProxyView.ViewerType.Notes;
+                case HslDef.eFrameLayoutSlideNote:
+                    layoutType = HslDef.eFrameLayoutSlideNote;
                     break;
-                case (int)ProxyView.ViewerType.ThumSlide:
-                    layoutType = (int)ProxyView.ViewerType.ThumSlide;
-                    break;
-                case (int)ProxyView.ViewerType.SlideShow:
-                    layoutType = (int)ProxyView.ViewerType.SlideShow;
-                    break;
-                case (int)ProxyView.ViewerType.Sorter:
-                    layoutType = (int)ProxyView.ViewerType.Sorter;
-                    break;
-                case (int)ProxyView.ViewerType.Reading:
-                    layoutType = (int)ProxyView.ViewerType.Reading;
+                case HslDef.eFrameLayoutSlideSorter:
+                    layoutType = HslDef.eFrameLayoutSlideSorter;
                     break;
             }
 
@@ -795,7 +785,7 @@ namespace Hsl.Layout
         {
             // Only the Normal type is mapped. Every routing method in this class becomes a no-op
             // for other types.
-            if (layoutType == (int)ProxyView.ViewerType.Normal)
+            if (layoutType == HslDef.eFrameLayoutNormal)
             {
                 return m_NormalLayout;
             }

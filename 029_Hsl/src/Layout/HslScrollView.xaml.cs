@@ -9,6 +9,7 @@ using System.Windows.Media;
 using System.Windows.Threading;
 
 using HslAppModule;
+using Hsl.Define;
 using Hsl.View;
 using Talretec.Controls;
 
@@ -193,7 +194,7 @@ public partial class HslScrollView : Grid, IDisposable, HslAppModule.IHslViewScr
             // In fit mode the zoom changes with the pane size, so the snapshot is scaled by the
             // ratio of new to starting zoom around the starting offset. For example, a start zoom
             // of 0.5 and a fit zoom of 0.75 give a scale of 1.5 on both axes.
-            if (zoomMode == (int)ViewZoomType.Fit)
+            if (zoomMode == HslDef.eZoomModeFit)
             {
                 newZoom = m_ViewHost.GetZoomFit(viewSize);
                 if (newZoom != zoomStart)
@@ -712,29 +713,29 @@ public partial class HslScrollView : Grid, IDisposable, HslAppModule.IHslViewScr
         int supportPageY = pageY + 2;
 
         // 가로로 확장가능 할 경우에는 각 Scrollbar에 Margin을 적용시키기 위해 ScrollView의 Padding을 0으로 설정한다. 
-        if (IsSupportScroll((int)ScrollType.SB_HORZ) == true)
+        if (IsSupportScroll(HslDef.SB_HORZ) == true)
         {
-            EnableScrollbar((int)ScrollType.SB_HORZ, (totalX <= supportPageX) == false);
+            EnableScrollbar(HslDef.SB_HORZ, (totalX <= supportPageX) == false);
         }
-        if (IsSupportScroll((int)ScrollType.SB_VERT) == true)
+        if (IsSupportScroll(HslDef.SB_VERT) == true)
         {
-            EnableScrollbar((int)ScrollType.SB_VERT, (totalY <= supportPageY) == false);
+            EnableScrollbar(HslDef.SB_VERT, (totalY <= supportPageY) == false);
         }
 
         // 가로로 확장하지 않았을 경우, 세로로 확장가능 하고, ScrollBar가 보여지는게 허용된다면 미리 만들어 둔 가짜 ScrollBar를 Visible 시킨다.
-        if (IsSupportScroll((int)ScrollType.SB_HORZ) == true)
+        if (IsSupportScroll(HslDef.SB_HORZ) == true)
         {
             Visibility visibilityScrollBar = Visibility.Visible;
             if (totalX <= supportPageX)
             {
                 visibilityScrollBar = Visibility.Collapsed;
             }
-            VisibleScrollbar((int)ScrollType.SB_HORZ, visibilityScrollBar);
+            VisibleScrollbar(HslDef.SB_HORZ, visibilityScrollBar);
         }
         // For styles that keep the vertical bar, it stays visible while the horizontal bar is
         // shown, even when the content fits vertically. Otherwise it keeps its current state,
         // because visibilityScrollBar is still Visible only when the horizontal bar is visible.
-        if (IsSupportScroll((int)ScrollType.SB_VERT) == true)
+        if (IsSupportScroll(HslDef.SB_VERT) == true)
         {
             Visibility visibilityScrollBar = Visibility.Visible;
             if (totalY <= supportPageY)
@@ -751,7 +752,7 @@ public partial class HslScrollView : Grid, IDisposable, HslAppModule.IHslViewScr
                     visibilityScrollBar = Visibility.Collapsed;
                 }
             }
-            VisibleScrollbar((int)ScrollType.SB_VERT, visibilityScrollBar);
+            VisibleScrollbar(HslDef.SB_VERT, visibilityScrollBar);
         }
     }
 
@@ -787,26 +788,26 @@ public partial class HslScrollView : Grid, IDisposable, HslAppModule.IHslViewScr
         }
 
         // 가로로 확장가능 할 경우에는 각 Scrollbar에 Margin을 적용시키기 위해 ScrollView의 Padding을 0으로 설정한다. 
-        if (IsSupportScroll((int)ScrollType.SB_HORZ) == true)
+        if (IsSupportScroll(HslDef.SB_HORZ) == true)
         {
-            EnableScrollbar((int)ScrollType.SB_HORZ, (totalX <= pageX) == false);
+            EnableScrollbar(HslDef.SB_HORZ, (totalX <= pageX) == false);
         }
-        if (IsSupportScroll((int)ScrollType.SB_VERT) == true)
+        if (IsSupportScroll(HslDef.SB_VERT) == true)
         {
-            EnableScrollbar((int)ScrollType.SB_VERT, (totalY <= pageY) == false);
+            EnableScrollbar(HslDef.SB_VERT, (totalY <= pageY) == false);
         }
 
         // 가로로 확장하지 않았을 경우, 세로로 확장가능 하고, ScrollBar가 보여지는게 허용된다면 미리 만들어 둔 가짜 ScrollBar를 Visible 시킨다.
-        if (IsSupportScroll((int)ScrollType.SB_HORZ) == true)
+        if (IsSupportScroll(HslDef.SB_HORZ) == true)
         {
             Visibility visibilityScrollBar = Visibility.Visible;
             if (totalX <= pageX)
             {
                 visibilityScrollBar = Visibility.Collapsed;
             }
-            VisibleScrollbar((int)ScrollType.SB_HORZ, visibilityScrollBar);
+            VisibleScrollbar(HslDef.SB_HORZ, visibilityScrollBar);
         }
-        if (IsSupportScroll((int)ScrollType.SB_VERT) == true)
+        if (IsSupportScroll(HslDef.SB_VERT) == true)
         {
             Visibility visibilityScrollBar = Visibility.Visible;
             if (totalY <= pageY)
@@ -820,7 +821,7 @@ public partial class HslScrollView : Grid, IDisposable, HslAppModule.IHslViewScr
                     visibilityScrollBar = Visibility.Collapsed;
                 }
             }
-            VisibleScrollbar((int)ScrollType.SB_VERT, visibilityScrollBar);
+            VisibleScrollbar(HslDef.SB_VERT, visibilityScrollBar);
         }
     }
 
@@ -838,9 +839,9 @@ public partial class HslScrollView : Grid, IDisposable, HslAppModule.IHslViewScr
         {
             switch (bar)
             {
-                case (int)ScrollType.SB_HORZ:
+                case HslDef.SB_HORZ:
                     return (int)HorizontalScrollBar.Maximum;
-                case (int)ScrollType.SB_VERT:
+                case HslDef.SB_VERT:
                     return (int)VerticalScrollBar.Maximum;
             }
         }
@@ -853,9 +854,9 @@ public partial class HslScrollView : Grid, IDisposable, HslAppModule.IHslViewScr
         {
             switch (bar)
             {
-                case (int)ScrollType.SB_HORZ:
+                case HslDef.SB_HORZ:
                     return (int)HorizontalScrollBar.Minimum;
-                case (int)ScrollType.SB_VERT:
+                case HslDef.SB_VERT:
                     return (int)VerticalScrollBar.Minimum;
             }
         }
@@ -869,9 +870,9 @@ public partial class HslScrollView : Grid, IDisposable, HslAppModule.IHslViewScr
         {
             switch (bar)
             {
-                case (int)ScrollType.SB_HORZ:
+                case HslDef.SB_HORZ:
                     return (int)HorizontalScrollBar.ViewportSize;
-                case (int)ScrollType.SB_VERT:
+                case HslDef.SB_VERT:
                     return (int)VerticalScrollBar.ViewportSize;
             }
         }
@@ -883,9 +884,9 @@ public partial class HslScrollView : Grid, IDisposable, HslAppModule.IHslViewScr
     {
         switch (bar)
         {
-            case (int)ScrollType.SB_HORZ:
+            case HslDef.SB_HORZ:
                 return HorizontalScrollBar.IsEnabled;
-            case (int)ScrollType.SB_VERT:
+            case HslDef.SB_VERT:
                 return VerticalScrollBar.IsEnabled;
         }
 
@@ -902,11 +903,11 @@ public partial class HslScrollView : Grid, IDisposable, HslAppModule.IHslViewScr
     {
         switch (bar)
         {
-            case (int)ScrollType.SB_HORZ:
+            case HslDef.SB_HORZ:
                 HorizontalScrollBar.Value = pos;
                 m_HorizontalScrollBarPos = HorizontalScrollBar.Value;
                 break;
-            case (int)ScrollType.SB_VERT:
+            case HslDef.SB_VERT:
                 VerticalScrollBar.Value = pos;
                 m_VerticalScrollBarPos = VerticalScrollBar.Value;
                 break;
@@ -917,9 +918,9 @@ public partial class HslScrollView : Grid, IDisposable, HslAppModule.IHslViewScr
     {
         switch (bar)
         {
-            case (int)ScrollType.SB_HORZ:
+            case HslDef.SB_HORZ:
                 return (int)m_HorizontalScrollBarPos;
-            case (int)ScrollType.SB_VERT:
+            case HslDef.SB_VERT:
                 return (int)m_VerticalScrollBarPos;
         }
 
@@ -930,9 +931,9 @@ public partial class HslScrollView : Grid, IDisposable, HslAppModule.IHslViewScr
     {
         switch (bar)
         {
-            case (int)ScrollType.SB_HORZ:
+            case HslDef.SB_HORZ:
                 return HorizontalScrollBar.IsVisible;
-            case (int)ScrollType.SB_VERT:
+            case HslDef.SB_VERT:
                 return VerticalScrollBar.IsVisible;
         }
 
@@ -946,14 +947,14 @@ public partial class HslScrollView : Grid, IDisposable, HslAppModule.IHslViewScr
 
         switch (bar)
         {
-            case (int)ScrollType.SB_HORZ:
+            case HslDef.SB_HORZ:
                 if (HorizontalScrollBar.Track != null)
                 {
                     rtVisibleSize.Width = CoordinateUtil.DipToPixel(HorizontalScrollBar.Track.ActualHeight, true);
                 }
                 rtVisibleSize.Height = CoordinateUtil.DipToPixel(HorizontalScrollBar.ActualHeight + HorizontalScrollBar.Margin.Top + HorizontalScrollBar.Margin.Bottom, false);
                 break;
-            case (int)ScrollType.SB_VERT:
+            case HslDef.SB_VERT:
                 rtVisibleSize.Width = CoordinateUtil.DipToPixel(VerticalScrollBar.ActualWidth + VerticalScrollBar.Margin.Left + VerticalScrollBar.Margin.Right, true);
                 if (VerticalScrollBar.Track != null)
                 {
@@ -969,9 +970,9 @@ public partial class HslScrollView : Grid, IDisposable, HslAppModule.IHslViewScr
     {
         switch (bar)
         {
-            case (int)ScrollType.SB_HORZ:
+            case HslDef.SB_HORZ:
                 return false;
-            case (int)ScrollType.SB_VERT:
+            case HslDef.SB_VERT:
                 return true;
         }
 
@@ -988,13 +989,13 @@ public partial class HslScrollView : Grid, IDisposable, HslAppModule.IHslViewScr
         {
             switch (bar)
             {
-                case (int)ScrollType.SB_HORZ:
+                case HslDef.SB_HORZ:
                     if (HorizontalScrollBar.Track != null)
                     {
                         return (int)CoordinateUtil.DipToPixel(HorizontalScrollBar.Track.Value, false);
                     }
                     break;
-                case (int)ScrollType.SB_VERT:
+                case HslDef.SB_VERT:
                     if (VerticalScrollBar.Track != null)
                     {
                         return (int)CoordinateUtil.DipToPixel(VerticalScrollBar.Track.Value, true);
@@ -1031,7 +1032,7 @@ public partial class HslScrollView : Grid, IDisposable, HslAppModule.IHslViewScr
         {
             int type = ConvertScrollCommandType(eventArgs.ScrollEventType);
             int pos = (int)eventArgs.NewValue;
-            m_ViewHost.OnScroll((int)ScrollType.SB_VERT, type, pos);
+            m_ViewHost.OnScroll(HslDef.SB_VERT, type, pos);
         }
     }
 
@@ -1056,7 +1057,7 @@ public partial class HslScrollView : Grid, IDisposable, HslAppModule.IHslViewScr
         {
             int type = ConvertScrollCommandType(eventArgs.ScrollEventType);
             int pos = (int)eventArgs.NewValue;
-            m_ViewHost.OnScroll((int)ScrollType.SB_HORZ, type, pos);
+            m_ViewHost.OnScroll(HslDef.SB_HORZ, type, pos);
         }
     }
 
@@ -1173,8 +1174,8 @@ public partial class HslScrollView : Grid, IDisposable, HslAppModule.IHslViewScr
 
     private void InitScrollbar(Visibility visibilityVerticalScrollbar, Visibility visibilityHorizontalScrollbar)
     {
-        VisibleScrollbar((int)ScrollType.SB_VERT, visibilityVerticalScrollbar);
-        VisibleScrollbar((int)ScrollType.SB_HORZ, visibilityHorizontalScrollbar);
+        VisibleScrollbar(HslDef.SB_VERT, visibilityVerticalScrollbar);
+        VisibleScrollbar(HslDef.SB_HORZ, visibilityHorizontalScrollbar);
     }
 
     private bool IsSupportScroll(int bar)
@@ -1186,10 +1187,10 @@ public partial class HslScrollView : Grid, IDisposable, HslAppModule.IHslViewScr
     {
         switch (bar)
         {
-            case (int)ScrollType.SB_HORZ:
+            case HslDef.SB_HORZ:
                 HorizontalScrollBar.IsEnabled = isEnable;
                 break;
-            case (int)ScrollType.SB_VERT:
+            case HslDef.SB_VERT:
                 VerticalScrollBar.IsEnabled = isEnable;
                 break;
         }
@@ -1202,7 +1203,7 @@ public partial class HslScrollView : Grid, IDisposable, HslAppModule.IHslViewScr
     /// </summary>
     private void VisibleScrollbar(int bar, Visibility visibility)
     {
-        if (bar == (int)ScrollType.SB_HORZ)
+        if (bar == HslDef.SB_HORZ)
         {
             if (HorizontalScrollBar.Visibility == visibility)
             {
@@ -1231,7 +1232,7 @@ public partial class HslScrollView : Grid, IDisposable, HslAppModule.IHslViewScr
                     break;
             }
         }
-        else if (bar == (int)ScrollType.SB_VERT)
+        else if (bar == HslDef.SB_VERT)
         {
             if (VerticalScrollBar.Visibility == visibility)
             {
@@ -1284,21 +1285,21 @@ public partial class HslScrollView : Grid, IDisposable, HslAppModule.IHslViewScr
         switch (eventType)
         {
             case ScrollEventType.EndScroll:
-                return (int)ScrollCommandType.EndScroll;
+                return HslDef.SB_ENDSCROLL;
             case ScrollEventType.First:
-                return (int)ScrollCommandType.First;
+                return HslDef.SB_TOP;
             case ScrollEventType.LargeDecrement:
-                return (int)ScrollCommandType.LargeDecrement;
+                return HslDef.SB_PAGEUP;
             case ScrollEventType.LargeIncrement:
-                return (int)ScrollCommandType.LargeIncrement;
+                return HslDef.SB_PAGEDOWN;
             case ScrollEventType.SmallDecrement:
-                return (int)ScrollCommandType.SmallDecrement;
+                return HslDef.SB_LINEUP;
             case ScrollEventType.SmallIncrement:
-                return (int)ScrollCommandType.SmallIncrement;
+                return HslDef.SB_LINEDOWN;
             case ScrollEventType.ThumbPosition:
-                return (int)ScrollCommandType.ThumbPosition;
+                return HslDef.SB_THUMBPOSITION;
             case ScrollEventType.ThumbTrack:
-                return (int)ScrollCommandType.ThumbTrack;
+                return HslDef.SB_THUMBTRACK;
         }
         return -1;
     }

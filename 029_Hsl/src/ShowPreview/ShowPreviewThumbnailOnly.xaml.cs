@@ -34,7 +34,7 @@ namespace Hsl.ShowPreview
                 {
                     this.toggledPin?.Dispose();
                     this.toggledPin = value;
-                    this.toggledPin?.RefCount++;
+                    if (this.toggledPin != null) this.toggledPin.RefCount++;
                 }
             }
         }
@@ -54,7 +54,7 @@ namespace Hsl.ShowPreview
                 {
                     this.unToggledPin?.Dispose();
                     this.unToggledPin = value;
-                    this.unToggledPin?.RefCount++;
+                    if (this.unToggledPin != null) this.unToggledPin.RefCount++;
                 }
             }
         }

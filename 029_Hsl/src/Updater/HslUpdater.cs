@@ -121,7 +121,7 @@ namespace Hsl.Updater
             if (frame == null) return true;
             if (!frame.IsLoaded) return true;
             if (frame.LayoutManager == null) return true;
-            if (frame.LayoutManager.GetActiveLayoutType() == LayoutManagerType.lytNull) return true;
+            if (frame.LayoutManager.GetActiveLayoutType() == HslDef.eFrameLayoutNull) return true;
             return false;
         }
 
@@ -139,7 +139,7 @@ namespace Hsl.Updater
         {
             // The All flag runs every updater; otherwise the updater runs only when flag contains
             // the command's UpdateFlag.
-            if (HslUpdaterFlag.IsEqual(flag, (int)HslUpdaterFlag.Flag.All))
+            if (HslUpdaterFlag.IsEqual(flag, HslUpdaterFlag.All))
                 return true;
 
             if (HslUpdaterFlag.IsContain(flag, checkFlag))

@@ -291,7 +291,7 @@ namespace Hsl.View
             int targetPageIndex = ViewProxy.GetPageIndex(e.PageGuid);
 
             TalretecParameterSet moveActiveSet = new TalretecParameterSet(534);
-            moveActiveSet.SetUInt(16385, (int)PARA_ITEM_DEF.ITEMTYPE_UINT32, targetPageIndex);
+            moveActiveSet.SetUInt(16385, Def.PIT_UI4, targetPageIndex);
             // Parameter set 534, carrying the page index under item 16385, is passed to action
             // 35073 through the site; the set is disposed once the call returns.
             Site.ExecuteAction(35073, moveActiveSet);

@@ -287,7 +287,7 @@ namespace Hsl.View
             // Parameter set 534, with the target index under item 16385, goes to action 35073
             // through the site and is disposed right after.
             TalretecParameterSet moveActiveSet = new TalretecParameterSet(534);
-            moveActiveSet.SetUInt(16385, (int)PARA_ITEM_DEF.ITEMTYPE_UINT32, targetPageIndex);
+            moveActiveSet.SetUInt(16385, Def.PIT_UI4, targetPageIndex);
             Site.ExecuteAction(35073, moveActiveSet);
 
             moveActiveSet.Dispose();

@@ -8,6 +8,7 @@ using System.Windows.Input;
 using Talretec.Office.UI;
 
 using HslAppModule;
+using Hsl.Define;
 using Hsl.Controls;
 using Hsl.Controls.ViewModel;
 using Hsl.Controls.Widget;

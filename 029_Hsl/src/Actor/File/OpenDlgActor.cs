@@ -56,7 +56,7 @@ namespace Hsl.Actor.File
                 HslApp.FrameManager.CurrentFrame.Launcher.Close();
 
             //지난 파일 목록 클리어
-            Linear linear = HslApp.FrameManager.CurrentFrame.WorkspaceManager.Find(CatalogResource.IDC_UserCatalogLinear, true) as Linear;
+            Linear linear = HslApp.FrameManager.CurrentFrame.WorkspaceManager.Find("IDC_UserCatalogLinear", true) as Linear;
             if (linear != null)
             {
                 HslFrame frame = HslApp.Instance.Current;

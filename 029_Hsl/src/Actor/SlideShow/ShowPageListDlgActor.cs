@@ -44,8 +44,8 @@ namespace Hsl.Actor.SlideShow
                 BriraTor.TalretecParameterArray arrCopy = new BriraTor.TalretecParameterArray(arr.GetCount());
                 arr.Clone(arrCopy);
 
-                dlgSet.SetItemArray((int)TalretecParameterMap.ShowPageListID.ItemID, arrCopy);
-                dlgSet.SetUInt((int)TalretecParameterMap.ShowPageListID.ActivePageID, 8 /*OFD_Iter*/, engineSet.GetUInt((int)BriraTor.TalretecParameterID.SLIDESHOWOPT_ShowPageOption_ActiveItemIndex));
+                dlgSet.SetItemArray((int)Hsl.Dlg.ShowPageListDlg.ItemId.IDC_SlideTitleData, arrCopy);
+                dlgSet.SetUInt((int)Hsl.Dlg.ShowPageListDlg.ItemId.IDC_SlideTitle, 8 /*OFD_Iter*/, engineSet.GetUInt((int)BriraTor.TalretecParameterID.SLIDESHOWOPT_ShowPageOption_ActiveItemIndex));
 
                 return dlgSet;
             }
@@ -55,7 +55,7 @@ namespace Hsl.Actor.SlideShow
 
 
                 BriraTor.TalretecParameterSet engineSet = new BriraTor.TalretecParameterSet(engineSetId);
-                engineSet.SetUInt((int)BriraTor.TalretecParameterID.SLIDESHOWOPT_ShowPageOption_ActiveItemIndex, 8 /*OFD_Iter*/, dlgSet.GetUInt((int)TalretecParameterMap.ShowPageListID.ActivePageID));
+                engineSet.SetUInt((int)BriraTor.TalretecParameterID.SLIDESHOWOPT_ShowPageOption_ActiveItemIndex, 8 /*OFD_Iter*/, dlgSet.GetUInt((int)Hsl.Dlg.ShowPageListDlg.ItemId.IDC_SlideTitle));
 
                 return engineSet;
             }

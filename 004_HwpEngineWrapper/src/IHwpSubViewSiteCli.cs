@@ -1,0 +1,10 @@
+namespace HwpEngineWrapper
+{
+    /// <summary>
+    /// What the engine calls on the host of a sub view (the outline list) when its content changes.
+    /// </summary>
+    public interface IHwpSubViewSiteCli
+    {
+        void OnUpdateUI(int code);
+    }
+}
