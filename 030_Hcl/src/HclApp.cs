@@ -852,7 +852,7 @@ namespace Hcl
                 }
                 else
                 {
-                    frame.ShowFrame();
+                    frame.ShowFrame(true);
                 }
             }
             else

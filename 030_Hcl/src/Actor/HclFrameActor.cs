@@ -96,7 +96,7 @@ namespace Hcl.Actor
                 return false;
             }
 
-            if (OnIsEnabled(command) == false)
+            if (OnIsEnabled(args) == false)
             {
                 return false;
             }
@@ -219,6 +219,15 @@ namespace Hcl.Actor
         }
 
         /// <summary>
+        /// The run's enabled check; a subclass that needs more of the run than its command (the
+        /// kind of caller, say) overrides this one.
+        /// </summary>
+        protected virtual bool OnIsEnabled(RunEventArgs args)
+        {
+            return OnIsEnabled(args.Command as HclCommand);
+        }
+
+        /// <summary>
         /// An ActionId of -1 means there is no backing action, so the enabled check is skipped and
         /// the command is always allowed.
         /// </summary>
@@ -287,7 +296,7 @@ namespace Hcl.Actor
                 return;
             }
 
-            workspaceitem.VisibilityStatus = Talretec.Foundation.Interface.AttrType.Visibility.Forced;
+            workspaceitem.VisibilityStatus = Talretec.Foundation.Interface.AttrType.Visibility.Show;
         }
 
         protected virtual void OnSelectTab(WorkspaceItem workspaceitem)
@@ -321,7 +330,7 @@ namespace Hcl.Actor
     }
 
     /// <summary>
-    /// Flips between Show and Forced on each run, so the same command both opens and closes the
+    /// Flips between Show and Hide on each run, so the same command both opens and closes the
     /// workspace.
     /// </summary>
     internal abstract class HclWorkspaceToggleActor : HclWorkspaceViewActor
@@ -333,10 +342,10 @@ namespace Hcl.Actor
                 return;
             }
 
-            // Any state other than Show, including Forced, becomes Show.
+            // A shown item is hidden; any other state becomes Show.
             workspaceitem.VisibilityStatus =
                 (workspaceitem.VisibilityStatus == Talretec.Foundation.Interface.AttrType.Visibility.Show)
-                    ? Talretec.Foundation.Interface.AttrType.Visibility.Forced
+                    ? Talretec.Foundation.Interface.AttrType.Visibility.Hide
                     : Talretec.Foundation.Interface.AttrType.Visibility.Show;
         }
     }

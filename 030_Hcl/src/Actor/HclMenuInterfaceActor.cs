@@ -53,7 +53,7 @@ namespace Hcl.Actor
 
             // The parent is updated before the action runs, and it is updated even when there is
             // no action to run.
-            ParentControllUpdate((Talretec.Controls.Views.View)args.Sender.Parent, groupIndex, itemIndex);
+            ParentControllUpdate((Talretec.Controls.Views.View)((Talretec.Controls.Views.View)args.Sender).Parent, groupIndex, itemIndex);
 
             // An action id of -1 skips execution, but the method still returns true.
             if (actionId != -1)

@@ -1,6 +1,7 @@
 using Talretec.Controls;
 using Talretec.Frame.Dlg;
 using HclEngineWrapper;
+using HclAppModule;
 
 namespace Hcl.Actor
 {

@@ -26,7 +26,7 @@ namespace Hcl.Updater
             // is being filled.
             for (int i = 0; i < OnGetItemCount(list.Id); ++i)
             {
-                var data = new Data();
+                var data = new Talretec.Controls.Data();
                 data.Image = Talretec.Controls.Image.CreateNullImage(HclApp.ControlEngine, ImageWidth, ImageHeight);
                 data.Image.Tag = new HclOwnerDrawingInfo(OnGetGroupIndex(list.Id), data, 0, list);
                 data.Image.RequestSource += Image_RequestSource;
@@ -82,7 +82,7 @@ namespace Hcl.Updater
                 // ItemsSource.
                 int index = 0;
                 ArrayList resetIndex = new ArrayList();
-                foreach (Data data in listWidget.ItemsSource)
+                foreach (Talretec.Controls.Data data in listWidget.ItemsSource)
                 {
                     int actionId = OnGetActionId();
                     int groupIndex = OnGetGroupIndex(listWidget.Id);
@@ -131,7 +131,7 @@ namespace Hcl.Updater
                 // the loop above enumerates it.
                 foreach (int i in resetIndex)
                 {
-                    Data data = listWidget.ItemsSource.GetAt(i);
+                    Talretec.Controls.Data data = listWidget.ItemsSource.GetAt(i);
                     if (data != null)
                     {
                         // If clearing is chosen, the item shows an empty image until it is

@@ -12,11 +12,8 @@ using Talretec.Foundation;
 using Talretec.Foundation.Interface;
 
 using HclAppModule;
-using HclDlgModule;
-using TalretecApiProxy;
 using AlbeNia;
 using BrineVo;
-using TalretecOfficeProtocol;
 
 using Hcl.Define;
 
@@ -801,26 +798,6 @@ namespace Hcl.Updater
                 frameWindow.TitleBar.UpdateLayout();
             }
 
-        }
-
-        sealed class UserConfigDlgUpdater : HclUpdater
-        {
-            protected override void OnUpdate(Widget widget, int flag)
-            {
-                var ret = true;
-                HclApp.Instance.AppProperty.GetProperty((uint)HclDef.Application.EnableLauncher, ref ret);
-                widget.IsEnabled = ret;
-            }
-        }
-
-        sealed class UserSkinDlgUpdater : HclUpdater
-        {
-            protected override void OnUpdate(Widget widget, int flag)
-            {
-                var ret = true;
-                HclApp.Instance.AppProperty.GetProperty((uint)HclDef.Application.EnableLauncher, ref ret);
-                widget.IsEnabled = ret;
-            }
         }
     }
 

@@ -285,7 +285,7 @@ namespace Hcl.Actor.Chart
             // dbValue stays 0.0 if the sender Id matches none of the three controls or the cast
             // fails.
             double dbValue = 0.0;
-            if (args.Sender.Id == "IDC_SplitEdit1")
+            if ((args.Sender as Talretec.Controls.Views.View).Id == "IDC_SplitEdit1")
             {
                 var inumberEdit = args.Sender as ITalretecNumberEditable;
                 if (inumberEdit != null)
@@ -294,7 +294,7 @@ namespace Hcl.Actor.Chart
                     dbValue = Convert.ToDouble(inumberEdit.Value);
                 }
             }
-            else if (args.Sender.Id == "IDC_SplitEdit2")
+            else if ((args.Sender as Talretec.Controls.Views.View).Id == "IDC_SplitEdit2")
             {
                 var itextEdit = args.Sender as ITalretecTextEditable;
                 if (itextEdit != null)
@@ -315,7 +315,7 @@ namespace Hcl.Actor.Chart
                     }
                 }
             }
-            else if (args.Sender.Id == "IDC_SplitSpin")
+            else if ((args.Sender as Talretec.Controls.Views.View).Id == "IDC_SplitSpin")
             {
                 var inumberEdit = args.Sender as ITalretecNumberEditable;
                 if (inumberEdit != null)
@@ -330,17 +330,17 @@ namespace Hcl.Actor.Chart
 
             // Each control also resets the separate type that matches its own field, so editing a
             // field switches the split mode too.
-            if (args.Sender.Id == "IDC_SplitEdit1")
+            if ((args.Sender as Talretec.Controls.Views.View).Id == "IDC_SplitEdit1")
             {
                 hBarOfPieChart.SetInt((int)ParameterId.PIE_CHART_PLOT_SEPARATE_TYPE, (int)EnumOpCode.en_long, (int)TalretecChartModuleInterface.PIE_CHART_SEPARATE_TYPE.ENUM_PIE_CHART_SEPARATOR_PERCENTAGE_IN_SECONDARY_PLOT);
                 hBarOfPieChart.SetDouble((int)ParameterId.BAR_OF_PIE_CHART_SEPARATOR_VALUE, (int)EnumOpCode.en_doubleP, dbValue);
             }
-            else if (args.Sender.Id == "IDC_SplitEdit2")
+            else if ((args.Sender as Talretec.Controls.Views.View).Id == "IDC_SplitEdit2")
             {
                 hBarOfPieChart.SetInt((int)ParameterId.PIE_CHART_PLOT_SEPARATE_TYPE, (int)EnumOpCode.en_long, (int)TalretecChartModuleInterface.PIE_CHART_SEPARATE_TYPE.ENUM_PIE_CHART_SEPARATOR_VALUE_IN_SECONDARY_PLOT);
                 hBarOfPieChart.SetDouble((int)ParameterId.BAR_OF_PIE_CHART_SEPARATOR_SIZE, (int)EnumOpCode.en_doubleP, dbValue);
             }
-            else if (args.Sender.Id == "IDC_SplitSpin")
+            else if ((args.Sender as Talretec.Controls.Views.View).Id == "IDC_SplitSpin")
             {
                 hBarOfPieChart.SetInt((int)ParameterId.PIE_CHART_PLOT_SEPARATE_TYPE, (int)EnumOpCode.en_long, (int)TalretecChartModuleInterface.PIE_CHART_SEPARATE_TYPE.ENUM_PIE_CHART_SEPARATOR_CATEGORY_NAME);
                 hBarOfPieChart.SetDouble((int)ParameterId.BAR_OF_PIE_CHART_GAP_WIDTH, (int)EnumOpCode.en_double, dbValue);

@@ -1,4 +1,5 @@
 using HclAppModule;
+using Talretec.Controls.Manager;
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using Talretec.Controls.Views;

@@ -1,14 +1,8 @@
 using System;
 using HclAppModule;
 using BriraTor;
-using TalretecPanelModule;
-using TalretecActionModule;
-using TalretecPanelChartModule;
-using TalretecTypesModule;
-using ITalretecChartEditorModule;
 using BrineVo;
 using Hcl;
-using HCellDLL;
 
 namespace Hcl.Actor.Chart
 {

@@ -1,6 +1,4 @@
 using Hcl;
-using Hcl.Atoms.Handles;
-using Hcl.Atoms;
 using BrineVo;
 using BriraTor;
 using Talretec.Foundation.Interface;

@@ -1,5 +1,4 @@
 using System;
-using TalretecFileModule;
 using Talretec.Controls;
 using Talretec.Controls.Native;
 using Talretec.Controls.Widgets;

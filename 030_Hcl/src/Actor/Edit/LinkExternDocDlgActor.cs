@@ -2,7 +2,6 @@ using Hcl.Dialog;
 using HclAppModule;
 using BriraTor;
 using Talretec.Controls;
-using TalretecFileModule;
 using System;
 using System.IO;
 using System.Windows;

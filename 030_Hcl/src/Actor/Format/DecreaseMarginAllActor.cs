@@ -29,7 +29,7 @@ namespace Hcl.Actor.Format
             int minMarginValue = 0;            
             // The step follows the user's default unit, so one click is one unit of whatever is
             // displayed.
-            UnitType unitType = ((View)args.Sender).Engine.Framework.GetDefaultUnit();
+            UnitType unitType = ((Talretec.Controls.Views.View)args.Sender).Engine.Framework.GetDefaultUnit();
             int unitValue = (int)Talretec.Controls.Native.UnitTypeConverter.ToLogical(1, unitType, 7200, 1);
 
             // Margins are stored in twips; they are converted to HCL units so the step and the

@@ -355,7 +355,7 @@ namespace Hcl.Actor.Format
                 return false;
             }
 
-            double value = Convert.ToDouble(Talretec.Controls.Native.UnitTypeConverter.ValueToString(sender.Cur, Talretec.Controls.UnitType.None, sender.BaseUnit, Talretec.Controls.Widgets.DefaultPrecision.GetDefaultPrecision(Talretec.Controls.UnitType.None), sender.Ratio));
+            double value = Convert.ToDouble(Talretec.Controls.Native.UnitTypeConverter.ValueToString(sender.Cur, Talretec.Controls.UnitType.None, sender.BaseUnit, Talretec.Controls.Widgets.DefaultPrecision.GetDefaultPrecision(Talretec.Controls.UnitType.None, false), sender.Ratio));
             // Size is sent in hundredths; e.g. 10.5 becomes 1050.
             value *= 100;
 

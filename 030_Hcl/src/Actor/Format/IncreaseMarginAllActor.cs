@@ -27,7 +27,7 @@ namespace Hcl.Actor.Format
 
             // Cap in HCL units, compared after conversion from twips.
             int maxMarginValue = 155906;
-            UnitType unitType = ((View)args.Sender).Engine.Framework.GetDefaultUnit();
+            UnitType unitType = ((Talretec.Controls.Views.View)args.Sender).Engine.Framework.GetDefaultUnit();
             // The step is one default unit in logical values, the same as in
             // DecreaseMarginAllActor.
             int unitValue = (int)Talretec.Controls.Native.UnitTypeConverter.ToLogical(1, unitType, 7200, 1);

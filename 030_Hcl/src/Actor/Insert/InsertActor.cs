@@ -6,7 +6,6 @@ using Talretec.Office.Util;
 using BrineVo;
 using BriraTor;
 using System.Windows.Interop;
-using Hcl.FileDialog;
 using Path = Talretec.Util.PathUtil;
 
 namespace Hcl.Actor.Insert

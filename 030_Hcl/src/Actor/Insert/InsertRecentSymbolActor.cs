@@ -17,7 +17,7 @@ namespace Hcl.Actor.Insert
 	{
 		protected override bool OnRun(RunEventArgs args)
 		{
-			List<string> symbollist = HclDlgApp.RecentManager.GetRecentSymbols(HclDlgApp.PathManager.AppName);
+			List<string> symbollist = HclApp.RecentManager.GetRecentSymbols(HclDlgApp.PathManager.AppName);
 			HclFrame frame = HclApp.Instance.Current as HclFrame;
 			if (frame == null)
 				return false;

@@ -3,11 +3,9 @@ using Talretec.Controls.Views;
 
 using Hcl;
 
-using TalretecDocumentModule;
 using BriraTor;
 using AlbeNia;
 
-using HMessageModule;
 
 namespace Hcl.Actor.Insert
 {
@@ -50,7 +48,7 @@ namespace Hcl.Actor.Insert
 
 			if (command != null)
 			{
-				IActor actor = HclApp.ActorManager.Create(command.Name, Marker);
+				IActor actor = HclApp.ActorManager.Create(command, args.Sender);
 				if (actor != null)
 				{
 					// The original argument dictionary is passed on, so the target actor sees the

@@ -1,4 +1,4 @@
-using Hcl.Define.HclDef;
+using static Hcl.Define.HclDef;
 using Hcl.Dialog;
 
 using Talretec.Controls;
@@ -24,7 +24,7 @@ namespace Hcl.Actor.Launcher
             // UI-triggered runs.
             if (args.Sender != null)
             {
-                HclApp.ControlEngine.FrameSite.CurrentFrame.Launcher.CategoryFocus(args.Sender.CommandRef.Name);
+                HclApp.ControlEngine.FrameSite.CurrentFrame.Launcher.CategoryFocus(args.Command.Name);
             }
 
             if (HclApp.ControlEngine.FrameSite.CurrentFrame.Launcher.ContainBodyPanel(bodyType))
@@ -99,7 +99,7 @@ namespace Hcl.Actor.Launcher
                 // created.
                 if (!HclApp.ControlEngine.FrameSite.CurrentFrame.Launcher.IsAppLoading)
                 {
-                    HclFileManager.Instance.NewDocument(FrameMode.CellDocFrame, false);
+                    HclFileManager.Instance.NewDocument(FrameMode.Launcher, false);
                 }
                 return true;
             }

@@ -7,7 +7,6 @@ using BrineVo;
 using BriraTor;
 using System.Text;
 using System.Windows.Controls;
-using Document = Talretec.Controls.Models.Document;
 using ParameterType = HclAppModule.ParameterType;
 
 namespace Hcl.Actor.Picture

@@ -9,8 +9,6 @@ using System.Drawing;
 using System.Windows.Controls;
 using System.Windows.Forms;
 using System.Windows.Interop;
-using Document = Talretec.Controls.Models.Document;
-using Point = Talretec.Controls.Core.Point;
 
 namespace Hcl.Actor.Picture
 {

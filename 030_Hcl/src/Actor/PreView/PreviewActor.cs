@@ -1,5 +1,3 @@
-using Hcl.HclAppProperty;
-using Hcl.Util;
 using Talretec.Controls;
 using Talretec.Controls.Native;
 using Talretec.Controls.Views;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using HclAppModule;
 using Hcl;
 using BriraTor;
-using PropertyIDModule;
 using Talretec.Controls;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
@@ -70,12 +69,12 @@ namespace Hcl.Actor.Shape
 			TalretecParameterSet param_set = new TalretecParameterSet(SetId);
 			// set
             if( (width_ratio.Value>=1 || GetRatio()>=1.5f) )
-				param_set.SetFloat(PropID.TRANS_WIDTHRATIO, 10, width_ratio.Value/100.0f * GetRatio());
+				param_set.SetFloat(PropertyID.TRANS_WIDTHRATIO, 10, width_ratio.Value/100.0f * GetRatio());
 
 			// set
 
             if ((height_ratio.Value >= 1 || GetRatio() >= 1.5f))
-				param_set.SetFloat(PropID.TRANS_HEIGHTRATIO, 10, height_ratio.Value / 100.0f * GetRatio());
+				param_set.SetFloat(PropertyID.TRANS_HEIGHTRATIO, 10, height_ratio.Value / 100.0f * GetRatio());
 
 			// The set is disposed after the action returns, and its result is passed on.
 			bool bResult = frame.ExecuteSetAction(ActionId, param_set);

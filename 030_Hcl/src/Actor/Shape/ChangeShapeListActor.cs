@@ -2,7 +2,6 @@ using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using HclAppModule;
-using TalretecEngineModule;
 using BriraTor;
 using Talretec.Controls.Views;
 using Talretec.Office.Util;

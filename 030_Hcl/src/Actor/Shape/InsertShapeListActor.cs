@@ -4,7 +4,6 @@ using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using HclAppModule;
-using TalretecEngineModule;
 using BriraTor;
 using Talretec.Office.Util;
 

@@ -7,7 +7,6 @@ using Hcl;
 using Hcl.Actor;
 using Hcl.Actor.Office;
 using BriraTor;
-using PropertyIDModule;
 
 namespace Hcl.Actor.Shape
 {
@@ -37,13 +36,13 @@ namespace Hcl.Actor.Shape
 			{
 				// The nested set is disposed after being added, as in the other nested-set actors.
 				TalretecParameterSet set = new TalretecParameterSet(40971);
-				set.SetUInt((int)PropertyID.TRANS_ARTTYPE, 6, (uint)Hncom.Foundation.Brush.BrushType.BRUSH_TYPE_EMPTY);
+				set.SetUInt((int)PropertyID.TRANS_ARTTYPE, 6, (uint)BrushType.BRUSH_TYPE_EMPTY);
 				param.SetItemSet(40971, set);
 				set.Dispose();
 				set = null;
 			}
 			else
-				param.SetUInt((int)PropertyID.TRANS_ARTTYPE, 6, (uint)Hncom.Foundation.Brush.BrushType.BRUSH_TYPE_EMPTY);
+				param.SetUInt((int)PropertyID.TRANS_ARTTYPE, 6, (uint)BrushType.BRUSH_TYPE_EMPTY);
 
 			// The parameter set is disposed after execution, and the action's result is returned.
 			bool returnval = frame.ExecuteSetAction(ActionId, param);

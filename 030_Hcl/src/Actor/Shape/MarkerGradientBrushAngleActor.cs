@@ -6,7 +6,6 @@ using Hcl;
 using Hcl.Actor;
 using Hcl.Actor.Office;
 using BriraTor;
-using PropertyIDModule;
 
 namespace Hcl.Actor.Shape
 {
@@ -31,7 +30,7 @@ namespace Hcl.Actor.Shape
 
 			// The gradient art type is sent with the angle, so the angle applies to a gradient
 			// brush.
-			set.SetUInt((int)PropertyID.TRANS_ARTTYPE, 6, (uint)Hncom.Foundation.Brush.BrushType.BRUSH_TYPE_GRADIENT );
+			set.SetUInt((int)PropertyID.TRANS_ARTTYPE, 6, (uint)BrushType.BRUSH_TYPE_GRADIENT );
 			angle_set.Dispose();
 			angle_set = null;
 			return set;

@@ -1,14 +1,12 @@
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using Talretec.Controls.Views;
-using Hncom.Foundation.Brush;
 
 using HclAppModule;
 using Hcl;
 using Hcl.Actor;
 using Hcl.Actor.Office;
 using BriraTor;
-using PropertyIDModule;
 
 namespace Hcl.Actor.Shape
 {

@@ -7,7 +7,6 @@ using Hcl;
 using Hcl.Actor;
 using Hcl.Actor.Office;
 using BriraTor;
-using PropertyIDModule;
 
 namespace Hcl.Actor.Shape
 {
@@ -19,7 +18,7 @@ namespace Hcl.Actor.Shape
 		public MarkerImageTileWidgetSetActor()
 		{
 			// Tile settings are applied through the marker fill tab action.
-			actionID = (int)Hcl.ActionID.MarkerFillTab;
+			actionID = (int)HclAppModule.ActionID.MarkerFillTab;
 		}
 	}
 }

@@ -1,6 +1,5 @@
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
-using Hncom.Foundation.Xml;
 using Talretec.Foundation.Interface;
 
 using HclAppModule;
@@ -8,7 +7,6 @@ using Hcl;
 using Hcl.Actor;
 using Hcl.Actor.Office;
 using BriraTor;
-using PropertyIDModule;
 
 namespace Hcl.Actor.Shape
 {

@@ -7,7 +7,6 @@ using Hcl;
 using Hcl.Actor;
 using Hcl.Actor.Office;
 using BriraTor;
-using PropertyIDModule;
 
 namespace Hcl.Actor.Shape
 {

@@ -1,7 +1,6 @@
 using HclAppModule;
 using Hcl;
 using BriraTor;
-using PropertyIDModule;
 using Talretec.Controls;
 using Talretec.Controls.Manager;
 using Talretec.Controls.Views;
@@ -34,7 +33,7 @@ namespace Hcl.Actor.Shape
 			//param setting
 			TalretecParameterSet set = new TalretecParameterSet(SetId);
 			// The value is sent as entered, narrowed from double to float.
-			set.SetFloat(PropID.TRANS_ROTATION,10,(float)value);
+			set.SetFloat(PropertyID.TRANS_ROTATION,10,(float)value);
 
 
 			return set;

@@ -50,7 +50,7 @@ namespace Hcl.Actor.Shape
                     // without a null check.
                     widget = ((HclApp.Instance.Current.FrameWindow.Find("IDC_PictureToolBox", true)) as ToolBox).Find("IDS_ShapeOutline", true) as ColorButton;
                 }
-                else if (hclDocProxy.GetSelectedObjectType() == (int)AttrType.SelectedObjectType.TEXTBOX)
+                else if (hclDocProxy.GetSelectedObjectType() == (int)Hcl.Updater.Format.HclObjType.OBJ_TEXTBOX)
                 {
                     widget = ((HclApp.Instance.Current.FrameWindow.Find("IDC_ShapeToolBox", true)) as ToolBox).Find("IDS_ShapeOutline", true) as ColorButton;
                 }

@@ -1,7 +1,6 @@
 using HclAppModule;
 using Hcl;
 using BriraTor;
-using PropertyIDModule;
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
 
@@ -34,8 +33,8 @@ namespace Hcl.Actor.Shape
 			if( set==null )
 				return false;
 
-			float fViewHeight = set.GetFloat(PropID.TRANS_CONTENTSEVIEWHEIGHT);
-			float fViewWidth = set.GetFloat(PropID.TRANS_CONTENTSEWIDTH);
+			float fViewHeight = set.GetFloat(PropertyID.TRANS_CONTENTSEVIEWHEIGHT);
+			float fViewWidth = set.GetFloat(PropertyID.TRANS_CONTENTSEWIDTH);
 
 			// A step of -36000 is added to each existing edge; for example, a left crop of 50000
 			// becomes 14000.
@@ -45,34 +44,34 @@ namespace Hcl.Actor.Shape
 
 			//설정된 값에 의해 안 줄어들면 값을 설정하지않아 어차피 현재값을 유지
 
-			if( set.ItemExist(PropID.TRANS_CONTENTSLEFTWIDTH) )
+			if( set.ItemExist(PropertyID.TRANS_CONTENTSLEFTWIDTH) )
 			{
 				// Edges missing from the source set are left out of the execute set and keep their
 				// current value. No lower bound is enforced here.
-				float fValue = set.GetFloat(PropID.TRANS_CONTENTSLEFTWIDTH);
+				float fValue = set.GetFloat(PropertyID.TRANS_CONTENTSLEFTWIDTH);
 				fValue += fWidth;
-				execuet_set.SetFloat(PropID.TRANS_CONTENTSLEFTWIDTH, 10,fValue);
+				execuet_set.SetFloat(PropertyID.TRANS_CONTENTSLEFTWIDTH, 10,fValue);
 			}
 
-			if( set.ItemExist(PropID.TRANS_CONTENTSTOPHEIGHT) )
+			if( set.ItemExist(PropertyID.TRANS_CONTENTSTOPHEIGHT) )
 			{
-				float fValue = set.GetFloat(PropID.TRANS_CONTENTSTOPHEIGHT);
+				float fValue = set.GetFloat(PropertyID.TRANS_CONTENTSTOPHEIGHT);
 				fValue += fHeight;
-				execuet_set.SetFloat(PropID.TRANS_CONTENTSTOPHEIGHT, 10,fValue);
+				execuet_set.SetFloat(PropertyID.TRANS_CONTENTSTOPHEIGHT, 10,fValue);
 			}
 
-			if( set.ItemExist(PropID.TRANS_CONTENSRIGHTWIDTH) )
+			if( set.ItemExist(PropertyID.TRANS_CONTENSRIGHTWIDTH) )
 			{
-				float fValue = set.GetFloat(PropID.TRANS_CONTENSRIGHTWIDTH);
+				float fValue = set.GetFloat(PropertyID.TRANS_CONTENSRIGHTWIDTH);
 				fValue += fWidth;
-				execuet_set.SetFloat(PropID.TRANS_CONTENSRIGHTWIDTH, 10,fValue);
+				execuet_set.SetFloat(PropertyID.TRANS_CONTENSRIGHTWIDTH, 10,fValue);
 			}
 
-			if( set.ItemExist(PropID.TRANS_CONTENSELOWERHEIGHT) )
+			if( set.ItemExist(PropertyID.TRANS_CONTENSELOWERHEIGHT) )
 			{
-				float fValue = set.GetFloat(PropID.TRANS_CONTENSELOWERHEIGHT);
+				float fValue = set.GetFloat(PropertyID.TRANS_CONTENSELOWERHEIGHT);
 				fValue += fHeight;
-				execuet_set.SetFloat(PropID.TRANS_CONTENSELOWERHEIGHT, 10,fValue);
+				execuet_set.SetFloat(PropertyID.TRANS_CONTENSELOWERHEIGHT, 10,fValue);
 			}
 			
 			// The execute set is disposed only after the action has run, because the action reads

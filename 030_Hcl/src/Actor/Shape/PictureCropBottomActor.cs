@@ -2,7 +2,6 @@ using System;
 using HclAppModule;
 using Hcl;
 using BriraTor;
-using PropertyIDModule;
 
 namespace Hcl.Actor.Shape
 {
@@ -30,10 +29,10 @@ namespace Hcl.Actor.Shape
 				return null;
 
 			// check exceed
-			float fViewHeight = set.GetFloat(PropID.TRANS_CONTENTSEVIEWHEIGHT);
+			float fViewHeight = set.GetFloat(PropertyID.TRANS_CONTENTSEVIEWHEIGHT);
 			float fTop = 0;
-			if( set.ItemExist(PropID.TRANS_CONTENTSTOPHEIGHT) )
-				fTop  = set.GetFloat(PropID.TRANS_CONTENTSTOPHEIGHT);
+			if( set.ItemExist(PropertyID.TRANS_CONTENTSTOPHEIGHT) )
+				fTop  = set.GetFloat(PropertyID.TRANS_CONTENTSTOPHEIGHT);
 			// Only the height and the top crop are needed from the source set, so it is dropped
 			// before building the result.
 			set = null;
@@ -43,7 +42,7 @@ namespace Hcl.Actor.Shape
 			// The check uses top plus the new bottom value; an absent top crop counts as 0.
 			if( fTop+fValue>fViewHeight )
 				return null;
-			execuet_set.SetFloat(PropID.TRANS_CONTENSELOWERHEIGHT, 10, fValue);
+			execuet_set.SetFloat(PropertyID.TRANS_CONTENSELOWERHEIGHT, 10, fValue);
 						
 			return execuet_set;
 		}

@@ -2,7 +2,6 @@ using System;
 using HclAppModule;
 using Hcl;
 using BriraTor;
-using PropertyIDModule;
 
 namespace Hcl.Actor.Shape
 {
@@ -30,10 +29,10 @@ namespace Hcl.Actor.Shape
 				return null;
 
 			// check exceed
-			float fViewWidth = set.GetFloat(PropID.TRANS_CONTENTSEWIDTH);
+			float fViewWidth = set.GetFloat(PropertyID.TRANS_CONTENTSEWIDTH);
 			float fOffset = 0;
-			if( set.ItemExist(PropID.TRANS_CONTENSRIGHTWIDTH) )
-				fOffset = set.GetFloat(PropID.TRANS_CONTENSRIGHTWIDTH);
+			if( set.ItemExist(PropertyID.TRANS_CONTENSRIGHTWIDTH) )
+				fOffset = set.GetFloat(PropertyID.TRANS_CONTENSRIGHTWIDTH);
 			// The source set is only read for the width and the right crop, so it is dropped
 			// before building the result.
 			set = null;
@@ -44,7 +43,7 @@ namespace Hcl.Actor.Shape
 			// 800 > 1000, while 700 is accepted.
 			if( fOffset+fValue>fViewWidth )
 			    return null;
-			execuet_set.SetFloat(PropID.TRANS_CONTENTSLEFTWIDTH, 10, fValue);
+			execuet_set.SetFloat(PropertyID.TRANS_CONTENTSLEFTWIDTH, 10, fValue);
 						
 			return execuet_set;
 		}

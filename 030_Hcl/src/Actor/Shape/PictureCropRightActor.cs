@@ -2,7 +2,6 @@ using System;
 using HclAppModule;
 using Hcl;
 using BriraTor;
-using PropertyIDModule;
 
 namespace Hcl.Actor.Shape
 {
@@ -30,10 +29,10 @@ namespace Hcl.Actor.Shape
 				return null;
 
 			// check exceed
-			float fViewWidth = set.GetFloat(PropID.TRANS_CONTENTSEWIDTH);
+			float fViewWidth = set.GetFloat(PropertyID.TRANS_CONTENTSEWIDTH);
 			float fLeft = 0;
-			if( set.ItemExist(PropID.TRANS_CONTENTSLEFTWIDTH) )
-				fLeft = set.GetFloat(PropID.TRANS_CONTENTSLEFTWIDTH);
+			if( set.ItemExist(PropertyID.TRANS_CONTENTSLEFTWIDTH) )
+				fLeft = set.GetFloat(PropertyID.TRANS_CONTENTSLEFTWIDTH);
 			// Only the width and the left crop are read from the source set, so it is released
 			// here.
 			set = null;
@@ -44,7 +43,7 @@ namespace Hcl.Actor.Shape
 			// is refused.
 			if( fValue+fLeft>fViewWidth )
 			    return null;
-			execuet_set.SetFloat(PropID.TRANS_CONTENSRIGHTWIDTH, 10, fValue);
+			execuet_set.SetFloat(PropertyID.TRANS_CONTENSRIGHTWIDTH, 10, fValue);
 						
 			return execuet_set;
 		}

@@ -2,7 +2,6 @@ using System;
 using HclAppModule;
 using Hcl;
 using BriraTor;
-using PropertyIDModule;
 
 namespace Hcl.Actor.Shape
 {
@@ -30,10 +29,10 @@ namespace Hcl.Actor.Shape
 				return null;
 
 			// check exceed
-			float fViewHeight = set.GetFloat(PropID.TRANS_CONTENTSEVIEWHEIGHT);
+			float fViewHeight = set.GetFloat(PropertyID.TRANS_CONTENTSEVIEWHEIGHT);
 			float fOffset = 0;
-			if( set.ItemExist(PropID.TRANS_CONTENSELOWERHEIGHT) )
-				fOffset = set.GetFloat(PropID.TRANS_CONTENSELOWERHEIGHT);
+			if( set.ItemExist(PropertyID.TRANS_CONTENSELOWERHEIGHT) )
+				fOffset = set.GetFloat(PropertyID.TRANS_CONTENSELOWERHEIGHT);
 			// Only the height and the bottom crop are needed from the source set, so it is
 			// released here.
 			set = null;
@@ -44,7 +43,7 @@ namespace Hcl.Actor.Shape
 			// larger than the whole view height.
 			if( fValue+fOffset>fViewHeight )
 			    return null;
-			execuet_set.SetFloat(PropID.TRANS_CONTENTSTOPHEIGHT, 10, fValue);
+			execuet_set.SetFloat(PropertyID.TRANS_CONTENTSTOPHEIGHT, 10, fValue);
 						
 			return execuet_set;
 		}

@@ -2,8 +2,6 @@ using System;
 using Hcl.Actor;
 using Hcl.Actor.Help;
 using Hcl.Controls;
-using Hcl.Controls.Widgets;
-using Hcl.Extension;
 using HclAppModule;
 using Talretec.Controls;
 using Talretec.Controls.Views;

@@ -3,8 +3,6 @@ using Hcl.Actor.Help;
 using Hcl.Actor.Picture;
 using Hcl.Actor.Shape;
 using Hcl.Controls;
-using Hcl.Controls.Widgets;
-using Hcl.Extension;
 using HclAppModule;
 using Talretec.Controls;
 using Talretec.Controls.Views;

@@ -1,7 +1,6 @@
 using HclAppModule;
 using Hcl;
 using BriraTor;
-using PropertyIDModule;
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
 
@@ -30,8 +29,8 @@ namespace Hcl.Actor.Shape
 				return false;
 
 			TalretecParameterSet param_set = new TalretecParameterSet(SetId);
-			param_set.SetFloat(PropID.TRANS_HEIGHTRATIO,10,1);
-			param_set.SetFloat(PropID.TRANS_WIDTHRATIO,10,1);
+			param_set.SetFloat(PropertyID.TRANS_HEIGHTRATIO,10,1);
+			param_set.SetFloat(PropertyID.TRANS_WIDTHRATIO,10,1);
 
 			// The set is disposed after execution whether the action succeeded or not.
 			bool bResult = frame.ExecuteSetAction(ActionId, param_set);

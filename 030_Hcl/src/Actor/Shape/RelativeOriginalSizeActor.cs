@@ -1,7 +1,6 @@
 using HclAppModule;
 using Hcl;
 using BriraTor;
-using PropertyIDModule;
 using Talretec.Controls;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;

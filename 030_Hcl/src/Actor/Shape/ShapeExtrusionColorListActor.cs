@@ -1,13 +1,7 @@
 using Hcl.Actor;
 using Hcl.Actor.Help;
-using Hcl.Actor.Observer;
-using Hcl.Actor.Sheet;
-using Hcl.Actor.Workbook;
 using Hcl.Controls;
-using Hcl.Controls.Widgets;
-using Hcl.Extension;
 using HclAppModule;
-using HnmFormat;
 using Talretec.Controls;
 using Talretec.Controls.Views;
 using BriraTor;

@@ -2,8 +2,6 @@ using System;
 using Hcl.Actor;
 using Hcl.Actor.Help;
 using Hcl.Controls;
-using Hcl.Controls.Widgets;
-using Hcl.Extension;
 using HclAppModule;
 using Talretec.Controls;
 using Talretec.Controls.Views;
@@ -18,7 +16,7 @@ namespace Hcl.Actor.Shape
     {
         protected override TalretecParameterSet OnGetParameterSet(double value)
         {
-            TalretecParameterSet param_set = new TalretecParameterSet(RequestId.GLOWZONE);
+            TalretecParameterSet param_set = new TalretecParameterSet(SetId);
 
             // Passed through as a float, e.g. 6 stays 6, unlike glow transparency, which divides
             // by 100.

@@ -2,8 +2,6 @@ using System;
 using Hcl.Actor;
 using Hcl.Actor.Help;
 using Hcl.Controls;
-using Hcl.Controls.Widgets;
-using Hcl.Extension;
 using HclAppModule;
 using Talretec.Controls;
 using Talretec.Controls.Views;
@@ -19,7 +17,7 @@ namespace Hcl.Actor.Shape
     {
         protected override TalretecParameterSet OnGetParameterSet(double value)
         {
-            TalretecParameterSet param_set = new TalretecParameterSet(RequestId.GLOWZONE);
+            TalretecParameterSet param_set = new TalretecParameterSet(SetId);
 
             // The percent is scaled to a fraction, e.g. 40 becomes 0.4.
             param_set.SetFloat(ParameterId.WidgetGlowTransparency,

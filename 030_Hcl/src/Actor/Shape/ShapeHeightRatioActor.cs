@@ -1,7 +1,6 @@
 using HclAppModule;
 using Hcl;
 using BriraTor;
-using PropertyIDModule;
 using Talretec.Controls;
 using Talretec.Controls.Manager;
 using Talretec.Controls.Views;
@@ -33,7 +32,7 @@ namespace Hcl.Actor.Shape
 			//param setting
 			TalretecParameterSet set = new TalretecParameterSet(SetId);
 			// Divided by 100 in the same way as the recorded value, so both share one unit.
-			set.SetFloat(PropID.TRANS_HEIGHTRATIO,10,(float)(value/100.0));
+			set.SetFloat(PropertyID.TRANS_HEIGHTRATIO,10,(float)(value/100.0));
 
 
 			return set;

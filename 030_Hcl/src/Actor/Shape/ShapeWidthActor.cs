@@ -7,11 +7,9 @@ using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using Hcl;
 using Hcl.Actor;
-using Hcl.ASML;
 using HclAppModule;
 using BriraTor;
 using Talretec.Controls.Views;
-using CommandSliderModule;
 using Talretec.Controls.Manager;
 using Talretec.Office.Util;
 
@@ -97,12 +95,12 @@ namespace Hcl.Actor.Shape
             Spin spin = args.Sender as Spin;
             // The height spin is found once and cached. The id without WS is tried before the
             // workspace variant.
-            if (spin != null && ShapeHeightWidget == null && (spin as View).Parent != null)
+            if (spin != null && ShapeHeightWidget == null && (spin as Talretec.Controls.Views.View).Parent != null)
             {
-                ShapeHeightWidget = (spin as View).Parent.Find("IDC_ShapeHeight", true);
+                ShapeHeightWidget = (spin as Talretec.Controls.Views.View).Parent.Find("IDC_ShapeHeight", true);
                 if (ShapeHeightWidget == null)
                 {
-                    ShapeHeightWidget = (spin as View).Parent.Find("IDC_ShapeHeightWS", true);
+                    ShapeHeightWidget = (spin as Talretec.Controls.Views.View).Parent.Find("IDC_ShapeHeightWS", true);
                 }
             }
             // With no partner spin nothing is applied, even when the aspect ratio is not locked.
@@ -180,12 +178,12 @@ namespace Hcl.Actor.Shape
         {
             // 반대편에 있는 widget 구하기
             Spin spin = args.Sender as Spin;
-            if (spin != null && ShapeWidthWidget == null && (spin as View).Parent != null)
+            if (spin != null && ShapeWidthWidget == null && (spin as Talretec.Controls.Views.View).Parent != null)
             {
-                ShapeWidthWidget = (spin as View).Parent.Find("IDC_ShapeWidth", true);
+                ShapeWidthWidget = (spin as Talretec.Controls.Views.View).Parent.Find("IDC_ShapeWidth", true);
                 if (ShapeWidthWidget == null)
                 {
-                    ShapeWidthWidget = (spin as View).Parent.Find("IDC_ShapeWidthWS", true);
+                    ShapeWidthWidget = (spin as Talretec.Controls.Views.View).Parent.Find("IDC_ShapeWidthWS", true);
                 }
             }
             Spin otherSpin = ShapeWidthWidget as Spin;
@@ -293,22 +291,6 @@ namespace Hcl.Actor.Shape
 			return false;
 		}
     }
-    #region shape EffectTab_Glow
-    /*******************************************************************************
-     * [Action] 도형 효과-네온 옵션창의 크기 컨트롤의 변경을 처리하는 Actor
-     *******************************************************************************/
-    class ShapeGlowSizeActor : HclNumberEditableActor
-    {
-        // ActionData 설정
-        protected override TalretecParameterSet OnGetParameterSet(double value)
-        {
-            TalretecParameterSet size_param = new TalretecParameterSet(SetId);
-            // Glow size goes under key 49152, not the 28672 used for width and height.
-            size_param.SetFloat(49152, 10, (float)value);
-            return size_param;
-        }
-    }
-    #endregion
 
     /********************************************************************************
 	 * [Action] 그림 저장 대화상자를 출력해 선택한 파일로 그림을 저장하는 Actor
@@ -587,7 +569,7 @@ namespace Hcl.Actor.Shape
             if (frame == null)
                 return false;
 
-            Talretec.Controls.Widgets.Widget button = args.Sender;
+            Talretec.Controls.Widgets.Widget button = args.Sender as Talretec.Controls.Widgets.Widget;
             if (button == null)
                 return false;
 

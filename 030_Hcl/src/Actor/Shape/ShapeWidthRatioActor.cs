@@ -1,7 +1,6 @@
 using HclAppModule;
 using Hcl;
 using BriraTor;
-using PropertyIDModule;
 using Talretec.Controls;
 using Talretec.Controls.Manager;
 using Talretec.Controls.Views;
@@ -34,7 +33,7 @@ namespace Hcl.Actor.Shape
 			TalretecParameterSet set = new TalretecParameterSet(SetId);
 			// Both the stored value and the sent value are divided by 100, so the two stay in the
 			// same unit.
-			set.SetFloat(PropID.TRANS_WIDTHRATIO,10,(float)(value/100.0));
+			set.SetFloat(PropertyID.TRANS_WIDTHRATIO,10,(float)(value/100.0));
 
 
 			return set;

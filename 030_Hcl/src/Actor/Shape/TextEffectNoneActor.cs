@@ -3,11 +3,9 @@ using Talretec.Controls;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
 using Talretec.Controls.Manager;
-using Hncom.Foundation.Brush;
 using Hcl;
 using Hcl.Actor;
 using BriraTor;
-using PropertyIDModule;
 using Talretec.Office.UI;
 using Talretec.Foundation.Interface;
 

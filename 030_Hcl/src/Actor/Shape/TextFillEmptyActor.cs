@@ -1,7 +1,6 @@
 using HclAppModule;
 using Hcl;
 using BriraTor;
-using PropertyIDModule;
 using Hcl.Actor;
 
 namespace Hcl.Actor.Shape

@@ -4,7 +4,6 @@ using Talretec.Foundation.Interface;
 using Talretec.Controls.Views;
 using Talretec.Controls.Manager;
 using Hcl;
-using Hcl.Gigl;
 using HclAppModule;
 using Hcl.Actor;
 

@@ -9,7 +9,6 @@ using Hcl.Actor;
 using Hcl.Actor.Office;
 using BriraTor;
 using Talretec.Office.UI;
-using PropertyIDModule;
 
 namespace Hcl.Actor.Shape
 {

@@ -3,6 +3,7 @@ using Talretec.Controls;
 using Talretec.Controls.Views;
 using Talretec.Office.Util;
 using HclEngineWrapper;
+using HclAppModule;
 using System;
 
 namespace Hcl.Actor.Tool

@@ -2,7 +2,6 @@ using System.Text;
 using Talretec.Controls;
 using HclAppModule;
 
-using Client.PaymentChecker;
 using BrineVo;
 
 namespace Hcl.Actor.Tool
@@ -18,7 +17,7 @@ namespace Hcl.Actor.Tool
             if (Talretec.Office.Util.NetfficeUtil.Login(HclApp.ControlEngine, true))
             {
                 // Translator sign-in runs only after the drive sign-in succeeds.
-                if (Updater.Translate.TranslateUtil.IsPayment())
+                if (HCell.Actor.TranslateUtil.IsPayment())
                     HCell.Actor.TranslateUtil.LoginTranslatorSession();
 
                 return true;
@@ -38,7 +37,7 @@ namespace Hcl.Actor.Tool
             // The space configuration is signed out before the drive itself.
             Talretec.Office.Util.TalretecSpaceConfigUtil.Logout(HclApp.ControlEngine);
             Talretec.Office.Util.NetfficeUtil.Logout(HclApp.ControlEngine);
-            if (Updater.Translate.TranslateUtil.IsPayment())
+            if (HCell.Actor.TranslateUtil.IsPayment())
                 HCell.Actor.TranslateUtil.LogoutTranslatorSession();
         }
 

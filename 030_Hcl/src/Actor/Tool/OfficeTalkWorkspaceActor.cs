@@ -21,7 +21,7 @@ namespace Hcl.Actor.Tool
                 return;
             // The item can veto showing itself; when it does, its visibility is left unchanged.
             if (workspaceitem.OnBeforeShowVisibilityStatus())
-                workspaceitem.VisibilityStatus = AttrType.Visibility.Show;
+                workspaceitem.VisibilityStatus = Talretec.Foundation.Interface.AttrType.Visibility.Show;
         }
     }
 }

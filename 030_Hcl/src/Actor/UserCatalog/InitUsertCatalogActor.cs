@@ -17,7 +17,7 @@ namespace Hcl.Actor.UserCatalog
         {
             string message = HclApp.StringManager.GetString("IDS_UserCatalogConfirm", (ContainerType)15, false);
             string caption = HclApp.StringManager.GetString("IDS_UserCatalog", (ContainerType)14, false);
-            if (HclApp.Framework.InfoMessage(message, caption, (uint)System.Windows.Forms.MessageBoxButtons.YesNo) == (int)System.Windows.Forms.DialogResult.Yes)
+            if (HclApp.Framework.InfoMessage(message, caption, (int)System.Windows.Forms.MessageBoxButtons.YesNo) == (int)System.Windows.Forms.DialogResult.Yes)
             {
                 Linear linear = HclApp.FrameManager.CurrentFrame.WorkspaceManager.Find("IDC_UserCatalogLinear", true) as Linear;
                 if (linear == null)

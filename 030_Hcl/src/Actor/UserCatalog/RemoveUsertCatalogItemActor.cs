@@ -4,6 +4,7 @@ using Talretec.Controls.Widgets;
 using Hcl;
 
 using BriraTor;
+using HclAppModule;
 
 using Talretec.Controls.Panels;
 

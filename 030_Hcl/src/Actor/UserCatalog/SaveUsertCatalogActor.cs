@@ -26,7 +26,7 @@ namespace Hcl.Actor.UserCatalog
 
             // This depends on the sender sitting exactly two parents below a Linear; any other
             // layout returns false.
-            Linear Sender = args.Sender.Parent.Parent as Linear;
+            Linear Sender = ((Talretec.Controls.Views.View)args.Sender).Parent.Parent as Linear;
             if (Sender == null)
                 return false;
 

@@ -3,8 +3,6 @@ using HclEngineWrapper;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
-using TalretecChatBotModule;
-using TalretecModalityModule;
 
 namespace Hcl.Actor.View
 {

@@ -6,6 +6,25 @@ namespace HCell.Actor
     /// </summary>
     internal class TranslateUtil
     {
+        /// <summary>
+        /// Returns false when there is no frame or translate manager, otherwise the manager's
+        /// payment flag for argument 2.
+        /// </summary>
+        public static bool IsPayment()
+        {
+            Hcl.HclFrame frame = Hcl.HclApp.Instance.Current;
+            if (frame == null)
+            {
+                return false;
+            }
+            HclAppModule.TranslateManager translate = frame.FrameProxy.GetTranslateManager();
+            if (translate == null)
+            {
+                return false;
+            }
+            return translate.GetIsPaymentFlag(2);
+        }
+
         static public Talretec.Controls.Views.View FindControl(string id, bool descendant)
         {
             return Hcl.HclApp.FrameManager.CurrentFrame.WorkspaceManager.Find(id, descendant);
@@ -156,7 +175,7 @@ namespace HCell.Actor
                 return false;
 
             tm.OnTranslateReset();
-            frame.FrameWindow.Update((uint)Talretec.Controls.UpdateMode.Draw);
+            frame.FrameWindow.Update(Hcl.HclUpdateFlag.AllUpdate);
             return true;
 		}
 	}
@@ -246,7 +265,7 @@ namespace HCell.Actor
 					string message = Hcl.HclApp.StringManager.GetString("IDS_TRANS_STATUS_INVALID_USER_TOKEN", false);
 					Hcl.HclApp.Framework.WarningMessage(message);
 					Hcl.Actor.Tool.NetfficeUtil.LogoutNetffice();
-					frame.FrameWindow.Update((uint)Talretec.Controls.UpdateMode.Draw);
+					frame.FrameWindow.Update(Hcl.HclUpdateFlag.AllUpdate);
 					// Returns true although nothing is translated, after logging out and redrawing
 					// so the UI shows the logged-out state.
 					return true;
@@ -303,7 +322,7 @@ namespace HCell.Actor
                                         Talretec.Controls.MessageBox.ButtonStyle.Ok, Talretec.Controls.MessageBox.IconStyle.None);
 			}
 
-			frame.FrameWindow.Update((uint)Talretec.Controls.UpdateMode.Draw);
+			frame.FrameWindow.Update(Hcl.HclUpdateFlag.AllUpdate);
 		}
 
 		// 번역 시작
@@ -347,28 +366,28 @@ namespace HCell.Actor
 
 			for ( int i = 0; i < tTDList.Count; ++i )
 			{
-				BriraTor.TalretecParameterSet subSet = new BriraTor.TalretecParameterSet(ActionId.TRANS_OVERWRITEALL_ACTION);
+				BriraTor.TalretecParameterSet subSet = new BriraTor.TalretecParameterSet((int)TranslateActionId.TRANS_OVERWRITEALL_ACTION);
 				if (set == null)
 					return false;
 
 				// Booleans travel as UInt 1 or 0, so an item with isModify true and isEditing
 				// false carries 1 and 0.
-				subSet.SetUInt((uint)ActionParameterId.PARAMETER_TRANSLATE_TEXT_TYPE, (int)BriraTor.TalretecParameterType.ParameterType_UInt, (uint)tTDList[i].type);
-				subSet.SetUInt((uint)ActionParameterId.PARAMETER_TRANSLATE_SHAPE_ID, (int)BriraTor.TalretecParameterType.ParameterType_UInt, tTDList[i].shapeId);
-				subSet.SetString((uint)ActionParameterId.PARAMETER_TRANSLATE_TRANSLATEDTEXT, tTDList[i].translatedText);
-				subSet.SetString((uint)ActionParameterId.PARAMETER_TRANSLATE_ORIGINTEXT, tTDList[i].originTotalText);
-				subSet.SetUInt((uint)ActionParameterId.PARAMETER_TRANSLATE_BLOCK_START, (int)BriraTor.TalretecParameterType.ParameterType_UInt, tTDList[i].start);
-				subSet.SetUInt((uint)ActionParameterId.PARAMETER_TRANSLATE_BLOCK_END, (int)BriraTor.TalretecParameterType.ParameterType_UInt, tTDList[i].end);
-				subSet.SetUInt((uint)ActionParameterId.PARAMETER_TRANSLATE_ISMODIFY, (int)BriraTor.TalretecParameterType.ParameterType_UInt, tTDList[i].isModify ? (uint)1 : (uint)0);
-				subSet.SetUInt((uint)ActionParameterId.PARAMETER_TRANSLATE_ISEDITING, (int)BriraTor.TalretecParameterType.ParameterType_UInt, tTDList[i].isEditing ? (uint)1 : (uint)0);
-				subSet.SetUInt((uint)ActionParameterId.PARAMETER_TRANSLATE_ROW, (int)BriraTor.TalretecParameterType.ParameterType_UInt, tTDList[i].row);
-				subSet.SetUInt((uint)ActionParameterId.PARAMETER_TRANSLATE_COL, (int)BriraTor.TalretecParameterType.ParameterType_UInt, tTDList[i].col);
-				subSet.SetUInt((uint)ActionParameterId.PARAMETER_TRANSLATE_MEMOID, (int)BriraTor.TalretecParameterType.ParameterType_UInt, tTDList[i].memoId);
+				subSet.SetUInt((int)ActionParameterId.PARAMETER_TRANSLATE_TEXT_TYPE, (int)BriraTor.TalretecParameterType.ParameterType_UInt, (uint)tTDList[i].type);
+				subSet.SetUInt((int)ActionParameterId.PARAMETER_TRANSLATE_SHAPE_ID, (int)BriraTor.TalretecParameterType.ParameterType_UInt, tTDList[i].shapeId);
+				subSet.SetString((int)ActionParameterId.PARAMETER_TRANSLATE_TRANSLATEDTEXT, tTDList[i].translatedText);
+				subSet.SetString((int)ActionParameterId.PARAMETER_TRANSLATE_ORIGINTEXT, tTDList[i].originTotalText);
+				subSet.SetUInt((int)ActionParameterId.PARAMETER_TRANSLATE_BLOCK_START, (int)BriraTor.TalretecParameterType.ParameterType_UInt, tTDList[i].start);
+				subSet.SetUInt((int)ActionParameterId.PARAMETER_TRANSLATE_BLOCK_END, (int)BriraTor.TalretecParameterType.ParameterType_UInt, tTDList[i].end);
+				subSet.SetUInt((int)ActionParameterId.PARAMETER_TRANSLATE_ISMODIFY, (int)BriraTor.TalretecParameterType.ParameterType_UInt, tTDList[i].isModify ? (uint)1 : (uint)0);
+				subSet.SetUInt((int)ActionParameterId.PARAMETER_TRANSLATE_ISEDITING, (int)BriraTor.TalretecParameterType.ParameterType_UInt, tTDList[i].isEditing ? (uint)1 : (uint)0);
+				subSet.SetUInt((int)ActionParameterId.PARAMETER_TRANSLATE_ROW, (int)BriraTor.TalretecParameterType.ParameterType_UInt, tTDList[i].row);
+				subSet.SetUInt((int)ActionParameterId.PARAMETER_TRANSLATE_COL, (int)BriraTor.TalretecParameterType.ParameterType_UInt, tTDList[i].col);
+				subSet.SetUInt((int)ActionParameterId.PARAMETER_TRANSLATE_MEMOID, (int)BriraTor.TalretecParameterType.ParameterType_UInt, tTDList[i].memoId);
 				set2.SetItemSet(i, subSet);
 			}
 			// The list is stored before the applied items are removed, so the set already holds
 			// its own entries when the manager list shrinks.
-			set.SetItemArray((uint)ActionParameterId.PARAMETER_TRANSLATE_LIST, set2);
+			set.SetItemArray((int)ActionParameterId.PARAMETER_TRANSLATE_LIST, set2);
 			frame.FrameProxy.GetTranslateManager().RemoveAppliedTranslate(ref tTDList);
 			return true;
 		}
@@ -397,24 +416,24 @@ namespace HCell.Actor
 
 			for ( int i = 0; i < tTDList.Count; ++i )
 			{
-				BriraTor.TalretecParameterSet subSet = new BriraTor.TalretecParameterSet(ActionId.TRANS_INSERTALL_ACTION);
+				BriraTor.TalretecParameterSet subSet = new BriraTor.TalretecParameterSet((int)TranslateActionId.TRANS_INSERTALL_ACTION);
 				if (set == null)
 					return false;
 
-				subSet.SetUInt((uint)ActionParameterId.PARAMETER_TRANSLATE_TEXT_TYPE, (int)BriraTor.TalretecParameterType.ParameterType_UInt, (uint)tTDList[i].type);
-				subSet.SetUInt((uint)ActionParameterId.PARAMETER_TRANSLATE_SHAPE_ID, (int)BriraTor.TalretecParameterType.ParameterType_UInt, tTDList[i].shapeId);
-				subSet.SetString((uint)ActionParameterId.PARAMETER_TRANSLATE_TRANSLATEDTEXT, tTDList[i].translatedText);
-				subSet.SetString((uint)ActionParameterId.PARAMETER_TRANSLATE_ORIGINTEXT, tTDList[i].originTotalText);
-				subSet.SetUInt((uint)ActionParameterId.PARAMETER_TRANSLATE_BLOCK_START, (int)BriraTor.TalretecParameterType.ParameterType_UInt, tTDList[i].start);
-				subSet.SetUInt((uint)ActionParameterId.PARAMETER_TRANSLATE_BLOCK_END, (int)BriraTor.TalretecParameterType.ParameterType_UInt, tTDList[i].end);
-				subSet.SetUInt((uint)ActionParameterId.PARAMETER_TRANSLATE_ISMODIFY, (int)BriraTor.TalretecParameterType.ParameterType_UInt, tTDList[i].isModify ? (uint)1 : (uint)0);
-				subSet.SetUInt((uint)ActionParameterId.PARAMETER_TRANSLATE_ISEDITING, (int)BriraTor.TalretecParameterType.ParameterType_UInt, tTDList[i].isEditing ? (uint)1 : (uint)0);
-				subSet.SetUInt((uint)ActionParameterId.PARAMETER_TRANSLATE_ROW, (int)BriraTor.TalretecParameterType.ParameterType_UInt, tTDList[i].row);
-				subSet.SetUInt((uint)ActionParameterId.PARAMETER_TRANSLATE_COL, (int)BriraTor.TalretecParameterType.ParameterType_UInt, tTDList[i].col);
-				subSet.SetUInt((uint)ActionParameterId.PARAMETER_TRANSLATE_MEMOID, (int)BriraTor.TalretecParameterType.ParameterType_UInt, tTDList[i].memoId);
+				subSet.SetUInt((int)ActionParameterId.PARAMETER_TRANSLATE_TEXT_TYPE, (int)BriraTor.TalretecParameterType.ParameterType_UInt, (uint)tTDList[i].type);
+				subSet.SetUInt((int)ActionParameterId.PARAMETER_TRANSLATE_SHAPE_ID, (int)BriraTor.TalretecParameterType.ParameterType_UInt, tTDList[i].shapeId);
+				subSet.SetString((int)ActionParameterId.PARAMETER_TRANSLATE_TRANSLATEDTEXT, tTDList[i].translatedText);
+				subSet.SetString((int)ActionParameterId.PARAMETER_TRANSLATE_ORIGINTEXT, tTDList[i].originTotalText);
+				subSet.SetUInt((int)ActionParameterId.PARAMETER_TRANSLATE_BLOCK_START, (int)BriraTor.TalretecParameterType.ParameterType_UInt, tTDList[i].start);
+				subSet.SetUInt((int)ActionParameterId.PARAMETER_TRANSLATE_BLOCK_END, (int)BriraTor.TalretecParameterType.ParameterType_UInt, tTDList[i].end);
+				subSet.SetUInt((int)ActionParameterId.PARAMETER_TRANSLATE_ISMODIFY, (int)BriraTor.TalretecParameterType.ParameterType_UInt, tTDList[i].isModify ? (uint)1 : (uint)0);
+				subSet.SetUInt((int)ActionParameterId.PARAMETER_TRANSLATE_ISEDITING, (int)BriraTor.TalretecParameterType.ParameterType_UInt, tTDList[i].isEditing ? (uint)1 : (uint)0);
+				subSet.SetUInt((int)ActionParameterId.PARAMETER_TRANSLATE_ROW, (int)BriraTor.TalretecParameterType.ParameterType_UInt, tTDList[i].row);
+				subSet.SetUInt((int)ActionParameterId.PARAMETER_TRANSLATE_COL, (int)BriraTor.TalretecParameterType.ParameterType_UInt, tTDList[i].col);
+				subSet.SetUInt((int)ActionParameterId.PARAMETER_TRANSLATE_MEMOID, (int)BriraTor.TalretecParameterType.ParameterType_UInt, tTDList[i].memoId);
 				set2.SetItemSet(i, subSet);
 			}
-			set.SetItemArray((uint)ActionParameterId.PARAMETER_TRANSLATE_LIST, set2);
+			set.SetItemArray((int)ActionParameterId.PARAMETER_TRANSLATE_LIST, set2);
 
 			frame.FrameProxy.GetTranslateManager().RemoveAppliedTranslate(ref tTDList);
 			return true;
@@ -497,23 +516,23 @@ namespace HCell.Actor
 			if (set2 == null)
 				return false;
 
-			BriraTor.TalretecParameterSet subSet = new BriraTor.TalretecParameterSet(ActionId.TRANS_OVERWRITEONE_ACTION);
+			BriraTor.TalretecParameterSet subSet = new BriraTor.TalretecParameterSet((int)TranslateActionId.TRANS_OVERWRITEONE_ACTION);
 			if (set == null)
 				return false;
 
-			subSet.SetUInt((uint)ActionParameterId.PARAMETER_TRANSLATE_TEXT_TYPE, (int)BriraTor.TalretecParameterType.ParameterType_UInt, (uint)tTDList[0].type);
-			subSet.SetUInt((uint)ActionParameterId.PARAMETER_TRANSLATE_SHAPE_ID, (int)BriraTor.TalretecParameterType.ParameterType_UInt, tTDList[0].shapeId);
-			subSet.SetString((uint)ActionParameterId.PARAMETER_TRANSLATE_TRANSLATEDTEXT, tTDList[0].translatedText);
-			subSet.SetString((uint)ActionParameterId.PARAMETER_TRANSLATE_ORIGINTEXT, tTDList[0].originTotalText);
-			subSet.SetUInt((uint)ActionParameterId.PARAMETER_TRANSLATE_BLOCK_START, (int)BriraTor.TalretecParameterType.ParameterType_UInt, tTDList[0].start);
-			subSet.SetUInt((uint)ActionParameterId.PARAMETER_TRANSLATE_BLOCK_END, (int)BriraTor.TalretecParameterType.ParameterType_UInt, tTDList[0].end);
-			subSet.SetUInt((uint)ActionParameterId.PARAMETER_TRANSLATE_ISMODIFY, (int)BriraTor.TalretecParameterType.ParameterType_UInt, tTDList[0].isModify ? (uint)1 : (uint)0);
-			subSet.SetUInt((uint)ActionParameterId.PARAMETER_TRANSLATE_ISEDITING, (int)BriraTor.TalretecParameterType.ParameterType_UInt, tTDList[0].isEditing ? (uint)1 : (uint)0);
-			subSet.SetUInt((uint)ActionParameterId.PARAMETER_TRANSLATE_ROW, (int)BriraTor.TalretecParameterType.ParameterType_UInt, tTDList[0].row);
-			subSet.SetUInt((uint)ActionParameterId.PARAMETER_TRANSLATE_COL, (int)BriraTor.TalretecParameterType.ParameterType_UInt, tTDList[0].col);
-			subSet.SetUInt((uint)ActionParameterId.PARAMETER_TRANSLATE_MEMOID, (int)BriraTor.TalretecParameterType.ParameterType_UInt, tTDList[0].memoId);
+			subSet.SetUInt((int)ActionParameterId.PARAMETER_TRANSLATE_TEXT_TYPE, (int)BriraTor.TalretecParameterType.ParameterType_UInt, (uint)tTDList[0].type);
+			subSet.SetUInt((int)ActionParameterId.PARAMETER_TRANSLATE_SHAPE_ID, (int)BriraTor.TalretecParameterType.ParameterType_UInt, tTDList[0].shapeId);
+			subSet.SetString((int)ActionParameterId.PARAMETER_TRANSLATE_TRANSLATEDTEXT, tTDList[0].translatedText);
+			subSet.SetString((int)ActionParameterId.PARAMETER_TRANSLATE_ORIGINTEXT, tTDList[0].originTotalText);
+			subSet.SetUInt((int)ActionParameterId.PARAMETER_TRANSLATE_BLOCK_START, (int)BriraTor.TalretecParameterType.ParameterType_UInt, tTDList[0].start);
+			subSet.SetUInt((int)ActionParameterId.PARAMETER_TRANSLATE_BLOCK_END, (int)BriraTor.TalretecParameterType.ParameterType_UInt, tTDList[0].end);
+			subSet.SetUInt((int)ActionParameterId.PARAMETER_TRANSLATE_ISMODIFY, (int)BriraTor.TalretecParameterType.ParameterType_UInt, tTDList[0].isModify ? (uint)1 : (uint)0);
+			subSet.SetUInt((int)ActionParameterId.PARAMETER_TRANSLATE_ISEDITING, (int)BriraTor.TalretecParameterType.ParameterType_UInt, tTDList[0].isEditing ? (uint)1 : (uint)0);
+			subSet.SetUInt((int)ActionParameterId.PARAMETER_TRANSLATE_ROW, (int)BriraTor.TalretecParameterType.ParameterType_UInt, tTDList[0].row);
+			subSet.SetUInt((int)ActionParameterId.PARAMETER_TRANSLATE_COL, (int)BriraTor.TalretecParameterType.ParameterType_UInt, tTDList[0].col);
+			subSet.SetUInt((int)ActionParameterId.PARAMETER_TRANSLATE_MEMOID, (int)BriraTor.TalretecParameterType.ParameterType_UInt, tTDList[0].memoId);
 			set2.SetItemSet(0, subSet);
-			set.SetItemArray((uint)ActionParameterId.PARAMETER_TRANSLATE_LIST, set2);
+			set.SetItemArray((int)ActionParameterId.PARAMETER_TRANSLATE_LIST, set2);
 
 			if (set != null)
 			{
@@ -555,23 +574,23 @@ namespace HCell.Actor
 			if (set2 == null)
 				return false;
 
-			BriraTor.TalretecParameterSet subSet = new BriraTor.TalretecParameterSet(ActionId.TRANS_INSERTONE_ACTION);
+			BriraTor.TalretecParameterSet subSet = new BriraTor.TalretecParameterSet((int)TranslateActionId.TRANS_INSERTONE_ACTION);
 			if (set == null)
 				return false;
 
-			subSet.SetUInt((uint)ActionParameterId.PARAMETER_TRANSLATE_TEXT_TYPE, (int)BriraTor.TalretecParameterType.ParameterType_UInt, (uint)tTDList[0].type);
-			subSet.SetUInt((uint)ActionParameterId.PARAMETER_TRANSLATE_SHAPE_ID, (int)BriraTor.TalretecParameterType.ParameterType_UInt, tTDList[0].shapeId);
-			subSet.SetString((uint)ActionParameterId.PARAMETER_TRANSLATE_TRANSLATEDTEXT, tTDList[0].translatedText);
-			subSet.SetString((uint)ActionParameterId.PARAMETER_TRANSLATE_ORIGINTEXT, tTDList[0].originTotalText);
-			subSet.SetUInt((uint)ActionParameterId.PARAMETER_TRANSLATE_BLOCK_START, (int)BriraTor.TalretecParameterType.ParameterType_UInt, tTDList[0].start);
-			subSet.SetUInt((uint)ActionParameterId.PARAMETER_TRANSLATE_BLOCK_END, (int)BriraTor.TalretecParameterType.ParameterType_UInt, tTDList[0].end);
-			subSet.SetUInt((uint)ActionParameterId.PARAMETER_TRANSLATE_ISMODIFY, (int)BriraTor.TalretecParameterType.ParameterType_UInt, tTDList[0].isModify ? (uint)1 : (uint)0);
-			subSet.SetUInt((uint)ActionParameterId.PARAMETER_TRANSLATE_ISEDITING, (int)BriraTor.TalretecParameterType.ParameterType_UInt, tTDList[0].isEditing ? (uint)1 : (uint)0);
-			subSet.SetUInt((uint)ActionParameterId.PARAMETER_TRANSLATE_ROW, (int)BriraTor.TalretecParameterType.ParameterType_UInt, tTDList[0].row);
-			subSet.SetUInt((uint)ActionParameterId.PARAMETER_TRANSLATE_COL, (int)BriraTor.TalretecParameterType.ParameterType_UInt, tTDList[0].col);
-			subSet.SetUInt((uint)ActionParameterId.PARAMETER_TRANSLATE_MEMOID, (int)BriraTor.TalretecParameterType.ParameterType_UInt, tTDList[0].memoId);
+			subSet.SetUInt((int)ActionParameterId.PARAMETER_TRANSLATE_TEXT_TYPE, (int)BriraTor.TalretecParameterType.ParameterType_UInt, (uint)tTDList[0].type);
+			subSet.SetUInt((int)ActionParameterId.PARAMETER_TRANSLATE_SHAPE_ID, (int)BriraTor.TalretecParameterType.ParameterType_UInt, tTDList[0].shapeId);
+			subSet.SetString((int)ActionParameterId.PARAMETER_TRANSLATE_TRANSLATEDTEXT, tTDList[0].translatedText);
+			subSet.SetString((int)ActionParameterId.PARAMETER_TRANSLATE_ORIGINTEXT, tTDList[0].originTotalText);
+			subSet.SetUInt((int)ActionParameterId.PARAMETER_TRANSLATE_BLOCK_START, (int)BriraTor.TalretecParameterType.ParameterType_UInt, tTDList[0].start);
+			subSet.SetUInt((int)ActionParameterId.PARAMETER_TRANSLATE_BLOCK_END, (int)BriraTor.TalretecParameterType.ParameterType_UInt, tTDList[0].end);
+			subSet.SetUInt((int)ActionParameterId.PARAMETER_TRANSLATE_ISMODIFY, (int)BriraTor.TalretecParameterType.ParameterType_UInt, tTDList[0].isModify ? (uint)1 : (uint)0);
+			subSet.SetUInt((int)ActionParameterId.PARAMETER_TRANSLATE_ISEDITING, (int)BriraTor.TalretecParameterType.ParameterType_UInt, tTDList[0].isEditing ? (uint)1 : (uint)0);
+			subSet.SetUInt((int)ActionParameterId.PARAMETER_TRANSLATE_ROW, (int)BriraTor.TalretecParameterType.ParameterType_UInt, tTDList[0].row);
+			subSet.SetUInt((int)ActionParameterId.PARAMETER_TRANSLATE_COL, (int)BriraTor.TalretecParameterType.ParameterType_UInt, tTDList[0].col);
+			subSet.SetUInt((int)ActionParameterId.PARAMETER_TRANSLATE_MEMOID, (int)BriraTor.TalretecParameterType.ParameterType_UInt, tTDList[0].memoId);
 			set2.SetItemSet(0, subSet);
-			set.SetItemArray((uint)ActionParameterId.PARAMETER_TRANSLATE_LIST, set2);
+			set.SetItemArray((int)ActionParameterId.PARAMETER_TRANSLATE_LIST, set2);
 
 			if (set != null)
 			{
@@ -640,7 +659,7 @@ namespace HCell.Actor
                 return false;
 
             frame.FrameProxy.GetTranslateManager().RefreshPaidRemainAmount();
-            Hcl.HclApp.Framework.Update((uint)Talretec.Controls.UpdateMode.Draw);
+            Hcl.HclApp.Framework.Update(Hcl.HclUpdateFlag.AllUpdate);
             return true;
         }
 	}
@@ -664,7 +683,7 @@ namespace HCell.Actor
 
             // Redraws only when login reports success; a cancelled login leaves the UI untouched.
             if (Hcl.Actor.Tool.NetfficeUtil.LoginNetffice())
-                Hcl.HclApp.Framework.Update((uint)Talretec.Controls.UpdateMode.Draw);
+                Hcl.HclApp.Framework.Update(Hcl.HclUpdateFlag.AllUpdate);
 
             return true;
         }
@@ -740,7 +759,7 @@ namespace HCell.Actor
                 if (Hcl.HclApp.Framework.WarningMessage(message, Hcl.HclApp.ControlEngine.StringManager.AppName, 1) == 1) // 선택창에서 예 눌렸을때만
                 {
                     Hcl.Actor.Tool.NetfficeUtil.LogoutNetffice();
-                    Hcl.HclApp.Framework.Update((uint)Talretec.Controls.UpdateMode.Draw);
+                    Hcl.HclApp.Framework.Update(Hcl.HclUpdateFlag.AllUpdate);
                 }
             }
             return true;
@@ -768,7 +787,7 @@ namespace HCell.Actor
                         string message = Hcl.HclApp.StringManager.GetString("IDS_TRANS_STATUS_INVALID_USER_TOKEN", false);
                         Hcl.HclApp.Framework.WarningMessage(message);
                         Hcl.Actor.Tool.NetfficeUtil.LogoutNetffice();
-                        Hcl.HclApp.Framework.Update((uint)Talretec.Controls.UpdateMode.Draw);
+                        Hcl.HclApp.Framework.Update(Hcl.HclUpdateFlag.AllUpdate);
                     }
                 }
                 else
@@ -784,7 +803,7 @@ namespace HCell.Actor
                 }
             }
             // Redraws in every branch, including the one that already redrew after logout.
-            Hcl.HclApp.Framework.Update((uint)Talretec.Controls.UpdateMode.Draw);
+            Hcl.HclApp.Framework.Update(Hcl.HclUpdateFlag.AllUpdate);
             return true;
         }
 	}

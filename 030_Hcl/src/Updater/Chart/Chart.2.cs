@@ -2,7 +2,6 @@ using System;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using HclAppModule;
-using HclChartModule;
 using HclEngineWrapper;
 using BriraTor;
 namespace Hcl.Updater.Chart

@@ -16,6 +16,8 @@ using HclAppModule;
 using BriraTor;
 
 namespace Hcl.Updater.Chart {
+    using Data = Talretec.Controls.Data;
+    using Edit = Talretec.Controls.Widgets.Edit;
     /// <summary>
     /// Shows the percentage data-label checkbox for pie-family and doughnut charts only, and keeps
     /// it ticked to match the chart's show-items set.

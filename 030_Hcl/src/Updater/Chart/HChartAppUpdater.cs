@@ -9,6 +9,8 @@ using HclAppModule;
 
 namespace Hcl.Updater.Chart
 {
+    using Data = Talretec.Controls.Data;
+    using View = Talretec.Controls.Views.View;
 	//---------------------------------------------------------
 	// chart
 	//---------------------------------------------------------

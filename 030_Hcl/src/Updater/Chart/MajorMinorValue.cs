@@ -6,6 +6,7 @@ using HclAppModule;
 
 namespace Hcl.Updater.Chart
 {
+    using Data = Talretec.Controls.Data;
     // 小刻度线单位_自动:
     internal class MinorUnitAutoUpdater : HclCheckableUpdater
     {

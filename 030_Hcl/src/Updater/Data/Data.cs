@@ -9,8 +9,6 @@ using Talretec.Foundation.UI.Views;
 using System.Windows;
 using System.Windows.Controls.Primitives;
 using Talretec.Foundation.UI;
-using HimsMath;
-using HelpWiki;
 
 namespace Hcl.Updater.Data
 {

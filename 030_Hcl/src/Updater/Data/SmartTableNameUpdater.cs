@@ -3,6 +3,7 @@ using Talretec.Controls.Widgets;
 
 namespace Hcl.Updater.Data
 {
+    using Edit = Talretec.Controls.Widgets.Edit;
     class SmartTableNameUpdater : HclUpdater
     {
         /// <summary>

@@ -10,12 +10,12 @@ using Talretec.Foundation;
 using Talretec.Foundation.Interface;
 using Talretec.Foundation.UI;
 
-using Hcl.Strings;
 using Hcl.Define;
 
 
 namespace Hcl.Updater.File
 {
+    using View = Talretec.Controls.Views.View;
 	// 파일메뉴.
 	class HclFileUpdater : HclUpdater
 	{
@@ -71,10 +71,10 @@ namespace Hcl.Updater.File
 		{
 			if (!IsVisible(widget))
 			{
-				widget.Visibility = Visibility.Collapsed;
+				widget.Visibility = AttrType.Visibility.Collapse;
 				return;
 			}
-			widget.Visibility = Visibility.Visible;
+			widget.Visibility = AttrType.Visibility.Show;
 		}
 	}
 
@@ -285,11 +285,11 @@ namespace Hcl.Updater.File
         {
             if (widget.Engine.Framework.IsOption("EnableBugBoard"))
             {
-                widget.Visibility = Visibility.Visible;
+                widget.Visibility = AttrType.Visibility.Show;
             }
             else
             {
-                widget.Visibility = Visibility.Collapsed;
+                widget.Visibility = AttrType.Visibility.Collapse;
             }
         }
     }

@@ -10,7 +10,6 @@ using Talretec.Foundation.UI;
 using Talretec.Office.UI;
 using Talretec.Office.Util;
 
-using Hcl.Strings;
 using Hcl.Define;
 
 using HclAppModule;
@@ -47,7 +46,7 @@ namespace Hcl.Updater.Format
 				|| 26 == selChartForm
 				|| 27 == selChartForm)
 			{
-				widget.Visibility = Visibility.Visible;
+				widget.Visibility = AttrType.Visibility.Show;
 				return;
 			}
 
@@ -55,12 +54,12 @@ namespace Hcl.Updater.Format
 			// and 10000 hides it.
 			if ((selChartForm >= 1000) && (10000 > selChartForm))
 			{
-				widget.Visibility = Visibility.Visible;
+				widget.Visibility = AttrType.Visibility.Show;
 				return;
 			}
 			else
 			{
-				widget.Visibility = Visibility.Collapsed;
+				widget.Visibility = AttrType.Visibility.Collapse;
 				return;
 			}
 		}

@@ -10,7 +10,6 @@ using Talretec.Foundation.UI;
 using Talretec.Office.UI;
 using Talretec.Office.Util;
 
-using Hcl.Strings;
 using Hcl.Define;
 
 using HclAppModule;

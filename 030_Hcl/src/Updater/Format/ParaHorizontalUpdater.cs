@@ -10,14 +10,14 @@ using Talretec.Foundation.UI;
 using Talretec.Office.UI;
 using Talretec.Office.Util;
 
-using Hcl.Strings;
 using Hcl.Define;
-using Hcl.Message;
 
 using HclAppModule;
 
 namespace Hcl.Updater.Format
 {
+    using Data = Talretec.Controls.Data;
+    using View = Talretec.Controls.Views.View;
 	/// <summary>
 	/// For graphics this combo holds horizontal alignment, but for text boxes and text art it holds
 	/// vertical alignment, so the item list and the index mapping must change together.

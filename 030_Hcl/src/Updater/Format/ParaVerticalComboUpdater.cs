@@ -10,7 +10,6 @@ using Talretec.Foundation.UI;
 using Talretec.Office.UI;
 using Talretec.Office.Util;
 
-using Hcl.Strings;
 using Hcl.Define;
 
 using HclAppModule;
@@ -18,6 +17,8 @@ using HclAppModule;
 
 namespace Hcl.Updater.Format
 {
+    using Data = Talretec.Controls.Data;
+    using View = Talretec.Controls.Views.View;
 	/// <summary>
 	/// This mirrors ParaHorizontalUpdater with the roles swapped: graphics get vertical alignment
 	/// and text objects get horizontal alignment.

@@ -10,7 +10,6 @@ using Talretec.Foundation.UI;
 using Talretec.Office.UI;
 using Talretec.Office.Util;
 
-using Hcl.Strings;
 using Hcl.Define;
 
 using HclAppModule;
@@ -19,6 +18,7 @@ using HclAppModule;
 
 namespace Hcl.Updater.Format
 {
+    using View = Talretec.Controls.Views.View;
 	/// <summary>
 	/// Fills the text-box margin panel from the object format set; chart selections disable the
 	/// whole panel.

@@ -11,13 +11,14 @@ using Talretec.Foundation.UI;
 using Talretec.Office.UI;
 using Talretec.Office.Util;
 
-using Hcl.Strings;
 using Hcl.Define;
 
 using HclAppModule;
 
 namespace Hcl.Updater.Format
 {
+    using Data = Talretec.Controls.Data;
+    using View = Talretec.Controls.Views.View;
 	/// <summary>
 	/// The item list depends on the selection: with no chart (-1) it has three entries, and with a
 	/// chart part it has four.

@@ -12,6 +12,7 @@ using Talretec.Office.Dlg;
 
 namespace Hcl.Updater.Insert
 {
+    using Data = Talretec.Controls.Data;
 	class InsertCellDlgUpdater : HclUpdater
 	{}
 

@@ -8,6 +8,7 @@ using HclAppModule;
 
 namespace Hcl.Updater.Picture
 {
+    using Data = Talretec.Controls.Data;
     /// <summary>
     /// Base for the preset thumbnail galleries. Subclasses supply the item count, and previews are
     /// cached per picture in ImageManager.
@@ -172,7 +173,7 @@ namespace Hcl.Updater.Picture
                     {
                         // Each list item gets a clone, so the cached image is not shared with the
                         // list.
-                        Data item = new Data(OnGetDrawItemCaption(0, i), (Talretec.Foundation.Interface.ITalretecImage)ownerDrawImage.Clone());
+                        Data item = new Data(OnGetDrawItemCaption(0, i), (Talretec.Controls.Image)ownerDrawImage.Clone());
                         list.Add(item);
                     }
                 }

@@ -4,8 +4,6 @@ using Talretec.Foundation.Interface;
 using Talretec.Office.UI;
 using Talretec.Office.Util;
 using BriraTor;
-using TalretecProtocolPrimitiveModule;
-using HclDlgAppModule;
 using HclAppModule;
 
 namespace Hcl.Updater.Shape

@@ -1,12 +1,10 @@
 using System.Diagnostics.Contracts;
 using System.IO;
 using System.Windows;
-using Hcl.Controls.Widgets;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using Talretec.Foundation.UI;
 using HclAppModule;
-using Path = Talretec.Foundation.Util.Path;
 
 namespace Hcl.Updater.Shape
 {

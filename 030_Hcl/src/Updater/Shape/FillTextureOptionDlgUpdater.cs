@@ -4,9 +4,7 @@ using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using Talretec.Foundation.UI;
 using HclAppModule;
-using HclDlg;
 using HclEngineWrapper;
-using Path = Talretec.Foundation.Util.Path;
 
 namespace Hcl.Updater.Shape
 {

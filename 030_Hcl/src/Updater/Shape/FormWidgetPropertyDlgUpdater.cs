@@ -4,7 +4,6 @@ using Talretec.Controls.Widgets;
 using Talretec.Office.UI;
 using BriraTor;
 using HclAppModule;
-using HclDlgAppModule;
 
 namespace Hcl.Updater.Shape
 {

@@ -7,6 +7,7 @@ using BriraTor;
 
 namespace Hcl.Updater.Shape
 {
+    using Data = Talretec.Controls.Data;
     // [ 클래스 요약 ]
     // 도형의 Gradient 브러시 패널의 업데이트를 담당하는 Updater 클래스 입니다.
     // IDC_GradationSlider 위젯을 업데이트 합니다.
@@ -125,7 +126,7 @@ namespace Hcl.Updater.Shape
                 {
                     GradientStopData gradientInfo = new GradientStopData(colorInfo, position);
                     gradientStops[i] = gradientInfo;
-                    gradientStops[i].Alpha = alpha;
+                    gradientStops[i].Alpha = (byte)alpha;
                 }
             }
             gradientFillArraySet.Dispose();

@@ -7,7 +7,6 @@
 #if Hcl_Updater
 namespace Hcl.Updater.Shape
 {
-	using TalretecSpreadSheetsModule;
 	using System;
 
 	class PictureArtEffectUpdater : HclUpdater
@@ -24,7 +23,7 @@ namespace Hcl.Updater.Shape
 
 			foreach (Talretec.Controls.Widgets.Widget childWidet in (grid as Talretec.Controls.Panels.Panel).Children)
 			{
-				childWidet.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Default;
+				childWidet.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
 			}
 
 			HclFrame frame = HclApp.Instance.Current;

@@ -36,14 +36,14 @@ namespace Hcl.Updater.Shape
                     if (stretchWidgetSet != null)
                     {
                         foreach (Widget panelWidget in stretchWidgetSet.Children)
-                            panelWidget.Visibility = TalretecVisibility.Removed;
+                            panelWidget.Visibility = TalretecVisibility.Collapse;
                     }
 
                     Linear tileWidgetSet = widget.Find("IDC_TileWidgetSet", true) as Linear;
                     if (tileWidgetSet != null)
                     {
                         foreach (Widget panelWidget in tileWidgetSet.Children)
-                            panelWidget.Visibility = TalretecVisibility.Removed;
+                            panelWidget.Visibility = TalretecVisibility.Collapse;
                     }
                     
                     stretchOrTileCheck.IsChecked = false;
@@ -149,14 +149,14 @@ namespace Hcl.Updater.Shape
                     if (stretchWidgetSet != null)
                     {
                         foreach (Widget panelWidget in stretchWidgetSet.Children)
-                            panelWidget.Visibility = TalretecVisibility.Removed;
+                            panelWidget.Visibility = TalretecVisibility.Collapse;
                     }
 
                     Linear tileWidgetSet = widget.Find("IDC_TileWidgetSet", true) as Linear;
                     if (tileWidgetSet != null)
                     {
                         foreach (Widget panelWidget in tileWidgetSet.Children)
-                            panelWidget.Visibility = TalretecVisibility.Removed;
+                            panelWidget.Visibility = TalretecVisibility.Collapse;
                     }
 
                     imageBrushTileStylelCheck.IsChecked = false;
@@ -275,14 +275,14 @@ namespace Hcl.Updater.Shape
                     if (stretchWidgetSet != null)
                     {
                         foreach (Widget panelWidget in stretchWidgetSet.Children)
-                            panelWidget.Visibility = TalretecVisibility.Removed;
+                            panelWidget.Visibility = TalretecVisibility.Collapse;
                     }
 
                     Linear tileWidgetSet = widget.Find("IDC_TileWidgetSet", true) as Linear;
                     if (tileWidgetSet != null)
                     {
                         foreach (Widget panelWidget in tileWidgetSet.Children)
-                            panelWidget.Visibility = TalretecVisibility.Visible;
+                            panelWidget.Visibility = TalretecVisibility.Show;
                     }
                 }
                 else
@@ -336,7 +336,7 @@ namespace Hcl.Updater.Shape
                         if (tileWidgetSet != null)
                         {
                             foreach (Widget panelWidget in tileWidgetSet.Children)
-                                panelWidget.Visibility = TalretecVisibility.Removed;
+                                panelWidget.Visibility = TalretecVisibility.Collapse;
                         }
 
                         Linear stretchWidgetSet = widget.Find("IDC_StretchWidgetSet", true) as Linear;
@@ -345,7 +345,7 @@ namespace Hcl.Updater.Shape
                             foreach (Widget panelWidget in stretchWidgetSet.Children)
                             {
                                 Widget childPanel = panelWidget as Widget;
-                                childPanel.Visibility = TalretecVisibility.Visible;
+                                childPanel.Visibility = TalretecVisibility.Show;
                                 // The stretch widgets are disabled when isTextTab is true.
                                 childPanel.IsEnabled = isTextTab == true ? false : true;
                             }

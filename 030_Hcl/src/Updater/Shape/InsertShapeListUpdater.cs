@@ -10,12 +10,12 @@ using Talretec.Office.Util;
 using Hcl.Actor.Shape;
 
 using HclAppModule;
-using HDDL;
 
 using Image = Talretec.Controls.Image;
 
 namespace Hcl.Updater.Shape
 {
+    using Data = Talretec.Controls.Data;
     /// <summary>
     /// Keeps the shape galleries in step: refreshes the recent-shape list and selects the shape
     /// currently being added in each group list.

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Talretec.Controls.Widgets;
 
 using BriraTor;
+using HclAppModule;
 using Talretec.Foundation.Interface;
 
 namespace Hcl.Updater.Shape
@@ -98,7 +99,7 @@ namespace Hcl.Updater.Shape
 			{
 				foreach (Widget child in panel.Children)
 				{
-					child.Visibility = AttrType.Visibility.Disable;
+					child.Visibility = AttrType.Visibility.Hide;
 				}
 
 				return;

@@ -2,7 +2,6 @@ using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using Talretec.Office.Util;
 using HclAppModule;
-using HclDlgAppModule;
 
 namespace Hcl.Updater.Shape
 {

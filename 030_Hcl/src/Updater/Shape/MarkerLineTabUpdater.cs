@@ -5,9 +5,7 @@ using Talretec.Controls.Panels;
 using Talretec.Office.UI;
 using Talretec.Office.Util;
 using BriraTor;
-using TalretecProtocolPrimitiveModule;
 using HclAppModule;
-using HclDlgAppModule;
 using Talretec.Controls;
 using BrineVo;
 

@@ -3,7 +3,6 @@ using Talretec.Controls.Widgets;
 using Talretec.Office.UI;
 using Talretec.Office.Util;
 using BriraTor;
-using HclDlgAppModule;
 using HclAppModule;
 
 namespace Hcl.Updater.Shape

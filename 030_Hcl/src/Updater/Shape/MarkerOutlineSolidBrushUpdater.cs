@@ -4,7 +4,6 @@ using Talretec.Office.UI;
 using Talretec.Office.Util;
 using BriraTor;
 using HclAppModule;
-using HclDlgAppModule;
 using BrineVo;
 
 namespace Hcl.Updater.Shape

@@ -3,7 +3,6 @@ using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using Talretec.Controls.Panels;
 using HclAppModule;
-using HclDlgAppModule;
 
 namespace Hcl.Updater.Shape
 {

@@ -47,8 +47,8 @@ namespace Hcl.Updater.Shape
 			}
 			if( !helper.IsSupportedBevel() )
 			{
-				pPanel_BevelTop.Visibility = AttrType.Visibility.Disable;
-				pPanel_BevelBottom.Visibility = AttrType.Visibility.Disable;
+				pPanel_BevelTop.Visibility = AttrType.Visibility.Hide;
+				pPanel_BevelBottom.Visibility = AttrType.Visibility.Hide;
 				return;
 			}
 			else

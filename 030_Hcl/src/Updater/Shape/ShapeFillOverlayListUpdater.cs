@@ -2,7 +2,6 @@ using Talretec.Controls.Widgets;
 using Talretec.Foundation.UI;
 using HclAppModule;
 using System.Collections.Generic;
-using Hcl.Common.Resource;
 
 namespace Hcl.Updater.Shape
 {

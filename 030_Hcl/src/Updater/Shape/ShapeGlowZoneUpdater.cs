@@ -3,7 +3,6 @@ using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using Talretec.Foundation.UI;
-using HclDlg;
 
 namespace Hcl.Updater.Shape
 {

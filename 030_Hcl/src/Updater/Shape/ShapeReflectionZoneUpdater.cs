@@ -4,7 +4,6 @@ using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using Talretec.Foundation.UI;
 using HclAppModule;
-using HclDlg;
 
 namespace Hcl.Updater.Shape
 {

@@ -3,12 +3,11 @@ using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using Talretec.Foundation.UI;
-using HclDlg;
 using HclEngineWrapper;
-using Colors = Hcl.Common.UI.ShapeStyleOption.Colors;
 
 namespace Hcl.Updater.Shape
 {
+    using Math = System.Math;
 	/// <summary>
 	/// 그림자 리스트 업데이터
 	/// </summary>

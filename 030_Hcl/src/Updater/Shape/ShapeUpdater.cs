@@ -5,7 +5,6 @@ using Talretec.Office.Util;
 using Talretec.Controls.Widgets;
 using BriraTor;
 using Talretec.Controls.Manager;
-using Hcl.Command;
 using System.Windows;
 using Talretec.Controls.Views;
 
@@ -126,6 +125,25 @@ namespace Hcl.Updater.Shape
                     frameWindow.WorkspaceManager.ModifiedControlDic.Clear();
                 }
             }
+        }
+
+        /// <summary>
+        /// Shows the zone with no chart form selected or with form 2, and collapses it for any
+        /// other form.
+        /// </summary>
+        protected override void OnVisible(Widget widget)
+        {
+            HclFrame hclFrame = HclApp.Instance.Current;
+            if (hclFrame == null)
+                return;
+            HclAppModule.UIHelper uiHelper = hclFrame.GetUIHelper();
+            if (uiHelper == null)
+                return;
+            int num = uiHelper.GetSelectedChartForm();
+            if (num == 2 || num == -1)
+                widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
+            else
+                widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapse;
         }
 
         /// <summary>

@@ -2,7 +2,6 @@ using Talretec.Foundation.Interface;
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using HclAppModule;
-using HclDlgAppModule;
 using BrineVo;
 
 namespace Hcl.Updater.Shape

@@ -1,16 +1,11 @@
 using Talretec.Controls.Views;
 using Talretec.Office.UI;
 using HclAppModule;
-using HclEngineApi;
-using PGi = HCell.Rcc.PGI.PGI;
-using PGS = HCell.Rcc.PGS.PGS;
-using OSi = HCell.Rcc.OSi.OSi;
 using Hcl.Updater;
 using Talretec.Foundation.Interface;
 using Talretec.Controls.Widgets;
 using BriraTor;
 using HclEngineWrapper;
-using HclAppWrapperModule;
 using Talretec.Office.Util;
 
 namespace Hcl.Updater.Shape

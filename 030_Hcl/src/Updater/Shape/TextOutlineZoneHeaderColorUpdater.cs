@@ -4,7 +4,6 @@ using Talretec.Foundation.Interface;
 using Talretec.Office.UI;
 using Talretec.Office.Util;
 using BriraTor;
-using HclDlgAppModule;
 using HclAppModule;
 
 namespace Hcl.Updater.Shape

@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using Talretec.Controls.Widgets;
-using HIPC.Widgets;
 using Talretec.Controls.Panels;
 using Hcl.Updater;
-using Hcl.Util;
 using Talretec.Controls.Views;
 using Talretec.Foundation.Interface;
 using Talretec.Office;
@@ -13,6 +11,7 @@ using Talretec.Office.Util;
 
 namespace Hcl.Updater.Shape
 {
+    using Math = System.Math;
     // 그림 색조 업데이터
     class PictureRecolorPanelUpdater : HclUpdater
     {

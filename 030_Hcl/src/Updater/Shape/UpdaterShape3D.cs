@@ -1,9 +1,7 @@
 using System.Windows;
 using Talretec.Controls.Widgets;
-using HIPC.Widgets;
 using Talretec.Controls.Panels;
 using Hcl.Updater;
-using Hcl.Util;
 using Talretec.Office.Util; // ParameterSetUtil use
 using Talretec.Controls.Views;
 using Talretec.Foundation.Interface;
@@ -536,15 +534,14 @@ namespace Hcl.Updater.Shape
                 Button pNarrowButton = pLinear.Find("IDC_Effect3DRotationFOVNarrowButton", true) as Button;
                 Button pWideButton = pLinear.Find("IDC_Effect3DRotationFOVWideButton", true) as Button;
 
-                // All four field-of-view controls are forced to kM before the test below. The
-                // block that follows is written to run only when the spin's visibility differs
-                // from kM.
-                pFOVLabel.Visibility = AttrType.Visibility.kM;
-                pFOVSpin.Visibility = AttrType.Visibility.kM;
-                pNarrowButton.Visibility = AttrType.Visibility.kM;
-                pWideButton.Visibility = AttrType.Visibility.kM;
+                // All four field-of-view controls are collapsed before the test below, so the
+                // block that follows runs only when the spin's visibility is not Collapse.
+                pFOVLabel.Visibility = AttrType.Visibility.Collapse;
+                pFOVSpin.Visibility = AttrType.Visibility.Collapse;
+                pNarrowButton.Visibility = AttrType.Visibility.Collapse;
+                pWideButton.Visibility = AttrType.Visibility.Collapse;
 
-                if (pFOVSpin.Visibility != AttrType.Visibility.kM && pFOVSpin != null)
+                if (pFOVSpin.Visibility != AttrType.Visibility.Collapse && pFOVSpin != null)
                 {
                     if (pSet.ItemExist(40962))
                     {

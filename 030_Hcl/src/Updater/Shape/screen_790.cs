@@ -13,8 +13,6 @@ using BriraTor;
 using System.Windows.Media;
 using System.Windows;
 using HclAppModule;
-using HclAppProperty;
-using HclOfficeModule;
 using Talretec.Office.UI;
 using System.Linq;
 using System.Security.Cryptography;
@@ -23,6 +21,7 @@ using Hcl.Dlg;
 
 namespace Hcl.Updater.Shape
 {
+    using View = Talretec.Controls.Views.View;
     /// <summary>
     /// Shows or hides the object property tabs to match the selected object, then keeps the
     /// selection on a visible tab. Indexes are fixed: 0 drawing, 1 effect, 2 and 3 text, 4 picture,

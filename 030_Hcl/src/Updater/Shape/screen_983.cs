@@ -12,9 +12,6 @@ using HclEngineWrapper;
 using BriraTor;
 using System.Windows;
 using HclAppModule;
-using HclAppProperty;
-using HclOfficeModule;
-using HclOfficeModule.Dlgs;
 using Talretec.Office.UI;
 using System.Windows.Interop;
 using Talretec.Foundation.UI;
@@ -26,11 +23,7 @@ using System.Windows.Resources;
 using System.Reflection.Emit;
 using System.Runtime.CompilerServices;
 using System.Windows.Shapes;
-using HclOfficeModule.ShapeProperty;
 using System.Windows.Media.TextFormatting;
-using HclOfficeModule.Dlgs.Dialog.ColorGradationEditor;
-using HclOfficeModule.Dlgs.Dialog;
-using HclOfficeModule.Controler;
 
 namespace Hcl.Updater.Shape
 {
@@ -91,7 +84,7 @@ namespace Hcl.Updater.Shape
     class OutlineColorUpdater : ColorButtonUpdater
     {
         public OutlineColorUpdater()
-            : base(Key.Outline)
+            : base(HclAppProperty.Key.OUTLINE_COLOR)
         {
         }
     }
@@ -114,7 +107,7 @@ namespace Hcl.Updater.Shape
     class FillColorUpdater : ColorButtonUpdater
     {
         public FillColorUpdater()
-            : base(Key.Fill)
+            : base(HclAppProperty.Key.FillColor)
         {
         }
 
@@ -257,7 +250,7 @@ namespace Hcl.Updater.Shape
                 // since the visible content is about to shrink.
                 if (darkShow && brightShow)
                 {
-                    PopupBorder popupBorder = ((DependencyObject)linear.GetNativeImpl()).FindParent<PopupBorder>();
+                    PopupBorder popupBorder = Talretec.Controls.Views.Util.FindParent<PopupBorder>((DependencyObject)linear.GetNativeImpl());
                     if (popupBorder != null)
                         popupBorder.ResetHeightMeasure();
                 }
@@ -280,7 +273,7 @@ namespace Hcl.Updater.Shape
             {
                 if (darkShow && brightShow)
                 {
-                    PopupBorder popupBorder = ((DependencyObject)linear.GetNativeImpl()).FindParent<PopupBorder>();
+                    PopupBorder popupBorder = Talretec.Controls.Views.Util.FindParent<PopupBorder>((DependencyObject)linear.GetNativeImpl());
                     if (popupBorder != null)
                         popupBorder.ResetHeightMeasure();
                 }
@@ -305,7 +298,7 @@ namespace Hcl.Updater.Shape
                 // because the popup will grow.
                 if (darkShow && !brightShow || darkShow == false && brightShow)
                 {
-                    PopupBorder popupBorder = ((DependencyObject)linear.GetNativeImpl()).FindParent<PopupBorder>();
+                    PopupBorder popupBorder = Talretec.Controls.Views.Util.FindParent<PopupBorder>((DependencyObject)linear.GetNativeImpl());
                     if (popupBorder != null)
                         popupBorder.ResetHeightMeasure();
                 }

@@ -27,7 +27,7 @@ namespace Hcl.Updater.StatusBar
             }
             else
             {
-                widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Never;
+                widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapse;
             }
         }
 
@@ -68,7 +68,7 @@ namespace Hcl.Updater.StatusBar
             Talretec.Foundation.Interface.ITalretecTextable textableWidget = widget as Talretec.Foundation.Interface.ITalretecTextable;
             if (textableWidget != null && string.IsNullOrEmpty(textableWidget.Text))
             {
-                widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Never;
+                widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapse;
             }
         }
     }

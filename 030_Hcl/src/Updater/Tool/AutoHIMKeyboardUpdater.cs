@@ -3,7 +3,6 @@ using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using Talretec.Controls.Panels;
 using HclAppModule;
-using HclDlgAppModule;
 
 namespace Hcl.Updater.Tool
 {
@@ -17,7 +16,7 @@ namespace Hcl.Updater.Tool
         /// </summary>
         protected override void OnVisible(Widget widget)
         {
-            HclUpdater.CheckTFOHide(widget);
+            HclUpdater.CheckTFOHide(widget, true);
         }
     }
 }

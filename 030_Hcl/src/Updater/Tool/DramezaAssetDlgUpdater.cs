@@ -45,9 +45,9 @@ namespace Hcl.Updater.Tool
                 return false;
             }
 
-            // ret starts as true. The out call always overwrites it.
+            // ret starts as true and keeps it while the property is not set.
             bool ret = true;
-            HclApp.Instance.AppProperty.GetProperty(PublicConstants.HCL_APROPPTY_LAUNCHER_VER, out ret);
+            HclApp.Instance.AppProperty.GetProperty(PublicConstants.HCL_APROPPTY_LAUNCHER_VER, ref ret);
             if (false == ret || 
                 null != HclApp.Framework && true == HclApp.Framework.IsOleServerMode())
             {

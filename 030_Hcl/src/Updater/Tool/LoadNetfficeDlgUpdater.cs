@@ -4,7 +4,6 @@ using Talretec.Controls.Widgets;
 using Talretec.Office.UI;
 using Talretec.Office.Util;
 using BrineVo;
-using HclDlgAppModule;
 
 namespace Hcl.Updater.Tool
 {

@@ -6,7 +6,6 @@ using Talretec.Office.UI;
 using Talretec.Office.Util;
 using BrineVo;
 using BriraTor;
-using HclDlgAppModule;
 
 namespace Hcl.Updater.Tool
 {

@@ -2,7 +2,6 @@ using Talretec.Foundation.Interface;
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using Talretec.Office.UI;
-using HclDlgAppModule;
 
 namespace Hcl.Updater.Tool
 {

@@ -3,7 +3,6 @@ using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using Talretec.Office.UI;
 using HclAppModule;
-using HclDlgAppModule;
 
 namespace Hcl.Updater.Tool
 {

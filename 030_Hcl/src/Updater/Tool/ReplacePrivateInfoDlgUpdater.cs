@@ -3,8 +3,6 @@ using Talretec.Controls.Widgets;
 using Talretec.Office.UI;
 using Talretec.Office.Util;
 using BriraTor;
-using TalretecProtocolPrimitiveModule;
-using HclDlgAppModule;
 using HclAppModule;
 
 namespace Hcl.Updater.Tool

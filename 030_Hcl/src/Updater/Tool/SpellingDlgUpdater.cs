@@ -5,7 +5,6 @@ using Talretec.Office.UI;
 using Talretec.Office.Util;
 using BriraTor;
 using HclAppModule;
-using HclDlgAppModule;
 
 namespace Hcl.Updater.Tool
 {

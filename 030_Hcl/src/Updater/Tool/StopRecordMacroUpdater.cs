@@ -1,7 +1,6 @@
 using Talretec.Foundation.Interface;
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
-using HclDlgAppModule;
 
 namespace Hcl.Updater.Tool
 {

@@ -1,5 +1,6 @@
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
+using Hcl.Define;
 
 namespace Hcl.Updater.Tool
 {
@@ -17,6 +18,16 @@ namespace Hcl.Updater.Tool
                 return false;
 
             return true;
+        }
+
+        /// <summary>
+        /// The dialog is offered only while the application property allows the launcher.
+        /// </summary>
+        protected override void OnUpdate(Widget widget, int flag)
+        {
+            var ret = true;
+            HclApp.Instance.AppProperty.GetProperty((uint)HclDef.Application.EnableLauncher, ref ret);
+            widget.IsEnabled = ret;
         }
     }
 }

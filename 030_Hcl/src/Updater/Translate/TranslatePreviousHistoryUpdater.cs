@@ -3,6 +3,7 @@ using System.IO;
 
 namespace Hcl.Updater.Translate
 {
+    using File = System.IO.File;
     class TranslatePreviousHistoryUpdater : HclUpdater
     {
         /// <summary>

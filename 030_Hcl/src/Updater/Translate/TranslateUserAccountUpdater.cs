@@ -75,13 +75,13 @@ namespace Hcl.Updater.Translate
 
                 if (widget.Engine.Framework.IsOption("TFOffice"))
                 {
-                    widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Never;
+                    widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapse;
                     return;
                 }
 
                 if (!TranslateUtil.IsPayment())
                 {
-                    widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Never;
+                    widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapse;
                     return;
                 }
 
@@ -97,13 +97,13 @@ namespace Hcl.Updater.Translate
 
                 if (!translateManager.CheckTranslateNetworkState())
                 {
-                    widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Never;
+                    widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapse;
                     return;
                 }
 
                 if (!translateManager.GetLogin())
                 {
-                    widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Never;
+                    widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapse;
                     return;
                 }
 
@@ -158,13 +158,13 @@ namespace Hcl.Updater.Translate
 
                 if (widget.Engine.Framework.IsOption("TFOffice"))
                 {
-                    widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Never;
+                    widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapse;
                     return;
                 }
 
                 if (!TranslateUtil.IsPayment())
                 {
-                    widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Never;
+                    widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapse;
                     return;
                 }
 
@@ -178,13 +178,13 @@ namespace Hcl.Updater.Translate
 
                 if (!translateManager.CheckTranslateNetworkState())
                 {
-                    widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Never;
+                    widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapse;
                     return;
                 }
 
                 if (!translateManager.GetLogin())
                 {
-                    widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Never;
+                    widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapse;
                     return;
                 }
 
@@ -201,13 +201,13 @@ namespace Hcl.Updater.Translate
 
                 if (widget.Engine.Framework.IsOption("TFOffice"))
                 {
-                    widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Never;
+                    widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapse;
                     return;
                 }
 
                 if (!TranslateUtil.IsPayment())
                 {
-                    widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Never;
+                    widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapse;
                     return;
                 }
 
@@ -223,7 +223,7 @@ namespace Hcl.Updater.Translate
                 // is up and the user is logged in.
                 if (translateManager.CheckTranslateNetworkState() && translateManager.GetLogin())
                 {
-                    widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Never;
+                    widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapse;
                     return;
                 }
 
@@ -269,8 +269,8 @@ namespace Hcl.Updater.Translate
                     }
                     else
                     {
-                        widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Never;
-                        separatorWidget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Never;
+                        widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapse;
+                        separatorWidget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapse;
                     }
                 }
 
@@ -290,7 +290,7 @@ namespace Hcl.Updater.Translate
         {
             base.OnVisible(widget);
 
-            widget.Visibility = TranslateUtil.IsPayment() && !widget.Engine.Framework.IsOption("TFOffice") ? Talretec.Foundation.Interface.AttrType.Visibility.Show : Talretec.Foundation.Interface.AttrType.Visibility.Never;
+            widget.Visibility = TranslateUtil.IsPayment() && !widget.Engine.Framework.IsOption("TFOffice") ? Talretec.Foundation.Interface.AttrType.Visibility.Show : Talretec.Foundation.Interface.AttrType.Visibility.Collapse;
         }
 
         protected override void OnUpdate(Talretec.Controls.Widgets.Widget widget, int flag)

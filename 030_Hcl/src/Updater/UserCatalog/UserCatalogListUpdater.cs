@@ -8,6 +8,7 @@ using System;
 
 namespace Hcl.Updater.UserCatalog
 {
+    using Data = Talretec.Controls.Data;
     /// <summary>
     /// Builds and refreshes the user catalog panel: a Linear of Expanders, one per catalog group,
     /// each holding a List of items.
@@ -66,7 +67,7 @@ namespace Hcl.Updater.UserCatalog
                 return;
             }
 
-            IHclUIHelper uiHelper = frame.GetUIHelper();
+            HclAppModule.UIHelper uiHelper = frame.GetUIHelper();
             if (uiHelper == null)
             {
                 return;
@@ -166,7 +167,7 @@ namespace Hcl.Updater.UserCatalog
             {
                 return;
             }
-            IHclUIHelper uiHelper = frame.GetUIHelper();
+            HclAppModule.UIHelper uiHelper = frame.GetUIHelper();
             if (uiHelper == null)
             {
                 return;
@@ -293,7 +294,7 @@ namespace Hcl.Updater.UserCatalog
             {
                 return 0;
             }
-            IHclUIHelper uiHelper = frame.GetUIHelper();
+            HclAppModule.UIHelper uiHelper = frame.GetUIHelper();
 
             return 0;
         }
@@ -314,7 +315,7 @@ namespace Hcl.Updater.UserCatalog
                 return -1;
             }
 
-            IHclUIHelper uiHelper = frame.GetUIHelper();
+            HclAppModule.UIHelper uiHelper = frame.GetUIHelper();
             if (uiHelper == null)
             {
                 return -1;

@@ -2,7 +2,6 @@ using Talretec.Controls;
 using Talretec.Controls.Widgets;
 
 using HclAppModule;
-using HDDL;
 
 namespace Hcl.Updater.View
 {

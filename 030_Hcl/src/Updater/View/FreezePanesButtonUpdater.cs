@@ -1,5 +1,6 @@
 namespace Hcl.Updater.View
 {
+    using Data = Talretec.Controls.Data;
     using System;
     using System.Collections.Generic;
     using Talretec.Foundation.Interface;
@@ -172,7 +173,7 @@ namespace Hcl.Updater.View
         {
             // Checked when the visibility equals the enum's default value; the widget is cast
             // without a type check.
-            bool? check = HclApp.Instance.Current.LayoutManager.GetEqViewVisibility() == default(Talretec.Foundation.Interface.AttrType.Visibility);
+            bool? check = HclApp.Instance.Current.LayoutManager.GetEqViewVisibility() == default(System.Windows.Visibility);
             (widget as Talretec.Foundation.Interface.ITalretecCheckable).IsChecked = check;
         }
 

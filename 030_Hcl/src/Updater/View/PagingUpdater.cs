@@ -7,11 +7,9 @@ using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using Talretec.Controls.Views;
 using Talretec.Foundation.Interface;
-using DB = Talretec.Foundation.Database;
 
 using HclEngine;
 using HclAppModule;
-using HDDL;
 
 using Toggle = System.Windows.Controls.Primitives.ToggleButton;
 using GDIPlus = System.Drawing;

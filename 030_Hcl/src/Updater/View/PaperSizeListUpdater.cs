@@ -14,6 +14,8 @@ using HclAppModule;
 
 namespace Hcl.Updater.View
 {
+    using Data = Talretec.Controls.Data;
+    using Math = System.Math;
     /// <summary>
     /// Fills the paper-size list from the current document and selects the current paper, keeping
     /// HclPageDef.PaperNumberList parallel to the list rows.

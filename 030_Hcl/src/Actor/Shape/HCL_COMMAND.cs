@@ -1,0 +1,22 @@
+namespace Hcl.Actor.Shape
+{
+    /// <summary>
+    /// Engine action ids that insert a shape. Each group's shapes follow its first id, one per
+    /// list item; the multi-insert ids are the single-insert ids moved by
+    /// HCL_COMMAND_CUSTOMSHAPE_INSERT - HCL_COMMAND_LINE_LINE.
+    /// </summary>
+    internal enum HCL_COMMAND
+    {
+        HCL_COMMAND_LINE_LINE = 36865,
+        HCL_COMMAND_GEOMETRY_RECTANGLE = HCL_COMMAND_LINE_LINE + 100,
+        HCL_COMMAND_BASIC_ELLIPSE = HCL_COMMAND_LINE_LINE + 200,
+        HCL_COMMAND_BLOCKARROW_RIGHT_ARROW = HCL_COMMAND_LINE_LINE + 300,
+        HCL_COMMAND_MATH_PLUS = HCL_COMMAND_LINE_LINE + 400,
+        HCL_COMMAND_FLOWCHART_PROCESS = HCL_COMMAND_LINE_LINE + 500,
+        HCL_COMMAND_STAR_EXPLOSION1 = HCL_COMMAND_LINE_LINE + 600,
+        HCL_COMMAND_CALLOUT_LINE = HCL_COMMAND_LINE_LINE + 700,
+        HCL_COMMAND_CHART_INSERT = HCL_COMMAND_LINE_LINE + 800,
+        HCL_COMMAND_WORDART_INSERT = HCL_COMMAND_LINE_LINE + 801,
+        HCL_COMMAND_CUSTOMSHAPE_INSERT = HCL_COMMAND_LINE_LINE + 1000,
+    }
+}
