@@ -30,6 +30,22 @@ namespace BriraTor
             SetInt(itemId, Def.PIT_I4, n);
         }
 
+        /// <summary>
+        /// Stores n as an unsigned 32-bit item of the given type.
+        /// </summary>
+        public void SetUInt(int itemId, int type, uint n)
+        {
+            SetUInt(itemId, type, unchecked((int)n));
+        }
+
+        /// <summary>
+        /// Stores n as an unsigned 32-bit item (ParameterType_UInt).
+        /// </summary>
+        public void SetUInt(int itemId, uint n)
+        {
+            SetUInt(itemId, (int)TalretecParameterType.ParameterType_UInt, unchecked((int)n));
+        }
+
         public unsafe int GetSetID()
         {
             return Module1.ParameterSetGetId(GetNative());

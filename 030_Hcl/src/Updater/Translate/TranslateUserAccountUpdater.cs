@@ -1,3 +1,4 @@
+using TranslateUtil = HCell.Actor.TranslateUtil;
 using HclAppModule;
 using Talretec.Controls;
 using Talretec.Foundation.Interface;

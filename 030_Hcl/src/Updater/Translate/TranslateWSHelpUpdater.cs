@@ -1,3 +1,4 @@
+using TranslateUtil = HCell.Actor.TranslateUtil;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 
