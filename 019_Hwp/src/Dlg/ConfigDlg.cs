@@ -212,7 +212,7 @@ namespace Hwp.Dlg
                 // written in OnClosing.
                 if (Engine.Framework.IsOption("TFOffice") || Engine.Framework.IsOption("DisableOnlineService"))
                 {
-                    checkUserInfo.Visibility = Visibility.Collapse;
+                    checkUserInfo.Visibility = AttrType.Visibility.Collapse;
                 }
                 else
                 {
@@ -233,7 +233,7 @@ namespace Hwp.Dlg
             {
                 if (Engine.Framework.IsOption("TFOffice"))
                 {
-                    buttonMoreView.Visibility = Visibility.Collapse;
+                    buttonMoreView.Visibility = AttrType.Visibility.Collapse;
                 }
                 else
                 {

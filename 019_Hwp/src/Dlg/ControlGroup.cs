@@ -2,6 +2,7 @@ namespace Hwp.Dlg
 {
     using System;
     using System.Collections.Generic;
+    using global::Hwp.XControl;
 
     /// <summary>
     /// 컨트롤 그룹

@@ -1,6 +1,7 @@
 using BriraTor;
 using System;
 using System.Windows;
+using Hwp.XControl;
 
 namespace Hwp.Dlg
 {

@@ -1,5 +1,4 @@
 using Talretec.Controls;
-using Talretec.Controls.Resource;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
@@ -122,8 +121,8 @@ namespace Hwp.Dlg
             string title = Resource.GetString("IDS_DIALOG_SETTING");
             string message = Resource.GetString("IDS_DIALOG_SETTING_CONFIRM_DEL");
             
-            int type = (int)(WindowStyle.MB_OKCANCEL | WindowStyle.MB_ICON_EXCLAMATION);
-            if (Engine.Framework.ShowMessageBox(message, title, type) == (int)WindowStyle.IDOK)
+            int type = Framework.MB_OKCANCEL | Framework.MB_ICONWARNING;
+            if (Engine.Framework.ShowMessageBox(message, title, type) == Framework.IDOK)
             {
                 DialogSetting.Delete(index);
                 m_List.RemoveAt(index);

@@ -1,5 +1,4 @@
 using Talretec.Controls;
-using Talretec.Controls.Resource;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
@@ -105,7 +104,7 @@ namespace Hwp.Dlg
             if (msg != null)
             {
                 string title = Resource.GetString("IDS_DIALOG_SETTING");
-                int type = (int)(WindowStyle.MB_OK | WindowStyle.MB_ICON_EXCLAMATION);
+                int type = Framework.MB_OK | Framework.MB_ICONWARNING;
                 Engine.Framework.ShowMessageBox(msg, title, type);
                 return false;
             }

@@ -1,5 +1,6 @@
 using Talretec.Controls;
 using Talretec.Foundation.Interface;
+using Dialog = Hwp.XControl.Dialog;
 using BriraTor;
 using System.Collections.Generic;
 using System.Linq;

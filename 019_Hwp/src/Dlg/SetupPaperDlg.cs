@@ -1,7 +1,4 @@
-using Talretec.Foundation.Input;
 using Talretec.Foundation.Interface;
-using Talretec.FoundationBase;
-using Talretec.FoundationBase.Document;
 using Talretec.Office.Dlg;
 using Talretec.Office.UI;
 
@@ -30,7 +27,7 @@ namespace Hwp.Dlg
             // then turned off, so this choice does not carry over to the next opening.
             if (Set.ItemExist(PageInitialTabIndexID))
             {
-                uint pageIndex = Set.GetUInt(PageInitialTabIndexID);
+                uint pageIndex = (uint)Set.GetUInt(PageInitialTabIndexID);
 
                 Sheet.SetSelectPageIndex((int)pageIndex);
                 Sheet.SetRememberLastPage(false);

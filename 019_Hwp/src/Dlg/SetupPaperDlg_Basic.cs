@@ -1,9 +1,5 @@
 using Talretec.Controls;
-using Talretec.Controls.Base;
-using Talretec.ElectronicDocument.UI;
-using Talretec.ElectronicDocument.UI.Base;
 using Talretec.Foundation.UI;
-using Talretec.Foundation.UI.Interface;
 using Talretec.Office.UI;
 using Hwp;
 using HwpEngineWrapper;
@@ -17,7 +13,7 @@ namespace Hwp.Dlg
     // 용지 기본 탭 페이지
     internal sealed class SetupPaperDlg_Basic : PropertyPage
     {
-        private const uint ValueTextDirection = 16385;
+        private const int ValueTextDirection = 16385;
 
         private AbstractControl m_PaperType = null;      // 용지 종류
         private AbstractControl m_PaperWidth = null;     // 용지 가로
@@ -137,18 +133,18 @@ namespace Hwp.Dlg
         {
             base.OnBindData(binder);
 
-            ParameterSetBinder psbinder = binder.GetSubsetBinder((uint)ESetIDs.Set_PageDef);
-            psbinder.BindRangeable(m_PaperWidth, (uint)ETwips.valueWidth, (int)EUnit.HwpUnit);
-            psbinder.BindRangeable(m_PaperHeight, (uint)ETwips.valueHeight, (int)EUnit.HwpUnit);
-            psbinder.BindSelectable(m_PaperDirection, (uint)ETwips.valueLandscape);
-            psbinder.BindSelectable(m_PaperGutter, (uint)ETwips.valueGuttertype);
-            psbinder.BindRangeable(m_MarginLeft, (uint)ETwips.valueMarginLeft, (int)EUnit.HwpUnit);
-            psbinder.BindRangeable(m_MarginTop, (uint)ETwips.valueMarginTop, (int)EUnit.HwpUnit);
-            psbinder.BindRangeable(m_MarginRight, (uint)ETwips.valueMarginRight, (int)EUnit.HwpUnit);
-            psbinder.BindRangeable(m_MarginBottom, (uint)ETwips.valueMarginBottom, (int)EUnit.HwpUnit);
-            psbinder.BindRangeable(m_MarginHeader, (uint)ETwips.valueMarginHead, (int)EUnit.HwpUnit);
-            psbinder.BindRangeable(m_MarginFooter, (uint)ETwips.valueMarginFoot, (int)EUnit.HwpUnit);
-            psbinder.BindRangeable(m_MarginGutter, (uint)ETwips.valueMarginGutter, (int)EUnit.HwpUnit);
+            ParameterSetBinder psbinder = binder.GetSubsetBinder((int)ESetIDs.Set_PageDef);
+            psbinder.BindRangeable(m_PaperWidth, (int)ETwips.valueWidth, (int)EUnit.HwpUnit);
+            psbinder.BindRangeable(m_PaperHeight, (int)ETwips.valueHeight, (int)EUnit.HwpUnit);
+            psbinder.BindSelectable(m_PaperDirection, (int)ETwips.valueLandscape);
+            psbinder.BindSelectable(m_PaperGutter, (int)ETwips.valueGuttertype);
+            psbinder.BindRangeable(m_MarginLeft, (int)ETwips.valueMarginLeft, (int)EUnit.HwpUnit);
+            psbinder.BindRangeable(m_MarginTop, (int)ETwips.valueMarginTop, (int)EUnit.HwpUnit);
+            psbinder.BindRangeable(m_MarginRight, (int)ETwips.valueMarginRight, (int)EUnit.HwpUnit);
+            psbinder.BindRangeable(m_MarginBottom, (int)ETwips.valueMarginBottom, (int)EUnit.HwpUnit);
+            psbinder.BindRangeable(m_MarginHeader, (int)ETwips.valueMarginHead, (int)EUnit.HwpUnit);
+            psbinder.BindRangeable(m_MarginFooter, (int)ETwips.valueMarginFoot, (int)EUnit.HwpUnit);
+            psbinder.BindRangeable(m_MarginGutter, (int)ETwips.valueMarginGutter, (int)EUnit.HwpUnit);
         }
 
         protected override bool OnUpdateData(bool saveAndValidate)
@@ -278,51 +274,51 @@ namespace Hwp.Dlg
             {
                 // The text direction goes into the preview under the gutter type key, and that key
                 // is used only here.
-                pset.SetInt((uint)EPreview.valueGuttertype, (uint)EUnit.Int, this.Set.GetUInt(ValueTextDirection));
+                pset.SetInt((int)EPreview.valueGuttertype, (int)EUnit.Int, this.Set.GetUInt(ValueTextDirection));
             }
-            if (this.Set.ItemExist((uint)ETwips.valueBindType))
+            if (this.Set.ItemExist((int)ETwips.valueBindType))
             {
-                pset.SetInt((uint)EPreview.valueBindType, (uint)EUnit.Int, this.Set.GetUInt((uint)ETwips.valueBindType));
+                pset.SetInt((int)EPreview.valueBindType, (int)EUnit.Int, this.Set.GetUInt((int)ETwips.valueBindType));
             }
 
-            if (this.Set.ItemExist((uint)ETwips.valueHeight))
+            if (this.Set.ItemExist((int)ETwips.valueHeight))
             {
-                pset.SetInt((uint)EPreview.valueHeight, (uint)EUnit.Int, this.Set.GetInt((uint)ETwips.valueHeight));
+                pset.SetInt((int)EPreview.valueHeight, (int)EUnit.Int, this.Set.GetInt((int)ETwips.valueHeight));
             }
-            if (this.Set.ItemExist((uint)ETwips.valueLandscape))
+            if (this.Set.ItemExist((int)ETwips.valueLandscape))
             {
-                pset.SetInt((uint)EPreview.valueLandscape, (uint)EUnit.Int, this.Set.GetInt((uint)ETwips.valueLandscape));
+                pset.SetInt((int)EPreview.valueLandscape, (int)EUnit.Int, this.Set.GetInt((int)ETwips.valueLandscape));
             }
 
             // The focused margin field is passed so the preview can mark that margin. At most one
             // field is marked, in the order tested below.
             if (m_MarginTop.IsFocused)
             {
-                pset.SetInt((uint)EPreview.valueApplyTo, (uint)EUnit.Int, (uint)EPaperMargin.Top);
+                pset.SetInt((int)EPreview.valueApplyTo, (int)EUnit.Int, (int)EPaperMargin.Top);
             }
             else if (m_MarginBottom.IsFocused)
             {
-                pset.SetInt((uint)EPreview.valueApplyTo, (uint)EUnit.Int, (uint)EPaperMargin.Bottom);
+                pset.SetInt((int)EPreview.valueApplyTo, (int)EUnit.Int, (int)EPaperMargin.Bottom);
             }
             else if (m_MarginLeft.IsFocused)
             {
-                pset.SetInt((uint)EPreview.valueApplyTo, (uint)EUnit.Int, (uint)EPaperMargin.Left);
+                pset.SetInt((int)EPreview.valueApplyTo, (int)EUnit.Int, (int)EPaperMargin.Left);
             }
             else if (m_MarginRight.IsFocused)
             {
-                pset.SetInt((uint)EPreview.valueApplyTo, (uint)EUnit.Int, (uint)EPaperMargin.Right);
+                pset.SetInt((int)EPreview.valueApplyTo, (int)EUnit.Int, (int)EPaperMargin.Right);
             }
             else if (m_MarginHeader.IsFocused)
             {
-                pset.SetInt((uint)EPreview.valueApplyTo, (uint)EUnit.Int, (uint)EPaperMargin.Header);
+                pset.SetInt((int)EPreview.valueApplyTo, (int)EUnit.Int, (int)EPaperMargin.Header);
             }
             else if (m_MarginFooter.IsFocused)
             {
-                pset.SetInt((uint)EPreview.valueApplyTo, (uint)EUnit.Int, (uint)EPaperMargin.Footer);
+                pset.SetInt((int)EPreview.valueApplyTo, (int)EUnit.Int, (int)EPaperMargin.Footer);
             }
             else if (m_MarginGutter.IsFocused)
             {
-                pset.SetInt((uint)EPreview.valueApplyTo, (uint)EUnit.Int, (uint)EPaperMargin.Gutter);
+                pset.SetInt((int)EPreview.valueApplyTo, (int)EUnit.Int, (int)EPaperMargin.Gutter);
             }
             m_Preview.UpdatePreview("PaperLayout", pset);
         }

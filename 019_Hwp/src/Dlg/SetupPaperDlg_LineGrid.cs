@@ -1,13 +1,7 @@
 using System;
 using System.Linq;
-using Talretec.Foundation.Context;
-using Talretec.Foundation.Input;
 using Talretec.Foundation.Interface;
-using Talretec.Foundation.Text;
 using Talretec.Foundation.UI;
-using Talretec.FoundationBase;
-using Talretec.FoundationBase.Define;
-using Talretec.FoundationBase.Document;
 using Talretec.Office.Dlg;
 using Talretec.Office.UI;
 

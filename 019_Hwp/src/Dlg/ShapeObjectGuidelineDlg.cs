@@ -1,4 +1,5 @@
 using Talretec.Foundation.Interface;
+using Dialog = Hwp.XControl.Dialog;
 using Talretec.Office.Dlg;
 using Talretec.Office.UI;
 

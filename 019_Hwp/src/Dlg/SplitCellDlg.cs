@@ -1,5 +1,6 @@
 using Talretec.Controls;
 using Talretec.Controls.Views;
+using Dialog = Hwp.XControl.Dialog;
 
 namespace Hwp.Dlg
 {
@@ -16,7 +17,7 @@ namespace Hwp.Dlg
     /// Page for splitting table cells by rows, by columns, or both. At least one of the two is kept
     /// checked.
     /// </summary>
-    public class SplitCellPage : Hwp.XControl.DialogPage
+    public class SplitCellPage : DialogPage
     {
         private AbstractControl m_cCheckDH;
         private AbstractControl m_cCheckRows;
@@ -70,7 +71,7 @@ namespace Hwp.Dlg
             m_cSpinCols.IsEnabled = (bool)m_cCheckCols.IsChecked;
         }
 
-        protected override void OnBindData(Hwp.XControl.ParameterSetBinder binder)
+        protected override void OnBindData(ParameterSetBinder binder)
         {
             base.OnBindData(binder);
 

@@ -30,19 +30,19 @@ namespace Hwp.Dlg
             {
                 // Names are page-qualified because each page has its own Preview control. A
                 // missing one would throw.
-                Widget ctrl = Find("FileTemplateRecentPage::Preview", true) as Widget;
+                Talretec.Controls.Widgets.Widget ctrl = Find("FileTemplateRecentPage::Preview", true) as Talretec.Controls.Widgets.Widget;
                 ctrl.Visibility = AttrType.Visibility.Show;
                 return true;
             }
             else if( method == "UDM_ShowMadangPreview" )
             {
-                Widget ctrl = Find("FileTemplateDocMadangPage::Preview", true) as Widget;
+                Talretec.Controls.Widgets.Widget ctrl = Find("FileTemplateDocMadangPage::Preview", true) as Talretec.Controls.Widgets.Widget;
                 ctrl.Visibility = AttrType.Visibility.Show;
                 return true;
             }
             else if( method == "UDM_ShowSearchPreview" )
             {
-                Widget ctrl = Find("FileTemplateDocSearchPage::Preview", true) as Widget;
+                Talretec.Controls.Widgets.Widget ctrl = Find("FileTemplateDocSearchPage::Preview", true) as Talretec.Controls.Widgets.Widget;
                 ctrl.Visibility = AttrType.Visibility.Show;
                 return true;
             }

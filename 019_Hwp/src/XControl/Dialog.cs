@@ -22,7 +22,7 @@ using HwpEngineWrapper;
 
 namespace Hwp.XControl
 {
-    public abstract class Dialog : Talretec.Office.Dlg.ParameterSetDlg, IDialogUI
+    public abstract partial class Dialog : Talretec.Office.Dlg.ParameterSetDlg, IDialogUI
     {
         private bool disposed = false;
         private XControlDialogImpl m_Impl;
@@ -96,6 +96,8 @@ namespace Hwp.XControl
             if (IsCacheable == false) {
                 if (!this.disposed) {
                     if (disposing) {
+                        DisposeDialogPage();
+
                         // Handlers are unhooked while the controls and the native implementation
                         // still exist. m_Impl is disposed only after that.
                         UnRegisterDialogEventHandler();
@@ -158,6 +160,7 @@ namespace Hwp.XControl
 
                 InitControls();
                 m_Impl.Invoke(m_ID, onlyBase ? "OnInitDialogOnlyBase" : "OnInitDialog", Set, null);
+                InitDialogPage();
 
                 RegisterControlEventHandler();
                 RegisterDialogEventHandler();
@@ -277,6 +280,9 @@ namespace Hwp.XControl
         /// </summary>
         protected override void OnInitFocus()
         {
+            if (InitDialogPageFocus())
+                return;
+
             if (DefaultTabStop != null && DefaultTabStop != "") {
                 base.OnInitFocus();
                 return;
@@ -411,6 +417,7 @@ namespace Hwp.XControl
         protected override void OnClosed()
         {
             base.OnClosed();
+            FiniDialogPage();
 
             if (m_Impl != null) {
                 m_Impl.Invoke(m_ID, "PostNcDestroy", null, null);

@@ -10,7 +10,6 @@ namespace Hwp.XControl
     using Talretec.Controls.Native;
     using Talretec.Controls.Widgets;
     using Talretec.Controls.Views;
-    using Talretec.Foundation.Log;
     using BriraTor;
 
     /// <summary>

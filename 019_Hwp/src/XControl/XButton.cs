@@ -11,7 +11,6 @@ namespace Hwp.XControl
     using Talretec.Controls.Native;
     using Talretec.Controls.Widgets;
     using Talretec.Controls.Views;
-    using Talretec.Foundation.Log;
 
     /// <summary>
     /// Button that plays a frame animation from a DataSource while the mouse is over it.

@@ -7,11 +7,9 @@ using System.Windows.Media.Animation;
 
 namespace Hwp.XControl
 {
-    using Talretec.Controls.Base;
     using Talretec.Controls;
     using Talretec.Controls.Native;
     using Talretec.Controls.Widgets;
-    using Talretec.Foundation.Log;
     using BriraTor;
 
     /// <summary>

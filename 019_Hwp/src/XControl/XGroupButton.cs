@@ -7,7 +7,6 @@ namespace Hwp.XControl
     using Talretec.Controls.Native;
     using Talretec.Controls.Widgets;
     using Talretec.Controls.Views;
-    using Talretec.Foundation.Log;
 
     /// <summary>
     /// Button that shows the image of the selected PopupList item; PopupList must be set before any

@@ -8,7 +8,6 @@ namespace Hwp.XControl
     using Talretec.Controls.Views;
     using Talretec.Controls.Widgets;
     using Talretec.Foundation.Interface;
-    using Talretec.Foundation.Log;
     using Talretec.Frame;
 	
     /// <summary>
