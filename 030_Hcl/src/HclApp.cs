@@ -23,6 +23,22 @@ namespace Hcl
     internal sealed class HclApp : IHclAppSiteCli
     {
         /// <summary>
+        /// What the engine's HclDocProxy.GetSelectedObjectType answers for the current selection
+        /// (HclFrame's object tabs name the same kinds by number).
+        /// </summary>
+        public enum HclSelectionType
+        {
+            OBJ_NONE = -1,
+            OBJ_SHAPE = 0,
+            OBJ_PICTURE = 2,
+            OBJ_CHART = 3,
+            /// <summary>A series inside a chart.</summary>
+            OBJ_CHART_SER = 4,
+            OBJ_WORDART = 6,
+            OBJ_DIAGRAM_CHART = 9,
+        }
+
+        /// <summary>
         /// 싱글톤 인스턴스.
         /// </summary>
         static private HclApp s_Instance = null;

@@ -744,7 +744,7 @@ namespace Hcl
 
                 ((Framework)HclApp.Framework).RemoveAppSplashDelegate();    // AppSplash 이미지 변환 완료되면 Delegate는 즉시 제거한다.
 
-                ((View)(sender as FrameWindow)).GetNativeImpl().Dispatcher.BeginInvoke(new System.Action(() => HclApp.Instance.DelayInitialize()), System.Windows.Threading.DispatcherPriority.Background, null);
+                ((Talretec.Controls.Views.View)(sender as FrameWindow)).GetNativeImpl().Dispatcher.BeginInvoke(new System.Action(() => HclApp.Instance.DelayInitialize()), System.Windows.Threading.DispatcherPriority.Background, null);
             }
         }
 

@@ -27,6 +27,8 @@ namespace Hcl
             TextFillBrush,
             TextFillColor,
             TextOuterLineBrush,
+            /// <summary>False once the launcher's first start has been shown (the launcher then opens on its contents download page).</summary>
+            FIRSTEXEC_CELLS,
         }
 
         private readonly Dictionary<uint, object> properties = new Dictionary<uint, object>();

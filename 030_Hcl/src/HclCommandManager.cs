@@ -96,8 +96,8 @@ namespace Hcl
         }
 
         /// <summary>
-        /// Reads the table entries of every loaded command into the map (once per updater name),
-        /// then gives each command the action of its updater.
+        /// Gives each command its own table entry and registers it in the map (once per updater
+        /// name), then gives each command without its own entry the action of its updater.
         /// </summary>
         private void SetAll()
         {
@@ -119,6 +119,11 @@ namespace Hcl
                 int actionId = GetInt(element, "actionId", -1);
                 int flag = GetInt(element, "updateFlag", HclUpdateFlag.AllUpdate);
                 string updater = hclCommand.Updater;
+                if (actionId != -1)
+                {
+                    hclCommand.ActionId = actionId;
+                    hclCommand.UpdateFlag = flag;
+                }
                 if (actionId != -1 && !string.IsNullOrEmpty(updater) && !HclUpdaterMap.map.ContainsKey(updater))
                 {
                     HclUpdaterMap.ADD(updater, actionId, flag);
@@ -141,7 +146,7 @@ namespace Hcl
             {
                 HclCommand hclCommand = command as HclCommand;
                 KeyValuePair<int, int> entry;
-                if (hclCommand != null && hclCommand.Updater != null && HclUpdaterMap.map.TryGetValue(hclCommand.Updater, out entry))
+                if (hclCommand != null && hclCommand.ActionId == -1 && hclCommand.Updater != null && HclUpdaterMap.map.TryGetValue(hclCommand.Updater, out entry))
                 {
                     hclCommand.ActionId = entry.Key;
                     hclCommand.UpdateFlag = entry.Value;

@@ -8,13 +8,11 @@ using System.Windows;
 using System.Windows.Threading;
 using HclAppModule;
 using Hcl.Define;
-using Hcl.Source;
 using Talretec.Controls.Manager;
 using Talretec.Controls.Views;
 using Talretec.Frame;
 using Talretec.Office.UI.Manager;
 using Talretec.Office.Util;
-using Hcl.Define.Command;
 
 
 namespace Hcl

@@ -24,9 +24,8 @@ using Hcl.Actor;
 using HclAppModule;
 using BriraTor;
 using System.Windows.Threading;
-using TalretecTbControl;
 using System.Drawing.Imaging;
-using TouchKeyboard;
+using static Hcl.TouchKeyboard;
 
 namespace Hcl
 {
@@ -514,6 +513,18 @@ namespace Hcl
             }
         }
 
+        /// <summary>
+        /// A second instance posts UM_FILE_OPEN with its thread id (0 when it had no files); the
+        /// command line it left in shared memory is opened here.
+        /// </summary>
+        private void frameWindow_WindowMessageProc(object sender, WindowMessageEventArgs e)
+        {
+            if (e.Msg == HclAppMain.UM_FILE_OPEN && HclApp.Instance.AppMain != null)
+            {
+                HclApp.Instance.AppMain.OpenFromOtherInstance(e.IParam == IntPtr.Zero ? 0 : e.IParam.ToInt64());
+            }
+        }
+
         private void frameWindow_SearchTextChanged(object sender, ItemEventArgs<string> e)
         {
             // The search runs on the dispatcher at Send priority and is skipped once disposed; the
@@ -618,7 +629,7 @@ namespace Hcl
         {
             bool bOpenLauncher = true;
 
-            HclApp.Instance.AppProperty.GetProperty((uint)PropertyKey.FIRSTEXEC_CELLS, ref bOpenLauncher);
+            HclApp.Instance.AppProperty.GetProperty(HclAppProperty.Key.FIRSTEXEC_CELLS, ref bOpenLauncher);
             if (!bOpenLauncher)
             {
                 if (FrameWindow.Launcher != null)
@@ -1358,7 +1369,7 @@ namespace Hcl
 
             if (cmd != null)
             {
-                HclWorkspaceViewActor actor = HclApp.ActorManager.Create(cmd.Name, FrameProxy.GetMarker()) as HclWorkspaceViewActor;
+                HclWorkspaceViewActor actor = HclApp.ActorManager.Create(cmd, FrameProxy.GetMarker()) as HclWorkspaceViewActor;
                 if (actor != null)
                 {
                     return FrameWindow.WorkspaceManager.Find(actor.WorkspaceId) as WorkspaceItem;
@@ -2273,7 +2284,7 @@ namespace Hcl
                 var item = FrameWindow.WorkspaceManager.Find("IDC_TRANSLATE", true) as WorkspaceItem;
                 if (item != null)
                 {
-                    item.Update((int)UpdateFrameMode.Workspace);
+                    item.Update((int)Hcl.Workspace.UpdateFlag.TranslateProgress);
                 }
 
                 if (id != null)
@@ -2355,7 +2366,7 @@ namespace Hcl
 
         public bool IsInstalledAssistant()
         {
-            return AssistantUtil.IsInstalledAssistant();
+            return BrineVo.TalretecCertificationUtilProxy.IsInstalledAssistant();
         }
 
         #endregion

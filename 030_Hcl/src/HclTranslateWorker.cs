@@ -40,7 +40,7 @@ namespace Hcl
             }
             // Only a session still connecting is aborted and its worker cancelled; in any other
             // state nothing is done.
-            if (frame.FrameProxy.GetTranslateManager().GetTranslateState() == HclTranslateManager.TranslateState.TRANSLATE_STATE_CONNECTING)
+            if (frame.FrameProxy.GetTranslateManager().GetTranslateState() == (int)HclAppModule.TranslateManager.TranslateState.TRANSLATE_STATE_CONNECTING)
             {
                 frame.FrameProxy.GetTranslateManager().OnTranslateAbort();
                 // 세션 취소 했으면 현 백그라운드 워커가 아직 진행되고 있다면 중단시킴 

@@ -11,6 +11,16 @@ namespace Hcl
     public class TouchKeyboard
     {
         /// <summary>
+        /// The system's touch keyboard pane (the FrameworkInputPane COM class); cast to
+        /// IFrameworkInputPane to advise a window of it.
+        /// </summary>
+        [ComImport]
+        [Guid("D5120AA3-46BA-44C5-822D-CA8092C1FC72")]
+        public class FrameworkInputPane
+        {
+        }
+
+        /// <summary>
         /// IFrameworkInputPane
         /// </summary>
         [ComImport]

@@ -68,7 +68,7 @@ namespace Hwp
             // The "as" casts yield null if a named widget is missing, and the Scroll subscriptions
             // below would then throw.
             grid          = Find("IDC_MainGrid", true)      as Grid;
-            distanceView  = new DistanceView(Frame, this, isMainWorkspace: false);
+            distanceView  = new DistanceView(Frame, this, isMasterPage: false);
             vertScrollbar = Find("IDC_VertScrollbar", true) as ScrollBar;
             horzScrollbar = Find("IDC_HorzScrollbar", true) as ScrollBar;
 
@@ -146,7 +146,7 @@ namespace Hwp
 
             // When the document instance changes, the view is rebuilt, except in print modes and
             // in split layouts with one side selected, where the existing view is kept.
-            if (UpdateFlag.IsContainExceptAll(flag, (int)UpdateFlagValue.DocInstanceChanged))
+            if (UpdateFlag.IsContainExceptAll(flag, UpdateFlag.ActiveDocumentChanged))
             {
                 if (distanceView.ViewProxy != null)
                 {
@@ -177,9 +177,9 @@ namespace Hwp
             {
                 if (distanceView != null && distanceView.ViewProxy != null)
                 {
-                    if (UpdateFlag.IsContainExceptAll(flag, (int)UpdateFlagValue.DocInstanceChanged))
+                    if (UpdateFlag.IsContainExceptAll(flag, UpdateFlag.ActiveDocumentChanged))
                     {
-                        Update((int)UpdateFlagValue.DocInstanceChanged);
+                        Update(UpdateFlag.ActiveDocumentChanged);
                     }
                 }
             }

@@ -79,7 +79,7 @@ namespace Hwp
 			// because the horizontal ruler takes it.
 			this.tabButtonHost = new HwpRulerTabButtonHost(this.Frame.FrameWindow);
 			this.horzRulerHost = new HwpRulerHost(this.Frame.FrameWindow, false, this.tabButtonHost);
-			this.vertRulerHost = new HwpRulerHost(this.Frame.FrameWindow, isVertical: true, null);
+			this.vertRulerHost = new HwpRulerHost(this.Frame.FrameWindow, isVert: true, null);
 			this.viewHost = new HwpCompViewHost(this, frame, doc, type);
 
 			EditView.Content = viewHost;

@@ -1,4 +1,5 @@
 using HwpAppModule;
+using HwpEngineWrapper;
 using System;
 using System.Runtime.InteropServices;
 using System.Diagnostics.CodeAnalysis;
@@ -144,13 +145,13 @@ namespace Hwp
 							// Wheel input is mirrored to the origin and target views only while
 							// sync is on and the merged view is not shown. Ctrl+wheel is a zoom,
 							// so it always goes to this view alone.
-							if (docDiff != null && docDiff.IsSyncScrolling && !docDiff.IsMerged && (nKey & HwpMessage.MK_CONTROL) == 0)
+							if (docDiff != null && docDiff.IsSyncScrolling && !docDiff.IsMerged && (nKey & (int)HwpMessage.MK_CONTROL) == 0)
 								docDiff.OnSyncMouseWheel(wParam, lParam);
 							else
-								this.AppCompViewCli.OnMouseWheel(wParam, lParam);
+								this.AppCompViewCli.OnMouseWheel((int)HwpMessage.WM_MOUSEWHEEL, wParam, lParam);
 
 							// Ctrl + 마우스 휠을 한 경우에는 Status Bar 의 확대/축소 인디게이터 갱신
-							if ((nKey & HwpMessage.MK_CONTROL) != 0)
+							if ((nKey & (int)HwpMessage.MK_CONTROL) != 0)
 								Frame.Update(4, default(Talretec.Controls.Views.FrameWindow.UpdatePriority));
 
 

@@ -228,8 +228,8 @@ namespace Hwp
 			// the single view in that case.
 			if (this.IsSyncScrolling == true)
 			{
-				this.compManager.OnGetLeftView().OnMouseWheel(wParam, lParam);
-				this.compManager.OnGetRightView().OnMouseWheel(wParam, lParam);
+				this.compManager.OnGetLeftView().OnMouseWheel((int)HwpMessage.WM_MOUSEWHEEL, wParam, lParam);
+				this.compManager.OnGetRightView().OnMouseWheel((int)HwpMessage.WM_MOUSEWHEEL, wParam, lParam);
 			}
 		}
 		#region Split Merge Row Column

@@ -105,7 +105,7 @@ namespace Hwp
 
             AddCheck((uint)Control.SAVEANDOPEN, name, saveAndOpen);
             CheckChanged += new CheckChangedHandler(CheckChangedHandler);
-            MakeProminent((uint)Control.SAVE, true);
+            MakeProminent((uint)Control.SAVE);
             SetControlState((uint)Control.IMAGE_COMPRESS, CTRL_STATE.CTRL_ENABLEDVISIBLE);
 
             HwpFrame frame = HwpBaseFrameManager<HwpViewerFrame>.Instance.Current;
@@ -270,13 +270,13 @@ namespace Hwp
                 {
                     _actionId = (int)ActionID.DocPassword;
                     HwpEngineWrapper.HwpActionManager.GetInstance().FindAction(act, _actionId);
-                    set.SetUInt((uint)PasswordDlgConstant.Password, (uint)PasswordDlgConstant.Type, (uint)PasswordDlgType.Reading_Writing);
+                    set.SetUInt((int)PasswordDlgConstant.Password, (int)PasswordDlgConstant.Type, (int)PasswordDlgType.Reading_Writing);
                 }
                 else if (type.Equals("*.pdf"))
                 {
                     _actionId = (int)ActionID.DocPassword;
                     HwpEngineWrapper.HwpActionManager.GetInstance().FindAction(act, _actionId);
-                    set.SetUInt((uint)PasswordDlgConstant.Password, (uint)PasswordDlgConstant.Type, (uint)PasswordDlgType.PDF);
+                    set.SetUInt((int)PasswordDlgConstant.Password, (int)PasswordDlgConstant.Type, (int)PasswordDlgType.PDF);
                 }
                 else
                 {
@@ -289,12 +289,12 @@ namespace Hwp
                     {
                         _actionId = (int)ActionID.DocPasswordCreate;
                         HwpEngineWrapper.HwpActionManager.GetInstance().FindAction(act, _actionId);
-                        set.SetUInt((uint)PasswordDlgConstant.Password, (uint)PasswordDlgConstant.Type, (uint)PasswordDlgType.Writing);
+                        set.SetUInt((int)PasswordDlgConstant.Password, (int)PasswordDlgConstant.Type, (int)PasswordDlgType.Writing);
                     }
 
                     if (type.Equals("*.docx"))
                     {
-                        set.SetUInt((uint)PasswordDlgConstant.Document, (uint)PasswordDlgConstant.Type, 1);  // OpenXML
+                        set.SetUInt((int)PasswordDlgConstant.Document, (int)PasswordDlgConstant.Type, 1);  // OpenXML
                     }
                 }
 

@@ -45,6 +45,11 @@ namespace Hwp
         public static bool HWPDOC_IS_CCL(uint flags) { return ((flags & 0x4000) == 0x4000); } // CCL 저작물 (공유자원)
 
         /// <summary>
+        /// Set on a document opened for the AI assistant: its private information stays masked.
+        /// </summary>
+        public const uint HDOC_FLAG_PrivateInfoSecure = 0x10000;
+
+        /// <summary>
         /// These two take the value from GetDRMAuthority, not the document flags.
         /// </summary>
         public static bool HWPDOC_IS_VIEW_AUTHORITY(uint flags) { return ((flags & 0x01) == 0x01); }

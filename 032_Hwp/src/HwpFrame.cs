@@ -719,7 +719,7 @@ namespace Hwp
             HwpAppView editView = ActiveView as HwpAppView;
             if (editView != null)
             {
-                editView.NotifySmartTag((int)HwpDef.HwpSmartTagNotify.STN_REPOSITION);
+                editView.NotifySmartTag(HwpDef.HwpSmartTagNotify.STN_REPOSITION);
             }
         }
 
@@ -1007,7 +1007,7 @@ namespace Hwp
                 if (dlg.GetOpenAsCopyPref() == true)
                     openAttr |= (uint)HwpEngineWrapper.HwpFileFlag.HFF_OPEN_AS_COPY;
                 if (dlg.GetReadOnlyPref() == true)
-                    openAttr |= (uint)Hwp.Dlg.HwpFileFlag.HFF_FORCE_READONLY;
+                    openAttr |= (uint)HwpEngineWrapper.HwpFileFlag.HFF_FORCE_READONLY;
 
                 success = true;
             }
@@ -1147,7 +1147,7 @@ namespace Hwp
 
             // Documents opened for AI get the private-info-secure document flag added on top of
             // their existing flags.
-            GetActiveDocument().SetDocFlags(docFlags | (uint)HwpCommand.HDOC_FLAG_PrivateInfoSecure);
+            GetActiveDocument().SetDocFlags(docFlags | HwpFrameUtil.HDOC_FLAG_PrivateInfoSecure);
 
             FrameMode = HwpDef.FrameModeFlag.FMD_AIMODEFRAME;
             AIViewIsNewFrameFileOpen = true;
@@ -1250,8 +1250,8 @@ namespace Hwp
                     StringBuilder strBuilder = new StringBuilder();
                     strBuilder.AppendFormat(HwpApp.StringManager.GetFormatString("IDS_OPEN_REVERTTO_LASTSTATE"), pDoc.GetTitle());
                     int retValue = HwpApp.Framework.WarningMessage(strBuilder.ToString(), "",
-                    MessageButton.MB_YESNO, pFrame.GetWindowHandle());
-                    if (retValue == (int)MessageButtonResult.IDYES)
+                    Talretec.Controls.Framework.MB_YESNO, pFrame.GetWindowHandle());
+                    if (retValue == (int)Talretec.Controls.Framework.IDYES)
                     {
                         openAttr = openAttr | (uint)HwpAppDef.HwpFileFlag.HFF_RELOAD;
                         success = pFrame.OpenCurTab(fileName, openAttr);
@@ -1334,7 +1334,7 @@ namespace Hwp
                 HwpEngineSiteCli.GetInstance().GetProperty((int)HwpPropDef.HwpPropID.HPID_NEWTABOPEN_OPTION, ref newType);
 
                 if (cDlg.GetReadOnlyPref())
-                    attr |= (uint)Hwp.Dlg.HwpFileFlag.HFF_FORCE_READONLY;
+                    attr |= (uint)HwpEngineWrapper.HwpFileFlag.HFF_FORCE_READONLY;
 
                 for (int i = 0; i < cDlg.GetPathCount(); i++)
                 {
@@ -1508,17 +1508,17 @@ namespace Hwp
                 DocumentIsChanged.AppendFormat(HwpApp.StringManager.GetFormatString("IDS_ASK_TO_SAVE"), GetActiveDocument().GetTitle());
 
                 int result = HwpApp.Framework.WarningMessage(DocumentIsChanged.ToString(), "",
-                    MessageButton.MB_YESNOCANCEL, GetWindowHandle());
+                    Talretec.Controls.Framework.MB_YESNOCANCEL, GetWindowHandle());
                 // Yes saves before the open and No opens without saving. In both cases the open
                 // goes ahead whatever the save result was. Only Cancel stops the open.
                 switch (result)
                 {
-                    case (int)MessageButtonResult.IDYES:
+                    case (int)Talretec.Controls.Framework.IDYES:
                         SaveActiveDocument();
                         break;
-                    case (int)MessageButtonResult.IDNO:
+                    case (int)Talretec.Controls.Framework.IDNO:
                         break;
-                    case (int)MessageButtonResult.IDCANCEL:
+                    case (int)Talretec.Controls.Framework.IDCANCEL:
                         return false;
                 }
             }

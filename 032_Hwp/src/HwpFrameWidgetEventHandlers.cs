@@ -55,6 +55,33 @@ namespace Hwp
                 OnComboBoxSelChange(HwpFrame().FrameProxy, combo, cmdRef.ActionId);
         }
 
+        /// <summary>
+        /// The font list is refilled each time it drops down.
+        /// </summary>
+        public static void fontNameCombo_DropDownOpened(object sender, EventArgs eventArgs)
+        {
+            Widget widget = sender as Widget;
+            if (widget != null)
+                widget.Update(UpdateFlag.All);
+        }
+
+        /// <summary>
+        /// The office clipboard list came on the screen: the engine fills it as a clipboard site.
+        /// </summary>
+        public static void clipboard_Initialized(object sender, EventArgs eventArgs)
+        {
+            Talretec.Office.Controls.Widgets.Clipboard clipboard = sender as Talretec.Office.Controls.Widgets.Clipboard;
+            if (clipboard != null)
+                HwpAppProxy.GetInstance().RegisterClipboardSite(clipboard);
+        }
+
+        public static void clipboard_Uninitialized(object sender, EventArgs eventArgs)
+        {
+            Talretec.Office.Controls.Widgets.Clipboard clipboard = sender as Talretec.Office.Controls.Widgets.Clipboard;
+            if (clipboard != null)
+                HwpAppProxy.GetInstance().UnregisterClipboardSite(clipboard);
+        }
+
         #region 상황별 메뉴 표시
 
         /// <summary>

@@ -1,5 +1,4 @@
 using Talretec.Controls;
-using Talretec.Controls.Engine;
 using Talretec.Controls.Views;
 using Talretec.Office.Dlg;
 using Talretec.Util;

@@ -100,7 +100,7 @@ namespace Hwp
         #endregion
         protected override IntPtr WndProc(IntPtr hwnd, int msg, IntPtr wParam, IntPtr lParam, ref bool handled)
         {
-            if (msg == WM.LBUTTONDOWN)
+            if (msg == (int)WM.LBUTTONDOWN)
             {
                 // Clicking the native child does not activate the WPF window by itself, so it is
                 // activated here by hand.

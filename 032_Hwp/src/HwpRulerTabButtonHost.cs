@@ -94,7 +94,7 @@ namespace Hwp
         #endregion
         protected override IntPtr WndProc(IntPtr hwnd, int msg, IntPtr wParam, IntPtr lParam, ref bool handled)
         {
-            if (msg == WM.LBUTTONDOWN)
+            if (msg == (int)WM.LBUTTONDOWN)
             {
                 // Native clicks do not activate the WPF frame on their own, so the frame is
                 // activated here.

@@ -167,8 +167,8 @@ namespace Hwp
                         handled = true;
                         return IntPtr.Zero;
                     }
-                    pt.x = HwpFrameUtil.GET_X_LPARAM((int)lParam);
-                    pt.y = HwpFrameUtil.GET_Y_LPARAM((int)lParam);
+                    pt.x = HwpFrameUtil.GET_X_LPARAM(lParam);
+                    pt.y = HwpFrameUtil.GET_Y_LPARAM(lParam);
                     // The wheel scrolls the document only when the pointer is over the document
                     // area or outside the frame; otherwise focus moves to whatever workspace
                     // window is under the pointer and the message falls through to default
@@ -182,7 +182,7 @@ namespace Hwp
                             {
                                 // A horizontal wheel shifts the page sideways, so the ruler is
                                 // refreshed to keep it in step.
-                                if ((HwpFrameUtil.LOWORD((int)wParam) & (int)HwpDef.WHEEL_FLAGS.MK_HWHEEL) != 0)
+                                if ((HwpFrameUtil.LOWORD(wParam) & (int)HwpDef.WHEEL_FLAGS.MK_HWHEEL) != 0)
                                     HwpBaseFrameManager<HwpViewerFrame>.Instance.Current.Update((int)HwpDef.Command.Ruler,
                                         Talretec.Controls.Views.FrameWindow.UpdatePriority.Loaded);
                                 handled = true;
@@ -914,8 +914,8 @@ namespace Hwp
                    virtualKeys);
 
             // The context comes from the frame's active view, which may not be this view.
-            HwpAppViewProxy nativeView = Frame.LayoutManager.ActiveView.GetNative();
-            int contextID = nativeView.GetContextID();
+            IHwpAppViewCli nativeView = Frame.LayoutManager.ActiveView.GetNative();
+            int contextID = nativeView.GetContextID(-1, -1);
             ShortCutMode mode = ShortCutMode.Page;
 
             if (contextID == (int)Talretec.Controls.ENGINEDEF.LAYOUT_CONTEXT_TYPE.CONTEXT_TABLE_CELL)

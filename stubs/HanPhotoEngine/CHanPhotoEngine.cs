@@ -96,6 +96,8 @@ public unsafe struct CHanPhotoEngine
         s.Before = s.Original.Clone();
         s.After = s.Original.Clone();
         s.PhotoError = PHOTO_OK;
+        // A new picture's simple-adjust thumbnails are still to be made.
+        s.LoadSignal = true;
         return true;
     }
 

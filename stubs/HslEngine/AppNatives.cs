@@ -235,6 +235,11 @@ namespace HslEngine
         public const int ActionOpenDocument = 53761;
         /// <summary>Items of the file-open set: the path array, the read-only and the slide-show flags.</summary>
         public const uint ItemPathArray = 28672, ItemReadOnly = 28673, ItemIsSlideShow = 28676;
+        /// <summary>The engine's close-document action (the marker's frame) and its exit action, which closes every frame.</summary>
+        public const int ActionCloseDocument = 53763, ActionExit = 53791;
+        /// <summary>The show's start and finish actions, and its pointer and pen actions with their cursor-type item.</summary>
+        public const int ActionRunShow = 53443, ActionFinishShow = 34501, ActionShowCursor = 34478, ActionShowPen = 34470;
+        public const uint ItemCursorType = 1;
 
         public static CTalretecAction* CreateAction(IHslMarker* marker, int actionID)
         {
@@ -242,7 +247,33 @@ namespace HslEngine
             FrameState frame = MarkerFrame(marker);
             if (actionID == ActionOpenDocument && frame != null)
                 ActionHandlers[(IntPtr)action] = (a, set) => OpenFromSet(frame, (CTalretecParameterSet*)set);
+            else if (actionID == ActionCloseDocument && frame != null)
+                ActionHandlers[(IntPtr)action] = (a, set) => { CloseDocument(frame); return true; };
+            else if (actionID == ActionExit)
+                ActionHandlers[(IntPtr)action] = (a, set) => DestroyFrames();
+            else if ((actionID == ActionRunShow || actionID == ActionFinishShow) && frame != null)
+                ActionHandlers[(IntPtr)action] = (a, set) => { frame.ShowMode = actionID == ActionRunShow ? 0 : -1; return true; };
+            else if ((actionID == ActionShowCursor || actionID == ActionShowPen) && frame != null)
+                ActionHandlers[(IntPtr)action] = (a, set) =>
+                {
+                    if (set != IntPtr.Zero) frame.Values.Set(actionID == ActionShowCursor ? "GetShowCursorType" : "GetShowPenType", (int)bcx((void*)set, ItemCursorType));
+                    return true;
+                };
             return action;
+        }
+
+        /// <summary>Has each frame's site close its window; the app's frames leave it when their windows are destroyed.</summary>
+        static bool DestroyFrames()
+        {
+            AppState s = App(s_App);
+            if (s == null) return false;
+            foreach (IntPtr frame in new List<IntPtr>(s.Frames))
+            {
+                FrameState f = Frame((CHslFrame*)frame);
+                if (f != null && f.Site != IntPtr.Zero && f.DestroyEntry != IntPtr.Zero)
+                    ((delegate*<HslAppModule.HslFrameSiteProxy*, void>)f.DestroyEntry)((HslAppModule.HslFrameSiteProxy*)f.Site);
+            }
+            return true;
         }
 
         /// <summary>Opens the set's first path into the frame, when the frame holds no document yet.</summary>
@@ -260,7 +291,7 @@ namespace HslEngine
 
         public static bool ExecuteAction(IHslMarker* marker, int actionID)
         {
-            CTalretecAction* action = ActionCreate(actionID, actionID);
+            CTalretecAction* action = CreateAction(marker, actionID);
             bool result = ActionExecute(action, null);
             ActionRelease(action);
             return result;
@@ -269,7 +300,7 @@ namespace HslEngine
         /// <summary>Runs the action's dialog and, when it is accepted (1), the action.</summary>
         public static int DoAction(IHslMarker* marker, int actionID)
         {
-            CTalretecAction* action = ActionCreate(actionID, actionID);
+            CTalretecAction* action = CreateAction(marker, actionID);
             CTalretecParameterSet* set = ParameterSetCreate(actionID);
             ActionGetDefault(action, set);
             int result = ActionPopupDlg(action, set);

@@ -52,7 +52,7 @@ namespace HslEngine
         public IntPtr Window;
         public IntPtr Site;
         /// <summary>The frame site's entry points the engine calls (its interface slots).</summary>
-        public IntPtr InitLayoutEntry, SetActiveLayoutEntry, SetCaptionEntry;
+        public IntPtr InitLayoutEntry, SetActiveLayoutEntry, SetCaptionEntry, DestroyEntry;
         public IntPtr UIHelper, UIImageManager, LayoutManager, Presentator, ShowPreview, ShowControlManager,
             WorkspaceManager, Marker, RehearsalManager, ShowMarker;
         public readonly List<IntPtr> Views = new List<IntPtr>();

@@ -114,14 +114,15 @@ namespace HslEngine
 
         public static void SetFrameSite(CHslBaseFrame* p, IHslFrameSite* site) { FrameState f = Frame(p); if (f != null) f.Site = (IntPtr)site; }
 
-        /// <summary>The frame site's entry points: InitLayout, SetActiveLayout and SetCaption.</summary>
-        public static void SetFrameSiteEntries(CHslBaseFrame* p, void* initLayout, void* setActiveLayout, void* setCaption)
+        /// <summary>The frame site's entry points: InitLayout, SetActiveLayout, SetCaption and Destroy.</summary>
+        public static void SetFrameSiteEntries(CHslBaseFrame* p, void* initLayout, void* setActiveLayout, void* setCaption, void* destroy)
         {
             FrameState f = Frame(p);
             if (f == null) return;
             f.InitLayoutEntry = (IntPtr)initLayout;
             f.SetActiveLayoutEntry = (IntPtr)setActiveLayout;
             f.SetCaptionEntry = (IntPtr)setCaption;
+            f.DestroyEntry = (IntPtr)destroy;
         }
 
         /// <summary>The normal layout (slide view with thumbnails), eFrameLayoutNormal.</summary>

@@ -187,9 +187,10 @@ namespace HslEngine
             return index;
         }
 
-        public static void CloseDocument(CHslBaseFrame* frame)
+        public static void CloseDocument(CHslBaseFrame* frame) => CloseDocument(Frame(frame));
+
+        static void CloseDocument(FrameState f)
         {
-            FrameState f = Frame(frame);
             if (f == null) return;
             f.Pages.Clear();
             f.Sections.Clear();

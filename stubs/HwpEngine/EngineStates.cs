@@ -12,6 +12,7 @@ namespace HwpEngineNative
         public bool Created, Initialized, PostInitialized, Closing, Embedded, SingleProcess;
         public bool ServerRegistered, ClassObjectsRegistered, DocObjectRegistered, DrmRegistered, OleInplaceActionReady, ClipboardViewer;
         public object FrameManagerSite, XControlManager;
+        public readonly List<object> ClipboardSites = new List<object>();
         public IntPtr OfficeFrameworkSite, ShapeResSite, EditorResSite, UIResSite, ChartResSite;
         public int LastError, Errors;
         /// <summary>0: editor, 1: viewer; this build is the viewer.</summary>

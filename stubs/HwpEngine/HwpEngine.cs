@@ -436,6 +436,9 @@ public static unsafe partial class HwpEngine
         ViewState v = View(view);
         if (v == null || set == null) return false;
         foreach (KeyValuePair<uint, long> p in v.Properties) Natives.bco(set, p.Key, 9, (uint)p.Value);
+        // the view's zoom type and percent (the status bar's zoom items)
+        Natives.bco(set, 16387, 9, (uint)v.ZoomType);
+        Natives.bco(set, 16388, 9, (uint)v.Zoom);
         return true;
     }
 

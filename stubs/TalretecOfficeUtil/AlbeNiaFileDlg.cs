@@ -126,6 +126,15 @@ namespace TalretecOfficeUtil
             if (state.Paths.Count == 0) return string.IsNullOrEmpty(state.Folder) ? null : Str(state.Folder);
             return Str(state.Type == FolderPickerDlg ? state.Paths[0] : Path.GetDirectoryName(state.Paths[0]));
         }
+        /// <summary>The description of the chosen filter (FilterIndex counts from 1).</summary>
+        public static ushort* FileDlgGetSelectedFileTypeName(CExplorerStyleFileDlg* dlg)
+        {
+            FileDlgState state = Dlg(dlg);
+            string[] parts = (state.Filter ?? "").Split('|');
+            int i = state.FilterIndex * 2 - 2;
+            return i >= 0 && i < parts.Length ? Str(parts[i]) : null;
+        }
+
         /// <summary>The pattern of the chosen filter (FilterIndex counts from 1), e.g. "*.pdf".</summary>
         public static ushort* FileDlgGetSelectedFileType(CExplorerStyleFileDlg* dlg)
         {

@@ -54,6 +54,20 @@ namespace HwpAppModule
             state.Created = true;
         }
 
+        /// <summary>
+        /// The office clipboard list registers as a clipboard site; the engine fills it.
+        /// </summary>
+        public void RegisterClipboardSite(object clipboard)
+        {
+            if (clipboard != null && !State.ClipboardSites.Contains(clipboard))
+                State.ClipboardSites.Add(clipboard);
+        }
+
+        public void UnregisterClipboardSite(object clipboard)
+        {
+            State.ClipboardSites.Remove(clipboard);
+        }
+
         public unsafe bool InitInstance(bool embedded, bool singleProcess)
         {
             return HwpEngine.AppInitInstance(m_Native, embedded, singleProcess);

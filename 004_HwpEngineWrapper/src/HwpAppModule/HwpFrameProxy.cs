@@ -147,6 +147,14 @@ namespace HwpAppModule
             button.IsEnabled = HwpEngine.IsEnabledAction(actionId);
         }
 
+        public void UpdateAction(int actionId, Button button)
+        {
+            if (button == null)
+                return;
+            button.IsEnabled = HwpEngine.IsEnabledAction(actionId);
+            button.IsChecked = HwpEngine.ActionUI(actionId).Checked;
+        }
+
         public void UpdateAction(int actionId, ref bool isEnabled, ref bool isChecked)
         {
             isEnabled = HwpEngine.IsEnabledAction(actionId);

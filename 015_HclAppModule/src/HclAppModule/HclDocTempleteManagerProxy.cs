@@ -12,7 +12,7 @@ using Talretec.Shape.Chart;
 using Talretec.Shape.Diagram;
 
 namespace HclAppModule {
-public class HclDocTempleteManagerProxy : IDisposable
+public partial class HclDocTempleteManagerProxy : IDisposable
 {
     /// <summary>
     /// Only this reference is dropped on dispose; the native manager itself is not released through

@@ -8,7 +8,7 @@ using System.Windows.Interop;
 
 namespace HclAppModule
 {
-    public class HclPreviewProxy : IDisposable
+    public partial class HclPreviewProxy : IDisposable
     {
         private unsafe IHclPreviewView* m_Native;
         private unsafe HclPreviewSiteProxy* m_NativeSite;
@@ -127,7 +127,7 @@ namespace HclAppModule
     }
 
 
-    public class HclViewProxy : IDisposable
+    public partial class HclViewProxy : IDisposable
     {
         /// <summary>
         /// No finalizer is declared here, so the native sites are only freed when Dispose is
@@ -270,7 +270,7 @@ namespace HclAppModule
         }
     }
 
-    public class HclWSSelectObjectProxy : IDisposable
+    public partial class HclWSSelectObjectProxy : IDisposable
     {
         private unsafe IHclWSSelectObjectBase* m_EngineWSItem;
         private static HclWSSelectObjectProxy s_Instance = null;
@@ -340,7 +340,7 @@ namespace HclAppModule
             return m_EngineWSItem;
         }
     }
-    public class HclWSUserCatalogProxy : IDisposable
+    public partial class HclWSUserCatalogProxy : IDisposable
     {
         private unsafe IHclWSUserCatalogs* m_Native;
         private static HclWSUserCatalogProxy s_Instance = null;

@@ -8,7 +8,7 @@ namespace HclAppModule
     /// Holds only a back reference to its frame and reaches the native image manager on demand each
     /// time, never caching it.
     /// </summary>
-    public class UIImageManager : IDisposable
+    public partial class UIImageManager : IDisposable
     {
         HclFrameProxy m_Frame;
 

@@ -1088,6 +1088,14 @@ namespace HclAppModule
             IntPtr image = new IntPtr(bitmap);
             return image;
         }
+        /// <summary>The action id the engine gave the add-on action named aid; 0 when it knows none.</summary>
+        public static int GetActionId(string aid)
+        {
+            fixed (char* name = aid)
+            {
+                return global::Module1.GetAddonActionId(global::Module1.GetAddonActionManager(), (ushort*)name);
+            }
+        }
         [return: MarshalAs(UnmanagedType.U1)]
         public static bool DoAction(int actionId)
         {

@@ -34,7 +34,9 @@ namespace Hwp.Dlg
             FRAMEMODE_REVIEWPANE = 0x0800,
             PRINT = 0x1000,
             PRODUCTIVE_PRINT = 0x2000,
-            DramezaAIFileExtraction = 0x4000
+            DramezaAIFileExtraction = 0x4000,
+            Full3DashView = 0x8000,
+            Easter_Egg = 0x10000
         }
 
         /// <summary>

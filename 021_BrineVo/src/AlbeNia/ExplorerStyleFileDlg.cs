@@ -95,6 +95,17 @@ namespace AlbeNia
                 return Module1.FileDlgSetFolder(nativePointer, (ushort*)p);
         }
 
+        /// <summary>
+        /// The dialog starts at path: a folder, or a file (its folder and name).
+        /// </summary>
+        public int SetPathName(String path)
+        {
+            if (string.IsNullOrEmpty(path) || System.IO.Directory.Exists(path))
+                return SetFolder(path);
+            SetFileName(System.IO.Path.GetFileName(path));
+            return SetFolder(System.IO.Path.GetDirectoryName(path));
+        }
+
         public unsafe int SetFileName(String fileName)
         {
             fixed (char* p = fileName)
@@ -122,6 +133,11 @@ namespace AlbeNia
         /// <summary>
         /// The pattern of the chosen file type, e.g. "*.pdf".
         /// </summary>
+        public unsafe String GetSelectedFileTypeName()
+        {
+            return MarshalUtil.ToNetString(Module1.FileDlgGetSelectedFileTypeName(nativePointer));
+        }
+
         public unsafe String GetSelectedFileType()
         {
             return MarshalUtil.ToNetString(Module1.FileDlgGetSelectedFileType(nativePointer));

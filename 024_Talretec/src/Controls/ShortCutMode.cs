@@ -46,5 +46,7 @@ namespace Talretec.Controls
         Editor_Hyperlink_Poped,
         Editor_Picture_Poped,
         ON_ITEM_PUNCTUATION,
+        Picture,
+        DrawObject,
     }
 }

@@ -4,6 +4,7 @@ using System.IO;
 using System.Windows;
 
 using Talretec.Controls.Views;
+using Talretec.Controls.Native;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using Talretec.Office.Dlg;

@@ -8,6 +8,7 @@ using Talretec.Controls.Panels;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using Hcl.Widgets;
+using DataType = Hcl.Widgets.DataType;
 
 
 namespace Hcl.Dialog
@@ -154,7 +155,7 @@ namespace Hcl.Dialog
                         // Appends only the part after the last backslash; with no backslash
                         // LastIndexOf gives -1, so the whole path is appended.
                         textFileNameWidget.Caption += path.Substring(path.LastIndexOf('\\') + 1);
-                        textFileNameWidget.Visibility = AttrType.Visibility.View;
+                        textFileNameWidget.Visibility = AttrType.Visibility.Show;
                     }
                 }
             }
@@ -245,7 +246,7 @@ namespace Hcl.Dialog
             // The quote combo must be filled before InitTextToColumns, which copies its selected
             // index into BunchType, and cellScan must exist before the first preview fill.
             InitTextBindingSign();
-            cellScan = new CellScanManagerProxy(DocProxy);
+            cellScan = new CellScanManagerProxy(Marker.GetDocProxy());
             InitTextToColumns();
 
             // tabPanel is used without a null check here and in UpdateWizard, so the layout must

@@ -9,7 +9,7 @@ using System.Windows.Media;
 using Talretec.Controls.Views;
 using Hcl.Widgets;
 using Hcl.View;
-using Hcl.Layout.Extensions;
+using Talretec.Controls.Native;
 using HclAppModule;
 using BriraTor;
 using Talretec.Controls;

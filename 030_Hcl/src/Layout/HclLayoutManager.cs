@@ -5,10 +5,7 @@ using System.Windows.Threading;
 
 using Talretec.Controls.Views;
 
-using Hcl.App;
 using Hcl.Dlg;
-using Hcl.Engine;
-using Hcl.Wrapper;
 using Hcl.Define;
 
 namespace Hcl.Layout

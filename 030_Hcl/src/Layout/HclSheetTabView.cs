@@ -1787,21 +1787,21 @@ namespace Hcl.Layout
             switch (eventType)
             {
                 case ScrollEventType.EndScroll:
-                    return (int)SheetView.SCM.ENDSCROLL;
+                    return (int)HCL_SCROLL_COMMAND.SB_ENDSCROLL;
                 case ScrollEventType.First:
-                    return (int)SheetView.SCM.TOP;
+                    return (int)HCL_SCROLL_COMMAND.SB_TOP;
                 case ScrollEventType.LargeDecrement:
-                    return (int)SheetView.SCM.PAGEUP;
+                    return (int)HCL_SCROLL_COMMAND.SB_PAGEUP;
                 case ScrollEventType.LargeIncrement:
-                    return (int)SheetView.SCM.PAGEDOWN;
+                    return (int)HCL_SCROLL_COMMAND.SB_PAGEDOWN;
                 case ScrollEventType.SmallDecrement:
-                    return (int)SheetView.SCM.LINEUP;
+                    return (int)HCL_SCROLL_COMMAND.SB_LINEUP;
                 case ScrollEventType.SmallIncrement:
-                    return (int)SheetView.SCM.LINEDOWN;
+                    return (int)HCL_SCROLL_COMMAND.SB_LINEDOWN;
                 case ScrollEventType.ThumbPosition:
-                    return (int)SheetView.SCM.THUMBPOSITION;
+                    return (int)HCL_SCROLL_COMMAND.SB_THUMBPOSITION;
                 case ScrollEventType.ThumbTrack:
-                    return (int)SheetView.SCM.THUMBTRACK;
+                    return (int)HCL_SCROLL_COMMAND.SB_THUMBTRACK;
                 default:
                     return -1;
             }

@@ -9,6 +9,7 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Data;
 using System.Windows.Media;
 using Hcl.Widgets;
+using TextInfo = Hcl.Widgets.TextInfo;
 using Talretec.Controls;
 using Talretec.Controls.Native;
 

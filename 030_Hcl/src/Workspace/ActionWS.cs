@@ -295,7 +295,7 @@ namespace Hcl.Workspace
         {
             if (list.SelectedIndex >= 0)
             {
-                HclApp app = HclApp.Instance.Current;
+                HclFrame app = HclApp.Instance.Current;
 
                 // Tag holds the action id set in InsertHistoryItem, and this cast assumes every
                 // item was created there.

@@ -4,7 +4,7 @@ using System.Windows.Threading;
 using Hcl.Actor.Tool;
 using HclAppModule;
 using HclEngineWrapper;
-using TalretecEngineWrapper;
+using Talretec.Foundation.Interface;
 using BrineVo;
 using Talretec.Controls;
 using Talretec.Controls.Views;
@@ -48,7 +48,7 @@ namespace Hcl.Workspace
         private Button resetButton;
         private Button paymentButton;
         private Label chargedAmountLabel;
-        private Progress translateProgress;
+        private Talretec.Controls.Widgets.Progress translateProgress;
         private Label progressLabel;
         Button OverwriteAllButton;
         Button InsertAllButton;
@@ -259,7 +259,7 @@ namespace Hcl.Workspace
             if (chargedAmountLabel == null)
                 return;
 
-            translateProgress = Find("IDC_TRANSLATE_PROGRESSBAR", true) as Progress;
+            translateProgress = Find("IDC_TRANSLATE_PROGRESSBAR", true) as Talretec.Controls.Widgets.Progress;
             if (translateProgress == null)
                 return;
 
@@ -504,7 +504,7 @@ namespace Hcl.Workspace
             foreach (List list in translateLists)
             {
                 list.Clear();
-                list.Parent.Visibility = AttrType.Visibility.Gone;
+                list.Parent.Visibility = AttrType.Visibility.Collapse;
             }
         }
 

@@ -5,6 +5,7 @@ namespace Hwp.Actor
     using Talretec.Foundation.Interface;
     using HwpEngineWrapper;
     using BriraTor;
+    using Hwp.Actor.Parameter;
     using Talretec.Office.Util;
     using Talretec.Controls.Widgets;
     using Talretec.Base;
@@ -24,12 +25,12 @@ namespace Hwp.Actor
             HwpActionContext context = new HwpActionContext(33840);
             HwpActionManager.GetInstance().CreateAction(action, context);
 
-            TalretecParameterSet set = new TalretecParameterSet((uint)ParameterSetID.InsertNumber);
+            TalretecParameterSet set = new TalretecParameterSet(ParameterSetID.InsertNumber);
             bool result = false;
 
             action.GetDefault(context, set);
             // Set after GetDefault so that the code chosen here overrides the engine default.
-            set.SetInt((UInt32)ParameterItemID.InsertNumber_Code, (int)ParameterType.Type_Code, (int)InsertNumberFormatCode.PageInfoPageCodeValue);
+            set.SetInt(ParameterItemID.InsertNumber_Code, (int)ParameterType.Type_Code, (int)InsertNumberFormatCode.PageInfoPageCodeValue);
             if (action.PopupDlg(context, set) == (int)DlgPopupResult.Ok)
             {
                 result = action.Execute(context, set);
@@ -59,11 +60,11 @@ namespace Hwp.Actor
             HwpActionContext context = new HwpActionContext(33840);
             HwpActionManager.GetInstance().CreateAction(action, context);
 
-            TalretecParameterSet set = new TalretecParameterSet((uint)ParameterSetID.InsertNumber);
+            TalretecParameterSet set = new TalretecParameterSet(ParameterSetID.InsertNumber);
             bool result = false;
 
             action.GetDefault(context, set);
-            set.SetInt((UInt32)ParameterItemID.InsertNumber_Code, (int)ParameterType.Type_Code, (int)InsertNumberFormatCode.PageInfoPageCodeValue);
+            set.SetInt(ParameterItemID.InsertNumber_Code, (int)ParameterType.Type_Code, (int)InsertNumberFormatCode.PageInfoPageCodeValue);
             if (action.PopupDlg(context, set) == (int)DlgPopupResult.Ok)
             {
                 result = action.Execute(context, set);
@@ -92,11 +93,11 @@ namespace Hwp.Actor
             HwpActionContext context = new HwpActionContext(33840);
             HwpActionManager.GetInstance().CreateAction(action, context);
 
-            TalretecParameterSet set = new TalretecParameterSet((uint)ParameterSetID.InsertNumber);
+            TalretecParameterSet set = new TalretecParameterSet(ParameterSetID.InsertNumber);
             bool result = false;
 
             action.GetDefault(context, set);
-            set.SetInt((UInt32)ParameterItemID.InsertNumber_Code, (int)ParameterType.Type_Code, 3);
+            set.SetInt(ParameterItemID.InsertNumber_Code, (int)ParameterType.Type_Code, 3);
             if (action.PopupDlg(context, set) == (int)DlgPopupResult.Ok)
             {
                 result = action.Execute(context, set);
@@ -125,11 +126,11 @@ namespace Hwp.Actor
             HwpActionContext context = new HwpActionContext(33840);
             HwpActionManager.GetInstance().CreateAction(action, context);
 
-            TalretecParameterSet set = new TalretecParameterSet((uint)ParameterSetID.InsertNumber);
+            TalretecParameterSet set = new TalretecParameterSet(ParameterSetID.InsertNumber);
             bool result = false;
 
             action.GetDefault(context, set);
-            set.SetInt((UInt32)ParameterItemID.InsertNumber_Code, (int)ParameterType.Type_Code, 3);
+            set.SetInt(ParameterItemID.InsertNumber_Code, (int)ParameterType.Type_Code, 3);
             if (action.PopupDlg(context, set) == (int)DlgPopupResult.Ok)
             {
                 result = action.Execute(context, set);
@@ -160,12 +161,12 @@ namespace Hwp.Actor
 
             var created = HwpActionManager.GetInstance().CreateAction(action, context);
             var result = false;
-            if (created != 0)
+            if (created)
             {
-                TalretecParameterSet set = new TalretecParameterSet((UInt32)ParameterSetID.CharShape);
+                TalretecParameterSet set = new TalretecParameterSet(ParameterSetID.CharShape);
                 // Show type is set before GetDefault, so the defaults are read with the char-info
                 // view already selected.
-                set.SetUInt((UInt32)ParameterItemID.CharShape_ShowType, 9, (int)CharShapeDlgShowType.CharShapeDlgShowType_CharInfo);
+                set.SetUInt(ParameterItemID.CharShape_ShowType, 9, (int)CharShapeDlgShowType.CharShapeDlgShowType_CharInfo);
                 action.GetDefault(context, set);
                 if (action.PopupDlg(context, set) == (int)DlgPopupResult.Ok)
                 {
@@ -198,11 +199,11 @@ namespace Hwp.Actor
             HwpActionContext context = new HwpActionContext(33840);
             HwpActionManager.GetInstance().CreateAction(action, context);
 
-            TalretecParameterSet set = new TalretecParameterSet((UInt32)ParameterSetID.InsertNumber);
+            TalretecParameterSet set = new TalretecParameterSet(ParameterSetID.InsertNumber);
             bool result = false;
 
             action.GetDefault(context, set);
-            set.SetInt((UInt32)ParameterItemID.InsertNumber_Code, (int)ParameterType.Type_Code, (int)InsertNumberFormatCode.PageInfoControlCodeValue);
+            set.SetInt(ParameterItemID.InsertNumber_Code, (int)ParameterType.Type_Code, (int)InsertNumberFormatCode.PageInfoControlCodeValue);
             if (action.PopupDlg(context, set) == (int)DlgPopupResult.Ok)
             {
                 result = action.Execute(context, set);
@@ -231,11 +232,11 @@ namespace Hwp.Actor
             HwpActionContext context = new HwpActionContext(33840);
             HwpActionManager.GetInstance().CreateAction(action, context);
 
-            TalretecParameterSet set = new TalretecParameterSet((uint)ParameterSetID.InsertNumber);
+            TalretecParameterSet set = new TalretecParameterSet(ParameterSetID.InsertNumber);
             bool result = false;
 
             action.GetDefault(context, set);
-            set.SetInt((UInt32)ParameterItemID.InsertNumber_Code, (int)ParameterType.Type_Code, (int)InsertNumberFormatCode.PageInfoViewTypeCodeValue);
+            set.SetInt(ParameterItemID.InsertNumber_Code, (int)ParameterType.Type_Code, (int)InsertNumberFormatCode.PageInfoViewTypeCodeValue);
             if (action.PopupDlg(context, set) == (int)DlgPopupResult.Ok)
             {
                 result = action.Execute(context, set);
@@ -266,7 +267,7 @@ namespace Hwp.Actor
 
             var created = HwpActionManager.GetInstance().CreateAction(action, context);
             var result = false;
-            if (created != 0)
+            if (created)
             {
                 result = action.Execute(context, null);
             }
@@ -322,7 +323,7 @@ namespace Hwp.Actor
             HwpActionContext context = new HwpActionContext(34560);
             HwpActionManager.GetInstance().CreateAction(action, context);
 
-            TalretecParameterSet set = new TalretecParameterSet((uint)ParameterSetID.ViewOptions);
+            TalretecParameterSet set = new TalretecParameterSet(ParameterSetID.ViewOptions);
             action.GetDefault(context, set);
 
             var view = frame.LayoutManager.ActiveView;
@@ -335,7 +336,7 @@ namespace Hwp.Actor
                 ? (uint)HwpView.HwpViewZoom.M_ZOOM_PAGE_WIDTH_CONSTRAINTS
                 : (uint)HwpView.HwpViewZoom.M_ZOOM_PAGE_WIDTH_SCROLLBAR;
 
-            set.SetUInt((uint)ParameterItemID.ViewOptions_ZoomType, (int)ParameterType.Type_Code, (int)type);
+            set.SetUInt(ParameterItemID.ViewOptions_ZoomType, (int)ParameterType.Type_Code, (int)type);
 
             var result = action.Execute(context, set);
 
@@ -365,7 +366,7 @@ namespace Hwp.Actor
             HwpActionContext context = new HwpActionContext(34560);
             HwpActionManager.GetInstance().CreateAction(action, context);
 
-            TalretecParameterSet set = new TalretecParameterSet((uint)ParameterSetID.ViewOptions);
+            TalretecParameterSet set = new TalretecParameterSet(ParameterSetID.ViewOptions);
             action.GetDefault(context, set);
 
             var view = frame.LayoutManager.ActiveView;
@@ -376,7 +377,7 @@ namespace Hwp.Actor
                 ? (uint)HwpView.HwpViewZoom.M_ZOOM_PAGE_CONSTRAINTS
                 : (uint)HwpView.HwpViewZoom.M_ZOOM_PAGE_SCROLLBAR;
 
-            set.SetUInt((uint)ParameterItemID.ViewOptions_ZoomType, (int)ParameterType.Type_Code, (int)type);
+            set.SetUInt(ParameterItemID.ViewOptions_ZoomType, (int)ParameterType.Type_Code, (int)type);
 
             var result = action.Execute(context, set);
 
@@ -404,24 +405,24 @@ namespace Hwp.Actor
             HwpActionContext context = new HwpActionContext(34560);
             HwpActionManager.GetInstance().CreateAction(action, context);
 
-            TalretecParameterSet set = new TalretecParameterSet((uint)ParameterSetID.ViewOptions);
+            TalretecParameterSet set = new TalretecParameterSet(ParameterSetID.ViewOptions);
             action.GetDefault(context, set);
             // Unlike the fit actors, the current type comes from the engine defaults rather than
             // the view.
-            var type = set.GetUInt((uint)ParameterItemID.ViewOptions_ZoomType);
+            var type = set.GetUInt(ParameterItemID.ViewOptions_ZoomType);
             type = (type == (uint)HwpView.HwpViewZoom.M_ZOOM_CUSTOM
                 || type == (uint)HwpView.HwpViewZoom.M_ZOOM_PAGE_CONSTRAINTS
                 || type == (uint)HwpView.HwpViewZoom.M_ZOOM_PAGE_WIDTH_CONSTRAINTS)
                 ? (int)HwpView.HwpViewZoom.M_ZOOM_CUSTOM
                 : 0;
 
-            set.SetUInt((uint)ParameterItemID.ViewOptions_ZoomType, (int)ParameterType.Type_Code, type);
+            set.SetUInt(ParameterItemID.ViewOptions_ZoomType, (int)ParameterType.Type_Code, type);
 
             var frame = HwpBaseFrameManager<HwpViewerFrame>.Instance.Current;
             // Expects the sender to be a Slider; the value is cut to an integer, so 87.6 becomes
             // 87.
             var slider = args.Sender as Slider;
-            set.SetUInt((uint)ParameterItemID.ViewOptions_ZoomRatio, (int)ParameterType.Type_UInt32, (int)slider.Value);
+            set.SetUInt(ParameterItemID.ViewOptions_ZoomRatio, (int)ParameterType.Type_UInt32, (int)slider.Value);
 
             var result = action.Execute(context, set);
 
@@ -465,16 +466,16 @@ namespace Hwp.Actor
             }
 
             // Clamping after rounding keeps the result in 10..500; for example, 498 rounds to 500.
-            curZoomRatio = (uint)MathUtil.Max(10, curZoomRatio);
-            curZoomRatio = (uint)MathUtil.Min(500, curZoomRatio);
+            curZoomRatio = (int)MathUtil.Max(10, curZoomRatio);
+            curZoomRatio = (int)MathUtil.Min(500, curZoomRatio);
 
             HwpAction action = new HwpAction(HwpActionManager.GetInstance());
             HwpActionContext context = new HwpActionContext(34560);
             HwpActionManager.GetInstance().CreateAction(action, context);
 
-            TalretecParameterSet set = new TalretecParameterSet((uint)ParameterSetID.ViewOptions);
+            TalretecParameterSet set = new TalretecParameterSet(ParameterSetID.ViewOptions);
             action.GetDefault(context, set);
-            set.SetUInt((uint)ParameterItemID.ViewOptions_ZoomRatio, (int)ParameterType.Type_UInt32, (int)curZoomRatio);
+            set.SetUInt(ParameterItemID.ViewOptions_ZoomRatio, (int)ParameterType.Type_UInt32, (int)curZoomRatio);
 
             var result = action.Execute(context, set);
 
@@ -517,16 +518,16 @@ namespace Hwp.Actor
                 curZoomRatio = ((curZoomRatio / 10) - 1) * 10;
             }
 
-            curZoomRatio = (uint)MathUtil.Max(10, curZoomRatio);
-            curZoomRatio = (uint)MathUtil.Min(500, curZoomRatio);
+            curZoomRatio = (int)MathUtil.Max(10, curZoomRatio);
+            curZoomRatio = (int)MathUtil.Min(500, curZoomRatio);
 
             HwpAction action = new HwpAction(HwpActionManager.GetInstance());
             HwpActionContext context = new HwpActionContext(34560);
             HwpActionManager.GetInstance().CreateAction(action, context);
 
-            TalretecParameterSet set = new TalretecParameterSet((uint)ParameterSetID.ViewOptions);
+            TalretecParameterSet set = new TalretecParameterSet(ParameterSetID.ViewOptions);
             action.GetDefault(context, set);
-            set.SetUInt((uint)ParameterItemID.ViewOptions_ZoomRatio, (int)ParameterType.Type_UInt32, (int)curZoomRatio);
+            set.SetUInt(ParameterItemID.ViewOptions_ZoomRatio, (int)ParameterType.Type_UInt32, (int)curZoomRatio);
 
             var result = action.Execute(context, set);
 

@@ -1,6 +1,7 @@
 using Talretec.Controls.Widgets;
 using Talretec.Office.Util;
 using HwpAppModule;
+using HwpEngineWrapper;
 using HwpDialogModule;
 using BriraTor;
 

@@ -1,6 +1,7 @@
 using Talretec.Controls;
 using Hwp.Dlg;
 using HwpAppModule;
+using HwpEngineWrapper;
 using HwpDialogModule;
 using BriraTor;
 

@@ -51,7 +51,7 @@ namespace Hwp.Actor
 			TalretecParameterSet sPrmParamSet = new TalretecParameterSet(set.GetSetID());
 			set.Clone(sPrmParamSet);
 
-			sFrame.OnStartPreviewFrameMode(sPrmParamSet, false);
+			sFrame.OnStartPreviewFrameMode(sPrmParamSet, false, null);
 
 			return true;
 		}

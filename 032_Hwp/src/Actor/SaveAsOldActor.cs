@@ -2,7 +2,6 @@
 using Talretec.Controls;
 
 using static Hwp.Dlg.HwpDef;
-using TalretecWnd;
 using System.Windows;
 using HwpDialogModule;
 

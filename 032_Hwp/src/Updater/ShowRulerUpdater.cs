@@ -15,8 +15,8 @@ namespace Hwp.Updater
             ITalretecCheckable checkable = widget as ITalretecCheckable;
             if (checkable != null)
             {
-                bool horzRuler = frame.IsVisibleRuler(Orientation.HORZ);
-                bool vertRuler = frame.IsVisibleRuler(Orientation.VERT);
+                bool horzRuler = frame.IsVisibleRuler(Orientation.Horizontal);
+                bool vertRuler = frame.IsVisibleRuler(Orientation.Vertical);
 
                 // When only one ruler shows, null puts the item into its indeterminate state.
                 if (horzRuler != vertRuler)

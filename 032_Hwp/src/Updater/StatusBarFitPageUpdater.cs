@@ -22,8 +22,8 @@ namespace Hwp.Updater
             uint zoomType = frame.LayoutManager.ActiveView.GetZoomType();
 
             // Checked for both the plain and the custom variant of the MFit zoom type.
-            bool bChecked = (zoomType == (uint)HwpCtrlLib.HhcView_Constant.HwpView_Zoom_Page_MFit ||
-                zoomType == (uint)HwpCtrlLib.HhcView_Constant.HwpView_Zoom_PageCustom_MFit) ? true : false;
+            bool bChecked = (zoomType == (uint)Hwp._parameterset.ZoomValue.HwpView_Zoom_Page_MFit ||
+                zoomType == (uint)Hwp._parameterset.ZoomValue.HwpView_Zoom_PageCustom_MFit) ? true : false;
 
             if (widget is Button)
                 (widget as Button).IsChecked = bChecked;

@@ -22,8 +22,8 @@ namespace Hwp.Updater
             uint zoomType = frame.LayoutManager.ActiveView.GetZoomType();
 
             // Checked for both the plain and the custom variant of the VFit zoom type.
-            bool bChecked = (zoomType == (uint)HwpCtrlLib.HhcView_Constant.HwpView_Zoom_Page_VFit ||
-                zoomType == (uint)HwpCtrlLib.HhcView_Constant.HwpView_Zoom_PageCustom_VFit) ? true : false;
+            bool bChecked = (zoomType == (uint)Hwp._parameterset.ZoomValue.HwpView_Zoom_Page_VFit ||
+                zoomType == (uint)Hwp._parameterset.ZoomValue.HwpView_Zoom_PageCustom_VFit) ? true : false;
 
             if (widget is Button)
                 (widget as Button).IsChecked = bChecked;

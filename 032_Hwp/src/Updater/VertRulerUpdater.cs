@@ -15,7 +15,7 @@ namespace Hwp.Updater
             // Widgets that cannot show a check mark are ignored.
             ITalretecCheckable checkable = widget as ITalretecCheckable;
             if (checkable != null)
-                checkable.IsChecked = frame.IsVisibleRuler(Orientation.VERT);
+                checkable.IsChecked = frame.IsVisibleRuler(Orientation.Vertical);
         }
     }
 }

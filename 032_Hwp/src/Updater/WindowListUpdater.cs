@@ -60,7 +60,7 @@ namespace Hwp.Updater
 
                 for (int i = 0; i < frame.DocManager.Count; i++)
                 {
-                    HwpDocument doc = frame.DocManager.GetAt(i);
+                    HwpAppModule.HwpAppDocProxy doc = frame.DocManager.GetAt(i);
                     windowList.SetWindowList(PathName, doc.GetPathName(), false, true, true);
                 }
             }

@@ -13,7 +13,7 @@ namespace Hwp.Updater
                 return false;
 
             if (HwpBaseFrameManager<HwpViewerFrame>.Instance.Current.FrameMode == FrameModeFlag.Full3DashView
-                || HwpBaseFrameManager<HwpViewerFrame>.Instance.Current.FrameMode == FrameModeFlag.PreviewView)
+                || HwpBaseFrameManager<HwpViewerFrame>.Instance.Current.FrameMode == FrameModeFlag.Preview)
                 return false;
 
             return true;

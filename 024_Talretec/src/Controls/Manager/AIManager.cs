@@ -483,6 +483,33 @@ namespace Talretec.Controls.Manager
 
 		#region 고객지원
 
+		/// <summary>
+		/// The kind of user appended to App in the assistant's init message; empty for an ordinary user.
+		/// </summary>
+		public string UserType { get; set; } = string.Empty;
+
+		/// <summary>
+		/// The assistant's commands that every app answers alike (its support links); true when
+		/// name was one of them and has been handled.
+		/// </summary>
+		protected virtual bool CheckCommonCommand(string name)
+		{
+			switch (name)
+			{
+				case "MoveToGuide":
+					MoveToGuide();
+					return true;
+				case "MoveToSubscription":
+					MoveToSubscription();
+					return true;
+				case "MoveToSettings":
+					MoveToSettings();
+					return true;
+				default:
+					return false;
+			}
+		}
+
 		public virtual void MoveToGuide()
 		{
 			if (Engine == null) return;

@@ -126,11 +126,24 @@ namespace Talretec.Controls.Manager
             Change(isForcedDontUseCache, doc =>
             {
                 RemoveElements(doc, appName, groupName, elementName);
-                XmlElement element = doc.CreateElement(elementName);
-                for (int i = 0; i < attrNames.Length && i < values.Length; i++)
-                    element.SetAttribute(attrNames[i], values[i] ?? string.Empty);
-                GetGroup(doc, appName, groupName, true).AppendChild(element);
+                AppendElement(doc, appName, groupName, elementName, attrNames, values);
             });
+        }
+
+        /// <summary>
+        /// Appends one element of the name holding the given attributes.
+        /// </summary>
+        public void AddData(string appName, string groupName, string elementName, string[] attrNames, string[] values, bool isForcedDontUseCache = false)
+        {
+            Change(isForcedDontUseCache, doc => AppendElement(doc, appName, groupName, elementName, attrNames, values));
+        }
+
+        private static void AppendElement(XmlDocument doc, string appName, string groupName, string elementName, string[] attrNames, string[] values)
+        {
+            XmlElement element = doc.CreateElement(elementName);
+            for (int i = 0; i < attrNames.Length && i < values.Length; i++)
+                element.SetAttribute(attrNames[i], values[i] ?? string.Empty);
+            GetGroup(doc, appName, groupName, true).AppendChild(element);
         }
 
         #endregion

@@ -7,12 +7,14 @@ namespace Talretec.Controls.Native
 {
     /// <summary>
     /// The scroll bar of document views. Views read and write its range in one step as a
-    /// ScrollBarInfo, and NextButtonClicked tells a click on the down/right line button (also at
-    /// the end of the range, where the value no longer changes).
+    /// ScrollBarInfo, and NextButtonClicked/PrevButtonClicked tell a click on the down/right or
+    /// up/left line button (also at the end of the range, where the value no longer changes).
     /// </summary>
     public class ScrollBarImpl : ScrollBar
     {
         public event EventHandler NextButtonClicked;
+
+        public event EventHandler PrevButtonClicked;
 
         public ScrollBarImpl()
         {
@@ -49,6 +51,11 @@ namespace Talretec.Controls.Native
             {
                 if (this.NextButtonClicked != null)
                     this.NextButtonClicked(this, EventArgs.Empty);
+            }
+            else if (button.Command == ScrollBar.LineUpCommand || button.Command == ScrollBar.LineLeftCommand)
+            {
+                if (this.PrevButtonClicked != null)
+                    this.PrevButtonClicked(this, EventArgs.Empty);
             }
         }
     }

@@ -1,0 +1,63 @@
+namespace Hwp
+{
+    /// <summary>
+    /// Context ids the engine reports for the place under the caret or mouse
+    /// (IHwpAppViewCli.GetContextID); HwpContextMenuManager maps each to its menu resource.
+    /// </summary>
+    internal enum ContextMenuIndex
+    {
+        BodyBlock = 0,
+        DrawingObject = 1,
+        DrawingObjects = 2,
+        Picture = 3,
+        Pictures = 4,
+        CellBlock = 5,
+        EditBody = 6,
+        Table = 7,
+        Textbox = 8,
+        MasterPage = 9,
+        Notes = 10,
+        HeaderFooter = 11,
+        Caption = 12,
+        Field = 13,
+        Memo = 14,
+        MiscellaneousFrames = 15,
+        DistanceView = 16,
+        Preview = 17,
+        StatusBar = 18,
+        Present = 19,
+        PresentFreeDraw = 20,
+        PreviewStatusBar = 21,
+        ChartArea = 22,
+        ChartTitle = 23,
+        ChartAxisTitle = 24,
+        ChartSeries = 25,
+        ChartLegend = 26,
+        ChartAxis = 27,
+        ChartDataLabel = 28,
+        ChartGrid = 29,
+        ChartLine = 30,
+        ChartPanel = 31,
+        ChartFloor = 32,
+        ChartSideWall = 33,
+        ChartBackWall = 34,
+        ChartWall = 35,
+        ChartTrendline = 36,
+        ChartTrendlineLabel = 37,
+        ChartUpBar = 38,
+        ChartDownBar = 39,
+        ChartDropLine = 40,
+        ChartHiLowLine = 41,
+        ChartSeriesLine = 42,
+        ChartErrorBar = 43,
+        OldChartArea = 44,
+        Ruler = 45,
+        XmlSchema = 46,
+        XmlInstance = 47,
+        Translate = 48,
+        MetaTagView = 49,
+        MetaTagViewDoc = 50,
+        WsMetaTag = 51,
+        WsMetaTagViewDoc = 52
+    }
+}
