@@ -68,7 +68,8 @@ namespace HslAppModule
             Module1.SetFrameSiteEntries((CHslBaseFrame*)((byte*)m_Native + 0x44),
                 (delegate*<HslFrameSiteProxy*, int, bool, bool>)&Module1.InitFrameLayout,
                 (delegate*<HslFrameSiteProxy*, int, bool, void>)&Module1.SetActiveFrameLayout,
-                (delegate*<HslFrameSiteProxy*, ushort*, void>)&Module1.SetCaption2);
+                (delegate*<HslFrameSiteProxy*, ushort*, void>)&Module1.SetCaption2,
+                (delegate*<HslFrameSiteProxy*, void>)&Module1.DestroyFrame);
 
             if (m_Marker == null)
                 m_Marker = new HslMarker(Module1.GetFrameMarker((CHslBaseFrame*)((byte*)m_Native + 0x44)));

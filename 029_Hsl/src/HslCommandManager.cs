@@ -161,6 +161,8 @@ namespace Hsl
             Set("StatusBarZoomInOutSliderMenu", -1, 0, null, 0x00010000);							// 명령
             Set("StatusBarZoomInOutMenu", -1, 0, null, 0x00010000);								// 명령
             Set("StatusBarAddOnCountMenu", -1, 0, null, 0x00010000);								// 명령
+            Set("Copy", Hsl.Define.HslAID.HSLAID_COPY, 0, null, -1);
+            Set("SelectAll", Hsl.Define.HslAID.HSLAID_SELECT_ALL, 0, null, -1);
         }
 
         /// <summary>

@@ -13,9 +13,11 @@ namespace MelvaNorViewer.Tests
 
             Assert.Equal("ExitActor", factory.Create("ExitActor").GetType().Name);
             Assert.Equal("CursorLaserRedActor", factory.Create("CursorLaserRedActor").GetType().Name);
-            Assert.Null(factory.Create("NoSuchActor"));
-            // an abstract base serves no command
-            Assert.Null(factory.Create("CursorBaseActor"));
+            Assert.Equal("CursorAimingPointActor", factory.Create("CursorAimingPointActor").GetType().Name);
+            // a command without an actor class of its own (or naming an abstract base) runs its
+            // engine action through the plain HslActor
+            Assert.Equal("HslActor", factory.Create("ShowNextActor").GetType().Name);
+            Assert.Equal("HslActor", factory.Create("CursorBaseActor").GetType().Name);
         }
 
         [Fact]
@@ -24,8 +26,8 @@ namespace MelvaNorViewer.Tests
             HslUpdaterFactory factory = new HslUpdaterFactory();
 
             Assert.Equal("StatusBarPageInfoUpdater", factory.Create("StatusBarPageInfoUpdater").GetType().Name);
-            Assert.Null(factory.Create("CursorBaseUpdater"));
-            Assert.Null(factory.Create("NoSuchUpdater"));
+            Assert.Equal("HslUpdater", factory.Create("CursorBaseUpdater").GetType().Name);
+            Assert.Equal("HslUpdater", factory.Create("HomepageUpdater").GetType().Name);
         }
     }
 }

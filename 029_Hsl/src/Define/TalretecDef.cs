@@ -11,6 +11,8 @@ namespace Hsl.Define
 		/// </summary>
 		public enum ASCursorType
 		{
+			ASCT_AimingPoint = (int)HslDef.HslSlideShowCursorType.CursorAimingPoint,
+			ASCT_TripleChevronsArrow = (int)HslDef.HslSlideShowCursorType.CursorTripleChevronsArrow,
 			ASCT_RedArrow = (int)HslDef.HslSlideShowCursorType.CursorRedArrow,
 			ASCT_Baton = (int)HslDef.HslSlideShowCursorType.CursorBaton,
 			ASCT_LaserPointerRed = (int)HslDef.HslSlideShowCursorType.CursorLaserRed,

@@ -7,8 +7,9 @@ namespace Hsl.Updater
 	{
 		public override IUpdater Create(string updaterName)
 		{
-			// Updater types are looked up by name in this assembly, then in the framework.
-			return Create(Assembly.GetExecutingAssembly(), updaterName);
+			// Updater types are looked up by name in this assembly, then in the framework; a command
+			// with no updater class of its own is enabled from its engine action by a plain HslUpdater.
+			return Create(Assembly.GetExecutingAssembly(), updaterName) ?? new HslUpdater();
 		}
 	}
 }

@@ -12,6 +12,22 @@ namespace Hsl.Actor.SlideShow
     /// Each cursor actor here only supplies its cursor type; applying it is left to
     /// CursorBaseActor.
     /// </summary>
+    class CursorAimingPointActor : CursorBaseActor
+    {
+        protected override int GetCursorType()
+        {
+            return (int)TalretecDef.ASCursorType.ASCT_AimingPoint;
+        }
+    }
+
+    class CursorTripleChevronsArrowActor : CursorBaseActor
+    {
+        protected override int GetCursorType()
+        {
+            return (int)TalretecDef.ASCursorType.ASCT_TripleChevronsArrow;
+        }
+    }
+
     class CursorRedArrowActor : CursorBaseActor
     {
         protected override int GetCursorType()
