@@ -624,7 +624,11 @@ namespace Hwp
             if (frameWindow.ToolBarPanel != null)
                 frameWindow.ToolBarPanel.LoadCurrent();
             if (frameWindow.StatusBarPanel != null)
+            {
                 frameWindow.StatusBarPanel.LoadCurrent();
+                // Right-clicking the status bar offers its panes to show or hide.
+                frameWindow.StatusBarPanel.SetContextMenu(HwpApp.ContextMenuManager.Load((int)ContextMenuIndex.StatusBar, 0, null));
+            }
 
             ProfileUtil.End("HwpFrame::Create - LoadCurrent (ToolBox, ToolBar, StatusBarPanel)");
             HwpAppMain.UpdateSplashProgress(95);

@@ -76,13 +76,15 @@ namespace HwordAppModule
         }
 
         /// <summary>
-        /// A new action for actionId whose parameter set has the same id; null for an unknown id.
+        /// A new engine action for actionId on the marker, view and document, whose parameter set has
+        /// the same id; null for an unknown id.
         /// </summary>
         public unsafe TalretecAction CreateAction(HwordMarkerProxy marker, HwordViewProxy view, HwordDocProxy doc, uint actionId)
         {
             if (!IsExitsAction((int)actionId))
                 return null;
-            return new TalretecAction(TalretecOfficeUtil.Natives.ActionCreate((int)actionId, (int)actionId));
+            return new TalretecAction(HwordEngineApi.ActionCreate(marker == null ? null : marker.GetNativeMarker(),
+                view == null ? null : view.GetNativeAppView(), doc == null ? null : doc.GetNativeDoc(), (int)actionId));
         }
     }
 }

@@ -5,7 +5,7 @@ namespace HwordAppModule
     /// </summary>
     public enum HwordFind
     {
-        SZ_FIND_NAME = 1,
+        SZ_FIND_NAME = 512,
         FIND_USE_MATCH_CASE = 2,
         FIND_USE_MATCH_WORD = 3,
     }

@@ -23,6 +23,11 @@ namespace HwordAppModule
             m_FindReplace = new HwordFindReplaceProxy();
         }
 
+        unsafe public CHwordMarker* GetNativeMarker()
+        {
+            return m_Native;
+        }
+
         private unsafe MarkerState State
         {
             get { return HwordEngineApi.MarkerGet(m_Native); }
@@ -109,8 +114,14 @@ namespace HwordAppModule
             return m_StatusManager;
         }
 
+        /// <summary>
+        /// The state of the engine's last find on this marker.
+        /// </summary>
         public HwordFindReplaceProxy GetFindReplace()
         {
+            m_FindReplace.ItemCount = State.FindMatches.Count;
+            m_FindReplace.CurrentItem = State.FindCurrent;
+            m_FindReplace.VisitedCount = State.FindVisited;
             return m_FindReplace;
         }
 

@@ -70,11 +70,7 @@ namespace HwordAppModule
         /// </summary>
         public float ComputeZoom(int rows, int cols, bool fitPage)
         {
-            const float pageWidth = 794f, pageHeight = 1123f, viewWidth = 1000f, viewHeight = 700f;
-            float byWidth = viewWidth / (pageWidth * Math.Max(1, cols));
-            if (!fitPage)
-                return byWidth;
-            return Math.Min(byWidth, viewHeight / (pageHeight * Math.Max(1, rows)));
+            return HwordEngineApi.ViewComputeZoom(rows, cols, fitPage);
         }
 
         /// <summary>

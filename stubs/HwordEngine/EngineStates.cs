@@ -44,6 +44,8 @@ namespace HwordAppModuleApi
         public string FilePath = "", LocalFilePath = "", Title = "", Password = "";
         public bool ReadOnlyMode, ReadOnlyFile, IsLocalPath = true;
         public uint DrmAuthority, DocumentType, Status = 1;
+        /// <summary>The file is under DRM (it starts with "DRM\0"): the engine gets no right to it.</summary>
+        public bool IsDrm;
         public int PrintOption, LastError, TotalPage = 1;
         public string Text = "";
         public readonly List<IntPtr> Frames = new List<IntPtr>();
@@ -64,6 +66,12 @@ namespace HwordAppModuleApi
     {
         public IntPtr View;
         public int CurrentPage;
+        /// <summary>The caret as a character offset in the document's text, and the other end of the selection.</summary>
+        public int Caret, Anchor;
+        /// <summary>The last find: the text, where its matches start, the current one and how many were visited.</summary>
+        public string FindText = "";
+        public readonly List<int> FindMatches = new List<int>();
+        public int FindCurrent = -1, FindVisited;
         public int MouseMode;
         public int FrameTheme;
         public string SelectedText = "";

@@ -1,7 +1,7 @@
 // Stand-in for the flat entry points of the native Hword engine that the HwordAppModule wrapper
 // calls: the app's life cycle, frames, documents (open reads the file, a text file decoded with the
 // chosen code page), views and markers, the file-type check, and the licence and DRM checks, which
-// always refuse (licence expired, DRM authentication refused, actions not allowed by DRM).
+// stay refused (licence expired; a file under DRM gets no rights and blocks actions while open).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -11,7 +11,7 @@ using System.Text.RegularExpressions;
 
 namespace HwordAppModuleApi
 {
-    public static unsafe class HwordEngineApi
+    public static unsafe partial class HwordEngineApi
     {
         static CHwordApp* s_App;
 
@@ -129,6 +129,12 @@ namespace HwordAppModuleApi
             catch (IOException) { s.LastError = 1; return false; }
             catch (UnauthorizedAccessException) { s.LastError = 1; return false; }
 
+            if (IsDrmData(data))
+            {
+                s.IsDrm = true;
+                s.LastError = 1;
+                return false;
+            }
             string ext = Path.GetExtension(path).ToLowerInvariant();
             s.DocumentType = DocumentTypeOf(ext);
             if (s.DocumentType == 2 || s.DocumentType == 4)
@@ -359,11 +365,35 @@ namespace HwordAppModuleApi
         // ---- licence and DRM: these stay refused ----
         /// <summary>The licence has always expired here.</summary>
         public static bool IsLicenseExpired() => true;
-        /// <summary>DRM authentication is refused: no rights (0).</summary>
-        public static uint DRMAuthenticate(string path) => 0;
-        /// <summary>DRM does not allow the action.</summary>
-        public static bool DRMCheckAction(int actionId) => false;
-        /// <summary>DRM does not allow the named action.</summary>
-        public static bool DRMCheckAction(string actionName) => false;
+
+        static bool IsDrmData(byte[] data) => data.Length >= 4 && data[0] == (byte)'D' && data[1] == (byte)'R' && data[2] == (byte)'M' && data[3] == 0;
+
+        /// <summary>
+        /// DRM authentication is refused: a file under DRM gets no rights (0). A file not under DRM
+        /// is not restricted by it (every right, 0xF).
+        /// </summary>
+        public static uint DRMAuthenticate(string path)
+        {
+            if (string.IsNullOrEmpty(path) || !File.Exists(path)) return 0;
+            byte[] head = new byte[4];
+            using (FileStream fs = File.OpenRead(path))
+                if (fs.Read(head, 0, 4) == 4 && IsDrmData(head)) return 0;
+            return 0xF;
+        }
+
+        /// <summary>No action is allowed while a document under DRM is open; otherwise DRM does not restrict.</summary>
+        public static bool DRMCheckAction(int actionId) => !AnyDrmDocument();
+        public static bool DRMCheckAction(string actionName) => !AnyDrmDocument();
+
+        static bool AnyDrmDocument()
+        {
+            if (s_App == null) return false;
+            foreach (IntPtr f in App(s_App).Frames)
+            {
+                DocState d = Doc((CHwordDoc*)Frame((CHwordFrame*)f).Document);
+                if (d != null && d.IsDrm) return true;
+            }
+            return false;
+        }
     }
 }

@@ -62,15 +62,17 @@ namespace Hword.Tests
 
         /// <summary>
         /// An actor named in the UX XML that the factory cannot find falls back silently to the
-        /// plain engine actor, which runs nothing for a command without an engine action.
+        /// plain engine actor, which runs nothing for a command without an engine action. (Without
+        /// WPF the factory cannot load the dialog actors: those count when the app defines them.)
         /// </summary>
         [Fact]
         public void EveryActorTheUxXmlNamesExists()
         {
             HwordActorFactory factory = new HwordActorFactory();
+            HashSet<string> appTypes = new HashSet<string>(AppTypes().Select(t => t.Name));
             string[] unknown = DeclaredCommands()
                 .Select(c => (string)c.Attribute("actor"))
-                .Where(a => a != null && factory.Create(a).GetType().Name != a)
+                .Where(a => a != null && factory.Create(a).GetType().Name != a && !appTypes.Contains(a))
                 .ToArray();
             Assert.Empty(unknown);
         }

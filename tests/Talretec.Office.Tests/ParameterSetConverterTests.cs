@@ -13,10 +13,10 @@ namespace Talretec.Office.Tests
         const int FindSetId = 53800;
 
         /// <summary>
-        /// The find dialog's table (FindDlgActor): every entry goes to the engine only, so the
-        /// dialog starts from an empty set and its values reach the engine under the engine's
-        /// ids; a box the user left alone is not sent. The engine set stands alone: the actor
-        /// disposes the dialog and its set before the action runs.
+        /// The find dialog's table (FindDlgActor): the dialog starts from the engine's values
+        /// under the dialog's ids, and its values reach the engine under the engine's ids; a box
+        /// the user left empty is not sent. The engine set stands alone: the actor disposes the
+        /// dialog and its set before the action runs.
         /// </summary>
         [Fact]
         public void FindDialogValuesReachTheEngineUnderItsIds()
@@ -35,7 +35,8 @@ namespace Talretec.Office.Tests
                 using (TalretecParameterSet dlgSet = converter.ToDlgSet(fromEngine))
                 {
                     Assert.Equal(0, dlgSet.GetSetID());
-                    Assert.Equal(0, dlgSet.GetItemCount());
+                    Assert.Equal(1, dlgSet.GetItemCount());
+                    Assert.Equal("engine's text", dlgSet.GetString(0));
 
                     dlgSet.SetString(0, "needle");
                     dlgSet.SetUInt(4, Def.PIT_UI4, unchecked((int)0x80000001));

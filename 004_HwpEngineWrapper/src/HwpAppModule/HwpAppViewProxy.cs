@@ -226,12 +226,12 @@ namespace HwpAppModule
         }
 
         /// <summary>
-        /// Asks the frame to show the context menu of what the caret is on.
+        /// Asks the frame to show the context menu of what the caret is on, unless one is open.
         /// </summary>
         public void OnContextMenu(IntPtr wParam, IntPtr lParam)
         {
             IHwpFrameSiteCli site = m_Frame == null ? null : m_Frame.GetSite();
-            if (site != null && site.IsShowPopupMenu())
+            if (site != null && !site.IsShowPopupMenu())
                 site.PopupMenu(GetContextID(), IntPtr.Zero);
         }
 

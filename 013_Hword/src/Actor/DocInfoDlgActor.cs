@@ -19,6 +19,10 @@ namespace Hword.Actor
         protected override Talretec.Office.Dlg.IParameterSetConverter OnCreateParameterSetConverter()
         {
             var converter = new Talretec.Office.Dlg.ParameterSetConverter(0, SetId);
+            // The whole-document check asks for the statistics again.
+            var dlg = Dlg as Talretec.Office.Dlg.DocInfoDlgBase;
+            if (dlg != null)
+                dlg.GetDocStatistics += DocInfoDlgActor_GetDocStatistics;
 
             //文件信息
             converter.Add(2, 1, 514, 1, false, Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.DlgSetToEngineSet);

@@ -16,6 +16,13 @@ namespace Hword.Actor
 
         protected override Talretec.Office.Dlg.IParameterSetConverter OnCreateParameterSetConverter()
         {
+            // The dialog asks the actor to check the pages text and to start the preview.
+            var dlg = Dlg as Talretec.Office.Dlg.PrintDlg_HWord;
+            if (dlg != null)
+            {
+                dlg.CheckPrintRange += PrintDlgActor_CheckPrintRange;
+                dlg.ExecutePreview += PrintDlgActor_ExecutePreview;
+            }
             return new PrintDlgParameterSetConvert(0, SetId);
         }
 

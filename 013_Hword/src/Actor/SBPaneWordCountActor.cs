@@ -9,11 +9,12 @@ namespace Hword.Actor
     internal class SBPaneWordCountActor : HwordFrameActor
     {
 		/// <summary>
-		/// Opens the document statistics dialog from the word-count status pane.
+		/// Opens the document information dialog, which holds the statistics, from the word-count
+		/// status pane.
 		/// </summary>
 		protected override bool OnRun(RunEventArgs args)
 		{
-			HwordApp.ActorManager.Run("DocStatisticsDlg");
+			HwordApp.ActorManager.Run("DocInfoDlg");
 			return true;
 		}
     }

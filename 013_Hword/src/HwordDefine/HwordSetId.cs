@@ -20,7 +20,7 @@ namespace HwordDefine
         /// </summary>
         public enum HWORDSETID_ZOOM
         {
-            HWORD_ATTR_ZOOM_TYPE = 1,
+            HWORD_ATTR_ZOOM_TYPE = 512,
             HWORD_ATTR_ZOOM_VALUE,
             HWORD_ATTR_TEST_VALUE,
         }

@@ -10,16 +10,16 @@ namespace Talretec.Office.Dlg
     public class ParameterSetConverter : IParameterSetConverter
     {
         /// <summary>
-        /// Which way an entry copies its value. ToDlg and ToEngine are the short names of the two
-        /// one-way directions.
+        /// Which way an entry copies its value: both ways, or only into the dialog set or only
+        /// into the engine set. DlgSetToEngineSet names a pair given dialog item first, engine
+        /// item second, as Add takes it; it copies both ways.
         /// </summary>
         public enum ConvertDir
         {
             Both = 0,
-            EngineSetToDlgSet = 1,
-            DlgSetToEngineSet = 2,
-            ToDlg = EngineSetToDlgSet,
-            ToEngine = DlgSetToEngineSet
+            ToDlg = 1,
+            ToEngine = 2,
+            DlgSetToEngineSet = Both
         }
 
         private sealed class Entry
@@ -67,7 +67,7 @@ namespace Talretec.Office.Dlg
             TalretecParameterSet dlgSet = new TalretecParameterSet(dlgSetId);
             foreach (Entry entry in entries)
             {
-                if (entry.Dir == ConvertDir.DlgSetToEngineSet)
+                if (entry.Dir == ConvertDir.ToEngine)
                 {
                     continue;
                 }
@@ -81,7 +81,7 @@ namespace Talretec.Office.Dlg
             TalretecParameterSet engineSet = new TalretecParameterSet(engineSetId);
             foreach (Entry entry in entries)
             {
-                if (entry.Dir == ConvertDir.EngineSetToDlgSet)
+                if (entry.Dir == ConvertDir.ToDlg)
                 {
                     continue;
                 }

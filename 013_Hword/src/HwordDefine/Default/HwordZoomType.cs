@@ -8,7 +8,7 @@ namespace HwordDefine.Default
         HWORD_ZOOM_NORMAL = 0,
         HWORD_ZOOM_FIT_WIDTH = 1,
         HWORD_ZOOM_FIT_PAGE = 2,
-        HWORD_ZOOM_MULTI_PAGE = 3,
-        HWORD_ZOOM_FIT_TEXT = 4,
+        HWORD_ZOOM_FIT_TEXT = 3,
+        HWORD_ZOOM_MULTI_PAGE = 4,
     }
 }
