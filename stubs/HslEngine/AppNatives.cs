@@ -235,8 +235,11 @@ namespace HslEngine
         public const int ActionOpenDocument = 53761;
         /// <summary>Items of the file-open set: the path array, the read-only and the slide-show flags.</summary>
         public const uint ItemPathArray = 28672, ItemReadOnly = 28673, ItemIsSlideShow = 28676;
-        /// <summary>The engine's close-document action (the marker's frame) and its exit action, which closes every frame.</summary>
-        public const int ActionCloseDocument = 53763, ActionExit = 53791;
+        /// <summary>
+        /// The engine's close-document action (the marker's frame), its close-and-exit action (the
+        /// marker's frame closes its document and its window) and its exit action, which closes every frame.
+        /// </summary>
+        public const int ActionCloseDocument = 53763, ActionCloseExitDocument = 53765, ActionExit = 53791;
         /// <summary>The show's start and finish actions, and its pointer and pen actions with their cursor-type item.</summary>
         public const int ActionRunShow = 53443, ActionFinishShow = 34501, ActionShowCursor = 34478, ActionShowPen = 34470;
         public const uint ItemCursorType = 1;
@@ -249,6 +252,8 @@ namespace HslEngine
                 ActionHandlers[(IntPtr)action] = (a, set) => OpenFromSet(frame, (CTalretecParameterSet*)set);
             else if (actionID == ActionCloseDocument && frame != null)
                 ActionHandlers[(IntPtr)action] = (a, set) => { CloseDocument(frame); return true; };
+            else if (actionID == ActionCloseExitDocument && frame != null)
+                ActionHandlers[(IntPtr)action] = (a, set) => { CloseDocument(frame); DestroyFrame(frame); return true; };
             else if (actionID == ActionExit)
                 ActionHandlers[(IntPtr)action] = (a, set) => DestroyFrames();
             else if ((actionID == ActionRunShow || actionID == ActionFinishShow) && frame != null)
@@ -268,12 +273,15 @@ namespace HslEngine
             AppState s = App(s_App);
             if (s == null) return false;
             foreach (IntPtr frame in new List<IntPtr>(s.Frames))
-            {
-                FrameState f = Frame((CHslFrame*)frame);
-                if (f != null && f.Site != IntPtr.Zero && f.DestroyEntry != IntPtr.Zero)
-                    ((delegate*<HslAppModule.HslFrameSiteProxy*, void>)f.DestroyEntry)((HslAppModule.HslFrameSiteProxy*)f.Site);
-            }
+                DestroyFrame(Frame((CHslFrame*)frame));
             return true;
+        }
+
+        /// <summary>Has the frame's site close its window.</summary>
+        static void DestroyFrame(FrameState f)
+        {
+            if (f != null && f.Site != IntPtr.Zero && f.DestroyEntry != IntPtr.Zero)
+                ((delegate*<HslAppModule.HslFrameSiteProxy*, void>)f.DestroyEntry)((HslAppModule.HslFrameSiteProxy*)f.Site);
         }
 
         /// <summary>Opens the set's first path into the frame, when the frame holds no document yet.</summary>

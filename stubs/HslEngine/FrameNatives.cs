@@ -59,7 +59,20 @@ namespace HslEngine
             f.ReadPassword = stored;
             f.WorkingPage = 0;
             OnDocumentAttached(f);
+            AddRecentFile(f.Path);
             return ErrorNone;
+        }
+
+        /// <summary>
+        /// Puts an opened file first in the app's recent list, through the office framework site
+        /// the app handed over (its managed framework sits in the cell at offset 44).
+        /// </summary>
+        static void AddRecentFile(string path)
+        {
+            AppState s = App(s_App);
+            if (s == null || s.OfficeFrameworkSite == IntPtr.Zero) return;
+            BrineVo.IOfficeFrameworkSiteCli site = NativeCellF.Get((NativeCellF*)((byte*)s.OfficeFrameworkSite + 44)) as BrineVo.IOfficeFrameworkSiteCli;
+            if (site != null) site.AddRecentFile(path);
         }
 
         /// <summary>The read passwords of the documents saved with one, by full path.</summary>

@@ -49,5 +49,27 @@ namespace MelvaNorViewer.Tests
             Assert.Contains("ExitActor", served);
             Assert.Empty(served.Where(n => !reached.Contains(n)));
         }
+
+        /// <summary>
+        /// A widget of the frame or of a context menu whose command is not declared gets no command,
+        /// so it runs no actor and no updater.
+        /// </summary>
+        [Fact]
+        public void EveryCommandTheFrameAndContextMenusNameIsDeclared()
+        {
+            string dir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "UxXml", "Drameza2016", "MelvaNorViewer");
+            HashSet<string> declared = new HashSet<string>(Directory.GetFiles(dir, "MelvaNorViewer_commands*.xml")
+                .SelectMany(f => XDocument.Load(f).Root.Elements("Command"))
+                .Select(c => (string)c.Attribute("name")));
+
+            List<string> named = new[] { "MelvaNorViewer_frame.xml", "MelvaNorViewer_context_menus.xml" }
+                .SelectMany(f => XDocument.Load(Path.Combine(dir, f)).Descendants())
+                .Select(e => (string)e.Attribute("command"))
+                .Where(c => c != null)
+                .ToList();
+            Assert.Contains("StatusBarPageInfo", named);
+            Assert.Contains("StatusBarPageInfoMenu", named);
+            Assert.Empty(named.Where(c => !declared.Contains(c)));
+        }
     }
 }

@@ -1,3 +1,6 @@
+using Talretec.Controls.Widgets;
+using Talretec.Foundation.Interface;
+
 namespace Hsl.Updater
 {
     /// <summary>
@@ -6,6 +9,16 @@ namespace Hsl.Updater
     /// </summary>
     internal class HslCheckableUpdater : HslUpdater
     {
+        protected override void OnUpdate(Widget widget, int flag)
+        {
+            // Checks and radios are ITalretecCheckable; toggle buttons and menu items carry their
+            // checked state on MenuItemBase.
+            if (widget is ITalretecCheckable)
+                (widget as ITalretecCheckable).IsChecked = OnIsChecked();
+            else if (widget is MenuItemBase)
+                (widget as MenuItemBase).IsChecked = OnIsChecked();
+        }
+
         protected virtual bool OnIsChecked()
         {
             var hslFrame = HslApp.Instance.Current;
