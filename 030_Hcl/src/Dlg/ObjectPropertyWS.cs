@@ -903,8 +903,9 @@ namespace Hcl.Dlg
 
                 GradientStopData[] stops = gradationSlider.GetGradientStops();
                 GradientStopData data = stops[stopIndex];
-                // The alpha is stored as a float, narrowed from the slider's double.
-                data.Alpha = (float)gradientTransparency;
+                // The slider runs from 0 to 100 (GradientStopActor divides by 100), so the value
+                // fits the stop's byte alpha.
+                data.Alpha = (byte)gradientTransparency;
                 stops[stopIndex] = data;
 
                 HclDlgApp.ActorManager.Run(gradationSlider);
@@ -917,9 +918,9 @@ namespace Hcl.Dlg
 
                 GradientStopData[] stops = gradationSlider.GetGradientStops();
                 GradientStopData data = stops[stopIndex];
-                // The value is narrowed from double to float, the same as in the slider path, so
-                // both editors write the same field.
-                data.Alpha = (float)gradientTransparency;
+                // Narrowed to the stop's byte alpha the same way as in the slider path, so both
+                // editors write the same field.
+                data.Alpha = (byte)gradientTransparency;
                 stops[stopIndex] = data;
 
                 if (sender is Spin)

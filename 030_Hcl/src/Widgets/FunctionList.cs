@@ -73,8 +73,9 @@ namespace Hcl.Widgets
         #region 최근에 사용한 함수 Update
 
         /// <summary>
-        /// Saves the category of the command bound to this list into app property 132. Action ids
-        /// not listed here leave the value at 0, the same as IDC_MFGFunc.
+        /// Saves the category of the command bound to this list into app property 132. The lists
+        /// are told apart by command name (their commands carry no action id); names not listed
+        /// here leave the value at 0, the same as the whole FunctionList.
         /// </summary>
         private void SetRecentlyFunctionGroup(Widget widget)
         {
@@ -92,64 +93,64 @@ namespace Hcl.Widgets
 
             int nFunctionGroup = 0;
 
-            switch (cmd.ActionId)
+            switch (cmd.Name)
             {
-                case (int)Control.IDC_MFGFunc:
+                case "FunctionList":
                     {
                         nFunctionGroup = 0;
                         break;
                     }
-                case (int)Control.IDC_MFGPress:
+                case "FinanceFunctionList":
                     {
                         nFunctionGroup = 2;
                         break;
                     }
-                case (int)Control.IDC_MFGDate:
+                case "DateTimeFunctionList":
                     {
                         nFunctionGroup = 3;
                         break;
                     }
-                case (int)Control.IDC_MFGTime:
+                case "TrigonometricFunctionList":
                     {
                         nFunctionGroup = 4;
                         break;
                     }
-                case (int)Control.IDC_MFGMath:
+                case "MathFunctionList":
                     {
                         nFunctionGroup = 5;
                         break;
                     }
-                case (int)Control.IDC_MFGStatistics:
+                case "StatisticFunctionList":
                     {
                         nFunctionGroup = 6;
                         break;
                     }
-                case (int)Control.IDC_MFGReference:
+                case "SearchFunctionList":
                     {
                         nFunctionGroup = 7;
                         break;
                     }
-                case (int)Control.IDC_MFGDatabase:
+                case "DatabaseFunctionList":
                     {
                         nFunctionGroup = 8;
                         break;
                     }
-                case (int)Control.IDC_MFGText:
+                case "StringFunctionList":
                     {
                         nFunctionGroup = 9;
                         break;
                     }
-                case (int)Control.IDC_MFGLogic:
+                case "LogicalFunctionList":
                     {
                         nFunctionGroup = 10;
                         break;
                     }
-                case (int)Control.IDC_MFGInformation:
+                case "InformationFunctionList":
                     {
                         nFunctionGroup = 11;
                         break;
                     }
-                case (int)Control.IDC_MFGCircuit:
+                case "ScienceFunctionList":
                     {
                         nFunctionGroup = 12;
                         break;

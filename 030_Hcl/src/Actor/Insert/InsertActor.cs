@@ -5,6 +5,7 @@ using Talretec.Office.Dlg;
 using Talretec.Office.Util;
 using BrineVo;
 using BriraTor;
+using Hcl.FileDialog;
 using System.Windows.Interop;
 using Path = Talretec.Util.PathUtil;
 

@@ -1,0 +1,85 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Runtime.Serialization;
+using Hcl;
+using Hcl.Updater;
+using Talretec.Frame;
+using Xunit;
+
+namespace HCellViewer.Tests
+{
+    /// <summary>
+    /// The app's command manager gives each command the engine action its UX XML element
+    /// carries, and through the updater map the action of the updater it shares. The frame
+    /// engine holds the commands; here it holds them without a window.
+    /// </summary>
+    public class HclCommandManagerTests
+    {
+        private const BindingFlags Any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public;
+
+        private static void Set(Type type, object target, string name, object value)
+        {
+            for (Type t = type; t != null; t = t.BaseType)
+            {
+                FieldInfo field = t.GetField(name, Any) ?? t.GetField("<" + name + ">k__BackingField", Any);
+                if (field != null)
+                {
+                    field.SetValue(target, value);
+                    return;
+                }
+            }
+            throw new MissingFieldException(type.Name, name);
+        }
+
+        private static HclCommand Command(string name, string updater, string outerXml)
+        {
+            HclCommand command = HclCommand.Create(name);
+            command.Updater = updater;
+            command.OuterXml = outerXml;
+            return command;
+        }
+
+        private static void InitCommands(params HclCommand[] declared)
+        {
+            Dictionary<string, Talretec.Controls.Command> commands = new Dictionary<string, Talretec.Controls.Command>();
+            foreach (HclCommand command in declared)
+            {
+                commands.Add(command.Name, command);
+            }
+            CommandManager commandManager = new CommandManager(null);
+            Set(typeof(CommandManager), commandManager, "commands", commands);
+            Set(typeof(CommandManager), commandManager, "isLoadedDelayCommands", true);
+            FrameEngine frameEngine = (FrameEngine)FormatterServices.GetUninitializedObject(typeof(HclFrameEngine));
+            Set(typeof(FrameEngine), frameEngine, "CommandManager", commandManager);
+
+            new HclCommandManager(frameEngine).InitCommands();
+        }
+
+        [Fact]
+        public void CommandsSharingAnUpdaterTakeTheActionOfTheOneThatCarriesIt()
+        {
+            HclCommand bold = Command("TestBold", "TestBoldUpdater",
+                "<Command name=\"TestBold\" actionId=\"0x8001\" updateFlag=\"4\" setId=\"12\" dlg=\"test_dlg.xml\" focusToMain=\"false\" />");
+            HclCommand boldMenu = Command("TestBoldMenu", "TestBoldUpdater", "<Command name=\"TestBoldMenu\" />");
+            HclCommand plain = Command("TestPlain", "TestPlainUpdater", "<Command name=\"TestPlain\" />");
+
+            InitCommands(bold, boldMenu, plain);
+
+            Assert.Equal(0x8001, bold.ActionId);
+            Assert.Equal(4, bold.UpdateFlag);
+            Assert.Equal(12, bold.ParameterSetId);
+            Assert.Equal("test_dlg.xml", bold.DlgName);
+            Assert.False(bold.IsFocusToMain);
+            Assert.Equal(new KeyValuePair<int, int>(0x8001, 4), HclUpdaterMap.map["TestBoldUpdater"]);
+
+            Assert.Equal(0x8001, boldMenu.ActionId);
+            Assert.Equal(4, boldMenu.UpdateFlag);
+            Assert.True(boldMenu.IsFocusToMain);
+
+            // without an action of its own or of its updater, a command runs no engine action
+            Assert.Equal(-1, plain.ActionId);
+            Assert.False(HclUpdaterMap.map.ContainsKey("TestPlainUpdater"));
+        }
+    }
+}
