@@ -3,6 +3,7 @@
 // it knows no action, has no image for one and runs none.
 using System;
 using HclEngine;
+using TalretecOfficeUtil;
 
 namespace HclEngine
 {

@@ -5,6 +5,7 @@
 using System;
 using System.Collections.Generic;
 using HclEngine;
+using TalretecOfficeUtil;
 
 public unsafe partial struct CHclApp
 {
@@ -17,7 +18,7 @@ public unsafe partial struct CHclApp
         s.PostInitialized = true;
         return 1;
     }
-    public ushort* GetCaption() => S == null ? null : (ushort*)NativeState.Keep(S.Caption);
+    public ushort* GetCaption() => S == null ? null : HclNatives.Str(S.Caption);
     public void SetCaption(ushort* caption) { if (S != null) S.Caption = HclNatives.Text(caption) ?? ""; }
     /// <summary>Counts the idle calls; more idle time is wanted only on the first one.</summary>
     public int OnIdle(int idleCount)
@@ -52,10 +53,10 @@ public unsafe partial struct CHclApp
         DocState d = Book(i);
         if (d == null) return null;
         *id = (uint)i;
-        return (ushort*)NativeState.Keep(d.Title);
+        return HclNatives.Str(d.Title);
     }
     public int GetSheetCount(int book) => Book(book)?.Sheets.Count ?? 0;
-    public ushort* GetSheetName(int book, int i) => Book(book)?.Sheet(i) is SheetState sheet ? (ushort*)NativeState.Keep(sheet.Name) : null;
+    public ushort* GetSheetName(int book, int i) => Book(book)?.Sheet(i) is SheetState sheet ? HclNatives.Str(sheet.Name) : null;
     public int GetSheetIndex(int book, ushort* name) { string n = HclNatives.Text(name); return Book(book)?.Sheets.FindIndex(s => s.Name == n) ?? -1; }
     /// <summary>No cloud drive: null, the path stays as it is.</summary>
     public ushort* ConvertIfNetfficePath(ushort* path, uint* dualFlag) => null;

@@ -8,6 +8,7 @@ using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using HclEngine;
+using TalretecOfficeUtil;
 
 public unsafe partial struct CHclFrame
 {
@@ -208,7 +209,7 @@ public unsafe partial struct CHclFrame
     public ushort* GetCellName(int index)
     {
         List<string> names = S == null ? null : Names(S.Doc);
-        return names == null || index < 0 || index >= names.Count ? null : (ushort*)NativeState.Keep(names[index]);
+        return names == null || index < 0 || index >= names.Count ? null : HclNatives.Str(names[index]);
     }
     /// <summary>Puts the recent functions of the workbook into the set as an array of names.</summary>
     public void LoadRecentFuncList(CTalretecParameterSet* set)
@@ -276,7 +277,7 @@ public unsafe partial struct CHclFrame
     public void EndEditModeByActiveEqEdit() { DocState D = S?.Doc; FrameState F = S; if (D == null) return; EndEdit(D, true); }
     public void StartEdit(bool inCell, bool keepText, bool selectAll) { DocState D = S?.Doc; FrameState F = S; if (D == null) return; D.Editing = true; D.EditingInCell = inCell; D.EditText = keepText ? Cell(D) : ""; D.EditSelStart = selectAll ? 0 : D.EditText.Length; D.EditSelEnd = D.EditText.Length; }
     public bool CanEdit() { DocState D = S?.Doc; FrameState F = S; if (D == null) return false; return !D.ReadOnly && (D.Values.Get("SheetProtection:" + D.ActiveSheet, 0) == 0); }
-    public ushort* GetEditText() { DocState D = S?.Doc; FrameState F = S; if (D == null) return (ushort*)NativeState.Keep(""); return (ushort*)NativeState.Keep(D.EditText); }
+    public ushort* GetEditText() { DocState D = S?.Doc; FrameState F = S; if (D == null) return HclNatives.Str(""); return HclNatives.Str(D.EditText); }
     public void ModifyEditText(int start, int end, ushort* text_) { DocState D = S?.Doc; FrameState F = S; string text = HclNatives.Text(text_); if (D == null) return; D.Editing = true; D.EditText = text ?? ""; D.EditSelStart = start; D.EditSelEnd = end; }
     public void SetEditSel(int start, int end) { DocState D = S?.Doc; FrameState F = S; if (D == null) return; D.EditSelStart = start; D.EditSelEnd = end; }
     public bool InsertShapeFomula(ushort* formula_) { DocState D = S?.Doc; FrameState F = S; string formula = HclNatives.Text(formula_); if (D == null) return false; return Objects(D, "ShapeFormula", formula); }
@@ -292,9 +293,9 @@ public unsafe partial struct CHclFrame
     public bool GetSelectRangeWithArrowKey() { DocState D = S?.Doc; FrameState F = S; if (D == null) return false; return D.Values.Get("SelectRangeWithArrowKey", false); }
     public void SetSelectRangeWithArrowKey(bool select) { DocState D = S?.Doc; FrameState F = S; if (D == null) return; D.Values.Set("SelectRangeWithArrowKey", select); }
     public int GetDramezaDocsFileFilterIndex(bool save) { DocState D = S?.Doc; FrameState F = S; if (D == null) return 1; return D.Values.Get("DocsFilterIndex:" + save, 1); }
-    public ushort* GetDocumentTitle() { DocState D = S?.Doc; FrameState F = S; if (D == null) return (ushort*)NativeState.Keep(""); return (ushort*)NativeState.Keep(D.Title); }
-    public ushort* GetDocumentPath() { DocState D = S?.Doc; FrameState F = S; if (D == null) return (ushort*)NativeState.Keep(""); return (ushort*)NativeState.Keep(D.Path); }
-    public ushort* GetDocumentFullName() { DocState D = S?.Doc; FrameState F = S; if (D == null) return (ushort*)NativeState.Keep(""); return (ushort*)NativeState.Keep(D.Path.Length > 0 ? D.Path : D.Title); }
+    public ushort* GetDocumentTitle() { DocState D = S?.Doc; FrameState F = S; if (D == null) return HclNatives.Str(""); return HclNatives.Str(D.Title); }
+    public ushort* GetDocumentPath() { DocState D = S?.Doc; FrameState F = S; if (D == null) return HclNatives.Str(""); return HclNatives.Str(D.Path); }
+    public ushort* GetDocumentFullName() { DocState D = S?.Doc; FrameState F = S; if (D == null) return HclNatives.Str(""); return HclNatives.Str(D.Path.Length > 0 ? D.Path : D.Title); }
     public bool CheckDocumentEmpty() { DocState D = S?.Doc; FrameState F = S; if (D == null) return true; return !D.Modified && D.Path.Length == 0 && D.Sheets.TrueForAll(s => s.Cells.Count == 0); }
     public bool IsSupportImageType(ushort* path_) { DocState D = S?.Doc; FrameState F = S; string path = HclNatives.Text(path_); if (D == null) return false; return IsImage(path); }
     public void SetValid(bool valid) { DocState D = S?.Doc; FrameState F = S; if (D == null) return; D.Valid = valid; }
@@ -307,7 +308,7 @@ public unsafe partial struct CHclFrame
     public int GetScriptType() { DocState D = S?.Doc; FrameState F = S; if (D == null) return 0; return D.Values.Get("ScriptType", 0); }
     public void SetSelection(int row1, int col1, int row2, int col2) { DocState D = S?.Doc; FrameState F = S; if (D == null) return; D.SelRow1 = row1; D.SelCol1 = col1; D.SelRow2 = row2; D.SelCol2 = col2; D.Values.Set("ObjectSelected", -1); }
     public void InitSelection() { DocState D = S?.Doc; FrameState F = S; if (D == null) return; D.SelRow1 = D.SelCol1 = D.SelRow2 = D.SelCol2 = 0; D.Values.Set("ObjectSelected", -1); }
-    public ushort* GetSelection(bool address) { DocState D = S?.Doc; FrameState F = S; if (D == null) return (ushort*)NativeState.Keep(""); return (ushort*)NativeState.Keep(address ? RangeName(D) : Cell(D)); }
+    public ushort* GetSelection(bool address) { DocState D = S?.Doc; FrameState F = S; if (D == null) return HclNatives.Str(""); return HclNatives.Str(address ? RangeName(D) : Cell(D)); }
     public int GetSelectedObjects() { DocState D = S?.Doc; FrameState F = S; if (D == null) return 0; return D.Values.Get("SelectedObjects", 0); }
     public bool IsSelectedPictures() { DocState D = S?.Doc; FrameState F = S; if (D == null) return false; return D.Values.Get("ObjectSelected", -1) == PictureObject; }
     public bool IsPivotTableSelected() { DocState D = S?.Doc; FrameState F = S; if (D == null) return false; return D.SelectedPivot >= 0; }
@@ -320,14 +321,14 @@ public unsafe partial struct CHclFrame
     /// <summary>With Shift (MK_SHIFT 0x4) held the selection is extended to the name's range.</summary>
     public bool EnterDefinedName(ushort* name_, int keyState) { DocState D = S?.Doc; FrameState F = S; string name = HclNatives.Text(name_); if (D == null) return false; return GotoName(D, name, (keyState & 0x4) != 0); }
     public void GotoDefinedName(ushort* name_) { DocState D = S?.Doc; FrameState F = S; string name = HclNatives.Text(name_); if (D == null) return; GotoName(D, name, false); }
-    public ushort* FindCellName() { DocState D = S?.Doc; FrameState F = S; if (D == null) return (ushort*)NativeState.Keep(""); return (ushort*)NativeState.Keep(RangeName(D)); }
-    public ushort* GetMemoName() { DocState D = S?.Doc; FrameState F = S; if (D == null) return (ushort*)NativeState.Keep(""); return (ushort*)NativeState.Keep(D.Values.Get("MemoName:" + RangeName(D), "")); }
+    public ushort* FindCellName() { DocState D = S?.Doc; FrameState F = S; if (D == null) return HclNatives.Str(""); return HclNatives.Str(RangeName(D)); }
+    public ushort* GetMemoName() { DocState D = S?.Doc; FrameState F = S; if (D == null) return HclNatives.Str(""); return HclNatives.Str(D.Values.Get("MemoName:" + RangeName(D), "")); }
     public void SetMemoName(ushort* name_) { DocState D = S?.Doc; FrameState F = S; string name = HclNatives.Text(name_); if (D == null) return; D.Values.Set("MemoName:" + RangeName(D), name); }
-    public ushort* GetObjectName() { DocState D = S?.Doc; FrameState F = S; if (D == null) return (ushort*)NativeState.Keep(""); return (ushort*)NativeState.Keep(D.Values.Get("ObjectName:" + D.Values.Get("ObjectSelected", -1), "")); }
+    public ushort* GetObjectName() { DocState D = S?.Doc; FrameState F = S; if (D == null) return HclNatives.Str(""); return HclNatives.Str(D.Values.Get("ObjectName:" + D.Values.Get("ObjectSelected", -1), "")); }
     public void SetObjectName(ushort* name_) { DocState D = S?.Doc; FrameState F = S; string name = HclNatives.Text(name_); if (D == null) return; D.Values.Set("ObjectName:" + D.Values.Get("ObjectSelected", -1), name); }
     public bool IsSheetDirectionRTL(int sheet) { DocState D = S?.Doc; FrameState F = S; if (D == null) return false; return D.Sheet(sheet)?.RightToLeft ?? false; }
     public int GetSheets() { DocState D = S?.Doc; FrameState F = S; if (D == null) return 0; return D.Sheets.Count; }
-    public ushort* GetSheetName(int sheet) { DocState D = S?.Doc; FrameState F = S; if (D == null) return (ushort*)NativeState.Keep(""); return (ushort*)NativeState.Keep(D.Sheet(sheet)?.Name ?? ""); }
+    public ushort* GetSheetName(int sheet) { DocState D = S?.Doc; FrameState F = S; if (D == null) return HclNatives.Str(""); return HclNatives.Str(D.Sheet(sheet)?.Name ?? ""); }
     public bool IsVisibleSheet(int sheet) { DocState D = S?.Doc; FrameState F = S; if (D == null) return false; return D.Sheet(sheet)?.Visible ?? false; }
     public bool IsSelectedSheet(int sheet) { DocState D = S?.Doc; FrameState F = S; if (D == null) return false; return D.Sheet(sheet)?.Selected ?? false; }
     public void SetSelectedSheet(int sheet, bool select) { DocState D = S?.Doc; FrameState F = S; if (D == null) return; if (D.Sheet(sheet) != null) D.Sheet(sheet).Selected = select; }
@@ -355,5 +356,5 @@ public unsafe partial struct CHclFrame
     public void SetCustomTextObject(bool custom) { DocState D = S?.Doc; FrameState F = S; if (D == null) return; D.Values.Set("CustomTextObject", custom); }
     public void SetOverflowTextObject(bool overflow) { DocState D = S?.Doc; FrameState F = S; if (D == null) return; D.Values.Set("OverflowTextObject", overflow); }
     public void SetCurrentBorderType(int borderType) { DocState D = S?.Doc; FrameState F = S; if (D == null) return; HclNatives.HclSetAppProperty((CHclApp*)F.App, 112, 53905 + borderType); }
-    public ushort* GetDefValueFormat(int index) { DocState D = S?.Doc; FrameState F = S; if (D == null) return (ushort*)NativeState.Keep(""); return (ushort*)NativeState.Keep(DefValueFormat(index)); }
+    public ushort* GetDefValueFormat(int index) { DocState D = S?.Doc; FrameState F = S; if (D == null) return HclNatives.Str(""); return HclNatives.Str(DefValueFormat(index)); }
     public void GetActiveCellScreenRect(int* left_, int* top_, int* right_, int* bottom_) { DocState D = S?.Doc; FrameState F = S; int left = *left_; int top = *top_; int right = *right_; int bottom = *bottom_; if (D == null) return; CellRect(F, ref left, ref top, ref right, ref bottom); *left_ = left; *top_ = top; *right_ = right; *bottom_ = bottom;}}

@@ -3,6 +3,7 @@
 // translate manager and the values other engine objects were told.
 using System;
 using System.Collections.Generic;
+using TalretecOfficeUtil;
 
 namespace HclEngine
 {

@@ -9,6 +9,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using HclEngine;
+using TalretecOfficeUtil;
 
 public unsafe partial struct CHclFrame
 {

@@ -6,6 +6,7 @@
 using System;
 using System.Runtime.InteropServices;
 using HclEngine;
+using TalretecOfficeUtil;
 
 namespace HclEngine
 {
@@ -17,13 +18,6 @@ namespace HclEngine
 
         public static AppState App(CHclApp* app) => NativeState.Of<AppState>(app);
         public static FrameState Frame(CHclFrame* frame) => NativeState.Of<FrameState>(frame);
-
-        /// <summary>An object a frame owns, created on first use.</summary>
-        public static T* Owned<T>(ref IntPtr slot, Func<object> state) where T : unmanaged
-        {
-            if (slot == IntPtr.Zero) slot = (IntPtr)NativeState.New<T>(state());
-            return (T*)slot;
-        }
 
         // ---- app
         public static CHclApp* HclGetApp()
@@ -56,12 +50,7 @@ namespace HclEngine
         }
 
         // ---- sites the wrapper frees: the managed site's gcroot cell sits at +4
-        static void FreeCell(void* site)
-        {
-            int* cell = (int*)site + 1;
-            if (*cell != 0) GCHandle.FromIntPtr((IntPtr)(*cell)).Free();
-            *cell = 0;
-        }
+        static void FreeCell(void* site) { GcRootCell.Free(ref ((int*)site)[1]); }
         public static void _HclFrameProxy_HclViewScrollSiteProxy_Finalizing(HclAppModule.HclViewScrollSiteProxy* site) { FreeCell(site); }
         public static void _HclFrameProxy_HclViewSiteProxy_Finalizing(HclAppModule.HclViewSiteProxy* site) { FreeCell(site); }
         public static void _HclFrameProxy_HclPreviewSiteProxy_Finalizing(HclAppModule.HclPreviewSiteProxy* site) { FreeCell(site); }
@@ -190,12 +179,12 @@ public unsafe partial struct CHclFrame
     public HclUIImageManager* GetUIImageManager()
     {
         FrameState s = S;
-        return s == null ? null : HclNatives.Owned<HclUIImageManager>(ref s.UIImageManager, () => new Values());
+        return s == null ? null : NativeState.Owned<HclUIImageManager>(ref s.UIImageManager, () => new Values());
     }
     public CHclTranslateManager* GetTranslateManager()
     {
         FrameState s = S;
-        return s == null ? null : HclNatives.Owned<CHclTranslateManager>(ref s.TranslateManager, () => new Values());
+        return s == null ? null : NativeState.Owned<CHclTranslateManager>(ref s.TranslateManager, () => new Values());
     }
     public DocState Doc => S?.Doc;
 }

@@ -4,6 +4,7 @@
 // change of size asks for a redraw, and the captions it was given.
 using System;
 using HclEngine;
+using TalretecOfficeUtil;
 
 public unsafe struct HclUIImageManager
 {
@@ -19,5 +20,5 @@ public unsafe struct HclUIImageManager
     public bool IsResetOwnerDraw(int ctrlId, int groupIndex, int itemIndex, int width, int height) =>
         S != null && S.Get("Size:" + Key(ctrlId, groupIndex, itemIndex), "") != width + "x" + height;
     public ushort* GetOwnerDrawItemCaption(int ctrlId, int groupIndex, int itemIndex) =>
-        (ushort*)NativeState.Keep(S?.Get("Caption:" + Key(ctrlId, groupIndex, itemIndex), (string)null));
+        HclNatives.Str(S?.Get("Caption:" + Key(ctrlId, groupIndex, itemIndex), (string)null));
 }

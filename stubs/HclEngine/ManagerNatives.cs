@@ -7,6 +7,7 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using HclEngine;
+using TalretecOfficeUtil;
 
 namespace HclEngine
 {
@@ -15,7 +16,6 @@ namespace HclEngine
         /// <summary>Copies a string for the wrapper, which frees it with HclFreeString.</summary>
         public static ushort* NewString(string text) => text == null ? null : (ushort*)Marshal.StringToHGlobalUni(text);
         public static void HclFreeString(ushort* text) { if (text != null) Marshal.FreeHGlobal((IntPtr)text); }
-        public static string Text(ushort* text) => text == null ? null : Marshal.PtrToStringUni((IntPtr)text);
 
         /// <summary>Whether a frame of the app holds the workbook of the path.</summary>
         public static bool IsOpened(string path)
@@ -126,7 +126,7 @@ namespace HclEngine
         {
             CellScan scan = NativeState.Of<CellScan>(p);
             if (scan == null || index < 0 || index >= scan.Texts.Count) return null;
-            return (ushort*)NativeState.Keep(scan.Texts[index]);
+            return HclNatives.Str(scan.Texts[index]);
         }
 
         // ---- add-on actions: ids from the start id on, given to the add-on modules installed (none)
@@ -282,7 +282,7 @@ public unsafe struct CHclPivotFieldList
         if (i < 0 || i >= fields.Count) return;
         *index = S.Fields.IndexOf(fields[i]);
         *visible = fields[i].Visible ? 1 : 0;
-        *uniqueName = (ushort*)NativeState.Keep(fields[i].UniqueName ?? fields[i].Name);
-        *name = (ushort*)NativeState.Keep(fields[i].Name);
+        *uniqueName = HclNatives.Str(fields[i].UniqueName ?? fields[i].Name);
+        *name = HclNatives.Str(fields[i].Name);
     }
 }

@@ -52,11 +52,6 @@ namespace std
     [StructLayout(LayoutKind.Sequential, Size = 4)] public struct ElementAllocator { }
 }
 
-namespace TalretecFrameAutomation
-{
-    public struct IFrameAutomationSite { public int unused; }
-}
-
 namespace HclAppModule
 {
     /// <summary>

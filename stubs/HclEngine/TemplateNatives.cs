@@ -8,6 +8,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using HclEngine;
+using TalretecOfficeUtil;
 
 namespace HclEngine
 {
@@ -60,21 +61,20 @@ public unsafe struct IHclDocTempleteManager
     public int state;
     TemplateState S => NativeState.ByIndex<TemplateState>(state);
     static string At(List<string> list, int i) => list != null && i >= 0 && i < list.Count ? list[i] : null;
-    static ushort* Str(string text) => text == null ? null : (ushort*)NativeState.Keep(text);
 
     public int GetGroupCount() => S?.Groups.Count ?? 0;
-    public ushort* GetGroupName(int group) => S != null && group >= 0 && group < S.Groups.Count ? Str(S.Groups[group].Key) : null;
+    public ushort* GetGroupName(int group) => S != null && group >= 0 && group < S.Groups.Count ? HclNatives.Str(S.Groups[group].Key) : null;
     public int GetItemCount(int group) => S != null && group >= 0 && group < S.Groups.Count ? S.Groups[group].Value.Count : 0;
     public ushort* GetItem(int group, int item, int what) =>
-        S != null && group >= 0 && group < S.Groups.Count ? Str(TemplateState.Of(At(S.Groups[group].Value, item), what)) : null;
+        S != null && group >= 0 && group < S.Groups.Count ? HclNatives.Str(TemplateState.Of(At(S.Groups[group].Value, item), what)) : null;
 
     public bool LoadDownload() { if (S == null) return false; S.Downloads = TemplateState.Files(S.DownloadRoot); return S.Downloads.Count > 0; }
     public int GetDownloadCount() => S?.Downloads.Count ?? 0;
-    public ushort* GetDownload(int item, int what) => Str(TemplateState.Of(At(S?.Downloads, item), what));
-    public ushort* GetDownloadImagePath(int item, int width, int height) => Str(TemplateState.Image(At(S?.Downloads, item)));
+    public ushort* GetDownload(int item, int what) => HclNatives.Str(TemplateState.Of(At(S?.Downloads, item), what));
+    public ushort* GetDownloadImagePath(int item, int width, int height) => HclNatives.Str(TemplateState.Image(At(S?.Downloads, item)));
 
     public void LoadLauncher() { if (S != null) S.Launcher = TemplateState.Files(Path.Combine(S.Root, "Launcher")); }
     public int GetLauncherCount() => S?.Launcher.Count ?? 0;
-    public ushort* GetLauncher(int item, int what) => Str(TemplateState.Of(At(S?.Launcher, item), what));
-    public ushort* GetLauncherImagePath(int item, int width, int height) => Str(TemplateState.Image(At(S?.Launcher, item)));
+    public ushort* GetLauncher(int item, int what) => HclNatives.Str(TemplateState.Of(At(S?.Launcher, item), what));
+    public ushort* GetLauncherImagePath(int item, int width, int height) => HclNatives.Str(TemplateState.Image(At(S?.Launcher, item)));
 }

@@ -6,6 +6,7 @@
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using HclEngine;
+using TalretecOfficeUtil;
 
 [StructLayout(LayoutKind.Explicit, Size = 192)]
 public struct CHclTranslateManager
@@ -104,9 +105,9 @@ namespace HclEngine
             List<TranslatedItem> items = Items(p);
             if (i < 0 || i >= items.Count) return 0;
             TranslatedItem t = items[i];
-            *origin = (ushort*)NativeState.Keep(t.Origin ?? "");
-            *translated = (ushort*)NativeState.Keep(t.Translated ?? "");
-            *originTotal = (ushort*)NativeState.Keep(t.OriginTotal ?? "");
+            *origin = HclNatives.Str(t.Origin ?? "");
+            *translated = HclNatives.Str(t.Translated ?? "");
+            *originTotal = HclNatives.Str(t.OriginTotal ?? "");
             int[] v = { t.Row, t.Col, t.ShapeId, t.MemoId, t.Start, t.End, t.Type, t.Modify ? 1 : 0 };
             for (int k = 0; k < v.Length; k++) values[k] = v[k];
             return 1;
@@ -121,9 +122,9 @@ namespace HclEngine
         static readonly string[] s_Languages = { "Korean", "English", "Japanese", "Chinese (Simplified)", "Chinese (Traditional)", "Spanish", "French", "German", "Russian" };
         static List<string> Languages(int from) { var list = new List<string>(s_Languages); if (from >= 0 && from < list.Count) list.RemoveAt(from); return list; }
         public static int _TranslateManager_GetLanguageCount(CHclTranslateManager* p, int from) => Languages(from).Count;
-        public static ushort* _TranslateManager_GetLanguage(CHclTranslateManager* p, int from, int i) { List<string> list = Languages(from); return i < 0 || i >= list.Count ? null : (ushort*)NativeState.Keep(list[i]); }
+        public static ushort* _TranslateManager_GetLanguage(CHclTranslateManager* p, int from, int i) { List<string> list = Languages(from); return i < 0 || i >= list.Count ? null : HclNatives.Str(list[i]); }
         public static ushort* _TranslateManager_GetErrorMessage(CHclTranslateManager* p, int code) =>
-            (ushort*)NativeState.Keep(code == 0 ? "" : code == TranslateErrorNotCertified ? "The product is not certified for the translation service." : "The translation failed (" + code + ").");
+            HclNatives.Str(code == 0 ? "" : code == TranslateErrorNotCertified ? "The product is not certified for the translation service." : "The translation failed (" + code + ").");
         /// <summary>No earlier translation is kept (OnTranslatePreviousHistory), so there is no file.</summary>
         public static ushort* _TranslateManager_GetPreviousTempPath(CHclTranslateManager* p) => null;
     }

@@ -5,6 +5,7 @@
 using System;
 using System.Collections.Generic;
 using HclEngine;
+using TalretecOfficeUtil;
 
 namespace HclUIWrapper
 {
@@ -125,14 +126,14 @@ public unsafe class CHclUIHelper
         for (int i = 0; i < 4; i++) HclNatives.bcp(set, (uint)(i + 1), 4, s_MarginValues[index][i]);
         return set;
     }
-    public ushort* GetPageMarginDesc(int index) => m_Frame == null || index < 0 || index >= s_Margins.Length ? null : (ushort*)NativeState.Keep(s_Margins[index]);
+    public ushort* GetPageMarginDesc(int index) => m_Frame == null || index < 0 || index >= s_Margins.Length ? null : HclNatives.Str(s_Margins[index]);
     static readonly (string Name, int Number, int Width, int Height)[] s_Papers = { ("Letter", 1, 2159, 2794), ("Legal", 5, 2159, 3556), ("A3", 8, 2970, 4200), ("A4", 9, 2100, 2970), ("B5", 13, 1820, 2570) };
     public int GetPaperCount() => m_Frame == null ? 0 : s_Papers.Length;
     public ushort* GetPaper(int i, int* number, int* width, int* height)
     {
         if (i < 0 || i >= s_Papers.Length) return null;
         *number = s_Papers[i].Number; *width = s_Papers[i].Width; *height = s_Papers[i].Height;
-        return (ushort*)NativeState.Keep(s_Papers[i].Name);
+        return HclNatives.Str(s_Papers[i].Name);
     }
     public int GetCurrentPaperNumber() => m_Frame?.Doc.Values.Get("Paper:" + m_Frame.Doc.ActiveSheet, 9) ?? 9;
 
@@ -144,8 +145,8 @@ public unsafe class CHclUIHelper
         *value = v;
         return true;
     }
-    public ushort* GetText(string key) => (ushort*)NativeState.Keep(m_Frame?.Values.Get("Text:" + key, (string)null));
-    public ushort* GetCurrentFont() => m_Frame == null ? null : (ushort*)NativeState.Keep(m_Frame.Doc.Values.Get("Font", "Arial"));
+    public ushort* GetText(string key) => HclNatives.Str(m_Frame?.Values.Get("Text:" + key, (string)null));
+    public ushort* GetCurrentFont() => m_Frame == null ? null : HclNatives.Str(m_Frame.Doc.Values.Get("Font", "Arial"));
     /// <summary>Fonts every system has, which a document may name without embedding.</summary>
     static readonly string[] s_SafeFonts = { "Arial", "Courier New", "Georgia", "Tahoma", "Times New Roman", "Verdana" };
     public bool IsSafeFont(ushort* name) => Array.IndexOf(s_SafeFonts, HclNatives.Text(name)) >= 0;
@@ -155,14 +156,14 @@ public unsafe class CHclUIHelper
         List<KeyValuePair<int, string>> forms = m_Frame?.Values.Get("ChartForms", (List<KeyValuePair<int, string>>)null);
         if (forms == null || i < 0 || i >= forms.Count) return null;
         *id = forms[i].Key;
-        return (ushort*)NativeState.Keep(forms[i].Value);
+        return HclNatives.Str(forms[i].Value);
     }
 
     // ---- undo and redo: the actions the frame ran, newest first
     List<string> UndoList(bool redo) => m_Frame?.Values.Get(redo ? "Redo" : "Undo", (List<string>)null) ?? new List<string>();
     public int GetUndoRedoCount(bool redo) => UndoList(redo).Count;
-    public ushort* GetUndoRedoItem(bool redo, int i) { List<string> list = UndoList(redo); return i < 0 || i >= list.Count ? null : (ushort*)NativeState.Keep(list[list.Count - 1 - i]); }
-    public ushort* GetLastActionDesc() { List<string> list = UndoList(false); return list.Count == 0 ? null : (ushort*)NativeState.Keep(list[list.Count - 1]); }
+    public ushort* GetUndoRedoItem(bool redo, int i) { List<string> list = UndoList(redo); return i < 0 || i >= list.Count ? null : HclNatives.Str(list[list.Count - 1 - i]); }
+    public ushort* GetLastActionDesc() { List<string> list = UndoList(false); return list.Count == 0 ? null : HclNatives.Str(list[list.Count - 1]); }
 
     /// <summary>The mark colours exist while the background removal editor is open.</summary>
     public bool GetBackgroundRemovalMarkColor(int type, uint* color)
@@ -175,7 +176,7 @@ public unsafe class CHclUIHelper
     public ushort* GetProductInfo(int i)
     {
         string[] info = { "HCellViewer", typeof(CHclUIHelper).Assembly.GetName().Version.ToString(), "en-US", "" };
-        return i < 0 || i >= info.Length ? null : (ushort*)NativeState.Keep(info[i]);
+        return i < 0 || i >= info.Length ? null : HclNatives.Str(info[i]);
     }
     /// <summary>
     /// The formula bar's controls (CONTROLSTATE_BIT, VISIBILITY_BIT): the name box and expand
@@ -204,7 +205,7 @@ public unsafe class CHclUIHelper
         if (id == null) return null;
         *width = m_Frame.Values.Get("PictureWidth", 0);
         *height = m_Frame.Values.Get("PictureHeight", 0);
-        return (ushort*)NativeState.Keep(id);
+        return HclNatives.Str(id);
     }
     /// <summary>The original size is read from a picture's data, which the stand-in does not load.</summary>
     public bool GetOriginalSize(CTalretecParameterSet* set, double* width, double* height) => false;

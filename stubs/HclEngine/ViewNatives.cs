@@ -6,6 +6,7 @@
 using System;
 using System.Collections.Generic;
 using HclEngine;
+using TalretecOfficeUtil;
 
 namespace HclEngine
 {
@@ -15,6 +16,12 @@ namespace HclEngine
         public int Pos, X, Y, ScrollX, ScrollY;
         public bool Focused, Preview;
         public int Skin;
+
+        public void OnScroll(bool vertical, int command, int pos)
+        {
+            if (vertical) ScrollY = HclNatives.Scrolled(ScrollY, command, pos);
+            else ScrollX = HclNatives.Scrolled(ScrollX, command, pos);
+        }
     }
 
     /// <summary>A shape of a sheet; a group's children are the shapes whose Parent is its id.</summary>
@@ -81,13 +88,7 @@ public unsafe struct IHclView
     public void ChangeColorSkin() { if (S != null) S.Skin++; }
     public void SetFocus() { if (S != null) S.Focused = true; }
     public void SetViewScroll(IHclViewScroll* scroll) { if (S != null) S.Scroll = (IntPtr)scroll; }
-    public void OnScroll(bool vertical, int command, int pos)
-    {
-        ViewState s = S;
-        if (s == null) return;
-        if (vertical) s.ScrollY = HclNatives.Scrolled(s.ScrollY, command, pos);
-        else s.ScrollX = HclNatives.Scrolled(s.ScrollX, command, pos);
-    }
+    public void OnScroll(bool vertical, int command, int pos) { S?.OnScroll(vertical, command, pos); }
     /// <summary>The row header is as wide as the largest row number shown needs: 8 pixels a digit and a margin.</summary>
     public int GetColHeaderWidth() => S == null ? 0 : 16 + 8 * (S.ScrollY + 100).ToString().Length;
 }
@@ -99,13 +100,7 @@ public unsafe struct IHclPreviewView
     public void* GetWindow() { fixed (IHclPreviewView* self = &this) return self; }
     public void SetFocus() { if (S != null) S.Focused = true; }
     public void SetViewScroll(IHclViewScroll* scroll) { if (S != null) S.Scroll = (IntPtr)scroll; }
-    public void OnScroll(bool vertical, int command, int pos)
-    {
-        ViewState s = S;
-        if (s == null) return;
-        if (vertical) s.ScrollY = HclNatives.Scrolled(s.ScrollY, command, pos);
-        else s.ScrollX = HclNatives.Scrolled(s.ScrollX, command, pos);
-    }
+    public void OnScroll(bool vertical, int command, int pos) { S?.OnScroll(vertical, command, pos); }
 }
 
 /// <summary>The shapes of the active sheet of the app's current frame.</summary>
@@ -134,7 +129,7 @@ public unsafe struct IHclWSSelectObjectBase
         ShapeState s = Find(id);
         if (s == null) return null;
         *hidden = s.Hidden;
-        return (ushort*)NativeState.Keep(s.Name ?? "");
+        return HclNatives.Str(s.Name ?? "");
     }
     public void ToggleVisible(uint id) { ShapeState s = Find(id); if (s != null) s.Hidden = !s.Hidden; }
     public bool IsAllShapeHidden() { List<ShapeState> shapes = Shapes; return shapes.Count > 0 && shapes.TrueForAll(s => s.Hidden); }
@@ -155,9 +150,9 @@ public unsafe struct IHclWSUserCatalogs
     public void ReloadComplete() { S?.Filled.Add(S.HashCode); }
     public void CategoryClear(int hashCode) { S?.Filled.Remove(hashCode); }
     public uint GetGroupCount(bool includeEmpty) => S == null ? 0u : (uint)S.Groups.FindAll(g => includeEmpty || g.Items.Count > 0).Count;
-    public ushort* GetGroupName(uint i) => Group(i) == null ? null : (ushort*)NativeState.Keep(Group(i).Name);
+    public ushort* GetGroupName(uint i) => Group(i) == null ? null : HclNatives.Str(Group(i).Name);
     public uint GetItemCount(uint i) => (uint)(Group(i)?.Items.Count ?? 0);
-    public ushort* GetItemName(uint i, uint j) { UserCatalogState.Group g = Group(i); return g == null || j >= g.Items.Count ? null : (ushort*)NativeState.Keep(g.Items[(int)j]); }
+    public ushort* GetItemName(uint i, uint j) { UserCatalogState.Group g = Group(i); return g == null || j >= g.Items.Count ? null : HclNatives.Str(g.Items[(int)j]); }
     public int GetThumbType(uint i) => Group(i)?.ThumbType ?? 0;
     public uint GetStartImageNo(uint i) => Group(i)?.StartImageNo ?? 0u;
     public bool GetOpenStatus(uint i) => Group(i)?.Open ?? false;

@@ -7,6 +7,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text.RegularExpressions;
+using TalretecOfficeUtil;
 
 namespace HslEngine
 {

@@ -2,6 +2,7 @@
 // documents and pages: plain managed objects that the HslNatives entry points read and write.
 using System;
 using System.Collections.Generic;
+using TalretecOfficeUtil;
 
 namespace HslEngine
 {

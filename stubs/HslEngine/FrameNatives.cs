@@ -6,6 +6,7 @@
 // Trial and cloud-subscription checks refuse: the trial is over and the subscription expired.
 using System;
 using System.IO;
+using TalretecOfficeUtil;
 
 namespace HslEngine
 {
@@ -183,7 +184,7 @@ namespace HslEngine
         public static IHslRehearsalManager* GetRehearsalManager(CHslBaseFrame* p)
         {
             FrameState f = Frame(p);
-            return f == null ? null : Owned<IHslRehearsalManager>(ref f.RehearsalManager, () => new Values());
+            return f == null ? null : NativeState.Owned<IHslRehearsalManager>(ref f.RehearsalManager, () => new Values());
         }
 
         public static CHslUserSoundList* GetUserSoundList(CHslBaseFrame* p)

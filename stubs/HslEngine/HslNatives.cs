@@ -4,6 +4,7 @@
 // holds no slide until the wrapper inserts one, and nothing is drawn (no bitmaps, no windows).
 using System;
 using System.Runtime.InteropServices;
+using TalretecOfficeUtil;
 
 namespace HslEngine
 {
@@ -22,13 +23,6 @@ namespace HslEngine
             baseFrame == null ? null : NativeState.Of<FrameState>((byte*)baseFrame - BaseFrameOffset);
         public static CHslFrame* FrameOf(CHslBaseFrame* baseFrame) =>
             baseFrame == null ? null : (CHslFrame*)((byte*)baseFrame - BaseFrameOffset);
-
-        /// <summary>An object a frame owns, created on first use.</summary>
-        static T* Owned<T>(ref IntPtr slot, Func<object> state) where T : unmanaged
-        {
-            if (slot == IntPtr.Zero) slot = (IntPtr)NativeState.New<T>(state());
-            return (T*)slot;
-        }
 
         // ---- app
         public static CHslApp* HslGetApp()
@@ -121,7 +115,7 @@ namespace HslEngine
             FrameState f = Frame(frame);
             if (f == null) return null;
             f.RTLView = isRTL;
-            return Owned<CHslShowPagePreviewFrame>(ref f.ShowPreview, () => { Values v = new Values(); v.Set("Frame", (IntPtr)frame); return v; });
+            return NativeState.Owned<CHslShowPagePreviewFrame>(ref f.ShowPreview, () => { Values v = new Values(); v.Set("Frame", (IntPtr)frame); return v; });
         }
 
         public static void DestroyShowPreview(CHslFrame* frame)
@@ -135,7 +129,7 @@ namespace HslEngine
         public static CHslFramePresentator* CreateNativePresentator(CHslFrame* frame)
         {
             FrameState f = Frame(frame);
-            return f == null ? null : Owned<CHslFramePresentator>(ref f.Presentator, () => new Values());
+            return f == null ? null : NativeState.Owned<CHslFramePresentator>(ref f.Presentator, () => new Values());
         }
 
         public static void DestroyPresentator(CHslFrame* frame)
@@ -149,7 +143,7 @@ namespace HslEngine
         public static CHslShowControlManager* CreateNativeShowControlManager(CHslFrame* frame)
         {
             FrameState f = Frame(frame);
-            return f == null ? null : Owned<CHslShowControlManager>(ref f.ShowControlManager, () => { Values v = new Values(); v.Set("Frame", (IntPtr)frame); return v; });
+            return f == null ? null : NativeState.Owned<CHslShowControlManager>(ref f.ShowControlManager, () => { Values v = new Values(); v.Set("Frame", (IntPtr)frame); return v; });
         }
 
         public static void DestroyShowControlManager(CHslFrame* frame)
@@ -217,7 +211,7 @@ namespace HslEngine
         public static CHslLayoutManager* GetLayoutManager(CHslBaseFrame* frame)
         {
             FrameState f = Frame(frame);
-            return f == null ? null : Owned<CHslLayoutManager>(ref f.LayoutManager, () => new LayoutState());
+            return f == null ? null : NativeState.Owned<CHslLayoutManager>(ref f.LayoutManager, () => new LayoutState());
         }
 
         /// <summary>The normal-view layout settings, kept in a parameter set of their own.</summary>

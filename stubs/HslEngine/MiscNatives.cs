@@ -4,6 +4,7 @@
 // manager, printers, and the C runtime and container helpers the wrapper's inlined code uses.
 using System;
 using System.Runtime.InteropServices;
+using TalretecOfficeUtil;
 
 namespace HslEngine
 {
@@ -80,7 +81,7 @@ namespace HslEngine
         public static CHslUIImageManager* dki(CHslFrame* frame)
         {
             FrameState f = Frame(frame);
-            return f == null ? null : Owned<CHslUIImageManager>(ref f.UIImageManager, () => new Values());
+            return f == null ? null : NativeState.Owned<CHslUIImageManager>(ref f.UIImageManager, () => new Values());
         }
         public static HBITMAP__* dkp(CHslUIImageManager* p, int pageIndex, int width, int height, bool isFrame) => null;
         public static HBITMAP__* dko(CHslUIImageManager* p, int activeIndex, int width, int height, bool isHeader, bool isFooter, bool isSlideNum, bool dateTime) => null;
@@ -103,10 +104,10 @@ namespace HslEngine
         public static IHslWSItem* dtt(CHslWorkspaceManager* p) => WorkspaceItem(p, "SelectObjectBase");
         public static IHslWSItem* dts(CHslWorkspaceManager* p) => WorkspaceItem(p, "CommentBase");
         public static void dtw(CHslWorkspaceManager* p, int site) { Workspace(p)?.Set("UISite", site); }
-        public static void cgv(CHslWorkspaceUISite* site) { HslAppModule.SiteCell.Free(ref *((int*)site + 1)); }
+        public static void cgv(CHslWorkspaceUISite* site) { GcRootCell.Free(ref *((int*)site + 1)); }
 
         // ---- sites the wrapper frees
-        public static void bzw(HslAppModule.HslShowPreviewSiteProxy* site) { HslAppModule.SiteCell.Free(ref site->site); }
+        public static void bzw(HslAppModule.HslShowPreviewSiteProxy* site) { GcRootCell.Free(ref site->site); }
 
         // ---- printers
         public static void HslPrinterManager_InitDevModes(CHslPrinterManager* manager) { NativeState.Of<Values>(manager)?.Set("DevModesReady", true); }

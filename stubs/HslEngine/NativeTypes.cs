@@ -4,6 +4,7 @@
 // finds through its first field, the plain state the wrapper's calls read and write.
 using System.Runtime.InteropServices;
 using HslEngine;
+using TalretecOfficeUtil;
 
 public struct HBITMAP__ { public int unused; }
 public unsafe struct _GUID { public uint Data1; public ushort Data2, Data3; public fixed byte Data4[8]; }

@@ -15,15 +15,11 @@ namespace HslAppModule
     [StructLayout(LayoutKind.Sequential)] public unsafe struct HslShowControlManagerSiteProxy { public int vtable; public int site; public void UnInit() { SiteCell.Free(ref site); } }
     [StructLayout(LayoutKind.Sequential)] public unsafe struct HslViewScrollSiteProxy { public int vtable; public int site; public void Destroy() { SiteCell.Free(ref site); } }
 
-    /// <summary>A gcroot cell: the GCHandle of the managed site as a 32-bit value.</summary>
+    /// <summary>A gcroot cell: the GCHandle of the managed site as a 32-bit value (TalretecOfficeUtil.GcRootCell).</summary>
     public static class SiteCell
     {
-        public static int Alloc(object target) => (int)System.Runtime.InteropServices.GCHandle.ToIntPtr(System.Runtime.InteropServices.GCHandle.Alloc(target));
+        public static int Alloc(object target) => TalretecOfficeUtil.GcRootCell.Alloc(target);
 
-        public static void Free(ref int cell)
-        {
-            if (cell != 0) System.Runtime.InteropServices.GCHandle.FromIntPtr((System.IntPtr)cell).Free();
-            cell = 0;
-        }
+        public static void Free(ref int cell) => TalretecOfficeUtil.GcRootCell.Free(ref cell);
     }
 }

@@ -2,6 +2,8 @@
 // HslAppModule.HslUIHelper: the ribbon and gallery states of the current selection (indexes,
 // counts, flags). It keeps the values it was told in plain state; with nothing selected and no
 // theme or catalog data installed, indexes read -1 (none), counts 0 and flags false.
+using TalretecOfficeUtil;
+
 namespace HslEngine
 {
     public unsafe partial class HslNatives
@@ -12,7 +14,7 @@ namespace HslEngine
         public static CHslUIHelper* dmj(CHslBaseFrame* frame)
         {
             FrameState f = Frame(frame);
-            return f == null ? null : Owned<CHslUIHelper>(ref f.UIHelper, () => new Values());
+            return f == null ? null : NativeState.Owned<CHslUIHelper>(ref f.UIHelper, () => new Values());
         }
 
         /// <summary>GetExternalAddInCommandValue</summary>

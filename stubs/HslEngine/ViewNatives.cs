@@ -4,6 +4,7 @@
 // reads the pages and sections of its frame. It renders nothing, so it hands out no bitmaps.
 using System;
 using System.IO;
+using TalretecOfficeUtil;
 
 namespace HslEngine
 {

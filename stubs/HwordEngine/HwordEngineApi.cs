@@ -8,6 +8,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
+using TalretecOfficeUtil;
 
 namespace HwordAppModuleApi
 {
@@ -15,16 +16,16 @@ namespace HwordAppModuleApi
     {
         static CHwordApp* s_App;
 
-        static AppState App(CHwordApp* p) => NativeHeap.State<AppState>(p);
-        static FrameState Frame(CHwordFrame* p) => NativeHeap.State<FrameState>(p);
-        static DocState Doc(CHwordDoc* p) => NativeHeap.State<DocState>(p);
-        static ViewState View(CHwordFrameAppView* p) => NativeHeap.State<ViewState>(p);
-        static MarkerState Marker(CHwordMarker* p) => NativeHeap.State<MarkerState>(p);
+        static AppState App(CHwordApp* p) => NativeState.Of<AppState>(p);
+        static FrameState Frame(CHwordFrame* p) => NativeState.Of<FrameState>(p);
+        static DocState Doc(CHwordDoc* p) => NativeState.Of<DocState>(p);
+        static ViewState View(CHwordFrameAppView* p) => NativeState.Of<ViewState>(p);
+        static MarkerState Marker(CHwordMarker* p) => NativeState.Of<MarkerState>(p);
 
         // ---- app ----
         public static CHwordApp* HwordGetApp()
         {
-            if (s_App == null) s_App = NativeHeap.New<CHwordApp>(new AppState());
+            if (s_App == null) s_App = NativeState.New<CHwordApp>(new AppState());
             return s_App;
         }
         public static void HwordAppSetSite(CHwordApp* app, object site) => App(app).Site = site;
@@ -43,14 +44,14 @@ namespace HwordAppModuleApi
         public static void HwordAppChangeSkin(CHwordApp* app) => App(app).Skin++;
         public static CHwordFrame* HwordAppCreateFrame(CHwordApp* app)
         {
-            CHwordFrame* frame = NativeHeap.New<CHwordFrame>(new FrameState());
+            CHwordFrame* frame = NativeState.New<CHwordFrame>(new FrameState());
             App(app).Frames.Add((IntPtr)frame);
             return frame;
         }
         public static void HwordAppDestroyFrame(CHwordApp* app, CHwordFrame* frame)
         {
             App(app).Frames.Remove((IntPtr)frame);
-            NativeHeap.Delete(frame);
+            NativeState.Free(frame);
         }
 
         // ---- frame ----
@@ -105,8 +106,8 @@ namespace HwordAppModuleApi
         }
 
         // ---- documents ----
-        public static CHwordDoc* DocCreate() => NativeHeap.New<CHwordDoc>(new DocState());
-        public static void DocDelete(CHwordDoc* d) => NativeHeap.Delete(d);
+        public static CHwordDoc* DocCreate() => NativeState.New<CHwordDoc>(new DocState());
+        public static void DocDelete(CHwordDoc* d) => NativeState.Free(d);
         public static DocState DocGet(CHwordDoc* d) => Doc(d);
         public static void DocAddFrame(CHwordDoc* d, CHwordFrame* f) { if (!Doc(d).Frames.Contains((IntPtr)f)) Doc(d).Frames.Add((IntPtr)f); }
         public static void DocRemoveFrame(CHwordDoc* d, CHwordFrame* f) => Doc(d).Frames.Remove((IntPtr)f);
@@ -295,20 +296,20 @@ namespace HwordAppModuleApi
         public static CHwordFrameAppView* ViewCreate(CHwordFrame* f, CHwordDoc* d)
         {
             var vs = new ViewState { Frame = (IntPtr)f, Document = (IntPtr)d };
-            CHwordFrameAppView* v = NativeHeap.New<CHwordFrameAppView>(vs);
+            CHwordFrameAppView* v = NativeState.New<CHwordFrameAppView>(vs);
             var ms = new MarkerState { View = (IntPtr)v };
-            ms.StatusManager = (IntPtr)NativeHeap.New<IHwordStatusManager>(new StatusState());
-            vs.Marker = (IntPtr)NativeHeap.New<CHwordMarker>(ms);
+            ms.StatusManager = (IntPtr)NativeState.New<IHwordStatusManager>(new StatusState());
+            vs.Marker = (IntPtr)NativeState.New<CHwordMarker>(ms);
             return v;
         }
         public static void ViewDelete(CHwordFrameAppView* v)
         {
             ViewState vs = View(v);
             if (vs == null) return;
-            MarkerState ms = NativeHeap.State<MarkerState>((void*)vs.Marker);
-            if (ms != null) NativeHeap.Delete((void*)ms.StatusManager);
-            NativeHeap.Delete((void*)vs.Marker);
-            NativeHeap.Delete(v);
+            MarkerState ms = NativeState.Of<MarkerState>((void*)vs.Marker);
+            if (ms != null) NativeState.Free((void*)ms.StatusManager);
+            NativeState.Free((void*)vs.Marker);
+            NativeState.Free(v);
         }
         public static ViewState ViewGet(CHwordFrameAppView* v) => View(v);
 
@@ -348,7 +349,7 @@ namespace HwordAppModuleApi
             }
             pos = Math.Max(min, Math.Min(pos, Math.Max(min, max - page)));
             vs.ScrollPos[bar] = pos;
-            MarkerState ms = NativeHeap.State<MarkerState>((void*)vs.Marker);
+            MarkerState ms = NativeState.Of<MarkerState>((void*)vs.Marker);
             if (bar == 1 && ms != null)
                 ms.CurrentPage = pos / PageUnits;
         }
@@ -357,10 +358,10 @@ namespace HwordAppModuleApi
         public static CHwordDoc* MarkerGetDoc(CHwordMarker* m)
         {
             MarkerState ms = Marker(m);
-            return ms == null ? null : (CHwordDoc*)NativeHeap.State<ViewState>((void*)ms.View).Document;
+            return ms == null ? null : (CHwordDoc*)NativeState.Of<ViewState>((void*)ms.View).Document;
         }
         public static IHwordStatusManager* MarkerGetStatusManager(CHwordMarker* m) => (IHwordStatusManager*)Marker(m).StatusManager;
-        public static bool StatusIsDocumentProtection(IHwordStatusManager* s) => NativeHeap.State<StatusState>(s).DocumentProtection;
+        public static bool StatusIsDocumentProtection(IHwordStatusManager* s) => NativeState.Of<StatusState>(s).DocumentProtection;
 
         // ---- licence and DRM: these stay refused ----
         /// <summary>The licence has always expired here.</summary>

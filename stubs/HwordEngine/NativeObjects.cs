@@ -1,41 +1,18 @@
 // Stand-in for the native objects of the Hword engine (app, frame, document, view, marker, status
 // manager, frame manager and the managed-site cells): each native struct holds the index of its
-// plain state in a process-wide table, as a native object holds its members.
-using System.Collections.Generic;
-using System.Runtime.InteropServices;
+// plain state in the process-wide table of TalretecOfficeUtil.NativeState, as a native object holds
+// its members.
+using TalretecOfficeUtil;
 
 namespace HwordAppModuleApi
 {
-    /// <summary>The table of the engine objects' states; index 0 stands for none.</summary>
+    /// <summary>The engine's allocation of a native struct with state, as the HwordAppModule wrapper calls it.</summary>
     public static unsafe class NativeHeap
     {
-        static readonly List<object> s_Objects = new List<object> { null };
-
-        /// <summary>Allocates a native struct whose first int is the index of state.</summary>
-        public static T* New<T>(object state) where T : unmanaged
-        {
-            T* p = (T*)Marshal.AllocHGlobal(sizeof(T) < 4 ? 4 : sizeof(T));
-            lock (s_Objects)
-            {
-                s_Objects.Add(state);
-                *(int*)p = s_Objects.Count - 1;
-            }
-            return p;
-        }
-
-        public static S State<S>(void* p) where S : class
-        {
-            if (p == null) return null;
-            lock (s_Objects) return s_Objects[*(int*)p] as S;
-        }
+        public static T* New<T>(object state) where T : unmanaged => NativeState.New<T>(state);
 
         /// <summary>Frees the struct and drops its state.</summary>
-        public static void Delete(void* p)
-        {
-            if (p == null) return;
-            lock (s_Objects) s_Objects[*(int*)p] = null;
-            Marshal.FreeHGlobal((System.IntPtr)p);
-        }
+        public static void Delete(void* p) => NativeState.Free(p);
     }
 }
 

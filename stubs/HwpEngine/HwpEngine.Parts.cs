@@ -11,14 +11,14 @@ public static unsafe partial class HwpEngine
 {
     // ---- rulers ----
     public static CHwpRuler* CreateRuler(IntPtr parent, bool vertical, CHwpRulerTabButton* tabButton) =>
-        NativeHeap.New<CHwpRuler>(new RulerState { Parent = parent, Vertical = vertical, TabButton = (IntPtr)tabButton, Window = NewWindow() });
+        NativeState.New<CHwpRuler>(new RulerState { Parent = parent, Vertical = vertical, TabButton = (IntPtr)tabButton, Window = NewWindow() });
     public static CHwpRulerTabButton* CreateRulerTabButton(IntPtr parent) =>
-        NativeHeap.New<CHwpRulerTabButton>(new RulerState { Parent = parent, Window = NewWindow() });
-    public static RulerState Ruler(void* p) => NativeHeap.State<RulerState>(p);
+        NativeState.New<CHwpRulerTabButton>(new RulerState { Parent = parent, Window = NewWindow() });
+    public static RulerState Ruler(void* p) => NativeState.Of<RulerState>(p);
 
     // ---- sub view (outline) ----
-    public static IHwpSubView* CreateSubView(int kind, object site) => NativeHeap.New<IHwpSubView>(new SubViewState { Kind = kind, Site = site });
-    public static SubViewState SubView(IHwpSubView* p) => NativeHeap.State<SubViewState>(p);
+    public static IHwpSubView* CreateSubView(int kind, object site) => NativeState.New<IHwpSubView>(new SubViewState { Kind = kind, Site = site });
+    public static SubViewState SubView(IHwpSubView* p) => NativeState.Of<SubViewState>(p);
 
     /// <summary>The outline list of the sub view's document; empty without one.</summary>
     public static List<Outline> SubViewOutlines(IHwpSubView* p)
@@ -43,8 +43,8 @@ public static unsafe partial class HwpEngine
     }
 
     // ---- compare ----
-    public static CHwpFrameCompMgr* CreateCompMgr(object site) => NativeHeap.New<CHwpFrameCompMgr>(new CompMgrState { Site = site });
-    public static CompMgrState CompMgr(CHwpFrameCompMgr* p) => NativeHeap.State<CompMgrState>(p);
+    public static CHwpFrameCompMgr* CreateCompMgr(object site) => NativeState.New<CHwpFrameCompMgr>(new CompMgrState { Site = site });
+    public static CompMgrState CompMgr(CHwpFrameCompMgr* p) => NativeState.Of<CompMgrState>(p);
 
     // ---- meta tags ----
     /// <summary>The meta tags of the active document: its outline headings, as "type:text".</summary>
@@ -219,7 +219,7 @@ public static unsafe partial class HwpEngine
     public static void RegisterAction(string name, int actionId, int setId)
     {
         s_ActionNames[name] = actionId;
-        NativeHeap.State<ActionManagerState>(GetActionManager()).SetIds[actionId] = setId;
+        NativeState.Of<ActionManagerState>(GetActionManager()).SetIds[actionId] = setId;
     }
 
     public static int ActionIdFromName(string name) =>

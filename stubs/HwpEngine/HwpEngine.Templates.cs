@@ -8,16 +8,17 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using HwpEngineNative;
+using TalretecOfficeUtil;
 
 public static unsafe partial class HwpEngine
 {
     public static CHwpDrawTemplateMgr* ConstructDrawTemplateMgr(CHwpDrawTemplateMgr* p)
     {
-        NativeHeap.Attach(p, new TemplateState());
+        NativeState.Attach(p, new TemplateState());
         return p;
     }
 
-    public static TemplateState Template(CHwpDrawTemplateMgr* p) => NativeHeap.State<TemplateState>(p);
+    public static TemplateState Template(CHwpDrawTemplateMgr* p) => NativeState.Of<TemplateState>(p);
 
     static string SectionFolder(TemplateState t, string section) => section == t.UserSection ? t.UserPath : t.SysPath;
 

@@ -48,14 +48,11 @@ public static unsafe partial class HwpEngine
     /// <summary>Companion programs are found beside the engine; none ships with this stand-in.</summary>
     public static bool IsInstalled(string program) => File.Exists(Path.Combine(ProgramFolder(), program));
 
-    static ParameterItems ItemsOf(void* obj) =>
-        obj == null || *(void**)obj == null ? null : (ParameterItems)GCHandle.FromIntPtr((IntPtr)(*(void**)obj)).Target;
-
     /// <summary>The set as a JSON object keyed by item id; strings, numbers and nested sets.</summary>
     public static string ParameterSetToJson(CTalretecParameterSet* set)
     {
         StringBuilder sb = new StringBuilder();
-        WriteJson(sb, ItemsOf(set));
+        WriteJson(sb, ParameterItems.Of(set));
         return sb.ToString();
     }
 
@@ -73,7 +70,7 @@ public static unsafe partial class HwpEngine
                 if (kv.Value.Type == ParameterItems.PIT_BSTR)
                     sb.Append(new JavaScriptSerializer().Serialize(v is IntPtr p && p != IntPtr.Zero ? Marshal.PtrToStringUni(p) : ""));
                 else if (kv.Value.Type == ParameterItems.PIT_SET && v is IntPtr sp)
-                    WriteJson(sb, ItemsOf((void*)sp));
+                    WriteJson(sb, ParameterItems.Of((void*)sp));
                 else if (v is long l) sb.Append(l);
                 else if (v is float f) sb.Append(f.ToString(CultureInfo.InvariantCulture));
                 else if (v is double d) sb.Append(d.ToString(CultureInfo.InvariantCulture));

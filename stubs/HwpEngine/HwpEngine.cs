@@ -25,20 +25,15 @@ public static unsafe partial class HwpEngine
     static CHwpActionManager* s_ActionManager;
     static int s_NextWindow = 0x10000;
 
-    public static AppState App(CHwpApp* p) => NativeHeap.State<AppState>(p);
-    public static FrameState Frame(CHwpFrame* p) => NativeHeap.State<FrameState>(p);
-    public static DocState Doc(void* p) => NativeHeap.State<DocState>(p);
-    public static ViewState View(void* p) => NativeHeap.State<ViewState>(p);
-    public static MarkerState Marker(CHwpMarker* p) => NativeHeap.State<MarkerState>(p);
+    public static AppState App(CHwpApp* p) => NativeState.Of<AppState>(p);
+    public static FrameState Frame(CHwpFrame* p) => NativeState.Of<FrameState>(p);
+    public static DocState Doc(void* p) => NativeState.Of<DocState>(p);
+    public static ViewState View(void* p) => NativeState.Of<ViewState>(p);
+    public static MarkerState Marker(CHwpMarker* p) => NativeState.Of<MarkerState>(p);
 
     // ---- memory ----
-    public static void* OperatorNew(int size)
-    {
-        byte* p = (byte*)Marshal.AllocHGlobal(Math.Max(size, 4));
-        for (int i = 0; i < Math.Max(size, 4); i++) p[i] = 0;
-        return p;
-    }
-    public static void OperatorDelete(void* p, int size) { if (p != null) Marshal.FreeHGlobal((IntPtr)p); }
+    public static void* OperatorNew(int size) => Natives.@new((uint)Math.Max(size, 4));
+    public static void OperatorDelete(void* p, int size) => Natives.delete(p, (uint)size);
     public static int TalretecIntMulDiv(int n, int mul, int div) => div == 0 ? -1 : (int)Math.Round((long)n * mul / (double)div);
     public static IntPtr NewWindow() => (IntPtr)s_NextWindow++;
 
@@ -49,7 +44,7 @@ public static unsafe partial class HwpEngine
         {
             AppState state = new AppState();
             state.Properties[PropExpiredLicense] = 1;
-            s_App = NativeHeap.New<CHwpApp>(state);
+            s_App = NativeState.New<CHwpApp>(state);
         }
         return s_App;
     }
@@ -128,7 +123,7 @@ public static unsafe partial class HwpEngine
     // ---- frames ----
     public static CHwpFrame* CreateFrame(CHwpApp* app, object site)
     {
-        CHwpFrame* f = NativeHeap.New<CHwpFrame>(new FrameState { Site = site });
+        CHwpFrame* f = NativeState.New<CHwpFrame>(new FrameState { Site = site });
         App(app).Frames.Add((IntPtr)f);
         return f;
     }
@@ -140,7 +135,7 @@ public static unsafe partial class HwpEngine
         if (s.ActiveFrame == (IntPtr)f) s.ActiveFrame = s.Frames.Count > 0 ? s.Frames[0] : IntPtr.Zero;
         FrameState fs = Frame(f);
         if (fs != null && fs.FontListBuffer != IntPtr.Zero) Marshal.FreeHGlobal(fs.FontListBuffer);
-        NativeHeap.Delete(f);
+        NativeState.Free(f);
     }
 
     public static void FrameSetActive(CHwpFrame* f)
@@ -210,7 +205,7 @@ public static unsafe partial class HwpEngine
     // ---- documents ----
     public static CHwpAppDoc* CreateAppDoc(CHwpFrame* f)
     {
-        CHwpAppDoc* d = NativeHeap.New<CHwpAppDoc>(new DocState { Frame = (IntPtr)f, Id = ++s_DocIds });
+        CHwpAppDoc* d = NativeState.New<CHwpAppDoc>(new DocState { Frame = (IntPtr)f, Id = ++s_DocIds });
         if (f != null)
         {
             FrameState fs = Frame(f);
@@ -232,7 +227,7 @@ public static unsafe partial class HwpEngine
             if (fs.ActiveAppDoc == (IntPtr)d) fs.ActiveAppDoc = fs.AppDocs.Count > 0 ? fs.AppDocs[0] : IntPtr.Zero;
         }
         s.Closed = true;
-        NativeHeap.Delete(d);
+        NativeState.Free(d);
     }
 
     /// <summary>The document behind an app document; it shares the app document's state.</summary>
@@ -240,16 +235,12 @@ public static unsafe partial class HwpEngine
     {
         DocState s = Doc(d);
         if (s == null || s.Empty) return null;
-        CHwpDocument* doc = (CHwpDocument*)OperatorNew(sizeof(CHwpDocument));
-        NativeHeap.Attach(doc, s);
-        return doc;
+        return NativeState.New<CHwpDocument>(s);
     }
 
     public static CHwpViewCon* DocGetViewCon(CHwpDocument* d)
     {
-        CHwpViewCon* con = (CHwpViewCon*)OperatorNew(sizeof(CHwpViewCon));
-        NativeHeap.Attach(con, Doc(d));
-        return con;
+        return NativeState.New<CHwpViewCon>(Doc(d));
     }
 
     /// <summary>
@@ -327,8 +318,8 @@ public static unsafe partial class HwpEngine
     public static CHwpAppView* CreateAppView(CHwpAppDoc* d)
     {
         ViewState v = new ViewState { AppDoc = (IntPtr)d };
-        CHwpAppView* view = NativeHeap.New<CHwpAppView>(v);
-        v.Marker = (IntPtr)NativeHeap.New<CHwpMarker>(new MarkerState { View = (IntPtr)view });
+        CHwpAppView* view = NativeState.New<CHwpAppView>(v);
+        v.Marker = (IntPtr)NativeState.New<CHwpMarker>(new MarkerState { View = (IntPtr)view });
         DocState s = Doc(d);
         if (s != null) s.Views.Add((IntPtr)view);
         return view;
@@ -342,8 +333,8 @@ public static unsafe partial class HwpEngine
         if (s != null) s.Views.Remove((IntPtr)view);
         FrameState fs = Frame((CHwpFrame*)v.Frame);
         if (fs != null && fs.ActiveView == (IntPtr)view) fs.ActiveView = IntPtr.Zero;
-        NativeHeap.Delete((CHwpMarker*)v.Marker);
-        NativeHeap.Delete(view);
+        NativeState.Free((CHwpMarker*)v.Marker);
+        NativeState.Free(view);
     }
 
     /// <summary>Creates the view's window under parent in frame and returns its handle.</summary>
@@ -363,8 +354,8 @@ public static unsafe partial class HwpEngine
         DocState s = Doc(con);
         if (s == null) return null;
         ViewState v = new ViewState { Window = NewWindow() };
-        CHwpView* view = NativeHeap.New<CHwpView>(v);
-        v.Marker = (IntPtr)NativeHeap.New<CHwpMarker>(new MarkerState { View = (IntPtr)view });
+        CHwpView* view = NativeState.New<CHwpView>(v);
+        v.Marker = (IntPtr)NativeState.New<CHwpMarker>(new MarkerState { View = (IntPtr)view });
         s.Views.Add((IntPtr)view);
         return view;
     }
@@ -373,9 +364,7 @@ public static unsafe partial class HwpEngine
     public static CHwpView* AppViewGetView(CHwpAppView* view)
     {
         if (View(view) == null) return null;
-        CHwpView* p = (CHwpView*)OperatorNew(sizeof(CHwpView));
-        NativeHeap.Attach(p, View(view));
-        return p;
+        return NativeState.New<CHwpView>(View(view));
     }
 
     /// <summary>Page height in scroll units; the document height is pages times that.</summary>
@@ -445,19 +434,19 @@ public static unsafe partial class HwpEngine
     // ---- actions ----
     public static CHwpActionManager* GetActionManager()
     {
-        if (s_ActionManager == null) s_ActionManager = NativeHeap.New<CHwpActionManager>(new ActionManagerState());
+        if (s_ActionManager == null) s_ActionManager = NativeState.New<CHwpActionManager>(new ActionManagerState());
         return s_ActionManager;
     }
 
     public static CHwpActionContext* CreateActionContext(int actionId) =>
-        NativeHeap.New<CHwpActionContext>(new ActionContextState { ActionId = actionId, View = (IntPtr)ActiveAppView() });
+        NativeState.New<CHwpActionContext>(new ActionContextState { ActionId = actionId, View = (IntPtr)ActiveAppView() });
 
     public static CHwpAction* CreateAction(CHwpActionManager* mgr, CHwpActionContext* ctx)
     {
-        ActionContextState c = NativeHeap.State<ActionContextState>(ctx);
+        ActionContextState c = NativeState.Of<ActionContextState>(ctx);
         if (c == null) return null;
-        NativeHeap.State<ActionManagerState>(mgr).SetIds.TryGetValue(c.ActionId, out int setId);
-        return NativeHeap.New<CHwpAction>(new ActionState { ActionId = c.ActionId, SetId = setId, Context = (IntPtr)ctx });
+        NativeState.Of<ActionManagerState>(mgr).SetIds.TryGetValue(c.ActionId, out int setId);
+        return NativeState.New<CHwpAction>(new ActionState { ActionId = c.ActionId, SetId = setId, Context = (IntPtr)ctx });
     }
 
     /// <summary>An action runs on the active document; without one, or on a protected document, it is refused.</summary>
@@ -469,10 +458,10 @@ public static unsafe partial class HwpEngine
 
     public static bool ActionExecute(CHwpAction* action, CHwpActionContext* ctx, CTalretecParameterSet* set)
     {
-        ActionState a = NativeHeap.State<ActionState>(action);
+        ActionState a = NativeState.Of<ActionState>(action);
         if (a == null || !IsEnabledAction(a.ActionId)) return false;
         a.Runs.Add(a.ActionId);
-        NativeHeap.State<ActionManagerState>(GetActionManager()).Executed.Add(a.ActionId);
+        NativeState.Of<ActionManagerState>(GetActionManager()).Executed.Add(a.ActionId);
         DocState d = Doc(ActiveAppDoc());
         if (set != null) d.Modified = (d.Flags & DocFlagReadOnly) != 0 ? d.Modified : d.Modified + 1;
         return true;
@@ -484,7 +473,7 @@ public static unsafe partial class HwpEngine
     public static bool DoAction(int actionId)
     {
         if (!IsEnabledAction(actionId)) return false;
-        NativeHeap.State<ActionManagerState>(GetActionManager()).Executed.Add(actionId);
+        NativeState.Of<ActionManagerState>(GetActionManager()).Executed.Add(actionId);
         FrameState fs = Frame(ActiveFrame());
         if (fs != null) fs.DoneActions.Add(actionId);
         return true;

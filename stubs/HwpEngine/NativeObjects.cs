@@ -1,55 +1,19 @@
 // Stand-in for the native objects of the HWP engine (app, frame, documents, views, marker, actions,
 // rulers, sub views, clipart template manager, compare manager): each native struct holds the index
-// of its plain state (EngineStates.cs) in a process-wide table, as a native object holds its members.
-using System.Collections.Generic;
+// of its plain state (EngineStates.cs) in the process-wide table of TalretecOfficeUtil.NativeState,
+// as a native object holds its members.
 using System.Runtime.InteropServices;
+using TalretecOfficeUtil;
 
 namespace HwpEngineNative
 {
-    /// <summary>The table of the engine objects' states; index 0 stands for none.</summary>
+    /// <summary>The engine objects' states as the HwpEngineWrapper wrapper reaches them.</summary>
     public static unsafe class NativeHeap
     {
-        static readonly List<object> s_Objects = new List<object> { null };
-
-        /// <summary>Allocates a native struct whose first int is the index of state.</summary>
-        public static T* New<T>(object state) where T : unmanaged
-        {
-            T* p = (T*)Marshal.AllocHGlobal(sizeof(T) < 4 ? 4 : sizeof(T));
-            Attach(p, state);
-            return p;
-        }
-
-        /// <summary>Puts state into a block the caller allocated.</summary>
-        public static void Attach(void* p, object state)
-        {
-            lock (s_Objects)
-            {
-                s_Objects.Add(state);
-                *(int*)p = s_Objects.Count - 1;
-            }
-        }
-
-        public static S State<S>(void* p) where S : class
-        {
-            if (p == null) return null;
-            lock (s_Objects)
-            {
-                int i = *(int*)p;
-                return i > 0 && i < s_Objects.Count ? s_Objects[i] as S : null;
-            }
-        }
+        public static S State<S>(void* p) where S : class => NativeState.Of<S>(p);
 
         /// <summary>Frees the struct and drops its state.</summary>
-        public static void Delete(void* p)
-        {
-            if (p == null) return;
-            lock (s_Objects)
-            {
-                int i = *(int*)p;
-                if (i > 0 && i < s_Objects.Count) s_Objects[i] = null;
-            }
-            Marshal.FreeHGlobal((System.IntPtr)p);
-        }
+        public static void Delete(void* p) => NativeState.Free(p);
     }
 }
 

@@ -26,13 +26,14 @@ namespace TalretecOfficeUtil
         public int Count;
         public int RefCount = 1;
         public readonly SortedDictionary<uint, Item> Items = new SortedDictionary<uint, Item>();
+
+        /// <summary>The items of a native set or array, whose first field holds their handle.</summary>
+        public static unsafe ParameterItems Of(void* obj) =>
+            obj == null || *(void**)obj == null ? null : (ParameterItems)GCHandle.FromIntPtr((IntPtr)(*(void**)obj)).Target;
     }
 
     public unsafe partial class Natives
     {
-        static ParameterItems Items(void* obj) =>
-            obj == null || *(void**)obj == null ? null : (ParameterItems)GCHandle.FromIntPtr((IntPtr)(*(void**)obj)).Target;
-
         static void* NewParameterObject(int setId, bool isArray, int count)
         {
             void** p = (void**)@new((uint)sizeof(void*));
@@ -43,11 +44,11 @@ namespace TalretecOfficeUtil
         public static CTalretecParameterSet* ParameterSetCreate(int setId) => (CTalretecParameterSet*)NewParameterObject(setId, false, 0);
         public static CTalretecParameterArray* ParameterArrayCreate(int count) => (CTalretecParameterArray*)NewParameterObject(0, true, Math.Max(count, 0));
 
-        public static void ParameterAddRef(void* obj) { ParameterItems items = Items(obj); if (items != null) items.RefCount++; }
+        public static void ParameterAddRef(void* obj) { ParameterItems items = ParameterItems.Of(obj); if (items != null) items.RefCount++; }
 
         public static void ParameterRelease(void* obj)
         {
-            ParameterItems items = Items(obj);
+            ParameterItems items = ParameterItems.Of(obj);
             if (items == null || --items.RefCount > 0) return;
             ClearItems(items);
             GCHandle.FromIntPtr((IntPtr)(*(void**)obj)).Free();
@@ -70,7 +71,7 @@ namespace TalretecOfficeUtil
 
         static void Put(void* obj, uint id, ushort type, object value)
         {
-            ParameterItems items = Items(obj);
+            ParameterItems items = ParameterItems.Of(obj);
             if (items.Items.TryGetValue(id, out ParameterItems.Item old)) FreeValue(old);
             items.Items[id] = new ParameterItems.Item { Type = type, Value = value };
             if (items.IsArray && id >= (uint)items.Count) items.Count = (int)id + 1;
@@ -78,7 +79,7 @@ namespace TalretecOfficeUtil
 
         static object Get(void* obj, uint id)
         {
-            ParameterItems items = Items(obj);
+            ParameterItems items = ParameterItems.Of(obj);
             return items != null && items.Items.TryGetValue(id, out ParameterItems.Item item) ? item.Value : null;
         }
 
@@ -91,9 +92,9 @@ namespace TalretecOfficeUtil
             if (!(item.Value is IntPtr p) || p == IntPtr.Zero) return item.Value;
             if (item.Type == ParameterItems.PIT_BSTR) return Marshal.StringToHGlobalUni(Marshal.PtrToStringUni(p));
             if (item.Type != ParameterItems.PIT_SET && item.Type != ParameterItems.PIT_ARRAY) return item.Value;
-            ParameterItems source = Items((void*)p);
+            ParameterItems source = ParameterItems.Of((void*)p);
             void* copy = NewParameterObject(source.SetId, source.IsArray, source.Count);
-            CopyItems(source, Items(copy));
+            CopyItems(source, ParameterItems.Of(copy));
             return (IntPtr)copy;
         }
 
@@ -114,7 +115,7 @@ namespace TalretecOfficeUtil
         public static ushort* bcu(void* obj, uint id) => Get(obj, id) is IntPtr p ? (ushort*)p : null;
         public static int bcr(void* obj, uint id)
         {
-            ParameterItems items = Items(obj);
+            ParameterItems items = ParameterItems.Of(obj);
             return items != null && items.Items.TryGetValue(id, out ParameterItems.Item item) ? item.Type : 0;
         }
         public static void* bcq(void* obj, uint id) => Get(obj, id) is IntPtr p ? (void*)p : null;
@@ -134,33 +135,33 @@ namespace TalretecOfficeUtil
         /// <summary>The nested set or array with one more reference, or null when the item holds none.</summary>
         public static void* ParameterGetObject(void* obj, uint id, ushort type)
         {
-            ParameterItems items = Items(obj);
+            ParameterItems items = ParameterItems.Of(obj);
             if (items == null || !items.Items.TryGetValue(id, out ParameterItems.Item item) || item.Type != type || !(item.Value is IntPtr p) || p == IntPtr.Zero)
                 return null;
             ParameterAddRef((void*)p);
             return (void*)p;
         }
 
-        public static bool ParameterItemExist(void* obj, uint id) { ParameterItems items = Items(obj); return items != null && items.Items.ContainsKey(id); }
+        public static bool ParameterItemExist(void* obj, uint id) { ParameterItems items = ParameterItems.Of(obj); return items != null && items.Items.ContainsKey(id); }
 
         public static void ParameterRemoveItem(void* obj, uint id)
         {
-            ParameterItems items = Items(obj);
+            ParameterItems items = ParameterItems.Of(obj);
             if (items != null && items.Items.TryGetValue(id, out ParameterItems.Item old)) { FreeValue(old); items.Items.Remove(id); }
         }
 
-        public static int ParameterItemCount(void* obj) { ParameterItems items = Items(obj); return items == null ? 0 : items.Items.Count; }
+        public static int ParameterItemCount(void* obj) { ParameterItems items = ParameterItems.Of(obj); return items == null ? 0 : items.Items.Count; }
 
         // ---- sets
-        public static int ParameterSetGetId(CTalretecParameterSet* set) { ParameterItems items = Items(set); return items == null ? 0 : items.SetId; }
+        public static int ParameterSetGetId(CTalretecParameterSet* set) { ParameterItems items = ParameterItems.Of(set); return items == null ? 0 : items.SetId; }
 
         /// <summary>Empties the set and gives it a new id.</summary>
-        public static void ParameterSetRemoveAll(CTalretecParameterSet* set, int setId) { ParameterItems items = Items(set); ClearItems(items); items.SetId = setId; }
+        public static void ParameterSetRemoveAll(CTalretecParameterSet* set, int setId) { ParameterItems items = ParameterItems.Of(set); ClearItems(items); items.SetId = setId; }
 
         /// <summary>Copies every item of source into target over the items of the same id.</summary>
         public static void ParameterSetMerge(CTalretecParameterSet* target, CTalretecParameterSet* source)
         {
-            if (Items(source) != null) CopyItems(Items(source), Items(target));
+            if (ParameterItems.Of(source) != null) CopyItems(ParameterItems.Of(source), ParameterItems.Of(target));
         }
 
         public static int bcj(CTalretecParameterSet* source, CTalretecParameterSet* target) => ParameterCopy(source, target);
@@ -169,7 +170,7 @@ namespace TalretecOfficeUtil
         /// <summary>Makes target an exact copy of source: its id, count and items. Returns 1 on success.</summary>
         public static int ParameterCopy(void* source, void* target)
         {
-            ParameterItems from = Items(source), to = Items(target);
+            ParameterItems from = ParameterItems.Of(source), to = ParameterItems.Of(target);
             if (from == null || to == null) return 0;
             if (from == to) return 1;
             ClearItems(to);
@@ -180,12 +181,12 @@ namespace TalretecOfficeUtil
         }
 
         // ---- arrays
-        public static int ParameterArrayGetCount(CTalretecParameterArray* array) { ParameterItems items = Items(array); return items == null ? 0 : items.Count; }
+        public static int ParameterArrayGetCount(CTalretecParameterArray* array) { ParameterItems items = ParameterItems.Of(array); return items == null ? 0 : items.Count; }
 
         /// <summary>Sets the element count; elements at or past the new count are dropped.</summary>
         public static void ParameterArraySetCount(CTalretecParameterArray* array, int count)
         {
-            ParameterItems items = Items(array);
+            ParameterItems items = ParameterItems.Of(array);
             items.Count = Math.Max(count, 0);
             foreach (uint index in new List<uint>(items.Items.Keys))
                 if (index >= (uint)items.Count) ParameterRemoveItem(array, index);

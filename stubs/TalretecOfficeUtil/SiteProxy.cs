@@ -1,9 +1,8 @@
 // Stand-in for the native side of the office framework site in the office utility engine
 // (TalretecOfficeUtil): the proxy object whose gcroot cells hold the managed framework, the cell
-// itself (4 bytes, an index into a process-wide table of managed objects), the native marker and
+// itself (4 bytes, an index into the process-wide table of NativeState), the native marker and
 // context-menu types it passes along, and the path placeholders the engine resolves.
 using System;
-using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using N = TalretecOfficeUtil.Natives;
 
@@ -11,21 +10,9 @@ public unsafe struct NativeCellF
 {
     public int index;
 
-    static readonly List<object> s_Objects = new List<object> { null };
+    public static void Set(NativeCellF* cell, object target) => TalretecOfficeUtil.NativeState.Attach(cell, target);
 
-    public static void Set(NativeCellF* cell, object target)
-    {
-        lock (s_Objects)
-        {
-            s_Objects.Add(target);
-            cell->index = s_Objects.Count - 1;
-        }
-    }
-
-    public static object Get(NativeCellF* cell)
-    {
-        lock (s_Objects) return s_Objects[cell->index];
-    }
+    public static object Get(NativeCellF* cell) => TalretecOfficeUtil.NativeState.Of<object>(cell);
 }
 
 /// <summary>The framework site; its services sit in cells at offsets 4, 8, 20, 28, 32, 36 and 44.</summary>

@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using System.Runtime.Serialization;
 using Hcl;
 using Hcl.Updater;
+using Shared.Tests;
 using Talretec.Frame;
 using Xunit;
 
@@ -16,22 +16,6 @@ namespace HCellViewer.Tests
     /// </summary>
     public class HclCommandManagerTests
     {
-        private const BindingFlags Any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public;
-
-        private static void Set(Type type, object target, string name, object value)
-        {
-            for (Type t = type; t != null; t = t.BaseType)
-            {
-                FieldInfo field = t.GetField(name, Any) ?? t.GetField("<" + name + ">k__BackingField", Any);
-                if (field != null)
-                {
-                    field.SetValue(target, value);
-                    return;
-                }
-            }
-            throw new MissingFieldException(type.Name, name);
-        }
-
         private static HclCommand Command(string name, string updater, string outerXml)
         {
             HclCommand command = HclCommand.Create(name);
@@ -47,11 +31,9 @@ namespace HCellViewer.Tests
             {
                 commands.Add(command.Name, command);
             }
-            CommandManager commandManager = new CommandManager(null);
-            Set(typeof(CommandManager), commandManager, "commands", commands);
-            Set(typeof(CommandManager), commandManager, "isLoadedDelayCommands", true);
+            CommandManager commandManager = AppCommands.CommandManagerHolding(commands);
             FrameEngine frameEngine = (FrameEngine)FormatterServices.GetUninitializedObject(typeof(HclFrameEngine));
-            Set(typeof(FrameEngine), frameEngine, "CommandManager", commandManager);
+            AppCommands.SetField(typeof(FrameEngine), frameEngine, "CommandManager", commandManager);
 
             new HclCommandManager(frameEngine).InitCommands();
         }

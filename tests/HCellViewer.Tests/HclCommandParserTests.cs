@@ -1,4 +1,5 @@
 using Hcl;
+using Shared.Tests;
 using Xunit;
 
 namespace HCellViewer.Tests
@@ -7,9 +8,7 @@ namespace HCellViewer.Tests
     {
         private static HclCommandParser Parse(params string[] args)
         {
-            HclCommandParser parser = new HclCommandParser();
-            parser.ExecuteParsing(args);
-            return parser;
+            return CommandLine.Parse<HclCommandParser>(args);
         }
 
         [Fact]

@@ -1,3 +1,4 @@
+using Shared.Tests;
 using Talretec.Static;
 using Xunit;
 
@@ -9,17 +10,10 @@ namespace Hword.Tests
     /// </summary>
     public class CommandLineTests
     {
-        private static CommandParser Parse(params string[] args)
-        {
-            CommandParser parser = new CommandParser();
-            parser.ExecuteParsing(args);
-            return parser;
-        }
-
         [Fact]
         public void FilesNamedOnTheCommandLineAreOpenedEachInTurn()
         {
-            CommandParser parser = Parse("a.docx", "b.txt");
+            CommandParser parser = CommandLine.Parse<CommandParser>("a.docx", "b.txt");
 
             Assert.Equal(CommandParser.ShellCommandType.FileOpen, parser.ShellCommand);
             Assert.Equal(new[] { "a.docx", "b.txt" }, parser.SourcePaths);
@@ -29,7 +23,7 @@ namespace Hword.Tests
         [Fact]
         public void TheEmbeddingSwitchStartsAnOleServerInItsOwnProcess()
         {
-            CommandParser parser = Parse("-Embedding");
+            CommandParser parser = CommandLine.Parse<CommandParser>("-Embedding");
 
             Assert.Equal(CommandParser.ShellCommandType.appEmbedded, parser.ShellCommand);
             Assert.False(parser.IsSingleProcessType());

@@ -1,12 +1,6 @@
-using System;
 using System.Collections.Generic;
-using System.IO;
-using System.Linq;
-using System.Reflection;
-using System.Runtime.Serialization;
-using System.Xml.Linq;
 using Hwp;
-using Talretec.Frame;
+using Shared.Tests;
 using Xunit;
 
 namespace HwpViewer.Tests
@@ -17,57 +11,11 @@ namespace HwpViewer.Tests
     /// </summary>
     public class HwpCommandManagerTests
     {
-        private const BindingFlags Any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public;
-
-        private static Dictionary<string, Talretec.Controls.Command> DeclaredCommands()
-        {
-            string dir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "UxXml", "Drameza2016", "HwpViewer");
-            HwpCommandFactory factory = new HwpCommandFactory();
-            return new[] { "HwpViewer_commands.xml", "HwpViewer_commands_delay.xml" }
-                .SelectMany(f => XDocument.Load(Path.Combine(dir, f)).Root.Elements("Command"))
-                .Select(c => (string)c.Attribute("name"))
-                .Distinct()
-                .ToDictionary(n => n, n => factory.Create(n));
-        }
-
-        private static void Set(Type type, object target, string name, object value)
-        {
-            for (Type t = type; t != null; t = t.BaseType)
-            {
-                FieldInfo field = t.GetField(name, Any) ?? t.GetField("<" + name + ">k__BackingField", Any);
-                if (field != null)
-                {
-                    field.SetValue(target, value);
-                    return;
-                }
-            }
-            throw new MissingFieldException(type.Name, name);
-        }
-
-        private static HwpCommandManager InitCommands(Dictionary<string, Talretec.Controls.Command> commands)
-        {
-            CommandManager commandManager = new CommandManager(null);
-            Set(typeof(CommandManager), commandManager, "commands", commands);
-            Set(typeof(CommandManager), commandManager, "isLoadedDelayCommands", true);
-
-            object frameEngine = FormatterServices.GetUninitializedObject(typeof(HwpFrameEngine));
-            Set(typeof(HwpFrameEngine), frameEngine, "CommandManager", commandManager);
-            object app = FormatterServices.GetUninitializedObject(typeof(HwpApp));
-            Set(typeof(HwpApp), app, "FrameEngine", frameEngine);
-            Set(typeof(HwpApp), null, "s_Instance", app);
-
-            HwpCommandManager appCommandManager = new HwpCommandManager();
-            commandManager.AppCommandManager = appCommandManager;
-            appCommandManager.InitCommands();
-            appCommandManager.InitDelayCommands();
-            return appCommandManager;
-        }
-
         [Fact]
         public void DeclaredCommandsRunTheirEngineActions()
         {
-            Dictionary<string, Talretec.Controls.Command> commands = DeclaredCommands();
-            HwpCommandManager manager = InitCommands(commands);
+            Dictionary<string, Talretec.Controls.Command> commands = AppCommands.CreateDeclaredCommands("HwpViewer", new HwpCommandFactory().Create);
+            HwpCommandManager manager = AppCommands.InitAppCommandManager<HwpCommandManager>(commands, typeof(HwpFrameEngine), typeof(HwpApp));
 
             HwpCommand open = (HwpCommand)commands["OpenDlg"];
             Assert.Equal(53280, open.ActionId);
@@ -97,8 +45,8 @@ namespace HwpViewer.Tests
         [Fact]
         public void RightsAreNotAskedWithoutAFrameOrForAForeignCommand()
         {
-            Dictionary<string, Talretec.Controls.Command> commands = DeclaredCommands();
-            HwpCommandManager manager = InitCommands(commands);
+            Dictionary<string, Talretec.Controls.Command> commands = AppCommands.CreateDeclaredCommands("HwpViewer", new HwpCommandFactory().Create);
+            HwpCommandManager manager = AppCommands.InitAppCommandManager<HwpCommandManager>(commands, typeof(HwpFrameEngine), typeof(HwpApp));
 
             Assert.False(manager.CheckExecute(commands["PrintDlg"], null));
             Assert.False(manager.CheckEnable(new Talretec.Controls.Command(), 0, null));

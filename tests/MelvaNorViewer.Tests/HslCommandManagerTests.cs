@@ -1,13 +1,7 @@
-using System;
 using System.Collections.Generic;
-using System.IO;
-using System.Linq;
-using System.Reflection;
-using System.Runtime.Serialization;
-using System.Xml.Linq;
 using Hsl;
 using Hsl.Define;
-using Talretec.Frame;
+using Shared.Tests;
 using Xunit;
 
 namespace MelvaNorViewer.Tests
@@ -18,57 +12,11 @@ namespace MelvaNorViewer.Tests
     /// </summary>
     public class HslCommandManagerTests
     {
-        private const BindingFlags Any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public;
-
-        private static Dictionary<string, Talretec.Controls.Command> DeclaredCommands()
-        {
-            string dir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "UxXml", "Drameza2016", "MelvaNorViewer");
-            HslCommandFactory factory = new HslCommandFactory();
-            return Directory.GetFiles(dir, "MelvaNorViewer_commands*.xml")
-                .SelectMany(f => XDocument.Load(f).Root.Elements("Command"))
-                .Select(c => (string)c.Attribute("name"))
-                .Distinct()
-                .ToDictionary(n => n, n => factory.Create(n));
-        }
-
-        private static void Set(Type type, object target, string name, object value)
-        {
-            for (Type t = type; t != null; t = t.BaseType)
-            {
-                FieldInfo field = t.GetField(name, Any) ?? t.GetField("<" + name + ">k__BackingField", Any);
-                if (field != null)
-                {
-                    field.SetValue(target, value);
-                    return;
-                }
-            }
-            throw new MissingFieldException(type.Name, name);
-        }
-
-        private static HslCommandManager InitCommands(Dictionary<string, Talretec.Controls.Command> commands)
-        {
-            CommandManager commandManager = new CommandManager(null);
-            Set(typeof(CommandManager), commandManager, "commands", commands);
-            Set(typeof(CommandManager), commandManager, "isLoadedDelayCommands", true);
-
-            object frameEngine = FormatterServices.GetUninitializedObject(typeof(HslFrameEngine));
-            Set(typeof(HslFrameEngine), frameEngine, "CommandManager", commandManager);
-            object app = FormatterServices.GetUninitializedObject(typeof(HslApp));
-            Set(typeof(HslApp), app, "FrameEngine", frameEngine);
-            Set(typeof(HslApp), null, "s_Instance", app);
-
-            HslCommandManager appCommandManager = new HslCommandManager();
-            commandManager.AppCommandManager = appCommandManager;
-            appCommandManager.InitCommands();
-            appCommandManager.InitDelayCommands();
-            return appCommandManager;
-        }
-
         [Fact]
         public void DeclaredCommandsRunTheirEngineActions()
         {
-            Dictionary<string, Talretec.Controls.Command> commands = DeclaredCommands();
-            HslCommandManager manager = InitCommands(commands);
+            Dictionary<string, Talretec.Controls.Command> commands = AppCommands.CreateDeclaredCommands("MelvaNorViewer", new HslCommandFactory().Create);
+            HslCommandManager manager = AppCommands.InitAppCommandManager<HslCommandManager>(commands, typeof(HslFrameEngine), typeof(HslApp));
 
             HslCommand open = (HslCommand)commands["OpenDlg"];
             Assert.Equal(ActionDefID.OPENDOCUMENT_DIALOG, open.ActionId);

@@ -1,22 +1,16 @@
 using Hsl;
 using Hsl.Define;
+using Shared.Tests;
 using Xunit;
 
 namespace MelvaNorViewer.Tests
 {
     public class HslCommandParserTests
     {
-        private static HslCommandParser Parse(params string[] args)
-        {
-            HslCommandParser parser = new HslCommandParser();
-            parser.ExecuteParsing(args);
-            return parser;
-        }
-
         [Fact]
         public void BareFilesOpenEachOfThem()
         {
-            HslCommandParser parser = Parse("a.show", "b.pptx");
+            HslCommandParser parser = CommandLine.Parse<HslCommandParser>("a.show", "b.pptx");
 
             Assert.Equal(HslDef.HslShellCommandType.FileOpen, (HslDef.HslShellCommandType)parser.HslShellCommand);
             Assert.Equal(new[] { "a.show", "b.pptx" }, parser.HslSourcePaths.ToArray());
@@ -25,21 +19,21 @@ namespace MelvaNorViewer.Tests
         [Fact]
         public void SwitchesMapOntoTheCommandsTheAppRuns()
         {
-            Assert.Equal(HslDef.HslShellCommandType.ViewerShow, (HslDef.HslShellCommandType)Parse("/slideshow", "a.show").HslShellCommand);
-            Assert.Equal(HslDef.HslShellCommandType.ViewerExit, (HslDef.HslShellCommandType)Parse("/x").HslShellCommand);
-            Assert.Equal(HslDef.HslShellCommandType.ViewerBeginShow, (HslDef.HslShellCommandType)Parse("-to", "a.show").HslShellCommand);
-            Assert.Equal(HslDef.HslShellCommandType.ViewerPrint, (HslDef.HslShellCommandType)Parse("/p", "a.show").HslShellCommand);
-            Assert.Equal(HslDef.HslShellCommandType.DocExportPdfWithOption, (HslDef.HslShellCommandType)Parse("/doc2pdf").HslShellCommand);
+            Assert.Equal(HslDef.HslShellCommandType.ViewerShow, (HslDef.HslShellCommandType)CommandLine.Parse<HslCommandParser>("/slideshow", "a.show").HslShellCommand);
+            Assert.Equal(HslDef.HslShellCommandType.ViewerExit, (HslDef.HslShellCommandType)CommandLine.Parse<HslCommandParser>("/x").HslShellCommand);
+            Assert.Equal(HslDef.HslShellCommandType.ViewerBeginShow, (HslDef.HslShellCommandType)CommandLine.Parse<HslCommandParser>("-to", "a.show").HslShellCommand);
+            Assert.Equal(HslDef.HslShellCommandType.ViewerPrint, (HslDef.HslShellCommandType)CommandLine.Parse<HslCommandParser>("/p", "a.show").HslShellCommand);
+            Assert.Equal(HslDef.HslShellCommandType.DocExportPdfWithOption, (HslDef.HslShellCommandType)CommandLine.Parse<HslCommandParser>("/doc2pdf").HslShellCommand);
         }
 
         [Fact]
         public void ShowAndPrintTakeTheFileAsSourcePath()
         {
-            HslCommandParser show = Parse("/slideshow", "a.show");
+            HslCommandParser show = CommandLine.Parse<HslCommandParser>("/slideshow", "a.show");
             Assert.Equal("a.show", show.HslSourcePath);
             Assert.Empty(show.HslSourcePaths);
 
-            HslCommandParser print = Parse("/pt", "a.show", "Printer 1");
+            HslCommandParser print = CommandLine.Parse<HslCommandParser>("/pt", "a.show", "Printer 1");
             Assert.Equal("a.show", print.HslSourcePath);
             Assert.Equal("Printer 1", print.HslPrinterName);
         }
@@ -47,12 +41,12 @@ namespace MelvaNorViewer.Tests
         [Fact]
         public void PrintOptionsAreReadOnlyAfterAPrintSwitch()
         {
-            HslCommandParser print = Parse("/p", "-pn+6", "-c2", "a.show");
+            HslCommandParser print = CommandLine.Parse<HslCommandParser>("/p", "-pn+6", "-c2", "a.show");
             Assert.Equal(HslCommandParser.PrintType.HandoutNote, print.PrintOption);
             Assert.Equal(5, print.PrintPageCount);
             Assert.Equal(HslCommandParser.PrintColorType.Gray, print.ColorType);
 
-            HslCommandParser open = Parse("-pn+6", "a.show");
+            HslCommandParser open = CommandLine.Parse<HslCommandParser>("-pn+6", "a.show");
             Assert.Equal(HslCommandParser.PrintType.Slide, open.PrintOption);
             Assert.Equal(1, open.PrintPageCount);
         }
@@ -60,7 +54,7 @@ namespace MelvaNorViewer.Tests
         [Fact]
         public void ExportOptionsFillSourceDestinationAndImageSize()
         {
-            HslCommandParser parser = Parse("/doc2image", "-s=in.show", "-d=out", "-t=png", "-w=640", "-h=x", "-split");
+            HslCommandParser parser = CommandLine.Parse<HslCommandParser>("/doc2image", "-s=in.show", "-d=out", "-t=png", "-w=640", "-h=x", "-split");
 
             Assert.Equal("in.show", parser.HslSourcePath);
             Assert.Equal("out", parser.DestPath);
@@ -73,7 +67,7 @@ namespace MelvaNorViewer.Tests
         [Fact]
         public void JsonExportTakesDocIdAndDestination()
         {
-            HslCommandParser parser = Parse("/doc2json", "-docid", "42", "in.show", "out.json", "-db");
+            HslCommandParser parser = CommandLine.Parse<HslCommandParser>("/doc2json", "-docid", "42", "in.show", "out.json", "-db");
 
             Assert.Equal("42", parser.DocID);
             Assert.Equal("in.show", parser.HslSourcePath);
@@ -84,7 +78,7 @@ namespace MelvaNorViewer.Tests
         [Fact]
         public void RegisterWithExitStopsAfterRegistering()
         {
-            HslCommandParser parser = Parse("/regserver", "-exit");
+            HslCommandParser parser = CommandLine.Parse<HslCommandParser>("/regserver", "-exit");
 
             Assert.Equal(HslDef.HslShellCommandType.ViewerRegisterButTestApp, (HslDef.HslShellCommandType)parser.HslShellCommand);
             Assert.True(parser.IsExit);

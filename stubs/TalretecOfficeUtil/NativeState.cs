@@ -1,12 +1,11 @@
-// Stand-in for the memory of the native presentation engine (HslEngine): each engine object is a
-// small native block whose first int is the index of its plain managed state in a process-wide
-// table, as a native object holds its members. The raw allocators New.Call / Delete.Call /
-// NativeHeap.Delete are the engine's operator new and delete.
+// Stand-in for the memory of the native engines (the office utility engine and the app engines
+// built on it: HslEngine, HwordEngine, HwpEngine, HclEngine): each engine object, and each gcroot
+// cell through which an engine calls a managed site, is a small native block whose first int is the
+// index of its plain managed state in one process-wide table, as a native object holds its members.
 using System;
 using System.Collections.Generic;
-using System.Runtime.InteropServices;
 
-namespace HslEngine
+namespace TalretecOfficeUtil
 {
     public static unsafe class NativeState
     {
@@ -17,12 +16,19 @@ namespace HslEngine
         /// <summary>Allocates a zeroed block of the given size whose first int indexes state.</summary>
         public static void* New(int size, object state)
         {
-            byte* p = (byte*)TalretecOfficeUtil.Natives.@new((uint)Math.Max(size, 4));
+            byte* p = (byte*)Natives.@new((uint)Math.Max(size, 4));
             Attach(p, state);
             return p;
         }
 
         public static T* New<T>(object state) where T : unmanaged => (T*)New(sizeof(T), state);
+
+        /// <summary>An object another owns, created with its state on first use and kept in the owner's slot.</summary>
+        public static T* Owned<T>(ref IntPtr slot, Func<object> state) where T : unmanaged
+        {
+            if (slot == IntPtr.Zero) slot = (IntPtr)New<T>(state());
+            return (T*)slot;
+        }
 
         /// <summary>Puts state into a block the caller allocated.</summary>
         public static void Attach(void* p, object state)
@@ -34,15 +40,17 @@ namespace HslEngine
             }
         }
 
-        public static S Of<S>(void* p) where S : class
+        /// <summary>The state a block's first field (a tagged index) points at.</summary>
+        public static S ByIndex<S>(int tagged) where S : class
         {
-            if (p == null) return null;
             lock (s_Objects)
             {
-                int index = *(int*)p - Tag;
+                int index = tagged - Tag;
                 return index > 0 && index < s_Objects.Count ? s_Objects[index] as S : null;
             }
         }
+
+        public static S Of<S>(void* p) where S : class => p == null ? null : ByIndex<S>(*(int*)p);
 
         /// <summary>Drops the state of a block; the block itself stays with its owner.</summary>
         public static void Detach(void* p)
@@ -59,38 +67,12 @@ namespace HslEngine
             }
         }
 
+        /// <summary>Drops the state of a block and frees the block.</summary>
         public static void Free(void* p)
         {
             if (p == null) return;
             Detach(p);
-            TalretecOfficeUtil.Natives.delete(p, 0);
+            Natives.delete(p, 0);
         }
     }
-
-    /// <summary>Named values an engine object keeps (indexes, counts, flags it was told).</summary>
-    public class Values
-    {
-        readonly Dictionary<string, object> m_Values = new Dictionary<string, object>();
-
-        public T Get<T>(string key, T fallback) => m_Values.TryGetValue(key, out object v) && v is T t ? t : fallback;
-        public void Set(string key, object value) { m_Values[key] = value; }
-        public void Remove(string key) { m_Values.Remove(key); }
-    }
-}
-
-/// <summary>The engine's operator new.</summary>
-public static unsafe class New
-{
-    public static void* Call(uint size) => TalretecOfficeUtil.Natives.@new(size);
-}
-
-/// <summary>The engine's operator delete; drops the object's state with it.</summary>
-public static unsafe class Delete
-{
-    public static void Call(byte* p) => HslEngine.NativeState.Free(p);
-}
-
-public static unsafe class NativeHeap
-{
-    public static void Delete(void* p) => HslEngine.NativeState.Free(p);
 }
