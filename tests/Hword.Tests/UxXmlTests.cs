@@ -27,7 +27,7 @@ namespace Hword.Tests
         public void EveryActorTheUxXmlNamesExists()
         {
             HwordActorFactory factory = new HwordActorFactory();
-            HashSet<string> appTypes = new HashSet<string>(AppCommands.AppTypes(typeof(HwordActorFactory).Assembly).Select(t => t.Name));
+            HashSet<string> appTypes = AppCommands.AppTypeNames(typeof(HwordActorFactory).Assembly);
             string[] unknown = AppCommands.DeclaredCommands("HwordViewer")
                 .Select(c => (string)c.Attribute("actor"))
                 .Where(a => a != null && factory.Create(a).GetType().Name != a && !appTypes.Contains(a))

@@ -67,17 +67,53 @@ namespace Shared.Tests
         }
 
         /// <summary>
+        /// The names of the app's classes: those that load here, and those whose loading failed
+        /// (they need WPF), as the loader names them.
+        /// </summary>
+        public static HashSet<string> AppTypeNames(Assembly app)
+        {
+            HashSet<string> names = new HashSet<string>();
+            try
+            {
+                foreach (Type t in app.GetTypes())
+                    names.Add(t.Name);
+            }
+            catch (ReflectionTypeLoadException e)
+            {
+                foreach (Type t in e.Types.Where(t => t != null))
+                    names.Add(t.Name);
+                foreach (TypeLoadException failed in e.LoaderExceptions.OfType<TypeLoadException>())
+                    if (!string.IsNullOrEmpty(failed.TypeName))
+                        names.Add(failed.TypeName.Substring(failed.TypeName.LastIndexOf('.') + 1));
+            }
+            return names;
+        }
+
+        /// <summary>
         /// The app's actor and updater classes (IActor named *Actor, IUpdater named *Updater), skipping
-        /// abstract ones and names starting with one of excludedPrefixes.
+        /// abstract ones and names starting with one of excludedPrefixes. A class whose base chain
+        /// cannot load here (it needs WPF) counts by its name.
         /// </summary>
         public static List<string> ActorAndUpdaterNames(Assembly app, params string[] excludedPrefixes)
         {
             return AppTypes(app)
                 .Where(t => !t.IsAbstract && !t.IsInterface && !excludedPrefixes.Any(p => t.Name.StartsWith(p)))
-                .Where(t => (typeof(IActor).IsAssignableFrom(t) && t.Name.EndsWith("Actor")) ||
-                            (typeof(IUpdater).IsAssignableFrom(t) && t.Name.EndsWith("Updater")))
+                .Where(t => (t.Name.EndsWith("Actor") && Is(typeof(IActor), t)) ||
+                            (t.Name.EndsWith("Updater") && Is(typeof(IUpdater), t)))
                 .Select(t => t.Name)
                 .ToList();
+        }
+
+        private static bool Is(Type baseType, Type t)
+        {
+            try
+            {
+                return baseType.IsAssignableFrom(t);
+            }
+            catch (TypeLoadException)
+            {
+                return true;
+            }
         }
 
         /// <summary>
