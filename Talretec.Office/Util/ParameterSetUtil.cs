@@ -1,6 +1,6 @@
-using System.Windows.Media;
 using BriraTor;
 using Talretec.Controls.Widgets;
+using Talretec.Util;
 
 namespace Talretec.Office.Util
 {
@@ -62,7 +62,7 @@ namespace Talretec.Office.Util
             else
             {
                 colorSet.SetUInt(ColorTypeItem, Def.PIT_UI1, (int)ColorType.Rgb);
-                colorSet.SetUInt(ColorValueItem, Def.PIT_UI4, (int)ToColorRef(colorInfo.ArgbValue));
+                colorSet.SetUInt(ColorValueItem, Def.PIT_UI4, (int)ColorUtil.ConvertFromColorToUInt32(colorInfo.ArgbValue));
             }
 
             if (colorInfo.ColorEffect != null)
@@ -125,7 +125,7 @@ namespace Talretec.Office.Util
             switch ((ColorType)colorSet.GetUInt(ColorTypeItem))
             {
                 case ColorType.Rgb:
-                    return new ColorInfo(FromColorRef(value), null, colorEffect);
+                    return new ColorInfo(ColorUtil.ConvertFromUInt32ToColor(value), null, colorEffect);
                 case ColorType.Scheme:
                 case ColorType.System:
                     return new ColorInfo((ColorSchemeStyle)(int)value, null, colorEffect);
@@ -187,19 +187,6 @@ namespace Talretec.Office.Util
             }
 
             return colorSchemeSet;
-        }
-
-        /// <summary>
-        /// 0x00BBGGRR of a colour (red in the low byte, alpha dropped).
-        /// </summary>
-        private static uint ToColorRef(Color color)
-        {
-            return (uint)(color.R | (color.G << 8) | (color.B << 16));
-        }
-
-        private static Color FromColorRef(uint value)
-        {
-            return Color.FromRgb((byte)(value & 0xFF), (byte)((value >> 8) & 0xFF), (byte)((value >> 16) & 0xFF));
         }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Media;
 using BrineVo;
+using Talretec.Util;
 
 namespace EqAppModule
 {
@@ -154,12 +155,9 @@ namespace EqAppModule
             return true;
         }
 
-        public unsafe void OnSelMacroList(string script)
+        public void OnSelMacroList(string script)
         {
-            if (script == null)
-                return;
-            fixed (char* text = script)
-                EqNatives.EqApp_InsertScript(m_Native, (ushort*)text);
+            OnSelScriptCombo(script);
         }
 
         public unsafe void EnableAutoComplete(bool enable)
@@ -206,12 +204,12 @@ namespace EqAppModule
         public unsafe Color GetFontColor()
         {
             uint colorRef = EqNatives.EqApp_GetFontColor(m_Native);
-            return Color.FromRgb((byte)(colorRef & 0xFF), (byte)((colorRef >> 8) & 0xFF), (byte)((colorRef >> 16) & 0xFF));
+            return ColorUtil.ConvertFromUInt32ToColor(colorRef);
         }
 
         public unsafe void OnTextColorChanged(Color color)
         {
-            EqNatives.EqApp_SetFontColor(m_Native, (uint)(color.R | (color.G << 8) | (color.B << 16)));
+            EqNatives.EqApp_SetFontColor(m_Native, ColorUtil.ConvertFromColorToUInt32(color));
         }
 
         public unsafe int OnLineModeButton()

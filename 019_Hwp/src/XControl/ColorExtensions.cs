@@ -1,4 +1,5 @@
 using System.Windows.Media;
+using Talretec.Util;
 
 namespace Hwp.XControl
 {
@@ -9,7 +10,7 @@ namespace Hwp.XControl
     {
         public static int ToColor(this Color argb)
         {
-            return argb.R | (argb.G << 8) | (argb.B << 16);
+            return (int)ColorUtil.ConvertFromColorToUInt32(argb);
         }
     }
 }

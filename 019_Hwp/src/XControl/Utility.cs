@@ -7,6 +7,7 @@ using System.Windows.Interop;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using Talretec.Controls.Widgets;
+using Talretec.Util;
 
 namespace Hwp.XControl
 {
@@ -148,7 +149,7 @@ namespace Hwp.XControl
         /// </summary>
         public static Color ToColor(int colorRef)
         {
-            return Color.FromRgb((byte)(colorRef & 0xFF), (byte)((colorRef >> 8) & 0xFF), (byte)((colorRef >> 16) & 0xFF));
+            return ColorUtil.ConvertFromUInt32ToColor((uint)colorRef);
         }
 
         public static int ToColor(Color color)
