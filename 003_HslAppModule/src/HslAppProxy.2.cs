@@ -64,13 +64,7 @@ namespace HslAppModule
             if (m_Native != null)
                 Module1.ExitInstance(m_Native);
             SetSite(null);
-            if (m_NativeAppPropertySite != null)
-            {
-                SiteCell.Free(ref m_NativeAppPropertySite->site);
-                Module1.delete((void*)m_NativeAppPropertySite, 12u);
-                m_NativeAppPropertySite = null;
-            }
-            m_AppPropertySite = null;
+            SetAppPropertySite(null);
             m_IsInit = false;
         }
 

@@ -24,8 +24,7 @@ namespace HslAppModule
             if (nativeMarker == null)
                 return;
 
-            HslViewSite* nativeSite = (HslViewSite*)Module1.@new(8u);
-            ((int*)nativeSite)[1] = SiteCell.Alloc(site);
+            HslViewSite* nativeSite = NewSite<HslViewSite>(site);
             this.m_Site = nativeSite;
             this.m_Native = Module1.CreateHslView(nativeMarker, viewStyle, nativeSite);
         }

@@ -20,7 +20,6 @@ namespace Hword
         public HwordAppView(HwordFrame frame, HwordDocProxy doc)
         {
             Frame = frame;
-            DocProxy = doc;
 
             viewHost = new HwordViewHost(this, frame, doc);
             Children.Add(viewHost);
@@ -28,8 +27,6 @@ namespace Hword
         }
 
         private HwordFrame Frame { get; set; }
-
-        private HwordDocProxy DocProxy { get; set; }
 
         public HwordViewHost ViewHost
         {
@@ -106,7 +103,6 @@ namespace Hword
             }
 
             Frame = null;
-            DocProxy = null;
             disposed = true;
         }
     }

@@ -101,9 +101,9 @@ namespace HwordAppModule
             HwordEngineApi.FrameEndOleInplaceMode(m_Native);
         }
 
-        public unsafe void CloseActiveOleObject()
+        public void CloseActiveOleObject()
         {
-            HwordEngineApi.FrameEndOleInplaceMode(m_Native);
+            EndOleInplaceMode();
         }
 
         /// <summary>
@@ -133,8 +133,7 @@ namespace HwordAppModule
 
         public void OnIdle()
         {
-            if (m_ActiveView != null)
-                m_ActiveView.Invalidate();
+            UpdateAllWindow();
         }
 
         /// <summary>

@@ -48,7 +48,6 @@ namespace Talretec.Office.Dlg
         public const string DefaultLanguage = "kor";
 
         private const string WorkFolderName = "OcrImage";
-        private const int MaxUniqueNameCount = 1000;
 
         private static OcrManager s_Instance;
 
@@ -583,7 +582,7 @@ namespace Talretec.Office.Dlg
                 name = "ocr";
             }
 
-            return OcrUtil.MakeUniquePath(this.SavePath, name, extension, MaxUniqueNameCount);
+            return OcrUtil.MakeUniquePath(this.SavePath, name, extension, OcrUtil.MaxUniqueNameCount);
         }
 
         /// <summary>
@@ -727,7 +726,7 @@ namespace Talretec.Office.Dlg
             }
 
             string name = Path.GetFileNameWithoutExtension(imagePath) + "_" + ((int)rotation * 90).ToString(CultureInfo.InvariantCulture);
-            string path = OcrUtil.MakeUniquePath(this.workDirectory, name, "jpg", MaxUniqueNameCount);
+            string path = OcrUtil.MakeUniquePath(this.workDirectory, name, "jpg", OcrUtil.MaxUniqueNameCount);
             if (path == null)
             {
                 return null;
@@ -896,7 +895,7 @@ namespace Talretec.Office.Dlg
             }
 
             string workDirectory = GetWorkDirectory(engine);
-            string imagePath = workDirectory != null ? OcrUtil.MakeUniquePath(workDirectory, "bitmap", "png", MaxUniqueNameCount) : null;
+            string imagePath = workDirectory != null ? OcrUtil.MakeUniquePath(workDirectory, "bitmap", "png", OcrUtil.MaxUniqueNameCount) : null;
             if (imagePath == null)
             {
                 return false;

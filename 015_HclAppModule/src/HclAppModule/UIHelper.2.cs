@@ -40,11 +40,8 @@ namespace HclAppModule
         /// </summary>
         TalretecParameterSet FromNative(NativeSetGetter get)
         {
-            CHclFrame* frame = m_Frame.GetNativeFrame();
-            if (null == frame)
-                return null;
-
-            CTalretecParameterSet* nativeSet = get(new CHclUIHelper(frame));
+            CHclUIHelper helper = Native();
+            CTalretecParameterSet* nativeSet = helper != null ? get(helper) : null;
             return nativeSet == null ? null : new TalretecParameterSet(nativeSet);
         }
     }

@@ -20,11 +20,6 @@ namespace HclAppModule
             return frame != null ? new CHclUIHelper(frame) : null;
         }
 
-        static TalretecParameterSet Wrap(CTalretecParameterSet* set)
-        {
-            return set != null ? new TalretecParameterSet(set) : null;
-        }
-
         static KeyValuePair<int, int> Pair(long value)
         {
             return new KeyValuePair<int, int>((int)(value >> 32), (int)value);
@@ -41,8 +36,7 @@ namespace HclAppModule
         /// </summary>
         public TalretecParameterSet GetParameterSet(ParameterType type, int groupIndex, int itemIndex)
         {
-            CHclUIHelper helper = Native();
-            return helper != null ? Wrap(helper.GetParameterSet((int)type, groupIndex, itemIndex)) : null;
+            return FromNative(helper => helper.GetParameterSet((int)type, groupIndex, itemIndex));
         }
 
         public TalretecParameterSet GetParameterSet(ParameterType type)
@@ -57,7 +51,7 @@ namespace HclAppModule
 
         public TalretecParameterSet GetObjectsFormatSet()
         {
-            return Wrap(Native() is CHclUIHelper helper ? helper.GetSet("ObjectsFormatSet") : null);
+            return FromNative(helper => helper.GetSet("ObjectsFormatSet"));
         }
 
         /// <summary>The effect (shadow, glow, reflection, soft edge) of the selection, cached until ResetCachedParameterSet.</summary>
@@ -65,8 +59,7 @@ namespace HclAppModule
         {
             if (m_CachedEffectSet != null && m_CachedEffectSet.GetSetID() == (int)type)
                 return m_CachedEffectSet;
-            CHclUIHelper helper = Native();
-            TalretecParameterSet set = helper != null ? Wrap(helper.GetSet("EffectSet:" + (int)type)) : null;
+            TalretecParameterSet set = FromNative(helper => helper.GetSet("EffectSet:" + (int)type));
             if (set != null)
                 m_CachedEffectSet = set;
             return set;
@@ -74,46 +67,45 @@ namespace HclAppModule
 
         public TalretecParameterSet GetTransformationSet()
         {
-            return m_CachedTransformationSet ?? (m_CachedTransformationSet = Wrap(Native() is CHclUIHelper helper ? helper.GetSet("TransformationSet") : null));
+            return m_CachedTransformationSet ?? (m_CachedTransformationSet = FromNative(helper => helper.GetSet("TransformationSet")));
         }
 
         public TalretecParameterSet GetScene3DSet(ParameterType type)
         {
-            return m_CachedScene3DSet ?? (m_CachedScene3DSet = Wrap(Native() is CHclUIHelper helper ? helper.GetSet("Scene3DSet") : null));
+            return m_CachedScene3DSet ?? (m_CachedScene3DSet = FromNative(helper => helper.GetSet("Scene3DSet")));
         }
 
         public TalretecParameterSet GetSp3DSet(ParameterType type)
         {
-            return m_CachedSp3DSet ?? (m_CachedSp3DSet = Wrap(Native() is CHclUIHelper helper ? helper.GetSet("Sp3DSet") : null));
+            return m_CachedSp3DSet ?? (m_CachedSp3DSet = FromNative(helper => helper.GetSet("Sp3DSet")));
         }
 
         /// <summary>The top or bottom bevel of the selection.</summary>
         public TalretecParameterSet GetBevelSet(ParameterType type)
         {
             bool bottom = type == ParameterType.BevelBottom || type == ParameterType.kBevelBottom;
-            return Wrap(Native() is CHclUIHelper helper ? helper.GetSet(bottom ? "BevelBottomSet" : "BevelTopSet") : null);
+            return FromNative(helper => helper.GetSet(bottom ? "BevelBottomSet" : "BevelTopSet"));
         }
 
         public TalretecParameterSet GetFormatInfoSet()
         {
-            return Wrap(Native() is CHclUIHelper helper ? helper.GetSet("FormatInfoSet") : null);
+            return FromNative(helper => helper.GetSet("FormatInfoSet"));
         }
 
         public TalretecParameterSet GetNvPrSet()
         {
-            return Wrap(Native() is CHclUIHelper helper ? helper.GetSet("NvPrSet") : null);
+            return FromNative(helper => helper.GetSet("NvPrSet"));
         }
 
         public TalretecParameterSet GetDiagramModelSet()
         {
-            return Wrap(Native() is CHclUIHelper helper ? helper.GetSet("DiagramModelSet") : null);
+            return FromNative(helper => helper.GetSet("DiagramModelSet"));
         }
 
         /// <summary>The brush recently applied in the tab (index) of the fill or line (isPen) pane, of shapes or text.</summary>
         public TalretecParameterSet GetRecentBrush(int index, bool isPen, bool isText)
         {
-            CHclUIHelper helper = Native();
-            return helper != null ? Wrap(helper.GetRecentBrush(index, isPen, isText)) : null;
+            return FromNative(helper => helper.GetRecentBrush(index, isPen, isText));
         }
 
         /// <summary>The line brush recently applied in the tab (index) of the line pane.</summary>
@@ -125,14 +117,12 @@ namespace HclAppModule
         /// <summary>The default gradient of the gradient type, to start a new gradient fill from.</summary>
         public TalretecParameterSet GetDefaultGradientSet(int gradationType)
         {
-            CHclUIHelper helper = Native();
-            return helper != null ? Wrap(helper.GetDefaultGradientSet(gradationType)) : null;
+            return FromNative(helper => helper.GetDefaultGradientSet(gradationType));
         }
 
         public TalretecParameterSet GetPageMarginSet(int index)
         {
-            CHclUIHelper helper = Native();
-            return helper != null ? Wrap(helper.GetPageMarginSet(index)) : null;
+            return FromNative(helper => helper.GetPageMarginSet(index));
         }
 
         public string GetPageMarginDesc(int index)
