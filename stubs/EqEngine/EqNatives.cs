@@ -158,7 +158,6 @@ public unsafe class EqNatives
     }
 
     public static ushort* EqApp_GetScript(CEqApp* app) => (ushort*)Marshal.StringToHGlobalUni(State(app).Script);
-    public static void EqApp_SetScript(CEqApp* app, ushort* script) { State(app).Script = EqEngineSet.GetText(script) ?? ""; }
 
     /// <summary>Typed script and macro scripts go in at the end of the equation.</summary>
     public static void EqApp_InsertScript(CEqApp* app, ushort* script)

@@ -142,7 +142,7 @@ namespace HwordAppModuleApi
             {
                 s.Text = Decode(data, codePage);
                 int lines = s.Text.Split('\n').Length;
-                s.TotalPage = Math.Max(1, (lines + 39) / 40);
+                s.TotalPage = Math.Max(1, (lines + LinesPerPage - 1) / LinesPerPage);
             }
             else
             {
@@ -180,7 +180,6 @@ namespace HwordAppModuleApi
             return enc.GetString(data);
         }
 
-        /// <summary>Words are runs of letters or digits.</summary>
         /// <summary>The engine's own flags of an action; the stand-in's actions add none to the app's.</summary>
         public static void ActionGetFlags(int actionId, out uint ui, out uint uiEx)
         {
@@ -209,7 +208,7 @@ namespace HwordAppModuleApi
             DocState d = Doc(MarkerGetDoc(m));
             if (ms == null || d == null || (what != 0 && what != 2))
                 return false;
-            int unitsPerPage = what == 0 ? 1 : 40;
+            int unitsPerPage = what == 0 ? 1 : LinesPerPage;
             int count = what == 0 ? d.TotalPage : Math.Max(1, d.Text.Split('\n').Length);
             int current = ms.CurrentPage * unitsPerPage;
             int target = opt == 1 ? current + num : opt == 2 ? current - num : num - 1;
@@ -255,14 +254,16 @@ namespace HwordAppModuleApi
             return App(HwordGetApp()).AutoSavedFiles.Exists(f => string.Equals(f, path, StringComparison.OrdinalIgnoreCase));
         }
 
+        /// <summary>Words are runs of letters or digits.</summary>
         public static int CountWords(string text) => string.IsNullOrEmpty(text) ? 0 : Regex.Matches(text, @"[\p{L}\p{N}]+").Count;
 
         /// <summary>The first 4096 bytes of the file decoded with codePage; null for a missing file.</summary>
         public static string PreviewText(string path, int codePage)
         {
             if (!File.Exists(path)) return null;
-            byte[] all = File.ReadAllBytes(path);
-            byte[] head = all.Take(4096).ToArray();
+            byte[] head;
+            using (BinaryReader reader = new BinaryReader(File.OpenRead(path)))
+                head = reader.ReadBytes(4096);
             return Decode(head, codePage);
         }
 

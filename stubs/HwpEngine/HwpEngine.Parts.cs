@@ -36,7 +36,7 @@ public static unsafe partial class HwpEngine
             SubView(p).Caret = o.Id;
             ViewState v = View(ActiveAppView());
             MarkerState m = v == null ? null : Marker((CHwpMarker*)v.Marker);
-            if (m != null) { m.Line = o.Line; m.Page = o.Line / 40; }
+            if (m != null) { m.Line = o.Line; m.Page = o.Line / LinesPerPage; }
             return true;
         }
         return false;

@@ -262,7 +262,7 @@ public static unsafe partial class HwpEngine
         s.Outlines.Clear();
         s.Text = ext == ".txt" ? Encoding.UTF8.GetString(data) : "";
         string[] lines = s.Text.Split('\n');
-        s.PageCount = Math.Max(1, (lines.Length + 39) / 40);
+        s.PageCount = Math.Max(1, (lines.Length + LinesPerPage - 1) / LinesPerPage);
         Regex heading = new Regex(@"^\s*(\d+(?:\.\d+)*)\.?\s+(\S.*)$");
         for (int i = 0; i < lines.Length; i++)
         {
@@ -277,7 +277,7 @@ public static unsafe partial class HwpEngine
         s.Modified = 0;
         s.Flags = 0;
         if ((File.GetAttributes(path) & FileAttributes.ReadOnly) != 0 || IsLicenseExpired()) s.Flags |= DocFlagReadOnly;
-        s.IsDrm = data.Length >= 4 && data[0] == (byte)'D' && data[1] == (byte)'R' && data[2] == (byte)'M' && data[3] == 0;
+        s.IsDrm = IsDrmData(data);
         s.DrmAuthority = 0;
         s.Authenticated = !s.IsDrm;
         app.LastError = 0;
@@ -369,6 +369,9 @@ public static unsafe partial class HwpEngine
 
     /// <summary>Page height in scroll units; the document height is pages times that.</summary>
     public const int PageHeight = 1000, LineHeight = 25;
+
+    /// <summary>Lines of an opened text file a page holds.</summary>
+    public const int LinesPerPage = 40;
 
     /// <summary>Scroll range and position of one bar (0 horizontal, 1 vertical).</summary>
     public static void ViewGetScrollInfo(void* view, int bar, out int min, out int max, out int page, out int pos)
@@ -494,7 +497,10 @@ public static unsafe partial class HwpEngine
         using (FileStream fs = File.OpenRead(path))
         {
             byte[] head = new byte[4];
-            return fs.Read(head, 0, 4) < 4 || !(head[0] == (byte)'D' && head[1] == (byte)'R' && head[2] == (byte)'M' && head[3] == 0);
+            return fs.Read(head, 0, 4) < 4 || !IsDrmData(head);
         }
     }
+
+    /// <summary>A protected file starts with "DRM\0".</summary>
+    static bool IsDrmData(byte[] data) => data.Length >= 4 && data[0] == (byte)'D' && data[1] == (byte)'R' && data[2] == (byte)'M' && data[3] == 0;
 }
