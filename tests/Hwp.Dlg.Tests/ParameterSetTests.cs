@@ -10,7 +10,8 @@ namespace Hwp.Dlg.Tests
         [Fact]
         public void SearchHistoryRowsGoBackToTheEngineSet()
         {
-            IParameterSetConverterAccess converter = new IParameterSetConverterAccess(new RemoveSearchHistoryDlgDelegator());
+            // the delegator's converter, as the dialog manager gets it
+            Talretec.Office.Dlg.IParameterSetConverter converter = new RemoveSearchHistoryDlgDelegator().OnParameterSetConverter();
             using (TalretecParameterSet engineSet = new TalretecParameterSet(40960))
             using (TalretecParameterArray list = new TalretecParameterArray(2))
             {
@@ -68,23 +69,6 @@ namespace Hwp.Dlg.Tests
 
             Assert.False(PaperLayoutHelper.IsDontcarePaperLayout(paper, false));
             Assert.True(PaperLayoutHelper.IsDontcarePaperLayout(paper, true));
-        }
-
-        /// <summary>
-        /// The delegator's converter, as the dialog manager gets it.
-        /// </summary>
-        private sealed class IParameterSetConverterAccess
-        {
-            private readonly Talretec.Office.Dlg.IParameterSetConverter m_Converter;
-
-            public IParameterSetConverterAccess(DlgDelegator delegator)
-            {
-                m_Converter = delegator.OnParameterSetConverter();
-            }
-
-            public TalretecParameterSet ToDlgSet(TalretecParameterSet set) { return m_Converter.ToDlgSet(set); }
-
-            public TalretecParameterSet ToEngineSet(TalretecParameterSet set) { return m_Converter.ToEngineSet(set); }
         }
     }
 }
