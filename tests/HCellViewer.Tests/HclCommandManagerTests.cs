@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Runtime.Serialization;
 using Hcl;
 using Hcl.Updater;
@@ -62,6 +63,26 @@ namespace HCellViewer.Tests
             // without an action of its own or of its updater, a command runs no engine action
             Assert.Equal(-1, plain.ActionId);
             Assert.False(HclUpdaterMap.map.ContainsKey("TestPlainUpdater"));
+        }
+
+        [Fact]
+        public void EveryShippedCommandWithoutAnActorClassRunsAnEngineActionOfItsOwn()
+        {
+            // the factory looks in the app, then in the framework
+            HashSet<string> classes = AppCommands.AppTypeNames(typeof(HclCommand).Assembly);
+            classes.UnionWith(AppCommands.AppTypeNames(typeof(Talretec.Controls.ActorFactory).Assembly));
+            HclCommand[] commands = AppCommands.DeclaredCommands("HCellViewer")
+                .Select(e => Command((string)e.Attribute("name"), (string)e.Attribute("name") + "Updater", e.ToString()))
+                .ToArray();
+
+            InitCommands(commands);
+
+            // the default actor runs the command's action; without one it would do nothing
+            HclCommand[] defaultActor = commands.Where(c => !classes.Contains(c.Name + "Actor")).ToArray();
+            Assert.NotEmpty(defaultActor);
+            Assert.All(defaultActor, c => Assert.True(c.ActionId > 0, c.Name));
+            int[] actions = commands.Where(c => c.ActionId > 0).Select(c => c.ActionId).ToArray();
+            Assert.Equal(actions.Length, actions.Distinct().Count());
         }
     }
 }

@@ -7,7 +7,7 @@ namespace Hcl.Actor
     /// Actor whose Modify shows the command's parameter dialog on the action's defaults, through
     /// an optional converter between the engine set and the dialog set.
     /// </summary>
-    public abstract class HclDlgActor : HclParamActor
+    public class HclDlgActor : HclParamActor
     {
         protected ParameterSetDlg Dlg { get; set; }
 
