@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.Serialization;
+using System.Xml.Linq;
 using Hcl;
 using Hcl.Updater;
 using Shared.Tests;
@@ -71,8 +72,9 @@ namespace HCellViewer.Tests
             // the factory looks in the app, then in the framework
             HashSet<string> classes = AppCommands.AppTypeNames(typeof(HclCommand).Assembly);
             classes.UnionWith(AppCommands.AppTypeNames(typeof(Talretec.Controls.ActorFactory).Assembly));
-            HclCommand[] commands = AppCommands.DeclaredCommands("HCellViewer")
-                .Select(e => Command((string)e.Attribute("name"), (string)e.Attribute("name") + "Updater", e.ToString()))
+            List<XElement> declared = AppCommands.DeclaredCommands("HCellViewer");
+            HclCommand[] commands = declared
+                .Select(e => Command((string)e.Attribute("name"), (string)e.Attribute("updater") ?? (string)e.Attribute("name") + "Updater", e.ToString()))
                 .ToArray();
 
             InitCommands(commands);
@@ -81,7 +83,8 @@ namespace HCellViewer.Tests
             HclCommand[] defaultActor = commands.Where(c => !classes.Contains(c.Name + "Actor")).ToArray();
             Assert.NotEmpty(defaultActor);
             Assert.All(defaultActor, c => Assert.True(c.ActionId > 0, c.Name));
-            int[] actions = commands.Where(c => c.ActionId > 0).Select(c => c.ActionId).ToArray();
+            // each action is declared once; the commands naming another's updater share it
+            int[] actions = declared.Select(e => (int?)e.Attribute("actionId")).Where(a => a != null).Select(a => a.Value).ToArray();
             Assert.Equal(actions.Length, actions.Distinct().Count());
         }
     }

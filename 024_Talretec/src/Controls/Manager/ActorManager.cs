@@ -124,14 +124,27 @@ namespace Talretec.Controls.Manager
         }
 
         /// <summary>
-        /// Runs the command of the widget, with the widget as sender unless another is given.
+        /// Runs the command of the widget, with the widget as sender unless another is given. An
+        /// item of a context menu also hands on the widget the menu belongs to (AddedDatas[0]) and
+        /// the one it was opened for (AddedDatas[1]).
         /// </summary>
         public bool Run(Widget widget, object sender = null)
         {
             if (widget == null || widget.CommandRef == null)
                 return false;
 
-            return Run(new RunEventArgs(this.Engine, widget, CommandType.None), sender);
+            RunEventArgs args = new RunEventArgs(this.Engine, widget, CommandType.None);
+            for (Foundation.Interface.ITalretecView view = widget.Parent; view != null; view = view.Parent)
+            {
+                Views.ContextMenu menu = view as Views.ContextMenu;
+                if (menu != null)
+                {
+                    args.AddedDatas.Add(menu.Parent);
+                    args.AddedDatas.Add(menu.CommandTarget);
+                    break;
+                }
+            }
+            return Run(args, sender);
         }
 
         /// <summary>
