@@ -3,7 +3,8 @@
 // processing. The stand-in reads and writes no spreadsheet format: it saves the workbook's
 // cell texts as its own plain listing (a header line, then sheet, row, column and text by tabs)
 // and opens such a listing or a CSV file; any other file fails to open, and PDF export fails.
-// Printing only records the printer it was asked for.
+// An opened file goes first in the app's recent list. Printing only records the printer it was
+// asked for.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -15,15 +16,16 @@ public unsafe partial struct CHclFrame
 {
     public const string ListingHeader = "#HclEngine workbook listing 1";
 
+    /// <summary>0 when the new workbook was made.</summary>
     public int NewDocument(int fromOtherInstance)
     {
         FrameState f = S;
-        if (f == null) return 0;
+        if (f == null) return -1;
         AppState app = HclNatives.App((CHclApp*)f.App);
         f.Doc.Reset("Book" + (app?.Values.Get("NewCount", 1) ?? 1));
         app?.Values.Set("NewCount", (app.Values.Get("NewCount", 1)) + 1);
         f.Closed = false;
-        return 1;
+        return 0;
     }
 
     public int OpenDocument(ushort* path_, uint openType, uint openAttr, ushort* arg_)
@@ -65,7 +67,20 @@ public unsafe partial struct CHclFrame
         d.Attached = true;
         d.ReadOnly = (openAttr & 0x40) != 0;
         f.Closed = false;
+        AddRecentFile(f, path);
         return 1;
+    }
+
+    /// <summary>
+    /// Puts an opened file first in the app's recent list, through the office framework site the
+    /// app handed over (its managed framework sits in the cell at offset 44).
+    /// </summary>
+    static void AddRecentFile(FrameState f, string path)
+    {
+        AppState s = HclNatives.App((CHclApp*)f.App);
+        if (s == null || s.OfficeFrameworkSite == IntPtr.Zero) return;
+        BrineVo.IOfficeFrameworkSiteCli site = NativeCellF.Get((NativeCellF*)((byte*)s.OfficeFrameworkSite + 44)) as BrineVo.IOfficeFrameworkSiteCli;
+        if (site != null) site.AddRecentFile(path);
     }
 
     /// <summary>Writes the listing (file type 1); PDF (2) cannot be made by the stand-in.</summary>

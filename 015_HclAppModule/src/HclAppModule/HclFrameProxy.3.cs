@@ -32,10 +32,10 @@ namespace HclAppModule
             }
         }
 
-        /// <summary>Starts a new workbook in the frame; returns nonzero when it was made.</summary>
+        /// <summary>Starts a new workbook in the frame; returns 0 when it was made.</summary>
         unsafe public int NewDocument(int fromOtherInstance)
         {
-            return m_Native != null ? m_Native->NewDocument(fromOtherInstance) : 0;
+            return m_Native != null ? m_Native->NewDocument(fromOtherInstance) : -1;
         }
 
         unsafe public bool CloseDocument()

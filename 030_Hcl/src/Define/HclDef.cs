@@ -27,12 +27,13 @@ namespace Hcl.Define
 
         /// <summary>
         /// The frame's layouts. Normal and NORMAL name the sheet layout, PrintPreview the preview
-        /// layout; Editing and TYPE_BASE are the sheet layout in which documents are edited.
+        /// layout; Editing and TYPE_BASE are the sheet layout in which documents are edited. 0 is
+        /// no layout yet (the engine and the preview actors give 1 and 2).
         /// </summary>
         public enum FrameLayout
         {
-            NormalLayout = 0,
-            PreviewLayout = 1,
+            NormalLayout = 1,
+            PreviewLayout = 2,
             Normal = NormalLayout,
             NORMAL = NormalLayout,
             Editing = NormalLayout,
