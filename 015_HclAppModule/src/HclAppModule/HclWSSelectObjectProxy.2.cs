@@ -78,11 +78,12 @@ namespace HclAppModule
             return native != null && native->IsAllShapeHidden();
         }
 
-        public unsafe void ToggleAllShapeHidden(bool hide)
+        /// <summary>Shows every shape (true, as the pane's check box reads) or hides every one.</summary>
+        public unsafe void ToggleAllShapeHidden(bool show)
         {
             IHclWSSelectObjectBase* native = Native();
             if (native != null)
-                native->SetAllShapeHidden(hide);
+                native->SetAllShapeHidden(!show);
         }
 
         public unsafe void ChangeShapeName(uint shapeId, string name)

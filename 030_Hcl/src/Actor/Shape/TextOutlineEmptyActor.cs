@@ -20,7 +20,7 @@ namespace Hcl.Actor.Shape
 
 			// CR. 리본 색상 지우기...
 			if( ret==true )
-				HclApp.Instance.AppProperty.SetProperty(HclAppProperty.Key.TextOuterLineBrush, null);
+				HclApp.Instance.AppProperty.SetProperty(HclAppProperty.Key.PEN_COLOR_TEXT, null);
 
 			return ret;
 		}

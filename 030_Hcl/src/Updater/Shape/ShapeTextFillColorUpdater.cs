@@ -7,7 +7,7 @@ namespace Hcl.Updater.Shape
     internal class ShapeTextFillColorUpdater : ColorButtonUpdater
     {
         public ShapeTextFillColorUpdater()
-            : base(HclAppProperty.Key.SHAPE_TEXT_FILLCOLOR) { }
+            : base(HclAppProperty.Key.BRUSH_COLOR_TEXT) { }
 
         protected override bool OnIsEnabled()
         {

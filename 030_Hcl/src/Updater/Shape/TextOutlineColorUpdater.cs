@@ -7,7 +7,7 @@ namespace Hcl.Updater.Shape
     internal class TextOutlineColorUpdater : ColorButtonUpdater
     {
         public TextOutlineColorUpdater()
-            : base(HclAppProperty.Key.TEXT_OUTLINE_COLOR) { }
+            : base(HclAppProperty.Key.PEN_COLOR_TEXT) { }
 
         protected override bool OnIsEnabled()
         {
