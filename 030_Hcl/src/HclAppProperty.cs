@@ -34,7 +34,8 @@ namespace Hcl
         private readonly Dictionary<uint, object> properties = new Dictionary<uint, object>();
 
         /// <summary>
-        /// Stores the value; null removes the property.
+        /// Stores the value; null removes the property. A number is also given to the engine's
+        /// store, which the engine's actions and the cell border updaters read.
         /// </summary>
         public void SetProperty(uint id, object value)
         {
@@ -44,6 +45,10 @@ namespace Hcl
                 return;
             }
             properties[id] = value;
+            if (value is int || value is uint)
+            {
+                HclAppModule.HclEngineProxy.GetInstance().GetAppProperty().SetProperty(id, unchecked((int)System.Convert.ToInt64(value)));
+            }
         }
 
         public void SetProperty(Key key, object value)

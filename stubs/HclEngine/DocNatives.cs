@@ -355,6 +355,6 @@ public unsafe partial struct CHclFrame
     public void* GetSelectedBitmapHandle() { DocState D = S?.Doc; FrameState F = S; if (D == null) return null; return (void*)(IntPtr.Zero); }
     public void SetCustomTextObject(bool custom) { DocState D = S?.Doc; FrameState F = S; if (D == null) return; D.Values.Set("CustomTextObject", custom); }
     public void SetOverflowTextObject(bool overflow) { DocState D = S?.Doc; FrameState F = S; if (D == null) return; D.Values.Set("OverflowTextObject", overflow); }
-    public void SetCurrentBorderType(int borderType) { DocState D = S?.Doc; FrameState F = S; if (D == null) return; HclNatives.HclSetAppProperty((CHclApp*)F.App, 112, 53905 + borderType); }
+    public void SetCurrentBorderType(int borderType) { DocState D = S?.Doc; FrameState F = S; if (D == null) return; HclNatives.HclSetAppProperty((CHclApp*)F.App, 127, borderType); }
     public ushort* GetDefValueFormat(int index) { DocState D = S?.Doc; FrameState F = S; if (D == null) return HclNatives.Str(""); return HclNatives.Str(DefValueFormat(index)); }
     public void GetActiveCellScreenRect(int* left_, int* top_, int* right_, int* bottom_) { DocState D = S?.Doc; FrameState F = S; int left = *left_; int top = *top_; int right = *right_; int bottom = *bottom_; if (D == null) return; CellRect(F, ref left, ref top, ref right, ref bottom); *left_ = left; *top_ = top; *right_ = right; *bottom_ = bottom;}}

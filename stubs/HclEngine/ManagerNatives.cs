@@ -27,7 +27,17 @@ namespace HclEngine
         }
 
         // ---- actions: the office utility's action objects, run on the frame's workbook
-        public static CTalretecAction* HclCreateAction(CHclFrame* frame, int actionId) => ActionCreate(actionId, actionId);
+        /// <summary>An action created on a frame runs on its workbook as HclExecuteAction does.</summary>
+        public static CTalretecAction* HclCreateAction(CHclFrame* frame, int actionId)
+        {
+            CTalretecAction* action = ActionCreate(actionId, actionId);
+            IntPtr f = (IntPtr)frame;
+            if (Frame(frame) != null) ActionHandlers[(IntPtr)action] = (a, set) => { Ran((CHclFrame*)f, actionId); HclActionRecorded?.Invoke(actionId); return true; };
+            return action;
+        }
+
+        /// <summary>The wrapper's action history, told of each run of an action created on a frame.</summary>
+        public static Action<int> HclActionRecorded;
 
         /// <summary>Runs the action with the values given (or its defaults); the workbook is modified and the run recorded.</summary>
         public static bool HclExecuteAction(CHclFrame* frame, int actionId, CTalretecParameterSet* set)
@@ -60,10 +70,12 @@ namespace HclEngine
             if (f == null) return;
             f.Doc.Modified = true;
             f.Values.Set("LastAction", actionId);
+            f.Values.Set("IsCheckedAction:" + actionId, !f.Values.Get("IsCheckedAction:" + actionId, false)); // a toggle's state (CHclUIHelper.IsCheckedAction)
             List<string> undo = f.Values.Get<List<string>>("Undo", null) ?? new List<string>();
             undo.Add("Action " + actionId);
             f.Values.Set("Undo", undo);
             f.Values.Remove("Redo");
+            if (actionId >= 53905 && actionId <= 53919) HclSetAppProperty((CHclApp*)f.App, 112, actionId); // the last cell border
             App((CHclApp*)f.App)?.History.Record(actionId);
         }
 

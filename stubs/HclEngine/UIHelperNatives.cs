@@ -73,8 +73,19 @@ public unsafe class CHclUIHelper
     public int GetHorizontalAlign() => m_Frame?.Values.Get("GetHorizontalAlign", -1) ?? -1;
     public int GetVerticalAlign() => m_Frame?.Values.Get("GetVerticalAlign", -1) ?? -1;
     public bool IsCheckedSegmentEdtPoint(int actionId) => m_Frame?.Values.Get("IsCheckedSegmentEdtPoint" + ":" + actionId, false) ?? false;
-    public void UndoRedo(int itemIndex, int baseIndex, int actionID) { m_Frame?.Values.Set("UndoRedo" + ":" + itemIndex + ":" + baseIndex + ":" + actionID, true); }
-    public bool GetLastAction() => m_Frame?.Values.Get("GetLastAction", false) ?? false;
+    /// <summary>Undoes (UNDO_MENU, 35082) or redoes (REDO_MENU) the newest itemIndex + 1 actions.</summary>
+    public void UndoRedo(int itemIndex, int baseIndex, int actionID)
+    {
+        if (m_Frame == null) return;
+        bool redo = actionID != 35082;
+        List<string> from = UndoList(redo), to = UndoList(!redo);
+        for (int i = 0; i <= itemIndex && from.Count > 0; i++) { to.Add(from[from.Count - 1]); from.RemoveAt(from.Count - 1); }
+        m_Frame.Values.Set(redo ? "Redo" : "Undo", from);
+        m_Frame.Values.Set(redo ? "Undo" : "Redo", to);
+        m_Frame.Doc.Modified = true;
+    }
+    /// <summary>Whether there is a last action to repeat.</summary>
+    public bool GetLastAction() => UndoList(false).Count > 0;
     public bool IsSelectedTable(bool isPivotTable) => m_Frame?.Values.Get("IsSelectedTable" + ":" + isPivotTable, false) ?? false;
     public int CustomTableStyleNum(bool isPivotTable) => m_Frame?.Values.Get("CustomTableStyleNum" + ":" + isPivotTable, -1) ?? -1;
     public int APivotDataFuncUpdateUI() => m_Frame?.Values.Get("APivotDataFuncUpdateUI", -1) ?? -1;

@@ -18,6 +18,7 @@ namespace HclAppModule
 
         private HclActionHistoryProxy()
         {
+            Module1.HclActionRecorded = OnActionRecorded;
         }
 
         public static HclActionHistoryProxy Instance

@@ -1,8 +1,8 @@
 namespace HclAppModule
 {
     /// <summary>
-    /// The engine's property store, read by property id (the last border, border colour and
-    /// border style the cell format actions used).
+    /// The engine's property store by property id (the last border, border colour and border
+    /// style the cell format actions used).
     /// </summary>
     public class HclAppPropertyProxy
     {
@@ -23,6 +23,11 @@ namespace HclAppModule
                 return false;
             value = unchecked((uint)result);
             return true;
+        }
+
+        public unsafe void SetProperty(uint id, int value)
+        {
+            Module1.HclSetAppProperty(Module1.HclGetApp(), id, value);
         }
     }
 }

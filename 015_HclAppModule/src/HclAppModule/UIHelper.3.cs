@@ -200,16 +200,16 @@ namespace HclAppModule
             return forms;
         }
 
-        /// <summary>The descriptions of the actions that can be undone, or (redo) redone, newest first.</summary>
-        public List<string> GetUndoRedoItems(bool redo)
+        /// <summary>The descriptions of the actions that can be undone (undo), or else redone, newest first.</summary>
+        public List<string> GetUndoRedoItems(bool undo)
         {
             var items = new List<string>();
             CHclUIHelper helper = Native();
             if (helper == null)
                 return items;
-            int count = helper.GetUndoRedoCount(redo);
+            int count = helper.GetUndoRedoCount(!undo);
             for (int i = 0; i < count; i++)
-                items.Add(Take(helper.GetUndoRedoItem(redo, i)));
+                items.Add(Take(helper.GetUndoRedoItem(!undo, i)));
             return items;
         }
 

@@ -6,8 +6,8 @@ namespace BrineVo
     public enum PropID
     {
         /// <summary>
-        /// The function picked in the function list, for the function dialog.
+        /// The function picked in the function list or the formula bar, for the function dialog.
         /// </summary>
-        LastFuncName
+        LastFuncName = 128
     }
 }
