@@ -36,7 +36,7 @@ namespace HclEngine
     public unsafe partial class HclNatives
     {
         /// <summary>The translate states: none, ready (items added), connecting (session created), translating, done, error, cancelling.</summary>
-        public const int TranslateNone = 0, TranslateReady = 1, TranslateConnecting = 2, TranslateRunning = 3, TranslateDone = 4, TranslateError = 5, TranslateCanceling = 6;
+        public const int TranslateNone = 0, TranslateReady = 1, TranslateConnecting = 2, TranslateRunning = 3, TranslateError = 4, TranslateDone = 5, TranslateCanceling = 6;
         /// <summary>The error a refused translation reports: the product is not certified for the paid service.</summary>
         public const int TranslateErrorNotCertified = 3;
 

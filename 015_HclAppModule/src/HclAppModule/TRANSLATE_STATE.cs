@@ -2,7 +2,7 @@ namespace HclAppModule
 {
     /// <summary>
     /// The states of a translation (the translate manager's state field): none, items added, session created; the engine's
-    /// later states (translating, done, error) follow CREATE, and CANCELING comes after them.
+    /// later states (translating, error, done) follow CREATE, and CANCELING comes after them.
     /// </summary>
     public enum TRANSLATE_STATE
     {

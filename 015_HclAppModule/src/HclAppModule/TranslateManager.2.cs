@@ -8,7 +8,8 @@ namespace HclAppModule
     {
         /// <summary>
         /// The states of the translate manager's state field: loading (items added), translate
-        /// request (session created, connecting), in progress, complete, error, abort.
+        /// request (session created, connecting), in progress (3), error, complete (5, as the
+        /// overwrite-all and insert-all updaters read it), abort.
         /// </summary>
         public enum TranslateState
         {
@@ -17,8 +18,8 @@ namespace HclAppModule
             TranslateRequest = 2,
             TRANSLATE_STATE_CONNECTING = TranslateRequest,
             InProgress = 3,
-            Complete = 4,
-            Error = 5,
+            Error = 4,
+            Complete = 5,
             Abort = 6
         }
 
