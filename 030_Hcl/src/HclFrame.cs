@@ -124,6 +124,7 @@ namespace Hcl
 
             frameWindow.ToolBarPanel.IsAutoLoad = false;
             this.frameWindow.StatusBarPanel.IsAutoLoad = false;
+            this.frameWindow.StatusBarPanel.SetContextMenu(HclApp.ContextMenuManager.LazyLoad("IDC_StatusBar"));
 
             m_LayoutTabs = new Dictionary<int, List<string>>();
             m_LayoutTabs.Add((int)HclDef.FrameLayout.NormalLayout, GetLayoutTab(HclDef.FrameLayout.NormalLayout));
