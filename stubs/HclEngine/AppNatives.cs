@@ -28,14 +28,22 @@ public unsafe partial struct CHclApp
         s.Values.Set("IdleCount", idleCount);
         return idleCount < 1 ? 1 : 0;
     }
-    /// <summary>Closes every frame that agrees (OnClosingFrame); 0 when one is still open.</summary>
+    /// <summary>
+    /// Has each frame's site close its frame (the window closes, and the frame agrees through
+    /// OnClosingFrame); a frame without a site is closed in the engine alone. A frame already
+    /// gone (closed while another one closed) is passed over. 0 when one is still open.
+    /// </summary>
     public int CloseAllFrames()
     {
         AppState s = S;
         if (s == null) return 1;
         bool all = true;
         foreach (IntPtr frame in s.Frames.ToArray())
-            all &= ((CHclFrame*)frame)->OnClosingFrame(0) != 0;
+        {
+            if (!s.Frames.Contains(frame)) continue;
+            if (HclNatives.CloseFrameBySite((CHclFrame*)frame, 0, out bool closed)) all &= closed;
+            else all &= ((CHclFrame*)frame)->OnClosingFrame(0) != 0;
+        }
         return all ? 1 : 0;
     }
     public int CanCreateNewFrame() => S != null && S.Initialized ? 1 : 0;

@@ -3,8 +3,9 @@
 // processing. The stand-in reads and writes no spreadsheet format: it saves the workbook's
 // cell texts as its own plain listing (a header line, then sheet, row, column and text by tabs)
 // and opens such a listing or a CSV file; any other file fails to open, and PDF export fails.
-// An opened file goes first in the app's recent list. Printing only records the printer it was
-// asked for.
+// An opened file goes first in the app's recent list. New on a frame that holds a workbook, and
+// Save or Save As of a workbook without a path, call the app back (SiteNatives.cs). Printing
+// only records the printer it was asked for.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -21,10 +22,13 @@ public unsafe partial struct CHclFrame
     {
         FrameState f = S;
         if (f == null) return -1;
+        // A frame that already holds a workbook has the app open the new one in a new frame.
+        if (HclNatives.TryNewFrameByAppSite(f, out int byApp)) return byApp;
         AppState app = HclNatives.App((CHclApp*)f.App);
         f.Doc.Reset("Book" + (app?.Values.Get("NewCount", 1) ?? 1));
         app?.Values.Set("NewCount", (app.Values.Get("NewCount", 1)) + 1);
         f.Closed = false;
+        f.HoldsBook = true;
         return 0;
     }
 
@@ -67,6 +71,7 @@ public unsafe partial struct CHclFrame
         d.Attached = true;
         d.ReadOnly = (openAttr & 0x40) != 0;
         f.Closed = false;
+        f.HoldsBook = true;
         AddRecentFile(f, path);
         return 1;
     }
@@ -90,6 +95,10 @@ public unsafe partial struct CHclFrame
         if (f == null) return 0;
         DocState d = f.Doc;
         string path = HclNatives.Text(path_);
+        // PDF export (saveAttr 2) cannot be made by the stand-in.
+        if (saveAttr == 2) return 0;
+        // Save As (saveAttr 1), and a save of a workbook that has no path yet, ask the frame's site for the path.
+        if (string.IsNullOrEmpty(path) && (saveAttr == 1 || string.IsNullOrEmpty(d.Path)) && !HclNatives.AskSaveAsPath(f, ref path, ref fileType, ref saveAttr)) return 0;
         if (string.IsNullOrEmpty(path)) path = d.Path;
         if (string.IsNullOrEmpty(path) || fileType == 2) return 0;
         if (d.ReadOnly && path == d.Path) return 0;
@@ -108,6 +117,7 @@ public unsafe partial struct CHclFrame
         d.Title = Path.GetFileName(path);
         d.Attached = true;
         d.Modified = false;
+        HclNatives.UpdateCaptionBySite(f);
         return 1;
     }
 
@@ -133,6 +143,7 @@ public unsafe partial struct CHclFrame
         f.Doc.Reset(f.Doc.Title);
         f.Doc.Valid = false;
         f.Closed = true;
+        f.HoldsBook = false;
         return 1;
     }
 

@@ -18,6 +18,8 @@ public partial class HclAppProxy
         }
         if (m_Site != null)
         {
+            if (m_Native != null)
+                m_Native->SetSite(null);
             Module1.FreeSiteHandle((NativeCopyHandle *)((byte *)m_Site + 4));
             Module1.delete(m_Site, (uint)sizeof(HclAppSiteProxy));
             m_Site = null;

@@ -13,11 +13,16 @@ namespace HclAppModule
     {
         readonly Dictionary<object, IntPtr> m_ClipboardSiteObjects = new Dictionary<object, IntPtr>();
 
-        /// <summary>Sets the managed app the engine calls back (to create frames and smart tags).</summary>
+        /// <summary>
+        /// Sets the managed app the engine calls back (to create frames and smart tags): the
+        /// native app gets the site and the entry point it creates a new frame through.
+        /// </summary>
         unsafe public void SetSite(IHclAppSiteCli site)
         {
             if (m_Site != null)
             {
+                if (m_Native != null)
+                    m_Native->SetSite(null);
                 Module1.FreeSiteHandle((NativeCopyHandle*)((byte*)m_Site + 4));
                 Module1.delete(m_Site, (uint)sizeof(HclAppSiteProxy));
                 m_Site = null;
@@ -31,7 +36,10 @@ namespace HclAppModule
             nativeSite->site = ((IntPtr)GCHandle.Alloc(site)).ToInt32();
             m_Site = nativeSite;
             if (m_Native != null)
+            {
                 m_Native->SetSite(m_Site);
+                Module1.HclSetAppSiteEntries(m_Native, (delegate*<HclAppSiteProxy*, int, CHclFrame*>)&Module1.CreateNewFrame2);
+            }
         }
 
         /// <summary>Completes the start of the engine after the first frame exists.</summary>

@@ -11,7 +11,9 @@ public partial class HclFrameProxy
     /// <summary>
     /// Creates the native frame of the application with its workbook, and the native sites
     /// through which the engine calls back into the managed frame: each site keeps a handle of
-    /// its managed counterpart. The document, marker and helpers wrap the new native frame.
+    /// its managed counterpart, the frame site keeps the automation site at +8, and the native
+    /// frame gets the frame site with the entry points it calls. The document, marker and
+    /// helpers wrap the new native frame.
     /// </summary>
     unsafe public HclFrameProxy(IHclFrameSiteCli site, IFrameAutomationSiteCli automationSite)
     {
@@ -28,6 +30,19 @@ public partial class HclFrameProxy
             nativeAutomationSite->handle = ((IntPtr)GCHandle.Alloc(automationSite)).ToInt32();
         m_AutomationSite = nativeAutomationSite;
 
+        if (nativeSite != null)
+        {
+            nativeSite->automation = (int)nativeAutomationSite;
+            if (m_Native != null && site != null)
+            {
+                Module1.HclSetFrameSite(m_Native, nativeSite);
+                Module1.HclSetFrameSiteEntries(m_Native,
+                    (delegate*<HclFrameSiteProxy*, int, bool>)&Module1.CloseFrame2,
+                    (delegate*<HclFrameSiteProxy*, ushort**, uint*, int*, ushort*, ushort*, ushort*, bool>)&Module1.GetSaveAsFilename2,
+                    (delegate*<HclFrameSiteProxy*, void>)&Module1.UpdateCaption2);
+            }
+        }
+
         m_Doc = new HclDocProxy(this);
         m_Marker = new HclMarker(m_Doc);
         m_UIImageManager = new UIImageManager(this);
@@ -42,6 +57,8 @@ public partial class HclFrameProxy
     {
         if (m_NativeEqEditSite != null)
         {
+            if (m_Native != null)
+                Module1.HclSetEqEditSite(m_Native, null);
             Module1.FreeEqEditHandle((NativeSlotHandle *)((byte *)m_NativeEqEditSite + 4));
             Module1.delete(m_NativeEqEditSite, (uint)sizeof(HclEqEditSiteProxy));
             m_NativeEqEditSite = null;
@@ -53,6 +70,8 @@ public partial class HclFrameProxy
         if (nativeSite != null)
             nativeSite->site = ((IntPtr)GCHandle.Alloc(eqEditSite)).ToInt32();
         m_NativeEqEditSite = nativeSite;
+        if (m_Native != null && nativeSite != null)
+            Module1.HclSetEqEditSite(m_Native, nativeSite);
     }
 
     unsafe void DisposeManaged()
@@ -85,6 +104,8 @@ public partial class HclFrameProxy
         SetEqEditSite(null);
         if (m_NativeSite != null)
         {
+            if (m_Native != null)
+                Module1.HclSetFrameSite(m_Native, null);
             Module1.FreeFrameSiteHandle((NativeIntHandle *)((byte *)m_NativeSite + 4));
             Module1.delete(m_NativeSite, (uint)sizeof(HclFrameSiteProxy));
             m_NativeSite = null;
