@@ -36,7 +36,7 @@ namespace Hcl
         /// </summary>
         protected void InitHclDlgFrameEngine()
         {
-            ControlEngine.ContextMenuManager = new Talretec.Office.Controls.Manager.OfficeContextMenuManager(ControlEngine);
+            ControlEngine.ContextMenuManager = new HclContextMenuManager(ControlEngine);
             ControlEngine.RecentManager = new HclDlgRecentManager();
             ControlEngine.ActorManager.MarkerSetter = new HclDlgMarkerSetter();
             ControlEngine.ActorManager.ActorFactory = new HclActorFactory();

@@ -43,7 +43,7 @@ namespace HCellViewer.Tests
             Assert.Empty(new[]
             {
                 "IDC_UserCatalogMenu", "IDC_InsertShapeMenu", "IDC_TranslateMenu", "IDC_PivotWorkspace", "IDC_DicCtrlMenu",
-                "IDC_DramezaSpaceTitleBarButtonMenu", "IDC_DramezaSpaceLauncherTitleBarButtonMenu", "IDC_StatusBar",
+                "IDC_DramezaSpaceTitleBarButtonMenu", "IDC_DramezaSpaceLauncherTitleBarButtonMenu", "IDC_StatusBar", "IDC_SheetTab",
             }.Where(i => !menuIds.Contains(i)));
         }
     }
