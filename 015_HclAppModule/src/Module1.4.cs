@@ -1,4 +1,3 @@
-using System;
 using System.Runtime.InteropServices;
 
 using HclAppModule;
@@ -6,20 +5,6 @@ using AlbeNia;
 
 internal partial class Module1
 {
-    /// <summary>
-    /// The app site's CreateNewFrame: the managed app creates a frame with a new workbook and
-    /// shows it (nCmdShow 0 keeps it hidden); the engine gets the new native frame, or null.
-    /// </summary>
-    internal unsafe static CHclFrame* CreateNewFrame2(HclAppSiteProxy* proxy, int nCmdShow)
-    {
-        HclFrameProxy frame = GetAppSiteCli((NativeCopyHandle*)((byte*)proxy + 4)).CreateNewFrame(nCmdShow);
-        if (frame == null)
-        {
-            return null;
-        }
-        return frame.GetNativeFrame();
-    }
-
     /// <summary>
     /// The frame site's GetSaveAsFilename: the managed frame shows the save-as dialog with the
     /// engine's filter and title; the chosen path goes back in *path as a string the engine frees

@@ -22,11 +22,7 @@ namespace Hcl
             PEN_COLOR_TEXT,
             PICTURE_PRE,
             REMOVE_BACKGROUND_PRE,
-            SHAPE_TEXT_FILLCOLOR,
-            TEXT_OUTLINE_COLOR,
-            TextFillBrush,
             TextFillColor,
-            TextOuterLineBrush,
             /// <summary>False once the launcher's first start has been shown (the launcher then opens on its contents download page).</summary>
             FIRSTEXEC_CELLS,
         }

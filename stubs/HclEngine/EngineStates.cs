@@ -16,8 +16,6 @@ namespace HclEngine
         public string Caption = "";
         public bool RangePickerRunning, PostInitialized;
         public IntPtr Site;
-        /// <summary>The app site's entry point the engine calls back through: CreateNewFrame.</summary>
-        public IntPtr CreateNewFrameEntry;
         public readonly List<IntPtr> ClipboardSites = new List<IntPtr>();
         public readonly ActionHistoryState History = new ActionHistoryState();
         public IntPtr ActionHistory, FuncParamDlg;
@@ -116,8 +114,6 @@ namespace HclEngine
         public int Width, Height, SplitX, SplitY, ActivePane, ShortCutMode;
         public bool Closed, XllRegistered, PluginActionsRegistered, PluginWorkspacesRegistered;
         public IntPtr ActiveAppView, UIImageManager, TranslateManager, DocTempleteManager;
-        /// <summary>Whether the frame holds a workbook made by NewDocument or OpenDocument (HclCreateFrame only readies one).</summary>
-        public bool HoldsBook;
         /// <summary>The frame's site and formula bar site (native site objects of the wrapper).</summary>
         public IntPtr Site, EqEditSite;
         /// <summary>The frame site's entry points: CloseFrame, GetSaveAsFilename and UpdateCaption.</summary>

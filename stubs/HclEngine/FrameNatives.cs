@@ -3,9 +3,8 @@
 // processing. The stand-in reads and writes no spreadsheet format: it saves the workbook's
 // cell texts as its own plain listing (a header line, then sheet, row, column and text by tabs)
 // and opens such a listing or a CSV file; any other file fails to open, and PDF export fails.
-// An opened file goes first in the app's recent list. New on a frame that holds a workbook, and
-// Save or Save As of a workbook without a path, call the app back (SiteNatives.cs). Printing
-// only records the printer it was asked for.
+// An opened file goes first in the app's recent list. Save or Save As of a workbook without a
+// path calls the app back (SiteNatives.cs). Printing only records the printer it was asked for.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -22,13 +21,10 @@ public unsafe partial struct CHclFrame
     {
         FrameState f = S;
         if (f == null) return -1;
-        // A frame that already holds a workbook has the app open the new one in a new frame.
-        if (HclNatives.TryNewFrameByAppSite(f, out int byApp)) return byApp;
         AppState app = HclNatives.App((CHclApp*)f.App);
         f.Doc.Reset("Book" + (app?.Values.Get("NewCount", 1) ?? 1));
         app?.Values.Set("NewCount", (app.Values.Get("NewCount", 1)) + 1);
         f.Closed = false;
-        f.HoldsBook = true;
         return 0;
     }
 
@@ -71,7 +67,6 @@ public unsafe partial struct CHclFrame
         d.Attached = true;
         d.ReadOnly = (openAttr & 0x40) != 0;
         f.Closed = false;
-        f.HoldsBook = true;
         AddRecentFile(f, path);
         return 1;
     }
@@ -143,7 +138,6 @@ public unsafe partial struct CHclFrame
         f.Doc.Reset(f.Doc.Title);
         f.Doc.Valid = false;
         f.Closed = true;
-        f.HoldsBook = false;
         return 1;
     }
 

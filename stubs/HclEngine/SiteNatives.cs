@@ -1,9 +1,8 @@
 // Stand-in for the engine's side of the sites HclAppModule hands to the native spreadsheet engine
-// (HclEngine): the app site and each frame's site and formula bar site, kept by pointer, and the
-// wrapper's entry points of the app and frame sites (their interface slots), through which the
-// engine calls the app back: a new frame for New on a frame that holds a workbook, the save-as
-// path of a workbook that has none, the caption after a save, and the frame's close when the
-// app closes all frames.
+// (HclEngine): each frame's site and formula bar site, kept by pointer, and the wrapper's entry
+// points of the frame site (its interface slots), through which the engine calls the app back:
+// the save-as path of a workbook that has none, the caption after a save, and the frame's close
+// when the app closes all frames.
 using System;
 using HclEngine;
 using TalretecOfficeUtil;
@@ -12,13 +11,6 @@ namespace HclEngine
 {
     public unsafe partial class HclNatives
     {
-        /// <summary>The app site's entry point: CreateNewFrame (returns the new native frame).</summary>
-        public static void HclSetAppSiteEntries(CHclApp* app, void* createNewFrame)
-        {
-            AppState s = App(app);
-            if (s != null) s.CreateNewFrameEntry = (IntPtr)createNewFrame;
-        }
-
         public static void HclSetFrameSite(CHclFrame* frame, HclAppModule.HclFrameSiteProxy* site)
         {
             FrameState f = Frame(frame);
@@ -54,21 +46,6 @@ namespace HclEngine
             closed = false;
             if (f == null || f.Site == IntPtr.Zero || f.CloseFrameEntry == IntPtr.Zero) return false;
             closed = ((delegate*<HclAppModule.HclFrameSiteProxy*, int, bool>)f.CloseFrameEntry)((HclAppModule.HclFrameSiteProxy*)f.Site, option);
-            return true;
-        }
-
-        /// <summary>
-        /// New on a frame that already holds a workbook opens the new workbook in a new frame,
-        /// which the app's site creates; result is 0 when it was made. False when the frame holds
-        /// no workbook yet, or the app gave no site, so the workbook is made in this frame.
-        /// </summary>
-        public static bool TryNewFrameByAppSite(FrameState f, out int result)
-        {
-            result = -1;
-            AppState app = f == null ? null : App((CHclApp*)f.App);
-            if (f == null || !f.HoldsBook || app == null || app.Site == IntPtr.Zero || app.CreateNewFrameEntry == IntPtr.Zero) return false;
-            CHclFrame* created = ((delegate*<HclAppModule.HclAppSiteProxy*, int, CHclFrame*>)app.CreateNewFrameEntry)((HclAppModule.HclAppSiteProxy*)app.Site, 1);
-            result = created != null ? 0 : -1;
             return true;
         }
 

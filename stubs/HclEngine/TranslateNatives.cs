@@ -35,7 +35,7 @@ namespace HclEngine
 {
     public unsafe partial class HclNatives
     {
-        /// <summary>The translate states: none, ready (items added), connecting (session created), translating, done, error, cancelling.</summary>
+        /// <summary>The translate states: none, ready (items added), connecting (session created), translating, error, done, cancelling.</summary>
         public const int TranslateNone = 0, TranslateReady = 1, TranslateConnecting = 2, TranslateRunning = 3, TranslateError = 4, TranslateDone = 5, TranslateCanceling = 6;
         /// <summary>The error a refused translation reports: the product is not certified for the paid service.</summary>
         public const int TranslateErrorNotCertified = 3;

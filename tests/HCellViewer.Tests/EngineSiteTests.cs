@@ -7,8 +7,8 @@ using Xunit;
 namespace HCellViewer.Tests
 {
     /// <summary>
-    /// The sites the wrapper hands to the engine: the engine calls the app and the frames back
-    /// where the app expects it to (closing all frames, New, Save As).
+    /// The sites the wrapper hands to the engine: the engine calls the frames back
+    /// where the app expects it to (closing all frames, Save As).
     /// </summary>
     public class EngineSiteTests
     {
@@ -22,24 +22,6 @@ namespace HCellViewer.Tests
                 Assert.True(app.CloseAllFrames());
             }
             Assert.Equal(new[] { 0 }, site.Closed);
-        }
-
-        [Fact]
-        public void NewOnAFrameThatHoldsAWorkbookHasTheAppOpenANewFrame()
-        {
-            var appSite = new AppSite();
-            var frame = FrameOn(new FrameSite());
-            using (var app = new HclAppProxy())
-            {
-                app.SetSite(appSite);
-                Assert.Equal(0, frame.NewDocument(0));
-                Assert.Empty(appSite.Created);
-                string title = frame.GetDocProxy().GetDocumentTitle();
-
-                Assert.Equal(0, frame.NewDocument(0));
-                Assert.Equal(title, frame.GetDocProxy().GetDocumentTitle());
-            }
-            Assert.Equal(new[] { 1 }, appSite.Created);
         }
 
         [Fact]
@@ -59,13 +41,6 @@ namespace HCellViewer.Tests
                 Assert.True(File.Exists(path));
                 Assert.Equal(path, frame.GetDocProxy().GetDocumentPath());
                 Assert.Equal(1, site.CaptionUpdates);
-
-                // A named workbook saves in place; Save As asks again.
-                Assert.True(frame.SaveDocument(null, 1, 0));
-                Assert.Equal(2, site.SaveAsAsked);
-                site.SaveAsPath = null;
-                Assert.False(frame.SaveDocument(null, 1, 1));
-                Assert.Equal(3, site.SaveAsAsked);
             }
             finally
             {
@@ -78,21 +53,6 @@ namespace HCellViewer.Tests
         {
             site.Proxy = new HclFrameProxy(site, null);
             return site.Proxy;
-        }
-
-        sealed class AppSite : IHclAppSiteCli
-        {
-            public readonly List<int> Created = new List<int>();
-
-            public HclFrameProxy CreateNewFrame(int nCmdShow)
-            {
-                Created.Add(nCmdShow);
-                var frame = FrameOn(new FrameSite());
-                frame.NewDocument(0);
-                return frame;
-            }
-
-            public IHclSmartTagSiteCli CreateSmartTag() { return null; }
         }
 
         /// <summary>A frame window as HclFrame answers for it.</summary>

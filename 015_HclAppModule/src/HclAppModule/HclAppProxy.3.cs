@@ -13,10 +13,7 @@ namespace HclAppModule
     {
         readonly Dictionary<object, IntPtr> m_ClipboardSiteObjects = new Dictionary<object, IntPtr>();
 
-        /// <summary>
-        /// Sets the managed app the engine calls back (to create frames and smart tags): the
-        /// native app gets the site and the entry point it creates a new frame through.
-        /// </summary>
+        /// <summary>Sets the managed app the engine calls back (to create frames and smart tags).</summary>
         unsafe public void SetSite(IHclAppSiteCli site)
         {
             if (m_Site != null)
@@ -36,10 +33,7 @@ namespace HclAppModule
             nativeSite->site = ((IntPtr)GCHandle.Alloc(site)).ToInt32();
             m_Site = nativeSite;
             if (m_Native != null)
-            {
                 m_Native->SetSite(m_Site);
-                Module1.HclSetAppSiteEntries(m_Native, (delegate*<HclAppSiteProxy*, int, CHclFrame*>)&Module1.CreateNewFrame2);
-            }
         }
 
         /// <summary>Completes the start of the engine after the first frame exists.</summary>

@@ -9,7 +9,7 @@ namespace Hcl.Dialog
     /// <summary>
     /// Edits the view direction of a chart text in item CHART_DLG_TEXT_VIEW_DIRECTION, in the
     /// order of CHART_TEXT_VIEW_DIRECTION_TYPE (horizontal, vertical down, stacked, vertical up);
-    /// ChartTextEditDlgActor turns the engine's writing mode and angle into it and back.
+    /// ChartTextEditDlgActor turns the engine's writing mode and angle into it.
     /// </summary>
     internal class ChartTextEditDlg : HclParameterSetDlg
     {
