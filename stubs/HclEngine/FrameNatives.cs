@@ -73,14 +73,13 @@ public unsafe partial struct CHclFrame
 
     /// <summary>
     /// Puts an opened file first in the app's recent list, through the office framework site the
-    /// app handed over (its managed framework sits in the cell at offset 44).
+    /// app handed over.
     /// </summary>
     static void AddRecentFile(FrameState f, string path)
     {
         AppState s = HclNatives.App((CHclApp*)f.App);
-        if (s == null || s.OfficeFrameworkSite == IntPtr.Zero) return;
-        BrineVo.IOfficeFrameworkSiteCli site = NativeCellF.Get((NativeCellF*)((byte*)s.OfficeFrameworkSite + 44)) as BrineVo.IOfficeFrameworkSiteCli;
-        if (site != null) site.AddRecentFile(path);
+        if (s == null) return;
+        (OfficeFrameworkSiteProxy.ManagedSite(s.OfficeFrameworkSite) as BrineVo.IOfficeFrameworkSiteCli)?.AddRecentFile(path);
     }
 
     /// <summary>Writes the listing (file type 1); PDF (2) cannot be made by the stand-in.</summary>

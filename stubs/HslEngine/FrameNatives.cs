@@ -66,14 +66,13 @@ namespace HslEngine
 
         /// <summary>
         /// Puts an opened file first in the app's recent list, through the office framework site
-        /// the app handed over (its managed framework sits in the cell at offset 44).
+        /// the app handed over.
         /// </summary>
         static void AddRecentFile(string path)
         {
             AppState s = App(s_App);
-            if (s == null || s.OfficeFrameworkSite == IntPtr.Zero) return;
-            BrineVo.IOfficeFrameworkSiteCli site = NativeCellF.Get((NativeCellF*)((byte*)s.OfficeFrameworkSite + 44)) as BrineVo.IOfficeFrameworkSiteCli;
-            if (site != null) site.AddRecentFile(path);
+            if (s == null) return;
+            (OfficeFrameworkSiteProxy.ManagedSite(s.OfficeFrameworkSite) as BrineVo.IOfficeFrameworkSiteCli)?.AddRecentFile(path);
         }
 
         /// <summary>The read passwords of the documents saved with one, by full path.</summary>

@@ -17,7 +17,11 @@ public unsafe struct NativeCellF
 
 /// <summary>The framework site; its services sit in cells at offsets 4, 8, 20, 28, 32, 36 and 44.</summary>
 [StructLayout(LayoutKind.Sequential, Size = 48)]
-public struct OfficeFrameworkSiteProxy { }
+public unsafe struct OfficeFrameworkSiteProxy
+{
+    /// <summary>The managed framework a native site holds (its recent-files cell at 44); null without a site.</summary>
+    public static object ManagedSite(IntPtr site) => site == IntPtr.Zero ? null : NativeCellF.Get((NativeCellF*)((byte*)site + 44));
+}
 
 public struct ITalretecMarker { public int unused; }
 
