@@ -32,11 +32,11 @@ namespace HclEngine
         {
             CTalretecAction* action = ActionCreate(actionId, actionId);
             IntPtr f = (IntPtr)frame;
-            if (Frame(frame) != null) ActionHandlers[(IntPtr)action] = (a, set) => { Ran((CHclFrame*)f, actionId); HclActionRecorded?.Invoke(actionId); return true; };
+            if (Frame(frame) != null) ActionHandlers[(IntPtr)action] = (a, set) => { Ran((CHclFrame*)f, actionId); return true; };
             return action;
         }
 
-        /// <summary>The wrapper's action history, told of each run of an action created on a frame.</summary>
+        /// <summary>The wrapper's action history, told of each action run recorded.</summary>
         public static Action<int> HclActionRecorded;
 
         /// <summary>Runs the action with the values given (or its defaults); the workbook is modified and the run recorded.</summary>
@@ -77,6 +77,7 @@ namespace HclEngine
             f.Values.Remove("Redo");
             if (actionId >= 53905 && actionId <= 53919) HclSetAppProperty((CHclApp*)f.App, 112, actionId); // the last cell border
             App((CHclApp*)f.App)?.History.Record(actionId);
+            HclActionRecorded?.Invoke(actionId);
         }
 
         /// <summary>Every stand-in action is created with a parameter set of its own id (ActionCreate).</summary>

@@ -39,10 +39,7 @@ namespace HclAppModule
         /// <summary>Runs the action with its dialog; returns the dialog's result (1: OK).</summary>
         public unsafe int DoAction(HclMarker marker, int actionID)
         {
-            int result = Module1.HclDoAction(NativeOf(marker), actionID);
-            if (result == 1)
-                HclActionHistoryProxy.Instance.OnActionRecorded(actionID);
-            return result;
+            return Module1.HclDoAction(NativeOf(marker), actionID);
         }
 
         public unsafe bool ExecuteAction(HclMarker marker, int actionID)
@@ -52,10 +49,7 @@ namespace HclAppModule
 
         public unsafe bool ExecuteAction(HclMarker marker, int actionID, TalretecParameterSet set)
         {
-            bool done = Module1.HclExecuteAction(NativeOf(marker), actionID, set != null ? set.GetNative() : null);
-            if (done)
-                HclActionHistoryProxy.Instance.OnActionRecorded(actionID);
-            return done;
+            return Module1.HclExecuteAction(NativeOf(marker), actionID, set != null ? set.GetNative() : null);
         }
 
         /// <summary>Whether the action takes a parameter set.</summary>
