@@ -20,6 +20,9 @@ namespace Hcl
     {
         private readonly FrameEngine frameEngine;
 
+        /// <summary>The commands whose table entry was read, so the delayed pass reads only the new ones.</summary>
+        private readonly HashSet<Command> read = new HashSet<Command>();
+
         public HclCommandManager(FrameEngine frameEngine)
         {
             this.frameEngine = frameEngine;
@@ -96,8 +99,9 @@ namespace Hcl
         }
 
         /// <summary>
-        /// Gives each command its own table entry and registers it in the map (once per updater
-        /// name), then gives each command without its own entry the action of its updater.
+        /// Gives each command not read before its own table entry and registers it in the map
+        /// (once per updater name), then gives each command without its own entry the action of
+        /// its updater.
         /// </summary>
         private void SetAll()
         {
@@ -105,7 +109,7 @@ namespace Hcl
             foreach (Command command in commands.Values)
             {
                 HclCommand hclCommand = command as HclCommand;
-                if (hclCommand == null || string.IsNullOrEmpty(hclCommand.OuterXml))
+                if (hclCommand == null || string.IsNullOrEmpty(hclCommand.OuterXml) || !read.Add(hclCommand))
                 {
                     continue;
                 }
