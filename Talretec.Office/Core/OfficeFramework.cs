@@ -648,20 +648,7 @@ namespace Talretec.Office.Dlg
         /// </summary>
         public void DelRecentFileList(int index)
         {
-            string appName = Engine.PathManager.AppName;
-            List<RecentFileData> list = Engine.RecentManager.GetRecentFileListInfos(appName);
-            if (index < 0 || index >= list.Count)
-            {
-                return;
-            }
-            list.RemoveAt(index);
-
-            // AddRecentFileList puts an entry first, so the rest go back oldest first.
-            Engine.RecentManager.ClearRecentFileList(appName);
-            for (int i = list.Count - 1; i >= 0; i--)
-            {
-                Engine.RecentManager.AddRecentFileList(list[i]);
-            }
+            Engine.RecentManager.RemoveRecentFileList(Engine.PathManager.AppName, index);
         }
 
         public int GetRecentCount()

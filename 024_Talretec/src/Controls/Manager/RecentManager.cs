@@ -486,7 +486,28 @@ namespace Talretec.Controls.Manager
             List<RecentFileData> list = GetRecentFileListInfos(data.AppName);
             list.RemoveAll(item => string.Equals(item.PathName, data.PathName, StringComparison.OrdinalIgnoreCase));
             list.Insert(0, data);
+            SaveRecentFileList(data.AppName, list);
+        }
 
+        /// <summary>
+        /// Drops the entry at index (newest first) from the app's recent list.
+        /// </summary>
+        public void RemoveRecentFileList(string appName, int index)
+        {
+            List<RecentFileData> list = GetRecentFileListInfos(appName);
+            if (index < 0 || index >= list.Count)
+                return;
+
+            list.RemoveAt(index);
+            SaveRecentFileList(appName, list);
+        }
+
+        /// <summary>
+        /// Writes the app's recent list, newest first; entries past MaxRecentFileCount that are
+        /// not pinned are dropped.
+        /// </summary>
+        private void SaveRecentFileList(string appName, List<RecentFileData> list)
+        {
             int maxCount = this.MaxRecentFileCount;
             int kept = 0;
             List<string> xmls = new List<string>();
@@ -508,8 +529,8 @@ namespace Talretec.Controls.Manager
                 xmls.Add(element.OuterXml);
             }
 
-            this.IniManager.Clear(data.AppName, "RecentFileListInfos", "RecentFileListInfo");
-            this.IniManager.AddDatas(data.AppName, "RecentFileListInfos", xmls);
+            this.IniManager.Clear(appName, "RecentFileListInfos", "RecentFileListInfo");
+            this.IniManager.AddDatas(appName, "RecentFileListInfos", xmls);
         }
 
         /// <summary>
