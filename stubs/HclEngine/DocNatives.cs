@@ -3,7 +3,7 @@
 // the active cell when the edit ends), defined names, the macro recorder, memo and object
 // names, pasting the office clipboard's items and the recent functions of committed formulas.
 // It keeps plain state (EngineStates.cs); nothing is drawn or calculated, and the DRM checks
-// refuse. Files are read and written by FrameNatives.cs.
+// refuse only a protected workbook. Files are read and written by FrameNatives.cs.
 using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
@@ -35,13 +35,20 @@ public unsafe partial struct CHclFrame
         d.Values.Set("Macro", lines);
     }
 
-    /// <summary>Ends the edit; a committed text goes into the active cell and its functions become recent.</summary>
+    /// <summary>
+    /// Ends the edit; a committed text goes into the active cell, kept in the undo list with the
+    /// cell's old text, and its functions become recent.
+    /// </summary>
     static bool EndEdit(DocState d, bool commit)
     {
         if (!d.Editing) return true;
         if (commit && d.Active != null)
         {
-            d.Active.Cells[SheetState.Key(d.SelRow1, d.SelCol1)] = d.EditText;
+            long key = SheetState.Key(d.SelRow1, d.SelCol1);
+            d.Active.Cells.TryGetValue(key, out string before);
+            d.Undo.Add(new UndoStep { Text = "Edit " + CellName(d.SelRow1, d.SelCol1), Sheet = d.Active, Cell = key, Before = before, After = d.EditText });
+            d.Redo.Clear();
+            d.Active.Cells[key] = d.EditText;
             d.Modified = true;
             if (d.EditText.StartsWith("="))
             {
@@ -347,8 +354,8 @@ public unsafe partial struct CHclFrame
     public bool IsSelectedMemoLockAspectRatio() { DocState D = S?.Doc; FrameState F = S; if (D == null) return false; return D.Values.Get("MemoLockAspectRatio", false); }
     public bool IsShapeEffectEnabled() { DocState D = S?.Doc; FrameState F = S; if (D == null) return false; return D.Values.Get("ObjectSelected", -1) >= 0; }
     public bool IsSetSheetPicture() { DocState D = S?.Doc; FrameState F = S; if (D == null) return false; return D.Values.Get("SheetPicture:" + D.ActiveSheet, false); }
-    /// <summary>The document's DRM rights: no DRM module is registered, so refused.</summary>
-    public bool CheckDRMEnabled(int right) { DocState D = S?.Doc; FrameState F = S; if (D == null) return false; return false; }
+    /// <summary>The document's DRM rights: a protected workbook has none, a plain one every right.</summary>
+    public bool CheckDRMEnabled(int right) { DocState D = S?.Doc; FrameState F = S; if (D == null) return false; return !D.IsDrm; }
     public int GetPageDirection() { DocState D = S?.Doc; FrameState F = S; if (D == null) return 1; return D.Values.Get("PageDirection:" + D.ActiveSheet, 1); }
     public bool PasteAllItems() { DocState D = S?.Doc; FrameState F = S; if (D == null) return false; return Paste(D); }
     /// <summary>The stand-in draws no objects, so there is no bitmap of the selection.</summary>

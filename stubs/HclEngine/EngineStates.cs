@@ -58,6 +58,26 @@ namespace HclEngine
         public IntPtr FieldList;
     }
 
+    /// <summary>
+    /// An entry of a workbook's undo or redo list: an action run, or a committed cell edit with
+    /// the cell's text before and after it (null: the cell was empty).
+    /// </summary>
+    public class UndoStep
+    {
+        public string Text, Before, After;
+        public SheetState Sheet;
+        public long Cell;
+
+        /// <summary>Gives a cell edit's cell its text before it (undo) or after it (redo).</summary>
+        public void Apply(bool redo)
+        {
+            string text = redo ? After : Before;
+            if (Sheet == null) return;
+            if (text == null) Sheet.Cells.Remove(Cell);
+            else Sheet.Cells[Cell] = text;
+        }
+    }
+
     public class SheetState
     {
         public string Name;
@@ -72,6 +92,10 @@ namespace HclEngine
     {
         public string Path = "", Title = "";
         public bool Attached, Modified, ReadOnly, Valid = true, MacroRecording, MacroPaused, PageLayoutView;
+        /// <summary>The workbook is protected (its file starts with "DRM\0"): it gets no DRM right.</summary>
+        public bool IsDrm;
+        /// <summary>The undo and redo lists, newest last.</summary>
+        public readonly List<UndoStep> Undo = new List<UndoStep>(), Redo = new List<UndoStep>();
         public readonly List<SheetState> Sheets = new List<SheetState>();
         public int ActiveSheet;
         /// <summary>The selected range: first and last row and column, zero based.</summary>
@@ -103,6 +127,7 @@ namespace HclEngine
             Attached = false;
             Modified = false;
             ReadOnly = false;
+            IsDrm = false;
         }
     }
 

@@ -2,7 +2,8 @@
 // behind HclAppModule.HclFrameProxy: new, open, save, close, print, the view panes and idle
 // processing. The stand-in reads and writes no spreadsheet format: it saves the workbook's
 // cell texts as its own plain listing (a header line, then sheet, row, column and text by tabs)
-// and opens such a listing or a CSV file; any other file fails to open, and PDF export fails.
+// and opens such a listing or a CSV file; any other file, or a protected one (starting with
+// "DRM\0"), fails to open, and PDF export fails.
 // An opened file goes first in the app's recent list. Save or Save As of a workbook without a
 // path calls the app back (SiteNatives.cs). Printing only records the printer it was asked for.
 using System;
@@ -33,6 +34,8 @@ public unsafe partial struct CHclFrame
         FrameState f = S;
         string path = HclNatives.Text(path_);
         if (f == null || string.IsNullOrEmpty(path) || !File.Exists(path)) return 0;
+        // A protected workbook comes into the frame unread, with no right, and its open is refused.
+        if (HclNatives.IsDrmFile(path)) { f.Doc.Reset(Path.GetFileName(path)); f.Doc.Path = path; f.Doc.IsDrm = true; return 0; }
         var sheets = new List<SheetState>();
         string[] lines = File.ReadAllLines(path);
         if (lines.Length > 0 && lines[0] == ListingHeader)

@@ -1,10 +1,11 @@
 // Stand-in for the engine services of the native spreadsheet engine (HclEngine) that
 // HclAppModule's managers call: actions on a frame's workbook and the app's action history, the
-// DRM module (not registered: it refuses every check), the app's property store and function
+// DRM checks (only a protected workbook is refused), the app's property store and function
 // parameter dialog, cell scans of a column, add-on action ids, pivot table layouts, the file
 // dialog filters and the range picker. Objects keep plain state (EngineStates.cs).
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Runtime.InteropServices;
 using HclEngine;
 using TalretecOfficeUtil;
@@ -71,23 +72,42 @@ namespace HclEngine
             f.Doc.Modified = true;
             f.Values.Set("LastAction", actionId);
             f.Values.Set("IsCheckedAction:" + actionId, !f.Values.Get("IsCheckedAction:" + actionId, false)); // a toggle's state (CHclUIHelper.IsCheckedAction)
-            List<string> undo = f.Values.Get<List<string>>("Undo", null) ?? new List<string>();
-            undo.Add("Action " + actionId);
-            f.Values.Set("Undo", undo);
-            f.Values.Remove("Redo");
+            // Undo and Redo take the newest entry of the workbook's own lists; any other run is a new undo entry.
+            if (actionId == UndoActionId || actionId == RedoActionId) new HclUIWrapper.CHclUIHelper(frame).UndoRedo(0, -1, actionId == UndoActionId ? UndoMenu : RedoMenu);
+            else { f.Doc.Undo.Add(new UndoStep { Text = "Action " + actionId }); f.Doc.Redo.Clear(); }
             if (actionId >= 53905 && actionId <= 53919) HclSetAppProperty((CHclApp*)f.App, 112, actionId); // the last cell border
             App((CHclApp*)f.App)?.History.Record(actionId);
             HclActionRecorded?.Invoke(actionId);
         }
+
+        /// <summary>The Undo and Redo commands' actions (HCellViewer_commands.xml) and the undo and redo lists' ids (CHclUIHelper.UndoRedo).</summary>
+        public const int UndoActionId = 51421, RedoActionId = 50984, UndoMenu = 35082, RedoMenu = 35081;
 
         /// <summary>Every stand-in action is created with a parameter set of its own id (ActionCreate).</summary>
         public static bool HclActionHasParam(int actionId) => actionId > 0;
         /// <summary>An action runs on a frame that is open.</summary>
         public static bool HclIsEnabledAction(CHclFrame* frame, int actionId) => Frame(frame) != null && !Frame(frame).Closed;
 
-        // ---- DRM: no DRM module is registered (RegisterDRMModule refuses), so every check refuses
-        public static bool HclDRMCheckAction(int actionId, ushort* actionName, IntPtr hwnd, bool execute) => false;
-        public static bool HclDRMCheckInsert(ushort* fileName) => false;
+        // ---- DRM is per workbook: no DRM module is registered (RegisterDRMModule refuses), so
+        // nothing authenticates a protected workbook and it gets no right; a plain one has every right.
+        /// <summary>An action is refused while the active frame holds a protected workbook.</summary>
+        public static bool HclDRMCheckAction(int actionId, ushort* actionName, IntPtr hwnd, bool execute)
+        {
+            if (s_App != null)
+                foreach (IntPtr frame in App(s_App).Frames)
+                    if (Frame((CHclFrame*)frame) is FrameState f && f.Active && f.Doc.IsDrm) return false;
+            return true;
+        }
+        public static bool HclDRMCheckInsert(ushort* fileName) => !IsDrmFile(Text(fileName));
+
+        /// <summary>A protected file starts with "DRM\0".</summary>
+        public static bool IsDrmFile(string path)
+        {
+            if (string.IsNullOrEmpty(path) || !File.Exists(path)) return false;
+            byte[] head = new byte[4];
+            using (FileStream fs = File.OpenRead(path))
+                return fs.Read(head, 0, 4) == 4 && head[0] == 'D' && head[1] == 'R' && head[2] == 'M' && head[3] == 0;
+        }
 
         // ---- the app: visibility, property store, function parameter dialog
         /// <summary>The app shows its window unless it was started for automation.</summary>

@@ -73,15 +73,22 @@ public unsafe class CHclUIHelper
     public int GetHorizontalAlign() => m_Frame?.Values.Get("GetHorizontalAlign", -1) ?? -1;
     public int GetVerticalAlign() => m_Frame?.Values.Get("GetVerticalAlign", -1) ?? -1;
     public bool IsCheckedSegmentEdtPoint(int actionId) => m_Frame?.Values.Get("IsCheckedSegmentEdtPoint" + ":" + actionId, false) ?? false;
-    /// <summary>Undoes (UNDO_MENU, 35082) or redoes (REDO_MENU) the newest itemIndex + 1 actions.</summary>
+    /// <summary>
+    /// Undoes (UNDO_MENU, 35082) or redoes (REDO_MENU) the newest itemIndex + 1 entries: a cell
+    /// edit gives its cell the text before it, or again the text after it.
+    /// </summary>
     public void UndoRedo(int itemIndex, int baseIndex, int actionID)
     {
         if (m_Frame == null) return;
         bool redo = actionID != 35082;
-        List<string> from = UndoList(redo), to = UndoList(!redo);
-        for (int i = 0; i <= itemIndex && from.Count > 0; i++) { to.Add(from[from.Count - 1]); from.RemoveAt(from.Count - 1); }
-        m_Frame.Values.Set(redo ? "Redo" : "Undo", from);
-        m_Frame.Values.Set(redo ? "Undo" : "Redo", to);
+        List<UndoStep> from = UndoList(redo), to = UndoList(!redo);
+        for (int i = 0; i <= itemIndex && from.Count > 0; i++)
+        {
+            UndoStep step = from[from.Count - 1];
+            from.RemoveAt(from.Count - 1);
+            step.Apply(redo);
+            to.Add(step);
+        }
         m_Frame.Doc.Modified = true;
     }
     /// <summary>Whether there is a last action to repeat.</summary>
@@ -170,11 +177,11 @@ public unsafe class CHclUIHelper
         return HclNatives.Str(forms[i].Value);
     }
 
-    // ---- undo and redo: the actions the frame ran, newest first
-    List<string> UndoList(bool redo) => m_Frame?.Values.Get(redo ? "Redo" : "Undo", (List<string>)null) ?? new List<string>();
+    // ---- undo and redo: the workbook's entries, newest first
+    List<UndoStep> UndoList(bool redo) => m_Frame == null ? new List<UndoStep>() : redo ? m_Frame.Doc.Redo : m_Frame.Doc.Undo;
     public int GetUndoRedoCount(bool redo) => UndoList(redo).Count;
-    public ushort* GetUndoRedoItem(bool redo, int i) { List<string> list = UndoList(redo); return i < 0 || i >= list.Count ? null : HclNatives.Str(list[list.Count - 1 - i]); }
-    public ushort* GetLastActionDesc() { List<string> list = UndoList(false); return list.Count == 0 ? null : HclNatives.Str(list[list.Count - 1]); }
+    public ushort* GetUndoRedoItem(bool redo, int i) { List<UndoStep> list = UndoList(redo); return i < 0 || i >= list.Count ? null : HclNatives.Str(list[list.Count - 1 - i].Text); }
+    public ushort* GetLastActionDesc() { List<UndoStep> list = UndoList(false); return list.Count == 0 ? null : HclNatives.Str(list[list.Count - 1].Text); }
 
     /// <summary>The mark colours exist while the background removal editor is open.</summary>
     public bool GetBackgroundRemovalMarkColor(int type, uint* color)
