@@ -21,8 +21,8 @@ namespace Hcl.Define
             NEW_BY_NO_SHOW,
             /// <summary>The current frame, from the launcher's new-document page.</summary>
             Launcher,
-            /// <summary>The current frame, from the New command.</summary>
-            HWP,
+            /// <summary>The New command: as NEW_BY_NO_ACTIVE, so an open workbook is kept.</summary>
+            HWP = NEW_BY_NO_ACTIVE,
         }
 
         /// <summary>

@@ -176,6 +176,8 @@ namespace Hcl.Layout
 			// The base heights can be measured only after WPF has arranged the row, so the
 			// measurement is retried on every layout pass until it succeeds.
 			this.LayoutUpdated += new EventHandler(OnUpdateUI);
+			// Opens queued while the layout was not loaded (HclFileManager) run once it is.
+			this.Loaded += (s, e) => HclFileManager.Instance.DelayOpenDocument();
 
             HclApp.FrameManager.SkinChanged += new EventHandler(FrameManager_SkinChanged);
 		}

@@ -12,7 +12,8 @@ namespace Hcl.Actor.File
     internal class NewActor : HclFrameActor
     {
         /// <summary>
-        /// Always opens the new document in HWP frame mode and returns the file manager's result.
+        /// Opens the new document in HWP frame mode (the current frame only while its workbook is
+        /// empty) and returns the file manager's result.
         /// </summary>
         protected override bool OnRun (RunEventArgs args)
         {

@@ -12,7 +12,7 @@ namespace Hcl.Updater.StatusBar
 
         protected override void OnVisible(Talretec.Controls.Widgets.Widget widget)
         {
-            // Only widgets hosted in the NaviBar container are affected; the same updater on other
+            // Only widgets hosted in the status bar are affected; the same updater on other
             // widgets leaves them unchanged.
             if (!IsStatusBarWidget(widget))
                 return;
@@ -34,19 +34,19 @@ namespace Hcl.Updater.StatusBar
         protected bool IsStatusBarWidget(Talretec.Controls.Widgets.Widget widget)
         {
             Talretec.Controls.Widgets.Button buttonWidget = widget as Talretec.Controls.Widgets.Button;
-            if (buttonWidget != null && buttonWidget.ContainerType == Talretec.Controls.ContainerType.NaviBar)
+            if (buttonWidget != null && buttonWidget.ContainerType == Talretec.Controls.ContainerType.StatusBar)
                 return true;
 
             Talretec.Controls.Widgets.Label labelWidget = widget as Talretec.Controls.Widgets.Label;
-            if (labelWidget != null && labelWidget.ContainerType == Talretec.Controls.ContainerType.NaviBar)
+            if (labelWidget != null && labelWidget.ContainerType == Talretec.Controls.ContainerType.StatusBar)
                 return true;
 
             Talretec.Controls.Widgets.Slider sliderWidget = widget as Talretec.Controls.Widgets.Slider;
-            if (sliderWidget != null && sliderWidget.ContainerType == Talretec.Controls.ContainerType.NaviBar)
+            if (sliderWidget != null && sliderWidget.ContainerType == Talretec.Controls.ContainerType.StatusBar)
                 return true;
 
             Talretec.Controls.Widgets.Progress progressWidget = widget as Talretec.Controls.Widgets.Progress;
-            if (progressWidget != null && progressWidget.ContainerType == Talretec.Controls.ContainerType.NaviBar)
+            if (progressWidget != null && progressWidget.ContainerType == Talretec.Controls.ContainerType.StatusBar)
                 return true;
 
             return false;
