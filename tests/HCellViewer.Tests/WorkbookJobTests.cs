@@ -1,0 +1,137 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Hcl;
+using Hcl.Define;
+using HclAppModule;
+using Shared.Tests;
+using Xunit;
+
+namespace HCellViewer.Tests
+{
+    /// <summary>
+    /// The viewer's jobs on a workbook, through the wrapper over the engine stand-in as the app's
+    /// actors, updaters and file manager drive it.
+    /// </summary>
+    public class WorkbookJobTests
+    {
+        private static string TempFile(string text)
+        {
+            string path = Path.Combine(Path.GetTempPath(), "WorkbookJobTests_" + Guid.NewGuid().ToString("N") + ".csv");
+            File.WriteAllText(path, text);
+            return path;
+        }
+
+        /// <summary>Types the text into the active cell through the formula bar's edit and commits it.</summary>
+        private static void EditCell(HclDocProxy doc, string text)
+        {
+            doc.StartEdit(false, false, false);
+            doc.ModifyEditText(text.Length, text.Length, text);
+            Assert.True(doc.EndEditMode(true));
+        }
+
+        private static bool Run(HclFrameProxy frame, int actionId)
+        {
+            using (BriraTor.TalretecAction action = HclActionManager.GetInstance().CreateAction(frame.GetMarker(), actionId))
+            {
+                return action.Execute(null);
+            }
+        }
+
+        [Fact]
+        public void DrmRefusesTheCommandsOfAProtectedWorkbookOnly()
+        {
+            string plainPath = TempFile("a,b\n1,2\n");
+            string drmPath = TempFile("DRM\0a,b\n");
+            HclFrameProxy plain = new HclFrameProxy(null, null);
+            HclFrameProxy drm = new HclFrameProxy(null, null);
+            HclCommand bold = HclCommand.Create("TestDrmBold");
+            bold.ActionId = 50356;
+            HclCommandManager commands = new HclCommandManager(null);
+            try
+            {
+                Assert.True(plain.OpenDocument(plainPath, 1u, 0u, null));
+                plain.OnActivate(true);
+                Assert.True(commands.CheckEnable(bold, 0, null));
+                Assert.True(plain.GetDocProxy().CheckDRMEnabled(1));
+                Assert.True(commands.CheckInsertEnabled(plainPath));
+
+                Assert.False(drm.OpenDocument(drmPath, 1u, 0u, null));
+                plain.OnActivate(false);
+                drm.OnActivate(true);
+                Assert.False(commands.CheckEnable(bold, 0, null));
+                Assert.False(drm.GetDocProxy().CheckDRMEnabled(1));
+                Assert.False(commands.CheckInsertEnabled(drmPath));
+                Assert.True(plain.GetDocProxy().CheckDRMEnabled(1));
+            }
+            finally
+            {
+                drm.OnActivate(false);
+                drm.Dispose();
+                plain.Dispose();
+                File.Delete(plainPath);
+                File.Delete(drmPath);
+            }
+        }
+
+        [Fact]
+        public void NewKeepsAnEditedWorkbookInItsFrame()
+        {
+            // NewActor's mode is the one HclFileManager.NewDocument reuses the current frame for
+            // only while its workbook is empty.
+            Assert.Equal(HclDef.FrameMode.NEW_BY_NO_ACTIVE, HclDef.FrameMode.HWP);
+
+            HclFrameProxy frame = new HclFrameProxy(null, null);
+            try
+            {
+                Assert.Equal(0, frame.NewDocument(0));
+                Assert.True(frame.GetDocProxy().CheckDocumentEmpty());
+                EditCell(frame.GetDocProxy(), "kept");
+                Assert.False(frame.GetDocProxy().CheckDocumentEmpty());
+            }
+            finally
+            {
+                frame.Dispose();
+            }
+        }
+
+        [Fact]
+        public void UndoGivesACommittedCellEditBackAndRedoRepeatsIt()
+        {
+            HclFrameProxy frame = new HclFrameProxy(null, null);
+            HclDocProxy doc = frame.GetDocProxy();
+            try
+            {
+                frame.NewDocument(0);
+                EditCell(doc, "old");
+                EditCell(doc, "new");
+
+                // the Undo and Redo commands run their actions as HclParamActor does
+                Assert.True(Run(frame, 51421));
+                Assert.Equal("old", doc.GetSelection(false));
+                Assert.Equal(new[] { "Edit A1" }, frame.GetUIHelper().GetUndoRedoItems(false));
+
+                Assert.True(Run(frame, 50984));
+                Assert.Equal("new", doc.GetSelection(false));
+                Assert.Empty(frame.GetUIHelper().GetUndoRedoItems(false));
+            }
+            finally
+            {
+                frame.Dispose();
+            }
+        }
+
+        [Fact]
+        public void EveryDialogTheCommandTableNamesIsADialogClassTheAppHolds()
+        {
+            HashSet<string> classes = AppCommands.AppTypeNames(typeof(HclCommand).Assembly);
+            classes.UnionWith(AppCommands.AppTypeNames(typeof(Talretec.Office.Dlg.DlgFactory).Assembly));
+            List<string> dialogs = AppCommands.DeclaredCommands("HCellViewer")
+                .Select(c => (string)c.Attribute("dlg")).Where(d => d != null).ToList();
+
+            Assert.Contains("PictureCompressDlg", dialogs);
+            Assert.All(dialogs, d => Assert.Contains(d, classes));
+        }
+    }
+}
