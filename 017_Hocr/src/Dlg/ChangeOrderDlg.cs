@@ -7,6 +7,8 @@ using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using Talretec.Office.Dlg;
 
+using Hocr.View;
+
 namespace Hocr.Dlg;
 
 /// <summary>
@@ -66,8 +68,8 @@ internal sealed class ChangeOrderDlg : Dialog
 		FileList.Commanding += new EventHandler(FileList_Commanding);
 		FileList.HorizontalScrollBarVisibility = System.Windows.Controls.ScrollBarVisibility.Auto;
 
-		// One list row per image, in title order, so list index i and imagePathsForTitle[i] refer
-		// to the same file until a move swaps both.
+		// One list row per image, in title order; the pages are reordered only on OK, so Cancel
+		// leaves them as they were.
 		foreach (string filePath in OcrManager.Instance.imagePathsForTitle)
 		{
 			try
@@ -106,6 +108,8 @@ internal sealed class ChangeOrderDlg : Dialog
 				tooltip.Caption = System.IO.Path.GetFileName(filePath);
 				tooltip.Desc = highlightItem;
 				tooltip.ToolTip = filePath;
+				// The row keeps its page's index in the thumbnail strip, which OnOK reorders by.
+				tooltip.Tag = FileList.Count;
 
 				FileList.Add(tooltip);
 			}
@@ -143,18 +147,32 @@ internal sealed class ChangeOrderDlg : Dialog
 	}
 
 	/// <summary>
-	/// Writes the list order into imagePaths by position, then shows the first image of the new
-	/// order.
+	/// Lays the pages out again in the list order (thumbnails, working copies, titles and
+	/// rotations together), then shows the first image of the new order.
 	/// </summary>
 	protected override void OnOK()
 	{
-		// 변경된 순서로 이미지 준비 시.
-		for (int i = 0; i < FileList.Count; i++)
+		// 변경된 순서로 이미지 준비 시: pages in the rows' order (a page whose row failed to be listed
+		// stays in its place after them).
+		HocrThumbnailCtrl thumbnails = HocrViewManager.Instance.MainView.ThumbnailCtrl;
+		ThumbnailInfo[] pages = new ThumbnailInfo[OcrManager.Instance.imagePaths.Length];
+		for (int i = 0; i < pages.Length; i++)
+			pages[i] = thumbnails.GetItemAt(i < FileList.Count ? (int)FileList.GetItemAt(i).Tag : i).GetImage().Tag as ThumbnailInfo;
+
+		// As HocrManager.OpenImage lays out the strip, each thumbnail keeping its page's rotation.
+		thumbnails.Clear();
+		for (int i = 0; i < pages.Length; i++)
 		{
-			ToolTipData tooltip = FileList.GetItemAt(i) as ToolTipData;
-			// Relies on ToolTip holding the full path, as set when the row was built.
-			OcrManager.Instance.imagePaths[i] = tooltip.ToolTip;
+			thumbnails.AddThumbnail(pages[i].PathForTitle, pages[i].Path, (i + 1).ToString());
+			((ThumbnailInfo)thumbnails.GetItemAt(i).GetImage().Tag).RotateAngle = pages[i].RotateAngle;
+			OcrManager.Instance.imagePaths[i] = pages[i].Path;
+			OcrManager.Instance.imagePathsForTitle[i] = pages[i].PathForTitle;
+			HocrViewManager.Instance.RotateAngles[i] = pages[i].RotateAngle;
 		}
+
+		if (pages.Length < OcrManager.MaxImageCount)
+			thumbnails.AddCrossThumbnail();
+		thumbnails.SelectedIndex = 0;
 
 		// 첫 번째 이미지 화면에 표시.
 		OcrManager.Instance.currentImageIndex = 0;
@@ -185,10 +203,6 @@ internal sealed class ChangeOrderDlg : Dialog
 		FileList.RemoveAt(selected_index);
 		FileList.SelectedIndex = selected_index + 1;
 
-		var temp = OcrManager.Instance.imagePathsForTitle[selected_index];
-		OcrManager.Instance.imagePathsForTitle[selected_index] = OcrManager.Instance.imagePathsForTitle[selected_index + 1];
-		OcrManager.Instance.imagePathsForTitle[selected_index + 1] = temp;
-
 		UpdateButtonEnabled();
 	}
 
@@ -205,12 +219,6 @@ internal sealed class ChangeOrderDlg : Dialog
 		FileList.Insert(selected_index + 1, col);
 		FileList.RemoveAt(selected_index - 1);
 		FileList.SelectedIndex = selected_index - 1;
-
-		// Keeps imagePathsForTitle in step with the list so the frame caption matches the new
-		// order.
-		var temp = OcrManager.Instance.imagePathsForTitle[selected_index];
-		OcrManager.Instance.imagePathsForTitle[selected_index] = OcrManager.Instance.imagePathsForTitle[selected_index - 1];
-		OcrManager.Instance.imagePathsForTitle[selected_index - 1] = temp;
 
 		UpdateButtonEnabled();
 	}

@@ -596,8 +596,8 @@ namespace Hocr.View
 
             OcrManager.Instance.imagePaths = new string[listCnt];
             OcrManager.Instance.imagePathsForTitle = new string[listCnt];
-            // Page captions are renumbered from 1 and the path arrays rebuilt in list order, so
-            // the arrays stay in step with what the strip shows.
+            // Page captions are renumbered from 1 and the path arrays and rotations rebuilt in list
+            // order, so they stay in step with what the strip shows.
             for (int i = 0; i < listCnt; i++)
             {
                 ITalretecData data = this.ThumbnailList.GetItemAt(i);
@@ -609,6 +609,7 @@ namespace Hocr.View
                     {
                         OcrManager.Instance.imagePaths[i] = tInfo.Path;
                         OcrManager.Instance.imagePathsForTitle[i] = tInfo.PathForTitle;
+                        HocrViewManager.Instance.RotateAngles[i] = tInfo.RotateAngle;
                     }
                 }
             }
