@@ -13,6 +13,8 @@ using Talretec.Controls.Widgets;
 using Talretec.Office.Util;
 using OcrEngine;
 
+[assembly: InternalsVisibleTo("Hocr.Tests")]
+
 namespace Talretec.Office.Dlg
 {
     /// <summary>

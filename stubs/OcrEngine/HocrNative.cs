@@ -2,15 +2,18 @@
 // used by Hocr and by the picture-to-office commands of the office apps). It keeps plain state per
 // engine handle: the data folder it was created on, the recognition languages installed there (one
 // "<code>.ocrlang" file per language, for example "kor.ocrlang"), and the recognized pages of the
-// current document. It recognizes no characters: the text of an image is the text a test gave for
-// it with SetRecognizedText, otherwise empty. It writes the text formats (TXT, HTML); PDF and the
-// office formats need the real engine and its converters and are refused with HOCR_E_FORMAT.
+// current document. It hands each picture's recognition to the tesseract program (Debian's
+// tesseract-ocr, with the language data of the installed languages: an OcrData code such as "kor"
+// or "eng" is tesseract's name for that language). It writes the text formats (TXT, HTML); PDF and
+// the office formats need the real engine and its converters and are refused with HOCR_E_FORMAT.
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Text;
+using System.Threading.Tasks;
 
 namespace OcrEngine
 {
@@ -23,6 +26,10 @@ namespace OcrEngine
         public const int HOCR_E_LANGUAGE = -4;
         public const int HOCR_E_FORMAT = -5;
         public const int HOCR_E_WRITE = -6;
+        /// <summary>
+        /// The recognition program is missing or failed on the picture.
+        /// </summary>
+        public const int HOCR_E_ENGINE = -7;
 
         public const int HOCR_FORMAT_TXT = 0;
         public const int HOCR_FORMAT_HTML = 1;
@@ -36,6 +43,11 @@ namespace OcrEngine
         /// The extension of the files that mark an installed language in the data folder.
         /// </summary>
         public const string LanguageFileExtension = ".ocrlang";
+
+        /// <summary>
+        /// The recognition program, found on the PATH.
+        /// </summary>
+        public const string TesseractProgram = "tesseract";
 
         private sealed class Page
         {
@@ -53,8 +65,6 @@ namespace OcrEngine
 
         private static readonly object s_Lock = new object();
         private static readonly Dictionary<long, EngineState> s_Engines = new Dictionary<long, EngineState>();
-        private static readonly Dictionary<string, string> s_Texts = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-        private static string s_AnyImageText;
         private static long s_NextHandle = 1;
 
         /// <summary>
@@ -272,29 +282,6 @@ namespace OcrEngine
             return HOCR_OK;
         }
 
-        /// <summary>
-        /// Test setter: the text the stand-in "recognizes" in the image at the path; a null path
-        /// sets the text of every image that has none of its own, a null text removes it.
-        /// </summary>
-        public static void SetRecognizedText(string imagePath, string text)
-        {
-            lock (s_Lock)
-            {
-                if (imagePath == null)
-                {
-                    s_AnyImageText = text;
-                }
-                else if (text == null)
-                {
-                    s_Texts.Remove(Path.GetFullPath(imagePath));
-                }
-                else
-                {
-                    s_Texts[Path.GetFullPath(imagePath)] = text;
-                }
-            }
-        }
-
         private static EngineState Find(IntPtr engine)
         {
             EngineState state;
@@ -314,9 +301,42 @@ namespace OcrEngine
                 return HOCR_E_IMAGE;
             }
 
-            if (!s_Texts.TryGetValue(Path.GetFullPath(imagePath), out text))
+            return RunTesseract(imagePath, language, out text);
+        }
+
+        /// <summary>
+        /// Hands the picture to the tesseract program in the language and takes the text it
+        /// prints (lines as it reads them, without the page's closing form feed).
+        /// </summary>
+        private static int RunTesseract(string imagePath, string language, out string text)
+        {
+            text = null;
+            ProcessStartInfo startInfo = new ProcessStartInfo(TesseractProgram, "\"" + imagePath + "\" stdout -l " + language);
+            startInfo.UseShellExecute = false;
+            startInfo.CreateNoWindow = true;
+            startInfo.RedirectStandardOutput = true;
+            startInfo.RedirectStandardError = true;
+            startInfo.StandardOutputEncoding = Encoding.UTF8;
+            try
             {
-                text = s_AnyImageText ?? string.Empty;
+                using (Process process = Process.Start(startInfo))
+                {
+                    Task<string> error = process.StandardError.ReadToEndAsync();
+                    string output = process.StandardOutput.ReadToEnd();
+                    process.WaitForExit();
+                    if (process.ExitCode != 0)
+                    {
+                        // Its data of the language is not installed, or it cannot read the picture.
+                        return error.Result.Contains("Failed loading language") ? HOCR_E_LANGUAGE : HOCR_E_ENGINE;
+                    }
+
+                    text = output.TrimEnd('\f', '\r', '\n', ' ');
+                }
+            }
+            catch (Exception)
+            {
+                // The program is not installed.
+                return HOCR_E_ENGINE;
             }
 
             return HOCR_OK;
