@@ -18,6 +18,8 @@ public sealed class EqAppState
     public int ScriptZoomRatio = EqNatives.MinScriptZoomRatio;
     /// <summary>0: visual edit, 1: script edit.</summary>
     public int CaretPos;
+    /// <summary>Where in Script the next template, symbol or typed script goes in.</summary>
+    public int Caret;
     public int DividerPosRatio = 50;
     public bool AutoComplete = true;
     public bool Result;

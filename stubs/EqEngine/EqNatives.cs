@@ -1,9 +1,11 @@
 // Stand-in for the native equation engine's entry points that the EqAppModule wrapper calls:
 // creating the app, taking and returning the data set, the frame and view windows, commands,
 // character format, zoom, edit mode, macros and thumbnails. State is kept in EqAppState; the
-// engine does not lay out or render equations, so thumbnails are blank and template commands
-// are only recorded.
+// templates and symbols the editor's command table (EqAID) names put their script word in at the
+// caret, other template and symbol commands are only recorded; the engine does not lay out or
+// render equations, so thumbnails are blank.
 using System;
+using System.Collections.Generic;
 using System.Runtime.InteropServices;
 
 public unsafe class EqNatives
@@ -29,6 +31,47 @@ public unsafe class EqNatives
     const int ChangeEditor = 54848;
     const int ScriptCombo = 55301;
     const int ScriptZoomIn = 33789, ScriptZoomOut = 33790;
+    const int GoLeft = 54804, GoRight = 54805, GoHome = 55310, GoEnd = 55311;
+    const int GreekUpper1 = 55117, GreekLower1 = 55141;
+
+    /// <summary>
+    /// The script word of each template and symbol EqAID names: the single templates, the family
+    /// members the editor's buttons send (EqVec, EqSum, EqIntegral, EqLim, EqRel, EqParen,
+    /// EqMatrix), the column and line breaks, and the sub- and superscripts.
+    /// </summary>
+    static readonly Dictionary<int, string> ScriptWords = new Dictionary<int, string>
+    {
+        { 54785, "over" },    // HNCAID_EQ_OVER
+        { 54786, "sqrt" },    // HNCAID_EQ_SQRT
+        { 54787, "sum" },     // HNCAID_EQ_SUM
+        { 55046, "sum" },     // HNCAID_EQ_SUM1 (EqSum)
+        { 54788, "int" },     // HNCAID_EQ_INTEGRAL
+        { 55067, "int" },     // HNCAID_EQ_INTEGRAL1 (EqIntegral)
+        { 54789, "lim" },     // HNCAID_EQ_LIM
+        { 55073, "lim" },     // HNCAID_EQ_LIM1 (EqLim)
+        { 54790, "rel" },     // HNCAID_EQ_REL
+        { 55083, "rel" },     // HNCAID_EQ_REL3 (EqRel)
+        { 54791, "left ( right )" }, // HNCAID_EQ_PAREN
+        { 55095, "left ( right )" }, // HNCAID_EQ_PAREN1 (EqParen)
+        { 54792, "cases" },   // HNCAID_EQ_CASES
+        { 54793, "pile" },    // HNCAID_EQ_PILES
+        { 54794, "matrix" },  // HNCAID_EQ_MATRIX
+        { 55109, "matrix" },  // HNCAID_EQ_MATRIX5 (EqMatrix)
+        { 54795, "&" },       // HNCAID_EQ_AMP
+        { 54796, "#" },       // HNCAID_EQ_ENTER
+        { 54833, "longdiv" }, // HNCAID_EQ_LONGDIV
+        { 54834, "ladder" },  // HNCAID_EQ_LADDER
+        { 54835, "sladder" }, // HNCAID_EQ_SLADDER
+        { 54850, "^" },       // HNCAID_EQ_SUP
+        { 54851, "_" },       // HNCAID_EQ_SUB
+        { 54852, "lsub" },    // HNCAID_EQ_LSUB
+        { 54853, "lsup" },    // HNCAID_EQ_LSUP
+        { 54912, "vec" },     // HNCAID_EQ_DECORATOR1 (EqVec)
+    };
+
+    /// <summary>The Greek letters in order: HNCAID_EQ_GREEK_101-124 (capitals) and 201-224.</summary>
+    static readonly string[] GreekLetters = { "alpha", "beta", "gamma", "delta", "epsilon", "zeta", "eta", "theta", "iota", "kappa", "lambda", "mu",
+        "nu", "xi", "omicron", "pi", "rho", "sigma", "tau", "upsilon", "phi", "chi", "psi", "omega" };
 
     static EqAppState State(CEqApp* app)
     {
@@ -62,6 +105,7 @@ public unsafe class EqNatives
         s.FontColor = set->fontColor;
         s.LineMode = set->lineMode;
         s.Result = false;
+        s.Caret = s.Script.Length;
         return true;
     }
 
@@ -139,8 +183,39 @@ public unsafe class EqNatives
             case ScriptCombo: if (s.Site != null) s.Site.SetFocus2ScriptCombo(); break;
             case ScriptZoomIn: SetScriptZoom(s, s.ScriptZoomRatio + ScriptZoomStep); break;
             case ScriptZoomOut: SetScriptZoom(s, s.ScriptZoomRatio - ScriptZoomStep); break;
+            case GoLeft: s.Caret = s.Script.LastIndexOf(' ', Math.Max(0, s.Caret - 2)) + 1; break;
+            case GoRight: s.Caret = s.Caret >= s.Script.Length - 1 ? s.Script.Length : NextWordEnd(s); break;
+            case GoHome: s.Caret = 0; break;
+            case GoEnd: s.Caret = s.Script.Length; break;
         }
+        string word;
+        if (ScriptWords.TryGetValue(id, out word) || (word = GreekLetter(id)) != null)
+            Insert(s, word);
         return true;
+    }
+
+    static string GreekLetter(int id)
+    {
+        if (id >= GreekUpper1 && id < GreekUpper1 + GreekLetters.Length)
+            return GreekLetters[id - GreekUpper1].ToUpperInvariant();
+        if (id >= GreekLower1 && id < GreekLower1 + GreekLetters.Length)
+            return GreekLetters[id - GreekLower1];
+        return null;
+    }
+
+    static int NextWordEnd(EqAppState s)
+    {
+        int end = s.Script.IndexOf(' ', s.Caret + 1);
+        return end < 0 ? s.Script.Length : end;
+    }
+
+    /// <summary>Puts the text in at the caret as a word of its own and leaves the caret after it.</summary>
+    static void Insert(EqAppState s, string text)
+    {
+        string before = s.Script.Substring(0, s.Caret).TrimEnd(), after = s.Script.Substring(s.Caret).TrimStart();
+        before = before.Length == 0 ? text : before + " " + text;
+        s.Script = after.Length == 0 ? before : before + " " + after;
+        s.Caret = before.Length;
     }
 
     static void SetEditMode(EqAppState s, int mode)
@@ -159,14 +234,13 @@ public unsafe class EqNatives
 
     public static ushort* EqApp_GetScript(CEqApp* app) => (ushort*)Marshal.StringToHGlobalUni(State(app).Script);
 
-    /// <summary>Typed script and macro scripts go in at the end of the equation.</summary>
+    /// <summary>Typed script and macro scripts go in at the caret.</summary>
     public static void EqApp_InsertScript(CEqApp* app, ushort* script)
     {
         string text = EqEngineSet.GetText(script);
         if (string.IsNullOrEmpty(text))
             return;
-        EqAppState s = State(app);
-        s.Script = s.Script.Length == 0 ? text : s.Script + " " + text;
+        Insert(State(app), text);
     }
 
     public static ushort* EqApp_GetFontName(CEqApp* app) => (ushort*)Marshal.StringToHGlobalUni(State(app).FontName);
