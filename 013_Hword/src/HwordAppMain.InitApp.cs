@@ -4,8 +4,8 @@ namespace Hword
     {
         /// <summary>
         /// Starts the frame engine and then the native app engine with its DRM module, once per
-        /// process; a later call returns true at once. An embedded start (the shell's Embedding
-        /// switch) creates the native app for OLE embedding.
+        /// process; a later call returns true at once. The shell's Embedding switch is handed to
+        /// CreateNativeInstance, which starts the same native app for it.
         /// </summary>
         private bool InitApp(Talretec.Static.CommandParser commandParser)
         {

@@ -6,7 +6,7 @@ namespace HwordAppModule
     public enum ActionID
     {
         FIND_FIND = 53800,
-        FILE_OPEN_PDF = 53520,
+        FILE_OPEN_PDF = 53521,
         INSERT_HORIZONLINE = 54300,
         DOCSECURITY = 54301,
         VIEW_PAGE_PROPERTY = 54302,

@@ -15,8 +15,8 @@ namespace HwordAppModule
         IHwordAppSiteProxy m_Site;
 
         /// <summary>
-        /// Wraps each managed site in its native site and gets the native app; a null framework
-        /// site leaves the proxy without a native instance.
+        /// Wraps each managed site in its native site, gets the native app and hands it the framework
+        /// site; a null framework site leaves the proxy without a native instance.
         /// </summary>
         public unsafe HwordAppProxy(IOfficeFrameworkSiteCli officeFrameworkSite, IShapeEngineResSiteCli shapeEngineResSite, IUIEngineResSiteCli uiEngineResSite,
             IEditorResSiteCli editorResSite, IChartResSiteCli chartResSite, IDiagramEngineResSiteCli diagramEngineResSite)
@@ -30,6 +30,7 @@ namespace HwordAppModule
             m_ChartResSite = SiteCreator.CreateChartResSite(chartResSite);
             m_DiagramEngineResSite = SiteCreator.CreateDiagramEngineResSite(diagramEngineResSite);
             m_Native = HwordEngineApi.HwordGetApp();
+            HwordEngineApi.HwordAppSetOfficeFrameworkSite(m_Native, m_OfficeFrameworkSite);
         }
 
         public unsafe bool IsValidNativeInstance()

@@ -71,11 +71,11 @@ namespace HwordAppModule
         }
 
         /// <summary>
-        /// The words of the whole document (total) or of the text up to the caret's page.
+        /// The words of the whole document (total) or of its pages up to and including the caret's.
         /// </summary>
-        public int GetWordCount(bool total)
+        public unsafe int GetWordCount(bool total)
         {
-            return HwordEngineApi.CountWords(State.Text);
+            return HwordEngineApi.DocCountWords(m_Native, total);
         }
 
         /// <summary>

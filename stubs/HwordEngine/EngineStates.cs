@@ -12,6 +12,8 @@ namespace HwordAppModuleApi
         public bool DrmRegistered;
         public int Skin;
         public object Site;
+        /// <summary>The native office framework site the app handed over (its recent list).</summary>
+        public IntPtr OfficeFrameworkSite;
         public readonly List<IntPtr> Frames = new List<IntPtr>();
         public readonly List<object> ClipboardSites = new List<object>();
         /// <summary>The files the engine saved on its own; the viewer saves none.</summary>
@@ -28,7 +30,6 @@ namespace HwordAppModuleApi
         public bool EventLock;
         public int UnlicensedFontChecks;
         public bool OleServerMode, OleInplaceMode;
-        public readonly List<string> RegisteredPaths = new List<string>();
         public readonly List<PrintJob> PrintJobs = new List<PrintJob>();
     }
 
@@ -57,7 +58,7 @@ namespace HwordAppModuleApi
         public float Zoom = 1.0f;
         public int ZoomType;
         public bool DrawContent = true;
-        public bool HorzRuler = true, VertRuler = true;
+        public bool HorzRuler = true, VertRuler = true, Grid;
         /// <summary>The scroll position of each bar (0 horizontal, 1 vertical).</summary>
         public readonly int[] ScrollPos = new int[2];
     }

@@ -1,7 +1,7 @@
 // Stand-in for the native Hword engine's actions: the office utility's action objects, of which the
 // engine runs those the viewer's commands reach on the marker's view and document (caret, selection
-// and page moves, zoom, find, print, the PDF import); the engine's other actions keep the utility's
-// plain behaviour (they keep the values they ran with).
+// and page moves, zoom, the grid, find, print, the PDF import); the engine's other actions keep the
+// utility's plain behaviour (they keep the values they ran with).
 using System;
 using System.IO;
 using TalretecOfficeUtil;
@@ -10,15 +10,17 @@ namespace HwordAppModuleApi
 {
     public static unsafe partial class HwordEngineApi
     {
-        public const int ActionSelectAll = 53768, ActionCancel = 53782, ActionFind = 53800, ActionPrint = 53515, ActionOpenPdf = 53520;
-        public const int ActionZoom = 54018, ActionZoom100 = 54019, ActionZoomFit = 54020, ActionZoomWidth = 54021, ActionZoomDec = 54022, ActionZoomInc = 54023;
+        public const int ActionSelectAll = 53768, ActionCancel = 53782, ActionFind = 53800, ActionPrint = 53515, ActionOpenPdf = 53521;
+        public const int ActionZoom = 54018, ActionZoom100 = 54019, ActionZoomFit = 54020, ActionZoomWidth = 54021, ActionZoomDec = 54022, ActionZoomInc = 54023, ActionToggleGrid = 54024;
         public const int ActionMovePageFirst = 41472, ActionMovePageUp = 41473, ActionMovePageDown = 41474, ActionMovePageLast = 41475;
+        /// <summary>The status bar's page and word figures.</summary>
+        public const int ActionPanePageInfo = 36872, ActionPaneWordCount = 36889;
         /// <summary>The caret moves (32768 left ... 32792 next column); the same move extending the selection is 48 further.</summary>
         public const int ActionNavigateFirst = 32768, ActionNavigateLast = 32792, SelectionOffset = 48;
         /// <summary>Items of the zoom set (kind, factor), the find set (text) and the PDF import set (paths).</summary>
         public const uint ItemZoomType = 512, ItemZoomValue = 513, ItemFindText = 512, ItemPrinterName = 513, ItemPdfPath = 1, ItemPdfTempPath = 2;
-        /// <summary>Zoom kinds: a factor, page width, full page, text width, several pages.</summary>
-        public const int ZoomFactor = 0, ZoomPageWidth = 1, ZoomFullPage = 2, ZoomTextWidth = 3, ZoomMultiPage = 4;
+        /// <summary>Zoom kinds: a factor, full page, page width, text width, several pages.</summary>
+        public const int ZoomFactor = 0, ZoomFullPage = 1, ZoomPageWidth = 2, ZoomTextWidth = 3, ZoomMultiPage = 4;
         const int LinesPerPage = 40;
 
         /// <summary>A new action for actionId on the marker, view and document (any may be null).</summary>
@@ -45,6 +47,8 @@ namespace HwordAppModuleApi
                 };
             else if (vs != null && actionId >= ActionZoom && actionId <= ActionZoomInc)
                 run = (a, set) => Zoom(vs, actionId, (CTalretecParameterSet*)set);
+            else if (vs != null && actionId == ActionToggleGrid)
+                run = (a, set) => { vs.Grid = !vs.Grid; return true; };
             else if (ms != null && ds != null && actionId == ActionFind)
                 run = (a, set) => Find(ms, ds, set == IntPtr.Zero ? null : Natives.Text(Natives.bcu((void*)set, ItemFindText)));
             else if (ds != null && actionId == ActionPrint)

@@ -1,7 +1,9 @@
 // Stand-in for the flat entry points of the native Hword engine that the HwordAppModule wrapper
-// calls: the app's life cycle, frames, documents (open reads the file, a text file decoded with the
-// chosen code page), views and markers, the file-type check, and the licence and DRM checks, which
-// stay refused (licence expired; a file under DRM gets no rights and blocks actions while open).
+// calls: the app's life cycle, frames (an opened file goes to the app's recent list through the
+// office framework site the app handed over), documents (open reads the file, a text file decoded
+// with the chosen code page), views and markers, the file-type check, and the licence and DRM
+// checks, which stay refused (licence expired; a file under DRM gets no rights and blocks actions
+// while open).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -29,6 +31,7 @@ namespace HwordAppModuleApi
             return s_App;
         }
         public static void HwordAppSetSite(CHwordApp* app, object site) => App(app).Site = site;
+        public static void HwordAppSetOfficeFrameworkSite(CHwordApp* app, IntPtr site) => App(app).OfficeFrameworkSite = site;
         public static int HwordAppInitInstance(CHwordApp* app) { App(app).Initialized = true; return 1; }
         public static int HwordAppPostInitInstance(CHwordApp* app) => App(app).Initialized ? 1 : 0;
         public static void HwordAppExitInstance(CHwordApp* app)
@@ -64,11 +67,13 @@ namespace HwordAppModuleApi
         public static void FrameSetCulture(CHwordFrame* f, string culture) => Frame(f).Culture = culture;
         public static void FrameSetEventLock(CHwordFrame* f, bool locked) => Frame(f).EventLock = locked;
         public static bool FrameGetEventLock(CHwordFrame* f) => Frame(f).EventLock;
+        /// <summary>
+        /// Puts an opened file first in the app's recent list, through the office framework site the
+        /// app handed over.
+        /// </summary>
         public static void FrameRegisterFilePath(CHwordFrame* f, string path)
         {
-            var paths = Frame(f).RegisteredPaths;
-            paths.Remove(path);
-            paths.Insert(0, path);
+            (OfficeFrameworkSiteProxy.ManagedSite(App(HwordGetApp()).OfficeFrameworkSite) as BrineVo.IOfficeFrameworkSiteCli)?.AddRecentFile(path);
         }
         /// <summary>The server path of a document opened from the cloud (not a local path); else empty.</summary>
         public static string FrameGetServerFileId(CHwordFrame* f)
@@ -180,11 +185,19 @@ namespace HwordAppModuleApi
             return enc.GetString(data);
         }
 
-        /// <summary>The engine's own flags of an action; the stand-in's actions add none to the app's.</summary>
+        /// <summary>
+        /// The engine's own flags of an action. The caret, selection and page moves and the status
+        /// bar's page and word figures only read the document: they run in a read-only document
+        /// (uiEx 0x20000004) and the licence does not cover them (0x20000020). Other actions add none
+        /// to the app's.
+        /// </summary>
         public static void ActionGetFlags(int actionId, out uint ui, out uint uiEx)
         {
+            int move = actionId >= ActionNavigateFirst + SelectionOffset ? actionId - SelectionOffset : actionId;
+            bool reads = (move >= ActionNavigateFirst && move <= ActionNavigateLast) || (actionId >= ActionMovePageFirst && actionId <= ActionMovePageLast)
+                || actionId == ActionPanePageInfo || actionId == ActionPaneWordCount;
             ui = 0;
-            uiEx = 0;
+            uiEx = reads ? 0x20000024u : 0;
         }
 
         /// <summary>Pages, paragraphs (non-empty lines), lines, characters with spaces and file size in bytes.</summary>
@@ -198,9 +211,10 @@ namespace HwordAppModuleApi
         }
 
         /// <summary>
-        /// Moves the marker to a page (what 0) or a line (what 2, 40 lines a page): opt 0 to number
-        /// num, 1 num forward, 2 num back. The stand-in's documents have one section and no notes
-        /// or memos, so other targets do not move; false then, or for a target out of range.
+        /// Moves the marker's caret to the start of a page (what 0) or a line (what 2, 40 lines a
+        /// page): opt 0 to number num, 1 num forward, 2 num back. The stand-in's documents have one
+        /// section and no notes or memos, so other targets do not move; false then, or for a target
+        /// out of range.
         /// </summary>
         public static bool MarkerGoto(CHwordMarker* m, int what, int num, int opt)
         {
@@ -210,10 +224,11 @@ namespace HwordAppModuleApi
                 return false;
             int unitsPerPage = what == 0 ? 1 : LinesPerPage;
             int count = what == 0 ? d.TotalPage : Math.Max(1, d.Text.Split('\n').Length);
-            int current = ms.CurrentPage * unitsPerPage;
+            int current = what == 0 ? ms.CurrentPage : LineOf(d.Text, ms.Caret);
             int target = opt == 1 ? current + num : opt == 2 ? current - num : num - 1;
             if (target < 0 || target >= count)
                 return false;
+            SetCaret(ms, d, LineStartOf(d.Text, target * (LinesPerPage / unitsPerPage)), false);
             ms.CurrentPage = target / unitsPerPage;
             return true;
         }
@@ -257,6 +272,20 @@ namespace HwordAppModuleApi
         /// <summary>Words are runs of letters or digits.</summary>
         public static int CountWords(string text) => string.IsNullOrEmpty(text) ? 0 : Regex.Matches(text, @"[\p{L}\p{N}]+").Count;
 
+        /// <summary>
+        /// The words of the whole document (total), or of its pages up to and including the page of
+        /// the caret in the active view of the document's first frame.
+        /// </summary>
+        public static int DocCountWords(CHwordDoc* d, bool total)
+        {
+            DocState s = Doc(d);
+            FrameState f = total || s.Frames.Count == 0 ? null : Frame((CHwordFrame*)s.Frames[0]);
+            ViewState v = f == null ? null : View((CHwordFrameAppView*)f.ActiveView);
+            MarkerState m = v == null ? null : Marker((CHwordMarker*)v.Marker);
+            if (m == null) return CountWords(s.Text);
+            return CountWords(s.Text.Substring(0, LineStartOf(s.Text, (m.CurrentPage + 1) * LinesPerPage)));
+        }
+
         /// <summary>The first 4096 bytes of the file decoded with codePage; null for a missing file.</summary>
         public static string PreviewText(string path, int codePage)
         {
@@ -269,12 +298,14 @@ namespace HwordAppModuleApi
 
         /// <summary>
         /// The kind of a file, as the engine's file-type codes: 0 none, 1 not a file, 2 an office
-        /// file of another app, 3 docx, 4 UTF-8 text, 5 other text, 6 pdf, 7 hwt, 8 dotx, 9 hwpx.
+        /// file of another app, 3 docx, 4 UTF-8 text, 5 other text, 6 pdf, 7 hwt, 8 dotx, 9 hwpx,
+        /// 22 a file under DRM (whatever its name).
         /// </summary>
         public static int GetFileType(string path)
         {
             if (string.IsNullOrEmpty(path) || Directory.Exists(path)) return 1;
             if (!File.Exists(path)) return 0;
+            if (DRMAuthenticate(path) == 0) return 22;
             switch (Path.GetExtension(path).ToLowerInvariant())
             {
                 case ".docx": case ".doc": return 3;

@@ -5,8 +5,8 @@ using Xunit;
 namespace Hword.Tests
 {
     /// <summary>
-    /// The viewer's Main parses its arguments with the shared parser; InitApp starts the engine
-    /// for OLE embedding on the Embedding switch, and ProcessShellCommand opens the files named.
+    /// The viewer's Main parses its arguments with the shared parser; ProcessShellCommand opens the
+    /// files named and has no case for the Embedding switch, so such a start ends after InitApp.
     /// </summary>
     public class CommandLineTests
     {
@@ -21,7 +21,7 @@ namespace Hword.Tests
         }
 
         [Fact]
-        public void TheEmbeddingSwitchStartsAnOleServerInItsOwnProcess()
+        public void TheEmbeddingSwitchIsAnEmbeddedStartOutsideTheSingleProcess()
         {
             CommandParser parser = CommandLine.Parse<CommandParser>("-Embedding");
 

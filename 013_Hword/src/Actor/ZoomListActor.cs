@@ -34,10 +34,10 @@ namespace Hword.Actor
                     viewMode = 4;
                     break;
                 case 1: //폭맞춤
-                    viewMode = 1;
+                    viewMode = 2;
                     break;
                 case 2: //한쪽맞춤
-                    viewMode = 2;
+                    viewMode = 1;
                     break;
                 case 3:
                     zoomValue = 1f;
@@ -72,11 +72,11 @@ namespace Hword.Actor
                         }
                         else if (combo.Text == IDS_ZoomFit)
                         {
-                            viewMode = 2;
+                            viewMode = 1;
                         }
                         else if (combo.Text == IDS_ZoomWidth)
                         {
-                            viewMode = 1;
+                            viewMode = 2;
                         }
                         else if (combo.Text == IDS_ZoomFitText)
                         {

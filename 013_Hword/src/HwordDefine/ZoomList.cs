@@ -6,8 +6,8 @@ namespace HwordDefine
     public enum ZoomList
     {
         ZOOM_LIST_ZERO = 0,
-        ZOOM_LIST_PAGEWIDTH = 1,
-        ZOOM_LIST_FULL_PAGE = 2,
+        ZOOM_LIST_FULL_PAGE = 1,
+        ZOOM_LIST_PAGEWIDTH = 2,
         ZOOM_LIST_TEXTWIDTH = 3,
     }
 }

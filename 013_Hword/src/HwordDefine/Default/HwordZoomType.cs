@@ -6,8 +6,8 @@ namespace HwordDefine.Default
     public enum HwordZoomType
     {
         HWORD_ZOOM_NORMAL = 0,
-        HWORD_ZOOM_FIT_WIDTH = 1,
-        HWORD_ZOOM_FIT_PAGE = 2,
+        HWORD_ZOOM_FIT_PAGE = 1,
+        HWORD_ZOOM_FIT_WIDTH = 2,
         HWORD_ZOOM_FIT_TEXT = 3,
         HWORD_ZOOM_MULTI_PAGE = 4,
     }
