@@ -1,7 +1,7 @@
 // Stand-in for the CabLib cabinet extraction library that the updater calls (CabLib.Extract).
 // The stand-in's cabinet is a zip archive, read with DotNetZip; a decryption key is the zip
 // password of its entries (a wrong key throws). Callers see folders in entry names with
-// backslashes ("HNCUPDATE\bin\a.dll"), as in a cabinet.
+// backslashes ("TalretecUpdate\bin\a.dll"), as in a cabinet.
 using System;
 using System.IO;
 using System.Linq;

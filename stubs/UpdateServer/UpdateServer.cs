@@ -9,9 +9,9 @@
 // refuses (auth 2) and any serial/pid key sent (other than the client's "none", "1") gets 101,
 // bad serial or key. Reports are answered with echo 0 and kept in Reports.
 // HTTP on 127.0.0.1 serves the files under <root> (with byte ranges). A missing "X.cab" is
-// packed on the fly: from folder "X" as a cabinet (zip, see stubs/CabLib), or from "X.xml" as
-// the catalog: a cabinet holding cabinet "X.cab" that holds "X.xml", protected with the Key of
-// the product whose Folder holds it.
+// packed on the fly: from "X.xml" as the catalog: a cabinet holding cabinet "X.cab" that holds
+// "X.xml", protected with the Key of the product whose Folder holds it; else from folder "X" as
+// a cabinet (zip, see stubs/CabLib). A delta phase has both the catalog and its files' folder.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -221,7 +221,7 @@ namespace UpdateServerStub
                 return null;
 
             string source = full.Substring(0, full.Length - 4);
-            if (Directory.Exists(source))
+            if (Directory.Exists(source) && !File.Exists(source + ".xml"))
             {
                 using (ZipFile zip = new ZipFile())
                 {

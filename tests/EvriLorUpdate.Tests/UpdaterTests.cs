@@ -119,6 +119,54 @@ namespace EvriLorUpdate.Tests
             Assert.True(space.IsOK());
         }
 
+        // A delta phase as the server lays it out: the catalog and the folder of its files side
+        // by side; the self-update cabinet holds the updater under the product's folder.
+        string ServeSelfUpdatePhase()
+        {
+            string phase = Path.Combine(root, "Utils", "Delta1");
+            string files = Path.Combine(phase, "TalretecUpdate", "TalretecUpdate");
+            Directory.CreateDirectory(Path.Combine(files, "TalretecUpdate"));
+            File.WriteAllText(Path.Combine(files, "TalretecUpdate", "Updater.exe"), "updater");
+            File.WriteAllText(Path.Combine(files, "readme.txt"), "outside the product folder");
+            File.WriteAllText(Path.Combine(phase, "TalretecUpdate.xml"),
+                "<Main><DownLoad Name=\"TalretecUpdate.cab\"/></Main>");
+            return server.Url + "/Utils/Delta1/";
+        }
+
+        [Fact]
+        public void Delta_phase_catalog_is_served_as_catalog()
+        {
+            // where DeltaProductItem.VerifyUpdateFile saves a phase's catalog and reads it
+            string catalog = EvriLor.Update.UpdateControl.Util.Path.GetDownloadTempPath() + "\\PrepareTemp\\TalretecUpdate.cab";
+            Directory.CreateDirectory(Path.GetDirectoryName(catalog));
+            new System.Net.WebClient().DownloadFile(ServeSelfUpdatePhase() + "TalretecUpdate.cab", catalog);
+            // a cabinet of the folder's files would keep addXml looking for the catalog for ever
+            using (Ionic.Zip.ZipFile cab = Ionic.Zip.ZipFile.Read(catalog))
+                Assert.Equal(new[] { "TalretecUpdate.cab" }, cab.EntryFileNames);
+
+            XmlManager.addXml(catalog, "k1");
+            Assert.Equal("TalretecUpdate.cab", XmlManager.getAttribute(XmlManager.getNodes("Main/DownLoad", catalog)[0], "Name"));
+        }
+
+        // SelfUpdate's own download is refused by the trust check; the test downloads the served
+        // self-update where SelfUpdate puts it and extracts it with SelfUpdate's filter
+        [Fact]
+        public void Self_update_is_extracted_where_its_updater_is_started()
+        {
+            string folder = EvriLor.Update.UpdateControl.Util.Path.GetDownloadTempPath() + "\\PrepareInstallTemp\\";
+            if (Directory.Exists(folder))
+                Directory.Delete(folder, true);
+            Directory.CreateDirectory(folder);
+            new System.Net.WebClient().DownloadFile(ServeSelfUpdatePhase() + "TalretecUpdate/TalretecUpdate.cab", folder + "TalretecUpdate.cab");
+
+            CabLib.Extract extract = new CabLib.Extract();
+            extract.evBeforeCopyFile += k_Info => UpdateMain.extract_evBeforeCopyFile(k_Info, "TalretecUpdate");
+            extract.ExtractFile(folder + "TalretecUpdate.cab", folder);
+
+            Assert.Equal("updater", File.ReadAllText(folder + "TalretecUpdate\\Updater.exe"));
+            Assert.False(File.Exists(folder + "readme.txt"));
+        }
+
         [Fact]
         public void Finalize_removes_downloaded_setup()
         {

@@ -65,6 +65,26 @@ namespace HConfig.Tests
         }
 
         [Fact]
+        public void UpdateSwitch_OkStoresTheChangedFtpAddress()
+        {
+            const string Ftp = @"Software\TALRETEC\Shared\TalretecUpdate\_protocol\ftp";
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(Ftp))
+                key.SetValue("Path", "localhost/old");
+
+            Process process = Suite.Drive(Suite.AppData, new[] { "check:radio_update_2=true", "text:textBox_Address=localhost/new", "text:textBox_Id=user1",
+                                                                 "text:textBox_Password=secret", "text:textBox_Cab_Password=cabkey", "click:button_Ok" }, "/update");
+            try
+            {
+                Assert.True(process.WaitForExit(60000), "HConfig did not exit: " + Suite.Output);
+            }
+            finally
+            {
+                Suite.Stop(process);
+            }
+            Assert.Equal("localhost/new", Suite.RegValue(Registry.LocalMachine, Ftp, "Path"));
+        }
+
+        [Fact]
         public void RunningCheck_SecondCopyStopsBeforeItsPages()
         {
             string firstAppData = Path.Combine(Suite.Root, "first");

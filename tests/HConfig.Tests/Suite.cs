@@ -1,3 +1,5 @@
+// HConfig110.Tests' Driver, linked here, works HConfig's MainForm
+global using MainForm = HConfig.MainForm;
 using System;
 using System.Diagnostics;
 using System.IO;
@@ -98,7 +100,11 @@ namespace HConfig.Tests
         internal static readonly System.Text.StringBuilder Output = new System.Text.StringBuilder();
 
         /// <summary>Starts HConfig.exe under Mono on the seeded suite, with its own AppData folder.</summary>
-        internal static Process StartHConfig(string appData, params string[] args) => StartHConfigWith("mono", appData, args);
+        internal static Process StartHConfig(string appData, params string[] args) => StartHConfigWith("mono", "HConfig.exe", appData, args);
+
+        /// <summary>Runs HConfig's Main through the Driver (this exe), which performs the steps.</summary>
+        internal static Process Drive(string appData, string[] steps, params string[] args) =>
+            StartHConfigWith("mono", "HConfig.Tests.exe", appData, steps.Concat(new[] { "--" }).Concat(args).ToArray());
 
         /// <summary>
         /// Mono lists another Mono process under the name of its runtime binary, so a copy of the
@@ -111,15 +117,15 @@ namespace HConfig.Tests
             string mono = Environment.GetEnvironmentVariable("PATH").Split(':')
                 .Select(dir => Path.Combine(dir, "mono")).First(File.Exists);
             File.Copy(mono, host, true);
-            return StartHConfigWith(host, appData);
+            return StartHConfigWith(host, "HConfig.exe", appData);
         }
 
-        static Process StartHConfigWith(string host, string appData, params string[] args)
+        static Process StartHConfigWith(string host, string program, string appData, params string[] args)
         {
             Directory.CreateDirectory(appData);
             ProcessStartInfo info = new ProcessStartInfo(host)
             {
-                Arguments = "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "HConfig.exe") + "\" " + string.Join(" ", args),
+                Arguments = "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, program) + "\" " + string.Join(" ", args),
                 UseShellExecute = false,
                 RedirectStandardOutput = true,
                 RedirectStandardError = true

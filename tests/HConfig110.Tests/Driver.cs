@@ -7,10 +7,11 @@ using System.Windows.Forms;
 namespace HConfig110.Tests
 {
     /// <summary>
-    /// The child-process side of the tests. It runs HConfig110's own Main in this process and works
-    /// its window the way a person would, one step per timer tick, so that the program's exits
-    /// (Environment.Exit) end only this child and never the test host.
-    /// Usage: HConfig110.Tests.exe step... -- program arguments...
+    /// The child-process side of the tests. It runs the program's own Main (HConfig110's, or
+    /// HConfig's where HConfig.Tests links this file) in this process and works its window the way a
+    /// person would, one step per timer tick, so that the program's exits (Environment.Exit) end
+    /// only this child and never the test host.
+    /// Usage: HConfig110.Tests.exe (or HConfig.Tests.exe) step... -- program arguments...
     /// Steps: click:NAME, check:NAME=true|false, text:NAME=VALUE, combo:NAME=ITEM, node:NAME=TEXT,
     /// show:NAME (prints its text), tabs (prints the tags of the tabs shown) and answer:RESULT
     /// (closes the open message box). A step waits until its control can be used.

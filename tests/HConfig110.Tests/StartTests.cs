@@ -42,6 +42,23 @@ namespace HConfig110.Tests
         }
 
         [Fact]
+        public void UpdateSwitch_OkStoresTheChangedFtpAddress()
+        {
+            using (Sandbox box = new Sandbox())
+            {
+                box.SeedSuite("Hwp110");
+                box.SeedUpdateFile();
+                box.SetValue(Sandbox.HKLM, Sandbox.Ftp, "Path", "localhost/old");
+
+                Sandbox.Result run = box.Drive(new[] { "check:radio_update_2=true", "text:textBox_Address=localhost/new", "text:textBox_Id=user1",
+                                                       "text:textBox_Password=secret", "text:textBox_Cab_Password=cabkey", "click:button_Ok" }, "/update");
+
+                Assert.True(run.Exited, run.ToString());
+                Assert.Equal("localhost/new", box.GetValue(Sandbox.HKLM, Sandbox.Ftp, "Path"));
+            }
+        }
+
+        [Fact]
         public void PendingReboot_AsksAndExitsBeforeTheWindow()
         {
             using (Sandbox box = new Sandbox())

@@ -326,6 +326,9 @@ namespace EvriLor.Update.UpdateControl
                                 }
                                 break;
                         }
+                        // the list's own answer (self-update, no update, an error) is the check's result
+                        if (respon != UpdateServerResult.OK)
+                            result = respon;
                     }
                     // The run flag is cleared here on every path except the signature failures,
                     // which return early.
@@ -1179,7 +1182,7 @@ namespace EvriLor.Update.UpdateControl
 			try
 			{
 				extract.CleanUp();
-                extract.evBeforeCopyFile += new CabLib.Extract.delBeforeCopyFile(extract_evBeforeCopyFile);
+                extract.evBeforeCopyFile += k_Info => extract_evBeforeCopyFile(k_Info, UtilsProduct.GetProduct());
 				extract.ExtractFile(secondPath, downloadTempPath);
 			}
 			catch (Exception ex)
@@ -1266,12 +1269,13 @@ namespace EvriLor.Update.UpdateControl
 		}
 
 		/// <summary>
-		/// The cabinet extraction copies only entries whose subfolder begins with HNCUPDATE\. The
-		/// comparison is upper-case, so the folder case stored in the cab does not matter.
+		/// The cabinet extraction copies only entries under the product's folder, where the
+		/// updater is started from. The comparison is upper-case, so the folder case stored in
+		/// the cab does not matter.
 		/// </summary>
-		private bool extract_evBeforeCopyFile(CabLib.Extract.kCabinetFileInfo k_Info)
+		internal static bool extract_evBeforeCopyFile(CabLib.Extract.kCabinetFileInfo k_Info, string product)
 		{
-			return (k_Info.s_SubFolder.ToUpper().StartsWith("HNCUPDATE\\"));
+			return (k_Info.s_SubFolder.ToUpper().StartsWith(product.ToUpper() + "\\"));
         }
         #endregion
         public bool IsAbnormalStopped()

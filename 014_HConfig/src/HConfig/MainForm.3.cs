@@ -684,8 +684,8 @@ namespace HConfig
         private void Button_OK_Click(object sender, EventArgs e)
         {
             utils.WriteLogging("HConfig OK button Click.");
-            // The dialog stays open when FTP input fails the check. In update-only mode OK ends
-            // the process; otherwise it moves on to the finish page.
+            // The dialog stays open when FTP input fails the check. In update-only mode OK saves
+            // the Update page and ends the process; otherwise it moves on to the finish page.
             if (IsNotEmptyFTPInput() == false)
             {
                 return;
@@ -693,6 +693,7 @@ namespace HConfig
             if (utils.Is_Update_Only)
             {
                 utils.WriteLogging("is_Update_Only : Exit HConfig...");
+                utils.Page_update.DoJobs(utils.Is_Seleced_Default);
                 Application.ExitThread();
                 Environment.Exit(0);
             }

@@ -526,10 +526,12 @@ namespace HConfig110
                 return;
             }
 
-            // In update-only mode the wizard ends here and the finish page is skipped.
+            // In update-only mode the Update page is saved, the wizard ends here and the finish
+            // page is skipped.
             if (utils.is_Update_Only == true)
             {
                 utils.WriteLogging("is_Update_Only : Exit HConfig...");
+                utils.page_update.DoJobs(utils.is_Seleced_Default);
                 utils.Delete_CmdRegRgs();
                 Application.ExitThread();
                 Environment.Exit(0);
