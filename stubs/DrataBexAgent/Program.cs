@@ -1,13 +1,19 @@
-// Stand-in for the DrataBex agent program (DrataBex.Agent.exe) that DrataBex.HostLib starts with
-// "-U <pipe url> <arguments>": it opens the duplex named-pipe channel to the host, binds its callback,
+// Stand-in for the DrataBex agent program (DrataBex.Agent.exe). Started without arguments it only runs,
+// as the resident agent the applications look for; DrataBex.HostLib starts it with
+// "-U <pipe url> <arguments>": then it opens the duplex named-pipe channel to the host, binds its callback,
 // reports itself connected (status 1), answers function state requests with status 3 from its own
 // table, hands data the host sends back as agent data, and exits when the host asks it to dispose
-// the channel.
+// the channel. A line typed on its console, "<command> [parameter]", goes to the host as a remote
+// command (data type 601): the command name encrypted under the channel address, the parameter as
+// the path.
+// A header is "agent", the application, the function key, the message's number and the data type,
+// joined by the separator; the host splits it dropping empty fields, so none is empty.
 using System;
 using System.Collections.Generic;
 using System.ServiceModel;
 using System.Threading;
 using DrataBex.Contract;
+using DrataBex.Host.Contract.Base;
 
 namespace DrataBexAgentStub
 {
@@ -15,21 +21,33 @@ namespace DrataBexAgentStub
     public class Program : ICallback
     {
         private const string HeaderSeparator = "&%=Z-%&";
+        private const string RemoteCommandKey = "HFK_VC";
+        private const int RemoteCommandType = 601;
 
         private readonly Dictionary<string, bool> functions = new Dictionary<string, bool>();
         private readonly ManualResetEvent disposed = new ManualResetEvent(false);
         private INetworkService host;
+        private string url;
+        private int sent;
 
         public static int Main(string[] args)
         {
+            if (args.Length == 0)
+            {
+                // The resident agent: an application opens its host only while an agent runs
+                // (FrameEngine.StartHNetHostService), and the host then starts one with "-U <pipe url>".
+                Console.WriteLine("DrataBex agent: running until stopped");
+                Thread.Sleep(Timeout.Infinite);
+            }
+
             int at = Array.IndexOf(args, "-U");
             if (at < 0 || at + 1 >= args.Length)
             {
-                Console.Error.WriteLine("usage: DrataBex.Agent.exe -U <pipe url> [arguments]");
+                Console.Error.WriteLine("usage: DrataBex.Agent.exe [-U <pipe url> [arguments]]");
                 return 2;
             }
 
-            Program agent = new Program();
+            Program agent = new Program { url = args[at + 1] };
             DuplexChannelFactory<INetworkService> factory = new DuplexChannelFactory<INetworkService>(
                 new InstanceContext(agent), new NetNamedPipeBinding(), new EndpointAddress(args[at + 1]));
             try
@@ -37,6 +55,7 @@ namespace DrataBexAgentStub
                 agent.host = factory.CreateChannel();
                 agent.host.BindService();
                 agent.host.NotifyStatus(1, "", true);
+                new Thread(agent.ReadCommands) { IsBackground = true }.Start();
             }
             catch (Exception ex)
             {
@@ -59,7 +78,25 @@ namespace DrataBexAgentStub
 
         public void Callback_TransmitData(string fk, string app, string s)
         {
-            host.TransmitData(String.Join(HeaderSeparator, "agent", app, fk, "", "0"), s, "");
+            host.TransmitData(Header(app, fk, 0), s, "");
+        }
+
+        // The channel address ends with "/<application>/<user>".
+        private void ReadCommands()
+        {
+            string[] parts = url.Split('/');
+            string app = parts[parts.Length - 2];
+            for (string line = Console.ReadLine(); line != null; line = Console.ReadLine())
+            {
+                string[] command = line.Trim().Split(new[] { ' ' }, 2);
+                if (command[0].Length > 0)
+                    host.TransmitData(Header(app, RemoteCommandKey, RemoteCommandType), Aes256.Encrypt(command[0], url), command.Length > 1 ? command[1] : null);
+            }
+        }
+
+        private string Header(string app, string functionKey, int dataType)
+        {
+            return String.Join(HeaderSeparator, "agent", app, functionKey, Interlocked.Increment(ref sent).ToString(), dataType.ToString());
         }
 
         public void Callback_RequestChannelDispose(string url)

@@ -1,12 +1,14 @@
 // Stand-in for the Dropbox API client library (Dropbox.Api): the calls Talretec.Dropbox makes, done
 // on a local folder that stands for the account's cloud storage. The folder is the environment
 // variable DROPBOX_STUB_ROOT, else "DropboxStub" in the user's home folder; the account's e-mail is
-// DROPBOX_STUB_EMAIL, else <user name>@localhost. Any non-empty access token is accepted.
+// DROPBOX_STUB_EMAIL, else <user name>@localhost. The calls accept only an access token that
+// stubs/OAuthProviders issued (IssuedTokens); with another each fails with AuthException.
 using System;
 using System.IO;
 using System.Threading.Tasks;
 using Dropbox.Api.Files;
 using Dropbox.Api.Users;
+using LocalHttpStub;
 
 namespace Dropbox.Api
 {
@@ -20,8 +22,8 @@ namespace Dropbox.Api
 			if (string.IsNullOrEmpty(root))
 				root = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "DropboxStub");
 			Directory.CreateDirectory(root);
-			Files = new FilesUserRoutes(root);
-			Users = new UsersUserRoutes();
+			Files = new FilesUserRoutes(root, oauth2AccessToken);
+			Users = new UsersUserRoutes(oauth2AccessToken);
 		}
 
 		public FilesUserRoutes Files { get; private set; }
@@ -42,6 +44,20 @@ namespace Dropbox.Api
 		}
 	}
 
+	/// <summary>The service's answer to an access token it did not issue (HTTP 401).</summary>
+	public class AuthException : ApiException
+	{
+		public AuthException() : base("invalid_access_token/")
+		{
+		}
+
+		internal static void Check(string accessToken)
+		{
+			if (!IssuedTokens.IsIssued(accessToken))
+				throw new AuthException();
+		}
+	}
+
 	/// <summary>A download's answer: the file's content.</summary>
 	public interface IDownloadResponse<T> : IDisposable
 	{
@@ -58,10 +74,18 @@ namespace Dropbox.Api.Users
 
 	public class UsersUserRoutes
 	{
+		private readonly string accessToken;
+
+		internal UsersUserRoutes(string accessToken)
+		{
+			this.accessToken = accessToken;
+		}
+
 		public Task<FullAccount> GetCurrentAccountAsync()
 		{
 			return Task.Run(() =>
 			{
+				AuthException.Check(accessToken);
 				string email = Environment.GetEnvironmentVariable("DROPBOX_STUB_EMAIL");
 				return new FullAccount { Email = string.IsNullOrEmpty(email) ? Environment.UserName + "@localhost" : email };
 			});

@@ -1,5 +1,6 @@
 // Stand-in for the Dropbox API client library (Dropbox.Api): the file routes and metadata types that
-// Talretec.Dropbox uses, working on the local folder that stands for the cloud (see DropboxClient).
+// Talretec.Dropbox uses, working on the local folder that stands for the cloud, for an issued access
+// token only (see DropboxClient).
 // A Dropbox path is "/a/b" ("" or "/" is the root); metadata names the path as it was asked for.
 using System;
 using System.Collections.Generic;
@@ -48,20 +49,22 @@ namespace Dropbox.Api.Files
 	public class FilesUserRoutes
 	{
 		private readonly string root;
+		private readonly string accessToken;
 
-		internal FilesUserRoutes(string root)
+		internal FilesUserRoutes(string root, string accessToken)
 		{
 			this.root = root;
+			this.accessToken = accessToken;
 		}
 
 		public Task<Metadata> GetMetadataAsync(string path)
 		{
-			return Task.Run(() => Describe(path));
+			return Run(() => Describe(path));
 		}
 
 		public Task<ListFolderResult> ListFolderAsync(string path, bool recursive, bool includeMediaInfo, bool includeDeleted, bool includeHasExplicitSharedMembers)
 		{
-			return Task.Run(() =>
+			return Run(() =>
 			{
 				string local = Local(path);
 				if (!Directory.Exists(local))
@@ -76,7 +79,7 @@ namespace Dropbox.Api.Files
 
 		public Task<FolderMetadata> CreateFolderAsync(string path)
 		{
-			return Task.Run(() =>
+			return Run(() =>
 			{
 				string local = Local(path);
 				if (File.Exists(local) || Directory.Exists(local))
@@ -88,7 +91,7 @@ namespace Dropbox.Api.Files
 
 		public Task<Metadata> DeleteAsync(string path)
 		{
-			return Task.Run(() =>
+			return Run(() =>
 			{
 				Metadata metadata = Describe(path);
 				if (metadata.IsFile)
@@ -101,7 +104,7 @@ namespace Dropbox.Api.Files
 
 		public Task<Metadata> MoveAsync(string fromPath, string toPath)
 		{
-			return Task.Run(() =>
+			return Run(() =>
 			{
 				Metadata metadata = Describe(fromPath);
 				string to = Local(toPath);
@@ -117,7 +120,7 @@ namespace Dropbox.Api.Files
 
 		public Task<FileMetadata> UploadAsync(string path, WriteMode mode = null, Stream body = null)
 		{
-			return Task.Run(() =>
+			return Run(() =>
 			{
 				string local = Local(path);
 				if (!(mode is WriteMode.Overwrite) && File.Exists(local))
@@ -130,12 +133,22 @@ namespace Dropbox.Api.Files
 
 		public Task<IDownloadResponse<FileMetadata>> DownloadAsync(string path)
 		{
-			return Task.Run(() =>
+			return Run(() =>
 			{
 				FileMetadata metadata = Describe(path) as FileMetadata;
 				if (metadata == null)
 					throw new ApiException("path/not_file/");
 				return (IDownloadResponse<FileMetadata>)new DownloadResponse(Local(path));
+			});
+		}
+
+		// Each call runs as the service answers it: a token it did not issue is refused first.
+		private Task<T> Run<T>(Func<T> call)
+		{
+			return Task.Run(() =>
+			{
+				AuthException.Check(accessToken);
+				return call();
 			});
 		}
 

@@ -1,10 +1,13 @@
 // Stand-in for the native service objects of the office utility engine (TalretecOfficeUtil) that
 // the BrineVo proxies call member functions on: thesaurus, font list, foreign words, locale,
 // value parsing, and the certification, licence, cloud-drive and translator sign-in services.
-// Certification and licence checks always refuse; the sign-in services have no server here.
+// Certification and licence checks always refuse; the translator has no server here; cloud-drive
+// sessions go to the storage service's plug-in.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
+using System.Reflection;
 using System.Runtime.InteropServices;
 using N = TalretecOfficeUtil.Natives;
 
@@ -148,11 +151,18 @@ namespace TalretecOfficeUtil
         public int GetResponseCode() => responseCode;
     }
 
-    /// <summary>Cloud storage sign-in: no service is reachable, so no session comes up.</summary>
+    /// <summary>
+    /// Cloud storage sessions, kept by the service's plug-in (Talretec.Dropbox, Talretec.YandexDisk),
+    /// which is loaded from the program folder and made once per service: creating a session signs in
+    /// through it (Open), finding one asks it (IsOpen), log-out drops its token (Close). Google Drive
+    /// has no plug-in here, so no session comes up for it.
+    /// </summary>
     public unsafe struct TalretecCloudServiceUtil
     {
+        /// <summary>The plug-in's assembly and main class of each service, by CloudServiceType; null: none.</summary>
+        static readonly string[][] s_PlugInTypes = { new[] { "Talretec.Dropbox", "Talretec.Vfs.DropboxWrap.DropboxMain" }, null, new[] { "Talretec.YandexDisk", "Talretec.YandexDisk.YandexDiskMain" } };
+        static readonly Dictionary<CloudServiceType, object> s_PlugIns = new Dictionary<CloudServiceType, object>();
         CloudServiceType service;
-        int session;
 
         public static TalretecCloudServiceUtil* CreateInstance(CloudServiceType type)
         {
@@ -161,16 +171,62 @@ namespace TalretecOfficeUtil
             return p;
         }
         public static void Delete(TalretecCloudServiceUtil* p) => N.delete(p, (uint)sizeof(TalretecCloudServiceUtil));
-        public bool IsSessionValid() => session != 0;
-        public void AbortCreateSession() { session = 0; }
+        public bool IsSessionValid() => FindSession();
+        /// <summary>Stops a sign-in the plug-in runs, where it can (Dropbox's Abort).</summary>
+        public void AbortCreateSession()
+        {
+            object plugIn = PlugIn();
+            plugIn?.GetType().GetMethod("Abort")?.Invoke(plugIn, null);
+        }
+        /// <summary>The plug-ins browse by address, so no shell items are made for the drive.</summary>
         public ITalretecVfsShellPidl* GetDriveRootItem() => null;
-        public void Logout() { session = 0; }
-        public bool DeleteItem(ITalretecVfsShellPidl* item) => session != 0 && item != null;
-        public bool FindSession() => session != 0;
-        public bool CreateSession() => session != 0;
+        public void Logout()
+        {
+            Call(PlugIn(), "Close");
+            lock (s_PlugIns) s_PlugIns.Remove(service);
+        }
+        /// <summary>No shell items are handed out (GetDriveRootItem), so none is deleted.</summary>
+        public bool DeleteItem(ITalretecVfsShellPidl* item) => false;
+        public bool FindSession() => Call(PlugIn(), "IsOpen") is true;
+        public bool CreateSession() => Call(PlugIn(), "Open") is true;
         public bool InitProtocolModule() => true;
-        public ushort* GetAccountId() => null;
-        public bool IsExistItem(ushort* path) => session != 0 && path != null;
+        /// <summary>The account's e-mail, where the plug-in tells it (Dropbox).</summary>
+        public ushort* GetAccountId()
+        {
+            object plugIn = PlugIn();
+            return plugIn?.GetType().GetMethod("GetAccountEMail") == null ? null : N.Str((string)Call(plugIn, "GetAccountEMail"));
+        }
+        /// <summary>
+        /// Whether the item at the address is on the drive: Dropbox asks IsExist; Yandex Disk's plug-in
+        /// has none, so its current folder moves to the item's folder and looks the item up there.
+        /// </summary>
+        public bool IsExistItem(ushort* path)
+        {
+            string url = N.Text(path);
+            object plugIn = PlugIn();
+            if (url == null || !FindSession()) return false;
+            if (plugIn.GetType().GetMethod("IsExist") != null) return Call(plugIn, "IsExist", url) is true;
+            object current = Call(plugIn, "GetCurrent");
+            Call(current, "SetCurrentPath", url.Substring(0, url.TrimEnd('/').LastIndexOf('/') + 1));
+            return Call(current, "GetItemFromPath", url) != null;
+        }
+
+        /// <summary>The service's plug-in, made on first use from its assembly in the program folder; null without one.</summary>
+        object PlugIn()
+        {
+            lock (s_PlugIns)
+            {
+                string[] type = s_PlugInTypes[(int)service];
+                if (!s_PlugIns.TryGetValue(service, out object plugIn) && type != null)
+                {
+                    string file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, type[0] + ".dll");
+                    if (File.Exists(file)) s_PlugIns[service] = plugIn = Activator.CreateInstance(Assembly.LoadFrom(file).GetType(type[1], true));
+                }
+                return plugIn;
+            }
+        }
+
+        static object Call(object target, string method, params object[] args) => target?.GetType().GetMethod(method).Invoke(target, args);
     }
 
     /// <summary>Translator sign-in: no service is reachable, so login fails.</summary>

@@ -1,7 +1,8 @@
 // Stand-in for the Yandex.Disk REST service (cloud-api /v1/disk/resources...): an HttpListener on
 // 127.0.0.1 over a local folder that stands for the disk. It answers resource metadata and paged
 // listings, folder creation, deletion, move, and upload/download links whose targets ("/upload",
-// "/download") it serves too. The /v1 calls need an "Authorization: OAuth <token>" header.
+// "/download") it serves too. The /v1 calls need an "Authorization: OAuth <token>" header with a token
+// that stubs/OAuthProviders issued (IssuedTokens); others get 401.
 using System;
 using System.IO;
 using System.Linq;
@@ -70,7 +71,7 @@ namespace YandexDiskServerStub
             }
 
             string authorization = request.Headers["Authorization"] ?? "";
-            if (!authorization.StartsWith("OAuth ") || authorization.Trim().Length <= "OAuth".Length)
+            if (!authorization.StartsWith("OAuth ") || !IssuedTokens.IsIssued(authorization.Substring("OAuth ".Length).Trim()))
             {
                 Answer(response, 401, Error("UnauthorizedError", "Unauthorized"));
                 return;

@@ -3,6 +3,7 @@ using System.IO;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
+using BrineVo;
 using Microsoft.Win32;
 using OAuthProvidersStub;
 using Talretec.Tests;
@@ -47,11 +48,12 @@ namespace Talretec.Dropbox.Tests
             Directory.Delete(root, true);
         }
 
-        // A token handed over by another instance; main picks it up from the registry.
+        // A token the provider issued to another instance's sign-in; main picks it up from the registry.
         private void OpenWithStoredToken()
         {
             using (DropboxMain other = new DropboxMain())
-                Assert.True(other.SetValidProduct("token-1"));
+            using (SignInSetup.StartProviders("YOUR_APP_KEY", "YOUR_APP_SECRET"))
+                Assert.True(other.Open());
             Assert.True(main.IsOpen());
             main.GetCurrent().SetCurrentPath("/");
         }
@@ -78,6 +80,44 @@ namespace Talretec.Dropbox.Tests
             Assert.Null(Registry.CurrentUser.OpenSubKey(StorageKey));
             using (DropboxMain other = new DropboxMain())
                 Assert.False(other.IsOpen());
+        }
+
+        [Fact]
+        public void MadeUpTokenIsRefusedAndDropped()
+        {
+            using (DropboxMain other = new DropboxMain())
+                Assert.True(other.SetValidProduct("made-up"));
+            Assert.True(main.IsOpen());
+            main.GetCurrent().SetCurrentPath("/");
+            Assert.Equal(0, main.GetCurrent().GetItemCount());
+            Assert.False(main.IsExist("/a.txt"));
+
+            Assert.Equal("", main.GetAccountEMail());
+            Assert.Null(Registry.CurrentUser.OpenSubKey(StorageKey));
+        }
+
+        // The apps' cloud sign-in (CloudServiceUtil.SignInCloudService, HCellViewer's cloud dialogs)
+        // asks the native utility's session, whose stand-in makes this plug-in from the program folder.
+        [Fact]
+        public void UtilitySessionSignsInThroughThePlugIn()
+        {
+            using (TalretecCloudServiceUtilProxy cloud = new TalretecCloudServiceUtilProxy(CloudServiceType.Dropbox))
+            {
+                Assert.True(cloud.InitProtocolModule());
+                Assert.False(cloud.FindSession());
+                using (SignInSetup.StartProviders("YOUR_APP_KEY", "YOUR_APP_SECRET"))
+                    Assert.True(cloud.CreateSession());
+                Assert.True(new TalretecCloudServiceUtilProxy(CloudServiceType.Dropbox).FindSession());
+                Assert.True(cloud.IsExistItem(main.GetRootURL() + "/docs"));
+                Assert.False(cloud.IsExistItem(main.GetRootURL() + "/none.txt"));
+                Assert.Contains("@", cloud.GetAccountId());
+
+                cloud.Logout();
+                Assert.False(cloud.FindSession());
+            }
+            Assert.Null(Registry.CurrentUser.OpenSubKey(StorageKey));
+            using (TalretecCloudServiceUtilProxy google = new TalretecCloudServiceUtilProxy(CloudServiceType.GoogleDrive))
+                Assert.False(google.CreateSession());
         }
 
         [Fact]

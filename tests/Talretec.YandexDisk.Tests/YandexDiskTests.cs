@@ -51,10 +51,11 @@ namespace Talretec.YandexDisk.Tests
             Directory.Delete(root, true);
         }
 
-        // A token stored by another instance; main picks it up from the registry.
+        // A token the provider issued to another instance's sign-in; main picks it up from the registry.
         private ITalretecYandexDiskCurrent OpenWithStoredToken()
         {
-            new Token { AccessToken = "token-1" }.SetToken();
+            using (SignInSetup.StartProviders("YOUR_APP_KEY", "YOUR_APP_SECRET"))
+                Assert.True(new YandexDiskMain().Open());
             Assert.True(main.IsOpen());
             return main.GetCurrent();
         }
@@ -81,6 +82,16 @@ namespace Talretec.YandexDisk.Tests
             main.Close();
             Assert.Null(Registry.CurrentUser.OpenSubKey(StorageKey));
             Assert.False(other.IsOpen());
+        }
+
+        [Fact]
+        public void MadeUpTokenIsRefused()
+        {
+            new Token { AccessToken = "made-up" }.SetToken();
+            Assert.True(main.IsOpen());
+            Assert.Equal(0, main.GetCurrent().GetItemCount());
+            Assert.False(main.GetCurrent().CreateFolder(Root + "/new"));
+            Assert.False(Directory.Exists(Path.Combine(disk, "new")));
         }
 
         [Fact]
