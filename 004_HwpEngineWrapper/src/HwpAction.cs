@@ -64,9 +64,14 @@ namespace HwpEngineWrapper
             return new TalretecParameterSet(GetSetId());
         }
 
+        /// <summary>
+        /// Fills set (of the action's set id) with the values the action holds.
+        /// </summary>
         public unsafe bool GetDefault(HwpActionContext context, TalretecParameterSet set)
         {
-            return m_Native != null && set != null && set.GetSetID() == GetSetId();
+            if (m_Native == null || set == null || set.GetSetID() != GetSetId())
+                return false;
+            return HwpEngine.ActionGetDefault(NativeHeap.State<ActionState>(m_Native).ActionId, set.GetNative());
         }
 
         public unsafe bool Execute(HwpActionContext context, TalretecParameterSet set)

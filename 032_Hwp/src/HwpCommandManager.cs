@@ -1,4 +1,5 @@
 using System;
+using System.Xml;
 
 using HwpEngineWrapper;
 
@@ -63,6 +64,8 @@ namespace Hwp
             Set("GotoPrevPage", "HWPAID_GOTO_PREV_PAGE", 54545, 0, -1, -1);
             Set("GotoNextPage", "HWPAID_GOTO_NEXT_PAGE", 54546, 0, -1, -1);
             Set("GotoLastPage", "HWPAID_GOTO_LAST_PAGE", 54547, 0, -1, -1);
+
+            SetFromTable();
         }
 
         /// <summary>
@@ -289,6 +292,8 @@ namespace Hwp
             Set("StatusBarViewModeCtx", -1, 1, 256, -1);
             Set("StatusBarZoomSliderCtx", -1, 1, 256, -1);
             Set("StatusBarZoomInfoCtx", -1, 1, 256, -1);
+
+            SetFromTable();
         }
 
         public Command GetCommand(int actionID)
@@ -420,6 +425,25 @@ namespace Hwp
                 // which are sent.
                 hwpCommand.UpdateFlag = checkingUpdateFlag;
                 hwpCommand.SendingUpdatFlag = sendingUpdateFlag;
+            }
+        }
+
+        /// <summary>
+        /// Gives each command whose command-table element carries an actionId that engine action:
+        /// the commands the lists above do not name.
+        /// </summary>
+        private static void SetFromTable()
+        {
+            foreach (Command command in HwpApp.CommandManager.Commands.Values)
+            {
+                HwpCommand hwpCommand = command as HwpCommand;
+                if (hwpCommand == null || string.IsNullOrEmpty(hwpCommand.OuterXml))
+                    continue;
+                XmlDocument table = new XmlDocument();
+                table.LoadXml(hwpCommand.OuterXml);
+                string actionId = table.DocumentElement.GetAttribute("actionId");
+                if (actionId.Length > 0)
+                    hwpCommand.ActionId = int.Parse(actionId);
             }
         }
 

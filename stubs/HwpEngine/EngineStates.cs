@@ -85,6 +85,9 @@ namespace HwpEngineNative
     {
         public IntPtr View;
         public int Page, Line, SelectionType, Style;
+        /// <summary>The caret as a character offset in the document's text, the other end of the selection, the last text searched.</summary>
+        public int Caret, Anchor;
+        public string FindText = "";
         public string SelectedText = "";
         public bool ListInSelectedCtrl;
         public int MouseMode;

@@ -171,11 +171,17 @@ public static unsafe partial class HwpEngine
 
     /// <summary>
     /// A dialog call: a "Set..." method keeps a copy of args for the control, a "Get..." method
-    /// gives the kept values back in result. False for a control the engine holds nothing for.
+    /// gives the kept values back in result; the document information dialog is filled when it
+    /// starts. False for a control the engine holds nothing for.
     /// </summary>
     public static bool InvokeDialog(string dialogId, string ctrlId, string method, CTalretecParameterSet* args, CTalretecParameterSet* result)
     {
         if (string.IsNullOrEmpty(method)) return false;
+        if (method == "OnInitDialog" && dialogId == DocInfoDialog)
+        {
+            FillDocumentInfo();
+            return true;
+        }
         string key = dialogId + "/" + ctrlId;
         if (method.StartsWith("Set", StringComparison.Ordinal))
         {

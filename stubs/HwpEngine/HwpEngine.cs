@@ -4,7 +4,8 @@
 // outline; other files keep one page), views and markers, actions, rulers, sub views, the compare
 // manager and the clipart templates. Nothing is drawn: a window handle is a number the engine
 // hands out. The licence answers expired (documents open read-only) and the DRM module refuses
-// every right on a protected document.
+// every right on a protected document. An opened file goes into the app's recent list through
+// its framework site; actions run as HwpEngine.Actions.cs says.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -280,7 +281,14 @@ public static unsafe partial class HwpEngine
         s.IsDrm = IsDrmData(data);
         s.DrmAuthority = 0;
         s.Authenticated = !s.IsDrm;
+        foreach (IntPtr view in s.Views)
+        {
+            MarkerState m = Marker((CHwpMarker*)View((void*)view).Marker);
+            if (m != null) { m.Page = m.Line = m.Caret = m.Anchor = 0; m.SelectedText = ""; }
+        }
         app.LastError = 0;
+        if (!s.IsDrm && path != BatangFile())
+            (OfficeFrameworkSiteProxy.ManagedSite(app.OfficeFrameworkSite) as BrineVo.IOfficeFrameworkSiteCli)?.AddRecentFile(path);
         return !s.IsDrm;
     }
 
@@ -437,7 +445,12 @@ public static unsafe partial class HwpEngine
     // ---- actions ----
     public static CHwpActionManager* GetActionManager()
     {
-        if (s_ActionManager == null) s_ActionManager = NativeState.New<CHwpActionManager>(new ActionManagerState());
+        if (s_ActionManager == null)
+        {
+            ActionManagerState state = new ActionManagerState();
+            RegisterEngineSets(state);
+            s_ActionManager = NativeState.New<CHwpActionManager>(state);
+        }
         return s_ActionManager;
     }
 
@@ -467,19 +480,20 @@ public static unsafe partial class HwpEngine
         NativeState.Of<ActionManagerState>(GetActionManager()).Executed.Add(a.ActionId);
         DocState d = Doc(ActiveAppDoc());
         if (set != null) d.Modified = (d.Flags & DocFlagReadOnly) != 0 ? d.Modified : d.Modified + 1;
-        return true;
+        return RunEngineAction(a.ActionId, set);
     }
 
     /// <summary>The engine's own dialogs have no window here: each answers cancel (IDCANCEL).</summary>
     public static int ActionPopupDlg(CHwpAction* action, CHwpActionContext* ctx, CTalretecParameterSet* set) => 2;
 
+    /// <summary>Runs an action with its own values: the app's actions through its site, the engine's on the active view.</summary>
     public static bool DoAction(int actionId)
     {
         if (!IsEnabledAction(actionId)) return false;
         NativeState.Of<ActionManagerState>(GetActionManager()).Executed.Add(actionId);
         FrameState fs = Frame(ActiveFrame());
         if (fs != null) fs.DoneActions.Add(actionId);
-        return true;
+        return RunBySite(actionId, out bool result) ? result : RunEngineAction(actionId, null);
     }
 
     // ---- DRM ----

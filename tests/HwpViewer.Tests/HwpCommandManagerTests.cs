@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Hwp;
 using Shared.Tests;
 using Xunit;
@@ -40,6 +41,32 @@ namespace HwpViewer.Tests
             Assert.Same(commands["Exit"], manager.GetCommand(53456));
             Assert.Equal(53456, HwpCommandManager.GetActionId("Exit"));
             Assert.Null(manager.GetCommand(99999));
+        }
+
+        /// <summary>
+        /// The commands the manager's lists do not name take their engine action from the command
+        /// table, so every command whose actor runs its action (HwpActor and the actors the engine
+        /// hands back to the app) has one; the action the app implements is found under its command.
+        /// </summary>
+        [Fact]
+        public void EveryCommandRunningItsEngineActionHasOneFromTheListsOrTheTable()
+        {
+            Dictionary<string, Talretec.Controls.Command> commands = new Dictionary<string, Talretec.Controls.Command>();
+            foreach (System.Xml.Linq.XElement element in AppCommands.DeclaredCommands("HwpViewer"))
+            {
+                HwpCommand command = HwpCommand.Create((string)element.Attribute("name"));
+                command.OuterXml = element.ToString();
+                commands.Add(command.Name, command);
+            }
+            HwpCommandManager manager = AppCommands.InitAppCommandManager<HwpCommandManager>(commands, typeof(HwpFrameEngine), typeof(HwpApp));
+
+            Assert.Equal(53248, ((HwpCommand)commands["New"]).ActionId);
+            Assert.Equal(53281, ((HwpCommand)commands["OpenMru"]).ActionId);
+            Assert.Equal(53280, ((HwpCommand)commands["OpenDlg"]).ActionId);
+            Hwp.Actor.HwpActorFactory actors = new Hwp.Actor.HwpActorFactory();
+            Assert.Empty(commands.Values.Cast<HwpCommand>().Where(c => actors.Create(c.Name + "Actor") is Hwp.Actor.HwpActor && c.ActionId <= 0).Select(c => c.Name));
+            // full screen shares its action with the status bar's field, whose actor is not the app's implementation
+            Assert.Same(commands["FullScreen"], manager.GetCommand(54048));
         }
 
         [Fact]

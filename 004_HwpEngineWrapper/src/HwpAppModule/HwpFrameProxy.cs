@@ -147,12 +147,19 @@ namespace HwpAppModule
             button.IsEnabled = HwpEngine.IsEnabledAction(actionId);
         }
 
+        /// <summary>
+        /// Enables and checks a button by its action; the caption is the action's text where it
+        /// has one (the status-bar indicators).
+        /// </summary>
         public void UpdateAction(int actionId, Button button)
         {
             if (button == null)
                 return;
             button.IsEnabled = HwpEngine.IsEnabledAction(actionId);
             button.IsChecked = HwpEngine.ActionUI(actionId).Checked;
+            string text = HwpEngine.IndicatorText(actionId) ?? HwpEngine.ActionUI(actionId).Text;
+            if (!string.IsNullOrEmpty(text))
+                button.Caption = text;
         }
 
         public void UpdateAction(int actionId, ref bool isEnabled, ref bool isChecked)

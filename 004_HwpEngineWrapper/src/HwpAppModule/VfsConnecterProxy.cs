@@ -9,16 +9,17 @@ namespace HwpAppModule
     public class VfsConnecterProxy
     {
         /// <summary>
-        /// 0 when the path can be opened as it is, 1 when it is a web address, -1 when it is empty.
+        /// 1 when the path connects: a local or UNC path of a file that is there, or a web
+        /// address; 0 when it cannot (empty, or no such file).
         /// </summary>
         public int ConnectPath(string path)
         {
             if (string.IsNullOrEmpty(path))
-                return -1;
+                return 0;
             Uri uri;
             if (Uri.TryCreate(path, UriKind.Absolute, out uri) && (uri.Scheme == Uri.UriSchemeHttp || uri.Scheme == Uri.UriSchemeHttps))
                 return 1;
-            return 0;
+            return System.IO.File.Exists(path) ? 1 : 0;
         }
     }
 }
