@@ -27,6 +27,8 @@ namespace HslAppModule
             m_Site = (HslAppSiteProxy*)Module1.@new(8u);
             m_Site->site = SiteCell.Alloc(site);
             Module1.SetAppSite(m_Native, (IHslAppSite*)m_Site);
+            // The site's entry point the native app calls for a frame, as its interface slot.
+            Module1.SetAppSiteEntries(m_Native, (delegate*<HslAppSiteProxy*, bool, bool, IHslFrame*>)&Module1.CreateHslFrame);
         }
 
         /// <summary>The property site: a native site object with the managed settings' cell at +4.</summary>

@@ -35,12 +35,12 @@ namespace HslAppModule
             if (site != null)
             {
                 SiteCell.Free(ref site->site);
-                if (site->automation != 0)
+                if (site->automation != IntPtr.Zero)
                 {
                     SiteCell.Free(ref ((int*)site->automation)[1]);
                     Module1.delete((void*)site->automation, 8u);
                 }
-                Module1.delete((void*)site, 16u);
+                Module1.delete((void*)site, (uint)sizeof(HslFrameSiteProxy));
                 m_NativeSite = null;
             }
         }
@@ -56,12 +56,12 @@ namespace HslAppModule
             if (m_Native == null)
                 return;
 
-            HslFrameSiteProxy* proxy = (HslFrameSiteProxy*)Module1.@new(16u);
+            HslFrameSiteProxy* proxy = (HslFrameSiteProxy*)Module1.@new((uint)sizeof(HslFrameSiteProxy));
             proxy->site = SiteCell.Alloc(site);
             // The automation site is a native site object with the managed site's cell at +4.
             int* automation = (int*)Module1.@new(8u);
             automation[1] = (automationSite != null) ? SiteCell.Alloc(automationSite) : 0;
-            proxy->automation = (int)automation;
+            proxy->automation = (IntPtr)automation;
             m_NativeSite = proxy;
             Module1.SetFrameSite((CHslBaseFrame*)((byte*)m_Native + 0x44), (IHslFrameSite*)proxy);
             // The site's entry points the native frame calls, as its interface slots.

@@ -91,7 +91,7 @@ internal partial class Module1 : HslEngine.HslNatives
 		[MarshalAs(UnmanagedType.U1)] bool isShow,
 		[MarshalAs(UnmanagedType.U1)] bool isNewDoc)
 	{
-		HslAppModule.HslAppSiteProxy* t = (HslAppModule.HslAppSiteProxy*)((int)n + 4);
+		HslAppModule.HslAppSiteProxy* t = (HslAppModule.HslAppSiteProxy*)((byte*)n + 4);
 
 		if (null != GetAppSiteClient((NativeValueHolderA*)t))
 		{
@@ -106,7 +106,7 @@ internal partial class Module1 : HslEngine.HslNatives
 				}
 				// The IHslFrame interface starts 68 bytes into the native CHslFrame, so the
 				// pointer is moved there before it is returned.
-				return (IHslFrame*)((int)frame + 68); // framePtr의 IHslFrame의 시작포인터
+				return (IHslFrame*)((byte*)frame + 68); // framePtr의 IHslFrame의 시작포인터
 
 			}
 		}

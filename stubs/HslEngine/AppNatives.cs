@@ -1,8 +1,10 @@
 // Stand-in for the app-, marker-, action-, printer- and show-level entry points of the native
-// presentation engine (HslEngine) that HslAppModule's proxies call. They keep plain state; the
-// stand-in draws nothing (no bitmaps), converts no file format (export, import and shell print
-// report failure), has no cloud-office session (protocol paths do not convert) and refuses
-// every DRM check.
+// presentation engine (HslEngine) that HslAppModule's proxies call. They keep plain state and
+// work on the slides read from the document (FrameNatives.cs): the show's slide, print jobs,
+// zoom, find, document information and the text export. The stand-in draws nothing (no
+// bitmaps), converts to no other format (JSON, HTML, PDF and image export and import report
+// failure), has no cloud-office session (protocol paths do not convert), and its DRM check
+// refuses every action on a document under DRM.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -15,6 +17,9 @@ namespace HslEngine
     {
         // ---- app
         public static void SetAppSite(CHslApp* app, IHslAppSite* site) { AppState s = App(app); if (s != null) s.Site = (IntPtr)site; }
+
+        /// <summary>The app site's entry point the engine calls for a frame: CreateHslFrame (site, isShow, isNewDoc).</summary>
+        public static void SetAppSiteEntries(CHslApp* app, void* createFrame) { AppState s = App(app); if (s != null) s.CreateFrameEntry = (IntPtr)createFrame; }
         public static void SetAppPropertySite(CHslApp* app, void* site) { AppState s = App(app); if (s != null) s.PropertySite = (IntPtr)site; }
         public static bool PostInitInstance(CHslApp* app) => App(app)?.Initialized ?? false;
 
@@ -46,8 +51,22 @@ namespace HslEngine
 
         public static void RegisterDRMModule(CHslApp* app) { AppState s = App(app); if (s != null) s.DrmRegistered = true; }
 
-        /// <summary>DRM checks stay in force: the stand-in has no rights module that grants an action.</summary>
-        public static bool DRMCheckAction(void* document, int actionID, ushort* actionName, bool isExecute) => false;
+        /// <summary>
+        /// DRM is per document: document is the window handle of the frame that holds it. The
+        /// stand-in has no rights module that grants an action, so a document under DRM gets none;
+        /// a plain document is not restricted.
+        /// </summary>
+        public static bool DRMCheckAction(void* document, int actionID, ushort* actionName, bool isExecute)
+        {
+            AppState s = App(s_App);
+            if (s != null)
+                foreach (IntPtr frame in s.Frames)
+                {
+                    FrameState f = NativeState.Of<FrameState>((void*)frame);
+                    if (f != null && f.Window == (IntPtr)document && f.IsDrm) return false;
+                }
+            return true;
+        }
 
         public static void* GetThemeThumbnail(CHslApp* app, ushort* path) => null;
 
@@ -69,14 +88,29 @@ namespace HslEngine
         /// <summary>Error code of the format conversions the stand-in cannot do.</summary>
         public const int ErrorNotSupported = 1;
 
-        public static bool PrintFile(CHslApp* app, ushort* path, ushort* printer, int option, int count, int colorType) => false;
+        /// <summary>Shell print: queues a job of every slide of the file on the printer (null or empty: the default one).</summary>
+        public static bool PrintFile(CHslApp* app, ushort* path, ushort* printer, int option, int count, int colorType)
+        {
+            AppState s = App(app);
+            string file = Text(path);
+            List<string> titles = s == null || !File.Exists(file) ? null : ReadSlideTitles(file, out bool isDrm);
+            if (titles == null) return false;
+            PrintJob job = new PrintJob { FilePath = file, PrinterName = string.IsNullOrEmpty(Text(printer)) ? null : Text(printer) };
+            for (int i = 1; i <= titles.Count; i++) job.Slides.Add(i);
+            s.PrintJobs.Add(job);
+            return true;
+        }
+
         public static int ExportJsonDocument(CHslApp* app, ushort* doc, ushort* json, ushort* id, bool isDB, bool isCollection) => ErrorNotSupported;
         public static int ImportJsonDocument(CHslApp* app, ushort* source, ushort* target, ushort* json, ushort* id, bool isDB, bool isCollection) => ErrorNotSupported;
 
-        /// <summary>Exports as text (kind 2) write the slide titles; other kinds are not supported.</summary>
+        /// <summary>
+        /// Exports as text (kind 2) write the slide titles of the source, from the frame that holds
+        /// it or else read from its file; other kinds are not supported.
+        /// </summary>
         public static int ExportDocument(CHslApp* app, int kind, ushort* source, ushort* target, ushort* type, float dpi, int width, int height)
         {
-            string targetPath = Text(target);
+            string targetPath = Text(target), sourcePath = Text(source);
             if (kind != 2 || string.IsNullOrEmpty(targetPath)) return ErrorNotSupported;
             AppState s = App(app);
             FrameState f = null;
@@ -84,10 +118,12 @@ namespace HslEngine
                 foreach (IntPtr frame in s.Frames)
                 {
                     FrameState candidate = NativeState.Of<FrameState>((void*)frame);
-                    if (candidate != null && string.Equals(candidate.Path, Text(source), StringComparison.OrdinalIgnoreCase)) f = candidate;
+                    if (candidate != null && string.Equals(candidate.Path, sourcePath, StringComparison.OrdinalIgnoreCase)) f = candidate;
                 }
-            if (f == null) return ErrorFileNotFound;
-            File.WriteAllLines(targetPath, f.Pages.ConvertAll(page => page.Title));
+            List<string> titles = f != null ? f.Pages.ConvertAll(page => page.Title)
+                : string.IsNullOrEmpty(sourcePath) || !File.Exists(sourcePath) ? null : ReadSlideTitles(sourcePath, out bool isDrm);
+            if (titles == null || (f != null && f.IsDrm)) return ErrorFileNotFound;
+            File.WriteAllLines(targetPath, titles);
             return ErrorNone;
         }
 
@@ -257,14 +293,14 @@ namespace HslEngine
                 ActionHandlers[(IntPtr)action] = (a, set) => { CloseDocument(frame); DestroyFrame(frame); return true; };
             else if (actionID == ActionExit)
                 ActionHandlers[(IntPtr)action] = (a, set) => DestroyFrames();
-            else if ((actionID == ActionRunShow || actionID == ActionFinishShow) && frame != null)
-                ActionHandlers[(IntPtr)action] = (a, set) => { frame.ShowMode = actionID == ActionRunShow ? 0 : -1; return true; };
             else if ((actionID == ActionShowCursor || actionID == ActionShowPen) && frame != null)
                 ActionHandlers[(IntPtr)action] = (a, set) =>
                 {
                     if (set != IntPtr.Zero) frame.Values.Set(actionID == ActionShowCursor ? "GetShowCursorType" : "GetShowPenType", (int)bcx((void*)set, ItemCursorType));
                     return true;
                 };
+            else if (frame != null && DocumentAction(frame, action, actionID) is Func<IntPtr, IntPtr, bool> run)
+                ActionHandlers[(IntPtr)action] = run;
             return action;
         }
 
@@ -285,17 +321,35 @@ namespace HslEngine
                 ((delegate*<HslAppModule.HslFrameSiteProxy*, void>)f.DestroyEntry)((HslAppModule.HslFrameSiteProxy*)f.Site);
         }
 
-        /// <summary>Opens the set's first path into the frame, when the frame holds no document yet.</summary>
+        /// <summary>
+        /// Opens each path of the set: into the frame while it holds no document, else into a frame
+        /// the app site gives (CreateHslFrame); true when every path opened.
+        /// </summary>
         static bool OpenFromSet(FrameState frame, CTalretecParameterSet* set)
         {
-            if (set == null || frame.Attached) return false;
+            if (set == null) return false;
             CTalretecParameterArray* paths = (CTalretecParameterArray*)ParameterGetObject(set, ItemPathArray, TalretecOfficeUtil.ParameterItems.PIT_ARRAY);
-            if (paths == null || ParameterArrayGetCount(paths) < 1) return false;
-            string path = Text(bcu(paths, 0));
-            ParameterRelease(paths);
+            if (paths == null) return false;
+            int count = ParameterArrayGetCount(paths);
             bool readOnly = bcx(set, ItemReadOnly) != 0;
             bool slideShow = bcx(set, ItemIsSlideShow) != 0;
-            return OpenDocument(frame, path, null, false, readOnly, slideShow) == ErrorNone;
+            bool opened = count > 0;
+            for (int i = 0; i < count; i++)
+            {
+                FrameState target = frame.Attached ? FrameFromAppSite() : frame;
+                opened &= OpenDocument(target, Text(bcu(paths, (uint)i)), null, false, readOnly, slideShow) == ErrorNone;
+            }
+            ParameterRelease(paths);
+            return opened;
+        }
+
+        /// <summary>A frame for a document, from the app site (CreateHslFrame, shown, with no new document).</summary>
+        static FrameState FrameFromAppSite()
+        {
+            AppState s = App(s_App);
+            if (s == null || s.Site == IntPtr.Zero || s.CreateFrameEntry == IntPtr.Zero) return null;
+            IHslFrame* frame = ((delegate*<HslAppModule.HslAppSiteProxy*, bool, bool, IHslFrame*>)s.CreateFrameEntry)((HslAppModule.HslAppSiteProxy*)s.Site, true, false);
+            return Frame((CHslBaseFrame*)frame);
         }
 
         public static bool ExecuteAction(IHslMarker* marker, int actionID)
@@ -365,17 +419,24 @@ namespace HslEngine
         /// <summary>A range is page numbers and from-to pairs, split by commas, each within the pages.</summary>
         public static bool IsValidCheckPageNumber(ushort* range, int startIndex, int endIndex)
         {
-            string text = Text(range)?.Replace(" ", "");
-            if (string.IsNullOrEmpty(text)) return false;
+            List<int[]> parts = RangeParts(Text(range));
+            return parts != null && parts.TrueForAll(part => part[0] >= startIndex && part[1] <= endIndex && part[0] <= part[1]);
+        }
+
+        /// <summary>The from-to pairs of a range ("1,3-4"); null when it is empty or a part is neither a number nor a pair.</summary>
+        static List<int[]> RangeParts(string range)
+        {
+            string text = range?.Replace(" ", "");
+            if (string.IsNullOrEmpty(text)) return null;
+            List<int[]> parts = new List<int[]>();
             foreach (string part in text.Split(','))
             {
                 Match m = Regex.Match(part, @"^(\d+)(?:-(\d+))?$");
-                if (!m.Success) return false;
+                if (!m.Success) return null;
                 int from = int.Parse(m.Groups[1].Value);
-                int to = m.Groups[2].Success ? int.Parse(m.Groups[2].Value) : from;
-                if (from < startIndex || to > endIndex || from > to) return false;
+                parts.Add(new[] { from, m.Groups[2].Success ? int.Parse(m.Groups[2].Value) : from });
             }
-            return true;
+            return parts;
         }
 
         // ---- show: navigator, rehearsal, preview, remote control
@@ -392,14 +453,16 @@ namespace HslEngine
         public static uint GetRehearsalTime(IHslRehearsalManager* manager) => NativeState.Of<Values>(manager)?.Get("Time", 0u) ?? 0u;
         public static uint GetRehearsalTotalTime(IHslRehearsalManager* manager) => NativeState.Of<Values>(manager)?.Get("TotalTime", 0u) ?? 0u;
 
+        /// <summary>The show marker knows the frame whose show runs; the navigator lists that document's slides.</summary>
         static Values ShowMarker(Show.IHslShowMarker* marker) => NativeState.Of<Values>(marker);
+        static FrameState ShowFrame(Show.IHslShowMarker* marker) => Frame((CHslFrame*)(ShowMarker(marker)?.Get("Frame", IntPtr.Zero) ?? IntPtr.Zero));
         public static int GetCurrentNavigatorDocumentIndex(Show.IHslShowMarker* marker) => ShowMarker(marker)?.Get("Document", 0) ?? -1;
-        public static int GetCurrentNavigatorPageIndex(Show.IHslShowMarker* marker) => ShowMarker(marker)?.Get("Page", 0) ?? -1;
+        public static int GetCurrentNavigatorPageIndex(Show.IHslShowMarker* marker) => ShowFrame(marker)?.ShowPage ?? -1;
         public static bool IsExistEnableEraseInk(Show.IHslShowMarker* marker) => (ShowMarker(marker)?.Get("InkCount", 0) ?? 0) > 0;
         public static int GetNavigatorDocumentCount(Show.IHslShowMarker* marker) => ShowMarker(marker) == null ? 0 : 1;
-        public static ushort* GetNavigatorDocumentTitle(Show.IHslShowMarker* marker, int index) => Str(ShowMarker(marker)?.Get("Title", ""));
-        public static int GetNavigatorPageCount(Show.IHslShowMarker* marker) => ShowMarker(marker)?.Get("PageCount", 0) ?? 0;
-        public static ushort* GetNavigatorPageName(Show.IHslShowMarker* marker, int index) => Str(ShowMarker(marker)?.Get("PageName:" + index, (index + 1).ToString()));
+        public static ushort* GetNavigatorDocumentTitle(Show.IHslShowMarker* marker, int index) => Str(ShowFrame(marker)?.Title ?? "");
+        public static int GetNavigatorPageCount(Show.IHslShowMarker* marker) => ShowFrame(marker)?.Pages.Count ?? 0;
+        public static ushort* GetNavigatorPageName(Show.IHslShowMarker* marker, int index) => Str(ShowFrame(marker) is FrameState f ? SlideTitle(f, index, true) : null);
 
         public static void SetShowPreviewSite(CHslShowPagePreviewFrame* preview, HslAppModule.HslShowPreviewSiteProxy* site) { Preview(preview)?.Set("Site", (IntPtr)site); }
         static FrameState PreviewFrame(CHslShowPagePreviewFrame* preview) => Frame((CHslFrame*)(Preview(preview)?.Get("Frame", IntPtr.Zero) ?? IntPtr.Zero));
@@ -415,8 +478,11 @@ namespace HslEngine
         public static void ResetTranslateData(CHslBaseFrame* frame) { Frame(frame)?.Values.Remove("Translations"); }
         public static void UpdateTranslateData(CHslBaseFrame* frame, int shapeID) { Frame(frame)?.Values.Set("TranslateShape:" + shapeID, true); }
 
+        /// <summary>A value of the UI: the zoom value's is the slide view's zoom, the others are those kept.</summary>
         public static bool GetUIValue(CHslUIHelper* helper, int actionID, float* value)
         {
+            ViewState view = actionID == ActionZoomValue && UIFrame(helper) is FrameState frame ? SlideView(frame) : null;
+            if (view != null) { *value = (float)view.Zoom; return true; }
             Values v = UI(helper);
             if (v == null || !(v.Get<object>("Value:" + actionID, null) is float f)) return false;
             *value = f;

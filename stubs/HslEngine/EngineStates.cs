@@ -14,13 +14,24 @@ namespace HslEngine
         public IntPtr Site;
         /// <summary>The frame site's entry points the engine calls (its interface slots).</summary>
         public IntPtr InitLayoutEntry, SetActiveLayoutEntry, SetCaptionEntry;
+        /// <summary>The app site's entry point that gives the engine a frame (CreateHslFrame).</summary>
+        public IntPtr CreateFrameEntry;
         public IntPtr PropertySite;
         public IntPtr ActiveFrame;
         public bool Initialized, Viewer, Embedded, Automated;
         public bool DocObjectRegistered, ClassObjectsRegistered, ServerRegistered;
         public bool DrmRegistered;
         public int SaveFilterIndex;
+        /// <summary>The print jobs queued, from a frame's print action or a shell print.</summary>
+        public readonly List<PrintJob> PrintJobs = new List<PrintJob>();
         public readonly Values Values = new Values();
+    }
+
+    /// <summary>A queued print job: the file, the printer (null: the default one) and the slide numbers, from 1.</summary>
+    public class PrintJob
+    {
+        public string FilePath, PrinterName;
+        public readonly List<int> Slides = new List<int>();
     }
 
     /// <summary>A slide of a document.</summary>
@@ -41,6 +52,8 @@ namespace HslEngine
         public string Path = "";
         public string Title = "";
         public bool Attached, Modified, FileTypeModified, ReadOnly, Encrypted, Loaded;
+        /// <summary>The document's file is under DRM (it starts with "DRM\0"): it gets no right.</summary>
+        public bool IsDrm;
         public string ReadPassword, WritePassword;
         public readonly List<PageState> Pages = new List<PageState>();
         public readonly List<string> Sections = new List<string>();
@@ -48,6 +61,8 @@ namespace HslEngine
         public int ViewStyle;
         public int ActiveViewStyle;
         public int ShowMode = -1;
+        /// <summary>The slide the running show shows.</summary>
+        public int ShowPage;
         public bool RTLView;
         public float SlideWidth = 960, SlideHeight = 540;
         public IntPtr Window;

@@ -1,10 +1,12 @@
 // Stand-in for the frame and document entry points of the native presentation engine
 // (HslEngine) behind HslAppModule.HslFrameProxy. A frame keeps its document in plain state
-// (FrameState): path, title, flags, passwords and slides. The stand-in reads no presentation
-// file format, so an opened document has no slides until the wrapper inserts one; selection,
-// transition and animation queries answer what was last set on the frame (nothing by default).
-// Trial and cloud-subscription checks refuse: the trial is over and the subscription expired.
+// (FrameState): path, title, flags, passwords and slides. A file is read as the listing
+// SaveDocument writes, one slide a line with the line as its title; a file starting with "DRM\0"
+// is under DRM and its slides stay unread. Selection, transition and animation queries answer
+// what was last set on the frame (nothing by default). Trial and cloud-subscription checks
+// refuse: the trial is over and the subscription expired.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using TalretecOfficeUtil;
 
@@ -39,8 +41,27 @@ namespace HslEngine
         public const int ErrorNone = 0, ErrorNoFrame = -1, ErrorFileNotFound = 2, ErrorPassword = 3, ErrorWrite = 4;
 
         /// <summary>
-        /// Attaches the file to the frame: the stand-in keeps its path, title and read-only state;
-        /// a document saved with a read password opens only with that password.
+        /// The slide titles of a file, one slide a line (a last empty line ends the listing); null
+        /// when it cannot be read or is under DRM (isDrm).
+        /// </summary>
+        public static List<string> ReadSlideTitles(string path, out bool isDrm)
+        {
+            isDrm = false;
+            byte[] data;
+            try { data = File.ReadAllBytes(path); }
+            catch (IOException) { return null; }
+            catch (UnauthorizedAccessException) { return null; }
+            isDrm = data.Length >= 4 && data[0] == (byte)'D' && data[1] == (byte)'R' && data[2] == (byte)'M' && data[3] == 0;
+            if (isDrm) return null;
+            List<string> titles = new List<string>(new StreamReader(new MemoryStream(data), true).ReadToEnd().Replace("\r\n", "\n").Split('\n'));
+            if (titles[titles.Count - 1].Length == 0) titles.RemoveAt(titles.Count - 1);
+            return titles;
+        }
+
+        /// <summary>
+        /// Attaches the file to the frame with its slides, path, title and read-only state; a
+        /// document saved with a read password opens only with that password. A file under DRM
+        /// comes in read-only with no slide read, and every action on it is refused (DRMCheckAction).
         /// </summary>
         public static int OpenDocument(FrameState f, string path, string password, bool isRecover, bool isReadOnly, bool isShowOnly)
         {
@@ -48,14 +69,19 @@ namespace HslEngine
             if (string.IsNullOrEmpty(path) || !File.Exists(path)) return ErrorFileNotFound;
             string stored = s_ReadPasswords.TryGetValue(Path.GetFullPath(path), out string p) ? p : null;
             if (stored != null && stored != password) return ErrorPassword;
+            List<string> titles = ReadSlideTitles(path, out bool isDrm);
+            if (titles == null && !isDrm) return ErrorFileNotFound;
             f.Pages.Clear();
             f.Sections.Clear();
+            if (titles != null)
+                foreach (string title in titles) f.Pages.Add(new PageState { Title = title });
+            f.IsDrm = isDrm;
             f.Path = path;
             f.Title = Path.GetFileName(path);
             f.Attached = true;
             f.Modified = false;
             f.FileTypeModified = false;
-            f.ReadOnly = isReadOnly || isShowOnly || (File.GetAttributes(path) & FileAttributes.ReadOnly) != 0;
+            f.ReadOnly = isReadOnly || isShowOnly || isDrm || (File.GetAttributes(path) & FileAttributes.ReadOnly) != 0;
             f.Encrypted = stored != null;
             f.ReadPassword = stored;
             f.WorkingPage = 0;
@@ -70,9 +96,7 @@ namespace HslEngine
         /// </summary>
         static void AddRecentFile(string path)
         {
-            AppState s = App(s_App);
-            if (s == null) return;
-            (OfficeFrameworkSiteProxy.ManagedSite(s.OfficeFrameworkSite) as BrineVo.IOfficeFrameworkSiteCli)?.AddRecentFile(path);
+            FrameworkSite()?.AddRecentFile(path);
         }
 
         /// <summary>The read passwords of the documents saved with one, by full path.</summary>
@@ -176,7 +200,12 @@ namespace HslEngine
         {
             FrameState f = Frame(p);
             if (f == null || f.ShowMode < 0) return null;
-            if (f.ShowMarker == IntPtr.Zero) f.ShowMarker = (IntPtr)NativeState.New<Show.IHslShowMarker>(new Values());
+            if (f.ShowMarker == IntPtr.Zero)
+            {
+                Values v = new Values();
+                v.Set("Frame", (IntPtr)FrameOf(p));
+                f.ShowMarker = (IntPtr)NativeState.New<Show.IHslShowMarker>(v);
+            }
             return (Show.IHslShowMarker*)f.ShowMarker;
         }
 

@@ -1,7 +1,7 @@
 // Stand-in for the flat entry points of the native presentation engine (HslEngine) that the
 // HslAppModule wrapper calls as Module1.xyz(...): the app, its frames and the frame's managers.
-// Objects keep plain state (EngineStates.cs); no document is parsed or rendered, so a new frame
-// holds no slide until the wrapper inserts one, and nothing is drawn (no bitmaps, no windows).
+// Objects keep plain state (EngineStates.cs); a document's slides are read from its file
+// (FrameNatives.cs), a new document has one empty slide, and nothing is drawn (no bitmaps, no windows).
 using System;
 using System.Runtime.InteropServices;
 using TalretecOfficeUtil;
@@ -168,6 +168,7 @@ namespace HslEngine
             f.Path = "";
             f.Attached = true;
             f.Modified = false;
+            f.IsDrm = false;
             f.WorkingPage = 0;
             f.Title = "";
             OnDocumentAttached(f);
@@ -192,6 +193,7 @@ namespace HslEngine
             f.Title = "";
             f.Attached = false;
             f.Modified = false;
+            f.IsDrm = false;
             f.WorkingPage = 0;
         }
 

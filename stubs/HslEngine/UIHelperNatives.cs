@@ -1,7 +1,9 @@
 // Stand-in for the native UI helper of the presentation engine (HslEngine) behind
 // HslAppModule.HslUIHelper: the ribbon and gallery states of the current selection (indexes,
 // counts, flags). It keeps the values it was told in plain state; with nothing selected and no
-// theme or catalog data installed, indexes read -1 (none), counts 0 and flags false.
+// theme or catalog data installed, indexes read -1 (none), counts 0 and flags false. The zoom and
+// fit-zoom state are those of the frame's slide view.
+using System;
 using TalretecOfficeUtil;
 
 namespace HslEngine
@@ -14,8 +16,11 @@ namespace HslEngine
         public static CHslUIHelper* dmj(CHslBaseFrame* frame)
         {
             FrameState f = Frame(frame);
-            return f == null ? null : NativeState.Owned<CHslUIHelper>(ref f.UIHelper, () => new Values());
+            return f == null ? null : NativeState.Owned<CHslUIHelper>(ref f.UIHelper, () => { Values v = new Values(); v.Set("Frame", (IntPtr)FrameOf(frame)); return v; });
         }
+
+        /// <summary>The frame whose UI helper this is.</summary>
+        static FrameState UIFrame(CHslUIHelper* p) => Frame((CHslFrame*)(UI(p)?.Get("Frame", IntPtr.Zero) ?? IntPtr.Zero));
 
         /// <summary>GetExternalAddInCommandValue</summary>
         public static bool dlu(CHslUIHelper* p, HslExternalAddinType a1, int a2, CTalretecParameterSet* a3) => UI(p)?.Get("ExternalAddInCommandValue" + ":" + a1 + ":" + a2, false) ?? false;
@@ -51,7 +56,7 @@ namespace HslEngine
         public static bool dmt(CHslUIHelper* p, int a1) => UI(p)?.Get("CheckedSegmentEdtPoint" + ":" + a1, false) ?? false;
 
         /// <summary>IsFitZoom</summary>
-        public static bool dna(CHslUIHelper* p) => UI(p)?.Get("FitZoom", false) ?? false;
+        public static bool dna(CHslUIHelper* p) => UIFrame(p) is FrameState f && SlideView(f)?.ZoomMode == ZoomModeFit;
 
         /// <summary>IsAutoCorrect</summary>
         public static bool dng(CHslUIHelper* p) => UI(p)?.Get("AutoCorrect", false) ?? false;
@@ -191,8 +196,8 @@ namespace HslEngine
         /// <summary>GetEmphasisColor</summary>
         public static int dmx(CHslUIHelper* p) => UI(p)?.Get("EmphasisColor", 0) ?? 0;
 
-        /// <summary>GetZoom</summary>
-        public static int dnb(CHslUIHelper* p) => UI(p)?.Get("Zoom", 0) ?? 0;
+        /// <summary>GetZoom: the slide view's zoom, in percent (0 while the frame has no slide view).</summary>
+        public static int dnb(CHslUIHelper* p) => UIFrame(p) is FrameState f && SlideView(f) is ViewState v ? (int)Math.Round(v.Zoom) : 0;
 
         /// <summary>GetCellMarginIndex</summary>
         public static int dnj(CHslUIHelper* p) => UI(p)?.Get("CellMarginIndex", -1) ?? -1;

@@ -363,7 +363,17 @@ namespace Hsl.Actor.File
         {
             PrintDlgActor.PrintDlgParameterSetConvert converter = new PrintDlgParameterSetConvert(0, this.SetId);
 
-
+            // The dialog reads the chosen printer through the actor, and hands it the printer
+            // list changes, the printer settings, the pages text to check and the printer to use.
+            PrintDlg_MelvaNor dlg = this.Dlg as PrintDlg_MelvaNor;
+            if (dlg != null)
+            {
+                dlg.PrinterInfo = new HslPrinterInfo(this);
+                dlg.ExecutePrinterList += PrintDlgActor_ExecutePrinterList;
+                dlg.ExecuteSetting += PrintDlgActor_ExecuteSetting;
+                dlg.CheckPrintRange += PrintDlgActor_CheckPrintRange;
+                dlg.CommitPrinterInfo += PrintDlgActor_CommitPrinterInfo;
+            }
 
             return converter;
         }
