@@ -71,7 +71,7 @@ namespace HwpEngineNative
 
     public sealed class ViewState
     {
-        public IntPtr Document, AppDoc, Frame, Marker, Window;
+        public IntPtr Document, AppDoc, Frame, Marker, Window, Parent;
         public object Site, FrameSite;
         public int Zoom = 100, ZoomType, Width, Height, HorzPos, VertPos, Flags, ContextId;
         public bool Master;

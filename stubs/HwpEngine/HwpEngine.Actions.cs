@@ -107,7 +107,7 @@ public static unsafe partial class HwpEngine
                 if (m == null || d == null) return false;
                 Select(v, m, d, actionId == ActionMoveDocumentBegin ? 0 : d.Text.Length, -1);
                 return true;
-            case ActionGoto: return Goto(v, m, d, set);
+            case ActionGoto: return set == null ? GotoByDialog(v, m, d) : Goto(v, m, d, set);
             case ActionZoom: case ActionZoomNormal: case ActionZoomFitPage: case ActionZoomFitWidth: case ActionZoomShrink: case ActionZoomMagnify:
                 return Zoom(v, actionId, set);
             case ActionQuickFind: return Find(v, m, d, set == null ? null : Natives.Text(Natives.bcu(set, ItemFindText)), false);

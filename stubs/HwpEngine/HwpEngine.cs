@@ -351,6 +351,7 @@ public static unsafe partial class HwpEngine
         ViewState v = View(view);
         v.Frame = (IntPtr)f;
         v.Window = NewWindow();
+        v.Parent = parent;
         FrameState fs = Frame(f);
         if (fs != null && fs.ActiveView == IntPtr.Zero) fs.ActiveView = (IntPtr)view;
         return v.Window;
@@ -483,8 +484,12 @@ public static unsafe partial class HwpEngine
         return RunEngineAction(a.ActionId, set);
     }
 
-    /// <summary>The engine's own dialogs have no window here: each answers cancel (IDCANCEL).</summary>
-    public static int ActionPopupDlg(CHwpAction* action, CHwpActionContext* ctx, CTalretecParameterSet* set) => 2;
+    /// <summary>The engine's own dialogs: the go-to asks the page (HwpEngine.GotoDlg.cs); the others have no window here and answer cancel (IDCANCEL).</summary>
+    public static int ActionPopupDlg(CHwpAction* action, CHwpActionContext* ctx, CTalretecParameterSet* set)
+    {
+        ActionState a = NativeState.Of<ActionState>(action);
+        return a != null && a.ActionId == ActionGoto ? PopupGotoDlg(set) : IdCancel;
+    }
 
     /// <summary>Runs an action with its own values: the app's actions through its site, the engine's on the active view.</summary>
     public static bool DoAction(int actionId)

@@ -12,6 +12,7 @@ using HwpDialogModule;
 using HwpEngineWrapper;
 using XControl;
 using Xunit;
+using WinForms = System.Windows.Forms;
 
 namespace HwpViewer.Tests
 {
@@ -123,6 +124,38 @@ namespace HwpViewer.Tests
         }
 
         [Fact]
+        public void GoToTakesThePageChosenInTheEnginesDialog()
+        {
+            doc.OpenDocument(path, 0);
+            // the status bar's page field: the page chosen in the engine's go-to dialog, confirmed
+            Assert.True(AnswerGotoDlg(3, new PageInfoActor().Run));
+            Assert.Equal(3u, Page());
+
+            // the GotoDlg command runs the bare action: the engine's defaults and the same dialog
+            Assert.True(AnswerGotoDlg(2, () => frame.DoAction(33840)));
+            Assert.Equal(2u, Page());
+        }
+
+        /// <summary>Runs run while a timer sets page in the dialog it opens and presses OK.</summary>
+        static bool AnswerGotoDlg(int page, Func<bool> run)
+        {
+            using (WinForms.Timer timer = new WinForms.Timer { Interval = 50 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    WinForms.Form form = WinForms.Application.OpenForms.Cast<WinForms.Form>().FirstOrDefault(f => f.Modal);
+                    if (form == null)
+                        return;
+                    timer.Stop();
+                    form.Controls.OfType<WinForms.NumericUpDown>().Single().Value = page;
+                    form.Controls.OfType<WinForms.Button>().Single(b => b.DialogResult == WinForms.DialogResult.OK).PerformClick();
+                };
+                timer.Start();
+                return run();
+            }
+        }
+
+        [Fact]
         public void ZoomStepsFitsAndTakesTheViewOptionsRatioShownInTheViewSettings()
         {
             doc.OpenDocument(path, 0);
@@ -211,6 +244,12 @@ namespace HwpViewer.Tests
             Assert.Equal("209", counts[5]);
             Assert.Equal("100", counts[6]);
             Assert.Equal("3", counts[8]);
+        }
+
+        /// <summary>The status bar's page-field actor, run without the frame's command (its run needs WPF).</summary>
+        sealed class PageInfoActor : Hwp.Actor.StatusBarPageInfoActor
+        {
+            public bool Run() { return OnRun(null); }
         }
 
         /// <summary>The app's framework site as the engine reaches it: it takes one action, as the app's actors do, and records the calls.</summary>
