@@ -1,5 +1,6 @@
 // Stand-in for the native presentation engine's (HslEngine) actions on the viewer's document,
-// computed on the frame's slides and views: the show's start, end, slide moves and popup menu,
+// computed on the frame's slides and views: the show's start, end, slide moves (also to a slide
+// of its navigator or slide list) and popup menu,
 // printing, zoom, find and the document information. CreateAction (AppNatives.cs) hands each
 // action its handler; an action's defaults are the values it starts with.
 using System;
@@ -15,6 +16,12 @@ namespace HslEngine
         public const int ActionShowPrevious = 34503, ActionShowNext = 34504, ActionShowFirst = 34509, ActionShowLast = 34510, ActionShowPopupMenu = 34519;
         /// <summary>The set of a show from the current slide (ShowCurrent), and the show's popup menu (IDC_ShowPopupMenu).</summary>
         public const int SetShowFromCurrent = 0x25e, MenuShowPopup = 41;
+        /// <summary>
+        /// The show's go-to actions: to the slide the set names (its item 16385), and the
+        /// navigator's entries, one action a slide from the first slide's on.
+        /// </summary>
+        public const int ActionShowGotoPageIndex = 0x8901, ActionShowGotoPageBegin = 0x8902, ActionShowGotoPageEnd = 0x8AFF;
+        public const uint ItemGotoPage = 16385;
         public const int ActionDocInfo = 32771, ActionPrint = 32784, ActionFind = 32928;
         public const int ActionZoom = 53324, ActionZoomValue = 53335, ActionZoomFit = 53416, ActionZoomInc = 53417, ActionZoomDec = 53418;
         /// <summary>The print action's option set and its items.</summary>
@@ -33,6 +40,8 @@ namespace HslEngine
         /// <summary>The handler of an action on the frame's document; null for the actions the stand-in only records.</summary>
         static Func<IntPtr, IntPtr, bool> DocumentAction(FrameState f, CTalretecAction* action, int actionID)
         {
+            if (actionID >= ActionShowGotoPageBegin && actionID <= ActionShowGotoPageEnd)
+                return (a, set) => GotoShow(f, actionID - ActionShowGotoPageBegin);
             switch (actionID)
             {
                 case ActionRunShow:
@@ -41,6 +50,8 @@ namespace HslEngine
                     return (a, set) => { bool running = f.ShowMode >= 0; f.ShowMode = -1; return running; };
                 case ActionShowPrevious: case ActionShowNext: case ActionShowFirst: case ActionShowLast:
                     return (a, set) => MoveShow(f, actionID);
+                case ActionShowGotoPageIndex:
+                    return (a, set) => set != IntPtr.Zero && GotoShow(f, (int)bcx((void*)set, ItemGotoPage));
                 case ActionShowPopupMenu:
                     return (a, set) => f.ShowMode >= 0 && PopupMenu(MenuShowPopup);
                 case ActionPrint:
@@ -82,6 +93,14 @@ namespace HslEngine
             int last = f.Pages.Count - 1;
             int page = actionID == ActionShowFirst ? 0 : actionID == ActionShowLast ? last : f.ShowPage + (actionID == ActionShowNext ? 1 : -1);
             f.ShowPage = Math.Max(0, Math.Min(last, page));
+            return true;
+        }
+
+        /// <summary>Moves the running show to the slide of the index; false for an index that is no slide.</summary>
+        static bool GotoShow(FrameState f, int index)
+        {
+            if (f.ShowMode < 0 || index < 0 || index >= f.Pages.Count) return false;
+            f.ShowPage = index;
             return true;
         }
 

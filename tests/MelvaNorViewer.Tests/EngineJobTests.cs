@@ -155,6 +155,22 @@ namespace MelvaNorViewer.Tests
         }
 
         [Fact]
+        public void TheShowGoesToTheSlideOfANavigatorEntryOrOfTheSlideListsSet()
+        {
+            HslFrameProxy frame = Opened();
+            Assert.False(HslActionManager.GetInstance().ExecuteAction(frame.GetMarker(), 35074 + 2));
+            Run(frame, 53443);
+
+            // NavigatorPageListActor: the first entry's action plus the entry's index
+            Assert.True(HslActionManager.GetInstance().ExecuteAction(frame.GetMarker(), 35074 + 2));
+            Assert.Equal(2, frame.GetShowMarker().GetCurrentNavigatorPageIndex());
+            Assert.False(HslActionManager.GetInstance().ExecuteAction(frame.GetMarker(), 35074 + 4));
+            // ShowPageListDlg: the slide in item 16385 of set 534
+            Assert.True(Run(frame, 0x8901, 534, set => set.SetUInt(16385, 8, 1)));
+            Assert.Equal(1, frame.GetShowMarker().GetCurrentNavigatorPageIndex());
+        }
+
+        [Fact]
         public void PointerAndPenKeepTheKindTheActorsSet()
         {
             HslFrameProxy frame = Opened();
@@ -240,6 +256,23 @@ namespace MelvaNorViewer.Tests
                 Assert.True(Run(frame, 53324, 12318, set => { set.SetUInt(0, 8, 5); set.SetFloat(1, 10, 150f); }));
                 Assert.Equal(150, view.GetZoom());
                 Assert.Equal(150, frame.GetUIHelper().GetZoom());
+            }
+        }
+
+        [Fact]
+        public void TheStatusBarSlidersValueZoomsTheSlideViewAndTheSliderReadsItBack()
+        {
+            HslFrameProxy frame = Opened();
+            using (new HslViewProxy(frame.GetMarker(), 1, null))
+            using (TalretecAction action = HslActionManager.GetInstance().CreateAction(frame.GetMarker(), 53335))
+            using (TalretecParameterSet set = new TalretecParameterSet(12318))
+            {
+                // the set StatusBarZoomSliderActor runs the slider's action with: the user's percent
+                set.SetUInt(0, 8, 5);
+                set.SetFloat(1, 10, 230f);
+                Assert.True(action.Execute(set));
+
+                Assert.Equal(new KeyValuePair<bool, float>(true, 230f), frame.GetUIHelper().GetValue(53335));
             }
         }
 
