@@ -158,14 +158,17 @@ namespace Talretec.Controls.Widgets
         #region Items
 
         /// <summary>
-        /// Appends a submenu item; a widget that is not a menu item is wrapped first.
-        /// Returns the item added.
+        /// Appends a submenu item running the named command (none for a null or empty name); a
+        /// widget that is not a menu item is wrapped first. Returns the item added.
         /// </summary>
-        public MenuItemBase Add(Widget widget, object tag = null)
+        public MenuItemBase Add(Widget widget, string commandName = null)
         {
             MenuItemBase item = ToMenuItem(widget);
             if (item == null) return null;
-            if (tag != null) item.Tag = tag;
+            if (string.IsNullOrEmpty(commandName) == false && this.Engine.FrameSite != null)
+            {
+                item.CommandRef = this.Engine.FrameSite.GetCommand(commandName);
+            }
             InsertView(this.children.Count, item);
             return item;
         }
