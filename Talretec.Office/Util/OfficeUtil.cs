@@ -111,7 +111,7 @@ namespace Talretec.Office.Util
         /// </summary>
         public static bool OpenAppFile(Engine engine, string path, int typeXml)
         {
-            return OpenOfficeFile(engine, path, typeXml, true, false, string.Empty);
+            return OpenInRegisteredProgram(engine, path, true, false, string.Empty);
         }
 
         /// <summary>
@@ -123,13 +123,62 @@ namespace Talretec.Office.Util
         }
 
         /// <summary>
+        /// The extensions of each app's own documents, by the document kind callers pass as
+        /// docType: 0 the HWP viewer's, 1 the presentation viewer's, 2 the spreadsheet viewer's,
+        /// 3 the word processor's.
+        /// </summary>
+        private static readonly string[][] DocKindExtensions =
+        {
+            new[] { ".hwp", ".hwpx", ".hwt", ".hwtx" },
+            new[] { ".show", ".jdp" },
+            new[] { ".cell" },
+            new[] { ".hwdt" },
+        };
+
+        /// <summary>
         /// Opens path in the program registered for its type. A bare extension (".cell") starts
-        /// that program with a new document. With leaveOwnFiles a file this app is registered for
-        /// is left to the caller (false is returned); docType (the caller's document kind or load
-        /// flags) stays with the caller's own open. False when no program is registered or it does
-        /// not start.
+        /// that program with a new document. With leaveOwnFiles only a document of another app of
+        /// the suite is handed over: a file of the caller's own kind (docType), one no app of the
+        /// suite owns (text, CSV, other makers' formats) or one this app is registered for is left
+        /// to the caller (false is returned). False when no program is registered or it does not
+        /// start.
         /// </summary>
         public static bool OpenOfficeFile(Engine engine, string path, int docType, bool leaveOwnFiles = true, bool waitForInputIdle = false, string arguments = "")
+        {
+            if (leaveOwnFiles)
+            {
+                int kind = string.IsNullOrEmpty(path) ? -1 : GetDocKind(Path.GetExtension(path));
+                if (kind < 0 || kind == docType)
+                {
+                    return false;
+                }
+            }
+
+            return OpenInRegisteredProgram(engine, path, leaveOwnFiles, waitForInputIdle, arguments);
+        }
+
+        /// <summary>
+        /// The document kind of an extension (see DocKindExtensions); -1 when no app of the suite
+        /// owns it.
+        /// </summary>
+        private static int GetDocKind(string extension)
+        {
+            for (int kind = 0; kind < DocKindExtensions.Length; kind++)
+            {
+                if (Array.IndexOf(DocKindExtensions[kind], extension.ToLowerInvariant()) >= 0)
+                {
+                    return kind;
+                }
+            }
+
+            return -1;
+        }
+
+        /// <summary>
+        /// Opens path in the program registered for its type (a bare extension starts it with a
+        /// new document); with leaveOwnFiles not when that program is this app.
+        /// </summary>
+        private static bool OpenInRegisteredProgram(Engine engine, string path, bool leaveOwnFiles, bool waitForInputIdle, string arguments)
         {
             if (string.IsNullOrEmpty(path))
             {

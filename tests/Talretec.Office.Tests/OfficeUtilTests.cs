@@ -79,5 +79,36 @@ namespace Talretec.Office.Tests
             Assert.Equal("/opt/suite/hshow", Query(ASSOCF.ASSOCF_OPEN_BYEXENAME, "HShow.exe"));
             Assert.Equal(string.Empty, Query(ASSOCF.INIT_NOREMAPCLSID, "HShow.exe"));
         }
+
+        /// <summary>
+        /// A viewer's own open (HwpFrame, HclFileManager, HwordViewerFrame) hands a file to the
+        /// program registered for it only when it is a document of another app of the suite, as
+        /// the caller's document kind says: a text or CSV file and one of its own kind stay with
+        /// the viewer however the system registers them.
+        /// </summary>
+        [Fact]
+        public void OnlyDocumentsOfTheSuitesOtherAppsAreHandedOver()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "TalretecOfficeOpen_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            try
+            {
+                foreach (string extension in new[] { ".txt", ".csv", ".hwp", ".show" })
+                {
+                    File.WriteAllText(Path.Combine(folder, "doc" + extension), "data");
+                    PrivateRegistry.SetCommand(extension, "open", "\"/bin/true\" \"%1\"");
+                }
+                const int hwpViewerKind = 0;
+
+                Assert.False(OfficeUtil.OpenOfficeFile(null, Path.Combine(folder, "doc.txt"), hwpViewerKind));
+                Assert.False(OfficeUtil.OpenOfficeFile(null, Path.Combine(folder, "doc.csv"), hwpViewerKind));
+                Assert.False(OfficeUtil.OpenOfficeFile(null, Path.Combine(folder, "doc.hwp"), hwpViewerKind));
+                Assert.True(OfficeUtil.OpenOfficeFile(null, Path.Combine(folder, "doc.show"), hwpViewerKind));
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
     }
 }
