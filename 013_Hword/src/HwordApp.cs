@@ -461,7 +461,7 @@ namespace Hword
                             }
                             else
                             {
-                                url = source_path;
+                                url = ControlEngine.VfsManager.ConvertProtocolToFilePath(source_path);
                             }
 
                             // An empty URL closes the frame and ends the whole command, skipping

@@ -516,7 +516,7 @@ namespace Hcl
 				// Starts at 0 and may be changed by the conversion; it is then passed on as
 				// openattr.
 				uint dualflag = 0;
-				string networkfficePath = HclApp.Instance.AppProxy.ConvertIfNetfficePath(path, ref dualflag);
+				string networkfficePath = HclApp.Instance.AppProxy.ConvertIfNetfficePath(HclApp.ControlEngine.VfsManager.ConvertProtocolToFilePath(path), ref dualflag);
 				if (!string.IsNullOrEmpty(networkfficePath)
 					&& this.OpenDocument(null, networkfficePath, 1u,
 											dualflag, HclFileManager.FILEARG_KEY_SHELLOPEN))

@@ -422,7 +422,7 @@ namespace Hwp
                 return true;
             }
 
-            string path = commandParser.SourcePath;
+            string path = ControlEngine.VfsManager.ConvertProtocolToFilePath(commandParser.SourcePath);
             if (string.IsNullOrEmpty(path))
                 return true;
 
