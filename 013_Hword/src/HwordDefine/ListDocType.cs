@@ -6,8 +6,8 @@ namespace HwordDefine
     public enum ListDocType
     {
         DOCUMENT_TYPE_HWP = 0,
-        DOCUMENT_TYPE_CELL = 1,
-        DOCUMENT_TYPE_SHOW = 2,
+        DOCUMENT_TYPE_CELL = 2,
+        DOCUMENT_TYPE_SHOW = 1,
         DOCUMENT_TYPE_DOCS = 3,
     }
 }
