@@ -1181,13 +1181,14 @@ namespace Hwp
             bool success = false;
             int loadFlags = (int)HwpPropDef.HwpLoadFlag.HLF_DEFAULT;
 
-            // In viewer mode, the office-file route is tried first with read-only load flags. If
-            // it takes the file, this method reports false and no tab is opened here. Otherwise
-            // the path falls through to the default-flag attempt below.
+            // In viewer mode, the office-file route (a document of another app of the suite, this
+            // app's kind being HWP, 0) is tried first and the load flags become read-only. If it
+            // takes the file, this method reports false and no tab is opened here. Otherwise the
+            // path falls through to the attempt below.
             if (HwpEngineSiteCli.GetInstance().IsViewerMode() != 0)
             {
                 loadFlags = (int)HwpPropDef.HwpLoadFlag.HLF_READONLY;
-                if (OfficeUtil.OpenOfficeFile(HwpApp.ControlEngine, path, loadFlags))
+                if (OfficeUtil.OpenOfficeFile(HwpApp.ControlEngine, path, 0))
                 {
                     FrameWindow.RestoreCursor();
                     return false;
@@ -1195,7 +1196,7 @@ namespace Hwp
             }
 
             // OPENOFFICE SERVER
-            if (OfficeUtil.OpenOfficeFile(HwpApp.ControlEngine, path, loadFlags))
+            if (OfficeUtil.OpenOfficeFile(HwpApp.ControlEngine, path, 0))
             {
                 FrameWindow.RestoreCursor();
                 return true;

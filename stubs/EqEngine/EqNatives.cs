@@ -35,9 +35,9 @@ public unsafe class EqNatives
     const int GreekUpper1 = 55117, GreekLower1 = 55141;
 
     /// <summary>
-    /// The script word of each template and symbol EqAID names: the single templates, the family
-    /// members the editor's buttons send (EqVec, EqSum, EqIntegral, EqLim, EqRel, EqParen,
-    /// EqMatrix), the column and line breaks, and the sub- and superscripts.
+    /// The script word of each template and symbol whose EqAID name gives it: the single templates,
+    /// the family members the editor's buttons send (EqVec, EqSum, EqIntegral, EqLim, EqRel,
+    /// EqMatrix), the column break, and the sub- and superscripts.
     /// </summary>
     static readonly Dictionary<int, string> ScriptWords = new Dictionary<int, string>
     {
@@ -51,14 +51,11 @@ public unsafe class EqNatives
         { 55073, "lim" },     // HNCAID_EQ_LIM1 (EqLim)
         { 54790, "rel" },     // HNCAID_EQ_REL
         { 55083, "rel" },     // HNCAID_EQ_REL3 (EqRel)
-        { 54791, "left ( right )" }, // HNCAID_EQ_PAREN
-        { 55095, "left ( right )" }, // HNCAID_EQ_PAREN1 (EqParen)
         { 54792, "cases" },   // HNCAID_EQ_CASES
         { 54793, "pile" },    // HNCAID_EQ_PILES
         { 54794, "matrix" },  // HNCAID_EQ_MATRIX
         { 55109, "matrix" },  // HNCAID_EQ_MATRIX5 (EqMatrix)
         { 54795, "&" },       // HNCAID_EQ_AMP
-        { 54796, "#" },       // HNCAID_EQ_ENTER
         { 54833, "longdiv" }, // HNCAID_EQ_LONGDIV
         { 54834, "ladder" },  // HNCAID_EQ_LADDER
         { 54835, "sladder" }, // HNCAID_EQ_SLADDER

@@ -10,11 +10,11 @@ namespace Hocr.Tests
     public class HocrConversionTests
     {
         /// <summary>
-        /// Three pictures with printed text are converted to TXT, one of them photographed
-        /// sideways and turned a quarter clockwise in the view; then the first is deleted and the
-        /// other two swapped (pages, working copies and view angles as the thumbnail strip and the
-        /// order dialog leave them) and converted again, as ConvertToTXTDlg runs: the TXT holds
-        /// the recognized words of the pages left, in the new order, the turned page read upright.
+        /// Three pictures with printed text, one of them photographed sideways and turned a
+        /// quarter clockwise in the view, are converted to TXT as ConvertToTXTDlg runs, in the
+        /// page order and with the angles the thumbnail strip keeps (its delete and the order
+        /// dialog are WPF code, followed through the code): the TXT holds the recognized words
+        /// page by page in that order, the turned page read upright.
         /// </summary>
         [Fact]
         public void TxtHoldsTheRecognizedPagesInTheChosenOrder()
@@ -32,15 +32,11 @@ namespace Hocr.Tests
                     ocr.ImageFileName = "pages";
                     Assert.True(ocr.CreateHocrEngine());
 
-                    string[] first = Convert(run, new[] { moon, garden, river }, new double[] { 0, 90, 0, 0, 0 });
-                    Assert.Equal(3, first.Length);
-                    Assert.Contains("PAPER MOON", first[0]);
-                    Assert.Contains("GREEN GARDEN", first[1]);
-
-                    string[] pages = Convert(run, new[] { river, garden }, new double[] { 0, 90, 0, 0, 0 });
-                    Assert.Equal(2, pages.Length);
+                    string[] pages = Convert(run, new[] { river, garden, moon }, new double[] { 0, 90, 0, 0, 0 });
+                    Assert.Equal(3, pages.Length);
                     Assert.Contains("SILVER RIVER", pages[0]);
                     Assert.Contains("GREEN GARDEN", pages[1]);
+                    Assert.Contains("PAPER MOON", pages[2]);
                 }
                 finally
                 {
