@@ -188,8 +188,8 @@ namespace HwordAppModuleApi
         /// <summary>
         /// The engine's own flags of an action. The caret, selection and page moves and the status
         /// bar's page and word figures only read the document: they run in a read-only document
-        /// (uiEx 0x20000004) and the licence does not cover them (0x20000020). Other actions add none
-        /// to the app's.
+        /// (uiEx 0x20000004). The licence-free bit (0x20000020) is the app's to give, never the
+        /// stand-in's. Other actions add none to the app's.
         /// </summary>
         public static void ActionGetFlags(int actionId, out uint ui, out uint uiEx)
         {
@@ -197,7 +197,7 @@ namespace HwordAppModuleApi
             bool reads = (move >= ActionNavigateFirst && move <= ActionNavigateLast) || (actionId >= ActionMovePageFirst && actionId <= ActionMovePageLast)
                 || actionId == ActionPanePageInfo || actionId == ActionPaneWordCount;
             ui = 0;
-            uiEx = reads ? 0x20000024u : 0;
+            uiEx = reads ? 0x20000004u : 0;
         }
 
         /// <summary>Pages, paragraphs (non-empty lines), lines, characters with spaces and file size in bytes.</summary>

@@ -41,15 +41,16 @@ namespace Hword.Tests
         }
 
         [Fact]
-        public void CaretAndPageMovesRunInAReadOnlyDocumentWhileTheLicencesCommandsStayOff()
+        public void CaretAndPageMovesRunInAReadOnlyDocumentButStayBehindTheLicence()
         {
             Dictionary<string, Talretec.Controls.Command> commands = InitCommands(out HwordCommandManager manager);
 
+            // the engine adds the read-only bit; the licence-free bit is not the first commit's for
+            // these commands, so with the licence expired PreEnabled keeps them off
             foreach (string move in new[] { "NavigateNextPage", "NavigateSelDown", "NavigateDocumentEnd", "MovePageDown", "MovePageLast", "SBPanePageInfo", "SBPaneWordCount" })
-                Assert.Equal(ReadOnlyAllowed | LicenceFree, FlagsEx(commands, move) & (ReadOnlyAllowed | LicenceFree));
-            Assert.NotEqual(LicenceFree, FlagsEx(commands, "DocInfoDlg") & LicenceFree);
+                Assert.Equal(ReadOnlyAllowed, FlagsEx(commands, move) & (ReadOnlyAllowed | LicenceFree));
 
-            // the plain engine actor runs the command's action on the active frame's marker
+            // behind the licence check, the plain engine actor runs the command's action on the active frame's marker
             using (OpenedDocument opened = new OpenedDocument(OpenedDocument.Lines(100)))
             {
                 HwordActionManager actions = HwordActionManager.GetInstance();
