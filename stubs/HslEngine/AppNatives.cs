@@ -3,8 +3,8 @@
 // work on the slides read from the document (FrameNatives.cs): the show's slide, print jobs,
 // zoom, find, document information and the text export. The stand-in draws nothing (no
 // bitmaps), converts to no other format (JSON, HTML, PDF and image export and import report
-// failure), has no cloud-office session (protocol paths do not convert), and its DRM check
-// refuses every action on a document under DRM.
+// failure), and has no cloud-office session (protocol paths do not convert). A document under
+// DRM never opens (OpenDocument refuses it), so the DRM check grants every action.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -52,21 +52,10 @@ namespace HslEngine
         public static void RegisterDRMModule(CHslApp* app) { AppState s = App(app); if (s != null) s.DrmRegistered = true; }
 
         /// <summary>
-        /// DRM is per document: document is the window handle of the frame that holds it. The
-        /// stand-in has no rights module that grants an action, so a document under DRM gets none;
-        /// a plain document is not restricted.
+        /// DRM is per document (document is the window handle of the frame that holds it): a file
+        /// under DRM is refused at open, so a frame only ever holds a plain document, which has every right.
         /// </summary>
-        public static bool DRMCheckAction(void* document, int actionID, ushort* actionName, bool isExecute)
-        {
-            AppState s = App(s_App);
-            if (s != null)
-                foreach (IntPtr frame in s.Frames)
-                {
-                    FrameState f = NativeState.Of<FrameState>((void*)frame);
-                    if (f != null && f.Window == (IntPtr)document && f.IsDrm) return false;
-                }
-            return true;
-        }
+        public static bool DRMCheckAction(void* document, int actionID, ushort* actionName, bool isExecute) => true;
 
         public static void* GetThemeThumbnail(CHslApp* app, ushort* path) => null;
 
@@ -122,7 +111,7 @@ namespace HslEngine
                 }
             List<string> titles = f != null ? f.Pages.ConvertAll(page => page.Title)
                 : string.IsNullOrEmpty(sourcePath) || !File.Exists(sourcePath) ? null : ReadSlideTitles(sourcePath, out bool isDrm);
-            if (titles == null || (f != null && f.IsDrm)) return ErrorFileNotFound;
+            if (titles == null) return ErrorFileNotFound;
             File.WriteAllLines(targetPath, titles);
             return ErrorNone;
         }

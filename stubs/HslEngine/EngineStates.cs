@@ -52,8 +52,6 @@ namespace HslEngine
         public string Path = "";
         public string Title = "";
         public bool Attached, Modified, FileTypeModified, ReadOnly, Encrypted, Loaded;
-        /// <summary>The document's file is under DRM (it starts with "DRM\0"): it gets no right.</summary>
-        public bool IsDrm;
         public string ReadPassword, WritePassword;
         public readonly List<PageState> Pages = new List<PageState>();
         public readonly List<string> Sections = new List<string>();

@@ -2,7 +2,7 @@
 // (HslEngine) behind HslAppModule.HslFrameProxy. A frame keeps its document in plain state
 // (FrameState): path, title, flags, passwords and slides. A file is read as the listing
 // SaveDocument writes, one slide a line with the line as its title; a file starting with "DRM\0"
-// is under DRM and its slides stay unread. Selection, transition and animation queries answer
+// is under DRM and is refused at open. Selection, transition and animation queries answer
 // what was last set on the frame (nothing by default). Trial and cloud-subscription checks
 // refuse: the trial is over and the subscription expired.
 using System;
@@ -38,7 +38,7 @@ namespace HslEngine
         }
 
         /// <summary>Error codes of OpenDocument and SaveDocument: 0 is success.</summary>
-        public const int ErrorNone = 0, ErrorNoFrame = -1, ErrorFileNotFound = 2, ErrorPassword = 3, ErrorWrite = 4;
+        public const int ErrorNone = 0, ErrorNoFrame = -1, ErrorFileNotFound = 2, ErrorPassword = 3, ErrorWrite = 4, ErrorDrm = 5;
 
         /// <summary>
         /// The slide titles of a file, one slide a line (a last empty line ends the listing); null
@@ -60,8 +60,8 @@ namespace HslEngine
 
         /// <summary>
         /// Attaches the file to the frame with its slides, path, title and read-only state; a
-        /// document saved with a read password opens only with that password. A file under DRM
-        /// comes in read-only with no slide read, and every action on it is refused (DRMCheckAction).
+        /// document saved with a read password opens only with that password. A file under DRM is
+        /// refused (ErrorDrm) before the frame or the recent list is touched.
         /// </summary>
         public static int OpenDocument(FrameState f, string path, string password, bool isRecover, bool isReadOnly, bool isShowOnly)
         {
@@ -70,18 +70,17 @@ namespace HslEngine
             string stored = s_ReadPasswords.TryGetValue(Path.GetFullPath(path), out string p) ? p : null;
             if (stored != null && stored != password) return ErrorPassword;
             List<string> titles = ReadSlideTitles(path, out bool isDrm);
-            if (titles == null && !isDrm) return ErrorFileNotFound;
+            if (isDrm) return ErrorDrm;
+            if (titles == null) return ErrorFileNotFound;
             f.Pages.Clear();
             f.Sections.Clear();
-            if (titles != null)
-                foreach (string title in titles) f.Pages.Add(new PageState { Title = title });
-            f.IsDrm = isDrm;
+            foreach (string title in titles) f.Pages.Add(new PageState { Title = title });
             f.Path = path;
             f.Title = Path.GetFileName(path);
             f.Attached = true;
             f.Modified = false;
             f.FileTypeModified = false;
-            f.ReadOnly = isReadOnly || isShowOnly || isDrm || (File.GetAttributes(path) & FileAttributes.ReadOnly) != 0;
+            f.ReadOnly = isReadOnly || isShowOnly || (File.GetAttributes(path) & FileAttributes.ReadOnly) != 0;
             f.Encrypted = stored != null;
             f.ReadPassword = stored;
             f.WorkingPage = 0;

@@ -168,7 +168,6 @@ namespace HslEngine
             f.Path = "";
             f.Attached = true;
             f.Modified = false;
-            f.IsDrm = false;
             f.WorkingPage = 0;
             f.Title = "";
             OnDocumentAttached(f);
@@ -193,7 +192,6 @@ namespace HslEngine
             f.Title = "";
             f.Attached = false;
             f.Modified = false;
-            f.IsDrm = false;
             f.WorkingPage = 0;
         }
 

@@ -301,16 +301,20 @@ namespace MelvaNorViewer.Tests
         }
 
         [Fact]
-        public void EveryActionOnADocumentUnderDrmIsRefusedAndNoneOnAPlainOne()
+        public void ADocumentUnderDrmIsRefusedAtOpenAndAPlainOnesActionsRun()
         {
-            HslFrameProxy plain = Opened();
+            Recorder<IOfficeFrameworkSiteCli> framework = new Recorder<IOfficeFrameworkSiteCli>();
+            app.CreateInstance(framework.Site, null, null, null, null, null, null);
             HslFrameProxy drm = NewFrame();
-            Assert.True(Open(drm, Write("locked.show", "DRM\0Secret\n")));
 
-            Assert.Equal(0, drm.GetSlidePageCount());
-            Assert.False(HslDRMManagerProxy.GetInstance().CheckActionExecute(32784, new IntPtr(1001)));
-            Assert.False(HslDRMManagerProxy.GetInstance().CheckActionEnable("ShowNext", new IntPtr(1001)));
-            Assert.True(HslDRMManagerProxy.GetInstance().CheckActionExecute(32784, new IntPtr(1000)));
+            Assert.False(Open(drm, Write("locked.show", "DRM\0Secret\n")));
+            Assert.False(drm.IsAttachDocument());
+            Assert.Null(framework.Args("AddRecentFile"));
+
+            Opened();
+            Assert.True(HslDRMManagerProxy.GetInstance().CheckActionExecute(32784, new IntPtr(1001)));
+            Assert.True(HslDRMManagerProxy.GetInstance().CheckActionEnable("ShowNext", new IntPtr(1001)));
+            Assert.Equal(listing, framework.Args("AddRecentFile")[0]);
         }
 
         /// <summary>The app as HslApp answers the engine: a frame for a document is a new frame with its site.</summary>
