@@ -2,8 +2,9 @@
 // HclAppModule.HclDocProxy: sheets, the selection, the cell being edited (its text goes into
 // the active cell when the edit ends), defined names, the macro recorder, memo and object
 // names, pasting the office clipboard's items and the recent functions of committed formulas.
-// It keeps plain state (EngineStates.cs); nothing is drawn or calculated, and the DRM checks
-// refuse only a protected workbook. Files are read and written by FrameNatives.cs.
+// It keeps plain state (EngineStates.cs); nothing is drawn or calculated, and an open workbook
+// has every DRM right (a protected one never opens). Files are read and written by
+// FrameNatives.cs.
 using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
@@ -354,8 +355,8 @@ public unsafe partial struct CHclFrame
     public bool IsSelectedMemoLockAspectRatio() { DocState D = S?.Doc; FrameState F = S; if (D == null) return false; return D.Values.Get("MemoLockAspectRatio", false); }
     public bool IsShapeEffectEnabled() { DocState D = S?.Doc; FrameState F = S; if (D == null) return false; return D.Values.Get("ObjectSelected", -1) >= 0; }
     public bool IsSetSheetPicture() { DocState D = S?.Doc; FrameState F = S; if (D == null) return false; return D.Values.Get("SheetPicture:" + D.ActiveSheet, false); }
-    /// <summary>The document's DRM rights: a protected workbook has none, a plain one every right.</summary>
-    public bool CheckDRMEnabled(int right) { DocState D = S?.Doc; FrameState F = S; if (D == null) return false; return !D.IsDrm; }
+    /// <summary>The document's DRM rights: a protected workbook never opens (OpenDocument), so an open one is plain and has every right.</summary>
+    public bool CheckDRMEnabled(int right) { DocState D = S?.Doc; FrameState F = S; if (D == null) return false; return true; }
     public int GetPageDirection() { DocState D = S?.Doc; FrameState F = S; if (D == null) return 1; return D.Values.Get("PageDirection:" + D.ActiveSheet, 1); }
     public bool PasteAllItems() { DocState D = S?.Doc; FrameState F = S; if (D == null) return false; return Paste(D); }
     /// <summary>The stand-in draws no objects, so there is no bitmap of the selection.</summary>

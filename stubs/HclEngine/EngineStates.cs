@@ -92,8 +92,6 @@ namespace HclEngine
     {
         public string Path = "", Title = "";
         public bool Attached, Modified, ReadOnly, Valid = true, MacroRecording, MacroPaused, PageLayoutView;
-        /// <summary>The workbook is protected (its file starts with "DRM\0"): it gets no DRM right.</summary>
-        public bool IsDrm;
         /// <summary>The undo and redo lists, newest last.</summary>
         public readonly List<UndoStep> Undo = new List<UndoStep>(), Redo = new List<UndoStep>();
         public readonly List<SheetState> Sheets = new List<SheetState>();
@@ -127,7 +125,6 @@ namespace HclEngine
             Attached = false;
             Modified = false;
             ReadOnly = false;
-            IsDrm = false;
         }
     }
 

@@ -34,8 +34,8 @@ public unsafe partial struct CHclFrame
         FrameState f = S;
         string path = HclNatives.Text(path_);
         if (f == null || string.IsNullOrEmpty(path) || !File.Exists(path)) return 0;
-        // A protected workbook comes into the frame unread, with no right, and its open is refused.
-        if (HclNatives.IsDrmFile(path)) { f.Doc.Reset(Path.GetFileName(path)); f.Doc.Path = path; f.Doc.IsDrm = true; return 0; }
+        // A protected workbook is refused and the frame keeps its own workbook.
+        if (HclNatives.IsDrmFile(path)) return 0;
         var sheets = new List<SheetState>();
         string[] lines = File.ReadAllLines(path);
         if (lines.Length > 0 && lines[0] == ListingHeader)

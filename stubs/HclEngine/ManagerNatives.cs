@@ -1,8 +1,9 @@
 // Stand-in for the engine services of the native spreadsheet engine (HclEngine) that
 // HclAppModule's managers call: actions on a frame's workbook and the app's action history, the
-// DRM checks (only a protected workbook is refused), the app's property store and function
-// parameter dialog, cell scans of a column, add-on action ids, pivot table layouts, the file
-// dialog filters and the range picker. Objects keep plain state (EngineStates.cs).
+// DRM checks (an open workbook is plain and has every right; inserting a protected file is
+// refused), the app's property store and function parameter dialog, cell scans of a column,
+// add-on action ids, pivot table layouts, the file dialog filters and the range picker. Objects
+// keep plain state (EngineStates.cs).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -88,16 +89,10 @@ namespace HclEngine
         /// <summary>An action runs on a frame that is open.</summary>
         public static bool HclIsEnabledAction(CHclFrame* frame, int actionId) => Frame(frame) != null && !Frame(frame).Closed;
 
-        // ---- DRM is per workbook: no DRM module is registered (RegisterDRMModule refuses), so
-        // nothing authenticates a protected workbook and it gets no right; a plain one has every right.
-        /// <summary>An action is refused while the active frame holds a protected workbook.</summary>
-        public static bool HclDRMCheckAction(int actionId, ushort* actionName, IntPtr hwnd, bool execute)
-        {
-            if (s_App != null)
-                foreach (IntPtr frame in App(s_App).Frames)
-                    if (Frame((CHclFrame*)frame) is FrameState f && f.Active && f.Doc.IsDrm) return false;
-            return true;
-        }
+        // ---- DRM is per workbook: no DRM module is registered (RegisterDRMModule refuses), so a
+        // protected workbook never opens (CHclFrame.OpenDocument) and inserting one is refused;
+        // every open workbook is plain and has every right, so its actions run.
+        public static bool HclDRMCheckAction(int actionId, ushort* actionName, IntPtr hwnd, bool execute) => true;
         public static bool HclDRMCheckInsert(ushort* fileName) => !IsDrmFile(Text(fileName));
 
         /// <summary>A protected file starts with "DRM\0".</summary>

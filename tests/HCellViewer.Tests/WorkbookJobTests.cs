@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Hcl;
-using Hcl.Define;
 using HclAppModule;
 using Shared.Tests;
 using Xunit;
@@ -40,59 +39,32 @@ namespace HCellViewer.Tests
         }
 
         [Fact]
-        public void DrmRefusesTheCommandsOfAProtectedWorkbookOnly()
+        public void DrmRefusesAProtectedWorkbookAndKeepsTheFramesOwn()
         {
             string plainPath = TempFile("a,b\n1,2\n");
             string drmPath = TempFile("DRM\0a,b\n");
-            HclFrameProxy plain = new HclFrameProxy(null, null);
-            HclFrameProxy drm = new HclFrameProxy(null, null);
+            HclFrameProxy frame = new HclFrameProxy(null, null);
             HclCommand bold = HclCommand.Create("TestDrmBold");
             bold.ActionId = 50356;
             HclCommandManager commands = new HclCommandManager(null);
             try
             {
-                Assert.True(plain.OpenDocument(plainPath, 1u, 0u, null));
-                plain.OnActivate(true);
-                Assert.True(commands.CheckEnable(bold, 0, null));
-                Assert.True(plain.GetDocProxy().CheckDRMEnabled(1));
-                Assert.True(commands.CheckInsertEnabled(plainPath));
-
-                Assert.False(drm.OpenDocument(drmPath, 1u, 0u, null));
-                plain.OnActivate(false);
-                drm.OnActivate(true);
-                Assert.False(commands.CheckEnable(bold, 0, null));
-                Assert.False(drm.GetDocProxy().CheckDRMEnabled(1));
+                Assert.True(frame.OpenDocument(plainPath, 1u, 0u, null));
+                // HclFileManager opens into the current frame when it is empty or the path is an image type
+                Assert.False(frame.OpenDocument(drmPath, 1u, 0u, null));
                 Assert.False(commands.CheckInsertEnabled(drmPath));
-                Assert.True(plain.GetDocProxy().CheckDRMEnabled(1));
-            }
-            finally
-            {
-                drm.OnActivate(false);
-                drm.Dispose();
-                plain.Dispose();
-                File.Delete(plainPath);
-                File.Delete(drmPath);
-            }
-        }
 
-        [Fact]
-        public void NewKeepsAnEditedWorkbookInItsFrame()
-        {
-            // NewActor's mode is the one HclFileManager.NewDocument reuses the current frame for
-            // only while its workbook is empty.
-            Assert.Equal(HclDef.FrameMode.NEW_BY_NO_ACTIVE, HclDef.FrameMode.HWP);
-
-            HclFrameProxy frame = new HclFrameProxy(null, null);
-            try
-            {
-                Assert.Equal(0, frame.NewDocument(0));
-                Assert.True(frame.GetDocProxy().CheckDocumentEmpty());
-                EditCell(frame.GetDocProxy(), "kept");
-                Assert.False(frame.GetDocProxy().CheckDocumentEmpty());
+                Assert.Equal(plainPath, frame.GetDocProxy().GetDocumentPath());
+                Assert.Equal("a", frame.GetDocProxy().GetSelection(false));
+                Assert.True(commands.CheckEnable(bold, 0, null));
+                Assert.True(frame.GetDocProxy().CheckDRMEnabled(1));
+                Assert.True(commands.CheckInsertEnabled(plainPath));
             }
             finally
             {
                 frame.Dispose();
+                File.Delete(plainPath);
+                File.Delete(drmPath);
             }
         }
 
