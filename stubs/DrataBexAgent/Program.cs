@@ -4,16 +4,17 @@
 // reports itself connected (status 1), answers function state requests with status 3 from its own
 // table, hands data the host sends back as agent data, and exits when the host asks it to dispose
 // the channel. A line typed on its console, "<command> [parameter]", goes to the host as a remote
-// command (data type 601): the command name encrypted under the channel address, the parameter as
-// the path.
+// command (data type 601): the command name encrypted under the channel address as the host's
+// Aes256.Decrypt reads it, the parameter as the path.
 // A header is "agent", the application, the function key, the message's number and the data type,
 // joined by the separator; the host splits it dropping empty fields, so none is empty.
 using System;
 using System.Collections.Generic;
+using System.Security.Cryptography;
 using System.ServiceModel;
+using System.Text;
 using System.Threading;
 using DrataBex.Contract;
-using DrataBex.Host.Contract.Base;
 
 namespace DrataBexAgentStub
 {
@@ -90,8 +91,20 @@ namespace DrataBexAgentStub
             {
                 string[] command = line.Trim().Split(new[] { ' ' }, 2);
                 if (command[0].Length > 0)
-                    host.TransmitData(Header(app, RemoteCommandKey, RemoteCommandType), Aes256.Encrypt(command[0], url), command.Length > 1 ? command[1] : null);
+                    host.TransmitData(Header(app, RemoteCommandKey, RemoteCommandType), Encrypt(command[0], url), command.Length > 1 ? command[1] : null);
             }
+        }
+
+        // AES-256 in CBC with PKCS7 padding (the defaults of Aes), key = SHA-256 of the secret, IV = MD5
+        // of it, as base64: what the host's Aes256.Decrypt takes.
+        private static string Encrypt(string text, string secret)
+        {
+            byte[] secretBytes = Encoding.UTF8.GetBytes(secret), plain = Encoding.UTF8.GetBytes(text);
+            using (SHA256 sha = SHA256.Create())
+            using (MD5 md5 = MD5.Create())
+            using (Aes aes = Aes.Create())
+            using (ICryptoTransform encryptor = aes.CreateEncryptor(sha.ComputeHash(secretBytes), md5.ComputeHash(secretBytes)))
+                return Convert.ToBase64String(encryptor.TransformFinalBlock(plain, 0, plain.Length));
         }
 
         private string Header(string app, string functionKey, int dataType)

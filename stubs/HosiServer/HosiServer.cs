@@ -298,11 +298,7 @@ namespace HosiServerStub
                     autoPut.Remove(id);
                     break;
                 case "get":
-                    byte[] data = File.ReadAllBytes(local);
-                    response.ContentType = "application/octet-stream";
-                    response.ContentLength64 = data.Length;
-                    response.OutputStream.Write(data, 0, data.Length);
-                    response.Close();
+                    AnswerFile(response, local);
                     return;
                 case "autoput":
                     autoPut.Add(id);
@@ -313,7 +309,7 @@ namespace HosiServerStub
                         Answer(response, 409, "not locked by this session");
                         return;
                     }
-                    byte[] upload = UploadedFile(request);
+                    byte[] upload = UploadedFile(Content(request), request.ContentType);
                     if (upload == null)
                     {
                         Answer(response, 400, "no file part");
@@ -339,36 +335,6 @@ namespace HosiServerStub
                     return kv[1];
             }
             return null;
-        }
-
-        /// <summary>The content of the multipart form's file part; null when there is none.</summary>
-        private static byte[] UploadedFile(HttpListenerRequest request)
-        {
-            string type = request.ContentType ?? "";
-            int at = type.IndexOf("boundary=", StringComparison.OrdinalIgnoreCase);
-            if (at < 0)
-                return null;
-            // Latin-1 keeps one character a byte, so the positions found are the body's.
-            byte[] body = Content(request);
-            string text = Encoding.GetEncoding(28591).GetString(body);
-            string boundary = "--" + type.Substring(at + "boundary=".Length).Trim('"');
-            int part = text.IndexOf(boundary, StringComparison.Ordinal);
-            int start = part < 0 ? -1 : text.IndexOf("\r\n\r\n", part, StringComparison.Ordinal);
-            int end = start < 0 ? -1 : text.IndexOf("\r\n" + boundary, start + 4, StringComparison.Ordinal);
-            if (end < 0)
-                return null;
-            byte[] file = new byte[end - start - 4];
-            Array.Copy(body, start + 4, file, 0, file.Length);
-            return file;
-        }
-
-        private static byte[] Content(HttpListenerRequest request)
-        {
-            using (MemoryStream data = new MemoryStream())
-            {
-                request.InputStream.CopyTo(data);
-                return data.ToArray();
-            }
         }
 
         private static void Answer(HttpListenerResponse response, int status, string text)

@@ -1,9 +1,12 @@
 // The shared plumbing of the local HTTP stand-ins (stubs/LogServer, OAuthProviders, YandexDiskServer,
-// UpdateServer): an HttpListener on 127.0.0.1 (a free port unless given) whose accept loop hands each
-// request to the stand-in, and the console start-up of their exes.
+// UpdateServer, HosiServer): an HttpListener on 127.0.0.1 (a free port unless given) whose accept loop
+// hands each request to the stand-in, the reading of an uploaded file and the sending of a stored one,
+// and the console start-up of their exes.
 using System;
+using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Text;
 using System.Threading;
 
 namespace LocalHttpStub
@@ -53,6 +56,48 @@ namespace LocalHttpStub
 
         /// <summary>Answers one request.</summary>
         protected abstract void Serve(HttpListenerContext context);
+
+        /// <summary>The request's body.</summary>
+        protected static byte[] Content(HttpListenerRequest request)
+        {
+            using (MemoryStream data = new MemoryStream())
+            {
+                request.InputStream.CopyTo(data);
+                return data.ToArray();
+            }
+        }
+
+        /// <summary>
+        /// The content of a multipart/form-data body's file part; null when the body is not one or has none.
+        /// </summary>
+        protected static byte[] UploadedFile(byte[] body, string contentType)
+        {
+            string type = contentType ?? "";
+            int at = type.IndexOf("boundary=", StringComparison.OrdinalIgnoreCase);
+            if (!type.StartsWith("multipart/form-data") || at < 0)
+                return null;
+            // Latin-1 keeps one character a byte, so the positions found are the body's.
+            string text = Encoding.GetEncoding(28591).GetString(body);
+            string boundary = "--" + type.Substring(at + "boundary=".Length).Trim('"');
+            int part = text.IndexOf(boundary, StringComparison.Ordinal);
+            int start = part < 0 ? -1 : text.IndexOf("\r\n\r\n", part, StringComparison.Ordinal);
+            int end = start < 0 ? -1 : text.IndexOf("\r\n" + boundary, start + 4, StringComparison.Ordinal);
+            if (end < 0)
+                return null;
+            byte[] file = new byte[end - start - 4];
+            Array.Copy(body, start + 4, file, 0, file.Length);
+            return file;
+        }
+
+        /// <summary>Answers with a stored file's bytes.</summary>
+        protected static void AnswerFile(HttpListenerResponse response, string path)
+        {
+            byte[] data = File.ReadAllBytes(path);
+            response.ContentType = "application/octet-stream";
+            response.ContentLength64 = data.Length;
+            response.OutputStream.Write(data, 0, data.Length);
+            response.Close();
+        }
 
         private void Accept()
         {

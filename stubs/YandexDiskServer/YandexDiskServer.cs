@@ -56,17 +56,15 @@ namespace YandexDiskServerStub
 
             if (route == "/upload" && (request.HttpMethod == "PUT" || request.HttpMethod == "POST"))
             {
-                File.WriteAllBytes(local, Content(request));
+                // A PUT carries the file as it is; WebClient.UploadFile posts it as one multipart/form-data part.
+                byte[] body = Content(request);
+                File.WriteAllBytes(local, UploadedFile(body, request.ContentType) ?? body);
                 Answer(response, 201, null);
                 return;
             }
             if (route == "/download" && File.Exists(local))
             {
-                byte[] data = File.ReadAllBytes(local);
-                response.ContentType = "application/octet-stream";
-                response.ContentLength64 = data.Length;
-                response.OutputStream.Write(data, 0, data.Length);
-                response.Close();
+                AnswerFile(response, local);
                 return;
             }
 
@@ -194,28 +192,6 @@ namespace YandexDiskServerStub
         {
             int result;
             return int.TryParse(value, out result) ? result : otherwise;
-        }
-
-        // A PUT carries the file as it is; WebClient.UploadFile posts it as one multipart/form-data part.
-        private static byte[] Content(HttpListenerRequest request)
-        {
-            byte[] body;
-            using (MemoryStream memory = new MemoryStream())
-            {
-                request.InputStream.CopyTo(memory);
-                body = memory.ToArray();
-            }
-            string contentType = request.ContentType ?? "";
-            int at = contentType.IndexOf("boundary=", StringComparison.OrdinalIgnoreCase);
-            if (!contentType.StartsWith("multipart/form-data") || at < 0)
-                return body;
-
-            Encoding latin1 = Encoding.GetEncoding("ISO-8859-1");
-            string text = latin1.GetString(body);
-            string boundary = "\r\n--" + contentType.Substring(at + "boundary=".Length).Trim('"');
-            int start = text.IndexOf("\r\n\r\n", StringComparison.Ordinal) + 4;
-            int end = text.IndexOf(boundary, start, StringComparison.Ordinal);
-            return latin1.GetBytes(text.Substring(start, end - start));
         }
 
         private static void Answer(HttpListenerResponse response, int status, JObject json)

@@ -9,40 +9,25 @@ namespace DrataBex.Host.Contract.Base
     /// </summary>
     public static class Aes256
     {
-        public static string Encrypt(string text, string secret)
-        {
-            using (Aes aes = Create(secret))
-            using (ICryptoTransform encryptor = aes.CreateEncryptor())
-            {
-                byte[] plain = Encoding.UTF8.GetBytes(text);
-                return Convert.ToBase64String(encryptor.TransformFinalBlock(plain, 0, plain.Length));
-            }
-        }
-
         public static string Decrypt(string base64, string secret)
-        {
-            using (Aes aes = Create(secret))
-            using (ICryptoTransform decryptor = aes.CreateDecryptor())
-            {
-                byte[] cipher = Convert.FromBase64String(base64);
-                byte[] plain = decryptor.TransformFinalBlock(cipher, 0, cipher.Length);
-                return Encoding.UTF8.GetString(plain);
-            }
-        }
-
-        private static Aes Create(string secret)
         {
             byte[] secretBytes = Encoding.UTF8.GetBytes(secret);
             using (SHA256 sha = SHA256.Create())
             using (MD5 md5 = MD5.Create())
+            using (Aes aes = Aes.Create())
             {
-                Aes aes = Aes.Create();
                 aes.KeySize = 256;
                 aes.Mode = CipherMode.CBC;
                 aes.Padding = PaddingMode.PKCS7;
                 aes.Key = sha.ComputeHash(secretBytes);
                 aes.IV = md5.ComputeHash(secretBytes);
-                return aes;
+
+                byte[] cipher = Convert.FromBase64String(base64);
+                using (ICryptoTransform decryptor = aes.CreateDecryptor())
+                {
+                    byte[] plain = decryptor.TransformFinalBlock(cipher, 0, cipher.Length);
+                    return Encoding.UTF8.GetString(plain);
+                }
             }
         }
     }
