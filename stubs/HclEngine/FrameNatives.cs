@@ -35,7 +35,7 @@ public unsafe partial struct CHclFrame
         string path = HclNatives.Text(path_);
         if (f == null || string.IsNullOrEmpty(path) || !File.Exists(path)) return 0;
         // A protected workbook is refused and the frame keeps its own workbook.
-        if (HclNatives.IsDrmFile(path)) return 0;
+        if (DocumentDrm.IsProtectedFile(path)) return 0;
         var sheets = new List<SheetState>();
         string[] lines = File.ReadAllLines(path);
         if (lines.Length > 0 && lines[0] == ListingHeader)

@@ -6,7 +6,6 @@
 // keep plain state (EngineStates.cs).
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Runtime.InteropServices;
 using HclEngine;
 using TalretecOfficeUtil;
@@ -93,16 +92,7 @@ namespace HclEngine
         // protected workbook never opens (CHclFrame.OpenDocument) and inserting one is refused;
         // every open workbook is plain and has every right, so its actions run.
         public static bool HclDRMCheckAction(int actionId, ushort* actionName, IntPtr hwnd, bool execute) => true;
-        public static bool HclDRMCheckInsert(ushort* fileName) => !IsDrmFile(Text(fileName));
-
-        /// <summary>A protected file starts with "DRM\0".</summary>
-        public static bool IsDrmFile(string path)
-        {
-            if (string.IsNullOrEmpty(path) || !File.Exists(path)) return false;
-            byte[] head = new byte[4];
-            using (FileStream fs = File.OpenRead(path))
-                return fs.Read(head, 0, 4) == 4 && head[0] == 'D' && head[1] == 'R' && head[2] == 'M' && head[3] == 0;
-        }
+        public static bool HclDRMCheckInsert(ushort* fileName) => !DocumentDrm.IsProtectedFile(Text(fileName));
 
         // ---- the app: visibility, property store, function parameter dialog
         /// <summary>The app shows its window unless it was started for automation.</summary>

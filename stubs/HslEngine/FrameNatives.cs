@@ -51,7 +51,7 @@ namespace HslEngine
             try { data = File.ReadAllBytes(path); }
             catch (IOException) { return null; }
             catch (UnauthorizedAccessException) { return null; }
-            isDrm = data.Length >= 4 && data[0] == (byte)'D' && data[1] == (byte)'R' && data[2] == (byte)'M' && data[3] == 0;
+            isDrm = DocumentDrm.IsProtected(data);
             if (isDrm) return null;
             List<string> titles = new List<string>(new StreamReader(new MemoryStream(data), true).ReadToEnd().Replace("\r\n", "\n").Split('\n'));
             if (titles[titles.Count - 1].Length == 0) titles.RemoveAt(titles.Count - 1);

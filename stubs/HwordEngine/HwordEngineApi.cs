@@ -135,7 +135,7 @@ namespace HwordAppModuleApi
             catch (IOException) { s.LastError = 1; return false; }
             catch (UnauthorizedAccessException) { s.LastError = 1; return false; }
 
-            if (IsDrmData(data))
+            if (DocumentDrm.IsProtected(data))
             {
                 s.IsDrm = true;
                 s.LastError = 1;
@@ -399,8 +399,6 @@ namespace HwordAppModuleApi
         /// <summary>The licence has always expired here.</summary>
         public static bool IsLicenseExpired() => true;
 
-        static bool IsDrmData(byte[] data) => data.Length >= 4 && data[0] == (byte)'D' && data[1] == (byte)'R' && data[2] == (byte)'M' && data[3] == 0;
-
         /// <summary>
         /// DRM authentication is refused: a file under DRM gets no rights (0). A file not under DRM
         /// is not restricted by it (every right, 0xF).
@@ -408,10 +406,7 @@ namespace HwordAppModuleApi
         public static uint DRMAuthenticate(string path)
         {
             if (string.IsNullOrEmpty(path) || !File.Exists(path)) return 0;
-            byte[] head = new byte[4];
-            using (FileStream fs = File.OpenRead(path))
-                if (fs.Read(head, 0, 4) == 4 && IsDrmData(head)) return 0;
-            return 0xF;
+            return DocumentDrm.IsProtectedFile(path) ? 0u : 0xF;
         }
 
         /// <summary>No action is allowed while a document under DRM is open; otherwise DRM does not restrict.</summary>

@@ -278,7 +278,7 @@ public static unsafe partial class HwpEngine
         s.Modified = 0;
         s.Flags = 0;
         if ((File.GetAttributes(path) & FileAttributes.ReadOnly) != 0 || IsLicenseExpired()) s.Flags |= DocFlagReadOnly;
-        s.IsDrm = IsDrmData(data);
+        s.IsDrm = DocumentDrm.IsProtected(data);
         s.DrmAuthority = 0;
         s.Authenticated = !s.IsDrm;
         foreach (IntPtr view in s.Views)
@@ -512,14 +512,6 @@ public static unsafe partial class HwpEngine
     /// <summary>A protected file cannot be inserted.</summary>
     public static bool DrmCheckInsert(string path)
     {
-        if (!File.Exists(path)) return false;
-        using (FileStream fs = File.OpenRead(path))
-        {
-            byte[] head = new byte[4];
-            return fs.Read(head, 0, 4) < 4 || !IsDrmData(head);
-        }
+        return File.Exists(path) && !DocumentDrm.IsProtectedFile(path);
     }
-
-    /// <summary>A protected file starts with "DRM\0".</summary>
-    static bool IsDrmData(byte[] data) => data.Length >= 4 && data[0] == (byte)'D' && data[1] == (byte)'R' && data[2] == (byte)'M' && data[3] == 0;
 }
