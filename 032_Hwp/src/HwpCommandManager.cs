@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Xml;
 
 using HwpEngineWrapper;
@@ -16,6 +17,12 @@ namespace Hwp
                                        IAppDRMManager
     {
         public HwpCommandManager() { }
+
+        /// <summary>
+        /// The commands whose table entry SetFromTable has read, so the delayed pass reads only the
+        /// commands added since.
+        /// </summary>
+        private readonly HashSet<Command> read = new HashSet<Command>();
 
         #region IFrameCommandManager 멤버
 
@@ -429,15 +436,15 @@ namespace Hwp
         }
 
         /// <summary>
-        /// Gives each command whose command-table element carries an actionId that engine action:
-        /// the commands the lists above do not name.
+        /// Gives each command not read before whose command-table element carries an actionId that
+        /// engine action: the commands the lists above do not name.
         /// </summary>
-        private static void SetFromTable()
+        private void SetFromTable()
         {
             foreach (Command command in HwpApp.CommandManager.Commands.Values)
             {
                 HwpCommand hwpCommand = command as HwpCommand;
-                if (hwpCommand == null || string.IsNullOrEmpty(hwpCommand.OuterXml))
+                if (hwpCommand == null || string.IsNullOrEmpty(hwpCommand.OuterXml) || !read.Add(hwpCommand))
                     continue;
                 XmlDocument table = new XmlDocument();
                 table.LoadXml(hwpCommand.OuterXml);
