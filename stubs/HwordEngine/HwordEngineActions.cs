@@ -60,13 +60,6 @@ namespace HwordAppModuleApi
 
         static int LineStart(string text, int pos) => pos <= 0 ? 0 : text.LastIndexOf('\n', pos - 1) + 1;
         static int LineEnd(string text, int pos) { int i = text.IndexOf('\n', Math.Min(pos, text.Length)); return i < 0 ? text.Length : i; }
-        static int LineOf(string text, int pos) { int n = 0; for (int i = 0; i < pos && i < text.Length; i++) if (text[i] == '\n') n++; return n; }
-        static int LineStartOf(string text, int line)
-        {
-            int pos = 0;
-            for (int n = 0; n < line; n++) { int i = text.IndexOf('\n', pos); if (i < 0) return text.Length; pos = i + 1; }
-            return pos;
-        }
         static bool IsWord(char c) => char.IsLetterOrDigit(c);
 
         /// <summary>Puts the caret at pos (kept in the text); the page follows the caret's line; the selection is anchor to caret.</summary>
@@ -76,7 +69,7 @@ namespace HwordAppModuleApi
             ms.Caret = Math.Max(0, Math.Min(pos, text.Length));
             if (!extend) ms.Anchor = ms.Caret;
             ms.Anchor = Math.Max(0, Math.Min(ms.Anchor, text.Length));
-            if (text.Length > 0) ms.CurrentPage = Math.Min(ds.TotalPage - 1, LineOf(text, ms.Caret) / LinesPerPage);
+            if (text.Length > 0) ms.CurrentPage = Math.Min(ds.TotalPage - 1, PlainText.LineOf(text, ms.Caret) / LinesPerPage);
             int from = Math.Min(ms.Anchor, ms.Caret);
             ms.SelectedText = text.Substring(from, Math.Max(ms.Anchor, ms.Caret) - from);
         }
@@ -84,7 +77,7 @@ namespace HwordAppModuleApi
         static bool Navigate(MarkerState ms, DocState ds, int move, bool extend)
         {
             string t = ds.Text;
-            int c = Math.Min(ms.Caret, t.Length), line = LineOf(t, c), column = c - LineStart(t, c), pos = c;
+            int c = Math.Min(ms.Caret, t.Length), line = PlainText.LineOf(t, c), column = c - LineStart(t, c), pos = c;
             int page = ms.CurrentPage;
             switch (move - ActionNavigateFirst)
             {
@@ -94,7 +87,7 @@ namespace HwordAppModuleApi
                     {
                         int target = line + (move - ActionNavigateFirst == 1 ? -1 : 1);
                         if (target < 0) { pos = 0; break; }
-                        int start = LineStartOf(t, target);
+                        int start = PlainText.LineStartOf(t, target);
                         pos = Math.Min(start + column, LineEnd(t, start));
                         break;
                     }
@@ -111,19 +104,19 @@ namespace HwordAppModuleApi
                 case 6: case 19: pos = LineStart(t, c); break;                          // line / paragraph begin
                 case 7: case 20: pos = LineEnd(t, c); break;                            // line / paragraph end
                 case 8: case 9:                                                          // a view up, down
-                    pos = LineStartOf(t, Math.Max(0, line + (move - ActionNavigateFirst == 8 ? -LinesPerPage : LinesPerPage)));
+                    pos = PlainText.LineStartOf(t, Math.Max(0, line + (move - ActionNavigateFirst == 8 ? -LinesPerPage : LinesPerPage)));
                     page = Math.Max(0, Math.Min(ds.TotalPage - 1, page + (move - ActionNavigateFirst == 8 ? -1 : 1)));
                     break;
-                case 10: pos = LineStartOf(t, Math.Max(0, (c == LineStart(t, c) ? line - 1 : line))); break; // previous paragraph
-                case 11: pos = LineStartOf(t, line + 1); break;                         // next paragraph
+                case 10: pos = PlainText.LineStartOf(t, Math.Max(0, (c == LineStart(t, c) ? line - 1 : line))); break; // previous paragraph
+                case 11: pos = PlainText.LineStartOf(t, line + 1); break;                         // next paragraph
                 case 12: pos = 0; page = 0; break;                                      // document begin
                 case 13: pos = t.Length; page = ds.TotalPage - 1; break;                // document end
                 case 14: case 23:                                                        // previous page (or column: one a page)
-                    page = Math.Max(0, page - 1); pos = LineStartOf(t, page * LinesPerPage); break;
+                    page = Math.Max(0, page - 1); pos = PlainText.LineStartOf(t, page * LinesPerPage); break;
                 case 15: case 24:                                                        // next page (or column)
-                    page = Math.Min(ds.TotalPage - 1, page + 1); pos = LineStartOf(t, page * LinesPerPage); break;
-                case 21: pos = LineStartOf(t, page * LinesPerPage); break;             // view begin
-                case 22: pos = LineEnd(t, LineStartOf(t, page * LinesPerPage + LinesPerPage - 1)); break; // view end
+                    page = Math.Min(ds.TotalPage - 1, page + 1); pos = PlainText.LineStartOf(t, page * LinesPerPage); break;
+                case 21: pos = PlainText.LineStartOf(t, page * LinesPerPage); break;             // view begin
+                case 22: pos = LineEnd(t, PlainText.LineStartOf(t, page * LinesPerPage + LinesPerPage - 1)); break; // view end
                 default: return false;
             }
             SetCaret(ms, ds, pos, extend);
@@ -136,7 +129,7 @@ namespace HwordAppModuleApi
             int last = ds.TotalPage - 1;
             int page = actionId == ActionMovePageFirst ? 0 : actionId == ActionMovePageLast ? last
                 : Math.Max(0, Math.Min(last, ms.CurrentPage + (actionId == ActionMovePageUp ? -1 : 1)));
-            SetCaret(ms, ds, LineStartOf(ds.Text, page * LinesPerPage), false);
+            SetCaret(ms, ds, PlainText.LineStartOf(ds.Text, page * LinesPerPage), false);
             ms.CurrentPage = page;
             return true;
         }
@@ -199,8 +192,7 @@ namespace HwordAppModuleApi
                 ms.FindCurrent = -1;
             }
             ms.FindMatches.Clear();
-            for (int i = ds.Text.IndexOf(text, StringComparison.OrdinalIgnoreCase); i >= 0; i = ds.Text.IndexOf(text, i + 1, StringComparison.OrdinalIgnoreCase))
-                ms.FindMatches.Add(i);
+            ms.FindMatches.AddRange(PlainText.Matches(ds.Text, text));
             if (ms.FindMatches.Count == 0)
             {
                 ms.FindCurrent = -1;

@@ -224,11 +224,11 @@ namespace HwordAppModuleApi
                 return false;
             int unitsPerPage = what == 0 ? 1 : LinesPerPage;
             int count = what == 0 ? d.TotalPage : Math.Max(1, d.Text.Split('\n').Length);
-            int current = what == 0 ? ms.CurrentPage : LineOf(d.Text, ms.Caret);
+            int current = what == 0 ? ms.CurrentPage : PlainText.LineOf(d.Text, ms.Caret);
             int target = opt == 1 ? current + num : opt == 2 ? current - num : num - 1;
             if (target < 0 || target >= count)
                 return false;
-            SetCaret(ms, d, LineStartOf(d.Text, target * (LinesPerPage / unitsPerPage)), false);
+            SetCaret(ms, d, PlainText.LineStartOf(d.Text, target * (LinesPerPage / unitsPerPage)), false);
             ms.CurrentPage = target / unitsPerPage;
             return true;
         }
@@ -283,7 +283,7 @@ namespace HwordAppModuleApi
             ViewState v = f == null ? null : View((CHwordFrameAppView*)f.ActiveView);
             MarkerState m = v == null ? null : Marker((CHwordMarker*)v.Marker);
             if (m == null) return CountWords(s.Text);
-            return CountWords(s.Text.Substring(0, LineStartOf(s.Text, (m.CurrentPage + 1) * LinesPerPage)));
+            return CountWords(s.Text.Substring(0, PlainText.LineStartOf(s.Text, (m.CurrentPage + 1) * LinesPerPage)));
         }
 
         /// <summary>The first 4096 bytes of the file decoded with codePage; null for a missing file.</summary>

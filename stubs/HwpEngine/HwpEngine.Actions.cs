@@ -148,14 +148,7 @@ public static unsafe partial class HwpEngine
     }
 
     static int LineCount(string text) => text.Split('\n').Length;
-    static int LineOf(string text, int pos) { int n = 0; for (int i = 0; i < pos && i < text.Length; i++) if (text[i] == '\n') n++; return n; }
-    static int LineStartOf(string text, int line)
-    {
-        int pos = 0;
-        for (int n = 0; n < line; n++) { int i = text.IndexOf('\n', pos); if (i < 0) return text.Length; pos = i + 1; }
-        return pos;
-    }
-    static int LineEndOf(string text, int line) { int start = LineStartOf(text, line), i = text.IndexOf('\n', start); return i < 0 ? text.Length : i; }
+    static int LineEndOf(string text, int line) { int start = PlainText.LineStartOf(text, line), i = text.IndexOf('\n', start); return i < 0 ? text.Length : i; }
 
     /// <summary>
     /// Puts the caret at caret and the selection's other end at anchor (-1: no selection); line,
@@ -166,7 +159,7 @@ public static unsafe partial class HwpEngine
         string text = d.Text;
         m.Caret = Math.Max(0, Math.Min(caret, text.Length));
         m.Anchor = anchor < 0 ? m.Caret : Math.Max(0, Math.Min(anchor, text.Length));
-        m.Line = LineOf(text, m.Caret);
+        m.Line = PlainText.LineOf(text, m.Caret);
         m.Page = Math.Min(d.PageCount - 1, m.Line / LinesPerPage);
         int from = Math.Min(m.Anchor, m.Caret);
         m.SelectedText = text.Substring(from, Math.Max(m.Anchor, m.Caret) - from);
@@ -177,7 +170,7 @@ public static unsafe partial class HwpEngine
     static bool MoveToPage(ViewState v, MarkerState m, DocState d, int page)
     {
         if (m == null || d == null || page < 0 || page >= d.PageCount) return false;
-        Select(v, m, d, LineStartOf(d.Text, page * LinesPerPage), -1);
+        Select(v, m, d, PlainText.LineStartOf(d.Text, page * LinesPerPage), -1);
         m.Page = page;
         return true;
     }
@@ -229,9 +222,7 @@ public static unsafe partial class HwpEngine
         if (string.IsNullOrEmpty(text)) text = m.FindText;
         if (string.IsNullOrEmpty(text)) return false;
         m.FindText = text;
-        List<int> matches = new List<int>();
-        for (int i = d.Text.IndexOf(text, StringComparison.OrdinalIgnoreCase); i >= 0; i = d.Text.IndexOf(text, i + 1, StringComparison.OrdinalIgnoreCase))
-            matches.Add(i);
+        List<int> matches = PlainText.Matches(d.Text, text);
         if (matches.Count == 0) return false;
         int start = Math.Min(m.Anchor, m.Caret);
         int next = backward ? matches.FindLastIndex(i => i < start) : matches.FindIndex(i => i > start || (i == start && m.Anchor == m.Caret));
@@ -262,7 +253,7 @@ public static unsafe partial class HwpEngine
         {
             case IndicatorPageInfo: return string.Format(CultureInfo.InvariantCulture, "Page {0}/{1}", m.Page + 1, d.PageCount);
             case IndicatorLineInfo: return string.Format(CultureInfo.InvariantCulture, "Line {0}", m.Line % LinesPerPage + 1);
-            case IndicatorCharUnit: return string.Format(CultureInfo.InvariantCulture, "Char {0}", m.Caret - LineStartOf(d.Text, m.Line) + 1);
+            case IndicatorCharUnit: return string.Format(CultureInfo.InvariantCulture, "Char {0}", m.Caret - PlainText.LineStartOf(d.Text, m.Line) + 1);
             default: return null;
         }
     }
