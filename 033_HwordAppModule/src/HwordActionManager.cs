@@ -42,10 +42,15 @@ namespace HwordAppModule
             return IsExitsAction(actionId) && doc != null;
         }
 
-        public bool UpdateAction(HwordMarkerProxy marker, HwordViewProxy view, HwordDocProxy doc, int actionId, out bool isEnable, out bool isCheck)
+        /// <summary>
+        /// Whether the action is enabled, and whether the engine shows it checked on the marker,
+        /// view and document (a toggle that is on).
+        /// </summary>
+        public unsafe bool UpdateAction(HwordMarkerProxy marker, HwordViewProxy view, HwordDocProxy doc, int actionId, out bool isEnable, out bool isCheck)
         {
             isEnable = IsEnabledAction(marker, view, doc, actionId);
-            isCheck = false;
+            isCheck = IsExitsAction(actionId) && HwordEngineApi.ActionIsChecked(marker == null ? null : marker.GetNativeMarker(),
+                view == null ? null : view.GetNativeAppView(), doc == null ? null : doc.GetNativeDoc(), actionId);
             return IsExitsAction(actionId);
         }
 

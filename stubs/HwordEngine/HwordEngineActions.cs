@@ -1,7 +1,7 @@
 // Stand-in for the native Hword engine's actions: the office utility's action objects, of which the
 // engine runs those the viewer's commands reach on the marker's view and document (caret, selection
-// and page moves, zoom, the grid, find, print, the PDF import); the engine's other actions keep the
-// utility's plain behaviour (they keep the values they ran with).
+// and page moves, zoom, the grid, find, print, the PDF import) and answers the grid toggle's checked
+// state; the engine's other actions keep the utility's plain behaviour (they keep the values they ran with).
 using System;
 using System.IO;
 using TalretecOfficeUtil;
@@ -56,6 +56,13 @@ namespace HwordAppModuleApi
             if (run != null)
                 Natives.ActionHandlers[(IntPtr)action] = run;
             return action;
+        }
+
+        /// <summary>Whether an action shows checked: the grid toggle while the view's grid is on; other actions keep no checked state.</summary>
+        public static bool ActionIsChecked(CHwordMarker* marker, CHwordFrameAppView* view, CHwordDoc* doc, int actionId)
+        {
+            ViewState vs = View(view);
+            return actionId == ActionToggleGrid && vs != null && vs.Grid;
         }
 
         static int LineStart(string text, int pos) => pos <= 0 ? 0 : text.LastIndexOf('\n', pos - 1) + 1;

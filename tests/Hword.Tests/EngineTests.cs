@@ -111,6 +111,25 @@ namespace Hword.Tests
             }
         }
 
+        /// <summary>
+        /// ToggleGridActor runs the grid action on the active frame; the Check's updater reads its
+        /// checked state back through UpdateAction.
+        /// </summary>
+        [Fact]
+        public void TheGridToggleReadsCheckedWhileTheGridIsOn()
+        {
+            using (OpenedDocument opened = new OpenedDocument("text"))
+            {
+                HwordActionManager actions = HwordActionManager.GetInstance();
+                foreach (bool on in new[] { true, false })
+                {
+                    Assert.True(actions.ExecuteAction(opened.Marker, opened.View, opened.Doc, 54024));
+                    Assert.True(actions.UpdateAction(opened.Marker, opened.View, opened.Doc, 54024, out bool enabled, out bool check));
+                    Assert.Equal(on, check);
+                }
+            }
+        }
+
         /// <summary>GotoDlgActor moves by GotoWhatNumber: page (0) or line (2), to a number or by a count.</summary>
         [Fact]
         public void GoToMovesToAPageOrLineAndRefusesOneOutOfTheDocument()
