@@ -55,13 +55,14 @@ namespace Talretec.Controls.Manager
         }
 
         /// <summary>
-        /// Returns true when the key ran a command or started a sequence, false when no shortcut
-        /// matched.
+        /// Returns true when the key ran a command or started a sequence, false when its shortcut
+        /// names a command the frame does not have, null when no shortcut matched (and for a
+        /// modifier key alone).
         /// </summary>
         public bool? ProcessShortCut(FrameSite frameSite, ModifierKeys modifiers, Key key, ShortCutMode targetMode, bool useDefaultMode)
         {
             if (IsModifierKey(key))
-                return false;
+                return null;
 
             if (this.pendingSequence != null)
             {
@@ -73,7 +74,7 @@ namespace Talretec.Controls.Manager
                     if (shortCut.NextKey == key && shortCut.PrevKey == first.PrevKey && shortCut.Modifiers == first.Modifiers)
                         return RunShortCut(frameSite, shortCut);
                 }
-                return false;
+                return null;
             }
 
             ShortCut sequenceStart = null;
@@ -94,7 +95,7 @@ namespace Talretec.Controls.Manager
                 this.pendingSequence = sequenceStart;
                 return true;
             }
-            return false;
+            return null;
         }
 
         /// <summary>
