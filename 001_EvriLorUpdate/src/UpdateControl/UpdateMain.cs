@@ -353,8 +353,9 @@ namespace EvriLor.Update.UpdateControl
                 UpdateServerResult result1 = IsPrepareDoUpdate();
                 if (result1 != UpdateServerResult.OK) return result1;
 
-                // This research only re-checks that the server answers for a resumed update. Its
-                // lists are discarded, so RunUpdate must research again.
+                // This research re-checks the server for a resumed update; a list answer other
+                // than OK (self-update, no update, an error) is returned as the result. Its lists
+                // are discarded, so RunUpdate must research again.
                 UpdateServerResult result2 = Research();
                 m_packageList.Clear();
                 m_externalList.Clear();
