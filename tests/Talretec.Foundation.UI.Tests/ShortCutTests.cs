@@ -12,8 +12,8 @@ namespace Talretec.Foundation.UI.Tests
     /// ShortCutManager's answer to a key, which the apps' key handlers turn into e.Handled
     /// (!= null): null leaves the key to the view. Under Mono the frame site that runs a matched
     /// command and the UX XML map loader need WPF, so the map is built by hand and only keys that
-    /// need no frame site are pressed; the KeyEventArgs overload (PresentationCore) stops Mono
-    /// from binding a direct call, so the ModifierKeys overload is bound by name.
+    /// need no frame site are pressed. Mono cannot read the KeyEventArgs overload (PresentationCore)
+    /// and so binds no direct call: the ModifierKeys overload is bound through reflection.
     /// </summary>
     public class ShortCutTests
     {
