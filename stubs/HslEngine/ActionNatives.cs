@@ -1,8 +1,9 @@
 // Stand-in for the native presentation engine's (HslEngine) actions on the viewer's document,
 // computed on the frame's slides and views: the show's start, end, slide moves (also to a slide
-// of its navigator or slide list) and popup menu,
-// printing, zoom, find and the document information. CreateAction (AppNatives.cs) hands each
-// action its handler; an action's defaults are the values it starts with.
+// of its navigator or slide list), popup menu, pointer, pen, black or white screen and ink,
+// printing, zoom, find (also the menu bar's search box) and the document information.
+// CreateAction (AppNatives.cs) hands each action its handler; an action's defaults are the
+// values it starts with.
 using System;
 using System.IO;
 using System.Text.RegularExpressions;
@@ -22,7 +23,17 @@ namespace HslEngine
         /// </summary>
         public const int ActionShowGotoPageIndex = 0x8901, ActionShowGotoPageBegin = 0x8902, ActionShowGotoPageEnd = 0x8AFF;
         public const uint ItemGotoPage = 16385;
-        public const int ActionDocInfo = 32771, ActionPrint = 32784, ActionFind = 32928;
+        public const int ActionDocInfo = 32771, ActionPrint = 32784, ActionFind = 32928, ActionTotalFind = 32931;
+        /// <summary>
+        /// The show's arrow and pen pointer, its black and white screens (each toggles), the
+        /// visibility of its ink (toggles) and the erase of its ink.
+        /// </summary>
+        public const int ActionShowArrow = 34477, ActionShowPenPointer = 34536, ActionShowBlackScreen = 34465, ActionShowWhiteScreen = 34466,
+            ActionShowVisibleInk = 34467, ActionShowEraseInk = 34475;
+        /// <summary>Cursor types of the show: none (the arrow), the first and last of the pens (the eraser last), the pen pointer.</summary>
+        public const int CursorNone = 0, CursorPen = 10, CursorEraser = 14, CursorPenPointer = 19;
+        /// <summary>The text item of the menu bar's search (TOTALFIND_SEARCHTEXT).</summary>
+        public const uint ItemTotalFindText = 28672;
         public const int ActionZoom = 53324, ActionZoomValue = 53335, ActionZoomFit = 53416, ActionZoomInc = 53417, ActionZoomDec = 53418;
         /// <summary>The print action's option set and its items.</summary>
         public const uint ItemPrintOption = 16384, ItemPrintCurrent = 16384, ItemPageRange = 16385, ItemDocumentName = 16389,
@@ -54,6 +65,12 @@ namespace HslEngine
                     return (a, set) => set != IntPtr.Zero && GotoShow(f, (int)bcx((void*)set, ItemGotoPage));
                 case ActionShowPopupMenu:
                     return (a, set) => f.ShowMode >= 0 && PopupMenu(MenuShowPopup);
+                case ActionShowCursor: case ActionShowPen:
+                    return (a, set) => f.ShowMode >= 0 && set != IntPtr.Zero && ShowCursor(f, (int)bcx((void*)set, ItemCursorType));
+                case ActionShowArrow: case ActionShowPenPointer:
+                    return (a, set) => f.ShowMode >= 0 && ShowCursor(f, actionID == ActionShowArrow ? CursorNone : CursorPenPointer);
+                case ActionShowBlackScreen: case ActionShowWhiteScreen: case ActionShowVisibleInk: case ActionShowEraseInk:
+                    return (a, set) => f.ShowMode >= 0 && ShowScreenOrInk(f, actionID);
                 case ActionPrint:
                     PrintDefaults(f, action->m_pValues);
                     return (a, set) => Print(f, (CTalretecParameterSet*)set);
@@ -70,6 +87,8 @@ namespace HslEngine
                     return (a, set) => Zoom(f, actionID, (CTalretecParameterSet*)set);
                 case ActionFind:
                     return (a, set) => Find(f, (CTalretecParameterSet*)set);
+                case ActionTotalFind:
+                    return (a, set) => set != IntPtr.Zero && FindText(f, Text(bcu((void*)set, ItemTotalFindText)), false, false, false);
             }
             return null;
         }
@@ -83,8 +102,35 @@ namespace HslEngine
             if (f.Pages.Count == 0) return false;
             f.ShowPage = set != null && ParameterSetGetId(set) == SetShowFromCurrent ? Math.Min(f.WorkingPage, f.Pages.Count - 1) : 0;
             f.ShowMode = 0;
+            f.ShowScreen = f.ShowInk = 0;
+            f.ShowInkHidden = false;
             return true;
         }
+
+        /// <summary>
+        /// Chooses the show's pointer or pen by its cursor type; a pen or the eraser is also the
+        /// show's pen type (its number among the pens, from 1), a pointer leaves no pen.
+        /// </summary>
+        static bool ShowCursor(FrameState f, int cursorType)
+        {
+            f.Values.Set("GetShowCursorType", cursorType);
+            f.Values.Set("GetShowPenType", cursorType >= CursorPen && cursorType <= CursorEraser ? cursorType - CursorPen + 1 : 0);
+            return true;
+        }
+
+        /// <summary>Toggles the show's black or white screen (one replaces the other) or its ink's visibility, or erases its ink.</summary>
+        static bool ShowScreenOrInk(FrameState f, int actionID)
+        {
+            if (actionID == ActionShowVisibleInk) f.ShowInkHidden = !f.ShowInkHidden;
+            else if (actionID == ActionShowEraseInk) f.ShowInk = 0;
+            else f.ShowScreen = f.ShowScreen == actionID ? 0 : actionID;
+            return true;
+        }
+
+        /// <summary>Whether a show action is chosen: its black or white screen shown, its ink visible; null for the other actions.</summary>
+        static bool? IsCheckedShowAction(FrameState f, int actionID) =>
+            actionID == ActionShowBlackScreen || actionID == ActionShowWhiteScreen ? f.ShowMode >= 0 && f.ShowScreen == actionID
+            : actionID == ActionShowVisibleInk ? f.ShowMode >= 0 && !f.ShowInkHidden : (bool?)null;
 
         /// <summary>Moves the running show to its first, previous, next or last slide, within the slides.</summary>
         static bool MoveShow(FrameState f, int actionID)
@@ -204,18 +250,21 @@ namespace HslEngine
             return true;
         }
 
+        /// <summary>Finds the find set's text with its options (match case, whole word, backward).</summary>
+        static bool Find(FrameState f, CTalretecParameterSet* set) =>
+            set != null && FindText(f, Text(bcu(set, ItemFindText)), bcx(set, ItemMatchCase) != 0, bcx(set, ItemWholeWord) != 0, bcx(set, ItemBackward) != 0);
+
         /// <summary>
-        /// Finds the set's text in the slide titles from the slide after the working one (before
-        /// it, backward) round to the working slide; the slide found becomes the working and the
-        /// only selected one.
+        /// Finds the text in the slide titles from the slide after the working one (before it,
+        /// backward) round to the working slide; the slide found becomes the working and the only
+        /// selected one.
         /// </summary>
-        static bool Find(FrameState f, CTalretecParameterSet* set)
+        static bool FindText(FrameState f, string text, bool matchCase, bool wholeWord, bool backward)
         {
-            string text = set == null ? null : Text(bcu(set, ItemFindText));
             if (string.IsNullOrEmpty(text) || f.Pages.Count == 0) return false;
-            string pattern = bcx(set, ItemWholeWord) != 0 ? @"\b" + Regex.Escape(text) + @"\b" : Regex.Escape(text);
-            Regex regex = new Regex(pattern, bcx(set, ItemMatchCase) != 0 ? RegexOptions.None : RegexOptions.IgnoreCase);
-            int step = bcx(set, ItemBackward) != 0 ? -1 : 1, count = f.Pages.Count;
+            string pattern = wholeWord ? @"\b" + Regex.Escape(text) + @"\b" : Regex.Escape(text);
+            Regex regex = new Regex(pattern, matchCase ? RegexOptions.None : RegexOptions.IgnoreCase);
+            int step = backward ? -1 : 1, count = f.Pages.Count;
             for (int n = 1; n <= count; n++)
             {
                 int i = ((f.WorkingPage + n * step) % count + count) % count;

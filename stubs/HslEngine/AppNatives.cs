@@ -95,7 +95,8 @@ namespace HslEngine
 
         /// <summary>
         /// Exports as text (kind 2) write the slide titles of the source, from the frame that holds
-        /// it or else read from its file; other kinds are not supported.
+        /// it or else read from its file (one under DRM is refused, ErrorDrm); other kinds are not
+        /// supported.
         /// </summary>
         public static int ExportDocument(CHslApp* app, int kind, ushort* source, ushort* target, ushort* type, float dpi, int width, int height)
         {
@@ -109,8 +110,10 @@ namespace HslEngine
                     FrameState candidate = NativeState.Of<FrameState>((void*)frame);
                     if (candidate != null && string.Equals(candidate.Path, sourcePath, StringComparison.OrdinalIgnoreCase)) f = candidate;
                 }
+            bool isDrm = false;
             List<string> titles = f != null ? f.Pages.ConvertAll(page => page.Title)
-                : string.IsNullOrEmpty(sourcePath) || !File.Exists(sourcePath) ? null : ReadSlideTitles(sourcePath, out bool isDrm);
+                : string.IsNullOrEmpty(sourcePath) || !File.Exists(sourcePath) ? null : ReadSlideTitles(sourcePath, out isDrm);
+            if (isDrm) return ErrorDrm;
             if (titles == null) return ErrorFileNotFound;
             File.WriteAllLines(targetPath, titles);
             return ErrorNone;
@@ -282,12 +285,6 @@ namespace HslEngine
                 ActionHandlers[(IntPtr)action] = (a, set) => { CloseDocument(frame); DestroyFrame(frame); return true; };
             else if (actionID == ActionExit)
                 ActionHandlers[(IntPtr)action] = (a, set) => DestroyFrames();
-            else if ((actionID == ActionShowCursor || actionID == ActionShowPen) && frame != null)
-                ActionHandlers[(IntPtr)action] = (a, set) =>
-                {
-                    if (set != IntPtr.Zero) frame.Values.Set(actionID == ActionShowCursor ? "GetShowCursorType" : "GetShowPenType", (int)bcx((void*)set, ItemCursorType));
-                    return true;
-                };
             else if (frame != null && DocumentAction(frame, action, actionID) is Func<IntPtr, IntPtr, bool> run)
                 ActionHandlers[(IntPtr)action] = run;
             return action;
@@ -447,7 +444,7 @@ namespace HslEngine
         static FrameState ShowFrame(Show.IHslShowMarker* marker) => Frame((CHslFrame*)(ShowMarker(marker)?.Get("Frame", IntPtr.Zero) ?? IntPtr.Zero));
         public static int GetCurrentNavigatorDocumentIndex(Show.IHslShowMarker* marker) => ShowMarker(marker)?.Get("Document", 0) ?? -1;
         public static int GetCurrentNavigatorPageIndex(Show.IHslShowMarker* marker) => ShowFrame(marker)?.ShowPage ?? -1;
-        public static bool IsExistEnableEraseInk(Show.IHslShowMarker* marker) => (ShowMarker(marker)?.Get("InkCount", 0) ?? 0) > 0;
+        public static bool IsExistEnableEraseInk(Show.IHslShowMarker* marker) => (ShowFrame(marker)?.ShowInk ?? 0) > 0;
         public static int GetNavigatorDocumentCount(Show.IHslShowMarker* marker) => ShowMarker(marker) == null ? 0 : 1;
         public static ushort* GetNavigatorDocumentTitle(Show.IHslShowMarker* marker, int index) => Str(ShowFrame(marker)?.Title ?? "");
         public static int GetNavigatorPageCount(Show.IHslShowMarker* marker) => ShowFrame(marker)?.Pages.Count ?? 0;

@@ -61,6 +61,12 @@ namespace HslEngine
         public int ShowMode = -1;
         /// <summary>The slide the running show shows.</summary>
         public int ShowPage;
+        /// <summary>
+        /// The running show's screen (0, or the action of its black or white screen), its ink
+        /// strokes (none is drawn, as the stand-in has no show window) and whether its ink is hidden.
+        /// </summary>
+        public int ShowScreen, ShowInk;
+        public bool ShowInkHidden;
         public bool RTLView;
         public float SlideWidth = 960, SlideHeight = 540;
         public IntPtr Window;

@@ -200,7 +200,7 @@ namespace HslEngine
         public static void UpdatePresenterLayout(CHslBaseFrame* frame) { Frame(frame)?.Values.Set("PresenterLayoutUpdated", true); }
         public static void OnIdle(CHslBaseFrame* frame) { }
 
-        /// <summary>The stand-in draws no show window; the show mode is kept and no window is returned.</summary>
+        /// <summary>The stand-in draws no show window; the show mode is kept and no window is returned, so the show's keys reach the frame.</summary>
         public static HWND__* ExecuteRunShow(CHslBaseFrame* frame, HWND__* parent, int showMode, int titleBarSize)
         {
             FrameState f = Frame(frame);
@@ -233,7 +233,10 @@ namespace HslEngine
             return true;
         }
 
-        public static int GetShortCutMode(CHslBaseFrame* frame) => Frame(frame)?.Values.Get("ShortCutMode", 0) ?? -1;
+        /// <summary>The key mode of the frame's shortcuts (ShortCutMode): the slide show's while a show runs, else the frame's.</summary>
+        public const int ShortCutModeSlideShow = 19;
+        public static int GetShortCutMode(CHslBaseFrame* frame) =>
+            Frame(frame) is FrameState f ? (f.ShowMode >= 0 ? ShortCutModeSlideShow : f.Values.Get("ShortCutMode", 0)) : -1;
         public static void ChangedTheme(CHslBaseFrame* frame) { Frame(frame)?.Values.Set("ThemeChanged", true); }
 
         static CHslTextFontNames* s_FontNames;

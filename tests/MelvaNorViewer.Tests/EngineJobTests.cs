@@ -4,10 +4,16 @@ using System.IO;
 using System.Linq;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
+using System.Windows.Input;
+using System.Xml.Linq;
 using BrineVo;
 using BriraTor;
+using Hsl;
+using Hsl.Actor;
 using HslAppModule;
 using HslEngine;
+using Shared.Tests;
+using Talretec.Controls;
 using Xunit;
 
 namespace MelvaNorViewer.Tests
@@ -89,6 +95,49 @@ namespace MelvaNorViewer.Tests
         }
 
         static unsafe AppState EngineApp() => HslNatives.App(HslNatives.HslGetApp());
+        static unsafe FrameState EngineFrame(int index) => HslNatives.Frame((CHslFrame*)EngineApp().Frames[index]);
+
+        /// <summary>
+        /// Presses keys as HslFrame's KeyDown does on the view, in the key mode the engine gives:
+        /// the first shortcut of the key in ShortCutManager's order (the mode's map, then the base
+        /// map) of the shipped maps runs its command's actor on the frame. (ShortCutManager and
+        /// ShortCutMapLoader do not load reliably under Mono: they hold the WPF-bound Engine and UxXmlLoader.)
+        /// </summary>
+        static Action<Key, ModifierKeys> Keys(HslFrameProxy frame)
+        {
+            Dictionary<string, Command> commands = AppCommands.CreateDeclaredCommands("MelvaNorViewer", new HslCommandFactory().Create);
+            AppCommands.InitAppCommandManager<HslCommandManager>(commands, typeof(HslFrameEngine), typeof(HslApp));
+            // each Shortcut of each ShortcutMap, its mode, modifiers and key by name as the loaders read them
+            XElement maps = XElement.Load(Path.Combine(AppCommands.UxXmlFolder("MelvaNorViewer"), "MelvaNorViewer_shortcuts.xml"));
+            List<ShortCut> shortCuts = maps.Elements().SelectMany(map => map.Elements().Select(shortCut => new ShortCut(
+                (ShortCutMode)Enum.Parse(typeof(ShortCutMode), (string)map.Attribute("shortcutMode"), true), (string)shortCut.Attribute("command"),
+                (ModifierKeys)Enum.Parse(typeof(ModifierKeys), ((string)shortCut.Attribute("modifiers") ?? "None").Replace("Ctrl", "Control").Replace('+', ',')),
+                (Key)Enum.Parse(typeof(Key), (string)shortCut.Attribute("prevKey"))))).ToList();
+            return (key, modifiers) =>
+            {
+                ShortCutMode mode = (ShortCutMode)frame.GetShortCutMode();
+                ShortCut found = shortCuts.Where(s => s.Mode == mode).Concat(shortCuts.Where(s => s.Mode == ShortCutMode.None)).First(s => s.IsFirstKey(modifiers, key));
+                RunActor(frame, (HslCommand)commands[found.CommandName]);
+            };
+        }
+
+        /// <summary>
+        /// Runs the command's actor (HslActorFactory) as HslActor.Run does on the frame: the
+        /// command's action and set, its defaults, Modify, then Execute.
+        /// </summary>
+        static bool RunActor(HslFrameProxy frame, HslCommand command)
+        {
+            using (HslActor actor = (HslActor)new HslActorFactory().Create(command.Name + "Actor"))
+            {
+                TalretecAction action = HslActionManager.GetInstance().CreateAction(frame.GetMarker(), command.ActionId);
+                AppCommands.SetField(typeof(HslActor), actor, "Action", action);
+                AppCommands.SetField(typeof(HslActor), actor, "IsInit", true);
+                TalretecParameterSet set = new TalretecParameterSet(command.ParameterSetId > 0 ? command.ParameterSetId : action.GetSetId());
+                bool result = actor.GetDefault(ref set) && actor.Modify(ref set) == 1 && actor.Execute(set);
+                set.Dispose();
+                return result;
+            }
+        }
 
         [Fact]
         public void AnOpenedListingGivesTheSlideListOneSlideALineInTheNormalLayout()
@@ -171,16 +220,52 @@ namespace MelvaNorViewer.Tests
         }
 
         [Fact]
-        public void PointerAndPenKeepTheKindTheActorsSet()
+        public void TheShowsKeysStartMoveAndEndItInTheModeTheEngineGives()
         {
             HslFrameProxy frame = Opened();
+            Action<Key, ModifierKeys> press = Keys(frame);
+
+            Assert.Equal((int)ShortCutMode.None, frame.GetShortCutMode());
+            press(Key.F5, ModifierKeys.None);
+            Assert.Equal((int)ShortCutMode.SlideShow, frame.GetShortCutMode());
+            int[] pages = new[] { Key.Right, Key.Right, Key.Left, Key.End, Key.Home }
+                .Select(key => { press(key, ModifierKeys.None); return frame.GetShowMarker().GetCurrentNavigatorPageIndex(); })
+                .ToArray();
+            Assert.Equal(new[] { 1, 2, 1, 3, 0 }, pages);
+
+            press(Key.Escape, ModifierKeys.None);
+            Assert.Null(frame.GetShowMarker());
+            Assert.Equal((int)ShortCutMode.None, frame.GetShortCutMode());
+        }
+
+        /// <summary>What the show's updaters read after each key: the cursor and pen types, the checked screens and ink, the ink to erase.</summary>
+        [Fact]
+        public void ThePointerPenScreenAndInkKeysKeepTheirStateInTheShow()
+        {
+            HslFrameProxy frame = Opened();
+            Action<Key, ModifierKeys> press = Keys(frame);
             Run(frame, 53443);
+            HslUIHelper ui = frame.GetUIHelper();
 
-            Assert.True(Run(frame, 34478, 0x2d0, set => set.SetInt(1, 4, 5)));
-            Assert.True(Run(frame, 34470, 0x2d0, set => set.SetInt(1, 4, 7)));
+            int[][] cursors = new[] { Key.L, Key.P, Key.I, Key.E, Key.U, Key.A }
+                .Select(key => { press(key, ModifierKeys.Control); return new[] { frame.GetShowCursorType(), frame.GetShowPenType() }; })
+                .ToArray();
+            Assert.Equal(new[] { new[] { 5, 0 }, new[] { 10, 1 }, new[] { 13, 4 }, new[] { 14, 5 }, new[] { 19, 0 }, new[] { 0, 0 } }, cursors);
 
-            Assert.Equal(5, frame.GetShowCursorType());
-            Assert.Equal(7, frame.GetShowPenType());
+            bool[][] screens = new[] { Key.B, Key.W, Key.W }
+                .Select(key => { press(key, ModifierKeys.None); return new[] { ui.IsCheckedAction(34465), ui.IsCheckedAction(34466) }; })
+                .ToArray();
+            Assert.Equal(new[] { new[] { true, false }, new[] { false, true }, new[] { false, false } }, screens);
+
+            Assert.True(ui.IsCheckedAction(34467));
+            press(Key.M, ModifierKeys.Control);
+            Assert.False(ui.IsCheckedAction(34467));
+
+            // the stand-in has no show window to draw in: the strokes are put where it keeps them
+            EngineFrame(0).ShowInk = 2;
+            Assert.True(frame.GetShowMarker().IsExistEnableEraseInk());
+            press(Key.E, ModifierKeys.None);
+            Assert.False(frame.GetShowMarker().IsExistEnableEraseInk());
         }
 
         [Fact]
@@ -256,23 +341,8 @@ namespace MelvaNorViewer.Tests
                 Assert.True(Run(frame, 53324, 12318, set => { set.SetUInt(0, 8, 5); set.SetFloat(1, 10, 150f); }));
                 Assert.Equal(150, view.GetZoom());
                 Assert.Equal(150, frame.GetUIHelper().GetZoom());
-            }
-        }
-
-        [Fact]
-        public void TheStatusBarSlidersValueZoomsTheSlideViewAndTheSliderReadsItBack()
-        {
-            HslFrameProxy frame = Opened();
-            using (new HslViewProxy(frame.GetMarker(), 1, null))
-            using (TalretecAction action = HslActionManager.GetInstance().CreateAction(frame.GetMarker(), 53335))
-            using (TalretecParameterSet set = new TalretecParameterSet(12318))
-            {
-                // the set StatusBarZoomSliderActor runs the slider's action with: the user's percent
-                set.SetUInt(0, 8, 5);
-                set.SetFloat(1, 10, 230f);
-                Assert.True(action.Execute(set));
-
-                Assert.Equal(new KeyValuePair<bool, float>(true, 230f), frame.GetUIHelper().GetValue(53335));
+                // the value the status bar's zoom slider reads back
+                Assert.Equal(new KeyValuePair<bool, float>(true, 150f), frame.GetUIHelper().GetValue(53335));
             }
         }
 
@@ -285,6 +355,19 @@ namespace MelvaNorViewer.Tests
             Assert.Equal(2, frame.GetWorkingPageIndex());
             Assert.False(Run(frame, 32928, 547, set => { set.SetString(0, "budget"); set.SetUInt(1, 6, 1); }));
             Assert.Equal(2, frame.GetWorkingPageIndex());
+        }
+
+        [Fact]
+        public void TheMenuBarsSearchGoesToTheNextSlideHoldingTheTextRoundToTheFirst()
+        {
+            HslFrameProxy frame = Opened();
+
+            // the total find with the search box's text, as HslFrame.FrameWindow_SearchTextChanged runs it
+            int[] found = Enumerable.Range(0, 3)
+                .Select(i => { Assert.True(Run(frame, 32931, 0x30E0, set => { set.SetString(0x7000, "N"); set.SetUInt(0x7001, 6, 0); })); return frame.GetWorkingPageIndex(); })
+                .ToArray();
+            Assert.Equal(new[] { 1, 3, 0 }, found);
+            Assert.False(Run(frame, 32931, 0x30E0, set => set.SetString(0x7000, "missing")));
         }
 
         [Fact]
@@ -307,9 +390,12 @@ namespace MelvaNorViewer.Tests
             app.CreateInstance(framework.Site, null, null, null, null, null, null);
             HslFrameProxy drm = NewFrame();
 
-            Assert.False(Open(drm, Write("locked.show", "DRM\0Secret\n")));
+            string locked = Write("locked.show", "DRM\0Secret\n");
+            Assert.False(Open(drm, locked));
             Assert.False(drm.IsAttachDocument());
             Assert.Null(framework.Args("AddRecentFile"));
+            // the text export (/doc2text) gives the engine's DRM refusal
+            Assert.Equal(HslNatives.ErrorDrm, app.ExportText(locked, Path.Combine(folder, "locked.txt")));
 
             Opened();
             Assert.True(HslDRMManagerProxy.GetInstance().CheckActionExecute(32784, new IntPtr(1001)));

@@ -153,12 +153,12 @@ namespace Hsl.Updater.SlideShow
         public PreviewHandlerCopyUpdater() { }
     }
 
-    class BreakBlackScreenUpdater : HslUpdater
+    class BreakBlackScreenUpdater : HslCheckableUpdater
     {
         public BreakBlackScreenUpdater() { }
     }
 
-    class BreakWhiteScreenUpdater : HslUpdater
+    class BreakWhiteScreenUpdater : HslCheckableUpdater
     {
         public BreakWhiteScreenUpdater() { }
     }
