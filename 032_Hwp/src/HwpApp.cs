@@ -469,11 +469,12 @@ namespace Hwp
                     }
                     break;
                 default:
-                    // Each path opens in turn; the result is that of the last one.
+                    // Each path opens in turn, a HOSI link as its downloaded file (the first path
+                    // is converted above); the result is that of the last one.
                     foreach (string sourcePath in commandParser.SourcePaths)
                     {
                         if (!string.IsNullOrEmpty(sourcePath))
-                            result = frame.OpenDocument(sourcePath, openType, 0);
+                            result = frame.OpenDocument(sourcePath == commandParser.SourcePath ? path : ControlEngine.VfsManager.ConvertProtocolToFilePath(sourcePath), openType, 0);
                     }
                     break;
             }
