@@ -45,7 +45,8 @@ namespace HwpEngineNative
     {
         public string FilePath, PrinterName, LeftFooter, CenterFooter, RightFooter, PdfTarget;
         public bool DefaultSetting;
-        public int Pages;
+        /// <summary>The first and last page printed (from 1; 0: the document's last) and how many they are.</summary>
+        public int FromPage = 1, ToPage, Pages;
     }
 
     public sealed class DocState

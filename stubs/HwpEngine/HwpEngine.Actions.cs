@@ -2,9 +2,11 @@
 // framework site answers GetDefault for it) goes back to the app through the site's entry points:
 // GetDefault, Modify (the app's dialog) and, on OK, Execute. The engine's own actions that the
 // viewer's commands reach work on the active view's document: page moves, go to a page, zoom,
-// find and find again, a print job of the document and the document information, shown in the
-// app's dialog through the XControl manager the app handed the engine. Any other action is only
-// recorded. The status-bar indicators read page, line and character from the caret.
+// find and find again, select all and copy, a print job of the pages chosen in the app's print
+// dialog and the document information, both dialogs shown through the XControl manager the app
+// handed the engine. After a move or a zoom the engine tells the active frame's site to update
+// its figures. Any other action is only recorded. The status-bar indicators read page, line and
+// character from the caret.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -22,13 +24,23 @@ namespace HwpEngineNative
     {
         /// <summary>Shows the dialog of dialogId modally; true when the user confirms it.</summary>
         bool DoModal(string dialogId);
+
+        /// <summary>The text of the control ctrlId in the open dialog of dialogId; null when none is open.</summary>
+        string GetText(string dialogId, string ctrlId);
+    }
+
+    /// <summary>The app frame as the engine tells it of changed figures (the frame site the wrapper hands it).</summary>
+    public interface IFrameUpdateSite
+    {
+        /// <summary>Updates the frame's widgets that follow flags (UpdateFlag bits); sync: at once.</summary>
+        void OnUpdateUI(int flags, bool sync);
     }
 }
 
 public static unsafe partial class HwpEngine
 {
     // The engine's action ids, as the app's command table names them.
-    public const int ActionFileSummary = 32848, ActionPrint = 33024, ActionGoto = 33840;
+    public const int ActionFileSummary = 32848, ActionPrint = 33024, ActionGoto = 33840, ActionCopy = 33937, ActionSelectAll = 33968;
     public const int ActionFind = 33792, ActionRepeatFind = 33824, ActionRepeatFindReverse = 33825, ActionRepeatFindForward = 33826, ActionRepeatFindBackward = 33827, ActionQuickFind = 35203;
     public const int ActionMoveDocumentBegin = 33674, ActionMoveDocumentEnd = 33675, ActionMovePageUp = 33680, ActionMovePageDown = 33681, ActionMovePageBegin = 33689, ActionMovePageEnd = 33690;
     public const int ActionGotoFirstPage = 54544, ActionGotoPrevPage = 54545, ActionGotoNextPage = 54546, ActionGotoLastPage = 54547;
@@ -43,9 +55,11 @@ public static unsafe partial class HwpEngine
     public const uint ItemGotoCode = 0x4002, ItemGotoNumber = 0x4005, ItemZoomType = 0x4003, ItemZoomRatio = 0x4004, ItemFindText = 6;
     /// <summary>Go-to code of a page; zoom types: a ratio, the page width, the whole page (and both within the view's limits).</summary>
     public const int GotoPage = 1, ZoomCustom = 0, ZoomFitWidth = 1, ZoomFitPage = 2, ZoomFitWidthLimited = 3, ZoomFitPageLimited = 4;
-    /// <summary>The app's dialog of the document information and its answer to OK.</summary>
-    public const string DocInfoDialog = "DocInfoDlg";
+    /// <summary>The app's dialogs of the document information and of printing (its range of pages: "n" or "n-m", empty for all).</summary>
+    public const string DocInfoDialog = "DocInfoDlg", PrintDialog = "PrintSheetDlg", PrintRangeControl = "PrintBasePage::IDC_PRINT_RANGE";
     const int IdOk = 1;
+    /// <summary>The frame's update flags the engine sends: after a zoom, after the caret or page moved.</summary>
+    const int UpdateZoom = 0x4, UpdateMoved = 0x20;
 
     /// <summary>The set ids of the engine's own actions that take a set.</summary>
     static void RegisterEngineSets(ActionManagerState state)
@@ -113,6 +127,11 @@ public static unsafe partial class HwpEngine
             case ActionQuickFind: return Find(v, m, d, set == null ? null : Natives.Text(Natives.bcu(set, ItemFindText)), false);
             case ActionFind: case ActionRepeatFind: case ActionRepeatFindForward: return Find(v, m, d, null, false);
             case ActionRepeatFindReverse: case ActionRepeatFindBackward: return Find(v, m, d, null, true);
+            case ActionSelectAll:
+                if (m == null || d == null) return false;
+                Select(v, m, d, d.Text.Length, 0);
+                return true;
+            case ActionCopy: return m != null && Copy(m.SelectedText);
             case ActionPrint: return Print(d);
             case ActionFileSummary: return d != null && !d.Empty && App(GetApp()).XControlManager is IDialogSite dialogs && dialogs.DoModal(DocInfoDialog);
             default: return true;
@@ -164,7 +183,11 @@ public static unsafe partial class HwpEngine
         int from = Math.Min(m.Anchor, m.Caret);
         m.SelectedText = text.Substring(from, Math.Max(m.Anchor, m.Caret) - from);
         if (v != null) v.VertPos = m.Page * PageHeight * v.Zoom / 100;
+        UpdateFrame(UpdateMoved);
     }
+
+    /// <summary>Tells the active frame's site to update the widgets that follow flags.</summary>
+    static void UpdateFrame(int flags) => (Frame(ActiveFrame())?.Site as IFrameUpdateSite)?.OnUpdateUI(flags, false);
 
     /// <summary>The caret to the first line of page (from 0); false outside the document.</summary>
     static bool MoveToPage(ViewState v, MarkerState m, DocState d, int page)
@@ -209,6 +232,7 @@ public static unsafe partial class HwpEngine
         else if (type == ZoomFitPage || type == ZoomFitPageLimited) ratio = (int)Math.Min(width * 100 / 794, height * 100 / 1123);
         v.ZoomType = type;
         v.Zoom = Math.Max(10, Math.Min(500, ratio));
+        UpdateFrame(UpdateZoom);
         return true;
     }
 
@@ -231,11 +255,52 @@ public static unsafe partial class HwpEngine
         return true;
     }
 
-    /// <summary>Queues a print job of the active document's pages on the default printer.</summary>
+    /// <summary>The first and last page (from 1) chosen in the print dialog.</summary>
+    static int s_PrintFrom, s_PrintTo;
+
+    /// <summary>
+    /// Shows the app's print dialog over the active document; on OK queues a print job of the
+    /// pages chosen there. False without the app's dialogs or when the dialog is cancelled.
+    /// </summary>
     static bool Print(DocState d)
     {
-        if (d == null || d.Empty || string.IsNullOrEmpty(d.FilePath)) return false;
-        FramePrint(ActiveFrame(), new PrintJob { DefaultSetting = true });
+        if (d == null || d.Empty || string.IsNullOrEmpty(d.FilePath) || !(App(GetApp()).XControlManager is IDialogSite dialogs)) return false;
+        s_PrintFrom = 1;
+        s_PrintTo = d.PageCount;
+        if (!dialogs.DoModal(PrintDialog)) return false;
+        FramePrint(ActiveFrame(), new PrintJob { FromPage = s_PrintFrom, ToPage = s_PrintTo });
+        return true;
+    }
+
+    /// <summary>
+    /// The print dialog's OK asks the engine to take its values (UpdateData): its range text gives
+    /// the pages to print. A range the document does not have is refused: result item 1 is 0,
+    /// which keeps the dialog open.
+    /// </summary>
+    static bool TakePrintRange(CTalretecParameterSet* result)
+    {
+        DocState d = Doc(ActiveAppDoc());
+        string range = (App(GetApp()).XControlManager as IDialogSite)?.GetText(PrintDialog, PrintRangeControl) ?? "";
+        string[] ends = range.Trim().Length == 0 ? new string[0] : range.Split('-');
+        int from = 1, to = d == null ? 0 : d.PageCount;
+        bool valid = d != null && ends.Length <= 2
+            && (ends.Length == 0 || int.TryParse(ends[0], out from) && int.TryParse(ends[ends.Length - 1], out to))
+            && 1 <= from && from <= to && to <= d.PageCount;
+        if (valid)
+        {
+            s_PrintFrom = from;
+            s_PrintTo = to;
+        }
+        if (result != null) Natives.bcp(result, 1, 4, valid ? 1 : 0);
+        return true;
+    }
+
+    /// <summary>Puts text on the Windows clipboard and into the office clipboard's list; false without text.</summary>
+    static bool Copy(string text)
+    {
+        if (string.IsNullOrEmpty(text)) return false;
+        System.Windows.Forms.Clipboard.SetText(text);
+        Natives.ClipboardManagerAddItem(text);
         return true;
     }
 

@@ -172,7 +172,8 @@ public static unsafe partial class HwpEngine
     /// <summary>
     /// A dialog call: a "Set..." method keeps a copy of args for the control, a "Get..." method
     /// gives the kept values back in result; the document information dialog is filled when it
-    /// starts. False for a control the engine holds nothing for.
+    /// starts and the print dialog's range is taken on its OK. False for a control the engine
+    /// holds nothing for.
     /// </summary>
     public static bool InvokeDialog(string dialogId, string ctrlId, string method, CTalretecParameterSet* args, CTalretecParameterSet* result)
     {
@@ -182,6 +183,7 @@ public static unsafe partial class HwpEngine
             FillDocumentInfo();
             return true;
         }
+        if (method == "UpdateData" && dialogId == PrintDialog) return TakePrintRange(result);
         string key = dialogId + "/" + ctrlId;
         if (method.StartsWith("Set", StringComparison.Ordinal))
         {

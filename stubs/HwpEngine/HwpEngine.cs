@@ -160,14 +160,15 @@ public static unsafe partial class HwpEngine
         return fs == null ? null : (CHwpAppDoc*)fs.ActiveAppDoc;
     }
 
-    /// <summary>Queues a print job of the frame's active document.</summary>
+    /// <summary>Queues a print job of the frame's active document (of all its pages unless the job names its last).</summary>
     public static void FramePrint(CHwpFrame* f, PrintJob job)
     {
         FrameState fs = Frame(f);
         DocState d = Doc((void*)fs.ActiveAppDoc);
         if (d == null || d.Empty) return;
         job.FilePath = d.FilePath;
-        job.Pages = d.PageCount;
+        if (job.ToPage == 0) job.ToPage = d.PageCount;
+        job.Pages = job.ToPage - job.FromPage + 1;
         fs.PrintJobs.Add(job);
     }
 

@@ -20,15 +20,16 @@ namespace HwpViewer.Tests
     /// The viewer's jobs as the wrapper hands them to the engine (its stand-in here), on a text
     /// file of 100 lines opened into a frame's view: the actions the app's commands run and the
     /// app's sites the engine calls back. The app's frame, actors and dialogs need WPF, so its
-    /// framework site and its dialog are recording ones.
+    /// framework and frame sites and its dialogs are recording ones.
     /// </summary>
     public class EngineJobTests : IDisposable
     {
-        const int OpenDlg = 53280, PrintDlg = 33024, DocInfoDlg = 32848, RepeatFind = 33824, ReverseFind = 33825;
-        const int GotoNextPage = 54546, GotoLastPage = 54547, ZoomInc = 53633, ZoomWidth = 34563;
+        const int OpenDlg = 53280, PrintDlg = 33024, DocInfoDlg = 32848, FindDlg = 33792, RepeatFind = 33824, ReverseFind = 33825;
+        const int GotoNextPage = 54546, GotoLastPage = 54547, ZoomInc = 53633, ZoomWidth = 34563, Copy = 33937, SelectAll = 33968;
 
         readonly string path = Path.Combine(Path.GetTempPath(), "EngineJobTests_" + Guid.NewGuid().ToString("N") + ".txt");
-        readonly RecordingSite site = new RecordingSite();
+        readonly RecordingSite site = new RecordingSite(typeof(IOfficeFrameworkSiteCli));
+        readonly RecordingSite frameSite = new RecordingSite(typeof(IHwpFrameSiteCli));
         readonly HwpFrameProxy frame;
         readonly HwpAppDocProxy doc;
         readonly HwpAppViewProxy view;
@@ -38,7 +39,7 @@ namespace HwpViewer.Tests
             // lines 10, 55 and 100 hold the word looked for
             File.WriteAllLines(path, Enumerable.Range(1, 100).Select(i => i % 45 == 10 ? "line " + i + " holds the needle" : "line " + i));
             HwpAppProxy.GetInstance().CreateInstance(null, (IOfficeFrameworkSiteCli)site.GetTransparentProxy(), null, null, null, null);
-            frame = new HwpFrameProxy(null);
+            frame = new HwpFrameProxy((IHwpFrameSiteCli)frameSite.GetTransparentProxy());
             frame.NotifyFrameCreated();
             doc = new HwpAppDocProxy(frame);
             doc.InitAppDoc();
@@ -175,14 +176,51 @@ namespace HwpViewer.Tests
             set.SetUInt(ParameterItemID.ViewOptions_ZoomType, 6, 0);
             set.SetUInt(ParameterItemID.ViewOptions_ZoomRatio, 9, 150);
             Assert.True(action.Execute(context, set));
+            Assert.Equal(150, view.GetHwpView().GetZoomRatio());
+
+            // the ZoomDlg command: the common zoom dialog (WPF) shows the view's zoom; OK at 75%
+            // zooms by that ratio, also from a fitted zoom
+            Assert.True(frame.DoAction(ZoomWidth));
+            action.GetDefault(context, set);
+            Hwp.Actor.ZoomSetConverter converter = new Hwp.Actor.ZoomSetConverter();
+            TalretecParameterSet dlgSet = converter.ToDlgSet(set);
+            Assert.Equal(100f, dlgSet.GetFloat(1));
+            dlgSet.SetFloat(1, 10, 75);
+            set.Merge(converter.ToEngineSet(dlgSet));
+            Assert.True(action.Execute(context, set));
+            dlgSet.Dispose();
             set.Dispose();
             action.Dispose();
             context.Dispose();
 
             TalretecParameterSet settings = new TalretecParameterSet(ParameterSetID.HPARAMETER_VIEWSETTING);
             view.GetHwpView().GetProperties(settings);
-            Assert.Equal(150, settings.GetUInt(16388));
+            Assert.Equal(75, settings.GetUInt(16388));
+            Assert.Equal(0, settings.GetUInt(16387));
             settings.Dispose();
+        }
+
+        [Fact]
+        public void PageMovesAndZoomTellTheFrameToUpdateItsStatusBar()
+        {
+            doc.OpenDocument(path, 0);
+            frameSite.Calls.Clear();
+            Assert.True(frame.DoAction(GotoNextPage));
+            Assert.Equal(new[] { "OnUpdateUI 32" }, frameSite.Calls);
+            Assert.Equal("Page 2/3", HwpEngine.IndicatorText(HwpEngine.IndicatorPageInfo));
+            frameSite.Calls.Clear();
+            Assert.True(frame.DoAction(ZoomInc));
+            Assert.Equal(new[] { "OnUpdateUI 4" }, frameSite.Calls);
+        }
+
+        [Fact]
+        public void SelectAllThenCopyPutsTheDocumentsTextOnTheClipboard()
+        {
+            doc.OpenDocument(path, 0);
+            Assert.False(frame.DoAction(Copy));
+            Assert.True(frame.DoAction(SelectAll));
+            Assert.True(frame.DoAction(Copy));
+            Assert.Equal(File.ReadAllText(path), WinForms.Clipboard.GetText());
         }
 
         [Fact]
@@ -203,7 +241,8 @@ namespace HwpViewer.Tests
             Assert.Equal("needle", view.GetMarker().GetSelectedText());
             Assert.Equal(1u, Page());
 
-            Assert.True(frame.DoAction(RepeatFind));
+            // the FindDlg command repeats it
+            Assert.True(frame.DoAction(FindDlg));
             Assert.Equal(2u, Page());
             Assert.True(frame.DoAction(RepeatFind));
             Assert.True(frame.DoAction(RepeatFind));
@@ -212,32 +251,45 @@ namespace HwpViewer.Tests
             Assert.Equal(3u, Page());
         }
 
+        /// <summary>Runs the action with the app's dialogs (a recording agent) handed to the engine.</summary>
+        bool DoActionWithDialogs(int actionId, RecordingAgent agent)
+        {
+            HwpXControlManager manager = new HwpXControlManager();
+            manager.AddAgent(agent);
+            HwpAppProxy.GetInstance().SetXControlManager(manager);
+            try
+            {
+                return frame.DoAction(actionId);
+            }
+            finally
+            {
+                HwpAppProxy.GetInstance().SetXControlManager(null);
+            }
+        }
+
         [Fact]
-        public unsafe void PrintQueuesAJobOfTheDocumentsPages()
+        public unsafe void PrintShowsTheAppsPrintDialogAndPrintsOnlyThePagesChosen()
         {
             doc.OpenDocument(path, 0);
-            Assert.True(frame.DoAction(PrintDlg));
+            RecordingAgent agent = new RecordingAgent { Range = "2-3" };
+            Assert.True(DoActionWithDialogs(PrintDlg, agent));
+            Assert.Equal("PrintSheetDlg", agent.Shown.GetID());
             HwpEngineNative.PrintJob job = HwpEngine.Frame(frame.GetNativeFrame()).PrintJobs.Single();
             Assert.Equal(path, job.FilePath);
-            Assert.Equal(3, job.Pages);
+            Assert.Equal(new[] { 2, 3, 2 }, new[] { job.FromPage, job.ToPage, job.Pages });
+
+            // a page the document does not have keeps the dialog from closing: nothing is printed
+            agent.Range = "4";
+            Assert.False(DoActionWithDialogs(PrintDlg, agent));
+            Assert.Single(HwpEngine.Frame(frame.GetNativeFrame()).PrintJobs);
         }
 
         [Fact]
         public void DocumentInfoIsShownInTheAppsDialogFilledWithTheDocumentsCounts()
         {
             doc.OpenDocument(path, 0);
-            HwpXControlManager manager = new HwpXControlManager();
             RecordingAgent agent = new RecordingAgent();
-            manager.AddAgent(agent);
-            HwpAppProxy.GetInstance().SetXControlManager(manager);
-            try
-            {
-                Assert.True(frame.DoAction(DocInfoDlg));
-            }
-            finally
-            {
-                HwpAppProxy.GetInstance().SetXControlManager(null);
-            }
+            Assert.True(DoActionWithDialogs(DocInfoDlg, agent));
 
             Dictionary<int, string> counts = agent.Shown.Statistics;
             Assert.Equal("DocInfoDlg", agent.Shown.GetID());
@@ -252,13 +304,16 @@ namespace HwpViewer.Tests
             public bool Run() { return OnRun(null); }
         }
 
-        /// <summary>The app's framework site as the engine reaches it: it takes one action, as the app's actors do, and records the calls.</summary>
+        /// <summary>
+        /// An app site as the engine reaches it, recording the calls: the framework site takes one
+        /// action, as the app's actors do; the frame site is told to update.
+        /// </summary>
         sealed class RecordingSite : RealProxy
         {
             public int TakenAction = -1, ModifyAnswer = 1;
             public readonly List<string> Calls = new List<string>();
 
-            public RecordingSite() : base(typeof(IOfficeFrameworkSiteCli))
+            public RecordingSite(Type site) : base(site)
             {
             }
 
@@ -271,7 +326,8 @@ namespace HwpViewer.Tests
                 switch (call.MethodName)
                 {
                     case "AddRecentFile":
-                        Calls.Add("AddRecentFile " + args[0]);
+                    case "OnUpdateUI":
+                        Calls.Add(call.MethodName + " " + args[0]);
                         break;
                     case "GetDefault":
                         Calls.Add("GetDefault " + args[0]);
@@ -291,14 +347,18 @@ namespace HwpViewer.Tests
             }
         }
 
-        /// <summary>The app's dialog agent: its dialog starts (telling the engine), keeps what the engine fills in and is confirmed.</summary>
+        /// <summary>
+        /// The app's dialog agent: its dialog starts (telling the engine), keeps what the engine
+        /// fills in, holds Range in its controls and on OK closes when the engine takes its values.
+        /// </summary>
         sealed class RecordingAgent : IAgent
         {
             public RecordingDialog Shown;
+            public string Range = "";
 
             public IDialogUI CreateDialogUI(string id, XControlDialogImpl impl)
             {
-                return Shown = new RecordingDialog(id, impl);
+                return Shown = new RecordingDialog(id, impl, Range);
             }
 
             public bool Invoke(string method, ref TalretecParameterSet args, ref TalretecParameterSet result) { return false; }
@@ -308,14 +368,15 @@ namespace HwpViewer.Tests
 
         sealed class RecordingDialog : IDialogUI
         {
-            readonly string id;
+            readonly string id, text;
             readonly XControlDialogImpl impl;
             public readonly Dictionary<int, string> Statistics = new Dictionary<int, string>();
 
-            public RecordingDialog(string id, XControlDialogImpl impl)
+            public RecordingDialog(string id, XControlDialogImpl impl, string text)
             {
                 this.id = id;
                 this.impl = impl;
+                this.text = text;
             }
 
             public string GetID() { return id; }
@@ -325,7 +386,14 @@ namespace HwpViewer.Tests
                 if (method == "DoModal")
                 {
                     impl.Invoke(id, "OnInitDialog");
-                    result.SetInt(1, 1);
+                    // OK, as Hwp.XControl.Dialog checks it: the engine's UpdateData may refuse the values
+                    TalretecParameterSet check = new TalretecParameterSet(0);
+                    result.SetInt(1, !impl.Invoke(id, "UpdateData", null, check) || check.GetInt(1) != 0 ? 1 : 0);
+                    check.Dispose();
+                }
+                else if (method == "GetWindowText")
+                {
+                    result.SetString(1, text);
                 }
                 else if (method == "UDM_SetStatisticData")
                 {

@@ -64,7 +64,8 @@ namespace HwpViewer.Tests
             Assert.Equal(53281, ((HwpCommand)commands["OpenMru"]).ActionId);
             Assert.Equal(53280, ((HwpCommand)commands["OpenDlg"]).ActionId);
             Hwp.Actor.HwpActorFactory actors = new Hwp.Actor.HwpActorFactory();
-            Assert.Empty(commands.Values.Cast<HwpCommand>().Where(c => actors.Create(c.Name + "Actor") is Hwp.Actor.HwpActor && c.ActionId <= 0).Select(c => c.Name));
+            // (an actor is made only for a command without action: a dialog actor's needs WPF)
+            Assert.Empty(commands.Values.Cast<HwpCommand>().Where(c => c.ActionId <= 0 && actors.Create(c.Name + "Actor") is Hwp.Actor.HwpActor).Select(c => c.Name));
             // full screen shares its action with the status bar's field, whose actor is not the app's implementation
             Assert.Same(commands["FullScreen"], manager.GetCommand(54048));
         }

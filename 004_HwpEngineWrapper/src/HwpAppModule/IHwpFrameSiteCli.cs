@@ -7,9 +7,10 @@ namespace HwpAppModule
 {
     /// <summary>
     /// What the engine calls on an app frame (HwpFrame): its window and modes, its tabs and views,
-    /// opening and closing, layout, UI updates, progress, messages and owner-drawn items.
+    /// opening and closing, layout, UI updates (OnUpdateUI, which the engine calls after a move
+    /// or a zoom), progress, messages and owner-drawn items.
     /// </summary>
-    public interface IHwpFrameSiteCli
+    public interface IHwpFrameSiteCli : HwpEngineNative.IFrameUpdateSite
     {
         bool OnOpenDocument(string path, uint openType, uint openAttr);
         IntPtr OnGetWindowHandle();
@@ -42,7 +43,6 @@ namespace HwpAppModule
         bool OnCreateNewTab();
         void OnShowWindow(bool show);
         void OnUpdateLayout();
-        void OnUpdateUI(int flags, bool sync);
         void OnUpdateRuler();
         string GetFrameId();
         void SetProgressEnabled(bool Enabled);

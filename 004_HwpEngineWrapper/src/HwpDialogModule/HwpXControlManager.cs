@@ -25,16 +25,35 @@ namespace HwpDialogModule
             {
                 TalretecParameterSet callArgs = new TalretecParameterSet((CTalretecParameterSet*)call.Value);
                 TalretecParameterSet callResult = new TalretecParameterSet(0);
-                XControlDialogImpl impl = null;
-                foreach (XControlDialogImpl open in GetDialogImpls())
-                    if (open.GetDialogID() == dialogId && open.GetDialogUI() != null)
-                        impl = open;
-                if (impl != null)
-                    impl.GetDialogUI().Invoke(dialogId, call.Key, ref callArgs, ref callResult);
+                IDialogUI ui = OpenDialog(dialogId);
+                if (ui != null)
+                    ui.Invoke(dialogId, call.Key, ref callArgs, ref callResult);
                 callArgs.Dispose();
                 callResult.Dispose();
             }
             return handled;
+        }
+
+        /// <summary>
+        /// The dialog of dialogId opened last that is still joined; null when there is none.
+        /// </summary>
+        IDialogUI OpenDialog(string dialogId)
+        {
+            IDialogUI ui = null;
+            foreach (XControlDialogImpl open in GetDialogImpls())
+                if (open.GetDialogID() == dialogId && open.GetDialogUI() != null)
+                    ui = open.GetDialogUI();
+            return ui;
+        }
+
+        /// <summary>
+        /// The text of a control of the open dialog of dialogId (its GetWindowText), as the
+        /// engine's dialog code reads it; null when that dialog is not open.
+        /// </summary>
+        public string GetText(string dialogId, string ctrlId)
+        {
+            IDialogUI ui = OpenDialog(dialogId);
+            return ui == null ? null : Call(ui, ctrlId, "GetWindowText", result => result.GetString(1));
         }
 
         /// <summary>
@@ -43,14 +62,21 @@ namespace HwpDialogModule
         public bool DoModal(string dialogId)
         {
             IDialogUI ui = CreateDialogUI(dialogId);
-            if (ui == null)
-                return false;
+            return ui != null && Call(ui, dialogId, "DoModal", result => result.GetInt(1) == 1);
+        }
+
+        /// <summary>
+        /// Calls method without arguments on the control ctrlId of a dialog (the dialog itself
+        /// for its own id) and reads the answer from the call's result.
+        /// </summary>
+        static T Call<T>(IDialogUI ui, string ctrlId, string method, Func<TalretecParameterSet, T> read)
+        {
             TalretecParameterSet args = null;
             TalretecParameterSet result = new TalretecParameterSet(0);
-            ui.Invoke(dialogId, "DoModal", ref args, ref result);
-            bool ok = result.GetInt(1) == 1;
+            ui.Invoke(ctrlId, method, ref args, ref result);
+            T answer = read(result);
             result.Dispose();
-            return ok;
+            return answer;
         }
     }
 }
