@@ -43,6 +43,7 @@ namespace HwpAppModule
         bool OnCreateNewTab();
         void OnShowWindow(bool show);
         void OnUpdateLayout();
+        void OnUpdateUI(int flags, bool sync);
         void OnUpdateRuler();
         string GetFrameId();
         void SetProgressEnabled(bool Enabled);
