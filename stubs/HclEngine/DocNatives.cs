@@ -45,12 +45,7 @@ public unsafe partial struct CHclFrame
         if (!d.Editing) return true;
         if (commit && d.Active != null)
         {
-            long key = SheetState.Key(d.SelRow1, d.SelCol1);
-            d.Active.Cells.TryGetValue(key, out string before);
-            d.Undo.Add(new UndoStep { Text = "Edit " + CellName(d.SelRow1, d.SelCol1), Sheet = d.Active, Cell = key, Before = before, After = d.EditText });
-            d.Redo.Clear();
-            d.Active.Cells[key] = d.EditText;
-            d.Modified = true;
+            d.Write(d.SelRow1, d.SelCol1, d.EditText, "Edit " + CellName(d.SelRow1, d.SelCol1));
             if (d.EditText.StartsWith("="))
             {
                 List<string> recent = d.Values.Get<List<string>>("RecentFuncs", null) ?? new List<string>();
@@ -186,13 +181,15 @@ public unsafe partial struct CHclFrame
     static readonly string[] s_ValueFormats = { "General", "0", "0.00", "#,##0", "#,##0.00", "0%", "0.00%", "0.00E+00", "yyyy-mm-dd", "hh:mm:ss", "@" };
     static string DefValueFormat(int index) => index >= 0 && index < s_ValueFormats.Length ? s_ValueFormats[index] : "";
 
+    /// <summary>A cell's size on the screen, in pixels.</summary>
+    const int CellWidth = 64, CellHeight = 20;
+
     static void CellRect(FrameState f, ref int left, ref int top, ref int right, ref int bottom)
     {
-        const int width = 64, height = 20;
-        left = f.Doc.SelCol1 * width;
-        top = f.Doc.SelRow1 * height;
-        right = left + width;
-        bottom = top + height;
+        left = f.Doc.SelCol1 * CellWidth;
+        top = f.Doc.SelRow1 * CellHeight;
+        right = left + CellWidth;
+        bottom = top + CellHeight;
     }
 
     // ---- members that hand over lists, sets and objects
@@ -348,7 +345,7 @@ public unsafe partial struct CHclFrame
     public void UpdateSmartTag(int sheet) { DocState D = S?.Doc; FrameState F = S; if (D == null) return; D.Values.Remove("SmartTag:" + sheet); }
     public int GetSheetTabRatio() { DocState D = S?.Doc; FrameState F = S; if (D == null) return 600; return D.SheetTabRatio; }
     public void SetSheetTabRatio(int ratio) { DocState D = S?.Doc; FrameState F = S; if (D == null) return; D.SheetTabRatio = ratio; }
-    public bool IsWindowFixed() { DocState D = S?.Doc; FrameState F = S; if (D == null) return false; return D.Values.Get("WindowFixed:" + D.ActiveSheet, false); }
+    public bool IsWindowFixed() { DocState D = S?.Doc; FrameState F = S; if (D == null) return false; return D.Active?.Frozen ?? false; }
     public bool IsFindReplaceDXFAssigned(bool find) { DocState D = S?.Doc; FrameState F = S; if (D == null) return false; return D.Values.Get("FindReplaceFormat:" + find, false); }
     public bool IsPrintingExceptPreview() { DocState D = S?.Doc; FrameState F = S; if (D == null) return false; return D.Values.Get("Printing", false); }
     public bool IsSelectionHasMemo() { DocState D = S?.Doc; FrameState F = S; if (D == null) return false; return D.Values.Get("MemoName:" + RangeName(D), (string)null) != null; }

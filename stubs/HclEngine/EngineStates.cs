@@ -1,6 +1,7 @@
 // Stand-in for the plain state the native spreadsheet engine (HclEngine) keeps per object: the
-// app and its frames, a frame's workbook (path, sheets, cells as text, selection, zoom), its
-// translate manager and the values other engine objects were told.
+// app and its frames, a frame's workbook (path, sheets with their cells as text and view state,
+// selection, the preview's page), its print jobs, its translate manager and the values other
+// engine objects were told.
 using System;
 using System.Collections.Generic;
 using TalretecOfficeUtil;
@@ -83,6 +84,9 @@ namespace HclEngine
         public string Name;
         public bool Visible = true, Selected, AutoColor = true, RightToLeft;
         public uint Color = 0xFFFFFFFF;
+        /// <summary>The sheet's view: zoom (10-400), frozen panes (WindowFixed), gridlines and row and column headings shown.</summary>
+        public int Zoom = 100;
+        public bool Frozen, Gridlines = true, Headings = true;
         public readonly Dictionary<long, string> Cells = new Dictionary<long, string>();
         public static long Key(int row, int col) => ((long)row << 32) | (uint)col;
     }
@@ -98,7 +102,8 @@ namespace HclEngine
         public int ActiveSheet;
         /// <summary>The selected range: first and last row and column, zero based.</summary>
         public int SelRow1, SelCol1, SelRow2, SelCol2;
-        public int Zoom = 100;
+        /// <summary>The page the print preview shows, from 0; -1 outside the preview.</summary>
+        public int PreviewPage = -1;
         public bool Editing, EditingInCell;
         public string EditText = "";
         public int EditSelStart, EditSelEnd;
@@ -113,10 +118,24 @@ namespace HclEngine
         public SheetState Sheet(int index) => index >= 0 && index < Sheets.Count ? Sheets[index] : null;
         public SheetState Active => Sheet(ActiveSheet);
 
-        /// <summary>A new workbook: one sheet.</summary>
+        /// <summary>Writes a cell's text as an edit: kept in the undo list with the cell's old text, and the workbook is modified.</summary>
+        public void Write(int row, int col, string text, string what)
+        {
+            long key = SheetState.Key(row, col);
+            Active.Cells.TryGetValue(key, out string before);
+            Undo.Add(new UndoStep { Text = what, Sheet = Active, Cell = key, Before = before, After = text });
+            Redo.Clear();
+            Active.Cells[key] = text;
+            Modified = true;
+        }
+
+        /// <summary>A new workbook: one sheet, nothing to undo or redo.</summary>
         public void Reset(string title)
         {
             Sheets.Clear();
+            Undo.Clear();
+            Redo.Clear();
+            PreviewPage = -1;
             Sheets.Add(new SheetState { Name = "Sheet1", Selected = true });
             ActiveSheet = 0;
             SelRow1 = SelCol1 = SelRow2 = SelCol2 = 0;
@@ -138,8 +157,17 @@ namespace HclEngine
         public IntPtr ActiveAppView, UIImageManager, TranslateManager, DocTempleteManager;
         /// <summary>The frame's site and formula bar site (native site objects of the wrapper).</summary>
         public IntPtr Site, EqEditSite;
-        /// <summary>The frame site's entry points: CloseFrame, GetSaveAsFilename and UpdateCaption.</summary>
-        public IntPtr CloseFrameEntry, GetSaveAsFilenameEntry, UpdateCaptionEntry;
+        /// <summary>The frame site's entry points: CloseFrame, GetSaveAsFilename, UpdateCaption and SetStatusBarText.</summary>
+        public IntPtr CloseFrameEntry, GetSaveAsFilenameEntry, UpdateCaptionEntry, SetStatusBarTextEntry;
+        /// <summary>The print jobs queued from the workbook.</summary>
+        public readonly List<PrintJob> PrintJobs = new List<PrintJob>();
         public readonly Values Values = new Values();
+    }
+
+    /// <summary>A queued print job: the workbook (its path, else its title), the printer (null: the default one) and its page count.</summary>
+    public class PrintJob
+    {
+        public string Document, PrinterName;
+        public int Pages;
     }
 }

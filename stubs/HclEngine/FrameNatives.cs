@@ -5,7 +5,8 @@
 // and opens such a listing or a CSV file; any other file, or a protected one (starting with
 // "DRM\0"), fails to open, and PDF export fails.
 // An opened file goes first in the app's recent list. Save or Save As of a workbook without a
-// path calls the app back (SiteNatives.cs). Printing only records the printer it was asked for.
+// path calls the app back (SiteNatives.cs). A print from the shell queues a print job of the
+// used pages (FrameActions.cs).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -143,9 +144,10 @@ public unsafe partial struct CHclFrame
         return 1;
     }
 
+    /// <summary>Queues a print job of the used pages on the printer (FrameActions.cs).</summary>
     public void PrintDocFromShell(ushort* printer, ushort* driver, ushort* port)
     {
-        S?.Values.Set("PrintedOn", HclNatives.Text(printer) ?? "");
+        if (S != null) Print(S, HclNatives.Text(printer));
     }
 
     public void OnCommandAction(int actionId, bool* result)

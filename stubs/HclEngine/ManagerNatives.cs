@@ -1,9 +1,9 @@
 // Stand-in for the engine services of the native spreadsheet engine (HclEngine) that
-// HclAppModule's managers call: actions on a frame's workbook and the app's action history, the
-// DRM checks (an open workbook is plain and has every right; inserting a protected file is
-// refused), the app's property store and function parameter dialog, cell scans of a column,
-// add-on action ids, pivot table layouts, the file dialog filters and the range picker. Objects
-// keep plain state (EngineStates.cs).
+// HclAppModule's managers call: actions on a frame's workbook (FrameActions.cs) and the app's
+// action history, the DRM checks (an open workbook is plain and has every right; inserting a
+// protected file is refused), the app's property store and function parameter dialog, cell scans
+// of a column, add-on action ids, pivot table layouts, the file dialog filters and the range
+// picker. Objects keep plain state (EngineStates.cs).
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
@@ -28,26 +28,40 @@ namespace HclEngine
         }
 
         // ---- actions: the office utility's action objects, run on the frame's workbook
-        /// <summary>An action created on a frame runs on its workbook as HclExecuteAction does.</summary>
+        /// <summary>
+        /// An action created on a frame runs on its workbook (CHclFrame.RunAction); one with a
+        /// dialog of the engine's own shows it first, unless its PopupDlg was just answered OK.
+        /// </summary>
         public static CTalretecAction* HclCreateAction(CHclFrame* frame, int actionId)
         {
             CTalretecAction* action = ActionCreate(actionId, actionId);
             IntPtr f = (IntPtr)frame;
-            if (Frame(frame) != null) ActionHandlers[(IntPtr)action] = (a, set) => { Ran((CHclFrame*)f, actionId); return true; };
+            if (Frame(frame) == null) return action;
+            bool answered = false;
+            if (CHclFrame.HasDialog(actionId))
+                PopupHandlers[(IntPtr)action] = (a, set) => { int result = CHclFrame.PopupDlg(Frame((CHclFrame*)f), actionId, Values(a, set)); answered = result == 1; return result; };
+            ActionHandlers[(IntPtr)action] = (a, set) =>
+            {
+                bool asked = answered || !CHclFrame.HasDialog(actionId) || ActionPopupDlg((CTalretecAction*)a, Values(a, set)) == 1;
+                answered = false;
+                return asked && Ran((CHclFrame*)f, actionId, Values(a, set));
+            };
             return action;
         }
+
+        /// <summary>The set an action runs with: the one given, else the values the action holds.</summary>
+        static CTalretecParameterSet* Values(IntPtr action, IntPtr set) => set != IntPtr.Zero ? (CTalretecParameterSet*)set : ((CTalretecAction*)action)->m_pValues;
 
         /// <summary>The wrapper's action history, told of each action run recorded.</summary>
         public static Action<int> HclActionRecorded;
 
-        /// <summary>Runs the action with the values given (or its defaults); the workbook is modified and the run recorded.</summary>
+        /// <summary>Runs the action with the values given (or its defaults) on the frame's workbook.</summary>
         public static bool HclExecuteAction(CHclFrame* frame, int actionId, CTalretecParameterSet* set)
         {
             if (!HclIsEnabledAction(frame, actionId)) return false;
-            CTalretecAction* action = ActionCreate(actionId, actionId);
+            CTalretecAction* action = HclCreateAction(frame, actionId);
             bool result = ActionExecute(action, set);
             ActionRelease(action);
-            if (result) Ran(frame, actionId);
             return result;
         }
 
@@ -55,29 +69,31 @@ namespace HclEngine
         public static int HclDoAction(CHclFrame* frame, int actionId)
         {
             if (!HclIsEnabledAction(frame, actionId)) return 0;
-            CTalretecAction* action = ActionCreate(actionId, actionId);
+            CTalretecAction* action = HclCreateAction(frame, actionId);
             CTalretecParameterSet* set = ParameterSetCreate(actionId);
             ActionGetDefault(action, set);
             int result = ActionPopupDlg(action, set);
-            if (result == 1 && ActionExecute(action, set)) Ran(frame, actionId);
+            if (result == 1) ActionExecute(action, set);
             ParameterRelease(set);
             ActionRelease(action);
             return result;
         }
 
-        static void Ran(CHclFrame* frame, int actionId)
+        /// <summary>
+        /// Runs the action on the frame's workbook; one that ran is recorded (the last action, the
+        /// history, a toggle's checked state, the last cell border). A record is no edit: only
+        /// what changes cells is an undo entry and a modification.
+        /// </summary>
+        static bool Ran(CHclFrame* frame, int actionId, CTalretecParameterSet* set)
         {
             FrameState f = Frame(frame);
-            if (f == null) return;
-            f.Doc.Modified = true;
+            if (f == null || !CHclFrame.RunAction(frame, actionId, set)) return false;
             f.Values.Set("LastAction", actionId);
             f.Values.Set("IsCheckedAction:" + actionId, !f.Values.Get("IsCheckedAction:" + actionId, false)); // a toggle's state (CHclUIHelper.IsCheckedAction)
-            // Undo and Redo take the newest entry of the workbook's own lists; any other run is a new undo entry.
-            if (actionId == UndoActionId || actionId == RedoActionId) new HclUIWrapper.CHclUIHelper(frame).UndoRedo(0, -1, actionId == UndoActionId ? UndoMenu : RedoMenu);
-            else { f.Doc.Undo.Add(new UndoStep { Text = "Action " + actionId }); f.Doc.Redo.Clear(); }
             if (actionId >= 53905 && actionId <= 53919) HclSetAppProperty((CHclApp*)f.App, 112, actionId); // the last cell border
             App((CHclApp*)f.App)?.History.Record(actionId);
             HclActionRecorded?.Invoke(actionId);
+            return true;
         }
 
         /// <summary>The Undo and Redo commands' actions (HCellViewer_commands.xml) and the undo and redo lists' ids (CHclUIHelper.UndoRedo).</summary>

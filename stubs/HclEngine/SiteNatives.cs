@@ -1,8 +1,8 @@
 // Stand-in for the engine's side of the sites HclAppModule hands to the native spreadsheet engine
 // (HclEngine): each frame's site and formula bar site, kept by pointer, and the wrapper's entry
 // points of the frame site (its interface slots), through which the engine calls the app back:
-// the save-as path of a workbook that has none, the caption after a save, and the frame's close
-// when the app closes all frames.
+// the save-as path of a workbook that has none, the caption after a save, the status bar's text
+// (the print preview's page) and the frame's close when the app closes all frames.
 using System;
 using HclEngine;
 using TalretecOfficeUtil;
@@ -16,17 +16,18 @@ namespace HclEngine
             FrameState f = Frame(frame);
             if (f == null) return;
             f.Site = (IntPtr)site;
-            if (site == null) f.CloseFrameEntry = f.GetSaveAsFilenameEntry = f.UpdateCaptionEntry = IntPtr.Zero;
+            if (site == null) f.CloseFrameEntry = f.GetSaveAsFilenameEntry = f.UpdateCaptionEntry = f.SetStatusBarTextEntry = IntPtr.Zero;
         }
 
-        /// <summary>The frame site's entry points: CloseFrame, GetSaveAsFilename and UpdateCaption.</summary>
-        public static void HclSetFrameSiteEntries(CHclFrame* frame, void* closeFrame, void* getSaveAsFilename, void* updateCaption)
+        /// <summary>The frame site's entry points: CloseFrame, GetSaveAsFilename, UpdateCaption and SetStatusBarText.</summary>
+        public static void HclSetFrameSiteEntries(CHclFrame* frame, void* closeFrame, void* getSaveAsFilename, void* updateCaption, void* setStatusBarText)
         {
             FrameState f = Frame(frame);
             if (f == null) return;
             f.CloseFrameEntry = (IntPtr)closeFrame;
             f.GetSaveAsFilenameEntry = (IntPtr)getSaveAsFilename;
             f.UpdateCaptionEntry = (IntPtr)updateCaption;
+            f.SetStatusBarTextEntry = (IntPtr)setStatusBarText;
         }
 
         /// <summary>The formula bar the frame edits cell text through; null when it goes.</summary>
@@ -79,6 +80,13 @@ namespace HclEngine
         {
             if (f != null && f.Site != IntPtr.Zero && f.UpdateCaptionEntry != IntPtr.Zero)
                 ((delegate*<HclAppModule.HclFrameSiteProxy*, void>)f.UpdateCaptionEntry)((HclAppModule.HclFrameSiteProxy*)f.Site);
+        }
+
+        /// <summary>Has the frame's site show the text in its status bar (in the print preview, the preview's own field).</summary>
+        public static void SetStatusBarTextBySite(FrameState f, string text)
+        {
+            if (f != null && f.Site != IntPtr.Zero && f.SetStatusBarTextEntry != IntPtr.Zero)
+                ((delegate*<HclAppModule.HclFrameSiteProxy*, ushort*, void>)f.SetStatusBarTextEntry)((HclAppModule.HclFrameSiteProxy*)f.Site, Str(text));
         }
     }
 }

@@ -18,7 +18,8 @@ public unsafe class CHclUIHelper
         m_Frame = HclNatives.Frame(frame);
     }
 
-    public bool IsCheckedAction(int actionId) => m_Frame?.Values.Get("IsCheckedAction" + ":" + actionId, false) ?? false;
+    /// <summary>A sheet view flag (gridlines, headings, frozen panes), else the toggle's state.</summary>
+    public bool IsCheckedAction(int actionId) => m_Frame != null && (CHclFrame.ViewFlag(m_Frame.Doc, actionId) ?? m_Frame.Values.Get("IsCheckedAction" + ":" + actionId, false));
     public int ACellTypeUpdateUI() => m_Frame?.Values.Get("ACellTypeUpdateUI", -1) ?? -1;
     public int GetGeometryShapeType(int groupIndex, int itemIndex) => m_Frame?.Values.Get("GetGeometryShapeType" + ":" + groupIndex + ":" + itemIndex, -1) ?? -1;
     public int GetSelectionMode() => m_Frame?.Values.Get("GetSelectionMode", -1) ?? -1;
@@ -88,8 +89,8 @@ public unsafe class CHclUIHelper
             from.RemoveAt(from.Count - 1);
             step.Apply(redo);
             to.Add(step);
+            m_Frame.Doc.Modified = true;
         }
-        m_Frame.Doc.Modified = true;
     }
     /// <summary>Whether there is a last action to repeat.</summary>
     public bool GetLastAction() => UndoList(false).Count > 0;
@@ -137,6 +138,7 @@ public unsafe class CHclUIHelper
     // page margins (top, bottom, left, right in 0.1 mm) and papers (number, size in 0.1 mm)
     static readonly string[] s_Margins = { "Normal", "Wide", "Narrow" };
     static readonly int[][] s_MarginValues = { new[] { 191, 191, 178, 178 }, new[] { 254, 254, 254, 254 }, new[] { 191, 191, 64, 64 } };
+    public static int[] NormalMargins => s_MarginValues[0];
     public CTalretecParameterSet* GetPageMarginSet(int index)
     {
         if (m_Frame == null || index < 0 || index >= s_Margins.Length) return null;
@@ -146,6 +148,12 @@ public unsafe class CHclUIHelper
     }
     public ushort* GetPageMarginDesc(int index) => m_Frame == null || index < 0 || index >= s_Margins.Length ? null : HclNatives.Str(s_Margins[index]);
     static readonly (string Name, int Number, int Width, int Height)[] s_Papers = { ("Letter", 1, 2159, 2794), ("Legal", 5, 2159, 3556), ("A3", 8, 2970, 4200), ("A4", 9, 2100, 2970), ("B5", 13, 1820, 2570) };
+    /// <summary>The paper of the number; A4 for one not listed.</summary>
+    public static (string Name, int Number, int Width, int Height) Paper(int number)
+    {
+        int i = Array.FindIndex(s_Papers, p => p.Number == number);
+        return s_Papers[i < 0 ? 3 : i];
+    }
     public int GetPaperCount() => m_Frame == null ? 0 : s_Papers.Length;
     public ushort* GetPaper(int i, int* number, int* width, int* height)
     {
@@ -157,8 +165,10 @@ public unsafe class CHclUIHelper
 
     // ---- gallery indexes (group in the high half, item in the low half), values and texts
     public long GetIndexPair(string gallery) => m_Frame?.Values.Get("Index:" + gallery, -1L) ?? -1L;
+    /// <summary>The active sheet's zoom on the status bar's slider, else a value the frame holds.</summary>
     public bool GetValue(int id, float* value)
     {
+        if (m_Frame != null && id == CHclFrame.SliderWidget) { *value = m_Frame.Doc.Active.Zoom; return true; }
         if (m_Frame == null || !(m_Frame.Values.Get("Value:" + id, (object)null) is float v)) return false;
         *value = v;
         return true;
@@ -233,15 +243,17 @@ public unsafe class CHclUIHelper
         if (m_Frame == null || m_Frame.Closed) return false;
         string value = HclNatives.Text(text) ?? "";
         m_Frame.Values.Set("Combo:" + actionId, value);
-        if (value.EndsWith("%") && int.TryParse(value.TrimEnd('%').Trim(), out int zoom) && zoom >= 10 && zoom <= 400)
-            m_Frame.Doc.Zoom = zoom;
+        if (value.EndsWith("%") && int.TryParse(value.TrimEnd('%').Trim(), out int zoom))
+            CHclFrame.SetZoom(m_Frame.Doc, zoom);
         return true;
     }
-    /// <summary>Bit 1: enabled (the frame is open); bit 2: checked.</summary>
+    /// <summary>The text a widget of the action shows: the active sheet's zoom on the preview's zoom list; null for others.</summary>
+    public ushort* GetActionUIText(int actionId) => m_Frame != null && actionId == CHclFrame.ZoomListWidget ? HclNatives.Str(m_Frame.Doc.Active.Zoom + "%") : null;
+    /// <summary>Bit 1: enabled (the frame is open; unfreezing only a frozen sheet); bit 2: checked.</summary>
     public int GetActionUIState(int actionId, bool preview)
     {
         if (m_Frame == null || m_Frame.Closed) return 0;
-        return 1 | (IsCheckedAction(actionId) ? 2 : 0);
+        return (actionId != CHclFrame.UnFreezePanes || m_Frame.Doc.Active.Frozen ? 1 : 0) | (IsCheckedAction(actionId) ? 2 : 0);
     }
 }
 }

@@ -1,7 +1,8 @@
 // Stand-in for the native action objects of the office utility engine (TalretecOfficeUtil) behind
 // BriraTor.TalretecAction: an action keeps its action id, the id of its parameter set and the
 // values it last ran with, which it hands out as its defaults. An engine stand-in may register a
-// handler that runs an action it created (ActionHandlers).
+// handler that runs an action it created (ActionHandlers) and one that shows the action's own
+// dialog (PopupHandlers).
 using System;
 using System.Runtime.InteropServices;
 
@@ -21,6 +22,10 @@ namespace TalretecOfficeUtil
         public static readonly System.Collections.Generic.Dictionary<IntPtr, Func<IntPtr, IntPtr, bool>> ActionHandlers =
             new System.Collections.Generic.Dictionary<IntPtr, Func<IntPtr, IntPtr, bool>>();
 
+        /// <summary>Dialogs an engine shows itself: the handler gets the action and the set to fill, and answers the dialog's result (1: OK).</summary>
+        public static readonly System.Collections.Generic.Dictionary<IntPtr, Func<IntPtr, IntPtr, int>> PopupHandlers =
+            new System.Collections.Generic.Dictionary<IntPtr, Func<IntPtr, IntPtr, int>>();
+
         public static CTalretecAction* ActionCreate(int actionId, int setId)
         {
             CTalretecAction* action = Alloc<CTalretecAction>();
@@ -33,6 +38,7 @@ namespace TalretecOfficeUtil
         public static void ActionRelease(CTalretecAction* action)
         {
             ActionHandlers.Remove((IntPtr)action);
+            PopupHandlers.Remove((IntPtr)action);
             ParameterRelease(action->m_pValues);
             delete(action, (uint)sizeof(CTalretecAction));
         }
@@ -45,8 +51,9 @@ namespace TalretecOfficeUtil
             return true;
         }
 
-        /// <summary>The stand-in actions have no dialog of their own, so the values are accepted as they are (IDOK).</summary>
-        public static int ActionPopupDlg(CTalretecAction* action, CTalretecParameterSet* set) => 1;
+        /// <summary>The dialog an engine registered for the action; an action without one accepts the values as they are (IDOK).</summary>
+        public static int ActionPopupDlg(CTalretecAction* action, CTalretecParameterSet* set) =>
+            PopupHandlers.TryGetValue((IntPtr)action, out Func<IntPtr, IntPtr, int> popup) ? popup((IntPtr)action, (IntPtr)set) : 1;
 
         /// <summary>Keeps the values it ran with; they are the defaults of the next run.</summary>
         public static bool ActionExecute(CTalretecAction* action, CTalretecParameterSet* set)

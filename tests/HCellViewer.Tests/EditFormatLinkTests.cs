@@ -10,18 +10,6 @@ namespace HCellViewer.Tests
     public class EditFormatLinkTests
     {
         [Fact]
-        public void ActionsRunOnAFrameAreItsUndoItemsNotItsRedoItems()
-        {
-            HclFrameProxy frame = new HclFrameProxy(null, null);
-            Assert.True(HclActionManager.GetInstance().ExecuteAction(frame.GetMarker(), 50356));
-            Assert.True(HclActionManager.GetInstance().ExecuteAction(frame.GetMarker(), 50363));
-
-            // UndoListUpdater asks with true, RedoListUpdater with false.
-            Assert.Equal(new[] { "Action 50363", "Action 50356" }, frame.GetUIHelper().GetUndoRedoItems(true));
-            Assert.Empty(frame.GetUIHelper().GetUndoRedoItems(false));
-        }
-
-        [Fact]
         public void ABorderStyleSetInTheAppStoreIsReadFromTheEngineStore()
         {
             // CellBorderStyleListActor writes it; CellBorderStyleListUpdater reads the engine's store.

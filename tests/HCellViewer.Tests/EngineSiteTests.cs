@@ -48,6 +48,37 @@ namespace HCellViewer.Tests
             }
         }
 
+        [Fact]
+        public void ThePreviewMovesBetweenTheUsedPagesAndTellsTheFrameItsPage()
+        {
+            var site = new FrameSite();
+            var frame = FrameOn(site);
+            string path = Path.Combine(Path.GetTempPath(), "EngineSiteTests_" + Guid.NewGuid().ToString("N") + ".csv");
+            // 60 rows on A4: two pages
+            File.WriteAllText(path, string.Join("\n", new string('x', 60).ToCharArray()));
+            bool moved = false;
+            try
+            {
+                Assert.True(frame.OpenDocument(path, 1u, 0u, null));
+                // PreviewActor runs the action; the preview's page actors run theirs through OnCommandAction
+                using (BriraTor.TalretecAction preview = HclActionManager.GetInstance().CreateAction(frame.GetMarker(), 50932))
+                    Assert.True(preview.Execute(null));
+                Assert.Equal("Page 1 / 2", site.StatusText);
+                frame.OnCommandAction(50940, ref moved);
+                Assert.True(moved);
+                Assert.Equal("Page 2 / 2", site.StatusText);
+                frame.OnCommandAction(50940, ref moved);
+                Assert.False(moved);
+                frame.OnCommandAction(50934, ref moved);
+                Assert.Equal("Page 1 / 2", site.StatusText);
+            }
+            finally
+            {
+                frame.Dispose();
+                File.Delete(path);
+            }
+        }
+
         /// <summary>A frame on the site, which the site closes as the frame window does.</summary>
         static HclFrameProxy FrameOn(FrameSite site)
         {
@@ -60,7 +91,7 @@ namespace HCellViewer.Tests
         {
             public HclFrameProxy Proxy;
             public readonly List<int> Closed = new List<int>();
-            public string SaveAsPath;
+            public string SaveAsPath, StatusText;
             public int SaveAsAsked, CaptionUpdates;
 
             public bool CloseFrame(int option)
@@ -110,7 +141,7 @@ namespace HCellViewer.Tests
             public void SetEqBarVisibleLines(int nLines) { }
             public void SetNameDefineText(string lpszText) { }
             public int GetEqResizerHeight() { return 0; }
-            public void SetStatusBarText(string lpszText) { }
+            public void SetStatusBarText(string lpszText) { StatusText = lpszText; }
             public string GetStatusBarText() { return ""; }
             public string GetFrameId() { return ""; }
             public void ProgressStatus(int value, string text) { }

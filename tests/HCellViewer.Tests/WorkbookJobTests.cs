@@ -2,10 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using BriraTor;
 using Hcl;
 using HclAppModule;
 using Shared.Tests;
 using Xunit;
+using WinForms = System.Windows.Forms;
 
 namespace HCellViewer.Tests
 {
@@ -30,12 +32,55 @@ namespace HCellViewer.Tests
             Assert.True(doc.EndEditMode(true));
         }
 
-        private static bool Run(HclFrameProxy frame, int actionId)
+        /// <summary>Runs the command's action as HclParamActor does: its defaults, then Execute.</summary>
+        private static bool Run(HclFrameProxy frame, int actionId, Action<TalretecParameterSet> fill = null)
         {
-            using (BriraTor.TalretecAction action = HclActionManager.GetInstance().CreateAction(frame.GetMarker(), actionId))
+            using (TalretecAction action = HclActionManager.GetInstance().CreateAction(frame.GetMarker(), actionId))
+            using (TalretecParameterSet set = new TalretecParameterSet(action.GetSetId()))
             {
-                return action.Execute(null);
+                action.GetDefault(set);
+                fill?.Invoke(set);
+                return action.Execute(set);
             }
+        }
+
+        /// <summary>The menu bar's search box as HclFrame runs it: action 34263, the text in item 16385.</summary>
+        private static bool Search(HclFrameProxy frame, string text)
+        {
+            return Run(frame, 34263, set => { set.SetInt(16401, 5, 0); set.SetInt(16419, 5, 1); set.SetString(16385, text); });
+        }
+
+        /// <summary>
+        /// Runs run while a timer answers the engine's dialog it opens: the texts its fields show go
+        /// into shown, texts into its fields, then OK.
+        /// </summary>
+        private static bool Answer(Func<bool> run, List<string> shown, params string[] texts)
+        {
+            using (WinForms.Timer timer = new WinForms.Timer { Interval = 50 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    WinForms.Form form = WinForms.Application.OpenForms.Cast<WinForms.Form>().FirstOrDefault(f => f.Modal);
+                    if (form == null)
+                        return;
+                    timer.Stop();
+                    for (int i = 0; form.Controls.Find("Field" + i, true).Length > 0; i++)
+                    {
+                        WinForms.Control field = form.Controls.Find("Field" + i, true)[0];
+                        shown?.Add(field.Text);
+                        if (i < texts.Length)
+                            field.Text = texts[i];
+                    }
+                    form.AcceptButton.PerformClick();
+                };
+                timer.Start();
+                return run();
+            }
+        }
+
+        private static unsafe List<HclEngine.PrintJob> PrintJobs(HclFrameProxy frame)
+        {
+            return HclEngine.HclNatives.Frame(frame.GetNativeFrame()).PrintJobs;
         }
 
         [Fact]
@@ -87,6 +132,166 @@ namespace HCellViewer.Tests
                 Assert.True(Run(frame, 50984));
                 Assert.Equal("new", doc.GetSelection(false));
                 Assert.Empty(frame.GetUIHelper().GetUndoRedoItems(false));
+
+                // a new workbook in the same frame has nothing of the old one's to undo
+                frame.NewDocument(0);
+                Assert.Empty(frame.GetUIHelper().GetUndoRedoItems(true));
+            }
+            finally
+            {
+                frame.Dispose();
+            }
+        }
+
+        [Fact]
+        public void ActionsThatChangeNoCellLeaveANewWorkbookEmptyAndOnlyEditsAreUndoItems()
+        {
+            HclFrameProxy frame = new HclFrameProxy(null, null);
+            try
+            {
+                Assert.True(Run(frame, 50356));
+                Assert.False(Search(frame, "x"));
+                Assert.True(frame.GetDocProxy().CheckDocumentEmpty());
+                Assert.Empty(frame.GetUIHelper().GetUndoRedoItems(true));
+
+                // UndoListUpdater asks with true, RedoListUpdater with false
+                EditCell(frame.GetDocProxy(), "x");
+                Assert.Equal(new[] { "Edit A1" }, frame.GetUIHelper().GetUndoRedoItems(true));
+                Assert.Empty(frame.GetUIHelper().GetUndoRedoItems(false));
+            }
+            finally
+            {
+                frame.Dispose();
+            }
+        }
+
+        [Fact]
+        public void TheSearchBoxFindReplaceAndGoToSelectTheCellAsked()
+        {
+            string path = TempFile("pear,apple\napple,plum\n");
+            HclFrameProxy frame = new HclFrameProxy(null, null);
+            HclDocProxy doc = frame.GetDocProxy();
+            try
+            {
+                Assert.True(frame.OpenDocument(path, 1u, 0u, null));
+                // from the cell after the selection, in row order, wrapping; no match keeps the selection
+                Assert.True(Search(frame, "APPLE"));
+                Assert.Equal("B1", doc.GetSelection(true));
+                Assert.True(Search(frame, "apple"));
+                Assert.Equal("A2", doc.GetSelection(true));
+                Assert.True(Search(frame, "apple"));
+                Assert.Equal("B1", doc.GetSelection(true));
+                Assert.False(Search(frame, "fig"));
+                Assert.Equal("B1", doc.GetSelection(true));
+
+                Assert.True(Answer(() => Run(frame, 50490), null, "plum"));
+                Assert.Equal("B2", doc.GetSelection(true));
+                Assert.True(Answer(() => Run(frame, 50492), null, "pear", "fig"));
+                Assert.Equal("fig", doc.GetSelection(false));
+                Assert.Equal(new[] { "Replace A1" }, frame.GetUIHelper().GetUndoRedoItems(true));
+                Assert.True(Answer(() => Run(frame, 50531), null, "C7"));
+                Assert.Equal("C7", doc.GetSelection(true));
+            }
+            finally
+            {
+                frame.Dispose();
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
+        public void ZoomInOutAndTheSliderChangeTheZoomTheSliderReads()
+        {
+            HclFrameProxy frame = new HclFrameProxy(null, null);
+            try
+            {
+                Assert.True(Run(frame, 51438));
+                Assert.Equal(110f, frame.GetUIHelper().GetValue(51242).Value);
+                Assert.True(Run(frame, 51436));
+                Assert.True(Run(frame, 51436));
+                Assert.Equal(90f, frame.GetUIHelper().GetValue(51242).Value);
+                // StatusBarSliderActor: set 1081, item 16388 = 9, the value in item 16385
+                Assert.True(Run(frame, 53716, set => { set.SetUInt(16388, 6, 9); set.SetUInt(16385, 9, 250); }));
+                Assert.Equal(250f, frame.GetUIHelper().GetValue(51242).Value);
+            }
+            finally
+            {
+                frame.Dispose();
+            }
+        }
+
+        [Fact]
+        public void PrintQueuesTheUsedPagesAndDocumentInfoShowsTheWorkbooksFigures()
+        {
+            HclFrameProxy frame = new HclFrameProxy(null, null);
+            HclDocProxy doc = frame.GetDocProxy();
+            try
+            {
+                Assert.False(Answer(() => Run(frame, 50973), null, "Office Printer"));
+                EditCell(doc, "a");
+                doc.GotoDefinedName("K60");
+                EditCell(doc, "b");
+
+                // 60 rows and 11 columns on A4 within normal margins: 2 pages down, 2 across
+                Assert.True(Answer(() => Run(frame, 50973), null, "Office Printer"));
+                HclEngine.PrintJob job = Assert.Single(PrintJobs(frame));
+                Assert.Equal("Office Printer", job.PrinterName);
+                Assert.Equal(4, job.Pages);
+
+                List<string> shown = new List<string>();
+                Assert.True(Answer(() => Run(frame, 50430), shown));
+                Assert.Equal(new[] { doc.GetDocumentFullName(), "1", "2", "Yes" }, shown);
+            }
+            finally
+            {
+                frame.Dispose();
+            }
+        }
+
+        [Fact]
+        public void CopyPutsTheSelectedCellsOnTheClipboardAndSelectAllSheetsSelectsEachSheet()
+        {
+            string path = TempFile("a,b,c\n1,2,3\n");
+            HclFrameProxy frame = new HclFrameProxy(null, null);
+            HclDocProxy doc = frame.GetDocProxy();
+            try
+            {
+                Assert.True(frame.OpenDocument(path, 1u, 0u, null));
+                doc.GotoDefinedName("A1:B2");
+                Assert.True(Run(frame, 50356));
+                Assert.Equal("a\tb\r\n1\t2\r\n", WinForms.Clipboard.GetText());
+
+                doc.InsertSheets(1, 2, false);
+                Assert.True(Run(frame, 51069));
+                Assert.Equal(3, doc.GetSelectedSheets());
+            }
+            finally
+            {
+                frame.Dispose();
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
+        public void FreezePanesAndTheGridlineAndHeadingTogglesKeepTheSheetsViewState()
+        {
+            HclFrameProxy frame = new HclFrameProxy(null, null);
+            HclDocProxy doc = frame.GetDocProxy();
+            try
+            {
+                Assert.True(Run(frame, 50517));
+                Assert.True(doc.IsWindowFixed());
+                Assert.True(Run(frame, 51416));
+                Assert.False(doc.IsWindowFixed());
+
+                // the updaters read the checked state: gridlines and headings start shown
+                Assert.True(Run(frame, 51376));
+                Assert.False(frame.GetUIHelper().IsCheckedAction(51376));
+                Assert.True(frame.GetUIHelper().IsCheckedAction(51384));
+                Assert.True(Run(frame, 51384));
+                Assert.False(frame.GetUIHelper().IsCheckedAction(51384));
+                Assert.True(Run(frame, 51376));
+                Assert.True(frame.GetUIHelper().IsCheckedAction(51376));
             }
             finally
             {

@@ -39,7 +39,8 @@ public partial class HclFrameProxy
                 Module1.HclSetFrameSiteEntries(m_Native,
                     (delegate*<HclFrameSiteProxy*, int, bool>)&Module1.CloseFrame2,
                     (delegate*<HclFrameSiteProxy*, ushort**, uint*, int*, ushort*, ushort*, ushort*, bool>)&Module1.GetSaveAsFilename2,
-                    (delegate*<HclFrameSiteProxy*, void>)&Module1.UpdateCaption2);
+                    (delegate*<HclFrameSiteProxy*, void>)&Module1.UpdateCaption2,
+                    (delegate*<HclFrameSiteProxy*, ushort*, void>)&Module1.SetStatusBarText2);
             }
         }
 

@@ -379,6 +379,13 @@ namespace HclAppModule
             *(int*)((byte*)ui + 68) = ((IntPtr)GCHandle.Alloc(widget)).ToInt32();
             Module1.FrameUIObjectSetEnabled(ui, state & 1);
             Module1.FrameUIObjectSetChecked(ui, (state & 2) != 0 ? 1 : 0);
+            // the value and text the engine holds for the widget (the status bar slider's zoom, the preview zoom list's)
+            float value;
+            if (helper.GetValue(actionId, &value))
+                Module1.SetSliderPosition(ui, (int)value);
+            ushort* text = helper.GetActionUIText(actionId);
+            if (text != null)
+                Module1.wpf_GetTextInControl2(ui, text);
             Module1.FreeObjFromPtr(*(int*)((byte*)ui + 68));
             Module1.delete(ui, (uint)sizeof(FrameUIObject));
         }
