@@ -56,26 +56,17 @@ namespace HCellViewer.Tests
         /// </summary>
         private static bool Answer(Func<bool> run, List<string> shown, params string[] texts)
         {
-            using (WinForms.Timer timer = new WinForms.Timer { Interval = 50 })
+            return ModalForm.Answer(run, form =>
             {
-                timer.Tick += (sender, e) =>
+                for (int i = 0; form.Controls.Find("Field" + i, true).Length > 0; i++)
                 {
-                    WinForms.Form form = WinForms.Application.OpenForms.Cast<WinForms.Form>().FirstOrDefault(f => f.Modal);
-                    if (form == null)
-                        return;
-                    timer.Stop();
-                    for (int i = 0; form.Controls.Find("Field" + i, true).Length > 0; i++)
-                    {
-                        WinForms.Control field = form.Controls.Find("Field" + i, true)[0];
-                        shown?.Add(field.Text);
-                        if (i < texts.Length)
-                            field.Text = texts[i];
-                    }
-                    form.AcceptButton.PerformClick();
-                };
-                timer.Start();
-                return run();
-            }
+                    WinForms.Control field = form.Controls.Find("Field" + i, true)[0];
+                    shown?.Add(field.Text);
+                    if (i < texts.Length)
+                        field.Text = texts[i];
+                }
+                form.AcceptButton.PerformClick();
+            });
         }
 
         private static unsafe List<HclEngine.PrintJob> PrintJobs(HclFrameProxy frame)

@@ -10,6 +10,7 @@ using BriraTor;
 using HwpAppModule;
 using HwpDialogModule;
 using HwpEngineWrapper;
+using Shared.Tests;
 using XControl;
 using Xunit;
 using WinForms = System.Windows.Forms;
@@ -140,20 +141,11 @@ namespace HwpViewer.Tests
         /// <summary>Runs run while a timer sets page in the dialog it opens and presses OK.</summary>
         static bool AnswerGotoDlg(int page, Func<bool> run)
         {
-            using (WinForms.Timer timer = new WinForms.Timer { Interval = 50 })
+            return ModalForm.Answer(run, form =>
             {
-                timer.Tick += (sender, e) =>
-                {
-                    WinForms.Form form = WinForms.Application.OpenForms.Cast<WinForms.Form>().FirstOrDefault(f => f.Modal);
-                    if (form == null)
-                        return;
-                    timer.Stop();
-                    form.Controls.OfType<WinForms.NumericUpDown>().Single().Value = page;
-                    form.Controls.OfType<WinForms.Button>().Single(b => b.DialogResult == WinForms.DialogResult.OK).PerformClick();
-                };
-                timer.Start();
-                return run();
-            }
+                form.Controls.OfType<WinForms.NumericUpDown>().Single().Value = page;
+                form.Controls.OfType<WinForms.Button>().Single(b => b.DialogResult == WinForms.DialogResult.OK).PerformClick();
+            });
         }
 
         [Fact]
