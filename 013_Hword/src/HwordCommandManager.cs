@@ -102,13 +102,14 @@ namespace Hword
             Set("DeleteNonFile", -1, 0, null, -1, ActorFlag.None, 0, 536872100);
             Set("SelectAll", 53768, 0, null, -1, ActorFlag.None, 0, 536871044);
             Set("UserSkinDlg", -1, 0, null, -1, ActorFlag.None, 0, 536871108);
-            // The view toggles run in a read-only document like the zoom commands; the grid is the
-            // engine's action, the other toggles are the frame's.
+            // The view toggles run in a read-only document but, like SelectAll and the page moves,
+            // not with the licence expired; the grid is the engine's action, the other toggles are
+            // the frame's.
             foreach (string toggle in new[] { "HorizRuler", "VertRuler", "HorizScrollBar", "VertScrollBar", "ToggleStatusBar",
                 "SplitScreenHoriz", "SplitScreenVert", "SplitScreenAll", "SplitScreenNone",
                 "PreviewPrintOption", "PreviewComment", "PreviewDrawingObject", "PreviewPictureObject", "PreviewTextMarkerColor" })
-                Set(toggle, -1, 0, null, -1, ActorFlag.None, 0, 536871076);
-            Set("ToggleGrid", 54024, 0, null, -1, ActorFlag.None, 0, 536871076);
+                Set(toggle, -1, 0, null, -1, ActorFlag.None, 0, 536871044);
+            Set("ToggleGrid", 54024, 0, null, -1, ActorFlag.None, 0, 536871044);
         }
 
         /// <summary>

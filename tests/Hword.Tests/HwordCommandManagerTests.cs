@@ -28,27 +28,20 @@ namespace Hword.Tests
         }
 
         [Fact]
-        public void TheViewTogglesRunInAReadOnlyDocumentWithTheLicenceExpired()
+        public void ViewTogglesCaretAndPageMovesRunInAReadOnlyDocumentButStayBehindTheLicence()
         {
             Dictionary<string, Talretec.Controls.Command> commands = InitCommands(out HwordCommandManager manager);
 
-            foreach (string toggle in new[] { "HorizRuler", "VertRuler", "HorizScrollBar", "VertScrollBar", "ToggleStatusBar", "ToggleGrid",
-                "SplitScreenHoriz", "SplitScreenVert", "SplitScreenAll", "SplitScreenNone", "PreviewComment", "PreviewDrawingObject",
-                "PreviewPictureObject", "PreviewTextMarkerColor" })
-                Assert.Equal(ReadOnlyAllowed | LicenceFree, FlagsEx(commands, toggle) & (ReadOnlyAllowed | LicenceFree));
+            // the app gives the view toggles, and the engine the moves, the read-only bit; the
+            // licence-free bit is not the first commit's for these commands, so with the licence
+            // expired PreEnabled keeps them off
+            foreach (string name in new[] { "HorizRuler", "VertRuler", "HorizScrollBar", "VertScrollBar", "ToggleStatusBar", "ToggleGrid",
+                "SplitScreenHoriz", "SplitScreenVert", "SplitScreenAll", "SplitScreenNone", "PreviewPrintOption", "PreviewComment",
+                "PreviewDrawingObject", "PreviewPictureObject", "PreviewTextMarkerColor",
+                "NavigateNextPage", "NavigateSelDown", "NavigateDocumentEnd", "MovePageDown", "MovePageLast", "SBPanePageInfo", "SBPaneWordCount" })
+                Assert.Equal(ReadOnlyAllowed, FlagsEx(commands, name) & (ReadOnlyAllowed | LicenceFree));
             // the grid is the engine's: its actor runs the command's action
             Assert.True(((HwordCommand)commands["ToggleGrid"]).ActionId > 0);
-        }
-
-        [Fact]
-        public void CaretAndPageMovesRunInAReadOnlyDocumentButStayBehindTheLicence()
-        {
-            Dictionary<string, Talretec.Controls.Command> commands = InitCommands(out HwordCommandManager manager);
-
-            // the engine adds the read-only bit; the licence-free bit is not the first commit's for
-            // these commands, so with the licence expired PreEnabled keeps them off
-            foreach (string move in new[] { "NavigateNextPage", "NavigateSelDown", "NavigateDocumentEnd", "MovePageDown", "MovePageLast", "SBPanePageInfo", "SBPaneWordCount" })
-                Assert.Equal(ReadOnlyAllowed, FlagsEx(commands, move) & (ReadOnlyAllowed | LicenceFree));
 
             // behind the licence check, the plain engine actor runs the command's action on the active frame's marker
             using (OpenedDocument opened = new OpenedDocument(OpenedDocument.Lines(100)))
