@@ -98,14 +98,15 @@ public unsafe partial struct CHclFrame
 
     static List<string> Names(DocState d) => d.Values.Get<List<string>>("Names", null) ?? new List<string>();
 
-    /// <summary>Goes to a defined name or a cell reference (A1 or A1:B2); an unknown text defines a name for the selection.</summary>
-    static bool GotoName(DocState d, string name, bool extend)
+    /// <summary>Goes to a defined name or a cell reference (A1 or A1:B2; row 0 is none, refused); an unknown text defines a name for the selection where define is set, else is refused.</summary>
+    static bool GotoName(DocState d, string name, bool extend, bool define = true)
     {
         if (string.IsNullOrEmpty(name)) return false;
         Match m = Regex.Match(name.ToUpperInvariant(), @"^([A-Z]+)(\d+)(?::([A-Z]+)(\d+))?$");
         if (!m.Success && d.Values.Get("Name:" + name, (string)null) is string target) m = Regex.Match(target, @"^([A-Z]+)(\d+)(?::([A-Z]+)(\d+))?$");
         if (!m.Success)
         {
+            if (!define) return false;
             List<string> names = Names(d);
             if (!names.Contains(name)) names.Add(name);
             d.Values.Set("Names", names);
@@ -115,6 +116,7 @@ public unsafe partial struct CHclFrame
         int Col(string s) { int c = 0; foreach (char ch in s) c = c * 26 + (ch - 'A' + 1); return c - 1; }
         int row1 = int.Parse(m.Groups[2].Value) - 1, col1 = Col(m.Groups[1].Value);
         int row2 = m.Groups[3].Success ? int.Parse(m.Groups[4].Value) - 1 : row1, col2 = m.Groups[3].Success ? Col(m.Groups[3].Value) : col1;
+        if (row1 < 0 || row2 < 0) return false;
         if (extend) { d.SelRow2 = row2; d.SelCol2 = col2; }
         else { d.SelRow1 = row1; d.SelCol1 = col1; d.SelRow2 = row2; d.SelCol2 = col2; }
         d.Values.Set("ObjectSelected", -1);

@@ -1,9 +1,10 @@
 // Stand-in for the native spreadsheet engine's (HclEngine) own actions that the viewer's commands
 // reach on a frame's workbook: the search box's quick find and the find, replace and go-to
 // dialogs, zoom (in, out, its dialog, the status bar's slider, the preview's steps), print and
-// print preview (pages counted from each selected sheet's used range and paper), document
-// information, copy, select all sheets, freeze panes and the gridline and heading toggles, undo
-// and redo. The engine's own dialogs are plain Windows Forms forms (the app holds none of them).
+// print preview (pages counted from each selected sheet's used range on A4 in the page direction
+// the preview's direction buttons set), document information, copy, select all sheets, freeze
+// panes and the gridline and heading toggles, undo and redo. The engine's own dialogs are plain
+// Windows Forms forms (the app holds none of them).
 // Any other action is only recorded. Only what changes cells is an undo entry and a modification.
 using System;
 using System.Collections.Generic;
@@ -22,6 +23,7 @@ public unsafe partial struct CHclFrame
     const int QuickFind = 34263, FindDlg = 50490, FindReplaceDlg = 50492, GotoDlg = 50531, Copy = 50356, SelectAllSheets = 51069;
     const int ZoomDec = 51436, ZoomDlg = 51437, ZoomInc = 51438, SliderZoom = 53716, PreviewZoom100 = 50951, PreviewZoom400 = 50957, PreviewZoomDec = 50958, PreviewZoomInc = 50959;
     const int PrintDlg = 50973, Preview = 50932, PreviewClose = 53314, PreviewFirstPage = 50934, PreviewLastPage = 50936, PreviewNextPage = 50940, PreviewPrevPage = 50946, DocInfoDlg = 50430;
+    const int PreviewDirectionHoriz = 50942, PreviewDirectionVert = 50943;
     public const int FreezePanes = 50517, UnFreezePanes = 51416, ToggleCellLine = 51376, ToggleRowColHeader = 51384;
     /// <summary>The widgets that show the active sheet's zoom: the status bar's slider and the preview's zoom list (CHclUIHelper).</summary>
     public const int SliderWidget = 51242, ZoomListWidget = 51439;
@@ -53,18 +55,21 @@ public unsafe partial struct CHclFrame
                 string replaced = Regex.Replace(Cell(d), Regex.Escape(text), (HclNatives.Text(HclNatives.bcu(set, ItemReplace)) ?? "").Replace("$", "$$"), RegexOptions.IgnoreCase);
                 d.Write(d.SelRow1, d.SelCol1, replaced, "Replace " + CellName(d.SelRow1, d.SelCol1));
                 return true;
-            case GotoDlg: return GotoName(d, text, false);
+            case GotoDlg: return GotoName(d, text, false, false);
             case ZoomDlg: return int.TryParse((text ?? "").Trim().TrimEnd('%'), out int zoom) && SetZoom(d, zoom);
             case ZoomInc: case PreviewZoomInc: return SetZoom(d, Math.Min(400, sheet.Zoom + ZoomStep));
             case ZoomDec: case PreviewZoomDec: return SetZoom(d, Math.Max(10, sheet.Zoom - ZoomStep));
             case SliderZoom: return HclNatives.bcx(set, ItemZoomKind) == 9 && SetZoom(d, (int)HclNatives.bcx(set, ItemZoomValue));
             case PrintDlg: return Print(f, text);
             case Preview: return MovePreview(f, 0, true);
-            case PreviewClose: d.PreviewPage = -1; return true;
+            case PreviewClose: d.PreviewPage = -1; HclNatives.SetStatusBarTextBySite(f, ""); return true;
             case PreviewFirstPage: return MovePreview(f, 0, false);
             case PreviewPrevPage: return MovePreview(f, d.PreviewPage - 1, false);
             case PreviewNextPage: return MovePreview(f, d.PreviewPage + 1, false);
             case PreviewLastPage: return MovePreview(f, PreviewPages(d) - 1, false);
+            case PreviewDirectionHoriz: case PreviewDirectionVert:
+                d.Values.Set("PageDirection:" + d.ActiveSheet, actionId == PreviewDirectionHoriz ? 2 : 1);
+                return d.PreviewPage < 0 || MovePreview(f, Math.Min(d.PreviewPage, PreviewPages(d) - 1), false);
             case Copy: return CopySelection(d);
             case SelectAllSheets: foreach (SheetState s in d.Sheets) s.Selected |= s.Visible; return true;
             case FreezePanes: case UnFreezePanes: sheet.Frozen = actionId == FreezePanes; return true;
@@ -123,7 +128,8 @@ public unsafe partial struct CHclFrame
 
     /// <summary>
     /// The printed pages of the selected sheets: each used range (to its last row and column) cut
-    /// into the cells that fit the sheet's paper (portrait or landscape) within normal margins.
+    /// into the cells that fit the sheet's paper (A4, as nothing sets another) in its direction
+    /// (portrait, or landscape as the preview's direction button sets) within normal margins.
     /// </summary>
     static int Pages(DocState d)
     {
@@ -181,7 +187,7 @@ public unsafe partial struct CHclFrame
             case ZoomDlg: answers = Ask("Zoom", new[] { "Zoom (10-400%):" }, new[] { d.Active.Zoom.ToString(CultureInfo.InvariantCulture) }); break;
             case PrintDlg:
                 string[] printers = PrinterSettings.InstalledPrinters.Cast<string>().ToArray();
-                answers = Ask("Print", new[] { "Printer:", "Pages:" }, new[] { printers.Length > 0 ? new PrinterSettings().PrinterName : "", Pages(d).ToString(CultureInfo.InvariantCulture) }, printers);
+                answers = Ask("Print", new[] { "Printer:" }, new[] { printers.Length > 0 ? new PrinterSettings().PrinterName : "" }, printers);
                 break;
             default:
                 int cells = d.Sheets.Sum(s => s.Cells.Count);

@@ -146,7 +146,13 @@ public unsafe partial struct CHclFrame
 
     /// <summary>No auto-saved copies are kept by the stand-in, so there is nothing to load.</summary>
     public int LoadAutoSaveFiles(char skip) => 0;
-    public void OnActivate(int active) { if (S != null) S.Active = active != 0; }
+    /// <summary>While a preview page shows, tells its page again: the frame shows the preview's layout (and its field) only after the preview action.</summary>
+    public void OnActivate(int active)
+    {
+        if (S == null) return;
+        S.Active = active != 0;
+        if (S.Active && S.Doc.PreviewPage >= 0) MovePreview(S, S.Doc.PreviewPage, false);
+    }
     public int OnClosingFrame(int option) => S == null ? 1 : (S.Closed = true) ? 1 : 0;
     public int OnBeforeClose() => 1;
     public bool GetEqBarVisibleFlag() => S?.EqBarVisible ?? true;

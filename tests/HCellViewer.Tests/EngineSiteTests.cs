@@ -54,8 +54,8 @@ namespace HCellViewer.Tests
             var site = new FrameSite();
             var frame = FrameOn(site);
             string path = Path.Combine(Path.GetTempPath(), "EngineSiteTests_" + Guid.NewGuid().ToString("N") + ".csv");
-            // 60 rows on A4: two pages
-            File.WriteAllText(path, string.Join("\n", new string('x', 60).ToCharArray()));
+            // 90 rows on A4: two pages, three in landscape
+            File.WriteAllText(path, string.Join("\n", new string('x', 90).ToCharArray()));
             bool moved = false;
             try
             {
@@ -64,6 +64,10 @@ namespace HCellViewer.Tests
                 using (BriraTor.TalretecAction preview = HclActionManager.GetInstance().CreateAction(frame.GetMarker(), 50932))
                     Assert.True(preview.Execute(null));
                 Assert.Equal("Page 1 / 2", site.StatusText);
+                // HclFrame.SetActiveLayout(2) then activates the frame: the page again, for the preview's own field
+                site.StatusText = null;
+                frame.OnActivate(true);
+                Assert.Equal("Page 1 / 2", site.StatusText);
                 frame.OnCommandAction(50940, ref moved);
                 Assert.True(moved);
                 Assert.Equal("Page 2 / 2", site.StatusText);
@@ -71,6 +75,9 @@ namespace HCellViewer.Tests
                 Assert.False(moved);
                 frame.OnCommandAction(50934, ref moved);
                 Assert.Equal("Page 1 / 2", site.StatusText);
+                // the preview's landscape button (HclPreviewFrameActor) changes the pages counted
+                frame.OnCommandAction(50942, ref moved);
+                Assert.Equal("Page 1 / 3", site.StatusText);
             }
             finally
             {

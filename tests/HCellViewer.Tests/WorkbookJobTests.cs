@@ -182,6 +182,10 @@ namespace HCellViewer.Tests
                 Assert.Equal(new[] { "Replace A1" }, frame.GetUIHelper().GetUndoRedoItems(true));
                 Assert.True(Answer(() => Run(frame, 50531), null, "C7"));
                 Assert.Equal("C7", doc.GetSelection(true));
+                // no row 0 and no name the workbook holds: refused, the selection stays
+                Assert.False(Answer(() => Run(frame, 50531), null, "A0"));
+                Assert.False(Answer(() => Run(frame, 50531), null, "zork"));
+                Assert.Equal("C7", doc.GetSelection(true));
             }
             finally
             {
@@ -223,13 +227,15 @@ namespace HCellViewer.Tests
                 doc.GotoDefinedName("K60");
                 EditCell(doc, "b");
 
-                // 60 rows and 11 columns on A4 within normal margins: 2 pages down, 2 across
-                Assert.True(Answer(() => Run(frame, 50973), null, "Office Printer"));
+                // 60 rows and 11 columns on A4 within normal margins: 2 pages down, 2 across; the form shows only the printer
+                List<string> shown = new List<string>();
+                Assert.True(Answer(() => Run(frame, 50973), shown, "Office Printer"));
+                Assert.Single(shown);
                 HclEngine.PrintJob job = Assert.Single(PrintJobs(frame));
                 Assert.Equal("Office Printer", job.PrinterName);
                 Assert.Equal(4, job.Pages);
 
-                List<string> shown = new List<string>();
+                shown.Clear();
                 Assert.True(Answer(() => Run(frame, 50430), shown));
                 Assert.Equal(new[] { doc.GetDocumentFullName(), "1", "2", "Yes" }, shown);
             }
