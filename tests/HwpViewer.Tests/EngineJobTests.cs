@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
+using System.Runtime.Serialization;
 using BrineVo;
 using BriraTor;
 using HwpAppModule;
@@ -203,6 +204,17 @@ namespace HwpViewer.Tests
             frameSite.Calls.Clear();
             Assert.True(frame.DoAction(ZoomInc));
             Assert.Equal(new[] { "OnUpdateUI 4" }, frameSite.Calls);
+        }
+
+        [Fact]
+        public void TheFramesUpdateFindsTheEngineIdleAfterAPageMove()
+        {
+            // HwpFrame.Update, HwpViewerFrame.Update and HwpUpdater.Update go on only while the
+            // app's IsCrtBusy is -1 (the app here is one without its frame engine, which needs WPF)
+            AppCommands.SetField(typeof(Hwp.HwpApp), null, "s_Instance", FormatterServices.GetUninitializedObject(typeof(Hwp.HwpApp)));
+            doc.OpenDocument(path, 0);
+            Assert.True(frame.DoAction(GotoNextPage));
+            Assert.Equal(-1, Hwp.HwpApp.Instance.IsCrtBusy());
         }
 
         [Fact]

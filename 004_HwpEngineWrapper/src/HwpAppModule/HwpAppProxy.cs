@@ -174,11 +174,11 @@ namespace HwpAppModule
         }
 
         /// <summary>
-        /// Non-zero while the engine's runtime is inside a call that must not be re-entered.
+        /// -1 while the engine is idle, as the app's frames and updaters read it; 1 while it is closing.
         /// </summary>
         public int IsCrtBusy()
         {
-            return State.Closing ? 1 : 0;
+            return State.Closing ? 1 : -1;
         }
 
         public void Dispose()

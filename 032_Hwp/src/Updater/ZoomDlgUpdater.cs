@@ -32,9 +32,9 @@ namespace Hwp.Updater
                 long zoomValue = hPset.GetUInt((int)Hwp._parameterset.PIT_UI.PIT_UI_ZOOM_TYPE);
 
                 Button button = (widget as Button);
-                // Only a plain button container gets a text caption; other container types are
-                // skipped but the parameter set is still disposed.
-                if (button != null && button.ContainerType == ContainerType.Button)
+                // Only the status bar's zoom field gets the figure as caption; the tool box and menu
+                // items keep the command's, but the parameter set is still disposed.
+                if (button != null && button.ContainerType == ContainerType.StatusBar)
                 {
                     StringBuilder szString = new StringBuilder();
                     
