@@ -14,6 +14,7 @@ namespace Talretec.Controls.Widgets
     public abstract class Widget : View, ITalretecWidget
     {
         private ITalretecContextMenu contextMenu;
+        private IUpdater updater;
         private bool disposed;
 
         public Widget(Engine engine)
@@ -27,9 +28,14 @@ namespace Talretec.Controls.Widgets
         public virtual Command CommandRef { get; set; }
 
         /// <summary>
-        /// The updater that refreshes the widget's enabled, checked and visible state.
+        /// The updater that refreshes the widget's enabled, checked and visible state: the one the
+        /// loader set, else the updater of the widget's command.
         /// </summary>
-        public virtual IUpdater Updater { get; set; }
+        public virtual IUpdater Updater
+        {
+            get { return this.updater ?? (this.CommandRef != null && this.Engine != null ? this.Engine.UpdaterManager.GetAt(this.CommandRef.Updater) : null); }
+            set { this.updater = value; }
+        }
 
         /// <summary>
         /// The container the widget was loaded into (toolbox, dialog, menu...).
