@@ -127,10 +127,9 @@ namespace HslEngine
             return true;
         }
 
-        /// <summary>Whether a show action is chosen: its black or white screen shown, its ink visible; null for the other actions.</summary>
+        /// <summary>Whether a show action is chosen: its ink visible; null for the other actions.</summary>
         static bool? IsCheckedShowAction(FrameState f, int actionID) =>
-            actionID == ActionShowBlackScreen || actionID == ActionShowWhiteScreen ? f.ShowMode >= 0 && f.ShowScreen == actionID
-            : actionID == ActionShowVisibleInk ? f.ShowMode >= 0 && !f.ShowInkHidden : (bool?)null;
+            actionID == ActionShowVisibleInk ? f.ShowMode >= 0 && !f.ShowInkHidden : (bool?)null;
 
         /// <summary>Moves the running show to its first, previous, next or last slide, within the slides.</summary>
         static bool MoveShow(FrameState f, int actionID)

@@ -136,7 +136,7 @@ namespace HslEngine
         /// <summary>LoadFormatSchemes</summary>
         public static bool dsn(CHslUIHelper* p) => UI(p)?.Get("LoadFormatSchemes", false) ?? false;
 
-        /// <summary>IsCheckedAction: the show's screen and ink actions are the show's state, the others those kept.</summary>
+        /// <summary>IsCheckedAction: the show's ink visibility is the show's state, the others those kept.</summary>
         public static bool dsr(CHslUIHelper* p, int a1) =>
             UIFrame(p) is FrameState f && IsCheckedShowAction(f, a1) is bool chosen ? chosen : UI(p)?.Get("CheckedAction" + ":" + a1, false) ?? false;
 

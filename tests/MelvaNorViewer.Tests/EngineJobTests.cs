@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
 using System.Windows.Input;
@@ -14,6 +16,7 @@ using HslAppModule;
 using HslEngine;
 using Shared.Tests;
 using Talretec.Controls;
+using Talretec.Controls.Manager;
 using Xunit;
 
 namespace MelvaNorViewer.Tests
@@ -98,27 +101,89 @@ namespace MelvaNorViewer.Tests
         static unsafe FrameState EngineFrame(int index) => HslNatives.Frame((CHslFrame*)EngineApp().Frames[index]);
 
         /// <summary>
-        /// Presses keys as HslFrame's KeyDown does on the view, in the key mode the engine gives:
-        /// the first shortcut of the key in ShortCutManager's order (the mode's map, then the base
-        /// map) of the shipped maps runs its command's actor on the frame. (ShortCutManager and
-        /// ShortCutMapLoader do not load reliably under Mono: they hold the WPF-bound Engine and UxXmlLoader.)
+        /// Lays ShortCutManager out as the tests load. Under Mono a scan of the framework's types
+        /// (ActorFactory.FindType, in any actor lookup) marks Engine, whose FrameSite needs WPF, as
+        /// failed, and a ShortCutManager laid out after that does not load (its Engine field).
         /// </summary>
-        static Action<Key, ModifierKeys> Keys(HslFrameProxy frame)
+        [ModuleInitializer]
+        internal static void LoadShortCutManager() => new ShortCutManager();
+
+        delegate bool? PressKey(FrameSite frameSite, ModifierKeys modifiers, Key key, ShortCutMode targetMode, bool useDefaultMode);
+
+        /// <summary>
+        /// ShortCutManager.ProcessShortCut's ModifierKeys overload. Mono cannot read the KeyEventArgs
+        /// overload (PresentationCore) and so binds no direct call: it is bound through reflection.
+        /// </summary>
+        static PressKey Bind(ShortCutManager manager)
+        {
+            foreach (MethodInfo method in typeof(ShortCutManager).GetMethods())
+            {
+                try
+                {
+                    if (method.Name == "ProcessShortCut")
+                        return (PressKey)Delegate.CreateDelegate(typeof(PressKey), manager, method);
+                }
+                catch (FileNotFoundException)
+                {
+                }
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// Presses keys as HslFrame's KeyDown does on the view: ShortCutManager.ProcessShortCut, in
+        /// the key mode the engine gives, on the maps of the shipped MelvaNorViewer_shortcuts.xml (read
+        /// here as the UX XML loader reads them: the loader needs WPF). A matched key reaches
+        /// RunShortCut, which asks the frame site for its command; there is no frame site under Mono
+        /// (it needs WPF), so the command of the shortcut matched, the last one the search read, has
+        /// its actor run on the frame.
+        /// </summary>
+        static Func<Key, ModifierKeys, bool?> Keys(HslFrameProxy frame)
         {
             Dictionary<string, Command> commands = AppCommands.CreateDeclaredCommands("MelvaNorViewer", new HslCommandFactory().Create);
             AppCommands.InitAppCommandManager<HslCommandManager>(commands, typeof(HslFrameEngine), typeof(HslApp));
-            // each Shortcut of each ShortcutMap, its mode, modifiers and key by name as the loaders read them
-            XElement maps = XElement.Load(Path.Combine(AppCommands.UxXmlFolder("MelvaNorViewer"), "MelvaNorViewer_shortcuts.xml"));
-            List<ShortCut> shortCuts = maps.Elements().SelectMany(map => map.Elements().Select(shortCut => new ShortCut(
-                (ShortCutMode)Enum.Parse(typeof(ShortCutMode), (string)map.Attribute("shortcutMode"), true), (string)shortCut.Attribute("command"),
-                (ModifierKeys)Enum.Parse(typeof(ModifierKeys), ((string)shortCut.Attribute("modifiers") ?? "None").Replace("Ctrl", "Control").Replace('+', ',')),
-                (Key)Enum.Parse(typeof(Key), (string)shortCut.Attribute("prevKey"))))).ToList();
+            ShortCutManager manager = new ShortCutManager();
+            ShortCut read = null;
+            foreach (XElement map in XElement.Load(Path.Combine(AppCommands.UxXmlFolder("MelvaNorViewer"), "MelvaNorViewer_shortcuts.xml")).Elements())
+            {
+                ShortCutMode mode = (ShortCutMode)Enum.Parse(typeof(ShortCutMode), (string)map.Attribute("shortcutMode"), true);
+                ShortCutMap shortCuts = new ShortCutMap(mode);
+                AppCommands.SetField(typeof(ShortCutMap), shortCuts, "shortCuts", new ReadShortCuts(shortCut => read = shortCut));
+                foreach (XElement shortCut in map.Elements())
+                    shortCuts.Add(new ShortCut(mode, (string)shortCut.Attribute("command"),
+                        (ModifierKeys)Enum.Parse(typeof(ModifierKeys), ((string)shortCut.Attribute("modifiers") ?? "None").Replace("Ctrl", "Control").Replace('+', ',')),
+                        (Key)Enum.Parse(typeof(Key), (string)shortCut.Attribute("prevKey"))));
+                manager.ShortCutMaps.Add(mode, shortCuts);
+            }
+            PressKey press = Bind(manager);
             return (key, modifiers) =>
             {
-                ShortCutMode mode = (ShortCutMode)frame.GetShortCutMode();
-                ShortCut found = shortCuts.Where(s => s.Mode == mode).Concat(shortCuts.Where(s => s.Mode == ShortCutMode.None)).First(s => s.IsFirstKey(modifiers, key));
-                RunActor(frame, (HslCommand)commands[found.CommandName]);
+                try
+                {
+                    return press(null, modifiers, key, (ShortCutMode)frame.GetShortCutMode(), true);
+                }
+                catch (NullReferenceException e) when (e.TargetSite.Name == "RunShortCut")
+                {
+                    RunActor(frame, (HslCommand)commands[read.CommandName]);
+                    return true;
+                }
             };
+        }
+
+        /// <summary>A map's shortcuts, each of which tells when ShortCutManager's search reads it.</summary>
+        sealed class ReadShortCuts : List<ShortCut>, IEnumerable<ShortCut>
+        {
+            readonly Action<ShortCut> read;
+            public ReadShortCuts(Action<ShortCut> read) { this.read = read; }
+
+            IEnumerator<ShortCut> IEnumerable<ShortCut>.GetEnumerator()
+            {
+                foreach (ShortCut shortCut in this)
+                {
+                    read(shortCut);
+                    yield return shortCut;
+                }
+            }
         }
 
         /// <summary>
@@ -223,7 +288,7 @@ namespace MelvaNorViewer.Tests
         public void TheShowsKeysStartMoveAndEndItInTheModeTheEngineGives()
         {
             HslFrameProxy frame = Opened();
-            Action<Key, ModifierKeys> press = Keys(frame);
+            Func<Key, ModifierKeys, bool?> press = Keys(frame);
 
             Assert.Equal((int)ShortCutMode.None, frame.GetShortCutMode());
             press(Key.F5, ModifierKeys.None);
@@ -232,18 +297,20 @@ namespace MelvaNorViewer.Tests
                 .Select(key => { press(key, ModifierKeys.None); return frame.GetShowMarker().GetCurrentNavigatorPageIndex(); })
                 .ToArray();
             Assert.Equal(new[] { 1, 2, 1, 3, 0 }, pages);
+            // a key no map binds gives null: HslFrame leaves it to the view
+            Assert.Null(press(Key.A, ModifierKeys.None));
 
             press(Key.Escape, ModifierKeys.None);
             Assert.Null(frame.GetShowMarker());
             Assert.Equal((int)ShortCutMode.None, frame.GetShortCutMode());
         }
 
-        /// <summary>What the show's updaters read after each key: the cursor and pen types, the checked screens and ink, the ink to erase.</summary>
+        /// <summary>What the show's updaters read after each key: the cursor and pen types, the checked ink, the ink to erase; the screen shown.</summary>
         [Fact]
         public void ThePointerPenScreenAndInkKeysKeepTheirStateInTheShow()
         {
             HslFrameProxy frame = Opened();
-            Action<Key, ModifierKeys> press = Keys(frame);
+            Func<Key, ModifierKeys, bool?> press = Keys(frame);
             Run(frame, 53443);
             HslUIHelper ui = frame.GetUIHelper();
 
@@ -252,10 +319,11 @@ namespace MelvaNorViewer.Tests
                 .ToArray();
             Assert.Equal(new[] { new[] { 5, 0 }, new[] { 10, 1 }, new[] { 13, 4 }, new[] { 14, 5 }, new[] { 19, 0 }, new[] { 0, 0 } }, cursors);
 
-            bool[][] screens = new[] { Key.B, Key.W, Key.W }
-                .Select(key => { press(key, ModifierKeys.None); return new[] { ui.IsCheckedAction(34465), ui.IsCheckedAction(34466) }; })
+            // the black and white screens are plain buttons: the screen shown is the engine's
+            int[] screens = new[] { Key.B, Key.W, Key.W }
+                .Select(key => { press(key, ModifierKeys.None); return EngineFrame(0).ShowScreen; })
                 .ToArray();
-            Assert.Equal(new[] { new[] { true, false }, new[] { false, true }, new[] { false, false } }, screens);
+            Assert.Equal(new[] { 34465, 34466, 0 }, screens);
 
             Assert.True(ui.IsCheckedAction(34467));
             press(Key.M, ModifierKeys.Control);
@@ -437,5 +505,14 @@ namespace MelvaNorViewer.Tests
                 return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);
             }
         }
+    }
+}
+
+namespace System.Runtime.CompilerServices
+{
+    /// <summary>The C# module initializer's attribute, which .NET Framework 4.8 does not declare.</summary>
+    [AttributeUsage(AttributeTargets.Method, Inherited = false)]
+    sealed class ModuleInitializerAttribute : Attribute
+    {
     }
 }

@@ -153,12 +153,12 @@ namespace Hsl.Updater.SlideShow
         public PreviewHandlerCopyUpdater() { }
     }
 
-    class BreakBlackScreenUpdater : HslCheckableUpdater
+    class BreakBlackScreenUpdater : HslUpdater
     {
         public BreakBlackScreenUpdater() { }
     }
 
-    class BreakWhiteScreenUpdater : HslCheckableUpdater
+    class BreakWhiteScreenUpdater : HslUpdater
     {
         public BreakWhiteScreenUpdater() { }
     }
