@@ -30,8 +30,9 @@ namespace EvriLor.Update.UpdateControl.Core
 
         private bool IsContinueUpdate()
         {
-            // Returns true when the log shows an unfinished, non-aborted run, which means a
-            // resume. A finished run or a logged abort both mean starting fresh.
+            // Returns true, which means a resume, while a resume point from an earlier run is
+            // pending or the log shows a run that stopped partway (IsAbort: Download, Apply or
+            // Finalize). Only a finished run with no such log entry starts fresh.
             if (UpdateLog.IsProgressOK() && !UpdateLog.IsAbort())
                 return false;
             else
@@ -725,8 +726,14 @@ namespace EvriLor.Update.UpdateControl.Core
                 {
                     // These helper processes are killed rather than waited on. Kill can throw, for
                     // example when access is denied or the process has already exited, and that
-                    // exception is not caught here.
-                    process.Kill();
+                    // exception is ignored here.
+                    try
+                    {
+                        process.Kill();
+                    }
+                    catch
+                    {
+                    }
 
                     continue;
                 }
@@ -1090,10 +1097,13 @@ namespace EvriLor.Update.UpdateControl.Core
 
             UpdateLog.WriteLog("(Begin) Finialize Solution", productList.PackageName);
 
-            // This finalizes every queued phase, not only this item's, so with several packages
-            // each phase's Finalize runs once per package.
+            // This finalizes only the queued phases that belong to this item's package.
             foreach (DeltaPhase dp in m_processPhase)
+            {
+                if( item.GetProduct() != dp.GetPackage())
+                    continue;
                 dp.Finalize();
+            }
 
             // Variable type check.
             if (productList.GetType() == typeof(EvriLor.Update.UpdateControl.Filter.Delta.DeltaProductList))
