@@ -463,6 +463,10 @@ namespace EvriLor.Update.UpdateControl.Core
                 result = ExecuteFile(productInfo);
                 UpdateLog.WriteLog(m_package, "End execute file");
                 EventManager.RaiseNotifyProgress();
+                if (result != UpdateServerResult.OK)
+                {
+                    return result;
+                }
             }
             return result;
         }
@@ -972,7 +976,13 @@ namespace EvriLor.Update.UpdateControl.Core
                 if (oRegistry != null)
                 {
                     m_rollback.AddRegistrySubKey(oRegistry, keyPath);
-                    oRegistry.DeleteSubKeyTree(keyPath);
+                    try
+                    {
+                        oRegistry.DeleteSubKeyTree(keyPath);
+                    }
+                    catch (ArgumentException)
+                    {
+                    }
                     oRegistry.Close();
                     m_rollback.ClearTmpRec();
                     return subKeyRegistry;
@@ -1121,7 +1131,7 @@ namespace EvriLor.Update.UpdateControl.Core
                 RegistryKey regKey = Registry.LocalMachine.OpenSubKey("Software\\Talretec\\Shared\\TalretecUpdate");
                 if (regKey != null)
                 {
-                    if (sTemp == "TalretecUtils\\UpdateAction_Update.exe" && regKey.GetValue("UpdateRenewal").ToString() == "False")
+                    if (sTemp == "TalretecUtils\\UpdateAction_Update.exe" && Convert.ToString(regKey.GetValue("UpdateRenewal")) == "False")
                         continue;
                 }
 
