@@ -4,6 +4,7 @@ using System.Linq;
 using EvriLor.Update.UpdateControl;
 using EvriLor.Update.UpdateControl.Core;
 using EvriLor.Update.UpdateControl.Filter;
+using EvriLor.Update.UpdateControl.Filter.Delta;
 using EvriLor.Update.UpdateControl.Filter.External;
 using EvriLor.Update.UpdateControl.Protocol;
 using XmlManager = EvriLor.Update.UpdateControl.Util.XmlManager;
@@ -100,6 +101,29 @@ namespace EvriLorUpdate.Tests
             ConfigFilterExternal filter = new ConfigFilterExternal(folder, folder + "\\Ext.cab", "Ext");
             Assert.Equal(UpdateServerResult.OK, filter.Prepare(protocol));
             return filter.GetPackageList();
+        }
+
+        [Fact]
+        public void Installed_product_in_a_fonts_folder_keeps_its_path()
+        {
+            File.WriteAllText(Path.Combine(root, "Utils", "Pkg.xml"),
+                "<Main><VersionInfo Package=\"Pkg\" Project=\"090100\" Delta=\"1\"/><Product><Font Project=\"090100\" Begin=\"Delta0\" End=\"Delta1\"/></Product></Main>");
+            string folder = EvriLor.Update.UpdateControl.Util.Path.AddBackslash(EvriLor.Update.UpdateControl.Util.Path.GetDownloadTempPath()) + "Pkg";
+            Directory.CreateDirectory(folder);
+            new System.Net.WebClient().DownloadFile(server.Url + "/Utils/Pkg.cab", folder + "\\Pkg.cab");
+            XmlManager.addXml(folder + "\\Pkg.cab", "k1");
+
+            // a product of its own installed in a folder named Fonts, outside the system's
+            string installed = Path.Combine(root, "Talretec", "Fonts");
+            Directory.CreateDirectory(installed);
+            File.WriteAllText(Path.Combine(installed, "font.ttf"), "");
+            RegistryKey key = Registry.LocalMachine.CreateSubKey(UpdateKey + @"\Pkg\Font");
+            key.SetValue("FilePath", Path.Combine(installed, "font.ttf"));
+            key.SetValue("Path", installed);
+
+            DeltaProductItem item = new DeltaProductItem("Font", 0, folder + "\\Pkg.cab");
+            Assert.True(item.IsInstalled());
+            Assert.Equal(installed, item.GetInstalledPath());
         }
 
         [Fact]

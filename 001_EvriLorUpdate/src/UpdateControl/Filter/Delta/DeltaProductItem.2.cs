@@ -286,7 +286,7 @@ namespace EvriLor.Update.UpdateControl.Filter.Delta
             string newVer = XmlManager.getAttribute("Main/Product/" + m_productName, "End", path);
             // int.Parse throws if the text after the Delta key prefix is not a number, or if End
             // is shorter than that prefix.
-            m_endDeltaIndex = int.Parse(newVer.Substring(strDelta.Length)) + 1;
+            m_endDeltaIndex = (newVer == project) ? 0 : int.Parse(newVer.Substring(strDelta.Length)) + 1;
 
             oldVer = XmlManager.getAttribute("Main/Product/" + m_productName, "Begin", path);
             if (oldVer == project)
@@ -413,6 +413,10 @@ namespace EvriLor.Update.UpdateControl.Filter.Delta
 
 							// rk is closed here without a null check, unlike the other branches.
 							rk.Close();
+						}
+						else
+						{
+							m_installedPath = strPath;
 						}
 					}
                     else
