@@ -99,6 +99,7 @@ namespace EvriLor.Update.UpdateControl.Filter.Delta
 		{
 			string setup = XmlManager.getAttribute(Xml._XmlPackage.ContentPath + "/" + Xml._XmlPackage.Tag.Product.ToString() + "/" + m_xmlName, Xml._XmlPackage.Attribute.Setup.ToString());
 			string delta = XmlManager.getAttribute(Xml._XmlPackage.ContentPath + "/" + Xml._XmlPackage.Tag.Product.ToString() + "/" + m_xmlName, Xml._XmlPackage.Attribute.Delta.ToString());
+			if (m_installed == true)
 			{
 				m_alwaysUpdate = true;
 				// The setup and delta paths are changed only when both are present, so one alone
