@@ -414,12 +414,21 @@ namespace EvriLor.Update.UpdateControl.Protocol.Http
 
             for (int ii = 0; ii < 10; ii++)
             {
-                if (System.IO.File.Exists(localPath))
+                if (ii > 0)
+                {
+                    webResponse.Close();
+                    HttpWebRequest retryRequest = WebRequest.Create(site) as HttpWebRequest;
+                    retryRequest.Timeout = 10000;
+                    retryRequest.AddRange(start + (int)length);
+                    webResponse = retryRequest.GetResponse();
+                }
+
+                if (ii == 0 && System.IO.File.Exists(localPath))
                 {
                     System.IO.File.Delete(localPath);
                 }
 
-                FileStream fileStream = new FileStream(localPath, FileMode.Create, FileAccess.Write);
+                FileStream fileStream = new FileStream(localPath, ii == 0 ? FileMode.Create : FileMode.Append, FileAccess.Write);
                 BinaryWriter bw = null;
                 if (fileStream != null)
                 {
@@ -516,7 +525,7 @@ namespace EvriLor.Update.UpdateControl.Protocol.Http
             }
             else if (recvLength >= 0)
             {
-                if (length == webResponse.ContentLength)
+                if (length == contentsLength)
                 {
                     UpdateLog.WriteLog(true, "DEBUG: in HttpService._DownloadByRange(). fileStream.Length == webResponse.ContentLength", UpdateServerResult.OK);
                     result = UpdateServerResult.OK;
