@@ -132,7 +132,7 @@ namespace EvriLor.Update.UpdateControl.Protocol.Http
 
         private void PageParsing(string page)
         {
-            m_code = int.Parse(GetValue(page, PARSER_CODE));
+            int.TryParse(GetValue(page, PARSER_CODE), out m_code);
             m_product = GetValue(page, PARSER_PRODUCT);
             m_urlDownload = GetValue(page, PARSER_URL_DOWNLOAD);
             m_connectType = GetValue(page, PARSER_CONNECT_TYPE);
@@ -144,7 +144,7 @@ namespace EvriLor.Update.UpdateControl.Protocol.Http
             string keyStartName = string.Format("<${0}$>", keyName);
             string keyEndName = string.Format("<$/{0}$>", keyName);
             int indexStart = page.IndexOf(keyStartName);
-            int indexEnd   = page.IndexOf(keyEndName, indexStart + keyStartName.Length);
+            int indexEnd   = indexStart < 0 ? -1 : page.IndexOf(keyEndName, indexStart + keyStartName.Length);
 
             if (0 <= indexStart && indexStart < indexEnd)
             {
