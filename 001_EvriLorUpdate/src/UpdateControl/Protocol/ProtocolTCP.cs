@@ -121,7 +121,7 @@ namespace EvriLor.Update.UpdateControl.Protocol
 
             try
             {
-                result = TCPService.ReportPatchStatus( uniqueID, curPath, true, 10 );
+                result = TCPService.ReportPatchStatus( uniqueID, curPath, status, 10 );
             }
             catch
             {
@@ -234,6 +234,7 @@ namespace EvriLor.Update.UpdateControl.Protocol
                 Path.AddSlash(ref url);
                 url += m_subDirectory;
             }
+            Path.AddSlash(ref url);
             url += filename;
 
             return url;
