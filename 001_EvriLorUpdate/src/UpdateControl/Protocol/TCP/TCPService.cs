@@ -57,7 +57,13 @@ namespace EvriLor.Update.UpdateControl.Protocol.TCP
                 return false;
             }
 
-            IPEndPoint ipEPoint = new IPEndPoint(IPAddress.Parse(ipHost.AddressList[0].ToString()), port);
+            IPAddress ipv4Address = Array.Find(ipHost.AddressList, a => a.AddressFamily == AddressFamily.InterNetwork);
+            if (ipv4Address == null)
+            {
+                return false;
+            }
+
+            IPEndPoint ipEPoint = new IPEndPoint(ipv4Address, port);
 
             bool result = true;
 
@@ -212,9 +218,9 @@ namespace EvriLor.Update.UpdateControl.Protocol.TCP
             {
                 switch (errCode)
                 {
-                    case -102:
+                    case 102:
                         return UpdateServerResult.Error_User_Full;
-                    case -101:
+                    case 101:
                         return UpdateServerResult.Error_Bad_Serial;
                     default:
                         return UpdateServerResult.Error_Packet;
@@ -280,15 +286,16 @@ namespace EvriLor.Update.UpdateControl.Protocol.TCP
             // RK is opened read-only and is used only for its path string. Registry.SetValue
             // writes through that full path.
             RegistryKey RK = Registry.LocalMachine.OpenSubKey("Software\\Talretec\\Shared\\TalretecUpdate");
+            string rkPath = RK != null ? RK.ToString() : Registry.LocalMachine.ToString() + "\\Software\\Talretec\\Shared\\TalretecUpdate";
             if (packet.MakeDataRequestURLKeyFF(uniqueID, product, serial, lastError, noWait) == false)
             {
                 // The stored ErrCode is reset to an empty string whether or not building the
                 // request succeeds.
-                Registry.SetValue(RK.ToString(), "ErrCode", "", RegistryValueKind.String);
+                Registry.SetValue(rkPath, "ErrCode", "", RegistryValueKind.String);
                 UpdateLog.WriteLog(true, string.Format("TCPService.GetDownloadKeyAndURL(). packet.MakeDataRequestURLKeyFF() => false"));
                 return UpdateServerResult.Error_Process_Packet00;
             }
-            Registry.SetValue(RK.ToString(), "ErrCode", "", RegistryValueKind.String);
+            Registry.SetValue(rkPath, "ErrCode", "", RegistryValueKind.String);
 
             UpdateServerResult isOK = SendPacket(ref packet, true, ref offset, ref restLength);
             while (isOK == UpdateServerResult.NO)
