@@ -58,7 +58,8 @@ namespace EvriLor.Update.UpdateControl.Util
 		public static void UnelevatedRunner(string exePath, string args = null, string workingDir = null)
 		{
 			// 1) 셸 토큰 획득
-			Process shell = Process.GetProcessesByName("explorer").FirstOrDefault()
+			int sessionId = Process.GetCurrentProcess().SessionId;
+			Process shell = Process.GetProcessesByName("explorer").FirstOrDefault(p => p.SessionId == sessionId)
 						 ?? throw new InvalidOperationException("explorer.exe가 필요합니다.");
 
 			IntPtr hProc = IntPtr.Zero, hTok = IntPtr.Zero, dupTok = IntPtr.Zero;
@@ -67,8 +68,8 @@ namespace EvriLor.Update.UpdateControl.Util
 				// Opening the shell process with only limited query rights is enough to open its
 				// token and succeeds from an elevated process.
 				hProc = OpenProcess(0x1000 /* PROCESS_QUERY_LIMITED_INFORMATION */, false, shell.Id);
-				// The first explorer.exe found is used; in multi-session systems it may belong to
-				// another user.
+				// The explorer.exe of the current process's session is used, so on multi-session
+				// systems the token belongs to the user of this session.
 				if (hProc == IntPtr.Zero) ThrowLast("OpenProcess");
 
 				if (!OpenProcessToken(hProc, 0x0002 | 0x0008 /* TOKEN_DUPLICATE | TOKEN_QUERY */, out hTok))
