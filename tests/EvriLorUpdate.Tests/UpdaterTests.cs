@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using EvriLor.Update.UpdateControl;
 using EvriLor.Update.UpdateControl.Core;
 using EvriLor.Update.UpdateControl.Filter;
@@ -104,6 +105,20 @@ namespace EvriLorUpdate.Tests
         }
 
         [Fact]
+        public void Catalog_read_with_another_key_is_given_up()
+        {
+            File.WriteAllText(Path.Combine(root, "Utils", "Ext.xml"), "<Main><VersionInfo Package=\"Ext\" Project=\"1\"/></Main>");
+            string folder = EvriLor.Update.UpdateControl.Util.Path.AddBackslash(EvriLor.Update.UpdateControl.Util.Path.GetDownloadTempPath()) + "Ext";
+            Directory.CreateDirectory(folder);
+            new System.Net.WebClient().DownloadFile(server.Url + "/Utils/Ext.cab", folder + "\\Ext.cab");
+
+            // the key of an earlier answer of the server
+            Task load = Task.Run(() => XmlManager.addXml(folder + "\\Ext.cab", "k0"));
+            Assert.True(load.Wait(30000), "addXml did not return");
+            Assert.Equal("", XmlManager.getAttribute("Main/VersionInfo", "Package", folder + "\\Ext.cab"));
+        }
+
+        [Fact]
         public void Installed_product_in_a_fonts_folder_keeps_its_path()
         {
             File.WriteAllText(Path.Combine(root, "Utils", "Pkg.xml"),
@@ -164,7 +179,7 @@ namespace EvriLorUpdate.Tests
             string catalog = EvriLor.Update.UpdateControl.Util.Path.GetDownloadTempPath() + "\\PrepareTemp\\TalretecUpdate.cab";
             Directory.CreateDirectory(Path.GetDirectoryName(catalog));
             new System.Net.WebClient().DownloadFile(ServeSelfUpdatePhase() + "TalretecUpdate.cab", catalog);
-            // a cabinet of the folder's files would keep addXml looking for the catalog for ever
+            // a cabinet of the folder's files would hold no catalog for addXml to read
             using (Ionic.Zip.ZipFile cab = Ionic.Zip.ZipFile.Read(catalog))
                 Assert.Equal(new[] { "TalretecUpdate.cab" }, cab.EntryFileNames);
 

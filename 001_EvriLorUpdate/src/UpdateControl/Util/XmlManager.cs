@@ -19,8 +19,8 @@ namespace EvriLor.Update.UpdateControl.Util
 		static string xmlPath = string.Empty;
 		static Dictionary<string, XmlDocument> UpdateInfo = new Dictionary<string, XmlDocument>();
 		/// <summary>
-		/// Controls the retry loop in addXml and is cleared only when ExtractXml finishes without
-		/// an exception.
+		/// Reports whether the extraction in addXml failed and is cleared only when ExtractXml
+		/// finishes without an exception.
 		/// </summary>
 		public static bool IsCabExtractError = true;
 
@@ -140,8 +140,7 @@ namespace EvriLor.Update.UpdateControl.Util
 
 			try
 			{
-				// This repeats until ExtractXml succeeds, with no retry limit or delay, so an
-				// archive that keeps failing loops forever.
+				// This makes a single attempt; IsCabExtractError stays true if ExtractXml fails.
 				while (IsCabExtractError)
 				{
 					// temp xml 경로
@@ -183,6 +182,7 @@ namespace EvriLor.Update.UpdateControl.Util
 					UpdateLog.WriteLog(true, "DEBUG: Process XmlManager.addXml() -> ExtractXml()", UpdateServerResult.OK);
 					ExtractXml(finalPath, encodingKey);
 					UpdateLog.WriteLog(true, "DEBUG: Process XmlManager.addXml() <- ExtractXml()", UpdateServerResult.OK);
+					break;
 				}
 			}
 			catch (Exception ex)
