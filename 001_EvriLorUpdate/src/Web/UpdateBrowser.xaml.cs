@@ -20,7 +20,7 @@ namespace EvriLor.Update.Web
     {
         /// <summary>
         /// Created on the first OnApplyTemplate call. It stays null until then, so the null checks
-        /// in Initialize and Visible are needed, but Hide has no such check.
+        /// in Initialize, Visible and Hide are needed.
         /// </summary>
         private WebBrowserOverlayWF m_webOverlayWF;
         private System.Windows.Media.ImageSource m_captureIamge;
@@ -161,7 +161,7 @@ namespace EvriLor.Update.Web
         {
             // Before hiding, the live page is captured from the screen, so the preview shows what
             // the user last saw. This is null when the page never became active.
-            System.Windows.Media.ImageSource image = m_webOverlayWF.GetCurrentScreenImage();
+            System.Windows.Media.ImageSource image = m_webOverlayWF != null ? m_webOverlayWF.GetCurrentScreenImage() : null;
             if (image is System.Windows.Media.ImageSource )
             {
                 PreviewImage.Source = image;
@@ -284,6 +284,7 @@ namespace EvriLor.Update.Web
         {
             
            _form.Visible = true;
+           Reposition();
            _VisibleWebBrowser();
             
         }
@@ -335,8 +336,8 @@ namespace EvriLor.Update.Web
 
         void Reposition()
         {
-            // A hidden form is not moved. It is placed again only on the next location or size
-            // change after it has been shown.
+            // A hidden form is not moved. It is placed again when it is shown, and on each location
+            // or size change while it is visible.
             if (_form.Visible)
             {
                 System.Windows.Point pt = _placementTarget.TranslatePoint(new System.Windows.Point(), _owner);
