@@ -313,8 +313,18 @@ namespace EvriLor.Update.Web
             Graphics graphics = Graphics.FromImage(printscreen as System.Drawing.Image);
 
             graphics.CopyFromScreen(new System.Drawing.Point(_form.Left, _form.Top), new System.Drawing.Point(0, 0), new System.Drawing.Size( printscreen.Width, printscreen.Height));
+            graphics.Dispose();
 
-            return System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(printscreen.GetHbitmap(), IntPtr.Zero, rect, BitmapSizeOptions.FromEmptyOptions());;
+            IntPtr hBitmap = printscreen.GetHbitmap();
+            try
+            {
+                return System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(hBitmap, IntPtr.Zero, rect, BitmapSizeOptions.FromEmptyOptions());
+            }
+            finally
+            {
+                Win32.DeleteObject(hBitmap);
+                printscreen.Dispose();
+            }
         }
 
         private void InitialShow()
@@ -398,6 +408,9 @@ namespace EvriLor.Update.Web
 
             [System.Runtime.InteropServices.DllImport("user32.dll")]
             internal static extern bool MoveWindow(IntPtr hWnd, int X, int Y, int nWidth, int nHeight, bool bRepaint);
+
+            [System.Runtime.InteropServices.DllImport("gdi32.dll")]
+            internal static extern bool DeleteObject(IntPtr hObject);
         }
 
 
