@@ -168,7 +168,7 @@ namespace HslAppModule
                 if (nativeData != null)
                 {
                     nativeData->SetValueFont(fontDesc.GetNative());
-                    return false;
+                    return true;
                 }
             }
             return false;
