@@ -47,6 +47,7 @@ namespace HwpEngineWrapper
             if (true == disposing)
             {
                 HwpMetatagNative* pMetatag = m_Metatag;
+                m_Metatag = null;
                 if (pMetatag != null)
                     HwpEngine.OperatorDelete(pMetatag, 8);
             }

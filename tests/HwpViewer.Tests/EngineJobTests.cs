@@ -289,6 +289,21 @@ namespace HwpViewer.Tests
         }
 
         [Fact]
+        public void AMetaTagWalkDisposedTwiceFreesItsNativeStateOnce()
+        {
+            HwpMetatagCli metaTag = new HwpMetatagCli();
+            metaTag.InitMetaTag();
+            metaTag.Dispose();
+            metaTag.Dispose();
+
+            // a walk started again after Dispose gets fresh native state
+            string tag = null;
+            metaTag.InitMetaTag();
+            Assert.False(metaTag.NextMetaTagString(ref tag, null));
+            metaTag.Dispose();
+        }
+
+        [Fact]
         public void DocumentInfoIsShownInTheAppsDialogFilledWithTheDocumentsCounts()
         {
             doc.OpenDocument(path, 0);
