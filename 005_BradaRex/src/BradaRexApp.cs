@@ -132,7 +132,14 @@ namespace BradaRex
                     return;
                 }
 
-                json = JObject.Parse(responseData);
+                try
+                {
+                    json = JObject.Parse(responseData);
+                }
+                catch (Exception)
+                {
+                    return;
+                }
                 if (json == null || json["code"] == null)
                 {
                     return;
@@ -158,7 +165,7 @@ namespace BradaRex
                         return;
 
                     default:
-                        break;
+                        return;
                 }
                 #endregion
 
