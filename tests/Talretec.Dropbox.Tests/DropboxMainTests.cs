@@ -200,5 +200,12 @@ namespace Talretec.Dropbox.Tests
             Assert.False(main.GetFileTransfer().Download("/a.txt", local, false));
             Assert.False(main.GetFileTransfer().Download("/none.txt", Path.Combine(root, "none.txt"), true));
         }
+
+        [Fact]
+        public void FilePathWithoutSlashIsNoFolder()
+        {
+            OpenWithStoredToken();
+            Assert.Null(main.GetCurrent().SetCurrentPath("a.txt"));
+        }
     }
 }

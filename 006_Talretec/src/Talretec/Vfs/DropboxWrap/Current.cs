@@ -73,7 +73,7 @@ namespace Talretec.Vfs.DropboxWrap
 				if (recursive == true)
 				{
 					int index = path.LastIndexOf("/");
-					if (index < path.Length) {
+					if (index >= 0 && index < path.Length) {
                         string folderPath = path.Substring(0, index);
 						return SetCurrentPath(folderPath, false);
 					}
