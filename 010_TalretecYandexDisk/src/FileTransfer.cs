@@ -293,7 +293,16 @@ namespace Talretec.YandexDisk
                 FileTransferDlg dlg = new FileTransferDlg(FileTransferDlg.TransType.Download, stringManager);
 
                 dlg.Uri = new Uri((string)jsonObject.href);
-                dlg.LocalPath = localPath;
+
+                // The file arrives under a numbered name and replaces the local file only after a
+                // successful download, so a failed one leaves an existing file as it was.
+                string tempPath;
+                int copyCnt = 1;
+                do
+                {
+                    tempPath = string.Format("{0}_({1})", localPath, copyCnt++);
+                } while (File.Exists(tempPath));
+                dlg.LocalPath = tempPath;
 
                 // UI 스레드안에서 수행되고 있지 않는 상태인 경우, hWnd 획득에 실패할 수 있으므로,
                 // Win32 API를 통해 직접적으로 foregound 윈도우의 핸들을 획득한다.
@@ -307,7 +316,24 @@ namespace Talretec.YandexDisk
                     bResult = dlg.ShowDialog();
                 }
 
-                if (bResult == System.Windows.Forms.DialogResult.OK)
+                bool downloaded = false;
+                try
+                {
+                    if (bResult == System.Windows.Forms.DialogResult.OK)
+                    {
+                        File.Copy(tempPath, localPath, true);
+                        downloaded = true;
+                    }
+                    if (File.Exists(tempPath))
+                    {
+                        File.Delete(tempPath);
+                    }
+                }
+                catch (Exception)
+                {
+                }
+
+                if (downloaded)
                 {
                     return true;
                 }

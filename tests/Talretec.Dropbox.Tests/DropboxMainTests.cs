@@ -201,6 +201,21 @@ namespace Talretec.Dropbox.Tests
             Assert.False(main.GetFileTransfer().Download("/none.txt", Path.Combine(root, "none.txt"), true));
         }
 
+        // Overwriting keeps the local file until the download has succeeded.
+        [Fact]
+        public void FailedOverwritingDownloadKeepsTheLocalFile()
+        {
+            OpenWithStoredToken();
+            string local = Path.Combine(root, "mine.txt");
+            File.WriteAllText(local, "mine");
+            Assert.False(main.GetFileTransfer().Download("/docs", local, true));
+            Assert.Equal("mine", File.ReadAllText(local));
+
+            Assert.True(main.GetFileTransfer().Download("/a.txt", local, true));
+            Assert.Equal("alpha", File.ReadAllText(local));
+            Assert.Equal(new[] { local }, Directory.GetFiles(root));
+        }
+
         [Fact]
         public void FilePathWithoutSlashIsNoFolder()
         {

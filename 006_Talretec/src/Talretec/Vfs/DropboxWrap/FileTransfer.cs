@@ -152,6 +152,7 @@ namespace Talretec.Vfs.DropboxWrap
 				return false;
 			}
 
+			string backupPath = null;
 			if (File.Exists(localPath) == true)
 			{
 				if (overwrite == false)
@@ -161,7 +162,12 @@ namespace Talretec.Vfs.DropboxWrap
 
 				try
 				{
-					File.Delete(localPath);
+					int index = 1;
+					do
+					{
+						backupPath = string.Format("{0}_({1})", localPath, index++);
+					} while (File.Exists(backupPath));
+					File.Move(localPath, backupPath);
 				}
 				catch (Exception)
 				{
@@ -187,9 +193,33 @@ namespace Talretec.Vfs.DropboxWrap
 
 			if (result != System.Windows.Forms.DialogResult.OK)
 			{
+				if (backupPath != null)
+				{
+					try
+					{
+						if (File.Exists(localPath))
+						{
+							File.Delete(localPath);
+						}
+						File.Move(backupPath, localPath);
+					}
+					catch (Exception)
+					{
+					}
+				}
 				return false;
 			}
 
+			if (backupPath != null)
+			{
+				try
+				{
+					File.Delete(backupPath);
+				}
+				catch (Exception)
+				{
+				}
+			}
 			return true;
 		}
 		#endregion
