@@ -42,7 +42,7 @@ namespace Hocr.Actor
             isSuccess = HocrManager.Instance.OpenImage(tmpOpenFileDlg.GetPathName());
             tmpOpenFileDlg.Dispose();
 
-            if (isSuccess == true)
+            if (isSuccess == false)
                 return false;
 
             return true;

@@ -56,9 +56,7 @@ internal class OpenDlgActor : HocrActor
 			}
 		}
 
-		// The result is inverted: a successful open or add returns false, so Run skips its frame
-		// update.
-		if (bRet)
+		if (!bRet)
 			return false;
 
 		return true;
