@@ -47,7 +47,8 @@ namespace EqEditor
         {
             // The base engine is initialized first. The context menu factory and the widget loader
             // registration are added on top of it.
-            base.Init(productName, versionName, appName, uxXmlName, skinName, cultureName, helpMainUrl);
+            if (!base.Init(productName, versionName, appName, uxXmlName, skinName, cultureName, helpMainUrl))
+                return false;
 
             ControlEngine.ContextMenuManager.RegisterFactory(new Talretec.Office.Controls.Manager.ContextMenuFactory(ControlEngine));
 
