@@ -105,8 +105,8 @@ namespace Talretec.Update.External
                     break;
             }
 
-            // A package missing on the server counts as latest. Note that currentVersion is
-            // compared with serverPath, not with serverVersion.
+            // A package missing on the server counts as latest. Otherwise currentVersion is
+            // compared with serverVersion.
             if (serverPath == string.Empty)
             {
                 UpdateLog.WriteLog(string.Format("DEBUG: CoreCommon.IsLatestProduct(). product == {0}, product not exists in server", packageName), "");
@@ -114,7 +114,7 @@ namespace Talretec.Update.External
                 item.Set_Latest(true);
                 isLatest = true;
             }
-            else if (currentVersion == serverPath)
+            else if (currentVersion == serverVersion)
             {
                 UpdateLog.WriteLog(string.Format("DEBUG: CoreCommon.IsLatestProduct(). product == {0}, product is latest", packageName), "");
 
