@@ -74,7 +74,7 @@ namespace Talretec.YandexDisk
 
         private void webClient_UploadFileCompleted(object sender, UploadFileCompletedEventArgs e)
         {
-            if (e.Cancelled == true)
+            if (e.Cancelled == true || e.Error != null)
             {
                 DialogResult = System.Windows.Forms.DialogResult.Abort;
             }
@@ -93,7 +93,7 @@ namespace Talretec.YandexDisk
 
         private void webClient_DownloadFileCompleted(object sender, System.ComponentModel.AsyncCompletedEventArgs e)
         {
-            if (e.Cancelled == true)
+            if (e.Cancelled == true || e.Error != null)
             {
                 DialogResult = System.Windows.Forms.DialogResult.Abort;
             }
