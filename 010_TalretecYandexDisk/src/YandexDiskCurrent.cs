@@ -353,7 +353,10 @@ namespace Talretec.YandexDisk
 			{
 				try
 				{
-					statusCode = ((HttpWebResponse)http.GetResponse()).StatusCode;
+					using (var response = (HttpWebResponse)http.GetResponse())
+					{
+						statusCode = response.StatusCode;
+					}
 				}
 				catch (WebException)
 				{
