@@ -71,7 +71,7 @@ namespace DrataBex.HostLib
             {
                 if (serviceHost == null)
                 {
-                    serviceHost = new ServiceHost(networkService, new Uri(url));
+                    serviceHost = new ServiceHost(networkService, new Uri(serverUrl));
                     serviceHost.Faulted += new EventHandler(HostFaultedEventHandler);
                     serviceHost.AddServiceEndpoint(typeof(INetworkService),// Contract 
                                                                 new NetNamedPipeBinding(), // Binding type
@@ -91,7 +91,7 @@ namespace DrataBex.HostLib
             }
 
             // The agent receives the pipe url after "-U", followed by the caller's arguments.
-            string args = "-U " + url + " " + arguments;
+            string args = "-U " + serverUrl + " " + arguments;
 
             OpenHost();
             // OpenHost sets serviceHost to null when opening fails, so the agent is started only
