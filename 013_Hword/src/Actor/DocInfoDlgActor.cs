@@ -135,7 +135,7 @@ namespace Hword.Actor
                 var strAuthor = dlgSet.GetString(10);
                 if (strAuthor.Length == 0)
                 {
-                    strAuthor = uiHelper.GetUserInfo(UserInfo.USER_MACHINE);
+                    strAuthor = uiHelper.GetUserInfo(UserInfo.USER_NAME);
                     dlgSet.SetString(10, strAuthor);
                 }
             }
