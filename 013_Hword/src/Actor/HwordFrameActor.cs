@@ -520,9 +520,11 @@ namespace Hword.Actor
                 {
                     commandName = colorPicker.CommandRef.Name;
                 }
-                // This runs for preview runs too, because the base's PreviewDatas check does not
-                // guard it.
-                HwordApp.RecentManager.AddColor(hwp.HwordApp.PathManager.AppName, colorPicker.CurrentColor, 10 /*number*/, commandName);
+                // Preview runs skip the recent-colour list, as in the base.
+                if (args.PreviewDatas == null)
+                {
+                    HwordApp.RecentManager.AddColor(hwp.HwordApp.PathManager.AppName, colorPicker.CurrentColor, 10 /*number*/, commandName);
+                }
                 return true;
             }
             return result;
