@@ -45,6 +45,7 @@ namespace Hword.Actor
 			// Captured so every later preview can be undone back to this skin.
 			prevSkinName = args.Engine.PathManager.SkinName;
 			selectedSkinName = string.Empty;
+			isSkinChanged = false;
 
 			contextMenu.PlacementTarget = (args.Sender as Talretec.Controls.Views.View).GetNativeImpl() as UIElement;
 			contextMenu.Placement = PlacementMode.Bottom;
