@@ -140,7 +140,7 @@ namespace Hword.Actor.View
         #region 실행 관련
         /// <summary>
         /// A checked box clears the bits, and an unchecked box sets them. A mask already fully set
-        /// is only cleared; a partly set mask gets the option added again.
+        /// is only cleared; a partly set mask gets its missing bits set.
         /// </summary>
         protected override bool OnRun(Talretec.Controls.RunEventArgs args)
         {
@@ -155,16 +155,15 @@ namespace Hword.Actor.View
                 return (false);
             }
             int printOption = HwordBaseFrameManager<HwordViewerFrame>.Instance.ActiveFrame.Document.GetPrintOption();
-            // For mask 12 with printOption 4, the test fails and an unchecked box adds 12 to give
-            // 16, which carries into bit 16 (highlight). The subtraction path is safe because
-            // every bit is known to be set there.
+            // For mask 12 with printOption 4, the test fails and an unchecked box sets bits 4 and
+            // 8, giving 12. The subtraction path is safe because every bit is known to be set there.
             if ((printOption & option) == (int)option)
             {
                 printOption -= (check.IsChecked == true ? (int)option : 0);
             }
             else
             {
-                printOption += (check.IsChecked == true ? 0 : (int)option);
+                printOption |= (check.IsChecked == true ? 0 : (int)option);
             }
             HwordBaseFrameManager<HwordViewerFrame>.Instance.ActiveFrame.Document.SetPrintOption(printOption);
             // Forces a redraw so the preview shows the new option.
