@@ -322,9 +322,9 @@ namespace Hword.Dlg
 
         private void UnregisterEvent()
         {
-            ExecuteFind.Dispose();
-            ExecuteReplace.Dispose();
-            ExecuteReplaceAll.Dispose();
+            ExecuteFind = null;
+            ExecuteReplace = null;
+            ExecuteReplaceAll = null;
         }
 
         public FindReplace GetFindReplace()
