@@ -107,9 +107,9 @@ namespace Hword.Dlg
 
 		private void UnregisterEvent()
 		{
-			onPrev.Dispose();
-			onNext.Dispose();
-			onGoto.Dispose();
+			onPrev = null;
+			onNext = null;
+			onGoto = null;
 		}
 
 		
