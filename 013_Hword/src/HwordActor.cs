@@ -496,6 +496,8 @@ namespace Hword
             if (IsModeless)
             {
                 Dlg.Show();
+                // The open dialog keeps using its set, so the caller no longer releases it.
+                engineSet = null;
             }
             else
             {
@@ -521,8 +523,8 @@ namespace Hword
                     }
                 }
 
-                // The converter is cleared after each modal popup, so a reused actor shows later
-                // dialogs without conversion.
+                // The converter is cleared after each modal popup and is created again together
+                // with the next dialog.
                 ParameterSetConverter = null;
                 Dlg.Dispose();
 
@@ -553,7 +555,7 @@ namespace Hword
         /// </summary>
         protected override bool OnInit(HwordCommand command)
         {
-            if (this.IsInit)
+            if (this.IsInit && (Dlg == null || !Dlg.IsDisposed))
             {
                 return true;
             }
