@@ -408,11 +408,12 @@ namespace Hword
                         dlg.Dispose();
                     }
 
-                    // If the open dialog actor fails, the new frame is closed; hwordFrame is not
-                    // rechecked for null at this point.
+                    // If the open dialog actor fails, the new frame is closed when one was
+                    // created.
                     if (!Instance.FrameEngine.ControlEngine.ActorManager.Run("OpenDlg", null))
                     {
-                        hwordFrame.CloseFrame();
+                        if (hwordFrame != null)
+                            hwordFrame.CloseFrame();
                         return false;
                     }
                     break;
