@@ -117,16 +117,15 @@ namespace Hword
         }
 
         /// <summary>
-        /// 매개변수의 FrameProxy가 활성 HwordViewerFrame의 FrameProxy와 같으면 첫 번째 Frame을 반환
+        /// 매개변수의 FrameProxy와 FrameProxy가 같은 Frame을 반환
         /// </summary>
         public BaseFrameDerivedClass GetFrame(HwordFrameProxy frameProxy)
         {
             // HwordBaseFrameManager의 Frames (private member)에 대해 접근하는 public 함수
             foreach (BaseFrameDerivedClass frame in this.Frames)
             {
-                // The test compares against the active viewer frame's proxy, not the loop's frame,
-                // so a match always returns the first frame in the list.
-                if (HwordBaseFrameManager<HwordViewerFrame>.Instance.ActiveFrame.FrameProxy == frameProxy)
+                // The first frame whose proxy matches the given proxy is returned.
+                if (frame.FrameProxy == frameProxy)
                 {
                     return frame;
                 }
