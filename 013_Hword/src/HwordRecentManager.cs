@@ -214,10 +214,9 @@ namespace Hword
                 string data = XmlToData(IniManager.GetElement("Hword", groupName, elementName, i), attributeName);
                 if (string.IsNullOrEmpty(data) == false)
                 {
-                    // Inserting at the front reverses the stored order. Because
-                    // AddExistMakeNewFilePath writes newest first, this hands back oldest first,
-                    // and each read-then-write cycle flips the order again.
-                    retList.Insert(0, data);
+                    // The stored order is kept, so the list runs from most recent to oldest as
+                    // AddExistMakeNewFilePath writes it.
+                    retList.Add(data);
                 }
             }
 
@@ -308,9 +307,15 @@ namespace Hword
             }
             else
             {
-                // The index argument is ignored. The label is appended without checking for
-                // duplicates, unlike AddCaptionLabel.
-                labelList.Add(label);
+                // The label at the index is replaced; an index outside the list appends the label.
+                if (index >= 0 && index < labelList.Count)
+                {
+                    labelList[index] = label;
+                }
+                else
+                {
+                    labelList.Add(label);
+                }
                 IniManager.Clear("Hword", groupName, elementName, false);
                 for (int i = 0; i < labelList.Count; i++)
                 {
