@@ -765,7 +765,7 @@ namespace Hword
 				find_slashindex = filePath.LastIndexOf('/');
 			if (find_index != -1)
 				extension = filePath.Substring(find_index).ToLower();
-			if (find_slashindex != -1 && find_index != -1)
+			if (find_slashindex != -1 && find_index > find_slashindex)
 				fileName = filePath.Substring(find_slashindex + 1, find_index - find_slashindex - 1);
 
 			//DRM
