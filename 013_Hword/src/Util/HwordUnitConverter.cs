@@ -80,7 +80,7 @@ namespace Hword.Util
 
         public static float ConvertTwipToPica(float twip)
         {
-            return twip / TWIPS_PER_MM;
+            return twip / (TWIPS_PER_POINT * 12f);
         }
 
         public static float ConvertTwipToPixel(float twip)
