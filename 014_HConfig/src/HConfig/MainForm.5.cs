@@ -86,6 +86,7 @@ namespace HConfig
             if (!utils.DoJobs_Page_Class())
             {
                 utils.WriteLogging("utils.DoJobs_Page_Class() == false");
+                return false;
             }
 
             try

@@ -84,13 +84,14 @@ namespace HConfig110 {
             return completed;
         }
         /// <summary>
-        /// The page jobs run before the panels switch, and a failure there is only logged, so the
-        /// finish page is shown even when some settings were not written.
+        /// The page jobs run before the panels switch; a failure there is logged and the finish
+        /// page is not shown.
         /// </summary>
         private bool Change_To_Finish_Page() {
             bool completed = true;
             if (!utils.DoJobs_Page_Class()) {
                 utils.WriteLogging("utils.DoJobs_Page_Class() == false");
+                return false;
             }
 
             try {
