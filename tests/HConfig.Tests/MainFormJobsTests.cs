@@ -256,6 +256,23 @@ namespace HConfig.Tests
         }
 
         [Fact]
+        public void ErrorLogging_LogFolderThatCannotBeMade_ReturnsFalse()
+        {
+            string notAFolder = Path.Combine(Suite.Root, "not-a-folder");
+            File.WriteAllText(notAFolder, "");
+            string saved = Utils.errorLogPath;
+            Utils.errorLogPath = Path.Combine(notAFolder, "HConfigError.log");
+            try
+            {
+                Assert.False(Utils.ErrorLogging(new InvalidOperationException("page failed")));
+            }
+            finally
+            {
+                Utils.errorLogPath = saved;
+            }
+        }
+
+        [Fact]
         public void UpdateSwitch_ShowsOnlyTheUpdateTab()
         {
             Open("/update");

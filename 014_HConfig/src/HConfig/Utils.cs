@@ -2320,7 +2320,7 @@ namespace HConfig
             catch (Exception ex2)
             {
                 ret = false;
-                ErrorLogging(ex2);
+                Debug.WriteLine(ex2.ToString());
             }
             return ret;
         }
