@@ -152,7 +152,15 @@ namespace BradaRex
                     }
 
                     // 파싱 준비
-                    JObject jsonObj = JObject.Parse(responseMsg);
+                    JObject jsonObj;
+                    try
+                    {
+                        jsonObj = JObject.Parse(responseMsg);
+                    }
+                    catch (Exception)
+                    {
+                        return;
+                    }
                     if (jsonObj == null || jsonObj["code"] == null)
                     {
                         return;
@@ -174,7 +182,7 @@ namespace BradaRex
                         case CODE_AUTHENTICATION_FAILED:
                             return;
                         default:
-                            break;
+                            return;
                     }
 
                     // zip 파일 업로드 
