@@ -166,11 +166,10 @@ internal class CurrentImageIndexActor : HocrActor
 		if (string.IsNullOrEmpty(edit.Text))
 			return false;
 
-		// The text is taken as a 1-based page number; int.Parse throws on text that is not a
-		// number.
-		int nIndex = int.Parse(edit.Text);
+		// The text is taken as a 1-based page number; text that is not a number is refused.
+		bool bParsed = int.TryParse(edit.Text, out int nIndex);
 		// Valid pages run from 1 to the image count, and page n maps to index n - 1.
-		if (nIndex <= 0 || OcrManager.Instance.imagePaths.Length < nIndex)
+		if (!bParsed || nIndex <= 0 || OcrManager.Instance.imagePaths.Length < nIndex)
 		{
 			HocrApp.Framework.Toast(HocrApp.StringManager.GetString("IDS_NotMovePictureMsg", false));
 			return false;
