@@ -184,9 +184,10 @@ namespace Hocr
             HocrApp.Instance.FrameEngine.Init(ProductName, VersionName, AppName);
             HocrApp.Instance.FrameEngine.FrameManager.AllFrameClosed += new EventHandler(FrameManager_AllFrameClosed);
 
-            // If init fails, the application stays up with no frame.
+            // If init fails, the application shuts down without creating a frame.
             if (true != HocrManager.Instance.Init())
             {
+                application.Shutdown();
                 return;
             }
 
