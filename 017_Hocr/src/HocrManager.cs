@@ -152,6 +152,7 @@ namespace Hocr
             // invalid-format warning below.
             if (String.IsNullOrEmpty(newPath) && pathNames.Length == 1)
             {
+                OcrManager.Instance.currentImageIndex = oldIndex;
                 return false;
             }
 
