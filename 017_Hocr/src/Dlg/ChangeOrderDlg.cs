@@ -53,14 +53,14 @@ internal sealed class ChangeOrderDlg : Dialog
 	{
 		base.OnInitDialog();
 
-		// The wait cursor is set here, so every exit path below must reset it to the arrow.
+		// The wait cursor is set here, so every exit path below must clear it.
 		System.Windows.Input.Mouse.OverrideCursor = System.Windows.Input.Cursors.Wait;
 
 		// 파일 목록.
 		FileList = Find("IDC_FileList", true) as List;
 		if (FileList == null)
 		{
-			System.Windows.Input.Mouse.OverrideCursor = System.Windows.Input.Cursors.Arrow;
+			System.Windows.Input.Mouse.OverrideCursor = null;
 			return;
 		}
 
@@ -115,7 +115,7 @@ internal sealed class ChangeOrderDlg : Dialog
 			}
 			catch (Exception)
 			{
-				System.Windows.Input.Mouse.OverrideCursor = System.Windows.Input.Cursors.Arrow;
+				System.Windows.Input.Mouse.OverrideCursor = null;
 				break;
 			}
 		}
@@ -127,7 +127,7 @@ internal sealed class ChangeOrderDlg : Dialog
 		UpFileButton = Find("IDC_UpFileButton", true) as Button;
 		if (UpFileButton == null)
 		{
-			System.Windows.Input.Mouse.OverrideCursor = System.Windows.Input.Cursors.Arrow;
+			System.Windows.Input.Mouse.OverrideCursor = null;
 			return;
 		}
 		UpFileButton.Commanding += new EventHandler(UpFileButton_Commanding);
@@ -136,14 +136,14 @@ internal sealed class ChangeOrderDlg : Dialog
 		DownFileButton = Find("IDC_DownFileButton", true) as Button;
 		if (DownFileButton == null)
 		{
-			System.Windows.Input.Mouse.OverrideCursor = System.Windows.Input.Cursors.Arrow;
+			System.Windows.Input.Mouse.OverrideCursor = null;
 			return;
 		}
 		DownFileButton.Commanding += new EventHandler(DownFileButton_Commanding);
 
 		UpdateButtonEnabled();
 
-		System.Windows.Input.Mouse.OverrideCursor = System.Windows.Input.Cursors.Arrow;
+		System.Windows.Input.Mouse.OverrideCursor = null;
 	}
 
 	/// <summary>

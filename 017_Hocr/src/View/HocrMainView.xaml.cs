@@ -179,10 +179,11 @@ namespace Hocr.View
         /// <param name="e">이벤트에 대한 정보</param>
         private void ThumbnailViewArea_Loaded(object sender, RoutedEventArgs e)
         {
-            // Content is attached on Loaded, after the template parts exist; each Loaded event
-            // adds ImageView to the grid again.
+            // Content is attached on Loaded, after the template parts exist; ImageView is added
+            // to the grid only when it is not already there.
             this.ThumbnailViewArea.Content = this.ThumbnailCtrl.Panel.GetNativeImpl();
-            this.ImageViewArea.Children.Add(this.ImageView);
+            if (!this.ImageViewArea.Children.Contains(this.ImageView))
+                this.ImageViewArea.Children.Add(this.ImageView);
         }
 
         /// <summary>
@@ -204,8 +205,7 @@ namespace Hocr.View
         /// <param name="e">이벤트 정보</param>
         private void ThumbnailViewSplitter_MouseEnter(object sender, MouseEventArgs e)
         {
-            // The cursor is overridden application-wide and reset to Arrow on leave rather than
-            // cleared.
+            // The cursor is overridden application-wide and cleared on leave.
             Mouse.OverrideCursor = Cursors.SizeWE;
 
             //현황판 영역이 보일 때
@@ -222,7 +222,7 @@ namespace Hocr.View
         /// <param name="e">이벤트 정보</param>
         private void ThumbnailViewSplitter_MouseLeave(object sender, MouseEventArgs e)
         {
-            Mouse.OverrideCursor = Cursors.Arrow;
+            Mouse.OverrideCursor = null;
 
             //현황판 영역이 보일 때
             if (this.ThumbnailViewArea.Visibility == Visibility.Visible) return;

@@ -251,7 +251,7 @@ namespace Hocr.View
         /// Core loader. With needOpenFile it decodes the file and takes an exclusive read handle on
         /// the page, and with useAutoScale it writes a fit-to-window zoom back through the ref
         /// scale arguments. It returns false and leaves the previous page shown on any failure. The
-        /// wait cursor is reset to the arrow on every exit path.
+        /// wait cursor is cleared on every exit path.
         /// </summary>
         private bool DrawImage(string imagePath, ref double scaleX, ref double scaleY, double rotateAngle, bool useAutoScale, bool needOpenFile)
         {
@@ -307,7 +307,7 @@ namespace Hocr.View
                     }
                     catch (System.Exception)
                     {
-                        Mouse.OverrideCursor = Cursors.Arrow;
+                        Mouse.OverrideCursor = null;
                         // 원래 파일 핸들 복원
                         if (tempPath != null)
                         {
@@ -347,7 +347,7 @@ namespace Hocr.View
                             fileStream.Close();
                             fileStream = null;
                         }
-                        Mouse.OverrideCursor = Cursors.Arrow;
+                        Mouse.OverrideCursor = null;
                         HocrApp.Framework.Toast(HocrApp.StringManager.GetString("IDS_ERR_CANNOT_OPEN_FILE"));
                         return false;
                     }
@@ -411,7 +411,7 @@ namespace Hocr.View
                     }
                     catch (ArgumentException)
                     {
-                        Mouse.OverrideCursor = Cursors.Arrow;
+                        Mouse.OverrideCursor = null;
                         System.Diagnostics.Trace.WriteLine(HocrApp.StringManager.GetString("IDS_ERR_INVALID_FORMAT1") + @"[" + Path.GetFullPath(imagePath) + "]" + HocrApp.StringManager.GetString("IDS_ERR_INVALID_FORMAT2")); 
                         HocrApp.Framework.Toast(HocrApp.StringManager.GetString("IDS_ERR_INVALID_FORMAT1") + @"["+ imagePath + "]" + HocrApp.StringManager.GetString("IDS_ERR_INVALID_FORMAT2"));
                         return false;
@@ -450,12 +450,12 @@ namespace Hocr.View
             }
             else
             {
-                Mouse.OverrideCursor = Cursors.Arrow;
+                Mouse.OverrideCursor = null;
                 HocrApp.Framework.Toast(HocrApp.StringManager.GetString("IDS_ClipartNotFound"));
                 return false;
             }
 
-            Mouse.OverrideCursor = Cursors.Arrow;
+            Mouse.OverrideCursor = null;
             return true;
         }
         #endregion //private method
