@@ -493,11 +493,11 @@ namespace Hocr.View
 
             if ((Key.Up == e.Key) && (0 < this.SelectedIndex))
             {
-                this.SelectedIndex--;
                 // Up and Down only move the selection here in single-column mode; with more
                 // columns the list's own key handling moves it.
                 if ((null != this.ThumbnailList) && (1 == this.ThumbnailList.CurrentColCount))
                 {
+                    this.SelectedIndex--;
                     this.ShowSelectedItem();
                 }
             }
