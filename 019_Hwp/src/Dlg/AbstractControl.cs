@@ -372,11 +372,15 @@ namespace Hwp.Dlg
                     return value.IsChecked;
                 }
             }
-            // Throws NullReferenceException when the control is missing or not ITalretecCheckable,
-            // unlike the getter, which returns null.
+            // Ignored when the control is missing or not ITalretecCheckable, matching the getter,
+            // which returns null.
             set
             {
-                (this.m_View as ITalretecCheckable).IsChecked = value;
+                var checkable = this.m_View as ITalretecCheckable;
+                if (checkable != null)
+                {
+                    checkable.IsChecked = value;
+                }
             }
         }
         #endregion
