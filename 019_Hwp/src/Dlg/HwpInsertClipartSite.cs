@@ -205,7 +205,7 @@ namespace Hwp.Dlg
             // index starts at zero; e.g. 3 user and 5 system items give indices 0..2 user and 3..7
             // system 0..4.
             int userCount = Math.Max(clipartManager.GetItemIdCount(Dlg.UserSectionName), 0);    
-            int sysCount = clipartManager.GetItemIdCount(Dlg.SysSectionName);                   
+            int sysCount = Math.Max(clipartManager.GetItemIdCount(Dlg.SysSectionName), 0);      
             int totCount = userCount + sysCount;                                                
             string pathAbs = "";
             string val = "";
@@ -451,7 +451,7 @@ namespace Hwp.Dlg
             }
 
             int selPos = currentCatList.SelectedIndex;
-            string selVal = currentCatList.SelectedItem.ToString();
+            string selVal = currentCatList.SelectedItem == null ? null : currentCatList.SelectedItem.ToString();
 
             if (string.IsNullOrEmpty(selVal) || selPos < 0)//예외처리
                 return;
@@ -507,12 +507,13 @@ namespace Hwp.Dlg
                 return;
 
             int userCnt = clipartManager.GetItemIdCount(userSectionName);
+            int userIdx = clipartManager.GetItemIdIndex(userSectionName, currentImgList.SelectedItem.Caption);
             // A user item's image file is deleted from disk, with read-only cleared first; system
             // items are only dropped from the list.
-            if (selPos < userCnt)       //사용자 섹션영역 일 경우
+            if (selPos < userCnt && userIdx >= 0)       //사용자 섹션영역 일 경우
             {
                 //원본 이미지 삭제 처리
-                string imgPath = clipartManager.GetItemValueStr(userSectionName, selPos);
+                string imgPath = clipartManager.GetItemValueStr(userSectionName, userIdx);
 
 				if (string.IsNullOrEmpty(imgPath)) //예외처리
                     return;
