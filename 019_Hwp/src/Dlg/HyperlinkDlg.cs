@@ -444,6 +444,7 @@ namespace Hwp.Dlg
                 }
             }
 
+            int urlSelIndex = -1;
             foreach (string item in urlItem)
             {
                 // Stored addresses can be longer than 2000 characters. The combo's MaxLength is
@@ -463,7 +464,7 @@ namespace Hwp.Dlg
                         {
                             // Because the combo is reversed, list index i appears at row Count - i
                             // - 1. For example, with 5 items, list index 1 is row 3.
-                            WebAddress.SelectedIndex = urlItem.Count - urlItem.IndexOf(item) - 1;
+                            urlSelIndex = urlItem.Count - urlItem.IndexOf(item) - 1;
                         }
                     }   
                 }
@@ -473,6 +474,8 @@ namespace Hwp.Dlg
                 if (ActionMode == HyperlinkActionMode.HYPERLINK_MODIFY_ACTION ||
                     ActionMode == HyperlinkActionMode.REVISION_HYPERLINK_MODIFY_ACTION)
                 {
+                    if (urlSelIndex != -1)
+                        WebAddress.SelectedIndex = urlSelIndex;
                     if (Category == (int)HyperlinkFileType.HYPERLINK_WEB_ITEM)
                     {
                         // An edited web link missing from the recent list is added at the top and
@@ -519,6 +522,7 @@ namespace Hwp.Dlg
                 }
             }
 
+            int existSelIndex = -1;
             foreach (string item in existfileItem)
             {
                 ExistFilePath.Insert(0, new Data(item));
@@ -531,12 +535,14 @@ namespace Hwp.Dlg
                         {
                             if (FilePath.Equals(item, StringComparison.OrdinalIgnoreCase))
                             {
-                                ExistFilePath.SelectedIndex = existfileItem.Count - existfileItem.IndexOf(item) - 1;
+                                existSelIndex = existfileItem.Count - existfileItem.IndexOf(item) - 1;
                             }
                         }
                     }
                 }
             }
+            if (existSelIndex != -1)
+                ExistFilePath.SelectedIndex = existSelIndex;
             if (ActionMode == HyperlinkActionMode.HYPERLINK_MODIFY_ACTION ||
                 ActionMode == HyperlinkActionMode.REVISION_HYPERLINK_MODIFY_ACTION)
             {
@@ -1055,15 +1061,14 @@ namespace Hwp.Dlg
         private void HwpFileName_Commanding(object sender, EventArgs e)
         {
             bool bActiveDoc = HwpEngineSiteCli.GetInstance().GetActiveView().GetMarker().GetDocumentPath().Length > 0 ? true : false;
-            // A null selection is checked here, but the Caption access below still dereferences
-            // it.
+            // A null selection is checked here, and the Caption accesses below depend on it.
             bool bValidCurSel = HwpFileName.GetSelectedItem() == null ? false : true;
             bActiveDoc &= bValidCurSel;
-            if (HwpFileName.GetSelectedItem().Caption.Equals(Engine.StringManager.GetString("IDS_CURRENT_DOCUMENT")))
+            if (bValidCurSel && HwpFileName.GetSelectedItem().Caption.Equals(Engine.StringManager.GetString("IDS_CURRENT_DOCUMENT")))
                 bActiveDoc = false;
             HwpFileConvertPath.IsEnabled = bActiveDoc;
 
-            bool bNotCurrentSel = !HwpFileName.GetSelectedItem().Caption.Equals(Engine.StringManager.GetString("IDS_CURRENT_DOCUMENT"));
+            bool bNotCurrentSel = !(bValidCurSel && HwpFileName.GetSelectedItem().Caption.Equals(Engine.StringManager.GetString("IDS_CURRENT_DOCUMENT")));
             OpenCurrentTab.IsEnabled = bNotCurrentSel;
             OpenNewTab.IsEnabled = bNotCurrentSel;
             OpenNewWindow.IsEnabled = bNotCurrentSel;
