@@ -179,9 +179,8 @@ namespace Hwp.Dlg
                     ExplorerStyleFileDlg.CTRL_STATE state = enableAdjustTableCell ?
                         ExplorerStyleFileDlg.CTRL_STATE.CTRL_ENABLEDVISIBLE : ExplorerStyleFileDlg.CTRL_STATE.CTRL_VISIBLE;
                     SetControlState((uint)Control.ADJUST_TABLE_CELL, state);
-                    // Flips the stored value instead of reading the box, so it can drift from what
-                    // is shown.
-                    isAdjustTableCell = !(isAdjustTableCell);
+                    // Reads the box so the stored value matches what is shown.
+                    isAdjustTableCell = GetCheckButtonState((uint)Control.ADJUST_TABLE_CELL);
                 }
                 else
                 {
