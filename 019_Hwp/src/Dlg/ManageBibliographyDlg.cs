@@ -248,11 +248,11 @@ namespace Hwp.Dlg
 				
 				if(set != null)
 				{
-					// The scan stops at the first entry flagged as remove, so entries after it are
-					// not compared.
+					// Entries flagged as remove are skipped, and the scan goes on with the entries
+					// after them.
 					if(set.ItemExist((int)ParamID.ValueChange) && 
 					   set.GetUInt((int)ParamID.ValueChange) == (int)ChangeValue.remove)
-						break;
+						continue;
 					
 					if(set.ItemExist((int)ParamID.BiTagName))
 					{
@@ -612,8 +612,8 @@ namespace Hwp.Dlg
 			bool markedToDelete = false;
 			
 			// A set with the same guid already in the target list is overwritten with the source
-			// contents and marked as edit, including one flagged for removal, which is revived
-			// this way.
+			// contents and marked as edit once the user confirms; one flagged for removal is
+			// overwritten without asking, which revives it.
 			if(newSet != null)
 			{
 				if(newSet.ItemExist((int)ParamID.ValueChange) && 
@@ -634,6 +634,8 @@ namespace Hwp.Dlg
 						if(newSet == null)
 							newSet = FindSet(paramID, sourceSet);
 					}
+					else
+						return;
 				}
 				
 				// Old items are cleared before the merge so fields missing from the source do not
