@@ -770,6 +770,13 @@ namespace Hwp.Dlg
             {
                 gutterlen = paper.gutterlen;
             }
+            // A "don't care" field keeps each section's own value, so the width cannot be checked
+            // here.
+            if (sublen == Int32.MaxValue || paper.leftmargin == Int32.MaxValue ||
+                paper.rightmargin == Int32.MaxValue || gutterlen == Int32.MaxValue)
+            {
+                return true;
+            }
             sublen -= (paper.leftmargin + paper.rightmargin + gutterlen);
 
             // The width is valid when the text width left after the margins and gutter is at least
