@@ -110,25 +110,31 @@ namespace Hwp.Dlg
             {
                 int gridType = m_GridType.SelectedIndex;
 
-                // Both grid items are cleared first, so a grid type that is off writes zero and
-                // not a stale spacing.
-                Set.SetInt(LineGridID, 5, 0);
-                Set.SetInt(CharGridID, 5, 0);
-
+                // A grid type that is off writes zero and not a stale spacing. When a spacing is
+                // "don't care" (mixed across sections), its item is not written, so each section
+                // keeps its own spacing.
                 if (gridType == LineGrid || gridType == LineCharGrid)
                 {
-                    // When the spacing is "don't care" (mixed across sections), the zero written
-                    // above stays in place.
                     if (m_LineSpacing.IsDontCare == false)
                     {
                         Set.SetInt(LineGridID, 5, (int)m_LineSpacing.CurrentValue);
                     }
                 }
-
-                if (gridType == LineCharGrid
-                    && m_CharSpacing.IsDontCare == false)
+                else
                 {
-                    Set.SetInt(CharGridID, 5, (int)m_CharSpacing.CurrentValue);
+                    Set.SetInt(LineGridID, 5, 0);
+                }
+
+                if (gridType == LineCharGrid)
+                {
+                    if (m_CharSpacing.IsDontCare == false)
+                    {
+                        Set.SetInt(CharGridID, 5, (int)m_CharSpacing.CurrentValue);
+                    }
+                }
+                else
+                {
+                    Set.SetInt(CharGridID, 5, 0);
                 }
             }
 
