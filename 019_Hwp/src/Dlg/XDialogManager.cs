@@ -20,12 +20,15 @@ namespace Hwp.Dlg
 		/// </summary>
 		XControlManager m_XControlManager = null;
 		Agent m_XControlAgent = null;
+		// Agent most recently handed to Utility by any manager.
+		static Agent s_RegisteredAgent = null;
         public XDialogManager(Engine engine)
         {
             // Creates its own manager, which Dispose later disposes like the injected one.
             m_XControlManager = new HwpXControlManager();	
             m_XControlAgent = new Agent(engine);
 			m_XControlManager.AddAgent(m_XControlAgent);
+			s_RegisteredAgent = m_XControlAgent;
 			Utility.SetAgent(m_XControlAgent);
         }
 
@@ -40,6 +43,7 @@ namespace Hwp.Dlg
 			m_XControlManager.AddAgent(m_XControlAgent);
 			// Utility holds a single agent, so the most recently constructed manager replaces any
 			// earlier one.
+			s_RegisteredAgent = m_XControlAgent;
 			Utility.SetAgent(m_XControlAgent);        
         }
 
@@ -68,9 +72,13 @@ namespace Hwp.Dlg
 			if (m_XControlAgent != null)
 			{
 				m_XControlAgent.Dispose();
+                if (ReferenceEquals(s_RegisteredAgent, m_XControlAgent))
+                {
+                    // Clears the shared agent, when it is this manager's, so later Utility calls do not reach a disposed agent.
+                    s_RegisteredAgent = null;
+                    Utility.SetAgent(null);
+                }
                 m_XControlAgent = null;
-                // Clears the shared agent so later Utility calls do not reach a disposed agent.
-                Utility.SetAgent(null);
             }
 		}
         public XControlManager GetXControlManager()
