@@ -42,15 +42,8 @@ namespace Hwp.XControl
 				}
 				else
 				{
-					// A non-fill button reports "don't care" even when it holds a colour.
-					if (m_Button.IsColorFill)   //-- 채우기 색
-					{
-						result.SetInt(1, (int)ParaDataType.HPARA_INT, Utility.ToColor(m_Button.ColorInfo.Argb));
-					}
-					else
-					{
-						result.SetInt(1, (int)ParaDataType.HPARA_INT, (int)Native.HCW_COLOR_DONTCARE);
-					}
+					// Fill and non-fill buttons both report the colour they hold.
+					result.SetInt(1, (int)ParaDataType.HPARA_INT, Utility.ToColor(m_Button.ColorInfo.Argb));
 				}
 			}
 			else
