@@ -148,6 +148,15 @@ namespace Hwp.XControl
 
             m_LastKeyBoardFocusedElement = null;
 
+            // A cached dialog shown again leaves the closing state set by OnClosing.
+            if (m_XDialogClosing) {
+                m_XDialogClosing = false;
+                RemoveForbiddenMethod("Close");
+                RemoveForbiddenMethod("OnCancel");
+                RemoveForbiddenMethod("UpdateWindow");
+                RemoveForbiddenMethod("Invalidate");
+            }
+
             // m_Impl is kept if SetImpl supplied one earlier.
             if (m_Impl == null)
                 m_Impl = ((Engine as HwpControlEngine).XDialogManager.
@@ -1497,9 +1506,9 @@ namespace Hwp.XControl
                     // This constant is always 1, so both guarded blocks always run.
                     const int useDispachFocusWithNativeSelectionChangedFunc = 1;
                     if (useDispachFocusWithNativeSelectionChangedFunc != 0) {
-                        // PrevSelectedTabItem is dereferenced here before the null check a few
-                        // lines below.
-                        InitFocusInfo info = GetInitFocusInfo(tab.PrevSelectedTabItem.Id);
+                        // PrevSelectedTabItem is null on the first selection, and then no info is
+                        // taken.
+                        InitFocusInfo info = tab.PrevSelectedTabItem != null ? GetInitFocusInfo(tab.PrevSelectedTabItem.Id) : null;
                         if (m_LastKeyBoardFocusedElement != null && info != null) {
                             info.LastFocusedElement = m_LastKeyBoardFocusedElement;
                             m_LastKeyBoardFocusedElement = null;
