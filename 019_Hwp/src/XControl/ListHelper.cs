@@ -226,7 +226,7 @@ namespace Hwp.XControl
                     return true;
 
                 var widgetItem = listImpl.Items.GetItemAt(index) as Talretec.Controls.Data;
-                if (widgetItem != null && widgetItem.IsEnabled != enabled)
+                if (widgetItem != null)
                 {
                     result.SetInt(1, widgetItem.IsEnabled ? 1 : 0);
                     return true;
