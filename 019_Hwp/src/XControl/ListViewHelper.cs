@@ -94,7 +94,10 @@ namespace Hwp.XControl
                 string sText = args.GetString(3);
                 if (nRow < nRows && nColumn < nColumns)
                 {
+                    int nData = (nColumn == 0) ? GetItemData(listViewImpl.DataTable, nRow, 0) : 0;
                     SetItem(listViewImpl.DataTable, nRow, nColumn, sText);
+                    if (nColumn == 0)
+                        SetItemData(listViewImpl.DataTable, nRow, 0, nData);
                     result.SetInt(1, 4, 1);
                 }
                 else
@@ -165,10 +168,13 @@ namespace Hwp.XControl
                 string text = args.GetString(2);
                 var listViewImpl = m_ListView.GetNativeImpl() as Talretec.Controls.Native.ListViewImpl;
 
-                // The column index becomes the column's name, so a second insert at the same index
-                // gives a duplicate name.
-                listViewImpl.Header.Add(new Talretec.Controls.Native.ListViewHeaderData(text, nCol.ToString()));
-                listViewImpl.DataTable.Columns.Add(nCol.ToString());
+                // The column index becomes the column's name, unless that name is taken, when an
+                // unused number is chosen instead.
+                string name = nCol.ToString();
+                for (int n = listViewImpl.DataTable.Columns.Count; listViewImpl.DataTable.Columns.Contains(name); n++)
+                    name = n.ToString();
+                listViewImpl.Header.Add(new Talretec.Controls.Native.ListViewHeaderData(text, name));
+                listViewImpl.DataTable.Columns.Add(name);
                 // This returns the new column count, not the index of the column.
                 result.SetInt(1, 4, listViewImpl.DataTable.Columns.Count);
 
@@ -280,10 +286,9 @@ namespace Hwp.XControl
                             SetItemData(listViewImpl.DataTable, nRow, 0, nData);
                         }
                     }
-                    // A success reports the index of the last row, not the inserted one; with
-                    // clamping, appends give the same number.
+                    // A success reports the index of the inserted row, after clamping.
                     if (!result.ItemExist(1))
-                        result.SetInt(1, 4, m_ListView.RowCount - 1);
+                        result.SetInt(1, 4, nRow);
                 }
                 else
                 {
@@ -389,7 +394,10 @@ namespace Hwp.XControl
                 }
                 else
                 {
+                    int nData = (nColumn == 0) ? GetItemData(listViewImpl.DataTable, nRow, 0) : 0;
                     SetItem(listViewImpl.DataTable, nRow, nColumn, sText);
+                    if (nColumn == 0)
+                        SetItemData(listViewImpl.DataTable, nRow, 0, nData);
                     result.SetInt(1, 4, 1);
                 }
 
@@ -622,8 +630,8 @@ namespace Hwp.XControl
 
         private void SetItemData(DataTable table, int row, int col, int data)
         {
-            // Item data hangs on the cell object itself, so replacing the cell through SetItem
-            // loses it.
+            // Item data hangs on the cell object itself, so a caller replacing the cell through
+            // SetItem sets it again on the new cell.
             Properties.SetObjectData(table.Rows[row][col], data);
         }
 
