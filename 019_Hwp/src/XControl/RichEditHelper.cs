@@ -91,7 +91,14 @@ namespace Hwp.XControl {
                 // A negative paragraph index leaves the caret where it is; the character argument
                 // is read but not used.
                 if (para >= 0) {
-                    (m_Edit.GetNativeImpl() as EditImpl).CaretIndex = (int)para;
+                    // The position counts characters, like the edit's caret index; a position past
+                    // the end puts the caret at the end.
+                    System.Windows.Controls.RichTextBox rtb = m_Edit.GetNativeImpl() as System.Windows.Controls.RichTextBox;
+                    System.Windows.Documents.TextPointer pos = rtb.Document.ContentStart.GetInsertionPosition(System.Windows.Documents.LogicalDirection.Forward);
+                    for (int i = 0; i < para && pos.GetNextInsertionPosition(System.Windows.Documents.LogicalDirection.Forward) != null; i++) {
+                        pos = pos.GetNextInsertionPosition(System.Windows.Documents.LogicalDirection.Forward);
+                    }
+                    rtb.CaretPosition = pos;
                 }
             } else {
                 return base.Invoke(method, ref args, ref result);
