@@ -184,7 +184,11 @@ namespace Hwp.XControl
             }
             else if (method == "SetWindowText")
             {
-                this.m_SpinCombo.Cur = double.Parse(args.GetString(1));
+                double value;
+                if (double.TryParse(args.GetString(1), out value))
+                {
+                    this.m_SpinCombo.Cur = value;
+                }
             }
             else if (method == "GetWindowText")
             {
