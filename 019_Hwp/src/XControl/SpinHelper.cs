@@ -134,8 +134,11 @@ namespace Hwp.XControl {
                 int ratio = args.GetInt(1);
                 m_Spin.Ratio = ratio;
             } else if (method == "SetWindowText") {
-                // Throws on text that is not a number.
-                m_Spin.Cur = Double.Parse(args.GetString(1));
+                // Text that is not a number is ignored.
+                double parsed;
+                if (Double.TryParse(args.GetString(1), out parsed)) {
+                    m_Spin.Cur = parsed;
+                }
             } else if (method == "GetWindowText") {
                 result.SetString(1, m_Spin.Cur.ToString());
             } else if (method == "IsFocused") {
