@@ -125,12 +125,12 @@ namespace Hwp.XControl
 
                     // The hide is applied before this check, so a page hidden in this pass is
                     // never chosen as the fallback.
-                    if (first == -1 && item.Visibility == System.Windows.Visibility.Visible)
+                    if (first == -1 && item != null && item.Visibility == System.Windows.Visibility.Visible)
                         first = i;
 
                     // A selection resting on a page that is no longer visible is dropped, so a
                     // visible one can be picked below.
-                    if (m_Tab.SelectedIndex == i && item.Visibility != System.Windows.Visibility.Visible)
+                    if (m_Tab.SelectedIndex == i && item != null && item.Visibility != System.Windows.Visibility.Visible)
                         m_Tab.SelectedIndex = -1;
                 }
 
