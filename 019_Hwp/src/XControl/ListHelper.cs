@@ -206,7 +206,7 @@ namespace Hwp.XControl
                 int index = args.GetInt(1);
                 bool enabled = args.GetInt(2) == 1;
 
-                if (index >= listImpl.Items.Count)
+                if (index < 0 || index >= listImpl.Items.Count)
                     return true;
 
                 var widgetItem = listImpl.Items.GetItemAt(index) as Talretec.Controls.Data;
@@ -222,7 +222,7 @@ namespace Hwp.XControl
                 int index = args.GetInt(1);
                 bool enabled = args.GetInt(2) == 1;
 
-                if (index >= listImpl.Items.Count)
+                if (index < 0 || index >= listImpl.Items.Count)
                     return true;
 
                 var widgetItem = listImpl.Items.GetItemAt(index) as Talretec.Controls.Data;
@@ -246,7 +246,7 @@ namespace Hwp.XControl
             {
                 var listImpl = (this.m_List.GetNativeImpl() as Talretec.Controls.Native.ListImpl);
                 int index = args.GetInt(1);
-                if (index >= listImpl.Items.Count)
+                if (index < 0 || index >= listImpl.Items.Count)
                     return true;
                 var item = listImpl.Items.GetItemAt(index) as OwnerDrawItemData;
                 if (item != null)

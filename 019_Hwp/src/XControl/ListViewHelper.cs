@@ -71,8 +71,7 @@ namespace Hwp.XControl
                 var listViewImpl = m_ListView.GetNativeImpl() as Talretec.Controls.Native.ListViewImpl;
                 int nIndex = args.GetInt(1);
                 int nPartialOk = args.GetInt(2);
-                // A negative index is not rejected here, so it reaches GetItemAt.
-                if (nIndex < listViewImpl.Items.Count)
+                if (nIndex >= 0 && nIndex < listViewImpl.Items.Count)
                 {
                     listViewImpl.ScrollIntoView(listViewImpl.Items.GetItemAt(nIndex));
                     result.SetInt(1, 4, 1);

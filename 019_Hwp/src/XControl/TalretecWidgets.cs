@@ -228,8 +228,8 @@ namespace Hwp.XControl
 				result.SetInt(1, 4, nIndex); 
 			}
 			else if (method == "DeleteString") { var nIndex = args.GetInt(1); m_Combo.RemoveItemAt(nIndex); result.SetInt(1, 4, 1); }
-			else if (method == "GetLBTextLen") { var nIndex = args.GetInt(1); if (nIndex < m_Combo.ItemsCount) { result.SetInt(1, 4, m_Combo.GetItemAt(nIndex).Caption.Length); } }
-			else if (method == "GetLBText") { var nIndex = args.GetInt(1); if (nIndex < m_Combo.ItemsCount) { result.SetString(1, m_Combo.GetItemAt(nIndex).Caption); } }
+			else if (method == "GetLBTextLen") { var nIndex = args.GetInt(1); if (nIndex >= 0 && nIndex < m_Combo.ItemsCount) { result.SetInt(1, 4, m_Combo.GetItemAt(nIndex).Caption.Length); } }
+			else if (method == "GetLBText") { var nIndex = args.GetInt(1); if (nIndex >= 0 && nIndex < m_Combo.ItemsCount) { result.SetString(1, m_Combo.GetItemAt(nIndex).Caption); } }
             else if (method == "FindStringExact"|| method == "FindString")
             {
                 // Matching ignores case; a negative start is treated as 0; -1 is written first so
