@@ -707,7 +707,16 @@ namespace Hwp.XControl
                 if (nParentID == RootID)
                     parentItems = impl.Items;           // 0 부모가 없으면 root 노드다.
                 else
-                    parentItems = m_TreeView.FindItem(nParentID).Items;
+                {
+                    // An unknown parent id inserts nothing and answers 0, as SetItemText does.
+                    var parent = m_TreeView.FindItem(nParentID);
+                    if (parent == null)
+                    {
+                        result.SetInt(1, 4, 0);
+                        return true;
+                    }
+                    parentItems = parent.Items;
+                }
 
                 // 0 inserts the item as the first child. An unknown previous sibling also falls
                 // back to 0.
@@ -920,8 +929,10 @@ namespace Hwp.XControl
                 int nData = args.GetInt(2);     // Set값
 
                 m_TreeView.GetNativeImpl();
-                // Only selection is applied, whatever the mask and data are; an unknown id throws.
-                m_TreeView.FindItem(nItemID).IsSelected = true;
+                // Only selection is applied, whatever the mask and data are; an unknown id is ignored.
+                var item = m_TreeView.FindItem(nItemID);
+                if (item != null)
+                    item.IsSelected = true;
             }
             else
                 return base.Invoke(method, ref args, ref result);
