@@ -250,8 +250,8 @@ namespace EqMacro
         public void SaveAsMacroList(string filePath, string fileName)
         {
             string json = serializer.Serialize(EqMacroList);
-            // Directory creation sits outside the try, so its exceptions reach the caller, while
-            // write failures below are ignored.
+            // Directory creation sits outside the try, so its exceptions reach the caller, as do
+            // write failures below.
             if (!Directory.Exists(filePath))
             {
                 Directory.CreateDirectory(filePath);
@@ -264,7 +264,7 @@ namespace EqMacro
                 filePath += "\\";
                 File.WriteAllText(filePath + fileName, json, Encoding.UTF8);
             }
-            catch { }
+            catch { throw; }
         }
 
         /// <summary>
@@ -283,7 +283,7 @@ namespace EqMacro
             { 
                 File.WriteAllText(Path + FileName, json, Encoding.UTF8);
             }
-            catch { }
+            catch { throw; }
         }
     }
 }

@@ -79,5 +79,15 @@ namespace EqMacro.Tests
             Assert.False(full.AddItem(Macro("over", "z")));
             Assert.Equal(500, full.GetCount());
         }
+
+        [Fact]
+        public void SaveToALockedFileReportsTheFailure()
+        {
+            EqMacroManager editor = new EqMacroManager();
+            editor.AddItem(Macro("half", "{1} over {2}"));
+            Directory.CreateDirectory(dir);
+            using (new FileStream(EqMacroManager.Path + EqMacroManager.FileName, FileMode.Create, FileAccess.ReadWrite, FileShare.None))
+                Assert.ThrowsAny<IOException>(() => editor.SaveMacroList());
+        }
     }
 }
