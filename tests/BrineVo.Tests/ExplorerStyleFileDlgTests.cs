@@ -36,5 +36,13 @@ namespace BrineVo.Tests
                 Assert.Null(dlg.GetFileName());
             }
         }
+
+        [Fact]
+        public void SecondDisposeDoesNothing()
+        {
+            var dlg = new ExplorerStyleFileDlg(ExplorerStyleFileDlg.DIALOG_TYPE.openFileDlg, null);
+            dlg.Dispose();
+            Assert.Null(Record.Exception(() => dlg.Dispose()));
+        }
     }
 }

@@ -549,6 +549,9 @@ namespace AlbeNia
         /// </summary>
         protected virtual void Dispose(bool disposing)
         {
+            if (disposed)
+                return;
+            disposed = true;
             if (disposing)
             {
                 DisposeManaged();
@@ -569,6 +572,7 @@ namespace AlbeNia
         /// Frees the GCHandle in DisposeManaged. It is not freed on the finalizer path.
         /// </summary>
         private System.Runtime.InteropServices.GCHandle handle;
+        private bool disposed;
         private unsafe CExplorerStyleFileDlg* nativePointer;
         private unsafe StringSiteProxy* m_stringSite;
         private unsafe ItemSelectedListener* itemSelectedListener;
