@@ -706,6 +706,8 @@ namespace BrineVo
 							{
 								paragraph.Inlines.Add(run);
 							}
+							run = new Run();
+							stringBuilder = new StringBuilder();
 							break;
 						}
 						}
