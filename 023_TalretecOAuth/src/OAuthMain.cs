@@ -325,10 +325,11 @@ namespace Talretec.OAuth
                     DateTime endTime = DateTime.Now;
                     // Drops the sub-second part of the end time, so a loop that stops within the
                     // same second as the deadline still counts as reaching it.
-                    endTime = endTime.AddMilliseconds(endTime.Millisecond * -1);
-                    // The deadline is the start time plus the timer interval. Example: a start at
-                    // 10:00:00.400 gives a deadline of 10:05:00.400.
+                    endTime = endTime.AddTicks(-(endTime.Ticks % TimeSpan.TicksPerSecond));
+                    // The deadline is the start time plus the timer interval, with its sub-second
+                    // part dropped too. Example: a start at 10:00:00.400 gives a deadline of 10:05:00.
                     startTime = startTime.AddMilliseconds(timer.Interval);
+                    startTime = startTime.AddTicks(-(startTime.Ticks % TimeSpan.TicksPerSecond));
 
                     // Only an expired timer leads here without a token. Anything earlier, such as
                     // a listener failure, keeps Error_UnknownException.
