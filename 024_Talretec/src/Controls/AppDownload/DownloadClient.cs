@@ -359,7 +359,11 @@ namespace Talretec.Controls.AppDownload
 
                             // Chunk size is the first adapter's speed in bits per second divided
                             // by 100. Example: 1 Gbps gives 10,000,000 bytes per read.
-                            len = Convert.ToInt32(adapter.Speed) / 100;
+                            long speed = adapter.Speed / 100;
+                            if (speed > 0 && speed <= int.MaxValue)
+                            {
+                                len = (int)speed;
+                            }
                         }
                         else
                             len = 81920;                         
@@ -373,7 +377,10 @@ namespace Talretec.Controls.AppDownload
                     }
                     catch(Exception e)
                     {
-                        break;
+                        Close();
+                        reader.Close();
+                        fileWriter.Close();
+                        return;
                     }
 
                     Thread.Sleep(1);
@@ -424,8 +431,18 @@ namespace Talretec.Controls.AppDownload
             long start = 0;
             cntWritten = 0;
             PrepareFile(out start);
+            if (File.Exists(m_localFilePath))
+            {
+                cntWritten = start;
+                return HttpStatusCode.OK;
+            }
 
             HttpStatusCode? status = PrepareDownload(start, ref cntWritten);
+            if (status == null)
+            {
+                Close();
+                return null;
+            }
 
             DownloadToFile(data, out cntWritten);
 
