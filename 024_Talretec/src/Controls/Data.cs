@@ -328,7 +328,7 @@ namespace Talretec.Controls
 
         private void UnregisterEvent()
         {
-            this.propertyChanged.Dispose();
+            this.propertyChanged = null;
         }
 
         #region Event PropertyChanged
