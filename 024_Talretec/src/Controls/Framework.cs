@@ -646,7 +646,7 @@ namespace Talretec.Controls
             if (progressId == -1)
             {//make new ProgressDlg
                 int newProgressId = CreateNewProgressId();
-                progressEngineSite.Id = newProgressId;
+                if (progressEngineSite != null) progressEngineSite.Id = newProgressId;
                 var p = new ProgressDlg(Engine, newProgressId, val, progressEngineSite, isDelayShow);
                 // An empty title falls back to the application name, on creation and on every
                 // update.

@@ -28,7 +28,7 @@ namespace Talretec.Controls
 
             // 사용자 취소를 사용한다면, 
             // HasCancel 속성을 설정하고 ....
-            if (progressEngineSite.IsSupportCancel()) {
+            if (progressEngineSite != null && progressEngineSite.IsSupportCancel()) {
                 impl.HasCancel = true;
                 impl.Canceled += new System.Windows.RoutedEventHandler(impl_Canceled);
             }
