@@ -227,7 +227,7 @@ namespace Talretec.Controls.Manager
 
             // An open request made while opening is unavailable is dropped, not remembered for
             // later.
-            if (AvailableOpen() == false)
+            if (isOpen && AvailableOpen() == false)
                 return;
 
             button.IsOpen = isOpen;
@@ -243,8 +243,8 @@ namespace Talretec.Controls.Manager
         }
 
         /// <summary>
-        /// IsHide is recorded even when the frame cannot open now. Only an available frame follows
-        /// it at once: hiding closes the button and unhiding opens it.
+        /// IsHide is recorded even when the frame cannot open now. Hiding always closes the button;
+        /// unhiding opens it only on an available frame.
         /// </summary>
         public void SetIsHide(bool isHide)
         {
@@ -257,7 +257,7 @@ namespace Talretec.Controls.Manager
 
             button.IsHide = isHide;
 
-            if (AvailableOpen() == false)
+            if (isHide == false && AvailableOpen() == false)
                 return;
 
             button.IsOpen = !isHide;
