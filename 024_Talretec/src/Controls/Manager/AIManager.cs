@@ -151,7 +151,7 @@ namespace Talretec.Controls.Manager
 			{
 				url = value;
 
-				OfficeAIWorkspace.ReloadBrowser();
+				OfficeAIWorkspace?.ReloadBrowser();
 			}
 		}
 		public string HelpUrl
@@ -556,7 +556,7 @@ namespace Talretec.Controls.Manager
 			{
 				JObject file = new JObject();
 				file["path"] = path;
-				file["size"] = path.Length;
+				file["size"] = File.Exists(path) ? new FileInfo(path).Length : 0;
 				files.Add(file);
 			}
 			argDic.Add("files", files);
