@@ -37,7 +37,7 @@ namespace Talretec.Controls.Manager
 			set
 			{
 				currentOptionName = value;
-				OnNotifyPropertyChanged(currentOptionName);
+				OnNotifyPropertyChanged("CurrentOptionName");
 			}
 		}
 
@@ -91,7 +91,7 @@ namespace Talretec.Controls.Manager
 
 		private void UnregisterEvent()
 		{
-			PropertyChanged.Dispose();
+			PropertyChanged = null;
 		}
 
 		#endregion
@@ -103,8 +103,8 @@ namespace Talretec.Controls.Manager
         #region OnNotifyPropertyChanged
         protected void OnNotifyPropertyChanged(string propertyName)
         {
-            // The setter passes the value itself, so setting CurrentOptionName to null trips this
-            // assertion.
+            // The setter passes the property name, so setting CurrentOptionName to null does not
+            // trip this assertion.
             Debug.AssertThrow(null != propertyName, ErrorCode.NullArgument);
 
             if (null != PropertyChanged)
