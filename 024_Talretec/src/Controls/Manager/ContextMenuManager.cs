@@ -285,8 +285,9 @@ namespace Talretec.Controls.Manager
                 return;
 
             this.ContextMenus.TryGetValue(lazyContextMenu.Id, out menu);
-            // The definition for Id must exist here. TryGetValue leaves menu null when the id is
-            // unknown.
+            // TryGetValue leaves menu null when the id is unknown, and then nothing is copied.
+            if (menu == null)
+                return;
             lazyContextMenu.ContainerType = menu.ContainerType;
             lazyContextMenu.LazyViewCreater = menu.LazyViewCreater;
             lazyContextMenu.XmlText = menu.XmlText;
@@ -330,6 +331,9 @@ namespace Talretec.Controls.Manager
             {
                 newMenu = new ContextMenu(this.Engine);
             }
+
+            if (newMenu == null)
+                return null;
             
             // Only the container type, the lazy view creator and the XML text are copied. The menu
             // builds its content from these.
