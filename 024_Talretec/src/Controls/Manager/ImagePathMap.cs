@@ -121,7 +121,7 @@ namespace Talretec.Controls.Manager
 					while (!sr.EndOfStream)
 					{
 						// Each line is "name?path"; a duplicate name or a line without '?' throws,
-						// and the map read so far is kept when Load then runs on top of it.
+						// and the map read so far is discarded before Load runs.
 						string[] impageMap = sr.ReadLine().Split('?');
 						collection.Add(impageMap[0], impageMap[1]);
 					}
@@ -134,6 +134,7 @@ namespace Talretec.Controls.Manager
 			}
 			catch
 			{
+				collection.Clear();
 				return false;
 			}
 
