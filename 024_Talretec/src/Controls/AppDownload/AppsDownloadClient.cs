@@ -82,6 +82,11 @@ namespace Talretec.Controls.AppDownload
 			get { return m_Index; }
 			set { m_Index = value; }
 		}
+
+		/// <summary>
+		/// The launcher item the download was asked for; its progress and state follow it.
+		/// </summary>
+		public AppData Data { get; set; }
 	}
 
 	public class AppsDownloadClient : DownloadClient

@@ -33,6 +33,7 @@ namespace Talretec.Controls.Manager
 
         public static bool IsDowning = false;
         public static ArrayList DownloadWaiting = new ArrayList();
+        private static readonly object DownloadLock = new object();
         private Engine Engine
         {
             get;
@@ -273,30 +274,41 @@ namespace Talretec.Controls.Manager
             }
             TargetInfo.Product = data.DownloadName;
             TargetInfo.DownloadIndex = data.Tag.ToString();
+            TargetInfo.Data = data;
 
             bool isDuplicate = false;
+            bool isStart = false;
 
-            foreach (AppInfo info in DownloadWaiting)
+            lock (DownloadLock)
             {
-                
-                if (info.UpdateURL == TargetInfo.UpdateURL)
+                foreach (AppInfo info in DownloadWaiting)
                 {
-                    isDuplicate = true;
+
+                    if (info.UpdateURL == TargetInfo.UpdateURL)
+                    {
+                        isDuplicate = true;
+                    }
+                }
+
+                if (!isDuplicate)
+                {
+                    if (data.DownloadName == AppInfoConstants.IntAddinSetup)
+                    {
+                        AppInfoConstants.IntAddinIndex = data.Tag.ToString();
+                    }
+                    DownloadWaiting.Add(TargetInfo);
+
+                    if (IsDowning == false)
+                    {
+                        IsDowning = true;
+                        isStart = true;
+                    }
                 }
             }
 
-            if (!isDuplicate)
+            if (isStart)
             {
-                if (data.DownloadName == AppInfoConstants.IntAddinSetup)
-                {
-                    AppInfoConstants.IntAddinIndex = data.Tag.ToString();
-                }
-                DownloadWaiting.Add(TargetInfo);
-
-                if (IsDowning == false)
-                {
-                    ThreadPool.QueueUserWorkItem(ProcessDownloadThread, data);
-                }
+                ThreadPool.QueueUserWorkItem(ProcessDownloadThread, data);
             }
         }
 
@@ -384,28 +396,43 @@ namespace Talretec.Controls.Manager
             }
             TargetInfo.Product = appData.DownloadName;
             TargetInfo.DownloadIndex = appData.Tag.ToString();
+            TargetInfo.Data = appData;
 
             bool isDuplicate = false;
+            bool isStart = false;
 
-            foreach (AppInfo info in DownloadWaiting)
+            lock (DownloadLock)
             {
-
-                if (info.UpdateURL == TargetInfo.UpdateURL)
+                foreach (AppInfo info in DownloadWaiting)
                 {
-                    isDuplicate = true;
+
+                    if (info.UpdateURL == TargetInfo.UpdateURL)
+                    {
+                        isDuplicate = true;
+                    }
+                }
+
+                if (!isDuplicate)
+                {
+                    if (appData.DownloadName == AppInfoConstants.IntAddinSetup)
+                    {
+                        AppInfoConstants.IntAddinIndex = appData.Tag.ToString();
+                    }
+                    DownloadWaiting.Add(TargetInfo);
+
+                    if (IsDowning == false)
+                    {
+                        IsDowning = true;
+                        isStart = true;
+                    }
                 }
             }
 
             if (!isDuplicate)
             {
-                if (appData.DownloadName == AppInfoConstants.IntAddinSetup)
-                {
-                    AppInfoConstants.IntAddinIndex = appData.Tag.ToString();
-                }
-                DownloadWaiting.Add(TargetInfo);
                 SetInstallationType(appData);
 
-                if (IsDowning == false)
+                if (isStart)
                 {
                     ThreadPool.QueueUserWorkItem(ProcessDownloadThread, data);
                 }
@@ -609,16 +636,26 @@ namespace Talretec.Controls.Manager
             }
 
             IsDowning = true;
-            while (DownloadWaiting.Count != 0)
+            while (true)
             {
-                AppInfo TargetInfo = (AppInfo)DownloadWaiting[0];
+                AppInfo TargetInfo;
+                lock (DownloadLock)
+                {
+                    if (DownloadWaiting.Count == 0)
+                    {
+                        IsDowning = false;
+                        break;
+                    }
+                    TargetInfo = (AppInfo)DownloadWaiting[0];
+                }
                 bool isResult = false;
 
                 DownloadIndex = TargetInfo.DownloadIndex;
+                appData = TargetInfo.Data ?? appData;
 
                 isResult = ProcessDownloadEach(appData, TargetInfo);
 
-                ProgressValue(data, 0, 100, 2);
+                ProgressValue(appData, 0, 100, 2);
 
                 if ((DownloadIndex == appData.Tag.ToString() && isResult != false) || (isResult && AppInfoConstants.IntAddinAppsIndex.Contains((int)appData.Tag) && AppInfoConstants.IntAddinAppsIndex.Contains(Convert.ToInt32(DownloadIndex))))
                 {
@@ -650,9 +687,11 @@ namespace Talretec.Controls.Manager
 
                 DownloadIndex = null;
                 appData.IsDownloadAbort = false;
-                DownloadWaiting.RemoveAt(0);
+                lock (DownloadLock)
+                {
+                    DownloadWaiting.RemoveAt(0);
+                }
             }
-            IsDowning = false;
         }
         /// <summary>
         /// 시작하기 다운로드시 프로그스 바에 보여질 퍼센트 수치
