@@ -135,7 +135,7 @@ namespace Talretec.Controls.Manager
 			}
 
 			// 옵션 확인
-			if (this.Engine.Framework.IsOption("EnableLog") == false)
+			if (this.Engine.Framework == null || this.Engine.Framework.IsOption("EnableLog") == false)
 			{
 				return;
 			}
