@@ -108,6 +108,7 @@ namespace Talretec.Controls.Manager
 						!uniqueIdInMap.Equals(uniqueId))
 					{
 						RemoveImageEffectThumbnail(uniqueIdInMap);
+						map.Remove(uniqueIdInMap);
 						break;
 					}
 				}
