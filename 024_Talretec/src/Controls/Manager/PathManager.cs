@@ -79,6 +79,8 @@ namespace Talretec.Controls.Manager
                     return;
 
                 exeDir = value;
+                if (exeDir[exeDir.Length - 1] != '\\' && exeDir[exeDir.Length - 1] != Path.DirectorySeparatorChar)
+                    exeDir += '\\';
             }
         }
 
