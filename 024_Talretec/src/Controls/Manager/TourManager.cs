@@ -216,10 +216,15 @@ namespace Talretec.Controls.Manager
                              tourDatas[dataIndex].ButtonCaption,
                              tourDatas[dataIndex].ButtonCommand);
                          tourPopup.IsOpen = true;
+                         timer.Stop();
 
                          // Cleared only once a step actually opens, so a tour that never found a
                          // target is offered again on the next start.
                          IsFirstTime = false;
+                     }
+                     else if (tourPopup == null)
+                     {
+                         timer.Stop();
                      }
                  }));
             };
