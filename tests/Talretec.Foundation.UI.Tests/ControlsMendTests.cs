@@ -1,27 +1,24 @@
 using System;
 using System.IO;
 using System.Net;
+using System.Reflection;
+using System.Runtime.Serialization;
 using System.Text;
 using LocalHttpStub;
 using Talretec.Controls;
 using Talretec.Controls.AppDownload;
 using Talretec.Controls.Manager;
+using Talretec.Util;
 using Xunit;
 
 namespace Talretec.Foundation.UI.Tests
 {
     /// <summary>
-    /// The framework's download client against a local server.
+    /// The framework's download client against a local server, and the closing of a cloud
+    /// document's local copy.
     /// </summary>
-    public class ControlsMendTests : IClassFixture<UserFolders>
+    public class ControlsMendTests
     {
-        readonly UserFolders folders;
-
-        public ControlsMendTests(UserFolders folders)
-        {
-            this.folders = folders;
-        }
-
         /// <summary>
         /// Serves one setup file at /setup.exe (a range past its end gets 416); any other path
         /// gets 404 with a text body.
@@ -83,6 +80,33 @@ namespace Talretec.Foundation.UI.Tests
         {
             using (System.Security.Cryptography.MD5 md5 = System.Security.Cryptography.MD5.Create())
                 return BitConverter.ToString(md5.ComputeHash(Encoding.UTF8.GetBytes(Path.GetFileName(filePath)))).Replace("-", "").ToLower();
+        }
+
+        /// <summary>
+        /// Closing a cloud document's local copy before any link was opened in this run removes
+        /// the copy. The copy lies in the test's own folder, its path holding the cloud temp
+        /// folder's name as the apps' copies do.
+        /// </summary>
+        [Fact]
+        public void ClosingACloudCopyBeforeAnyLinkRemovesIt()
+        {
+            using (UserFolders folders = new UserFolders())
+            {
+                Engine engine = (Engine)FormatterServices.GetUninitializedObject(typeof(Engine));
+                engine.Framework = new Framework();
+                engine.Framework.InitOptionInfo("921");
+                PathManager paths = new PathManager();
+                paths.Init(engine, null, "921", "HwpViewer", null, null, "en-US");
+                typeof(Engine).GetField("<PathManager>k__BackingField", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(engine, paths);
+
+                string copy = Path.Combine(folders.Root, "vfs") + VfsUtils.VfsTempPath + "q1.hwp";
+                UserFolders.Write(copy, "first quarter");
+                Assert.True(VfsUtils.IsVfsFile(copy));
+
+                new VfsManager(engine).CloseFile(copy);
+
+                Assert.False(File.Exists(copy));
+            }
         }
     }
 }

@@ -156,8 +156,8 @@ namespace Talretec.Controls.Manager
 			}
 
 			// Order: unlock on the service, drop the service's record, then delete the local file.
-			protocolManager.UnLockFile(filePath);
-			protocolManager.DeleteFile(filePath);
+			ProtocolManager.UnLockFile(filePath);
+			ProtocolManager.DeleteFile(filePath);
 			VfsUtils.DeleteFile(filePath);
 		}
 
