@@ -43,7 +43,7 @@ namespace Talretec.Controls.Manager
 
                 if (openPopups != null)
                 {
-                    foreach (OfficeAIPopup popup in openPopups)
+                    foreach (OfficeAIPopup popup in openPopups.ToArray())
                     {
                         popup.Close();
                     }
@@ -261,6 +261,7 @@ namespace Talretec.Controls.Manager
                 {
                     popup.Closed -= popup_ClosedEventHandler;
                     popup.Close();
+                    this.openPopups.RemoveAt(index);
                 }
             }
         }
