@@ -254,10 +254,10 @@ namespace Talretec.Controls.Manager
                 frameWindow = null;
                 frameWindowImpl = null;
 
-                LoadChildrenCompleted.Dispose();
-                EdgeDrag.Dispose();
-                EdgeDragStart.Dispose();
-                EdgeDragEnd.Dispose();
+                LoadChildrenCompleted = null;
+                EdgeDrag = null;
+                EdgeDragStart = null;
+                EdgeDragEnd = null;
             }
 
             disposed = true;
@@ -1435,9 +1435,15 @@ namespace Talretec.Controls.Manager
 
             Workspace workspace = null;
             WorkspaceItem workspaceItem = null;
+            changedItems.Clear();
 
             if (bOnlySelectedItem == false)
             {
+                for (int i = 0; i < fromWorkspace.GetWorkspaceItemCount(); i++)
+                {
+                    changedItems.Add(fromWorkspace.GetWorkspaceItem(i));
+                }
+
                 floatingWorkspaces.Remove(fromWorkspace);
                 floatingWorkspace.Workspace = null;
                 floatingWorkspace.Dispose();
