@@ -52,21 +52,21 @@ namespace Talretec.Controls.Native
             }
             set
             {
-                if (CheckedImage != null)
+                if (CheckedImage != value)
                 {
                     if (CheckedImage != null)
                     {
                         CheckedImage.Dispose();
                     }
-                }
 
-                // Every assignment stores the value and adds one RefCount to it, after disposing
-                // whatever image was held.
-                SetValue(CheckedImageProperty, value);
+                    // Assigning the image already held does nothing; otherwise the value is stored
+                    // and gains one RefCount, after disposing whatever image was held.
+                    SetValue(CheckedImageProperty, value);
 
-                if (value != null)
-                {
-                    ((Image)value).RefCount += 1;
+                    if (value != null)
+                    {
+                        ((Image)value).RefCount += 1;
+                    }
                 }
             }
         }
