@@ -6,6 +6,7 @@ namespace Talretec.Controls.Native
     using Talretec.Util;
     using System;
     using System.Collections.Generic;
+    using System.Linq;
     using System.Windows;
     using System.Windows.Automation.Peers;
     using System.Windows.Controls;
@@ -54,9 +55,8 @@ namespace Talretec.Controls.Native
                 {
                     menuItem = item as MenuItemBaseImpl;
                     // A menu item with a header is exposed through its header element. If the
-                    // header is not a UIElement, the cast gives null and is passed to
-                    // CreatePeerForElement.
-                    if (menuItem.Header != null)
+                    // header is not a UIElement, the menu item itself is exposed.
+                    if (menuItem.Header is UIElement)
                     {
                         peer = CreatePeerForElement(menuItem.Header as UIElement);
                     }
@@ -354,9 +354,9 @@ namespace Talretec.Controls.Native
 
         private void FocusFirstSubmenu()
         {
-            // The foreach cast throws if any item is not a MenuItem. Disabled, hidden and
-            // non-focusable items are skipped.
-            foreach (MenuItem item in this.Items)
+            // Items that are not MenuItems are skipped, as are disabled, hidden and
+            // non-focusable items.
+            foreach (MenuItem item in this.Items.OfType<MenuItem>())
             {
                 if (item.Focusable && item.IsEnabled &&
                     item.Visibility == System.Windows.Visibility.Visible)
@@ -372,10 +372,9 @@ namespace Talretec.Controls.Native
             MenuItem item;
             for (int i = this.Items.Count - 1; i >= 0; --i)
             {
-                // Unlike the forward search, a non-MenuItem becomes null here, and reading
-                // Focusable on it then throws.
+                // A non-MenuItem becomes null here and is skipped.
                 item = this.Items[i] as MenuItem;
-                if (item.Focusable && item.IsEnabled &&
+                if (item != null && item.Focusable && item.IsEnabled &&
                     item.Visibility == System.Windows.Visibility.Visible)
                 {
                     item.Focus();
