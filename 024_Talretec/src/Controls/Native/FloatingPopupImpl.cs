@@ -426,7 +426,7 @@ namespace Talretec.Controls.Native
         }
 
         /// <summary>
-        /// Width and height of 0 are passed to MoveWindow; any open color-picker popup is closed
+        /// The current window size is passed to MoveWindow; any open color-picker popup is closed
         /// first. Nothing happens while the handle is unknown.
         /// </summary>
         public void Move(double dipX, double dipY)
@@ -436,7 +436,12 @@ namespace Talretec.Controls.Native
                 this.HideColorPickerPopup();
 
                 Point ptPixel = CoordinateUtil.DipPointToPixelPoint(new Point(dipX, dipY));
-                bool bMove = NativeMethods.MoveWindow(this.Hwnd, (int)ptPixel.X, (int)ptPixel.Y, 0, 0, true);
+                Rect currentRc = CoordinateUtil.GetWindowRect(this.Hwnd);
+                Point ptTopLeftPixel = CoordinateUtil.DipPointToPixelPoint(currentRc.TopLeft);
+                Point ptBottomRightPixel = CoordinateUtil.DipPointToPixelPoint(currentRc.BottomRight);
+                int widthPixel = (int)Math.Round(ptBottomRightPixel.X - ptTopLeftPixel.X);
+                int heightPixel = (int)Math.Round(ptBottomRightPixel.Y - ptTopLeftPixel.Y);
+                bool bMove = NativeMethods.MoveWindow(this.Hwnd, (int)ptPixel.X, (int)ptPixel.Y, widthPixel, heightPixel, true);
             }
         }
 
