@@ -354,7 +354,7 @@ namespace Talretec.Controls.Native
                 toolBarBorder.CaptionDrag -= toolBarBorder_CaptionDrag;
                 toolBarBorder.Close -= toolBarBorder_Close;
             }
-            ClickedCloseButton.Dispose();
+            ClickedCloseButton = null;
         }
 
         #endregion
