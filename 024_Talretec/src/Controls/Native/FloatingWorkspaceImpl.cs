@@ -194,7 +194,7 @@ namespace Talretec.Controls.Native
 
         private void UnregisterEvent()
         {
-            Resized.Dispose();
+            Resized = null;
         }
 
         #endregion
