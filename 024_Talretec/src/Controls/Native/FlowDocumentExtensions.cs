@@ -72,8 +72,8 @@ namespace Talretec.Controls.Native
         }
 
         /// <summary>
-        /// Concatenates run texts in the same order as the walk above; paragraph ends add no
-        /// characters.
+        /// Concatenates run texts in the same order as the walk above; paragraph ends add a
+        /// line break.
         /// </summary>
         private static string GetText(FlowDocument doc)
         {
@@ -81,7 +81,7 @@ namespace Talretec.Controls.Native
             foreach (TextElement run in GetRunsAndParagraphs(doc))
             {
                 var _run = run as Run;
-                result.Append(_run == null ? "" : _run.Text);
+                result.Append(_run == null ? Environment.NewLine : _run.Text);
             }
             return result.ToString();
         }
