@@ -212,6 +212,11 @@ namespace Talretec.Controls.Native
             if (e.Property == IsOpenProperty && (bool)e.NewValue == false)
             {
                 this.OnClosing();
+                if (this.IsOpen)
+                {
+                    // The popup was reopened in OnClosing; the close is no longer current.
+                    return;
+                }
             }
             base.OnPropertyChanged(e);
 
