@@ -145,7 +145,8 @@ namespace Talretec.Controls.Native
 				{
 					this.partNotificationPanel = this.GetTemplateChild("Part_NotificationPanel") as FrameworkElement;
 					this.partNotificationClose = this.GetTemplateChild("PART_NotificationClose") as TitleButtonImpl;
-					this.partNotificationClose.Click += new RoutedEventHandler(partNotificationClose_Click);
+					if(this.partNotificationClose != null)
+						this.partNotificationClose.Click += new RoutedEventHandler(partNotificationClose_Click);
 				}
 				return this.partNotificationPanel;
 			}
@@ -490,13 +491,16 @@ namespace Talretec.Controls.Native
 			{
 				SetValue(NotificationProperty, value);
 
+				FrameworkElement panel = PartNotificationPanel;
+				if (panel == null) return;
+
 				if (string.IsNullOrEmpty(value))
 				{
-					PartNotificationPanel.Visibility = Visibility.Collapsed;
+					panel.Visibility = Visibility.Collapsed;
 				}
 				else
 				{
-					PartNotificationPanel.Visibility = Visibility.Visible;
+					panel.Visibility = Visibility.Visible;
 				}
 			}
 		}
@@ -1034,7 +1038,8 @@ namespace Talretec.Controls.Native
 			this.PartLauncherHolder = this.GetTemplateChild("PART_LauncherHolder") as ContentControl;
 
 			this.partNotificationClose = this.GetTemplateChild("PART_NotificationClose") as TitleButtonImpl;
-			this.partNotificationClose.Click += new RoutedEventHandler(partNotificationClose_Click);
+			if(this.partNotificationClose != null)
+				this.partNotificationClose.Click += new RoutedEventHandler(partNotificationClose_Click);
 
 			partWorkspaceEdgeDragBorder = this.Template.FindName("PART_WSResizePreviewLine", this) as System.Windows.Controls.Border;
 			
@@ -1173,10 +1178,6 @@ namespace Talretec.Controls.Native
 
 		protected override void OnClosing(System.ComponentModel.CancelEventArgs e)
 		{
-			// The global input handler is detached even when closing is cancelled; the shown code
-			// does not reattach it.
-			InputManager.Current.PostProcessInput -= new ProcessInputEventHandler(InputManager_PostProcessInput);
-
 			// The first close request is cancelled and NotifyClose is raised instead. The window
 			// really closes only after isReadyClose is set, or once there is no handle. The flag
 			// is cleared on each real close.
@@ -1190,6 +1191,10 @@ namespace Talretec.Controls.Native
 			{
 				this.isReadyClose = false;
 				base.OnClosing(e);
+
+				// The global input handler is detached only when no Closing handler cancelled.
+				if(!e.Cancel)
+					InputManager.Current.PostProcessInput -= new ProcessInputEventHandler(InputManager_PostProcessInput);
 			}
 		}
 
