@@ -471,8 +471,8 @@ namespace Talretec.Controls.Native
                 FrameWindowImpl.LocationChanged -= FrameWindowImpl_LocationChanged;
             }
 
-            searchTextChanged.Dispose();
-            toolBoxPopupClosed.Dispose();
+            searchTextChanged = null;
+            toolBoxPopupClosed = null;
         }
 
 
@@ -544,7 +544,7 @@ namespace Talretec.Controls.Native
             // panel stays as it is.
             showToolArea = Engine.RecentManager.GetToolBoxPanelVisibility();
             // 全屏的时候先隐藏工具栏
-            if (!FrameWindowImpl.IsFullScreen)
+            if (FrameWindowImpl != null && !FrameWindowImpl.IsFullScreen)
                 FrameWindowImpl.ShowToolBoxPanel(showToolArea);
 
             partMenuBar = GetTemplateChild("PART_MenuBar") as Grid;
@@ -616,7 +616,8 @@ namespace Talretec.Controls.Native
         /// <param name="e">The <see cref="System.Windows.RoutedEventArgs"/> instance containing the event data.</param>
         private void partFold_Click(object sender, RoutedEventArgs e)
         {
-            FrameWindowImpl.ToggleToolPanel();
+            if (FrameWindowImpl != null)
+                FrameWindowImpl.ToggleToolPanel();
         }
 
         /// <summary>
@@ -626,7 +627,8 @@ namespace Talretec.Controls.Native
         /// <param name="e">EventArgs</param>
         private void partCloseDoc_Click(object sender, RoutedEventArgs e)
         {
-            FrameWindowImpl.DocumentClose();
+            if (FrameWindowImpl != null)
+                FrameWindowImpl.DocumentClose();
         }
 
         /// <summary>
