@@ -775,7 +775,7 @@ namespace Talretec.Controls.Native
                 if (buttonIndex == 0)
                     return MessageBox.Result.Retry;
                 else if (buttonIndex == 1)
-                    return MessageBox.Result.Ignore;
+                    return MessageBox.Result.Cancel;
             }
             #endregion
 
