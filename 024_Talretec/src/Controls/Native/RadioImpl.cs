@@ -265,8 +265,8 @@ namespace Talretec.Controls.Native {
 
             KeyDown -= new System.Windows.Input.KeyEventHandler(RadioImpl_KeyDown);
 
-            this.Checked.Dispose();
-            this.Unchecked.Dispose();
+            this.Checked = null;
+            this.Unchecked = null;
         }
 
         #endregion
