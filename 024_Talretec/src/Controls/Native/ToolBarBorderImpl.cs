@@ -80,8 +80,8 @@ namespace Talretec.Controls.Native
             if (closeButton != null)
                 closeButton.Click -= closeButton_Click;
 
-            CaptionDrag.Dispose();
-            Close.Dispose();
+            CaptionDrag = null;
+            Close = null;
         }
 
         #endregion
@@ -131,7 +131,7 @@ namespace Talretec.Controls.Native
         public override void OnApplyTemplate()
         {
             base.OnApplyTemplate();
-            captionLabel = GetTemplateChild(CaptionName) as FrameworkElement;
+            captionLabel = (GetTemplateChild("PART_Caption") ?? GetTemplateChild(CaptionName)) as FrameworkElement;
             closeButton = GetTemplateChild("PART_Close") as Button;
 
             // 订阅按钮事件
