@@ -130,17 +130,20 @@ namespace Talretec.Controls.Native
 
             set
             {
-                // Unlike Image, this setter has no equality check, so assigning the current
-                // SelectedImage again runs Dispose on it and then raises its RefCount.
-                if (this.SelectedImage != null && this.SelectedImage != null) // 기존 이미지 리소스는 해제한다.
+                // Like Image, this setter works only when the value actually changes, so assigning
+                // the current SelectedImage again neither disposes it nor raises its RefCount.
+                if (this.SelectedImage != value)
                 {
-                    this.SelectedImage.Dispose();
-                }
+                    if (this.SelectedImage != null) // 기존 이미지 리소스는 해제한다.
+                    {
+                        this.SelectedImage.Dispose();
+                    }
 
-                this.SetValue(SelectedImageProperty, value);
-                if (value != null)
-                {
-                    value.RefCount = value.RefCount + 1;
+                    this.SetValue(SelectedImageProperty, value);
+                    if (value != null)
+                    {
+                        value.RefCount = value.RefCount + 1;
+                    }
                 }
             }
         }
@@ -665,7 +668,7 @@ namespace Talretec.Controls.Native
                 this.partEditBox.LostKeyboardFocus -= new KeyboardFocusChangedEventHandler(this.partEditBox_LostKeyboardFocus);
             }
 
-            this.Commanding.Dispose();
+            this.Commanding = null;
         }
 
         /// <summary>
