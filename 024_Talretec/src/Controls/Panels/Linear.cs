@@ -114,7 +114,7 @@ namespace Talretec.Controls.Panels {
             if (grid != null) {
                 grid.ChildrenChanged -= impl_ChildrenChanged;
             }
-            this.ChildrenChangedHandler.Dispose();
+            this.ChildrenChangedHandler = null;
         }
 
         #endregion
