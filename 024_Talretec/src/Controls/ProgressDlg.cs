@@ -213,13 +213,13 @@ namespace Talretec.Controls
                     System.Windows.Application.Current.Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Send, new System.Action(delegate () {
                         if (this.Impl != null) {
                             // Setting DialogResult closes the modal window and ends ShowDialog;
-                            // true means the job finished, false means it was cancelled.
-                            this.Impl.DialogResult = !e.Cancelled;
+                            // true means the job finished, false means it was cancelled or failed.
+                            this.Impl.DialogResult = !e.Cancelled && e.Error == null;
                         }
                     }));
                 }
 
-                if (e.Cancelled == false) {
+                if (e.Cancelled == false && e.Error == null) {
                     Result = true;
                 }
             }
