@@ -404,10 +404,10 @@ namespace Talretec.Controls.Views {
                 impl.OpacityChanged -= new RoutedPropertyChangedEventHandler<double>(impl_OpacityChanged);
                 impl.IsVisibleChanged -= new DependencyPropertyChangedEventHandler(impl_IsVisibleChanged);
             }
-            Closing.Dispose();
+            Closing = null;
             Closed.Dispose();
-            StateChanged.Dispose();
-            OpacityChanged.Dispose();
+            StateChanged = null;
+            OpacityChanged = null;
             CheckDRMCommand = null;
             VisibleChanged = null;
         }
@@ -1118,14 +1118,13 @@ namespace Talretec.Controls.Views {
             }
         }
         public void ClearQuickMenu() {
-            GetQuickMenuPanel().Clear();
-            // The panel is cleared before its children are removed from the mnemonic list, so only
-            // the children still present after Clear are removed.
+            // The panel's children are removed from the mnemonic list before the panel is cleared.
             GetMnemonicItems(true).RemoveRange(GetQuickMenuPanel().Children);
+            GetQuickMenuPanel().Clear();
         }
         public void ClearDialogButton() {
-            GetDlgButtonPanel().Clear();
             GetMnemonicItems(true).RemoveRange(GetDlgButtonPanel().Children);
+            GetDlgButtonPanel().Clear();
         }
         /// <summary>
         /// Calling Show on a dialog that is already shown does not reinitialize it. It reattaches
