@@ -170,11 +170,10 @@ namespace Talretec.Controls.Views
                 return null;
             }
 
-            // Walks Children (the views made by the lazy creator), not items, so items added later
-            // through Add are found only if they are in Children.
+            // Walks items, so both lazily built items and items added later through Add are found.
             if (this.Children != null)
             {
-                foreach (Talretec.Controls.Widgets.MenuItemBase item in this.Children)
+                foreach (Talretec.Controls.Widgets.MenuItemBase item in this.items)
                 {
                     if (item.Id == id)
                     {
@@ -321,6 +320,11 @@ namespace Talretec.Controls.Views
                 if (this.mnemonicItems == null)
                 {
                     this.mnemonicItems = new Talretec.Controls.Manager.MnemonicItems(true);
+                }
+
+                if (!String.IsNullOrEmpty(this.XmlText))
+                {
+                    this.CreateMenu();
                 }
 
                 this.mnemonicItems.Clear();
