@@ -132,7 +132,7 @@ namespace Talretec.Controls.Views
                 impl.ClickedCloseButton -= impl_ClickedCloseButton;
             }
 
-            Closed.Dispose();
+            Closed = null;
         }
 
         /// <summary>
