@@ -157,8 +157,7 @@ namespace Talretec.Controls.Views
                 }
             }
 
-            // RectChanged is null when nobody has subscribed.
-            this.RectChanged.Dispose();
+            this.RectChanged = null;
         }
         #endregion
 
