@@ -1387,7 +1387,7 @@ namespace Talretec.Controls.Views
 
 						// With several menus, the controls of a single tool box are still offered
 						// alongside the menu items.
-						if (this.ToolBoxPanel.Children.Count == 1 && this.ToolBoxPanel.CurrentShowingToolBox != null)
+						if (this.ToolBoxPanel != null && this.ToolBoxPanel.Children.Count == 1 && this.ToolBoxPanel.CurrentShowingToolBox != null)
 						{
 							mnemonicItems.AddRange(this.ToolBoxPanel.CurrentShowingToolBox.Children);
 						}
