@@ -347,6 +347,8 @@ namespace Talretec.Controls.Views
                 case WM_POST_AI_COMMAND:
                     {
                         waitSendMessage = false;
+                        isInitAIMessage = true;
+                        SendWaitingMessage();
                         OnExecuteCommand(Marshal.PtrToStringUni(lParam));
                     }
                     break;
