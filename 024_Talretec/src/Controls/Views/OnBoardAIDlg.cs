@@ -14,7 +14,7 @@ namespace Talretec.Controls.Views
     public class OnBoardAIDlg : WebViewDlg
     {
         #region Constructor
-        public OnBoardAIDlg(Engine engine) : base(engine, engine.OfficeAIManager.OnBoardUrl, "common_web_dlg.xml")
+        public OnBoardAIDlg(Engine engine) : base(engine, engine.OfficeAIManager != null ? engine.OfficeAIManager.OnBoardUrl : null, "common_web_dlg.xml")
 		{
             if (engine.OfficeAIManager == null)
             {
@@ -187,7 +187,8 @@ namespace Talretec.Controls.Views
                     if (app.Equals(Engine.PathManager.AppName.ToLower()))
                     {
                         //AI 시작 스타트메뉴 닫기
-                        Engine.FrameSite.CurrentFrame.Launcher.Close();
+                        if (Engine.FrameSite != null && Engine.FrameSite.CurrentFrame != null)
+                            Engine.FrameSite.CurrentFrame.Launcher.Close();
 
                         //AI 시작
                         Engine.ActorManager.Run(Engine.OfficeAIManager.AIAssistantWSCommandName, null);
