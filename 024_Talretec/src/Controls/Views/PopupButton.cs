@@ -73,9 +73,9 @@ namespace Talretec.Controls.Views
 
 		void UnregisterEvent()
 		{
-			Commanding.Dispose();
-			Closed.Dispose();
-			Opened.Dispose();
+			Commanding = null;
+			Closed = null;
+			Opened = null;
 		}
 		#endregion
 
