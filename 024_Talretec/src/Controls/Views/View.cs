@@ -239,6 +239,8 @@ namespace Talretec.Controls.Views
 		/// </summary>
 		public void HideMnemonic()
 		{
+			UnregisterEvent();
+
 			if (this.Mnemonic == null) return;
 
 			if (this.GetMnemonicPopup() != null && this.GetMnemonicPopup().IsOpen == true)
