@@ -179,13 +179,17 @@ namespace Talretec.Controls.Views
                 if (browserProxy != null && browserProxy.IsLoaded())
                 {
                     if (browserProxy.isValidBrowser(browserProxy.browserObj))
+                    {
+                        Engine.Framework.ExecuteCommand_HwpCtrl(browserProxy, new IntPtr(-1));
                         browserProxy.destroyBrowser(browserProxy.browserObj);
+                    }
                 }
             }
 
             if (browserProxy != null && browserProxy.IsLoaded())
             {
                 browserProxy.Delete();
+                browserProxy.Dispose();
                 browserProxy = null;
             }
         }
