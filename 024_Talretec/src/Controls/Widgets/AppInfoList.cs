@@ -171,10 +171,10 @@ namespace Talretec.Controls.Widgets
                 this.impl.ItemRightButtonClick -= new MouseButtonEventHandler(Impl_ItemRightButtonClick);
             }
 
-            this.Commanding.Dispose();
-            this.ItemClick.Dispose();
-            this.ItemDoubleClick.Dispose();
-            this.ItemRightButtonClick.Dispose();
+            this.Commanding = null;
+            this.ItemClick = null;
+            this.ItemDoubleClick = null;
+            this.ItemRightButtonClick = null;
         }
 
         /// <summary>
