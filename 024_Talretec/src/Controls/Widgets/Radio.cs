@@ -113,9 +113,11 @@ namespace Talretec.Controls.Widgets {
             set
             {
                 GetImpl().GroupName = value;
-                // Each assignment adds the radio again, so the list can hold duplicates. Dispose
-                // removes only one entry.
-                RegisterGroupName.Add(this);
+                // The radio is added only once, so Dispose removes its single entry.
+                if (!RegisterGroupName.Contains(this))
+                {
+                    RegisterGroupName.Add(this);
+                }
             }
         }
 
@@ -210,8 +212,7 @@ namespace Talretec.Controls.Widgets {
                     impl.Dispose();
                     impl = null;
                 }
-                // Removes one registration. A radio whose group name was set more than once stays
-                // listed for the remaining entries.
+                // Removes the registration. The list holds each radio at most once.
                 if (RegisterGroupName.Contains(this))
                 {
                     RegisterGroupName.Remove(this);
@@ -549,13 +550,11 @@ namespace Talretec.Controls.Widgets {
                         }
                         else if (0 < m)
                         {
-                            // The first radio receives every later sibling's commands, but only
-                            // for a sibling with no Commanding handler yet. That keeps repeated
-                            // calls from adding the handler again.
-                            if (childRadio.radio_Commanding == null)
-                            {
-                                childRadio.Commanding += new EventHandler(firstRadio.sibling_Commanding);
-                            }
+                            // The first radio receives every later sibling's commands. The handler
+                            // is removed before it is added, which keeps repeated calls from
+                            // adding it again.
+                            childRadio.Commanding -= new EventHandler(firstRadio.sibling_Commanding);
+                            childRadio.Commanding += new EventHandler(firstRadio.sibling_Commanding);
                         }
                         m++;
                     }
@@ -570,9 +569,8 @@ namespace Talretec.Controls.Widgets {
 
                 foreach (Radio child in RegisterGroupName)
                 {
-                    // A registered radio whose GroupName was later set to null makes this
-                    // comparison throw.
-                    if (child.GroupName.Equals(this.GroupName))
+                    // The comparison also accepts a registered radio whose GroupName is null.
+                    if (string.Equals(child.GroupName, this.GroupName))
                     {
                         siblingRadios.Add(child);
 
@@ -582,10 +580,8 @@ namespace Talretec.Controls.Widgets {
                         }
                         else if (0 < m)
                         {
-                            if (child.radio_Commanding == null)
-                            {
-                                child.Commanding += new EventHandler(firstRadio.sibling_Commanding);
-                            }
+                            child.Commanding -= new EventHandler(firstRadio.sibling_Commanding);
+                            child.Commanding += new EventHandler(firstRadio.sibling_Commanding);
                         }
                         m++;
                     }
