@@ -79,7 +79,7 @@ namespace Talretec.Controls.Widgets
                 this.listImplRef.ScrollToSelectedItem();
                 e.Handled = true;
             }
-            else if (e.Key == Key.Down)
+            else if (e.Key == Key.Down && this.listImplRef.SelectedIndex < this.listImplRef.DataTable.Rows.Count - 1)
             {
                 this.listImplRef.SelectedIndex++;
                 this.listImplRef.ScrollToSelectedItem();
