@@ -47,6 +47,7 @@ namespace Talretec.Foundation.UI.Addin
 
         private int isInitialized;
         private AutoResetEvent initiatingEvent;
+        private readonly object initSync = new object();
 
         private Dictionary<string, AddinAdapter> addinAdapters;
         private AddinManifestManager addinManifestMananger;
@@ -190,8 +191,8 @@ namespace Talretec.Foundation.UI.Addin
 
             this.IsInitialized = false;
 
-            // Created before the loop, so a second worker that finds it non-null waits at WaitOne
-            // until the Set below instead of running Init again.
+            // Created before the loop; workers run Init one at a time under a lock, so a second
+            // worker finds IsInitialized set and does not run Init again.
             this.initiatingEvent = new AutoResetEvent(false);
 
             foreach (var manifest in this.AddinManifestMananger.Manifests)
@@ -234,7 +235,7 @@ namespace Talretec.Foundation.UI.Addin
                         {
                             addinAdapter.Dispose();
                         }
-                        else if (0 < addinAdapter.Manifest.Version.CompareTo(oldManifest.Version))
+                        else if (0 < CompareManifestVersion(addinAdapter.Manifest.Version, oldManifest.Version))
                         {
                             this.AddinAdapters.Remove(oldManifest.Id);
                             oldManifest.Dispose();
@@ -260,6 +261,21 @@ namespace Talretec.Foundation.UI.Addin
         }
 
         /// <summary>
+        /// Compares two version strings numerically when both parse, otherwise as strings.
+        /// </summary>
+        private static int CompareManifestVersion(string left, string right)
+        {
+            System.Version leftVersion;
+            System.Version rightVersion;
+            if (System.Version.TryParse(left, out leftVersion) && System.Version.TryParse(right, out rightVersion))
+            {
+                return leftVersion.CompareTo(rightVersion);
+            }
+
+            return left.CompareTo(right);
+        }
+
+        /// <summary>
         /// 예약된 확장팩 설치 또는 삭제 작업 일괄 수행 함수
         /// </summary>
         private void BatchAddinSetupProc()
@@ -267,6 +283,7 @@ namespace Talretec.Foundation.UI.Addin
             // Marker files are named "{id}_{dirName}.d", e.g. "pk_PackDir.d" means pack "pk"
             // installed in "{root}\PackDir", with any pending archive at "{root}\pk.zip".
             string[] tempFilePaths = Directory.GetFiles(FrameEngine.ControlEngine.PathManager.AddinRootDir, "*.d");
+            HashSet<string> skippedAddinIds = new HashSet<string>();
             if (null != tempFilePaths)
             {
                 foreach (var tempFilePath in tempFilePaths)
@@ -321,20 +338,29 @@ namespace Talretec.Foundation.UI.Addin
                             {
                                 ExtractAddinZip(names[0]);
                             }
+                            else if (false == deleted)
+                            {
+                                skippedAddinIds.Add(names[0]);
+                            }
                         }
                     }
                 }
             }
 
             // Every archive still present is extracted here: new installs that have no marker,
-            // plus any archive the marker pass above did not consume. The file name without ".zip"
-            // is taken as the pack id.
+            // plus any archive the marker pass above did not consume, except one whose old folder
+            // could not be deleted. The file name without ".zip" is taken as the pack id.
             string[] addinZipFilePaths = Directory.GetFiles(FrameEngine.ControlEngine.PathManager.AddinRootDir, "*.zip");
             if (null != addinZipFilePaths)
             {
                 foreach (var addinZipFilePath in addinZipFilePaths)
                 {
                     string addinId = Path.GetFileNameWithoutExtension(addinZipFilePath);
+
+                    if (skippedAddinIds.Contains(addinId))
+                    {
+                        continue;
+                    }
 
                     ExtractAddinZip(addinId);
                 }
@@ -739,17 +765,23 @@ namespace Talretec.Foundation.UI.Addin
             {
                 bw.DoWork += (sender, e) =>
                 {
-                    // The first worker runs Init on its own thread; later ones block until it
-                    // signals.
+                    // The first worker runs Init on its own thread; later ones block at the lock
+                    // until it finishes.
                     if (false == this.IsInitialized)
                     {
-                        if (null == this.initiatingEvent)
+                        lock (this.initSync)
                         {
-                            this.Init();
-                        }
-                        else
-                        {
-                            this.initiatingEvent.WaitOne();
+                            if (false == this.IsInitialized)
+                            {
+                                if (null == this.initiatingEvent)
+                                {
+                                    this.Init();
+                                }
+                                else
+                                {
+                                    this.initiatingEvent.WaitOne();
+                                }
+                            }
                         }
                     }
 
