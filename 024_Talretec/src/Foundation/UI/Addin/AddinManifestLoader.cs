@@ -59,7 +59,9 @@ namespace Talretec.Foundation.UI.Addin
                     }
 
                     // 업데이트 블럭 버전이 현재 APP 버전보다 높다면
-                    if (strVersion.CompareTo(appVersion) > 0)
+                    if (Version.TryParse(strVersion, out Version requiredVersion) && Version.TryParse(appVersion, out Version currentVersion)
+                        ? requiredVersion > currentVersion
+                        : strVersion.CompareTo(appVersion) > 0)
                     {
                         // 업뎃블럭 안함.
                         return null;
@@ -243,7 +245,7 @@ namespace Talretec.Foundation.UI.Addin
         /// </summary>
         public static void AddAddinIdAttr(XmlDocument doc, XmlNode node, string addinId)
         {
-            if (node == null)
+            if (node == null || node.Attributes == null)
             {
                 return;
             }
