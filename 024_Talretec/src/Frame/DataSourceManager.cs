@@ -83,6 +83,11 @@ namespace Talretec.Frame
             if (disposing == true)
             {
                 // Release managed code
+                if (this.delayLoadThread != null && this.delayLoadThread.IsAlive == true)
+                {
+                    this.delayLoadThread.Join();
+                }
+
                 if (this.dataSources != null)
                 {
                     foreach (DataSource dataSource in dataSources.Values)
@@ -119,10 +124,19 @@ namespace Talretec.Frame
         /// </summary>
         public void Init()
         {
-            // Drops the dictionary without releasing RefCount or disposing, unlike Dispose; the
-            // next access reloads.
+            // Drops the dictionary after releasing each RefCount, but without disposing, unlike
+            // Dispose; the next access reloads.
+            if (this.delayLoadThread != null && this.delayLoadThread.IsAlive == true)
+            {
+                this.delayLoadThread.Join();
+            }
+
             if (this.dataSources != null)
             {
+                foreach (DataSource dataSource in this.dataSources.Values)
+                {
+                    dataSource.RefCount--;
+                }
                 this.dataSources = null;
             }
 
