@@ -700,11 +700,7 @@ namespace Talretec.Frame.Dlg
                 }
 
                 string userShortCutUxXmlFilePath = pathManager.GetUserShortcutUxXmlPath(SelectedUxXmlName);
-                if (File.Exists(userShortCutUxXmlFilePath) == true)
-                {
-                    CurrentShortCutUxXml.Load(userShortCutUxXmlFilePath);
-                }
-                else if (File.Exists(pathManager.ShortcutUxXmlFilePath) == true)
+                if (File.Exists(pathManager.ShortcutUxXmlFilePath) == true)
                 {
                     CurrentShortCutUxXml.Load(pathManager.ShortcutUxXmlFilePath);
                 }
@@ -712,6 +708,12 @@ namespace Talretec.Frame.Dlg
                 {
                     CurrentShortCutUxXml.LoadFromAssembly(ExecutingAssembly,
                         pathManager.ShortcutUxXmlResourceName);
+                }
+                if (File.Exists(userShortCutUxXmlFilePath) == true)
+                {
+                    var userShortCutUxXml = new ShortCutUxXmlHandler(CurrentEngine);
+                    userShortCutUxXml.Load(userShortCutUxXmlFilePath);
+                    CurrentShortCutUxXml.ApplyCustomShortCut(userShortCutUxXml);
                 }
 
                 UpdateThemeCombo();
@@ -745,23 +747,24 @@ namespace Talretec.Frame.Dlg
                     bNeedChange = true;
                 }
 
-                if (File.Exists(Engine.PathManager.FrameUxXmlFilePath) == true)
+                PathManager selectedPathManager = CurrentEngine.ControlEngine.PathManager;
+                if (File.Exists(selectedPathManager.FrameUxXmlFilePath) == true)
                 {
-                    CurrentFrameUxXml.Load(Engine.PathManager.FrameUxXmlFilePath);
+                    CurrentFrameUxXml.Load(selectedPathManager.FrameUxXmlFilePath);
                 }
                 else
                 {
-                    CurrentFrameUxXml.LoadFromAssembly(ExecutingAssembly, Engine.PathManager.FrameUxXmlResourceName);
+                    CurrentFrameUxXml.LoadFromAssembly(ExecutingAssembly, selectedPathManager.FrameUxXmlResourceName);
                 }
 
-                if (File.Exists(Engine.PathManager.ShortcutUxXmlFilePath) == true)
+                if (File.Exists(selectedPathManager.ShortcutUxXmlFilePath) == true)
                 {
-                    CurrentShortCutUxXml.Load(Engine.PathManager.ShortcutUxXmlFilePath);
+                    CurrentShortCutUxXml.Load(selectedPathManager.ShortcutUxXmlFilePath);
                 }
                 else
                 {
                     CurrentShortCutUxXml.LoadFromAssembly(ExecutingAssembly,
-                        Engine.PathManager.ShortcutUxXmlResourceName);
+                        selectedPathManager.ShortcutUxXmlResourceName);
                 }
 
                 // The running frame is told to reload only if user files actually existed.
@@ -1446,7 +1449,7 @@ namespace Talretec.Frame.Dlg
             }
 
             string userShortCutUxXmlFilePath =
-                frameEngine.ControlEngine.PathManager.GetUserShortcutUxXmlPath(SelectedUxXmlName);
+                frameEngine.ControlEngine.PathManager.GetUserShortcutUxXmlPath(uxXmlName);
             if (File.Exists(userShortCutUxXmlFilePath) == true)
             {
                 var userShortCutUxXml = new ShortCutUxXmlHandler(frameEngine);
@@ -1525,6 +1528,10 @@ namespace Talretec.Frame.Dlg
                     // GetCommandListDs call here also caches that group's source, so one pass over
                     // "all" fills the cache for every group.
                     commandDs = GetCommandListDs(uxXmlName, group.Name);
+                    if (commandDs == null)
+                    {
+                        continue;
+                    }
                     foreach (CommandData sdu in commandDs)
                     {
                         itemData = (CommandListItemData)sdu.Tag;
