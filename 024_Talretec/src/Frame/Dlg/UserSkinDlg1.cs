@@ -375,6 +375,7 @@ namespace Talretec.Frame.Dlg
             }
             this.Engine.FrameSite.ChangeSkin(((SkinFileData)skinNameCombo.GetSelectedItem()).Caption);
             this.Engine.SkinManager.IsSkinChanged = true;
+            this.originSkinName = ((SkinFileData)skinNameCombo.GetSelectedItem()).Caption;
             base.OnOK();
         }
 
@@ -727,9 +728,9 @@ namespace Talretec.Frame.Dlg
                     {
                         if (set.ColorButton.ColorInfo == null)
                         {
-                            // This cast assumes every brush-type key in the compared dictionary
-                            // holds a SolidColorBrush.
-                            DictionaryColor color = ((SolidColorBrush)dic[set.Key]).Color;
+                            // The stored value is read as a colour the same way SetColorButtons
+                            // reads it.
+                            DictionaryColor color = GetDicColor(dic[set.Key]);
                             if (color.A == 0)
                             {
                                 continue;
@@ -739,7 +740,7 @@ namespace Talretec.Frame.Dlg
                         else
                         {
                             DictionaryColor color = set.ColorButton.ColorInfo.ArgbValue;
-                            if (color.Equals(((SolidColorBrush)dic[set.Key]).Color))
+                            if (color.Equals(GetDicColor(dic[set.Key])))
                             {
                                 continue;
                             }
@@ -771,11 +772,28 @@ namespace Talretec.Frame.Dlg
             {
                 return false;
             }
-            else if (previewImage.Image.Source.Equals(((ImageBrush)dic["ImageBrush.ToolBoxImage"]).ImageSource as BitmapSource))
+            else if (previewImage.Image != null && previewImage.Image.Source.Equals(((ImageBrush)dic["ImageBrush.ToolBoxImage"]).ImageSource as BitmapSource))
             {
                 return false;
             }
             return true;
+        }
+        private static DictionaryColor GetDicColor(object value)
+        {
+            if (value is SolidColorBrush)
+            {
+                return ((SolidColorBrush)value).Color;
+            }
+            if (value is DictionaryColor)
+            {
+                return (DictionaryColor)value;
+            }
+            LinearGradientBrush gradient = value as LinearGradientBrush;
+            if (gradient != null && gradient.GradientStops.Count > 1)
+            {
+                return gradient.GradientStops[1].Color;
+            }
+            return new DictionaryColor();
         }
         #endregion
     }
