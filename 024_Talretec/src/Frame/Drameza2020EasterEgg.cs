@@ -193,7 +193,7 @@ namespace Talretec.Frame
         private void Frame_PreviewKeyDown(object sender, KeyEventArgs e)
         {
             // Sounds play only while the event theme is the current UX XML.
-            if (IsActivated == false)
+            if (FrameEngine == null || IsActivated == false)
                 return;
 
             if (FrameEngine.ControlEngine.Framework.GetOption("DisableKeyboardSound") == 1)
