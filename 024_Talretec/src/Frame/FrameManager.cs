@@ -161,7 +161,7 @@ namespace Talretec.Frame
                 frame.NotifyClose -= frame_NotifyClose;
             }
 
-            this.FirstFrameLoaded.Dispose();
+            this.FirstFrameLoaded = null;
         }
 
         public FrameWindow CurrentFrame
@@ -1410,9 +1410,9 @@ namespace Talretec.Frame
                     continue;
                 }
 
-                // Only the handler's method is used, so it has to be static or the delegate
-                // creation throws.
-                Delegate d = Delegate.CreateDelegate(info.EventHandlerType, eventHandlerMap[pair].Method);
+                // The handler's target and method are both used, so static and instance handlers
+                // are bound alike.
+                Delegate d = Delegate.CreateDelegate(info.EventHandlerType, eventHandlerMap[pair].Target, eventHandlerMap[pair].Method);
 
                 info.AddEventHandler(view, d);
             }
