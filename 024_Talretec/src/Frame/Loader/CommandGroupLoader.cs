@@ -52,6 +52,9 @@ namespace Talretec.Frame.Loader
                 // skipped, and the children themselves are not loaded here.
                 foreach (XmlNode child in node.ChildNodes)
                 {
+                    if (child.Attributes == null)
+                        continue;
+
                     string str = ConvertString(child.Attributes[AttributeName.Name]);
 
                     if (!string.IsNullOrEmpty(str))
