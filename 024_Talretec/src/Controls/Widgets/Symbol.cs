@@ -59,6 +59,11 @@ namespace Talretec.Controls.Widgets
 
         public bool IsEnableZoom { get; set; }
 
+        /// <summary>
+        /// The zoom ratio the layout XML gives for zooming (IsEnableZoom).
+        /// </summary>
+        public double ZoomRatio { get; set; }
+
         public bool IsFixColCount { get; set; }
 
         public int ColCount

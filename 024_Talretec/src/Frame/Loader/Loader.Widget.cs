@@ -52,6 +52,7 @@ namespace Talretec.Frame.Loader
 			if ( itemHeight.HasValue ) widget.ItemHeight = itemHeight.Value;
 			if ( fixedColCount.HasValue ) widget.IsFixColCount = fixedColCount.Value;
 			if ( enableZoom.HasValue ) widget.IsEnableZoom = enableZoom.Value;
+			if ( zoomRatio.HasValue ) widget.ZoomRatio = zoomRatio.Value;
 			// An empty EmptyText attribute is treated the same as a missing one.
 			if ( ! string.IsNullOrEmpty( emptyText ) ) widget.EmptyText = emptyText;
 			if ( border.HasValue ) widget.BorderVisibility = border.Value;
