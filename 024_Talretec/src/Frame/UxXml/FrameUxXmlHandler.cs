@@ -296,10 +296,10 @@ namespace Talretec.Frame.UxXml
                 foreach (XmlNode toolBoxNode in toolBoxNodes)
                 {
                     var view = engine.FrameSite.LoadView(toolBoxNode) as ToolBox;
-                    view.LoadChildren(Talretec.Controls.ContainerType.ToolBar);
 
                     if (view != null)
                     {
+                        view.LoadChildren(Talretec.Controls.ContainerType.ToolBar);
                         // Keyed by the view Id. A second toolbox with the same Id makes
                         // Dictionary.Add throw.
                         dictToolBoxes.Add(view.Id, view);
@@ -322,9 +322,9 @@ namespace Talretec.Frame.UxXml
                 foreach (XmlNode toolBarNode in toolBarNodes)
                 {
                     var view = engine.FrameSite.LoadView(toolBarNode) as ToolBar;
-                    view.LoadChildren();
                     if (view != null)
                     {
+                        view.LoadChildren();
                         lstToolBars.Add(view);
                     }
                 }
@@ -348,11 +348,14 @@ namespace Talretec.Frame.UxXml
                 AddGuidAttr(toolBoxes);
             }
 
-            // Only the first ToolBar element found gets guids here.
-            var toolBar = SelectSingleNode(ElementName.ToolBar);
-            if (toolBar != null)
+            // Every ToolBar element found gets guids here.
+            var toolBarNodes = SelectNodes(ElementName.ToolBar);
+            if (toolBarNodes != null)
             {
-                AddGuidAttr(toolBar);
+                foreach (XmlNode toolBar in toolBarNodes)
+                {
+                    AddGuidAttr(toolBar);
+                }
             }
         }
 
@@ -452,12 +455,12 @@ namespace Talretec.Frame.UxXml
                     if ( !string.IsNullOrEmpty(commandName) && !addedCommandNames.Contains(commandName))
                     {
                         var command = engine.FrameSite.GetCommand(commandName);
-                        var commandCaption = command.Caption;
+                        var commandCaption = command != null ? command.Caption : null;
 
                         //标题未翻译时，取其引用命令的标题
                         if (commandCaption == null || commandCaption.StartsWith("IDS_"))
                         {
-                            if (!string.IsNullOrEmpty(command.XmlText))
+                            if (command != null && !string.IsNullOrEmpty(command.XmlText))
                             {
                                 var commandNode = XmlUtil.CreateXmlNodeByText(command.XmlText);
                                 var refCommandName = ConvertString(commandNode.Attributes[AttributeName.Command]);
