@@ -42,7 +42,7 @@ namespace Talretec.Frame.UxXml
                     // Each node is read in the mode of the shortcut being tested, not the mode of
                     // the map it sits in.
                     ShortCut loadedShortCut = FrameEngine.FrameSite.LoadShortCut(shortCut.Mode, node);
-                    if (shortCut != null)
+                    if (loadedShortCut != null)
                     {
                         // The first test catches a single-key binding that would take over the
                         // first key of a two-key sequence before the second key is pressed.
@@ -495,7 +495,7 @@ namespace Talretec.Frame.UxXml
                     if (nodeList == null)
                         return;
 
-                    foreach (XmlNode currentNode in nodeList)
+                    foreach (XmlNode currentNode in nodeList.Cast<XmlNode>().ToList())
                         xmlDoc.DocumentElement.RemoveChild(currentNode);
 
                     xmlDoc.Save(targetFilePath);
