@@ -339,7 +339,7 @@ namespace Talretec.Frame.UxXml
             // it directly under the grid.
             if (parentNode.Name == ElementName.Grid)
             {
-                return AppendGridChild(parentGuid, node);
+                return AppendGridChild(parentGuid, this.Doc.ImportNode(node, true));
             }
 
             return parentNode.AppendChild(this.Doc.ImportNode(node, true));
@@ -412,7 +412,12 @@ namespace Talretec.Frame.UxXml
             foreach (XmlNode node in newChildNodes)
             {
                 // Each call fills the first row that still has fewer cells than there are columns.
-                AppendGridChild( gridGuid, node);
+                // When every row is full, a new row is added to hold the cell.
+                if (AppendGridChild( gridGuid, node) == null)
+                {
+                    gridNode.AppendChild(CreateNode(ElementName.Row));
+                    AppendGridChild(gridGuid, node);
+                }
             }
             return newNode;
         }
@@ -614,7 +619,7 @@ namespace Talretec.Frame.UxXml
             }
             // Every element with the name is removed wherever it sits. The call reports true even
             // when nothing matched.
-            foreach (XmlNode node in nodes)
+            foreach (XmlNode node in nodes.Cast<XmlNode>().ToList())
             {
                 if (node.ParentNode != null)
                 {
