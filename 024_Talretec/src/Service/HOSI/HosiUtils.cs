@@ -86,7 +86,11 @@ namespace Talretec.Service.HOSI
 
                 if (isUpload)
                 {
-                    UploadFileRequest(httpRequest, filePath);
+                    if (!UploadFileRequest(httpRequest, filePath))
+                    {
+                        httpRequest.Abort();
+                        return false;
+                    }
                 }
 
                 httpResponse = (HttpWebResponse)httpRequest.GetResponse();
