@@ -102,7 +102,7 @@ namespace Talretec.Util
                         request.Abort();
                     });
                 }
-                HttpWebResponse response = (HttpWebResponse)request.GetResponse();
+                HttpWebResponse response = (HttpWebResponse)await request.GetResponseAsync();
                 if (response != null && response.StatusCode == HttpStatusCode.OK)
                 {
                     using (StreamReader reader = new StreamReader(response.GetResponseStream()))
@@ -140,6 +140,7 @@ namespace Talretec.Util
                             }
                         }
                     }
+                    errorResponse.Close();
                 }
             }
 
