@@ -99,9 +99,13 @@ namespace Talretec.Util
             }
             catch (Exception)
             {
-                // On any failure it retries with the next id, and there is no limit. If the
-                // failure does not depend on the path, such as a missing folder, this recursion
-                // never stops.
+                // Retries with the next id only when a file already exists for the current id.
+                // Any other failure, such as a missing folder, is rethrown.
+                string failedPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "/TALRETEC/User/" + appName + version + id.ToString();
+                if (!File.Exists(failedPath))
+                {
+                    throw;
+                }
                 id += 1;
                 CreateOpenMemoryMappedFile(appName, version, args, ref id);
             }
