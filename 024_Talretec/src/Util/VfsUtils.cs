@@ -43,7 +43,7 @@ namespace Talretec.Util
 
         public static string StoragePath(string storageName)
         {
-            return string.Format(TempPath, Path.GetTempPath(), storageName);
+            return Path.Combine(VfsTempPath, storageName);
         }
 
         // 가상파일인지 확인 필요시 
