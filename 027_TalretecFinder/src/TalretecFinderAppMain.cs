@@ -52,9 +52,16 @@ namespace TalretecFinder
             {
                 // Only processes of the same executable path count, compared case-insensitively,
                 // so a copy run from another folder is ignored.
-                if (process1.Id != current.Id &&
-                    process1.MainModule.FileName.ToLower() == current.MainModule.FileName.ToLower())
-                    process.Add(process1);
+                try
+                {
+                    if (process1.Id != current.Id &&
+                        process1.MainModule.FileName.ToLower() == current.MainModule.FileName.ToLower())
+                        process.Add(process1);
+                }
+                catch (System.ComponentModel.Win32Exception)
+                {
+                    // A process whose module cannot be read is not counted.
+                }
             }
             return process;
         }
