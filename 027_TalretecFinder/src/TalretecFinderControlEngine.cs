@@ -542,7 +542,9 @@ namespace TalretecFinder
             // Remove '-'
             handleStr = handleStr.Substring(1);
 
-            int handle = int.Parse(handleStr);
+            int handle;
+            if (!int.TryParse(handleStr, out handle))
+                return IntPtr.Zero;
 
             return new IntPtr(handle);
         }
