@@ -57,7 +57,7 @@ namespace Hsl.Dlg
 				using (BriraTor.TalretecParameterSet set = new BriraTor.TalretecParameterSet(534))
 				{
 					// The chosen zero-based list index is sent as the slide to jump to. It matches
-					// the slide only if no title was skipped.
+					// the slide because every title is listed.
 					set.SetUInt(16385, 8, iSel);
 					hslFrame.ExecuteSetAction(0x8901, set);
 				}
@@ -120,14 +120,18 @@ namespace Hsl.Dlg
 
 			BriraTor.TalretecParameterArray ary = Set.GetItemArray((int)ItemId.IDC_SlideTitleData);
 			int nPageNum = ary.GetCount();
-			// The loop stops one short of the count, so the last array entry is never listed;
-			// empty or null titles are also skipped.
-			for (int i = 0; i < nPageNum - 1; i++)
+			// Every array entry is listed, so list index equals slide index;
+			// empty or null titles are listed as blank entries.
+			for (int i = 0; i < nPageNum; i++)
 			{
 				String strPageTitle = ary.GetString(i);
 				if (!string.IsNullOrEmpty(strPageTitle))
 				{
 					slideTitleList.Add(new Data(strPageTitle));
+				}
+				else
+				{
+					slideTitleList.Add(new Data(string.Empty));
 				}
 			}
 		}
