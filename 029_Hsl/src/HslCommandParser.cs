@@ -387,6 +387,10 @@ namespace Hsl
                         {
                             IsSplit = true;
                         }
+                        else if (strWorking.Length < 2)
+                        {
+                            // Too short for a key=value option; ignored.
+                        }
                         else if ((strWorking[0] == 's')
                               && (strWorking[1] == '='))
                         {

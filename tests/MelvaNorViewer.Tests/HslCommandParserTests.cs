@@ -65,6 +65,16 @@ namespace MelvaNorViewer.Tests
         }
 
         [Fact]
+        public void ShortDashSwitchesOfAnExportAreSkipped()
+        {
+            HslCommandParser parser = CommandLine.Parse<HslCommandParser>("/doc2image", "-s=in.show", "-", "-w", "-d=out");
+
+            Assert.Equal("in.show", parser.HslSourcePath);
+            Assert.Equal("out", parser.DestPath);
+            Assert.Equal(0, parser.ImageWidth);
+        }
+
+        [Fact]
         public void JsonExportTakesDocIdAndDestination()
         {
             HslCommandParser parser = CommandLine.Parse<HslCommandParser>("/doc2json", "-docid", "42", "in.show", "out.json", "-db");
