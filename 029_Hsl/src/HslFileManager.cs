@@ -75,8 +75,8 @@ namespace Hsl
             if (currentFrame == null) {
                 return false;
             }
-            // Auto-loading is turned off before the document changes and restored only on success;
-            // on failure both panels stay with auto-load off.
+            // Auto-loading is turned off before the document changes and restored afterwards;
+            // on failure both panels get auto-load back without an explicit reload.
             currentFrame.FrameWindow.ToolBarPanel.IsAutoLoad = false;
             currentFrame.FrameWindow.StatusBarPanel.IsAutoLoad = false;
 
@@ -95,6 +95,8 @@ namespace Hsl
                 this.isFileSerialize = false;
             }
             if (retValue == false) {
+                currentFrame.FrameWindow.ToolBarPanel.IsAutoLoad = true;
+                currentFrame.FrameWindow.StatusBarPanel.IsAutoLoad = true;
                 return false;
             }
 
