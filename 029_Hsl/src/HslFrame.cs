@@ -327,6 +327,7 @@ namespace Hsl
 				if (!isToolAreaExpanded)
 				{
 					FrameWindow.ToggleToolArea();
+					isToolAreaExpanded = true;
 				}
 			}
 		}
@@ -1345,8 +1346,8 @@ namespace Hsl
 
 				return;
 			}
-			// Set before the engine check, so CloseFrame ignores any later request on this frame
-			// even when the document close is cancelled.
+			// Set before the engine check, so CloseFrame ignores other requests while this close
+			// runs; it is cleared again when the document close is cancelled.
 			isClosing = true;
 
 			if (HslApp.Instance.FrameEngine.IsInitialized == false)
@@ -1361,6 +1362,7 @@ namespace Hsl
             if (HslApp.Instance.AppProxy.CloseDocument(FrameProxy, 0, 0) == false)
             {
 				e.Cancel = true;
+				isClosing = false;
             }
 
             PauseIdle = false;
