@@ -162,7 +162,7 @@ namespace Hsl
         /// <summary>
         /// Fires when the dictionary workspace changes visibility. When it becomes visible while
         /// text is being edited, the word search is filled with the text from the marker and run.
-        /// The current frame is dereferenced here before the later null check.
+        /// Nothing is done when no frame is current.
         /// </summary>
         private static void item_VisibilityChanged(object sender, EventArgs eventArgs)
         {
@@ -170,6 +170,11 @@ namespace Hsl
 
             if (item.VisibilityStatus == Talretec.Foundation.Interface.AttrType.Visibility.Show)
             {
+                if (HslApp.Instance.Current == null)
+                {
+                    return;
+                }
+
                 var marker = HslApp.Instance.Current.FrameProxy.GetMarker();
                 if (marker != null)
                 {
