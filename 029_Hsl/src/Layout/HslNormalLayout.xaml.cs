@@ -517,7 +517,7 @@ namespace Hsl.Layout
             if (m_LayoutManager.FrameProxy == null)
             return;
 
-            Point ptDevice = new Point(lParam.ToInt32() & 0xFFFF, (lParam.ToInt32() >> 16) & 0xFFFF);
+            Point ptDevice = new Point((short)(lParam.ToInt64() & 0xFFFF), (short)((lParam.ToInt64() >> 16) & 0xFFFF));
             int nViewStyle = m_LayoutManager.FrameProxy.GetActiveViewStyle();
 
             switch (nViewStyle)
@@ -945,8 +945,11 @@ namespace Hsl.Layout
                 ThumbnailViewPane.Children.Add(CreateOutlineViewHost());
             }
 
-            ViewLayout.ColumnDefinitions[0].MaxWidth = GetVerticalMaxWidth();
-            ViewLayout.ColumnDefinitions[0].MinWidth = GetVerticalMinWidth();
+            if (SnapperPane.Visibility != System.Windows.Visibility.Visible)
+            {
+                ViewLayout.ColumnDefinitions[0].MaxWidth = GetVerticalMaxWidth();
+                ViewLayout.ColumnDefinitions[0].MinWidth = GetVerticalMinWidth();
+            }
 
             SetColumnWidthRatio(isMinimized, isAnimation);
         }
@@ -1037,9 +1040,10 @@ namespace Hsl.Layout
                     break;
             }
 
-            // This value is not clamped. When row 0 is set taller than RightViewPane, the
-            // difference is negative.
-            RightViewPane.RowDefinitions[2].Height = new GridLength(RightViewPane.ActualHeight - RightViewPane.RowDefinitions[0].Height.Value, GridUnitType.Star);
+            // When row 0 is set taller than RightViewPane, the difference is clamped at 0.
+            double restHeight = RightViewPane.ActualHeight - RightViewPane.RowDefinitions[0].Height.Value;
+            if (restHeight < 0) restHeight = 0;
+            RightViewPane.RowDefinitions[2].Height = new GridLength(restHeight, GridUnitType.Star);
         }
 
         private double GetVerticalMaxWidth()
