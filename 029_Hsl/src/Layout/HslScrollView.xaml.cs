@@ -950,7 +950,7 @@ public partial class HslScrollView : Grid, IDisposable, HslAppModule.IHslViewScr
             case HslDef.SB_HORZ:
                 if (HorizontalScrollBar.Track != null)
                 {
-                    rtVisibleSize.Width = CoordinateUtil.DipToPixel(HorizontalScrollBar.Track.ActualHeight, true);
+                    rtVisibleSize.Width = CoordinateUtil.DipToPixel(HorizontalScrollBar.Track.ActualWidth, true);
                 }
                 rtVisibleSize.Height = CoordinateUtil.DipToPixel(HorizontalScrollBar.ActualHeight + HorizontalScrollBar.Margin.Top + HorizontalScrollBar.Margin.Bottom, false);
                 break;
