@@ -28,12 +28,12 @@ namespace Hsl.Updater
                 return;
 
             HslCommand cmd = null;
+            ActionId = 0;
             if (widget.CommandRef is HslCommand) 
             {
                 cmd = widget.CommandRef as HslCommand;
                 // ActionId is stored before the flag test, so it holds the latest HslCommand even
-                // when the update is skipped. A widget without an HslCommand leaves the previous
-                // value in place.
+                // when the update is skipped. A widget without an HslCommand resets it to zero.
                 ActionId = cmd.ActionId;
                 if (!IsUpdaterRun(flag, cmd.UpdateFlag))
                     return;
