@@ -23,9 +23,20 @@ namespace Hsl.Util
         {
             // The first Log call in a process deletes the previous file, so each run starts a
             // fresh log.
-            if (File.Exists("e:\\log.txt"))
-                File.Delete("e:\\log.txt");
-            streamWriter = File.AppendText("e:\\log.txt");
+            try
+            {
+                if (File.Exists("e:\\log.txt"))
+                    File.Delete("e:\\log.txt");
+                streamWriter = File.AppendText("e:\\log.txt");
+            }
+            catch (IOException)
+            {
+                return;
+            }
+            catch (UnauthorizedAccessException)
+            {
+                return;
+            }
             // AutoFlush keeps lines on disk even if the process ends without closing the writer.
             streamWriter.AutoFlush = true;
         }
