@@ -617,10 +617,13 @@ namespace Hsl.Util
                 Microsoft.Win32.RegistryKey commonkey = key.OpenSubKey(subkey, false);
                 if (commonkey != null)
                 {
-                    // Calling ToString on a missing "Common Path" value throws, because GetValue
-                    // returns null. The value is expected to end with a separator, since the exe
+                    // A subkey without a "Common Path" value is skipped, because GetValue returns
+                    // null. The value is expected to end with a separator, since the exe
                     // name is appended directly.
-                    string path = commonkey.GetValue("Common Path").ToString();
+                    object pathValue = commonkey.GetValue("Common Path");
+                    if (pathValue == null)
+                        continue;
+                    string path = pathValue.ToString();
 
                     if (IsValidEditor(path + "MelvaNor.exe") == true)
                     {
