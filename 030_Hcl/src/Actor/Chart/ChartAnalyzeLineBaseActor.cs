@@ -50,15 +50,24 @@ namespace Hcl.Actor.Chart
                 WorkspaceManager manager = frame.WorkspaceManager;
             }
 
-            // This dereferences frame even when the null check above failed, so the block above
-            // gives no protection here.
+            if (frame == null)
+            {
+                return;
+            }
+
+            // frame is known to be non-null here.
             WorkspaceItem workspaceitem = frame.WorkspaceManager.Find("IDC_ObjectProperty", false) as WorkspaceItem;
             if (workspaceitem != null)
             {
                 workspaceitem.VisibilityStatus = AttrType.Visibility.Show;
             }
 
-            // workspaceitem is used here even if the cast above produced null.
+            if (workspaceitem == null)
+            {
+                return;
+            }
+
+            // workspaceitem is known to be non-null here.
             ITalretecView view = workspaceitem.Find("IDC_ShapeProperty", true);
             Tab tab = null;
             if (view is Tab)

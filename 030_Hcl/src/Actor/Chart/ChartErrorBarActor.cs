@@ -153,8 +153,8 @@ namespace Hcl.Actor.Chart
     class ChartUpDownBarOptionActor : HclParamActor
     {
         /// <summary>
-        /// The format pane is shown only after the base command succeeds; a missing tab makes the
-        /// command report false.
+        /// The format pane is shown only after the base command succeeds; a missing pane or tab
+        /// makes the command report false.
         /// </summary>
         protected override bool OnExecute(TalretecParameterSet set)
         {
@@ -167,11 +167,20 @@ namespace Hcl.Actor.Chart
                     WorkspaceManager manager = frame.WorkspaceManager;
                 }
 
-                // frame is dereferenced here regardless of the null check above.
+                if (frame == null)
+                {
+                    return false;
+                }
+
                 WorkspaceItem workspaceitem = frame.WorkspaceManager.Find("IDC_ObjectProperty", false) as WorkspaceItem;
                 if (workspaceitem != null)
                 {
                     workspaceitem.VisibilityStatus = AttrType.Visibility.Show;
+                }
+
+                if (workspaceitem == null)
+                {
+                    return false;
                 }
 
                 ITalretecView view = workspaceitem.Find("IDC_ShapeProperty", true);
