@@ -20,7 +20,7 @@ namespace Hcl.Actor.Clipboard
             }
 
             HclFrame frame = HclApp.Instance.Current;
-            if (frame.DocProxy == null)
+            if (frame == null || frame.DocProxy == null)
             {
                 return false;
             }
