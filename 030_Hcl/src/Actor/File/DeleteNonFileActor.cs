@@ -41,9 +41,9 @@ namespace Hcl.Actor.File
 
                     if (!proxy.IsUsable())
                     {
-                        // An unusable cloud proxy aborts the whole prune with the list already
-                        // cleared, so the entries not yet re-added are lost.
-                        return false;
+                        // An unusable cloud proxy leaves the entry unchecked, so it is kept.
+                        args.Engine.RecentManager.AddRecentFileList(rfd);
+                        continue;
                     }
 
                     if (proxy.InitProtocolModule())
