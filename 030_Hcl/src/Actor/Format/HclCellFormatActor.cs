@@ -359,7 +359,7 @@ namespace Hcl.Actor.Format
             // Size is sent in hundredths; e.g. 10.5 becomes 1050.
             value *= 100;
 
-            set.SetInt(28421, 4, (int)value);
+            set.SetInt(28421, 4, (int)Math.Round(value));
 
             bool isSuccess = action.Execute(set);
             if (set != null)

@@ -119,7 +119,7 @@ namespace Hcl.Actor.Format
             }
 
             // Spacing is sent in hundredths and clamped to 0..50000; e.g. 1.2 becomes 120.
-            int lineSpace = (int)(Convert.ToDouble(Talretec.Controls.Native.UnitTypeConverter.ValueToString(sender.Cur, Talretec.Controls.UnitType.None, sender.BaseUnit, sender.Precision, sender.Ratio)) * 100);
+            int lineSpace = (int)Math.Round(Convert.ToDouble(Talretec.Controls.Native.UnitTypeConverter.ValueToString(sender.Cur, Talretec.Controls.UnitType.None, sender.BaseUnit, sender.Precision, sender.Ratio)) * 100);
 
             if (lineSpace < 0)
                 lineSpace = 0;
