@@ -52,9 +52,8 @@ namespace Hcl.Actor.Format
                     case 4: value2 = 0x09; break;
                     case 5: value2 = 0x0a; break;
                     default:
-                        // An out-of-range index leaves value2 at 0 and clears ActionId, so the set
-                        // action runs with -1 instead of returning early.
-                        this.ActionId = -1; break;
+                        // An out-of-range index aborts without writing or executing.
+                        return false;
                 }
                 paramSet.SetUInt(Define.ParameterIDs.Format.TextAlign, 6, value2);
             }
