@@ -45,11 +45,11 @@ namespace Hcl.Actor.Insert
 				dlg.SetClassIdExclude(lstExcludeClassId);
 			}
 
-			// The filter check reads SelectedOLEInfo before the null check below, so a null
-			// selection fails there first.
+			// The filter check skips a null selection, which the null check below then
+			// handles.
 			if (dlg.ShowDialog())
             {
-                if (DrawUtil.IsImageFilterEnabled(dlg.SelectedOLEInfo.FilePath) == false)
+                if (dlg.SelectedOLEInfo != null && DrawUtil.IsImageFilterEnabled(dlg.SelectedOLEInfo.FilePath) == false)
                 {
                     HclApp.Framework.ErrorMessageUsingKey("IDS_TALRETEC_BASE_ERROR_PREVENT_BY_SECURITY");
                     dlg.Dispose();
