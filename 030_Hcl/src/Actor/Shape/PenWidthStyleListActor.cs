@@ -18,7 +18,7 @@ namespace Hcl.Actor.Shape
         protected TalretecParameterSet OnGetParameterSet(int groupIndex, int itemIndex, Widget widget)
         {
             // itemIndex -1 with a SpinCombo sender means a value typed into the width field. It is
-            // passed through as it stands, with no point conversion.
+            // converted from points to logical units in the same way as the presets.
             float width = 0;
 
             // 용어 선 두께 필드 값인경우
@@ -27,7 +27,8 @@ namespace Hcl.Actor.Shape
 
             if (spinCombo != null && itemIndex == -1)
             {
-                width = (float)spinCombo.Value;
+                Unit unit = Unit.Create(Emu.Length);
+                width = UnitConverter.PtToLogical((float)spinCombo.Value, unit.Dpi);
             }
             else
             {
