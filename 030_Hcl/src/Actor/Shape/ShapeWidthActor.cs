@@ -354,7 +354,7 @@ namespace Hcl.Actor.Shape
     class OutlineZoneHeaderColorActor : ColorButtonActor
     {
         public OutlineZoneHeaderColorActor()
-            : base(HclAppProperty.Key.BRUSH_COLOR, "FillEmpty")
+            : base(HclAppProperty.Key.OUTLINE_COLOR, "OutlineEmpty")
         {
         }
     }
