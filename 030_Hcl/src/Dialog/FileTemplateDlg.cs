@@ -441,7 +441,11 @@ namespace Hcl.Dialog
 
 			int index = recentList.SelectedIndex;
 			if (index < 0)
+			{
+				sgid = -1;
+				siid = -1;
 				return;
+			}
 
 			// index is a row of recentList, so it is also a valid index into recentValues while
 			// both are filled together.
@@ -568,7 +572,13 @@ namespace Hcl.Dialog
 			}
 
 			// Reverses the newest-first order: with 5 downloads, row 0 maps to index 4. With no
-			// row selected (-1) it maps to 5.
+			// row selected (-1) nothing is selectable.
+			if (downloadList.SelectedIndex < 0)
+			{
+				sgid = -1;
+				siid = -1;
+				return;
+			}
 			int index = proxy.GetDownloadTempleteCount() - downloadList.SelectedIndex - 1;
 			if (index < 0)
 				return;
