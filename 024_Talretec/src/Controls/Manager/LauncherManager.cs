@@ -276,8 +276,22 @@ namespace Talretec.Controls.Manager
             TargetInfo.DownloadIndex = data.Tag.ToString();
             TargetInfo.Data = data;
 
-            bool isDuplicate = false;
-            bool isStart = false;
+            bool isDuplicate;
+            bool isStart = QueueDownload(TargetInfo, data, out isDuplicate);
+
+            if (isStart)
+            {
+                ThreadPool.QueueUserWorkItem(ProcessDownloadThread, data);
+            }
+        }
+
+        /// <summary>
+        /// Adds the download to the waiting list unless one for the same URL is there already;
+        /// answers whether this call has to start the download thread.
+        /// </summary>
+        private static bool QueueDownload(AppInfo TargetInfo, AppData data, out bool isDuplicate)
+        {
+            isDuplicate = false;
 
             lock (DownloadLock)
             {
@@ -290,25 +304,23 @@ namespace Talretec.Controls.Manager
                     }
                 }
 
-                if (!isDuplicate)
+                if (isDuplicate)
                 {
-                    if (data.DownloadName == AppInfoConstants.IntAddinSetup)
-                    {
-                        AppInfoConstants.IntAddinIndex = data.Tag.ToString();
-                    }
-                    DownloadWaiting.Add(TargetInfo);
-
-                    if (IsDowning == false)
-                    {
-                        IsDowning = true;
-                        isStart = true;
-                    }
+                    return false;
                 }
-            }
 
-            if (isStart)
-            {
-                ThreadPool.QueueUserWorkItem(ProcessDownloadThread, data);
+                if (data.DownloadName == AppInfoConstants.IntAddinSetup)
+                {
+                    AppInfoConstants.IntAddinIndex = data.Tag.ToString();
+                }
+                DownloadWaiting.Add(TargetInfo);
+
+                if (IsDowning)
+                {
+                    return false;
+                }
+                IsDowning = true;
+                return true;
             }
         }
 
@@ -398,35 +410,8 @@ namespace Talretec.Controls.Manager
             TargetInfo.DownloadIndex = appData.Tag.ToString();
             TargetInfo.Data = appData;
 
-            bool isDuplicate = false;
-            bool isStart = false;
-
-            lock (DownloadLock)
-            {
-                foreach (AppInfo info in DownloadWaiting)
-                {
-
-                    if (info.UpdateURL == TargetInfo.UpdateURL)
-                    {
-                        isDuplicate = true;
-                    }
-                }
-
-                if (!isDuplicate)
-                {
-                    if (appData.DownloadName == AppInfoConstants.IntAddinSetup)
-                    {
-                        AppInfoConstants.IntAddinIndex = appData.Tag.ToString();
-                    }
-                    DownloadWaiting.Add(TargetInfo);
-
-                    if (IsDowning == false)
-                    {
-                        IsDowning = true;
-                        isStart = true;
-                    }
-                }
-            }
+            bool isDuplicate;
+            bool isStart = QueueDownload(TargetInfo, appData, out isDuplicate);
 
             if (!isDuplicate)
             {
