@@ -54,11 +54,10 @@ namespace Talretec.Util
         /// </summary>
         public static void CreateOpenMemoryMappedFile(string appName, string version, string[] args, ref long id)
         {
+            string userpath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
+            string filepath = userpath + "/TALRETEC/User/" + appName + version + id.ToString();
             try
             {
-                string userpath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
-                string filepath = userpath + "/TALRETEC/User/" + appName + version + id.ToString();
-
                 // Moves past files that already exist by raising id, so the caller's id ends up
                 // naming the file actually written. The receiving instance needs that id to read
                 // the file.
@@ -101,8 +100,7 @@ namespace Talretec.Util
             {
                 // Retries with the next id only when a file already exists for the current id.
                 // Any other failure, such as a missing folder, is rethrown.
-                string failedPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "/TALRETEC/User/" + appName + version + id.ToString();
-                if (!File.Exists(failedPath))
+                if (!File.Exists(filepath))
                 {
                     throw;
                 }

@@ -263,7 +263,7 @@ namespace Talretec.Foundation.UI.Addin
         /// <summary>
         /// Compares two version strings numerically when both parse, otherwise as strings.
         /// </summary>
-        private static int CompareManifestVersion(string left, string right)
+        internal static int CompareManifestVersion(string left, string right)
         {
             System.Version leftVersion;
             System.Version rightVersion;

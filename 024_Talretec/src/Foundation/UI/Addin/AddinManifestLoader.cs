@@ -59,9 +59,7 @@ namespace Talretec.Foundation.UI.Addin
                     }
 
                     // 업데이트 블럭 버전이 현재 APP 버전보다 높다면
-                    if (Version.TryParse(strVersion, out Version requiredVersion) && Version.TryParse(appVersion, out Version currentVersion)
-                        ? requiredVersion > currentVersion
-                        : strVersion.CompareTo(appVersion) > 0)
+                    if (AddinManager.CompareManifestVersion(strVersion, appVersion) > 0)
                     {
                         // 업뎃블럭 안함.
                         return null;
