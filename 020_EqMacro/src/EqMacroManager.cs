@@ -250,21 +250,16 @@ namespace EqMacro
         public void SaveAsMacroList(string filePath, string fileName)
         {
             string json = serializer.Serialize(EqMacroList);
-            // Directory creation sits outside the try, so its exceptions reach the caller, as do
-            // write failures below.
+            // Failures of the directory creation and of the write reach the caller.
             if (!Directory.Exists(filePath))
             {
                 Directory.CreateDirectory(filePath);
             }
 
-            try
-            {
-                // filePath is expected without a trailing separator; "C:\x" and "a.json" give
-                // "C:\x\a.json".
-                filePath += "\\";
-                File.WriteAllText(filePath + fileName, json, Encoding.UTF8);
-            }
-            catch { throw; }
+            // filePath is expected without a trailing separator; "C:\x" and "a.json" give
+            // "C:\x\a.json".
+            filePath += "\\";
+            File.WriteAllText(filePath + fileName, json, Encoding.UTF8);
         }
 
         /// <summary>
@@ -279,11 +274,7 @@ namespace EqMacro
                 Directory.CreateDirectory(Path);
             }
 
-            try
-            { 
-                File.WriteAllText(Path + FileName, json, Encoding.UTF8);
-            }
-            catch { throw; }
+            File.WriteAllText(Path + FileName, json, Encoding.UTF8);
         }
     }
 }
