@@ -108,13 +108,13 @@ namespace Hcl.Dialog
                     position = null;
                 }
 
-                // Each handler event is only raised here, so the dialog tears down whatever the
+                // Each handler event is only raised here, so the dialog releases the handlers the
                 // events still hold once it is disposed.
-                ExecuteOpenSource?.Dispose();
-                ExecuteChangeSource?.Dispose();
-                ExecuteBreakLink?.Dispose();
-                ExecuteCheckState?.Dispose();
-                ExecuteUpdateValue?.Dispose();
+                ExecuteOpenSource = null;
+                ExecuteChangeSource = null;
+                ExecuteBreakLink = null;
+                ExecuteCheckState = null;
+                ExecuteUpdateValue = null;
             }
 
             base.Dispose(disposing);
