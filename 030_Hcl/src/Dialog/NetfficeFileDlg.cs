@@ -64,13 +64,6 @@ namespace Hcl.Dialog
 		{
 			base.OnInit();
             SetFileTypeComboSelectedIndex(this.defaultFileTypeIndex);
-            if (this.netfficeType == NetfficeDlgType.NetfficeSaveAsDlg)
-            {
-                // Both buttons start hidden for save-as and are then enabled or disabled per file
-                // type.
-                this.passwordButton.Visibility = Visibility.Hide;
-                this.saveOptionButton.Visibility = Visibility.Hide;
-            }
         }
 
         public override void OnSelectionChangedFileTypeCombo(object sender, EventArgs e)
