@@ -25,7 +25,7 @@ namespace Hcl.Dialog
             winList.Clear();
 
             List<FrameWindow> frmList = HclApp.FrameManager.GetSortedFrames();
-            // Document names are dictionary keys; Add throws if two frames report the same name.
+            // Document names are dictionary keys; only the first frame reporting a name is listed.
             Dictionary<string, FrameWindow> docList = new Dictionary<string, FrameWindow>();
 
             HclFrame curFrm = null;
@@ -41,7 +41,7 @@ namespace Hcl.Dialog
                         // unsaved ones.
                         string name = string.IsNullOrEmpty(globalName) ? curFrm.GetDocumentTitle() : globalName;
 
-                        if (null != name)
+                        if (null != name && !docList.ContainsKey(name))
                             docList.Add(name, frmWnd);
                     }
                 }
