@@ -292,16 +292,16 @@ namespace HCell.Actor
 		// 번역 완료 작업
 		private void translateWorker_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
 		{
-			Hcl.HclFrame frame = Hcl.HclApp.Instance.Current;
-			if (frame == null)
-				return;
-
-			Hcl.HclTranslateWorker tworker = frame.TranslateWorker;
+			Hcl.HclTranslateWorker tworker = sender as Hcl.HclTranslateWorker;
 			if (tworker != null)
 			{
 				tworker.DoWork -= new System.ComponentModel.DoWorkEventHandler(this.translateWorker_DoWork);
 				tworker.RunWorkerCompleted -= new System.ComponentModel.RunWorkerCompletedEventHandler(this.translateWorker_RunWorkerCompleted);
 			}
+
+			Hcl.HclFrame frame = Hcl.HclApp.Instance.Current;
+			if (frame == null)
+				return;
 
 			HclAppModule.TranslateManager manager = frame.FrameProxy.GetTranslateManager();
 			if (manager == null)
