@@ -598,22 +598,26 @@ namespace Hcl
 			// running.
 			if (e.Exception is InsufficientMemoryException) {
                 e.Handled = true;
+                inDispatcherUnhandledException = false;
 				return;
 			}
 
             if (e.Exception is COMException) {
                 e.Handled = true;
+                inDispatcherUnhandledException = false;
                 return;
             }
 
             if (e.Exception is OutOfMemoryException) {
                 GC.Collect();
+                inDispatcherUnhandledException = false;
 				e.Handled = true;
 				return;
 			}
 
 			if (e.Exception is Win32Exception) {
                 e.Handled = true;
+                inDispatcherUnhandledException = false;
 				return;
 			}
 
