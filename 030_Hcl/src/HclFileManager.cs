@@ -398,8 +398,12 @@ namespace Hcl
 
 						bRet = OpenDocumentFromEngineAsync(path, opentype, openattr, arg, frame);
 					}
-					// If the SheetTabView guard above failed, the event is only set when the app
-					// is invisible; otherwise this waits on Loaded.
+					else
+					{
+						openDocAvailableEvent.Set();
+					}
+					// If the SheetTabView guard above failed, the event is already set; otherwise
+					// this waits on Loaded.
 					openDocAvailableEvent.WaitOne();
 					return bRet;
 				}
@@ -460,6 +464,7 @@ namespace Hcl
 				{
 					newFrame.DocProxy.SetValid(false);
 					newFrame.CloseFrame(); // 생성했던 새 창 닫기..
+					openDocAvailableEvent.Set();
 				}
 				openDocAvailableEvent.WaitOne();
 			}
