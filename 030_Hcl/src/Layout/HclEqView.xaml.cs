@@ -206,13 +206,17 @@ namespace Hcl.Layout
                 EditRecentFuncCombo.IsReadOnly = true;
                 EditRecentFuncCombo.Focusable = false;
                 EditRecentFuncCombo.Cursor = Cursors.Arrow;
+                EditRecentFuncCombo.PreviewMouseLeftButtonDown -= EditRecentFuncCombo_MouseLeftButtonDown;
                 EditRecentFuncCombo.PreviewMouseLeftButtonDown += EditRecentFuncCombo_MouseLeftButtonDown;
             }
 
             // This only records that the list itself was clicked. The dialog is opened when the
             // drop-down closes, so closing without a click does nothing.
             if (PopupRecentFuncCombo != null)
+            {
+                PopupRecentFuncCombo.PreviewMouseLeftButtonDown -= PopupRecentFuncCombo_MouseLeftButtonDown;
                 PopupRecentFuncCombo.PreviewMouseLeftButtonDown += PopupRecentFuncCombo_MouseLeftButtonDown;
+            }
 
             // The scroll bar's button rows are capped at the skin's button size so the arrows do
             // not grow with the bar. The SizeChanged handler relies on these two references.
@@ -462,7 +466,7 @@ namespace Hcl.Layout
             EqResizeSplitter.DragDelta -= EqResizeSplitter_DragDelta;
             EqResizeSplitter.DragCompleted -= EqResizeSplitter_DragCompleted;
 
-            ExpandButtonClick.Dispose();
+            ExpandButtonClick = null;
         }
 
         #endregion
