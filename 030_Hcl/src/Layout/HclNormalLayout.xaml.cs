@@ -400,7 +400,7 @@ namespace Hcl.Layout
 		/// </summary>
 		private void InitEqViewBaseHeight()
 		{
-			if (this.eqView != null && this.eqViewDefaultHeight == 0d)
+			if (this.eqView != null && this.eqViewDefaultHeight == 0d && this.EqViewRowDefinition.ActualHeight > 0d)
 			{
 				this.eqViewDefaultHeight = this.EqViewRowDefinition.ActualHeight;
                 this.eqViewEditorLineHeight = this.eqView.EqEdit.ActualHeight - this.eqView.EqEdit.Margin.Top - this.eqView.EqEdit.Margin.Bottom;
