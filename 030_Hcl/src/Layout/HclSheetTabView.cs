@@ -2617,7 +2617,7 @@ namespace Hcl.Layout
                         start ^= end;
                         end ^= start;
                     }
-                    for (int i = 0; i <= Items.Count; i++)
+                    for (int i = 0; i < Items.Count; i++)
                     {
                         OnSelectedTabChanged(i, i >= start && i <= end);
                     }
@@ -3743,13 +3743,13 @@ namespace Hcl.Layout
             int horzOffset = GetSplitInfoAt(DocProxy.GetActiveSheet(), Orientation.Horizontal);
             int vertOffset = GetSplitInfoAt(DocProxy.GetActiveSheet(), Orientation.Vertical);
 
-            if (!IsRowSplitted && vertOffset > -1 && vertOffset <= partBottomRowDef.ActualHeight)
+            if (!IsRowSplitted && horzOffset > -1 && horzOffset <= partBottomRowDef.ActualHeight)
             {
-                this.SplitRow(vertOffset);
+                this.SplitRow(horzOffset);
             }
-            if (!IsColumnSplitted && horzOffset > -1 && horzOffset <= partLeftColumnDef.ActualWidth)
+            if (!IsColumnSplitted && vertOffset > -1 && vertOffset <= partLeftColumnDef.ActualWidth)
             {
-                this.SplitColumn(horzOffset);
+                this.SplitColumn(vertOffset);
             }
         }
 
