@@ -154,8 +154,11 @@ namespace Hcl.Native
             base.OnMouseLeftButtonDown(e);
             Point point = e.GetPosition(this);
             int halfWidth = fixedWidth / 2;
-            // Datas must be set before clicks arrive, because this loop dereferences it without a
-            // null check.
+            // Clicks are ignored while no break collection is bound.
+            if (Datas == null)
+            {
+                return;
+            }
             for (int i = 0; i < Datas.Count; ++i)
             {
                 int pos = Datas[i] * fixedWidth + startX;
