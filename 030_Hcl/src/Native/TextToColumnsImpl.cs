@@ -678,7 +678,7 @@ namespace Hcl.Native
 						nCellWidth = BreakLines[breakLineIndex] - BreakLines[breakLineIndex - 1];
 					}
 
-					widthList.Add(nCellWidth * 6);
+					widthList.Add(nCellWidth * fixedWidth);
 				}
 				foreach (TextInfo row in rows)
                 {
