@@ -413,6 +413,7 @@ namespace Talretec.Static
                 }
             }
 
+            Array.Resize(ref params_str, idx);
             return params_str;
         }
 
