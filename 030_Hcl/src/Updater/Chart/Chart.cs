@@ -838,6 +838,8 @@ namespace Hcl.Updater.Chart
 			}
 
 			int direction = param.GetUInt(40961);
+			param.Dispose();
+			param = null;
 
 			string str = string.Empty;
 			// Only 0 selects the horizontal caption; any other stored value shows the vertical
