@@ -29,7 +29,7 @@ namespace Hcl.Updater.DicSearch
                 searchWordCombo = HclApp.FrameManager.CurrentFrame.WorkspaceManager.Find("IDC_COMBO_SearchWord", true) as Talretec.Controls.Widgets.Combo;
             }
 
-            if (searchWordCombo.EditingText.Length <= 0)
+            if (searchWordCombo is null || searchWordCombo.EditingText.Length <= 0)
             {
                 button.IsEnabled = false;
             }
