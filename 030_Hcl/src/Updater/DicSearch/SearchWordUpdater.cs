@@ -51,13 +51,13 @@ namespace Hcl.Updater.DicSearch
             // An empty word disables both buttons; any typed character enables both.
             if (searchWordCombo.EditingText.Length <= 0)
             {
-                searchDicButton.IsEnabled = false;
-                internetDicButton.IsEnabled = false;
+                if (!(searchDicButton is null)) searchDicButton.IsEnabled = false;
+                if (!(internetDicButton is null)) internetDicButton.IsEnabled = false;
             }
             else
             {
-                searchDicButton.IsEnabled = true;
-                internetDicButton.IsEnabled = true;
+                if (!(searchDicButton is null)) searchDicButton.IsEnabled = true;
+                if (!(internetDicButton is null)) internetDicButton.IsEnabled = true;
             }
         }
     }
