@@ -15,8 +15,8 @@ internal class FontNameSizeComboUpdater : HclUpdater
     Talretec.Controls.Widgets.Widget widget,
     int flag)
   {
-    // Requires a current frame; only a null DocProxy is tested.
-    HclAppModule.HclDocProxy docProxy = HclApp.Instance.Current.DocProxy;
+    // Without a current frame or DocProxy there is nothing to update.
+    HclAppModule.HclDocProxy docProxy = HclApp.Instance.Current?.DocProxy;
     if (docProxy == null)
       return;
     // With either sheet protection 4 or 1 set, the combo is forced enabled and refreshed without
