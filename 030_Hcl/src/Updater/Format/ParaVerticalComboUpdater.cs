@@ -110,6 +110,10 @@ namespace Hcl.Updater.Format
 				(widget as View).IsEnabled = true;
 			}
 			OnUpdate(widget, flag);
+			if (isEnabled == false)
+			{
+				(widget as View).IsEnabled = false;
+			}
 		}
 
 		protected override int OnGetSelectedIndex(string id)
