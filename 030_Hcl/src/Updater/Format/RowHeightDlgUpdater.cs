@@ -83,8 +83,11 @@ namespace Hcl.Updater.Format
 	{
 		protected override void OnUpdate(Widget widget, int flag)
 		{
-			// The current frame and its document are used without a null check here.
-			HclAppModule.HclDocProxy doc = HclApp.Instance.Current.DocProxy;
+			// The current frame and its document are used here.
+			HclFrame frame = HclApp.Instance.Current;
+			if (frame == null)
+				return;
+			HclAppModule.HclDocProxy doc = frame.DocProxy;
 			// Tab color is disabled for a protected book, while editing a cell, or while a
 			// range-pick dialog runs; otherwise the enabled state is left as set elsewhere.
 			if (doc.GetEnableBookProtection() || doc.IsEditingMode()
@@ -116,7 +119,7 @@ namespace Hcl.Updater.Format
 
 			// Only real formats map directly to a combo index; none and user-defined show a fixed
 			// text instead.
-			if (index != (int)CellStyleIndex.xlStandard && index != (int)CellStyleIndex.xlNone && 
+			if (index != (int)CellStyleIndex.xlNone && 
 				index != (int)CellStyleIndex.xlUserDefined)
 			{
 				combo.SelectedIndex = index;
