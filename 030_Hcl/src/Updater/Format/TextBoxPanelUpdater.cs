@@ -12,12 +12,12 @@ internal class TextBoxPanelUpdater : HclUpdater
 {
   protected override void OnUpdate(Talretec.Controls.Widgets.Widget widget, int flag)
   {
-    // Requires a current frame; only a null DocProxy is tested.
-    HclAppModule.HclDocProxy docProxy = HclApp.Instance.Current.DocProxy;
-    if (docProxy == null)
-      return;
+    // Requires a current frame and a non-null DocProxy.
     HclFrame hclFrame = HclApp.Instance.Current;
     if (hclFrame == null)
+      return;
+    HclAppModule.HclDocProxy docProxy = hclFrame.DocProxy;
+    if (docProxy == null)
       return;
     HclAppModule.UIHelper uiHelper = hclFrame.GetUIHelper();
     if (uiHelper == null)
