@@ -99,18 +99,14 @@ namespace Hcl.Updater.Format
 			}
 			if (null != command)
 			{
-				isEnabled = (command as HclCommand).IsEnabled;
+				isEnabled = isEnabled && (command as HclCommand).IsEnabled;
 			}
 
+			OnUpdate(widget, flag);
 			if (isEnabled == false)
 			{
 				(widget as View).IsEnabled = false;
 			}
-			else
-			{
-				(widget as View).IsEnabled = true;
-			}
-			OnUpdate(widget, flag);
 		}
 
 		/// <summary>
