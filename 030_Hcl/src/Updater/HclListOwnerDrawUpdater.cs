@@ -108,10 +108,10 @@ namespace Hcl.Updater
                             ImageWidth,
                             ImageHeight,
                             Image_RequestSource);
-                        // data.Image is dereferenced below even when the null-image condition
-                        // above was true.
+                        // data.Image may be null here when the null-image condition above was
+                        // true.
                         ++index;
-                        if (data.Image.DispatcherOperation != null)
+                        if (data.Image != null && data.Image.DispatcherOperation != null)
                         {
                             // Only a still-pending draw is cancelled, because a completed one has
                             // already cleared itself.
@@ -137,7 +137,7 @@ namespace Hcl.Updater
                         // If clearing is chosen, the item shows an empty image until it is
                         // requested again; otherwise the old image stays visible and is redrawn in
                         // place.
-                        if (IsOwnerDrawItemClear())
+                        if (IsOwnerDrawItemClear() || data.Image == null)
                         {
                             data.Image = Talretec.Controls.Image.CreateNullImage(HclApp.ControlEngine, ImageWidth, ImageHeight);
                             data.Image.Tag = new HclOwnerDrawingInfo(OnGetGroupIndex(listWidget.Id), data, 0, widget);
