@@ -52,7 +52,11 @@ namespace Hcl.Updater.Insert
 		{
 			// Enabled only when the action can fill its default parameters; the result is read
 			// before the set is disposed.
-			TalretecAction action = HclApp.Instance.Current.CreateAction(ActionId);
+			HclFrame frame = HclApp.Instance.Current;
+			if (frame == null)
+				return false;
+
+			TalretecAction action = frame.CreateAction(ActionId);
 
 			TalretecParameterSet paramSet = new TalretecParameterSet(1304);
 			bool getResult = action.GetDefault(paramSet);
@@ -205,7 +209,11 @@ namespace Hcl.Updater.Insert
 	{
 		protected override void OnUpdate(Widget widget, int flag)
 		{
-			HclAppModule.HclDocProxy doc = HclApp.Instance.Current.DocProxy;
+			HclFrame frame = HclApp.Instance.Current;
+			if (frame == null)
+				return;
+
+			HclAppModule.HclDocProxy doc = frame.DocProxy;
 			if (doc == null)
 				return;
 
