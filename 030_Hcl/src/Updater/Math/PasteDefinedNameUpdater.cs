@@ -16,7 +16,7 @@ namespace Hcl.Updater.Math
 			if (dnList == null)
 				return;
 
-			HclAppModule.HclDocProxy doc = HclApp.Instance.Current.DocProxy;
+			HclAppModule.HclDocProxy doc = HclApp.Instance.Current?.DocProxy;
 			if (doc == null)
 				return;
 
