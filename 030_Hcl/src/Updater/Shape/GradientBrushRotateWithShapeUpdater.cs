@@ -85,9 +85,9 @@ namespace Hcl.Updater.Shape
             if (helper == null)
                 return;
 
-            // This runs last and overrides the enabled state set above, so the check is disabled
-            // while a chart form is selected, even for non-type-3 gradients.
-            widget.IsEnabled = helper.GetSelectedChartForm() == -1 ? true : false;
+            // This runs last, so the check is disabled while a chart form is selected, even for
+            // non-type-3 gradients, and a type-3 gradient keeps it disabled.
+            widget.IsEnabled = helper.GetSelectedChartForm() == -1 && gradationType != 3 ? true : false;
         }
     }
 }
