@@ -120,7 +120,8 @@ namespace Hcl.Updater.Shape
                     colorSchemeObj.Dispose();
                     colorSchemeObj = null;
                 }
-                colorInfo.ColorSchemeRef = colorScheme;
+                if (colorInfo != null)
+                    colorInfo.ColorSchemeRef = colorScheme;
                 
                 if (colorInfo != null)
                 {
@@ -143,7 +144,7 @@ namespace Hcl.Updater.Shape
 
             // 스톱 추가 버튼 설정
             Button gradientAddStopButton = widget.Find("IDC_GradationAddStop", true) as Button;
-            if (gradientAddStopButton != null)
+            if (gradientAddStopButton != null && gradationSlider != null)
             {
                 // Adding is blocked once the count reaches the slider maximum; for example, with a
                 // maximum of 10 and 10 stops the button is disabled.
@@ -155,7 +156,7 @@ namespace Hcl.Updater.Shape
 
             // 스톱 삭제 버튼 설정
             Button gradientDeleteStopButton = widget.Find("IDC_GradationDeleteStop", true) as Button;
-            if (gradientDeleteStopButton != null)
+            if (gradientDeleteStopButton != null && gradationSlider != null)
             {
                 // Deleting is blocked at or below the slider minimum, so a gradient keeps at least
                 // that many stops.
@@ -173,7 +174,8 @@ namespace Hcl.Updater.Shape
             {
                 // The selection is read before the combo is rebuilt, so the chosen stop survives
                 // the refresh; an index outside the range falls back to the first stop.
-                stopsIndex = gradationSlider.GetSelectedGradientStopIndex();
+                if (gradationSlider != null)
+                    stopsIndex = gradationSlider.GetSelectedGradientStopIndex();
 
                 // Combo 변경
                 string sGradientStop = HclApp.StringManager.GetString("IDS_GradientStop", false);
@@ -193,7 +195,7 @@ namespace Hcl.Updater.Shape
             }
 
             // 그라데이션 스톱 콤보박스 인덱스가 실제 그라데이션 스톱의 범위 안에 있는지 확인한다.
-            if (gradientStopsCombo.SelectedIndex >= gradientStopCount || gradientStopsCombo.SelectedIndex < 0)
+            if (gradientStopsCombo == null || gradientStopsCombo.SelectedIndex >= gradientStopCount || gradientStopsCombo.SelectedIndex < 0)
                 return;
 
             // 선택된 그라데이션 스톱의 Position 을 설정한다.
