@@ -60,6 +60,7 @@ namespace Hcl.Updater.Shape
             // colours and alphas.
             if (hatchStyle == null)
             {
+                hatchSet.Dispose();
                 parameterSet = null;
                 return;
             }
@@ -187,6 +188,7 @@ namespace Hcl.Updater.Shape
             // 채우기와 테두리에 대한 설정을 해준다.
             SetRecentBrush(parameterSet);
 
+            hatchSet.Dispose();
             parameterSet = null;
         }
     }
