@@ -573,7 +573,8 @@ namespace Hcl.Updater.Shape
 		//是否可用
 		protected override bool OnIsEnabled()
 		{
-			if (HclApp.Instance.Current.DocProxy.IsObjectSelected(1, false))
+			HclFrame frame = HclApp.Instance.Current;
+			if (frame != null && frame.DocProxy.IsObjectSelected(1, false))
 			{
 				return false;
 			}
@@ -586,7 +587,8 @@ namespace Hcl.Updater.Shape
 		//是否可用
 		protected override bool OnIsEnabled()
 		{
-			if (HclApp.Instance.Current.DocProxy.IsObjectSelected(1, false))
+			HclFrame frame = HclApp.Instance.Current;
+			if (frame != null && frame.DocProxy.IsObjectSelected(1, false))
 			{
 				return false;
 			}
