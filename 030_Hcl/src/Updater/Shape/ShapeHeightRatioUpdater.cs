@@ -86,8 +86,10 @@ namespace Hcl.Updater.Shape
         {
             var frame = HclApp.Instance.Current;
 
-            // This assumes a current frame exists. There is no null check here, unlike the other
-            // updaters.
+            // With no current frame, the item is reported as disabled.
+            if (frame == null)
+                return false;
+
             if (frame.DocProxy.IsObjectSelected(1, false))
                 return false;
 
