@@ -122,7 +122,7 @@ namespace Hcl.Updater.Shape
 		/// </summary>
 		private void ShapeShadowZoneUpdater_IsVisibleChanged(object sender, System.Windows.DependencyPropertyChangedEventArgs e)
 		{
-			if (HclApp.Instance.Current.DocProxy.IsMacroRecord())
+			if (HclApp.Instance.Current != null && HclApp.Instance.Current.DocProxy.IsMacroRecord())
 			{
 				RecordShadowEffectMacro(m_zone);
 			}
