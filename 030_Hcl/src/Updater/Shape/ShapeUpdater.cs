@@ -331,7 +331,7 @@ namespace Hcl.Updater.Shape
         {
             // Selecting an object of kind 1 forces the command on before the checks below.
             // OnIsEnabled can still turn the radios off.
-            if (HclApp.Instance.Current.DocProxy.IsObjectSelected(1, false))
+            if (command != null && HclApp.Instance.Current.DocProxy.IsObjectSelected(1, false))
                 command.IsEnabled = true;
 
             if (!OnIsEnabled())
