@@ -18,7 +18,11 @@ namespace Hcl.Updater.Translate
             if (frame.LayoutManager == null)
                 return false;
 
-            string prevFilePath = frame.FrameProxy.GetTranslateManager().GetPreviousTempPath();
+            var translateManager = frame.FrameProxy.GetTranslateManager();
+            if (translateManager == null)
+                return false;
+
+            string prevFilePath = translateManager.GetPreviousTempPath();
             if (!string.IsNullOrEmpty(prevFilePath) && File.Exists(prevFilePath))
             {
                 return true;
