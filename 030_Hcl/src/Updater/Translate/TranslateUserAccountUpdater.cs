@@ -362,6 +362,7 @@ namespace Hcl.Updater.Translate
                     }
                 }
 
+                button.Caption = caption;
                 button.ToolTip = caption;
             }
         }
