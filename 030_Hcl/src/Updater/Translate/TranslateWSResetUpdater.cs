@@ -11,6 +11,10 @@ namespace Hcl.Updater.Translate
             {
                 return false;
             }
+            if (HclApp.FrameManager.CurrentFrame == null)
+            {
+                return false;
+            }
             // The reset is disabled unless the result panel exists in the current workspace.
             Linear linear = HclApp.FrameManager.CurrentFrame.WorkspaceManager.Find("IDC_RESULT_LINEAR", true) as Linear;
             if (linear == null)
