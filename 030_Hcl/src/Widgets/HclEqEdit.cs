@@ -735,11 +735,14 @@ namespace Hcl.Widgets
             }
             else
             {
-                // In the constructor path, menu is null when EditExt has not started, so GetImpl
-                // would then throw.
+                // In the constructor path, menu is null when EditExt has not started, so no
+                // context menu is set then.
                 menu = EditExt.Instance.IsStarted ? EditExt.Instance.CreateMenu() : null;
-                ContextMenu = menu.GetImpl() as System.Windows.Controls.ContextMenu;
-                ContextMenu.FontSize = 12;
+                if (menu != null)
+                {
+                    ContextMenu = menu.GetImpl() as System.Windows.Controls.ContextMenu;
+                    ContextMenu.FontSize = 12;
+                }
                 ContextMenuOpening += new ContextMenuEventHandler(HclEqEdit_ContextMenuOpening);
                 HotKeyRun += new EventHandler<Talretec.Controls.Native.EditExtEventArgs>(HclEqEdit_HotKeyRun);
             }
