@@ -106,7 +106,7 @@ namespace Hcl.Widgets
                     textBox = null;
 
                 // Handlers were removed by UnregisterEvent above.
-                HotKeyRun.Dispose();
+                HotKeyRun = null;
             }
             
           
@@ -141,7 +141,7 @@ namespace Hcl.Widgets
                 HotKeyRun += HclNameCombo_HotKeyRun;
 
                 menu = EditExt.Instance.IsStarted ? EditExt.Instance.CreateMenu() : null;
-                textBox.ContextMenu = (System.Windows.Controls.ContextMenu)menu.GetImpl();
+                textBox.ContextMenu = menu != null ? (System.Windows.Controls.ContextMenu)menu.GetImpl() : null;
             }
             else
             {
