@@ -44,8 +44,8 @@ namespace Hcl.Widgets
         /// </summary>
         public void ShowCtrl(int leftPos, int topPos, int rightPos, int bottomPos, int leftInterval, int topInterval, int rightInterval, int bottomInterval, bool bContainsRow, bool bContainsCol, bool bRTL, int type, int paneID)
         {
-            // Only the paste and fill types load a tag. Any other type leaves smartTag as it was,
-            // so with no earlier tag the lines below throw on null.
+            // Only the paste and fill types load a tag. Any other type leaves smartTag as it was
+            // and shows nothing.
             if (type == (int)SmartTagType.PASETAG)
             {
                 smartTag = HclDlgApp.ControlEngine.SmartTagManager.Load("IDC_Paste", null);
@@ -53,6 +53,10 @@ namespace Hcl.Widgets
             else if (type == (int)SmartTagType.AUTOFILL_TAG)
             {
                 smartTag = HclDlgApp.ControlEngine.SmartTagManager.Load("IDC_Fill", null);
+            }
+            else
+            {
+                return;
             }
 
             // The drop-down reads the wrong direction when the view is split, so it is always laid
