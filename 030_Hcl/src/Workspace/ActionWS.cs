@@ -65,6 +65,7 @@ namespace Hcl.Workspace
                 return;
             if (disposing)
             {
+                HclActionHistoryProxy.Instance.RemoveSite(this);
                 UnregisterEvent();
                
                 if (null != updateInfo)
