@@ -796,9 +796,9 @@ namespace Hsl.Controls.Widget
                         if (SelectedItems.Count > 0)
                         {
                             int no = -1;
-                            // A stored anchor of 0 or -1 is not used; the index of the last entry
+                            // When no anchor is stored (-1), the index of the last entry
                             // in SelectedItems becomes the anchor instead.
-                            if (LastSelectedItemIndex > 0)
+                            if (LastSelectedItemIndex >= 0)
                             {
                                 no = LastSelectedItemIndex;
                             }
