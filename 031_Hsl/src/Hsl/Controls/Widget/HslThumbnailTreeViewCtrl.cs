@@ -583,6 +583,13 @@ namespace Hsl.Controls.Widget
                 return;
             }
 
+            // A new single press drops the previous drag source. A press on a thumbnail sets it
+            // again in OnMouseButtonDown.
+            if (e.ClickCount == 1)
+            {
+                m_MoveSelectItem = null;
+            }
+
             // Recorded in this control's coordinates, because MouseMove measures the drag
             // threshold from this point.
             m_LButtonDownStartPoint = e.GetPosition(this);
@@ -2720,7 +2727,7 @@ namespace Hsl.Controls.Widget
                             m_ScrollViewer.RenderSize.Width,
                             m_ScrollViewer.RenderSize.Height);
 
-                double checkY = 0;
+                double checkY = resetRect.Top;
                 for (int i = m_ScrollPosIndex - 1; i >= 0; i--)
                 {
                     Rect itemRect = GetItemRect(i);
