@@ -702,9 +702,9 @@ namespace Hsl.Controls.Widget
 
             int masterCount = childCollection.Count;
             int layoutCount = GetItemCount() - masterCount;
-            // Layout is virtualized only when there is at least one slide and at least one nested
-            // layout entry. Otherwise the base measure is used and no extent is computed here.
-            if (masterCount <= 0 || layoutCount <= 0)
+            // Layout is virtualized only when there is at least one slide. Otherwise the base
+            // measure is used and no extent is computed here.
+            if (masterCount <= 0)
             {
                 return base.MeasureOverride(constraint);
             }
