@@ -3288,7 +3288,7 @@ namespace Hsl.Controls.Widget
             }
             catch (Exception ex)
             {
-                MessageBox.Show(ex.Message);
+                System.Diagnostics.Debug.WriteLine(ex.Message);
                 return new Rect();
             }
             return cellRect;
@@ -3794,6 +3794,7 @@ namespace Hsl.Controls.Widget
             m_DragCopyState = false;
             m_DragOriginPartInnerWrapPanel = m_PartInnerWrapPanel;
             m_DragStartIndex = -1;
+            m_DragSectionStartIndex = 0;
 
             HslThumbnailViewCtrlItem item = m_MoveSelectItem.DataContext as HslThumbnailViewCtrlItem;
             int itemIndex = IndexOf(item);
