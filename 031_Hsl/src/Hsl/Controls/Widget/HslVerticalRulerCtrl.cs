@@ -383,8 +383,8 @@ namespace Hsl.Controls.Widget
                 // A point up to 30 beyond either side of the object still counts as inside.
                 targetRect.X -= 30;
                 targetRect.Width += 60;
-                // In the revert state, end is below start, so this height comes out negative.
-                targetRect.Height = this.GetObjectEnd() - this.GetObjectStart();
+                // In the revert state, end is below start, so the size of the difference is used.
+                targetRect.Height = Math.Abs(this.GetObjectEnd() - this.GetObjectStart());
                 Point pos1 = this.PointToScreen(pos);
                 Point dipPos1 = CoordinateUtil.PixelPointToDipPoint(pos1);
 
