@@ -191,7 +191,7 @@ namespace Hsl.Controls.Widget
             int smallMarkerCount = middleMarkerCount / 4 - 2;
 
             // 작은 눈금의 사이즈.
-            double smallMarkerSize = viewModel.PageSize / (smallMarkerCount * 2);
+            double smallMarkerSize = bigMarkerSize * 5;
 
             // 다음 중간 눈금의 개수 (다음 중간 눈금의 개수 = 중간 눈금의 개수 / 2) -- 꺠알 눈금을 그려 줄때 다음 중간 눈금과 같은 눈금의 개수를 만들기 위함
             int nextMiddleMarkerCount = middleMarkerCount / 2;
