@@ -379,7 +379,7 @@ namespace Lannelia.Controls.Widget
 
         /// <summary>
         /// Reads the offset from the first row only, since all rows are scrolled together. Returns
-        /// 0 for an empty list.
+        /// 0 for an empty list or while the first row has no timeline control.
         /// </summary>
         public double GetMyScrollPos()
         {
@@ -387,7 +387,10 @@ namespace Lannelia.Controls.Widget
             if (nCount > 0)
             {
                 LanneliaAnimationTimelineListItem item = (LanneliaAnimationTimelineListItem)GetImpl().Items.GetItemAt(0);
-                return item.GetTimelineControl().GetMyScrollOffset();
+                if (item != null && item.GetTimelineControl() != null)
+                {
+                    return item.GetTimelineControl().GetMyScrollOffset();
+                }
             }
 
             return 0;
@@ -876,6 +879,10 @@ namespace Lannelia.Controls.Widget
                 // 바로 뷰에 적용도 가능하나
                 // 쓰는 방식이 틀려서 일단 분리
                 LanneliaTimeLineControl item = this.GetItem(i).GetTimelineControl();
+                if (item == null)
+                {
+                    continue;
+                }
 
                 var timebarCtrl = item.GetFirstTimeLineBar() as LanneliaTimeLineBarControl;
 
