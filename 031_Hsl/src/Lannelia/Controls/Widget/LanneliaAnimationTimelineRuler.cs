@@ -306,7 +306,10 @@ namespace Lannelia.Controls.Widget
         public override IMnemonicContainer DoMnemonic()
         {
             GetImpl().Focus();
-            GetImpl().SelectAll();
+            if (GetImpl().SelectionMode != SelectionMode.Single)
+            {
+                GetImpl().SelectAll();
+            }
 
             return base.DoMnemonic();
         }
