@@ -69,7 +69,7 @@ namespace Lannelia.Controls.Widget
                     if (ratioHeight > rect.Height)
                     {
                         double ratioHeight2 = ratioHeight / rect.Height;
-                        double newImageW = imgW / ratioHeight2;
+                        double newImageW = rect.Width / ratioHeight2;
                         rect.X += (rect.Width - newImageW) / 2;
                         rect.Width = newImageW;
                     }
