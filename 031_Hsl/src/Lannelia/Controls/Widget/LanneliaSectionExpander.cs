@@ -228,7 +228,6 @@ namespace Lannelia.Controls.Widget
                     // Name is compared with UnsetValue before the string cast.
                     if (wItem.Name != DependencyProperty.UnsetValue && (string)wItem.Name == wSectionItem.Guid)
                     {
-                        IsExpanded = wSectionItem.IsExpanded;
                         Title = wSectionItem.SectionName;
 
                         // Content height follows ScaleY of a ScaleTransform in LayoutTransform. A
@@ -236,7 +235,7 @@ namespace Lannelia.Controls.Widget
                         // animation targets this same path. The transform is installed only when a
                         // matching section item is found.
                         ScaleTransform st = null;
-                        if (IsExpanded)
+                        if (wSectionItem.IsExpanded)
                         {
                             st = new ScaleTransform(1, 1);
                         }
@@ -249,6 +248,8 @@ namespace Lannelia.Controls.Widget
                         {
                             PartContent.LayoutTransform = st;
                         }
+
+                        IsExpanded = wSectionItem.IsExpanded;
                     }
                 }
             }
