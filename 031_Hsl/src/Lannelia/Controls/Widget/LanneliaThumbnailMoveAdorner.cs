@@ -72,6 +72,7 @@ namespace Lannelia.Controls.Widget
             border.Padding = new Thickness(10, 0, 0, 0);
 
             m_VisualChilds.Add(border);
+            AddVisualChild(border);
 
         }
 
@@ -235,6 +236,7 @@ namespace Lannelia.Controls.Widget
                     rect.Height = originRect.Height;
                     rect.IsHitTestVisible = false;
                     m_VisualChilds.Add(rect);
+                    AddVisualChild(rect);
                 }
             }
 
@@ -247,6 +249,7 @@ namespace Lannelia.Controls.Widget
             main.Height = originRect.Height;
             main.IsHitTestVisible = false;
             m_VisualChilds.Add(main);
+            AddVisualChild(main);
 
             
             if (itemCount > 1)
@@ -267,6 +270,7 @@ namespace Lannelia.Controls.Widget
                 pageNumber.Child = text;
 
                 m_VisualChilds.Add(pageNumber);
+                AddVisualChild(pageNumber);
             }
             // Turns hit testing off so the preview does not take mouse hits from the elements
             // under it.
