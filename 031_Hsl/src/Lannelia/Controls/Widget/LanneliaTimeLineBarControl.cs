@@ -1450,22 +1450,21 @@ namespace Lannelia.Controls.Widget
 					}
 				case TimeLineViewLevel.Weeks:
 					{
-						// Weeks, Months and Years multiply by the period length twice (7, 30, 365)
-						// and so do not invert ConvertTimeToDistance. Check both directions before
-						// relying on a round trip at these levels.
-						double week = (7 * distance) / unitSize;
+						// Weeks, Months and Years multiply by the period length once (7, 30, 365)
+						// and so invert ConvertTimeToDistance.
+						double week = distance / unitSize;
 						milliSeconds = week * 7 * 24 * 60 * 1000 * 60;
 						break;
 					}
 				case TimeLineViewLevel.Months:
 					{
-						double month = (30 * distance) / unitSize;
+						double month = distance / unitSize;
 						milliSeconds = month * 30 * 24 * 60 * 1000 * 60;
 						break;
 					}
 				case TimeLineViewLevel.Years:
 					{
-						double year = (365 * distance) / unitSize;
+						double year = distance / unitSize;
 						milliSeconds = year * 365 * 24 * 60 * 1000 * 60;
 						break;
 					}
