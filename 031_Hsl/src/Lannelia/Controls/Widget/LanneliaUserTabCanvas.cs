@@ -185,9 +185,8 @@ namespace Lannelia.Controls.Widget
                 LanneliaRulerViewModel viewModel = (LanneliaRulerViewModel)this.DataContext;
                 if (this.IsVertical)
                 {
-                    // Unlike UpdateTab, this sets Top straight from Position without mirroring by
-                    // ObjectSize, so a reversed vertical ruler places the moved marker unmirrored.
-                    image.SetValue(TopProperty, viewModel.UserTabs[modifyIndex].Position);
+                    // As in UpdateTab, a reversed vertical ruler mirrors Position by ObjectSize.
+                    image.SetValue(TopProperty, viewModel.IsRevertState ? viewModel.ObjectSize - viewModel.UserTabs[modifyIndex].Position : viewModel.UserTabs[modifyIndex].Position);
                 }
                 else
                 {
