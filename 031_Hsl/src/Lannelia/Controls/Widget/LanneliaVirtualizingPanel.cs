@@ -443,7 +443,7 @@ namespace Lannelia.Controls.Widget
             }
             else
             {
-                itemCountPerRow = Math.Max(1, (int)Math.Floor(this.m_Viewport.Width / ItemSize.Width));
+                itemCountPerRow = IsStack ? 1 : Math.Max(1, (int)Math.Floor(this.m_Viewport.Width / ItemSize.Width));
             }
             // isMax gives how many fit across the viewport even if there are fewer items;
             // otherwise the count is capped at the item count.
@@ -1501,7 +1501,7 @@ namespace Lannelia.Controls.Widget
             }
             // The size is taken from one container, the first in the last realized range or item
             // 0.
-            int min = m_StartItemIndex;
+            int min = Math.Min(m_StartItemIndex, itemCount - 1);
             if (min < 0)
             {
                 min = 0;
