@@ -47,9 +47,9 @@ namespace Hwp.Actor
             // Subclasses may rewrite both indices before they are used.
             OnModifyIndex(selectEditable as Widget, selectEditable.Id, ref groupIndex, ref itemIndex);            
 
-            // Index 0 is excluded as well as -1, and DataItem keeps its earlier value in those
-            // cases.
-            if(itemIndex > 0)
+            // Index -1 is excluded, and DataItem keeps its earlier value in that
+            // case.
+            if(itemIndex >= 0)
             {
                 DataItem = selectEditable.GetItemAt(itemIndex);
             }
