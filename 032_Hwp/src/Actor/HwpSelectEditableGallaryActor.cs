@@ -93,6 +93,12 @@ namespace Hwp.Actor
                     }
                     action.Dispose();
                     action = null;
+
+                    if (set != null)
+                    {
+                        set.Dispose();
+                        set = null;
+                    }
                 }
             }
             else
