@@ -21,8 +21,9 @@ namespace Hwp.Actor
             String curFileName = "";
             String curTitle = "";
             
-            // The frame is dereferenced here before the null check below, so that check cannot
-            // stop a null frame from being used.
+            // The frame is checked for null before it is dereferenced here.
+            if (frame == null)
+                return 2;
             String docPath = frame.GetActiveDocument().GetPathName();
 
             // Item 28673 is read as the dialog title here and then overwritten below with the
