@@ -433,12 +433,11 @@ namespace Hwp
 
             for (int i = 0; i < orgCategoryIndex.Count; i++)
             {
-                // After removal, entries at or past the removed position are set to their position
-                // in key enumeration order; for example, with A 0, B 1, C 2, removing B gives C
-                // the index 1.
-                if (targetIdx <= new List<int>(orgCategoryIndex.Values)[i])
+                // After removal, entries past the removed position move down by one; for example,
+                // with A 0, B 1, C 2, removing B gives C the index 1.
+                if (targetIdx < orgCategoryIndex[keys[i]])
                 {
-                    orgCategoryIndex[keys[i]] = i;
+                    orgCategoryIndex[keys[i]] = orgCategoryIndex[keys[i]] - 1;
                 }
             }
         }
