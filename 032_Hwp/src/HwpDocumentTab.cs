@@ -511,10 +511,9 @@ namespace Hwp
             doc.DoServerDocClose(closeFrame);
             bool bCloseState = false;
 
-            // Only true when the caller passed the active tab itself and the frame is in
-            // file-extraction mode. With the default null tabItem this is false whenever a tab is
-            // active, so FinishFileSearch is not sent.
-            bool isAskToSaveForAIFileSearch = frame.FrameMode == HwpDef.FrameModeFlag.DramezaAIFileExtraction && (object)tabItem == (object)ActiveTabItem;
+            // Only true when the tab being closed is the active tab and the frame is in
+            // file-extraction mode.
+            bool isAskToSaveForAIFileSearch = frame.FrameMode == HwpDef.FrameModeFlag.DramezaAIFileExtraction && (object)activeTabItem == (object)ActiveTabItem;
 
 
             // 세이브 할 필요 없다면 그냥 닫음.
