@@ -228,7 +228,7 @@ namespace Hwp
                             }
 
                             HwpBaseFrameManager<HwpViewerFrame>.Instance.Current.ExecuteCommand_SetHwpCtrl(-1, addinKey, argList);
-                            strResult = "{\"Function\" : \"RegisterNotify\", \"Result\" : true \"}";
+                            strResult = "{\"Function\" : \"RegisterNotify\", \"Result\" : true}";
                             return strResult;
                         }
                     }
