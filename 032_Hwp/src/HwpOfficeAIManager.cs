@@ -2779,9 +2779,10 @@ namespace Hwp
                             if (name.Equals("executeJScript") && content != null && content.Length > 0)
                             { // 검색 공유 질문
                                 string findstr = "function ";
-                                int startindex = content.IndexOf(findstr) + findstr.Length;
-                                int endindex = content.IndexOf('(');
-                                string findedstr = content.Substring(startindex, endindex - startindex);
+                                int keyindex = content.IndexOf(findstr);
+                                int startindex = keyindex + findstr.Length;
+                                int endindex = keyindex < 0 ? -1 : content.IndexOf('(', startindex);
+                                string findedstr = endindex < 0 ? "" : content.Substring(startindex, endindex - startindex);
 
                                 if (widget != null && widget.GetWidgetType().Equals(AIWidgetType.Webview))
                                 {
