@@ -168,7 +168,7 @@ namespace Hwp
 				}
 				return;
 			}
-			else if (data.ToInt32() == -1)
+			else if (data.ToInt64() == -1)
 			{
 				// No JSON is parsed on this path, so no callback reply is sent.
 				hwpFrame.ExecuteCommand_SetHwpCtrl(-3, browser, null);
@@ -231,7 +231,7 @@ namespace Hwp
 							argsList.Add(lArgsArray[i].ToString());
 						}
 						hwpFrame.ExecuteCommand_SetHwpCtrl(-1, browser, argsList);
-						strJsonReturn = "{\"Function\" : \"RegisterNotify\", \"Result\" : true \"}";
+						strJsonReturn = "{\"Function\" : \"RegisterNotify\", \"Result\" : true}";
 					}
 					else
 					{
