@@ -469,7 +469,8 @@ namespace Hwp
         private void OnPreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             // Left Click 으로 인한 포커스 상실시 즉시 회복
-            viewHost.SetFocus(false);
+            if (viewHost != null)
+                viewHost.SetFocus(false);
         }
 
         private void viewHost_Loaded(object sender, RoutedEventArgs e)
