@@ -262,6 +262,9 @@ namespace Hwp
             int                  outlineId   = 0, level = 0, prevLevel = 0;
             bool                 firstElement  = false;
 
+            // Items may be removed and recreated below, so a cached reference could point at a removed item.
+            cachedItem = null;
+
             TreeViewItem         curItem        = null;
             TreeViewItem         levelItem      = null;
             TreeViewItem         latestItem     = null;
@@ -378,9 +381,10 @@ namespace Hwp
                     // Level dropped. The new entry follows an ancestor, so any child left under
                     // the latest item is stale and is removed first.
                     curItem = latestItem?.GetChildItem();
-                    if (curItem != null)
+                    while (curItem != null)
                     {
                         outlineView.RemoveItem(curItem);
+                        curItem = latestItem.GetChildItem();
                     }
 
                     for (int i = 0; i < prevLevel - level; ++i)
