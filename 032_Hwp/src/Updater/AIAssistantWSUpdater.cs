@@ -14,7 +14,7 @@ namespace Hwp.Updater
                 return false;
 
             // OLE 모드일 때 버튼을 비활성화 한다.
-            bool IsReadOnly = HwpFrameUtil.IsReadOnly(HwpBaseFrameManager<HwpViewerFrame>.Instance.Current.GetActiveDocument());
+            bool IsReadOnly = HwpBaseFrameManager<HwpViewerFrame>.Instance.Current != null && HwpFrameUtil.IsReadOnly(HwpBaseFrameManager<HwpViewerFrame>.Instance.Current.GetActiveDocument());
 
             // A null Framework skips the check and leaves the button enabled.
             if (HwpApp.Framework != null && (HwpApp.Framework.IsOleServerMode() || IsReadOnly))
