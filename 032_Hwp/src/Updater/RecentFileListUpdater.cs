@@ -17,7 +17,7 @@ namespace Hwp.Updater
     {
         protected override void OnUpdate(Widget widget, int flag)
         {
-            if (widget == null && widget is MenuItemBase)
+            if (widget == null)
             {
                 return;
             }
