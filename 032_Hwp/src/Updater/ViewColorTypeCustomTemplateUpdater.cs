@@ -11,6 +11,8 @@ namespace Hwp.Updater
             HwpFrame frame = HwpBaseFrameManager<HwpViewerFrame>.Instance.Current;
 
             bool checkState = false;
+            if (frame.ActiveView == null || frame.ActiveView.GetNative() == null)
+                return;
             // Without view flag 0x40000 set, the item is always unchecked.
             if ((frame.ActiveView.GetNative().GetViewFlag() & 0x40000) != 0)
             {
