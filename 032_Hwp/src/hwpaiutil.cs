@@ -685,9 +685,9 @@ namespace Hwp
 
             JObject args = new JObject();
 
-            // Sends the AIPrepareWrongContext command with no arguments and returns the reply as
+            // Sends the AIGetFieldName command with no arguments and returns the reply as
             // text.
-            return ExecuteJson(frame, "AIPrepareWrongContext", args).ToString();
+            return ExecuteJson(frame, "AIGetFieldName", args).ToString();
         }
 
         public static string GetImageDataURL(IOfficeAIWidget widget, string path)
