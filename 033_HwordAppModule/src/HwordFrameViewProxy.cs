@@ -48,12 +48,13 @@ namespace HwordAppModule
 
         private unsafe void freeResource()
         {
-            // The pointer is not reset to null after delete, so a second call (Dispose followed by
-            // the finalizer is prevented by SuppressFinalize) relies on that suppression.
+            // The pointer is reset to null after delete, so a second call (Dispose followed by
+            // Dispose, or by the finalizer) does nothing.
             if (m_NativeSite != null)
             {
                 m_NativeSite->Dispose();
                 delete(m_NativeSite);
+                m_NativeSite = null;
             }
         }
     }
