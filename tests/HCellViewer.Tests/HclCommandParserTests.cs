@@ -27,5 +27,13 @@ namespace HCellViewer.Tests
             Assert.False(Parse("", "a.cell").IsXlMode);
             Assert.True(Parse("", "-Xl").IsXlMode);
         }
+
+        [Fact]
+        public void SourcePathsHoldOnlyTheFilesBesideOptions()
+        {
+            HclCommandParser parser = Parse("a.cell", "/o_st:pdf", "b.cell");
+
+            Assert.Equal(new[] { "a.cell", "b.cell" }, parser.SourcePaths);
+        }
     }
 }
