@@ -112,8 +112,12 @@ namespace Hcl.Updater.Format
 			{
 				(widget as View).IsEnabled = true;
 			}
-			// OnUpdate runs last, so its own enable rule wins over the state set above.
+			// OnUpdate sets its own enable rule, but a disabled command keeps the combo disabled.
 			OnUpdate(widget, flag);
+			if (isEnabled == false)
+			{
+				(widget as View).IsEnabled = false;
+			}
 		}
 
 		protected override int OnGetSelectedIndex(string id)
