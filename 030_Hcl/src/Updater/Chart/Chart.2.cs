@@ -146,9 +146,9 @@ namespace Hcl.Updater.Chart
 
 		protected override void OnVisible(Widget widget)
 		{
-			// Current is not null-checked here, unlike the other updaters. This only collapses the
+			// Without a current frame or document nothing changes. This only collapses the
 			// widget; it never makes it visible again.
-			HclDocProxy docProxy = HclApp.Instance.Current.DocProxy;
+			HclDocProxy docProxy = HclApp.Instance.Current?.DocProxy;
 			if (docProxy == null)
 			{
 				return;

@@ -830,7 +830,7 @@ namespace Hcl.Updater.Chart {
         /// </summary>
         protected override void OnVisible(Widget widget)
         {
-            HclDocProxy docProxy = HclApp.Instance.Current.DocProxy;
+            HclDocProxy docProxy = HclApp.Instance.Current?.DocProxy;
             if (null == docProxy) {
                 return;
             }
@@ -908,7 +908,7 @@ namespace Hcl.Updater.Chart {
 
         protected override void OnVisible(Widget widget)
         {
-            HclDocProxy docProxy = HclApp.Instance.Current.DocProxy;
+            HclDocProxy docProxy = HclApp.Instance.Current?.DocProxy;
             if (null == docProxy) {
                 return;
             }
