@@ -214,7 +214,7 @@ namespace Hcl.Updater.Shape
         /// </summary>
         protected override bool OnIsEnabled()
         {
-            if (HclApp.Instance.Current.DocProxy.IsObjectSelected(1, false))
+            if (HclApp.Instance.Current != null && HclApp.Instance.Current.DocProxy.IsObjectSelected(1, false))
                 return false;
 
             return base.OnIsEnabled();
@@ -331,7 +331,7 @@ namespace Hcl.Updater.Shape
         {
             // Selecting an object of kind 1 forces the command on before the checks below.
             // OnIsEnabled can still turn the radios off.
-            if (command != null && HclApp.Instance.Current.DocProxy.IsObjectSelected(1, false))
+            if (command != null && HclApp.Instance.Current != null && HclApp.Instance.Current.DocProxy.IsObjectSelected(1, false))
                 command.IsEnabled = true;
 
             if (!OnIsEnabled())
@@ -352,7 +352,7 @@ namespace Hcl.Updater.Shape
         protected override bool OnIsEnabled()
         {
             //PartTable 속도 문제로 Disable 시킴
-            if (HclApp.Instance.Current.DocProxy.IsObjectSelected(1, false))
+            if (HclApp.Instance.Current != null && HclApp.Instance.Current.DocProxy.IsObjectSelected(1, false))
                 return false;
 
             return base.OnIsEnabled();

@@ -116,6 +116,9 @@ namespace Hcl.Updater.Shape
         /// </summary>
         protected override bool OnIsEnabled()
         {
+            if (HclApp.Instance.Current == null)
+                return false;
+
             int selectedObjectType = HclApp.Instance.Current.DocProxy.GetSelectedObjectType();
 
             if (selectedObjectType == 12)
@@ -131,7 +134,7 @@ namespace Hcl.Updater.Shape
         protected override bool OnIsEnabled()
         {
             // A missing doc proxy falls through to the base check instead of disabling the button.
-            HclAppModule.HclDocProxy docProxy = HclApp.Instance.Current.DocProxy;
+            HclAppModule.HclDocProxy docProxy = HclApp.Instance.Current?.DocProxy;
             if (docProxy != null)
             {
                 if (!docProxy.IsShapeEffectEnabled())
@@ -469,7 +472,7 @@ namespace Hcl.Updater.Shape
         /// </summary>
         protected override void OnVisible(Talretec.Controls.Widgets.Widget widget)
         {
-            if (widget == null)
+            if (widget == null || HclApp.Instance.Current == null)
                 return;
 
             UIHelper uiHelper = HclApp.Instance.Current.GetUIHelper();
