@@ -74,7 +74,7 @@ namespace Hcl.Updater.Shape
 		/// </summary>
 		private void ShapeGlowZoneUpdater_IsVisibleChanged(object sender, System.Windows.DependencyPropertyChangedEventArgs e)
 		{
-			if (HclApp.Instance.Current.DocProxy.IsMacroRecord())
+			if (HclApp.Instance.Current != null && HclApp.Instance.Current.DocProxy.IsMacroRecord())
 			{
 				RecordSetGlowEffectMacro(m_zone);
 			}

@@ -78,7 +78,7 @@ namespace Hcl.Updater.Shape
 		/// </summary>
 		private void ShapeReflectionZoneUpdater_IsVisibleChanged(object sender, System.Windows.DependencyPropertyChangedEventArgs e)
 		{
-			if (HclApp.Instance.Current.DocProxy.IsMacroRecord())
+			if (HclApp.Instance.Current != null && HclApp.Instance.Current.DocProxy.IsMacroRecord())
 			{
 				RecordReflectionEffectMacro(m_zone);
 			}

@@ -92,7 +92,7 @@ namespace Hcl.Updater.Shape
             {
                 Talretec.Controls.Views.FrameWindow frameWindow = HclDlgApp.FrameManager.CurrentFrame;
 
-                if (HclApp.Instance.Current.DocProxy.IsMacroRecord() && frameWindow != null)
+                if (HclApp.Instance.Current != null && HclApp.Instance.Current.DocProxy.IsMacroRecord() && frameWindow != null)
                 {
                     double modifiedValue = 0;
                     for (int i = 0; i < frameWindow.WorkspaceManager.ModifiedControlDic.Count; i++)
