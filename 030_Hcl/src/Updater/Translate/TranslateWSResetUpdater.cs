@@ -32,8 +32,14 @@ namespace Hcl.Updater.Translate
                 return false;
             }
 
+            HclAppModule.TranslateManager translateManager = frame.FrameProxy.GetTranslateManager();
+            if (translateManager == null)
+            {
+                return false;
+            }
+
             // Nothing to reset while there are no translated items.
-            if (frame.FrameProxy.GetTranslateManager().GetTranslateItemsSize() == 0)
+            if (translateManager.GetTranslateItemsSize() == 0)
             {
                 return false;
             }
