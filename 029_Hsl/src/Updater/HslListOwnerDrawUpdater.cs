@@ -105,7 +105,7 @@ namespace Hsl.Updater
 
                     // A pending draw for the old image is cancelled so it cannot overwrite the
                     // reset item.
-                    if (data.Image.DispatcherOperation != null && data.Image.DispatcherOperation.Status == DispatcherOperationStatus.Pending)
+                    if (data.Image != null && data.Image.DispatcherOperation != null && data.Image.DispatcherOperation.Status == DispatcherOperationStatus.Pending)
                     {
                         Image.ResetDispatcherOperation(data.Image);
                     }
@@ -121,7 +121,7 @@ namespace Hsl.Updater
 
                     // Clear mode swaps in a blank image; otherwise the old picture stays visible
                     // while a redraw is queued.
-                    if (IsOwnerDrawItemClear())
+                    if (IsOwnerDrawItemClear() || data.Image == null)
                     {
                         data.Image = Image.CreateNullImage(HslApp.ControlEngine, ImageWidth, ImageHeight);
                         data.Image.Tag = new HslOwnerDrawingInfo(OnGetGroupIndex(list.Id), data, 0, widget);
