@@ -290,14 +290,14 @@ namespace Hsl.Controls.Widget
             {
 
                 // TransformToAncestor throws when the item is not a visual descendant of this
-                // list, for example before it is laid out. The catch shows the message and returns
+                // list, for example before it is laid out. The catch logs the message and returns
                 // a zero-size rect at the origin.
                 GeneralTransform tra = item.TransformToAncestor(this);
                 rt = tra.TransformBounds(new System.Windows.Rect(new Point(0, 0), item.RenderSize));
             }
             catch (Exception ex)
             {
-                MessageBox.Show(ex.Message);
+                System.Diagnostics.Debug.WriteLine(ex.Message);
                 return new Rect();
             }
 

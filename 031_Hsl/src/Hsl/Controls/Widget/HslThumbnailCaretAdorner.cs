@@ -286,7 +286,7 @@ namespace Hsl.Controls.Widget
             Rect itemRect = new Rect();
 
             // TransformToAncestor throws when m_RootCtrl is not an ancestor of the item; an empty
-            // rect is returned then, after a message box.
+            // rect is returned then.
             try
             {
                 GeneralTransform transform = uiElement.TransformToAncestor(m_RootCtrl);
@@ -294,7 +294,7 @@ namespace Hsl.Controls.Widget
             }
             catch (Exception e)
             {
-                System.Windows.MessageBox.Show(e.Message);
+                System.Diagnostics.Debug.WriteLine(e.Message);
                 return (default(Rect));
             }
 

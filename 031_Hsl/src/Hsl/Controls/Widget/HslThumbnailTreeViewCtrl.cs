@@ -2053,14 +2053,14 @@ namespace Hsl.Controls.Widget
             try
             {
                 // TransformToAncestor throws when item is not under the scroll viewer. The
-                // exception text is shown in a message box and a zero-size rectangle at the origin
+                // exception text is logged and a zero-size rectangle at the origin
                 // is returned.
                 GeneralTransform transform = item.TransformToAncestor(m_ScrollViewer);
                 rt = transform.TransformBounds(new Rect(new Point(0, 0), item.RenderSize));
             }
             catch (Exception ex)
             {
-                MessageBox.Show(ex.Message);
+                System.Diagnostics.Debug.WriteLine(ex.Message);
                 return new Rect();
             }
 

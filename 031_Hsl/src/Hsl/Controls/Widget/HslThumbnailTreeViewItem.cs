@@ -642,7 +642,7 @@ namespace Hsl.Controls.Widget
             }
             catch (Exception ex)
             {
-                System.Windows.MessageBox.Show(ex.Message);
+                System.Diagnostics.Debug.WriteLine(ex.Message);
                 return new Rect();
             }
             return ret;

@@ -479,7 +479,7 @@ namespace Hsl.Controls.Widget
             }
             catch (System.Exception e)
             {
-                MessageBox.Show(e.Message);
+                System.Diagnostics.Debug.WriteLine(e.Message);
                 return new Rect();
             }
 

@@ -450,7 +450,7 @@ namespace Lannelia.Controls.Widget
             }
             catch (Exception e1)
             {
-                MessageBox.Show(e1.Message);
+                System.Diagnostics.Debug.WriteLine(e1.Message);
             }
 
             Point wPoint = e.GetPosition(this);
