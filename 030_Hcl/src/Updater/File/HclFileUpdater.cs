@@ -171,7 +171,7 @@ namespace Hcl.Updater.File
 		/// </summary>
 		protected override void OnUpdate(Widget widget, int flag)
 		{
-			if (null == widget && (widget as MenuItemBase) != null)
+			if (null == widget)
 			{
 				return;
 			}
