@@ -168,6 +168,19 @@ namespace Hword.Tests
             }
         }
 
+        /// <summary>
+        /// HwordFrameView disposes its frame view proxy, which frees the native site cell; a second
+        /// Dispose (or the finalizer) must not free that cell again.
+        /// </summary>
+        [Fact]
+        public void DisposingTheFrameViewProxyTwiceFreesItsNativeSiteOnce()
+        {
+            HwordFrameViewProxy proxy = new HwordFrameViewProxy();
+            proxy.SetFrameViewSiteProxy(null);
+            proxy.Dispose();
+            proxy.Dispose();
+        }
+
         /// <summary>The print jobs the engine queued for the frame (no call of the app reads them).</summary>
         static unsafe System.Collections.Generic.List<HwordAppModuleApi.PrintJob> PrintJobs(HwordFrameProxy frame)
         {
