@@ -1879,7 +1879,6 @@ namespace Talretec.Controls.Manager
 
             if (EdgeDragStart != null)
             {
-                // bug. #019395
                 // 다른 해상도에서 작업창 끄기 오림.
                 // resizing 할 때, 속도 향상을 위해 native view 를 숨기는 데, 
                 // 가능한 최대 크기 변경 여부를 확인 하기 위해 
@@ -1921,7 +1920,6 @@ namespace Talretec.Controls.Manager
             SaveWorkspaceInfo(workspace);
             if (EdgeDragEnd != null)
             {
-                // bug. #019395
                 // 다른 해상도에서 작업창 끄기 오림.
                 // resizing 할 때, 속도 향상을 위해 native view 를 숨기는 데, 
                 // 다시 보이게 한다.

@@ -21,7 +21,7 @@ namespace Talretec.Controls.Views
                 return;
             }
 
-			IsVisibleProgress = true; //STWEB-716
+			IsVisibleProgress = true;
 			
 #region SetAppInfo		
             Width = 616;

@@ -106,7 +106,7 @@ namespace Talretec.Frame.Loader
             // converters always return a value.
             createdView.Style = itemStyle;
             createdView.ItemSizeStyle = itemSizeStyle;
-            createdView.ContainerType = containerType; // 239620 maximum menu에서 사용 Control의 속성이 변경됨
+            createdView.ContainerType = containerType; // maximum menu에서 사용 Control의 속성이 변경됨
             if (isDelayRender != null) createdView.IsDelayRender = isDelayRender.Value;
             createdView.SelectionMode = selMode;
             // SelectedIndex is set after SelectionMode so the index is applied under the mode read
@@ -343,7 +343,7 @@ namespace Talretec.Frame.Loader
             view.CommandRef = cmd;
             // SelectionMode is always assigned, replacing the view's initial default with the
             // parsed mode.
-            view.ContainerType = containerType; // 239620 maximum menu에서 사용 Control의 속성이 변경됨
+            view.ContainerType = containerType; // maximum menu에서 사용 Control의 속성이 변경됨
 
             // 초기에는 default로 설정되어 있어서 체크 항목을 제거한다.
             view.SelectionMode = selMode;
