@@ -39,9 +39,9 @@ namespace DrataBex.HostLib
         /// </summary>
         /// <param name="urlParam"></param>
         /// <param name="arguments"></param>
-        /// <param name="handle1"></param>
-        /// <param name="handle2"></param>
-        public void StartService(string urlParam, string arguments, ReceiveMessageHandler handle1, ReceiveStatusHandler handle2)
+        /// <param name="dataFromAgent"></param>
+        /// <param name="statusFromAgent"></param>
+        public void StartService(string urlParam, string arguments, ReceiveMessageHandler dataFromAgent, ReceiveStatusHandler statusFromAgent)
         {
             string url = urlParam.Replace("#", "1").Replace("?", "2");
 
@@ -87,7 +87,7 @@ namespace DrataBex.HostLib
 
             if (networkService != null)
             {
-                networkService.SetEventHandler(handle1, handle2);
+                networkService.SetEventHandler(dataFromAgent, statusFromAgent);
             }
 
             // The agent receives the pipe url after "-U", followed by the caller's arguments.

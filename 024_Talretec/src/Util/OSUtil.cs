@@ -82,17 +82,17 @@ namespace Talretec.Util
                 using (var mmf = System.IO.MemoryMappedFiles.MemoryMappedFile.CreateFromFile(filepath, System.IO.FileMode.Create, "OpenFromOtherInstance", capacity))
                 using (var accessor = mmf.CreateViewAccessor())
                 {
-                    long index1 = 0;
-                    accessor.Write(index1, args.Length);
-                    index1 += sizeof(int);
+                    long offset = 0;
+                    accessor.Write(offset, args.Length);
+                    offset += sizeof(int);
                     for (int i = 0; i < args.Length; i++)
                     {
                         // 한글 같은 경우 글자마다 바이트수가 다르시 때문에
-                        var wStr2 = System.Text.Encoding.UTF8.GetBytes(args[i]);
-                        accessor.Write(index1, wStr2.Length);
-                        index1 += sizeof(int);
-                        accessor.WriteArray(index1, wStr2, 0, wStr2.Length);
-                        index1 += wStr2.Length;
+                        var wStr = System.Text.Encoding.UTF8.GetBytes(args[i]);
+                        accessor.Write(offset, wStr.Length);
+                        offset += sizeof(int);
+                        accessor.WriteArray(offset, wStr, 0, wStr.Length);
+                        offset += wStr.Length;
                     }
                 };
             }

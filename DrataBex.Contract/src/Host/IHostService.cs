@@ -5,7 +5,7 @@ namespace DrataBex.Host.Contract
     /// </summary>
     public interface IHostService
     {
-        void StartService(string urlParam, string arguments, ReceiveMessageHandler handle1, ReceiveStatusHandler handle2);
+        void StartService(string urlParam, string arguments, ReceiveMessageHandler dataFromAgent, ReceiveStatusHandler statusFromAgent);
 
         void StopService();
 

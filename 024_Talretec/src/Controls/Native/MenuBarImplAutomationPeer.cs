@@ -94,14 +94,14 @@ namespace Talretec.Controls.Native
                 AutomationPeer ScrollPeer = UIElementAutomationPeer.CreatePeerForElement((UIElement)menuBarImpl.PanelScroll);
                 if (ScrollPeer != null)
                 {
-                    List<AutomationPeer> list1 = ScrollPeer.GetChildren();
+                    List<AutomationPeer> scrollChildren = ScrollPeer.GetChildren();
                     // The scroll panel's children are merged only when it reports exactly two.
                     // They are taken as the leading and trailing scroll controls and placed around
                     // the menu items.
-                    if (list1 != null && list1.Count == 2)
+                    if (scrollChildren != null && scrollChildren.Count == 2)
                     {
-                        list.Insert(0, list1[0]);
-                        list.Add(list1[list1.Count - 1]);
+                        list.Insert(0, scrollChildren[0]);
+                        list.Add(scrollChildren[scrollChildren.Count - 1]);
                     }
                 }
             }

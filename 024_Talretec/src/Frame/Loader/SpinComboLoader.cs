@@ -86,7 +86,7 @@ namespace Talretec.Frame.Loader
 
             bool? autocrease = ConvertNullableBool(node.Attributes[AttributeName.IsAutoIncrease]);
 
-            int? size2 = ConvertSize(node.Attributes[AttributeName.ListHeight]);
+            int? listHeight = ConvertSize(node.Attributes[AttributeName.ListHeight]);
             bool first1 = false;
             Image image = this.GetImage(node.Attributes[AttributeName.Image], ref first1);
             // This repeats the data source lookup; when it succeeds the same source is assigned to
@@ -135,8 +135,8 @@ namespace Talretec.Frame.Loader
                 spincombo.AutoCrease = autocrease.Value;
             if (style.HasValue)
                 spincombo.Style = style.Value;
-            if (size2.HasValue)
-                spincombo.ListHeight = size2.Value;
+            if (listHeight.HasValue)
+                spincombo.ListHeight = listHeight.Value;
             if (edit.HasValue)
                 spincombo.IsEditable = edit.Value;
 
