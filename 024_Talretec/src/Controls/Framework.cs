@@ -965,7 +965,7 @@ namespace Talretec.Controls
         {
             if (Engine.FrameSite.CurrentFrame != null)
             {
-                Engine.FrameSite.CurrentFrame.OleZoneHeight = CoordinateUtil.PixelToDip((int)height);
+                Engine.FrameSite.CurrentFrame.OleZoneHeight = CoordinateUtil.PixelToDip(height);
             }            
         }
 
@@ -1097,7 +1097,7 @@ namespace Talretec.Controls
             if (AssetInfo != null)
             {
                 AssetInfo.Lock();
-                value = AssetInfo.GetValue("Common", "AssetFileInfos", "AssetFileInfo", (int)index, "Id", false);
+                value = AssetInfo.GetValue("Common", "AssetFileInfos", "AssetFileInfo", index, "Id", false);
                 AssetInfo.Unlock();
             }
             return value;
@@ -1109,7 +1109,7 @@ namespace Talretec.Controls
             if (AssetInfo != null)
             {
                 AssetInfo.Lock();
-                value = AssetInfo.GetValue("Common", "AssetFileInfos", "AssetFileInfo", (int)index, "Title", false);
+                value = AssetInfo.GetValue("Common", "AssetFileInfos", "AssetFileInfo", index, "Title", false);
                 AssetInfo.Unlock();
             }
             return value;
@@ -1121,7 +1121,7 @@ namespace Talretec.Controls
             if (AssetInfo != null)
             {
                 AssetInfo.Lock();
-                value = AssetInfo.GetValue("Common", "AssetFileInfos", "AssetFileInfo", (int)index, "FileName", false);
+                value = AssetInfo.GetValue("Common", "AssetFileInfos", "AssetFileInfo", index, "FileName", false);
                 AssetInfo.Unlock();
             }
             return value;
@@ -1133,7 +1133,7 @@ namespace Talretec.Controls
             if (AssetInfo != null)
             {
                 AssetInfo.Lock();
-                value = AssetInfo.GetValue("Common", "AssetFileInfos", "AssetFileInfo", (int)index, "Thumbnail", false);
+                value = AssetInfo.GetValue("Common", "AssetFileInfos", "AssetFileInfo", index, "Thumbnail", false);
                 AssetInfo.Unlock();
             }
             return value;
@@ -1145,7 +1145,7 @@ namespace Talretec.Controls
             if (AssetInfo != null)
             {
                 AssetInfo.Lock();
-                value = AssetInfo.GetValue("Common", "AssetFileInfos", "AssetFileInfo", (int)index, "Tags", false);
+                value = AssetInfo.GetValue("Common", "AssetFileInfos", "AssetFileInfo", index, "Tags", false);
                 AssetInfo.Unlock();
             }
             return value;

@@ -76,9 +76,9 @@ namespace Talretec.Controls
         private static string KeyToString(Key key)
         {
             if (key >= Key.D0 && key <= Key.D9)
-                return ((int)(key - Key.D0)).ToString();
+                return (key - Key.D0).ToString();
             if (key >= Key.NumPad0 && key <= Key.NumPad9)
-                return "Num " + ((int)(key - Key.NumPad0)).ToString();
+                return "Num " + (key - Key.NumPad0).ToString();
             switch (key)
             {
                 case Key.OemPlus: return "+";

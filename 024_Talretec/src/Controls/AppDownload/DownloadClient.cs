@@ -372,7 +372,7 @@ namespace Talretec.Controls.AppDownload
                         // result ends the loop after it is written and reported.
                         responseBytes = reader.ReadBytes(len);
                         writer.Write(responseBytes);
-                        cntWritten += (long)(responseBytes.Length);
+                        cntWritten += responseBytes.Length;
                         LauncherManager.ProgressValue(data, cntWritten, m_contentLength, 2);
                     }
                     catch(Exception e)

@@ -884,7 +884,7 @@ namespace Talretec.Controls.Manager
 
         public void SetIsEnabled(View view, bool isEnabled)
         {
-            System.Windows.Controls.ContextMenuService.SetIsEnabled((DependencyObject)view.GetNativeImpl(), isEnabled);
+            System.Windows.Controls.ContextMenuService.SetIsEnabled(view.GetNativeImpl(), isEnabled);
         }
 
         #endregion

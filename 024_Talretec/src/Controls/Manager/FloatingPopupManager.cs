@@ -38,7 +38,7 @@ namespace Talretec.Controls.Manager
                 return;
             }
 
-            ILazyView lazyView = menuItem as ILazyView;
+            ILazyView lazyView = menuItem;
             popup = new FloatingPopup(this.Engine);
             popup.Id = menuItem.Id;
             popup.Caption = menuItem.Caption;

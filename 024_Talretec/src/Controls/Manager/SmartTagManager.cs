@@ -140,7 +140,7 @@ namespace Talretec.Controls.Manager
 		}
 		public bool Open(string id, int x = 0, int y = 0)
 		{
-			return Open(id, x, y, (UIElement)Engine.FrameSite.CurrentFrame.GetNativeImpl(), PlacementMode.Top);
+			return Open(id, x, y, Engine.FrameSite.CurrentFrame.GetNativeImpl(), PlacementMode.Top);
 		}
 
 		public bool Hide(string id, FrameWindow frame = null)

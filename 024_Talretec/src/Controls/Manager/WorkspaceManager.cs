@@ -495,7 +495,7 @@ namespace Talretec.Controls.Manager
                 {
                     for (int j = 0; j < workspace.Children.Count; j++)
                     {
-                        workspaceItem = workspace.Children[j] as WorkspaceItem;
+                        workspaceItem = workspace.Children[j];
                         workspaceItem.WorkspaceIndex = i;
                         openingWorkspaceItemIds.Add(workspaceItem.Id);
                     }
@@ -510,7 +510,7 @@ namespace Talretec.Controls.Manager
                 {
                     for (int j = 0; j < workspace.Children.Count; j++)
                     {
-                        workspaceItem = workspace.Children[j] as WorkspaceItem;
+                        workspaceItem = workspace.Children[j];
                         workspaceItem.WorkspaceIndex = i;
                         openingWorkspaceItemIds.Add(workspaceItem.Id);
                     }

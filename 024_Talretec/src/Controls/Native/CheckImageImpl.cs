@@ -34,7 +34,7 @@ namespace Talretec.Controls.Native
 
                     if (value != null)
                     {
-                        ((Image)value).RefCount += 1;
+                        value.RefCount += 1;
                     }
 
                 }
@@ -65,7 +65,7 @@ namespace Talretec.Controls.Native
 
                     if (value != null)
                     {
-                        ((Image)value).RefCount += 1;
+                        value.RefCount += 1;
                     }
                 }
             }

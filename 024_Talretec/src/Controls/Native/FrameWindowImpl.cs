@@ -1365,11 +1365,11 @@ namespace Talretec.Controls.Native
 
 			if(this.IsFullScreen == true)
 			{
-				this.AnimateToolBox(this.FramePopup.ToolBoxPanel as FrameworkElement, this.ToolPanelIsExpanded);
+				this.AnimateToolBox(this.FramePopup.ToolBoxPanel, this.ToolPanelIsExpanded);
 			}
 			else
 			{
-				this.AnimateToolBox(this.ToolBoxPanel as FrameworkElement, this.ToolPanelIsExpanded);
+				this.AnimateToolBox(this.ToolBoxPanel, this.ToolPanelIsExpanded);
 			}
 
             this.Engine.RecentManager.SetToolBoxPanelVisibility(this.ToolPanelIsExpanded);
@@ -1383,11 +1383,11 @@ namespace Talretec.Controls.Native
 
 			if(this.IsFullScreen == true)
 			{
-				this.AnimateToolBox(this.FramePopup.ToolBoxPanel as FrameworkElement, visible);
+				this.AnimateToolBox(this.FramePopup.ToolBoxPanel, visible);
 			}
 			else
 			{
-				this.AnimateToolBox(this.ToolBoxPanel as FrameworkElement, visible);
+				this.AnimateToolBox(this.ToolBoxPanel, visible);
 			}
 		}
 		

@@ -91,7 +91,7 @@ namespace Talretec.Controls.Native
             // search box, then the scroll panel's last child.
             if (menuBarImpl.PanelScroll != null && menuBarImpl.PanelScroll != null)
             {
-                AutomationPeer ScrollPeer = UIElementAutomationPeer.CreatePeerForElement((UIElement)menuBarImpl.PanelScroll);
+                AutomationPeer ScrollPeer = UIElementAutomationPeer.CreatePeerForElement(menuBarImpl.PanelScroll);
                 if (ScrollPeer != null)
                 {
                     List<AutomationPeer> scrollChildren = ScrollPeer.GetChildren();

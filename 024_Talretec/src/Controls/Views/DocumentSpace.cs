@@ -90,7 +90,7 @@ namespace Talretec.Controls.Views {
 
 
         public override FrameworkElement GetNativeImpl() {
-            return (FrameworkElement)this.GetImpl();
+            return this.GetImpl();
         }
 
         #endregion

@@ -368,7 +368,7 @@ namespace Talretec.Controls.Views
                     // view, which disposes it.
                     this.contextMenu = this.Engine.ContextMenuManager.Load("IDC_FloatingPopup", false);
                     this.contextMenu.Parent = this;
-                    this.impl.ContextMenu = (System.Windows.Controls.ContextMenu)this.contextMenu.GetImpl();
+                    this.impl.ContextMenu = this.contextMenu.GetImpl();
                     this.impl.KeyDown += impl_KeyDown;                    
                     this.impl.Close += impl_Close;
                     this.impl.Focused += impl_Focused;

@@ -2655,7 +2655,7 @@ namespace Talretec.Controls.Views
 				// 0x001C0001 gives 0x1C, which is mapped back to a virtual key because the IME has
 				// hidden the real one.
 				int scanCode = (msg.lParam.ToInt32() >> 16) & 0xFF;
-				int virtualKey = (int)NativeMethods.MapVirtualKey((uint)scanCode, MAPVK_VSC_TO_VK_EX);
+				int virtualKey = NativeMethods.MapVirtualKey((uint)scanCode, MAPVK_VSC_TO_VK_EX);
 				key = KeyInterop.KeyFromVirtualKey(virtualKey);
 				// While the IME is composing, editing and navigation keys belong to the
 				// composition. null tells the caller that no shortcut decision was made.

@@ -184,7 +184,7 @@ namespace Talretec.Controls.Views
                     IsShow = false;
                     if (this.Engine != null)
                     {
-                        Keyboard.Focus((System.Windows.IInputElement)GetNativeImpl());
+                        Keyboard.Focus(GetNativeImpl());
                         base.Hide();
                     }
                 }
@@ -539,7 +539,7 @@ namespace Talretec.Controls.Views
             switch (msg)
             {
                 case WM_PARENTNOTIFY:
-                    int wParam = ((IntPtr)e.WParam).ToInt32();
+                    int wParam = e.WParam.ToInt32();
                     switch (wParam)
                     {
                         case WM_LBUTTONDOWN:

@@ -54,7 +54,7 @@ namespace Talretec.Controls.Views
             {
                 // Adds the element without clearing, so repeated calls stack elements.
                 // GetUIElement returns only the first.
-                DocGrid.Children.Add(docTabImpl as UIElement);
+                DocGrid.Children.Add(docTabImpl);
             }
             else
             {

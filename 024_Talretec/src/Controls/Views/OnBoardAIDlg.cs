@@ -137,7 +137,7 @@ namespace Talretec.Controls.Views
                 case HMessage.WM_KEYFIRST:
                     // WM_KEYFIRST equals WM_KEYDOWN, and 0x1B is the Escape virtual key, so Escape
                     // closes the dialog.
-                    if ((int)(IntPtr)wParam == 0x1B)
+                    if ((int)wParam == 0x1B)
                         CloseDialog();
                     break;
                 // wParam carries a pointer to a UTF-16 string, which is read as the new page URL.

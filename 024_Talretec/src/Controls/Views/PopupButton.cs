@@ -28,7 +28,7 @@ namespace Talretec.Controls.Views
 		public UIElement PlacementTarget { get { return GetImpl().PlacementTarget; } set { GetImpl().PlacementTarget = value; } }
 		public Rect PlacementRectangle { get { return GetImpl().PlacementRectangle; } set { GetImpl().PlacementRectangle = value; } }
 		public PlacementMode Placement { get { return GetImpl().Placement; } set { GetImpl().Placement = value; } }
-		public string ToolTip { get { return GetImpl().ToolTip.ToString(); } set { GetImpl().ToolTip = (object)value; } }
+		public string ToolTip { get { return GetImpl().ToolTip.ToString(); } set { GetImpl().ToolTip = value; } }
 		public Talretec.Controls.Image Image { get { return GetImpl().Image; } set { GetImpl().Image = value; } }
 		public bool StaysOpen { get { return GetImpl().StaysOpen; } set { GetImpl().StaysOpen = value; } }
 

@@ -201,7 +201,7 @@ namespace Talretec.Controls.Views
             if (parentWindow != null)
                 parentWindow.DpiChanged -= ParentWindow_DpiChanged;
 
-            this.parentWindow = Window.GetWindow((DependencyObject)GetNativeImpl());
+            this.parentWindow = Window.GetWindow(GetNativeImpl());
 
             if (parentWindow != null)
                 parentWindow.DpiChanged += ParentWindow_DpiChanged;
@@ -325,7 +325,7 @@ namespace Talretec.Controls.Views
 
             switch (msg)
             {
-                case (int)0x0002: //WM_DESTROY
+                case 0x0002: //WM_DESTROY
                     if (sourceHook != null)
                     {
                         HwndSource source = HwndSource.FromHwnd(handle);
@@ -333,11 +333,11 @@ namespace Talretec.Controls.Views
                         sourceHook = null;
                     }
                     break;
-                case (int)0x0006: //WM_ACTIVATE
+                case 0x0006: //WM_ACTIVATE
                     break;
-                case (int)0x0007: //WM_SETFOCUS
+                case 0x0007: //WM_SETFOCUS
                     break;
-                case (int)0x0008: //WM_KILLFOCUS
+                case 0x0008: //WM_KILLFOCUS
                     // A zero wParam means focus went to no window of this process. The popup view
                     // is then deactivated unless the frame is active.
                     if (wParam == IntPtr.Zero)

@@ -239,7 +239,7 @@ namespace Talretec.Controls.Widgets
 
         public void Add(Button item)
         {
-            Add(item as Widget, null);
+            Add(item, null);
         }
 
         /// <summary>

@@ -367,7 +367,7 @@ namespace Talretec.Controls.Widgets
 
             if (this.CommandRef != null)
             {
-                bool? before = IsToggle ? (bool?)!GetImpl().IsChecked : null;
+                bool? before = IsToggle ? !GetImpl().IsChecked : null;
                 if (RunCommand() == false && before.HasValue)
                 {
                     this.IsChecked = before;

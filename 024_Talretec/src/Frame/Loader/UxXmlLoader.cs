@@ -1135,7 +1135,7 @@ namespace Talretec.Frame.Loader
                     // Only the lazy view passed as the first argument gets its event handlers
                     // checked here; any other lazy view skips the check on this load. Non-lazy
                     // views are always checked.
-                    if (lazyView == null || args.Length > 0 && args[0] == (object)lazyView)
+                    if (lazyView == null || args.Length > 0 && args[0] == lazyView)
                     {
                         FrameManager.CheckViewEventHandler(view);
                     }

@@ -1274,7 +1274,7 @@ namespace Talretec.Foundation.UI.Addin
                 return null;
             }
 
-            string assemblyPath = AddinManifestMananger.FindReferencedAssemblyPath(assemblyName) as string;
+            string assemblyPath = AddinManifestMananger.FindReferencedAssemblyPath(assemblyName);
             if (string.IsNullOrEmpty(assemblyPath))
             {
                 return null;
