@@ -159,8 +159,7 @@ namespace Talretec.Controls.Native
 
             if (!(Engine.FrameSite.CurrentFrame.GetNativeImpl() is Window wd))
                 return new Point(0, 0);
-            Point startPoint = this.TransformToAncestor(wd).Transform(new Point(0, 0));
-            return startPoint;
+            return this.TransformToAncestor(wd).Transform(new Point(0, 0));
         }
 
         /// <summary> 获取WPFeffectsWindow的句柄值 </summary>

@@ -57,8 +57,7 @@ namespace Talretec.Controls.Native
 
         public static NamedEventArgs Create(string name)
         {
-            NamedEventArgs eventArgs = new NamedEventArgs(name);
-            return eventArgs;
+            return new NamedEventArgs(name);
         }
     }
 }

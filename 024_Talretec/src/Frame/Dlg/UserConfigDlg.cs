@@ -193,8 +193,7 @@ namespace Talretec.Frame.Dlg
                 {
                     return null;
                 }
-                string uxXmlName = data.Tag as String;
-                return uxXmlName;
+                return data.Tag as String;
             }
         }
 
