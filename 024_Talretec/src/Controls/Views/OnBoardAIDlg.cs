@@ -141,7 +141,7 @@ namespace Talretec.Controls.Views
                         CloseDialog();
                     break;
                 // wParam carries a pointer to a UTF-16 string, which is read as the new page URL.
-                case 1133:
+                case (int)WebViewerEvent.UrlChanged:
                     OnUrlChanged(Marshal.PtrToStringUni(wParam));
                     break;
             }

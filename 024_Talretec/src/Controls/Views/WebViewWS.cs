@@ -335,7 +335,7 @@ namespace Talretec.Controls.Views
                     break;
                 case 0x0006: //WM_ACTIVATE
                     break;
-                case 0x0007: //WM_SETFOCUS
+                case NativeConst.WM_SETFOCUS:
                     break;
                 case 0x0008: //WM_KILLFOCUS
                     // A zero wParam means focus went to no window of this process. The popup view

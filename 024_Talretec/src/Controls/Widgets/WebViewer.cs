@@ -347,41 +347,41 @@ namespace Talretec.Controls.Widgets
             // return.
             switch (msg)
             {
-                case 1125:
+                case (int)WebViewerEvent.AfterCreated:
                     if (this.Listener != null)
                         this.Listener(this.Engine.FrameSite.CurrentFrame.Id, WebViewerEvent.AfterCreated, string.Empty);
                     break;
 
-                case 1126:
+                case (int)WebViewerEvent.LoadStart:
                     this.OnLoadStart();
 
                     if (this.Listener != null)
                         this.Listener(this.Engine.FrameSite.CurrentFrame.Id, WebViewerEvent.LoadStart, string.Empty);
                     break;
 
-                case 1127:
+                case (int)WebViewerEvent.LoadEnd:
                     if (this.Listener != null)
                         this.Listener(this.Engine.FrameSite.CurrentFrame.Id, WebViewerEvent.LoadEnd, string.Empty);
                     break;
 
-                case 1128:
+                case (int)WebViewerEvent.LoadError:
                    // wParam is read as an error code and lParam as a UTF-16 string pointer, so
                    // wParam 5 becomes "5" in the JSON result.
                    if (this.Listener != null)
                         this.Listener(this.Engine.FrameSite.CurrentFrame.Id, WebViewerEvent.LoadError, AddinUtil.MakeJsonResult("", wParam.ToInt32().ToString(), Marshal.PtrToStringUni(lParam)));
                     break;
 
-                case 1130:
+                case (int)WebViewerEvent.BrowserClosed:
                   if (this.Listener != null)
                         this.Listener(this.Engine.FrameSite.CurrentFrame.Id, WebViewerEvent.BrowserClosed, string.Empty);
                     break;
 
-                case 1131:
+                case (int)WebViewerEvent.InitBrowser:
                     if (this.Listener != null)
                         this.Listener(this.Engine.FrameSite.CurrentFrame.Id, WebViewerEvent.InitBrowser, string.Empty);
                     break;
 
-                case 1133:
+                case (int)WebViewerEvent.UrlChanged:
                     // wParam points to a UTF-16 string holding the page's message.
                     if (this.Listener != null)
                         this.Listener(this.Engine.FrameSite.CurrentFrame.Id, WebViewerEvent.UrlChanged, AddinUtil.MakeJsonResult(Marshal.PtrToStringUni(wParam), "", ""));

@@ -104,9 +104,9 @@ namespace Talretec.Controls.Widgets
             Tuple<Int64, Int64> Item = new Tuple<long, long>(wParam.ToInt64(),lParam.ToInt64()); 
             switch (msg)
             {
-                case 1129:
-                case 1134:
-                case 1137:
+                case (int)WebViewerEventEx.NotifyDownload:
+                case (int)WebViewerEventEx.ExecuteCommand:
+                case (int)WebViewerEventEx.DragEnter:
                     // These three messages go to OnMessage, and the base WindowProc still runs for
                     // every message, including these.
                     if (OnMessage != null)
