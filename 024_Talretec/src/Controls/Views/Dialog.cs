@@ -1085,7 +1085,7 @@ namespace Talretec.Controls.Views {
             if (IsBottomLayout == false) {
                 // In a side layout, buttons get width -2. The meaning of this value is defined by
                 // the widget's own width handling.
-                button.Width = -2;
+                button.Width = AttrType.s_Fill;
             }
             GetDlgButtonPanel().Add(button);
             GetMnemonicItems(true).Add(button);

@@ -578,7 +578,7 @@ namespace Talretec.Controls.Views
                 (menuItem as Widgets.Button).ContainerType = Talretec.Controls.ContainerType.Submenu;
             }
             // Width -2 is the sizing value given to every item placed in this popup.
-            menuItem.Width = -2;
+            menuItem.Width = AttrType.s_Fill;
             Items.Add(menuItem);
         }
 
@@ -590,7 +590,7 @@ namespace Talretec.Controls.Views
             {
                 (menuItem as Widgets.Button).ContainerType = Talretec.Controls.ContainerType.Submenu;
             }
-            menuItem.Width = -2;
+            menuItem.Width = AttrType.s_Fill;
             Items.Insert(index, menuItem);
         }
 

@@ -122,20 +122,20 @@ namespace Talretec.Controls.Views
             if (this.content == null)
             {
                 this.Panel = Grid.Create(Engine);
-                this.Panel.Width = -2;
-                this.Panel.Height = -2;
+                this.Panel.Width = AttrType.s_Fill;
+                this.Panel.Height = AttrType.s_Fill;
 
 
                 this.border = Talretec.Controls.Widgets.Border.Create(Engine);
-                this.border.Width = -2;
-                this.border.Height = -2;
+                this.border.Width = AttrType.s_Fill;
+                this.border.Height = AttrType.s_Fill;
                 this.border.BorderVisibility = false;
 
                 this.Panel.Add(this.border);
 
                 grid = Grid.Create(Engine);
-                grid.Width = -2;
-                grid.Height = -2;
+                grid.Width = AttrType.s_Fill;
+                grid.Height = AttrType.s_Fill;
 
                 border.SetContent(grid);
                 this.content = grid;

@@ -74,8 +74,8 @@ namespace Talretec.Controls.Widgets
             // Width and Height of -2 are placeholders only.
             base.Init();
             // 높이, 넓이 의미없지만 기본값을 넣어둠
-            this.Width = -2;
-            this.Height = -2;
+            this.Width = AttrType.s_Fill;
+            this.Height = AttrType.s_Fill;
         }
         #endregion
 

@@ -41,8 +41,8 @@ namespace Talretec.Controls.Widgets
         {
             base.Init();
             // -2 is the same placeholder size the base Init sets.
-            this.Width = -2;
-            this.Height = -2;
+            this.Width = AttrType.s_Fill;
+            this.Height = AttrType.s_Fill;
         }
 
         /// <summary>

@@ -157,7 +157,7 @@ namespace Talretec.Frame.Loader
             {
                 // Toolbox buttons always get height -2, after SetWidgetAttrs, so a Height
                 // attribute has no effect there.
-                button.Height = -2;
+                button.Height = AttrType.s_Fill;
             }
 
             if (isElipsis.HasValue == true)

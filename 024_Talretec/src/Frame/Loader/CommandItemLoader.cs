@@ -256,7 +256,7 @@ namespace Talretec.Frame.Loader
                     {
                         // Every button placed in a toolbox gets the fixed height -2, which
                         // overrides any Height attribute applied earlier.
-                        button.Height = -2;
+                        button.Height = AttrType.s_Fill;
                     }
 
                     return button;
@@ -307,7 +307,7 @@ namespace Talretec.Frame.Loader
 
             if (containerType == ContainerType.ToolBox)
             {
-                button.Height = -2;
+                button.Height = AttrType.s_Fill;
             }
 
             return button;

@@ -589,7 +589,7 @@ namespace Talretec.Frame.Loader
                 Widget widget = FrameEngine.UxXmlLoader.LoadView(childNode, containerType) as Widget;
                 // Every launcher widget gets a width of -2; the cast to Widget above assumes each
                 // child loads as a Widget.
-                widget.Width = -2;
+                widget.Width = AttrType.s_Fill;
                 launcher.AddWidget(widget);
             }
 
