@@ -358,13 +358,11 @@ namespace EvriLor
             UpdateLog.WriteLog(true, "DEBUG: Entering UpdatePage.Update_Init()", UpdateServerResult.OK);
 
             UpdateServerResult m_protocol_init_result = m_updateServer.Protocol_Init();
-            if ((int)m_protocol_init_result == (int)UpdateServerResult.OK)
+            if (m_protocol_init_result == UpdateServerResult.OK)
             {
-                int IntCopy = (int)UpdateStepEnum.UpdateInit;
-
-                UpdatePage.UpdateStepSave = (UpdatePage.UpdateStepEnum)IntCopy;
-                UpdatePage.CurrentUpdateStep = (UpdatePage.UpdateStepEnum)IntCopy;
-                this.UpdateStep = (UpdatePage.UpdateStepEnum)IntCopy;
+                UpdatePage.UpdateStepSave = UpdateStepEnum.UpdateInit;
+                UpdatePage.CurrentUpdateStep = UpdateStepEnum.UpdateInit;
+                this.UpdateStep = UpdateStepEnum.UpdateInit;
 
                 Application.Current.Dispatcher.Invoke(delegate
                 {
@@ -532,10 +530,8 @@ namespace EvriLor
                         Exit_Button.Visibility = Visibility.Visible;
                     });
 
-                    int IntCopy = (int)UpdateStepEnum.UpdateCheckReady;
-
-                    UpdatePage.CurrentUpdateStep = (UpdatePage.UpdateStepEnum)IntCopy;
-                    UpdatePage.UpdateStepSave = (UpdatePage.UpdateStepEnum)IntCopy;
+                    UpdatePage.CurrentUpdateStep = UpdateStepEnum.UpdateCheckReady;
+                    UpdatePage.UpdateStepSave = UpdateStepEnum.UpdateCheckReady;
 
                     Application.Current.Dispatcher.Invoke(delegate
                     {
@@ -636,11 +632,9 @@ namespace EvriLor
 
                 // Rollback is queued straight away without any click. The button is disabled and
                 // the close button is off until Thread_Rollback finishes.
-                int IntCopy = (int)UpdateStepEnum.Rollback;
-
-                UpdatePage.UpdateStepSave = (UpdatePage.UpdateStepEnum)IntCopy;
-                UpdatePage.CurrentUpdateStep = (UpdatePage.UpdateStepEnum)IntCopy;
-                this.UpdateStep = (UpdatePage.UpdateStepEnum)IntCopy;
+                UpdatePage.UpdateStepSave = UpdateStepEnum.Rollback;
+                UpdatePage.CurrentUpdateStep = UpdateStepEnum.Rollback;
+                this.UpdateStep = UpdateStepEnum.Rollback;
 
                 Application.Current.Dispatcher.Invoke(delegate
                 {
@@ -698,10 +692,8 @@ namespace EvriLor
                         Exit_Button.Visibility = Visibility.Visible;
                     });
 
-                    int IntCopy = (int)UpdateStepEnum.UpdateCheckReady;
-
-                    UpdatePage.CurrentUpdateStep = (UpdatePage.UpdateStepEnum)IntCopy;
-                    UpdatePage.UpdateStepSave = (UpdatePage.UpdateStepEnum)IntCopy;
+                    UpdatePage.CurrentUpdateStep = UpdateStepEnum.UpdateCheckReady;
+                    UpdatePage.UpdateStepSave = UpdateStepEnum.UpdateCheckReady;
 
                     Application.Current.Dispatcher.Invoke(delegate
                     {
@@ -725,10 +717,8 @@ namespace EvriLor
 
             UpdateLog.WriteLog(true, "DEBUG: Entering UpdatePage.Thread_UpdateCheck()", UpdateServerResult.OK);
 
-            int IntCopy = (int)UpdateStepEnum.UpdateCheck;
-
-            UpdatePage.UpdateStepSave = (UpdatePage.UpdateStepEnum)IntCopy;
-            UpdatePage.CurrentUpdateStep = (UpdatePage.UpdateStepEnum)IntCopy;
+            UpdatePage.UpdateStepSave = UpdateStepEnum.UpdateCheck;
+            UpdatePage.CurrentUpdateStep = UpdateStepEnum.UpdateCheck;
 
             Application.Current.Dispatcher.Invoke(delegate
             {
@@ -785,10 +775,8 @@ namespace EvriLor
                         Exit_Button.Content = EvriLor.Properties.Resources.UpdatePage_ResStr_ButtonText_Close;
                         Exit_Button.Visibility = Visibility.Visible;
 
-                        IntCopy = (int)UpdateStepEnum.None;
-
-                        UpdatePage.UpdateStepSave = (UpdatePage.UpdateStepEnum)IntCopy;
-                        UpdatePage.CurrentUpdateStep = (UpdatePage.UpdateStepEnum)IntCopy;
+                        UpdatePage.UpdateStepSave = UpdateStepEnum.None;
+                        UpdatePage.CurrentUpdateStep = UpdateStepEnum.None;
                         MainWindow.MainCloseButton.IsEnabled = true;
                     });
 
@@ -885,10 +873,8 @@ namespace EvriLor
                             Exit_Button.Content = EvriLor.Properties.Resources.UpdatePage_ResStr_ButtonText_Close;
                             Exit_Button.Visibility = Visibility.Visible;
 
-                            IntCopy = (int)UpdateStepEnum.None;
-
-                            UpdatePage.UpdateStepSave = (UpdatePage.UpdateStepEnum)IntCopy;
-                            UpdatePage.CurrentUpdateStep = (UpdatePage.UpdateStepEnum)IntCopy;
+                            UpdatePage.UpdateStepSave = UpdateStepEnum.None;
+                            UpdatePage.CurrentUpdateStep = UpdateStepEnum.None;
                             MainWindow.MainCloseButton.IsEnabled = true;
                         });
                     }
@@ -913,10 +899,8 @@ namespace EvriLor
                         Exit_Button.Content = EvriLor.Properties.Resources.UpdatePage_ResStr_ButtonText_Close;
                         Exit_Button.Visibility = Visibility.Visible;
 
-                        IntCopy = (int)UpdateStepEnum.None;
-
-                        UpdatePage.UpdateStepSave = (UpdatePage.UpdateStepEnum)IntCopy;
-                        UpdatePage.CurrentUpdateStep = (UpdatePage.UpdateStepEnum)IntCopy;
+                        UpdatePage.UpdateStepSave = UpdateStepEnum.None;
+                        UpdatePage.CurrentUpdateStep = UpdateStepEnum.None;
                         MainWindow.MainCloseButton.IsEnabled = true;
                     });
 
@@ -941,10 +925,8 @@ namespace EvriLor
                         Exit_Button.Content = EvriLor.Properties.Resources.UpdatePage_ResStr_ButtonText_Close;
                         Exit_Button.Visibility = Visibility.Visible;
 
-                        IntCopy = (int)UpdateStepEnum.None;
-
-                        UpdatePage.UpdateStepSave = (UpdatePage.UpdateStepEnum)IntCopy;
-                        UpdatePage.CurrentUpdateStep = (UpdatePage.UpdateStepEnum)IntCopy;
+                        UpdatePage.UpdateStepSave = UpdateStepEnum.None;
+                        UpdatePage.CurrentUpdateStep = UpdateStepEnum.None;
                         MainWindow.MainCloseButton.IsEnabled = true;
                     });
 
@@ -989,10 +971,8 @@ namespace EvriLor
             switch (result)
             {
                 case UpdateServerResult.OK:
-                    int IntCopy = (int)UpdateStepEnum.Done;
-
-                    UpdatePage.UpdateStepSave = (UpdatePage.UpdateStepEnum)IntCopy;
-                    UpdatePage.CurrentUpdateStep = (UpdatePage.UpdateStepEnum)IntCopy;
+                    UpdatePage.UpdateStepSave = UpdateStepEnum.Done;
+                    UpdatePage.CurrentUpdateStep = UpdateStepEnum.Done;
 
                     Application.Current.Dispatcher.Invoke(delegate
                     {
@@ -1060,10 +1040,8 @@ namespace EvriLor
                     UpdatePage.DownloadProgressVisible = System.Windows.Visibility.Collapsed;
                     UpdatePage.ApplyProgressVisible = System.Windows.Visibility.Collapsed;
 
-                    IntCopy = (int)UpdateStepEnum.Rollback;
-
-                    UpdatePage.UpdateStepSave = (UpdatePage.UpdateStepEnum)IntCopy;
-                    UpdatePage.CurrentUpdateStep = (UpdatePage.UpdateStepEnum)IntCopy;
+                    UpdatePage.UpdateStepSave = UpdateStepEnum.Rollback;
+                    UpdatePage.CurrentUpdateStep = UpdateStepEnum.Rollback;
 
                     Application.Current.Dispatcher.Invoke(delegate
                     {
@@ -1082,10 +1060,8 @@ namespace EvriLor
                     UpdatePage.DownloadProgressVisible = System.Windows.Visibility.Collapsed;
                     UpdatePage.ApplyProgressVisible = System.Windows.Visibility.Collapsed;
 
-                    IntCopy = (int)UpdateStepEnum.Rollback;
-
-                    UpdatePage.UpdateStepSave = (UpdatePage.UpdateStepEnum)IntCopy;
-                    UpdatePage.CurrentUpdateStep = (UpdatePage.UpdateStepEnum)IntCopy;
+                    UpdatePage.UpdateStepSave = UpdateStepEnum.Rollback;
+                    UpdatePage.CurrentUpdateStep = UpdateStepEnum.Rollback;
 
                     Application.Current.Dispatcher.Invoke(delegate
                     {
@@ -1099,10 +1075,8 @@ namespace EvriLor
                     this.UpdateStep = UpdateStepEnum.Rollback;
                     break;
                 default:
-                    IntCopy = (int)UpdateStepEnum.Rollback;
-
-                    UpdatePage.UpdateStepSave = (UpdatePage.UpdateStepEnum)IntCopy;
-                    UpdatePage.CurrentUpdateStep = (UpdatePage.UpdateStepEnum)IntCopy;
+                    UpdatePage.UpdateStepSave = UpdateStepEnum.Rollback;
+                    UpdatePage.CurrentUpdateStep = UpdateStepEnum.Rollback;
 
                     Application.Current.Dispatcher.Invoke(delegate
                     {
@@ -1160,10 +1134,8 @@ namespace EvriLor
                         UpdatePage.IsAlreadyAbortCheck = false;
                         m_updateServer.Clear();
 
-                        int IntCopy = (int)UpdateStepEnum.Done;
-
-                        UpdatePage.UpdateStepSave = (UpdatePage.UpdateStepEnum)IntCopy;
-                        UpdatePage.CurrentUpdateStep = (UpdatePage.UpdateStepEnum)IntCopy;
+                        UpdatePage.UpdateStepSave = UpdateStepEnum.Done;
+                        UpdatePage.CurrentUpdateStep = UpdateStepEnum.Done;
 
                         Application.Current.Dispatcher.Invoke(delegate
                         {
@@ -1296,11 +1268,9 @@ namespace EvriLor
             if (buttonTag == UpdateStepEnum.UpdateCheckReady.ToString())
             {
                 Update_Button.Tag = UpdateStepEnum.None.ToString();
-                int IntCopy = (int)UpdateStepEnum.UpdateCheck;
-
-                UpdatePage.UpdateStepSave = (UpdatePage.UpdateStepEnum)IntCopy;
-                UpdatePage.CurrentUpdateStep = (UpdatePage.UpdateStepEnum)IntCopy;
-                this.UpdateStep = (UpdatePage.UpdateStepEnum)IntCopy;
+                UpdatePage.UpdateStepSave = UpdateStepEnum.UpdateCheck;
+                UpdatePage.CurrentUpdateStep = UpdateStepEnum.UpdateCheck;
+                this.UpdateStep = UpdateStepEnum.UpdateCheck;
 
                 Application.Current.Dispatcher.Invoke(delegate
                 {
@@ -1310,11 +1280,9 @@ namespace EvriLor
             else if (buttonTag == UpdateStepEnum.DoUpdateReady.ToString())
             {
                 Update_Button.Tag = UpdateStepEnum.None.ToString();
-                int IntCopy = (int)UpdateStepEnum.DoUpdate;
-
-                UpdatePage.UpdateStepSave = (UpdatePage.UpdateStepEnum)IntCopy;
-                UpdatePage.CurrentUpdateStep = (UpdatePage.UpdateStepEnum)IntCopy;
-                this.UpdateStep = (UpdatePage.UpdateStepEnum)IntCopy;
+                UpdatePage.UpdateStepSave = UpdateStepEnum.DoUpdate;
+                UpdatePage.CurrentUpdateStep = UpdateStepEnum.DoUpdate;
+                this.UpdateStep = UpdateStepEnum.DoUpdate;
 
                 Application.Current.Dispatcher.Invoke(delegate
                 {
@@ -1334,11 +1302,9 @@ namespace EvriLor
             else if (buttonTag == UpdateStepEnum.UpdateInit.ToString())
             {
                 Update_Button.Tag = UpdateStepEnum.None.ToString();
-                int IntCopy = (int)UpdateStepEnum.UpdateInit;
-
-                UpdatePage.UpdateStepSave = (UpdatePage.UpdateStepEnum)IntCopy;
-                UpdatePage.CurrentUpdateStep = (UpdatePage.UpdateStepEnum)IntCopy;
-                this.UpdateStep = (UpdatePage.UpdateStepEnum)IntCopy;
+                UpdatePage.UpdateStepSave = UpdateStepEnum.UpdateInit;
+                UpdatePage.CurrentUpdateStep = UpdateStepEnum.UpdateInit;
+                this.UpdateStep = UpdateStepEnum.UpdateInit;
             }
         }
 
