@@ -357,8 +357,8 @@ namespace EvriLor
         {
             UpdateLog.WriteLog(true, "DEBUG: Entering UpdatePage.Update_Init()", UpdateServerResult.OK);
 
-            UpdateServerResult m_protocol_init_result = m_updateServer.Protocol_Init();
-            if (m_protocol_init_result == UpdateServerResult.OK)
+            UpdateServerResult protocolInitResult = m_updateServer.Protocol_Init();
+            if (protocolInitResult == UpdateServerResult.OK)
             {
                 UpdatePage.UpdateStepSave = UpdateStepEnum.UpdateInit;
                 UpdatePage.CurrentUpdateStep = UpdateStepEnum.UpdateInit;
@@ -379,7 +379,7 @@ namespace EvriLor
 
                 Application.Current.Dispatcher.Invoke(delegate
                 {
-                    UpdateList_State_Visible(PageUtil.ErrorCodeToMessage(m_protocol_init_result));
+                    UpdateList_State_Visible(PageUtil.ErrorCodeToMessage(protocolInitResult));
                 });
 
                 resetEvent.Set();
