@@ -175,7 +175,7 @@ namespace EvriLor.Update.UpdateControl
 		{
 			UpdateServerResult result = UpdateServerResult.Not_Set;
 			result = SetProtocol();
-			UpdateLog.WriteLog("Protocol_Init", (object)result);
+			UpdateLog.WriteLog("Protocol_Init", result);
 			if (result == UpdateServerResult.OK)
 			{
 				researcher.SetProtocol(m_protocol);
@@ -254,7 +254,7 @@ namespace EvriLor.Update.UpdateControl
 
 			UpdateServerResult result = UpdateServerResult.Not_Set;
 			result = SetProtocol();
-            UpdateLog.WriteLog("SetProtocol", (object)result);
+            UpdateLog.WriteLog("SetProtocol", result);
             switch (result)
 			{
 				case UpdateServerResult.OK:
@@ -401,7 +401,7 @@ namespace EvriLor.Update.UpdateControl
 			// a filter, because CheckSpace calls GetFilter without a null test.
 			if (!CheckSpace())
 			{
-                UpdateLog.WriteLog("Is prepare do update", (object)UpdateServerResult.Error_Not_Enough_Diskspace);
+                UpdateLog.WriteLog("Is prepare do update", UpdateServerResult.Error_Not_Enough_Diskspace);
 
 				return UpdateServerResult.Error_Not_Enough_Diskspace;
 			}
@@ -409,7 +409,7 @@ namespace EvriLor.Update.UpdateControl
 			{
 				if (item.GetFilter() == null)
 				{
-					UpdateLog.WriteLog("Is prepare do update", (object)UpdateServerResult.Error_Cannot_Create_Update_Engnie);
+					UpdateLog.WriteLog("Is prepare do update", UpdateServerResult.Error_Cannot_Create_Update_Engnie);
                     return UpdateServerResult.Error_Cannot_Create_Update_Engnie;
 				}
 			}
@@ -417,7 +417,7 @@ namespace EvriLor.Update.UpdateControl
 			{
 				if (item.Get_Filter() == null)
 				{
-					UpdateLog.WriteLog("Is prepare do update", (object)UpdateServerResult.Error_Cannot_Create_Update_Engnie);
+					UpdateLog.WriteLog("Is prepare do update", UpdateServerResult.Error_Cannot_Create_Update_Engnie);
 					return UpdateServerResult.Error_Cannot_Create_Update_Engnie;
 				}
 			}
@@ -464,7 +464,7 @@ namespace EvriLor.Update.UpdateControl
 
 		private UpdateServerResult ProcessCatch()
 		{
-			UpdateLog.WriteLog("ProcessCatch", (object)"Begin");
+			UpdateLog.WriteLog("ProcessCatch", "Begin");
 			// With nothing to update, no process can be in the way.
 			if (m_packageList.Count <= 0) return UpdateServerResult.OK;
 
@@ -597,7 +597,7 @@ namespace EvriLor.Update.UpdateControl
 				}
 			}
 
-            UpdateLog.WriteLog("Check solution", (object)"Ok");
+            UpdateLog.WriteLog("Check solution", "Ok");
 
 			return UpdateServerResult.OK;
 		}
@@ -608,7 +608,7 @@ namespace EvriLor.Update.UpdateControl
         /// </summary>
         private bool CheckSolutionOff()
 		{
-            UpdateLog.WriteLog("Check solution", (object)"Begin");
+            UpdateLog.WriteLog("Check solution", "Begin");
             if (m_packageList.Count <= 0) return true;
 			ArrayList runningProcessPath = new ArrayList();
             
@@ -689,7 +689,7 @@ namespace EvriLor.Update.UpdateControl
 				}
 			}
 
-            UpdateLog.WriteLog("Check solution", (object)"Ok");
+            UpdateLog.WriteLog("Check solution", "Ok");
 
             return true;
 		}
@@ -775,7 +775,7 @@ namespace EvriLor.Update.UpdateControl
 				}
 			}
 
-            UpdateLog.WriteLog("IE Check", (object)"Ok");
+            UpdateLog.WriteLog("IE Check", "Ok");
 
             return true;
 		}
@@ -912,7 +912,7 @@ namespace EvriLor.Update.UpdateControl
 				UpdateServerResult processCheck = ProcessCatch();
 				if (processCheck != UpdateServerResult.OK)
 				{
-                    UpdateLog.WriteLog("Is prepare do Rollback", (object)processCheck);
+                    UpdateLog.WriteLog("Is prepare do Rollback", processCheck);
 
 					// When processes block rollback, the earlier action is put back, so a retry
 					// still sees Apply or Finalize.
@@ -1015,7 +1015,7 @@ namespace EvriLor.Update.UpdateControl
 			{
 				m_protocol = new EvriLor.Update.UpdateControl.Protocol.ProtocolTCP();
                 UpdateMain.ProtocolType = "TCP";
-                UpdateLog.WriteLog("SetProtocol", (object)typeof(EvriLor.Update.UpdateControl.Protocol.ProtocolTCP));
+                UpdateLog.WriteLog("SetProtocol", typeof(EvriLor.Update.UpdateControl.Protocol.ProtocolTCP));
             }
             // The signature values are loaded only when either the O or the CN value is still
             // empty, so the signer identity is read once and reused.
@@ -1089,7 +1089,7 @@ namespace EvriLor.Update.UpdateControl
 			if (!Interrupter.IsRunConditoinOK())
 			{
 				SetRunStateEnd();
-				UpdateLog.WriteLog("[Abort]", (object)"Abort");
+				UpdateLog.WriteLog("[Abort]", "Abort");
 				return true;
 			}
 			return false;
@@ -1169,13 +1169,13 @@ namespace EvriLor.Update.UpdateControl
 			string test3 = m_UtilsProject;
 			string test4 = m_UtilsDelta;
 
-			UpdateLog.WriteLog(UtilsPackage.GetProduct(), (object)("Extract SelfUpdate : " + UtilsProduct.GetProduct()));
+			UpdateLog.WriteLog(UtilsPackage.GetProduct(), "Extract SelfUpdate : " + UtilsProduct.GetProduct());
 
 			CabLib.Extract extract = new CabLib.Extract();
 			CabLib.Extract.kHeaderInfo k_Info;
 			if (!extract.IsFileCabinet(secondPath, out k_Info))
 			{
-                UpdateLog.WriteLog(string.Format("Error. Apply SelfUpdate cabinet fail ({0})", secondPath), (object)UpdateServerResult.Error_No_Cabinet_File);
+                UpdateLog.WriteLog(string.Format("Error. Apply SelfUpdate cabinet fail ({0})", secondPath), UpdateServerResult.Error_No_Cabinet_File);
                 return UpdateServerResult.Error_Cannot_Extract_Cabinet;
 			}
 
@@ -1188,8 +1188,8 @@ namespace EvriLor.Update.UpdateControl
 			}
 			catch (Exception ex)
 			{
-                UpdateLog.WriteLog(string.Format("Error Message 1. Cannot apply SelfUpdate cabinet file : {0}", downloadTempPath), (object)UpdateServerResult.Error_Cannot_Apply_Cabinet);
-                UpdateLog.WriteLog(string.Format("Error Message 2. Exeception : {0}", ex.Message), (object)UpdateServerResult.Error_Cannot_Apply_Cabinet);
+                UpdateLog.WriteLog(string.Format("Error Message 1. Cannot apply SelfUpdate cabinet file : {0}", downloadTempPath), UpdateServerResult.Error_Cannot_Apply_Cabinet);
+                UpdateLog.WriteLog(string.Format("Error Message 2. Exeception : {0}", ex.Message), UpdateServerResult.Error_Cannot_Apply_Cabinet);
                 return UpdateServerResult.Error_Cannot_Extract_Cabinet;
 			}
 
@@ -1223,7 +1223,7 @@ namespace EvriLor.Update.UpdateControl
 					// fails the check is skipped without stopping the loop.
 					if (!IsPathUnderFolder(Path.AddBackslash(downloadTempPath) + UtilsProduct.GetProduct(), installpath))
 					{
-						UpdateLog.WriteLog(string.Format("SelfUpdate execute path outside of folder ({0})", exeName), (object)UpdateServerResult.Error_Cannot_Extract_Cabinet);
+						UpdateLog.WriteLog(string.Format("SelfUpdate execute path outside of folder ({0})", exeName), UpdateServerResult.Error_Cannot_Extract_Cabinet);
 						continue;
 					}
 					Process.Start(installpath, Argu);
@@ -1235,7 +1235,7 @@ namespace EvriLor.Update.UpdateControl
 					// the product folder, so the containment check uses that root too.
 					if (!IsPathUnderFolder(downloadTempPath, installpath))
 					{
-						UpdateLog.WriteLog(string.Format("SelfUpdate execute path outside of folder ({0})", exeName), (object)UpdateServerResult.Error_Cannot_Extract_Cabinet);
+						UpdateLog.WriteLog(string.Format("SelfUpdate execute path outside of folder ({0})", exeName), UpdateServerResult.Error_Cannot_Extract_Cabinet);
 						continue;
 					}
 					if (System.IO.File.Exists(installpath))
@@ -1292,7 +1292,7 @@ namespace EvriLor.Update.UpdateControl
 		#region CheckHostFile
 		public bool CheckHostFile()
 		{
-			UpdateLog.WriteLog("Hosts File Check Start : ", (object)UpdateServerResult.OK);
+			UpdateLog.WriteLog("Hosts File Check Start : ", UpdateServerResult.OK);
 			string tmp = System.IO.Path.Combine(Environment.GetFolderPath(System.Environment.SpecialFolder.System), @"drivers\etc\hosts");
 			string tmp1 = "";
 			// A hosts file that is missing or unreadable is reported as no redirection (false),
