@@ -126,9 +126,9 @@ namespace EvriLor.Update.UpdateControl
             {
                 case UpdateServerResult.OK:
                 case UpdateServerResult.OK_Delay:
-                    ArrayList list1 = External_PackageItem.Get_Installed_Info();
+                    ArrayList installedInfo = External_PackageItem.Get_Installed_Info();
                     bool isLatestExt = true;
-                    UpdateServerResult resp = External_PackageItem.Is_Latest_Package(m_protocol, list1, ref promptUpdateCount, ref isLatestExt);
+                    UpdateServerResult resp = External_PackageItem.Is_Latest_Package(m_protocol, installedInfo, ref promptUpdateCount, ref isLatestExt);
                     switch (resp)
                     {
                         case UpdateServerResult.OK:
@@ -1293,15 +1293,15 @@ namespace EvriLor.Update.UpdateControl
 		public bool CheckHostFile()
 		{
 			UpdateLog.WriteLog("Hosts File Check Start : ", UpdateServerResult.OK);
-			string tmp = System.IO.Path.Combine(Environment.GetFolderPath(System.Environment.SpecialFolder.System), @"drivers\etc\hosts");
-			string tmp1 = "";
+			string hostsPath = System.IO.Path.Combine(Environment.GetFolderPath(System.Environment.SpecialFolder.System), @"drivers\etc\hosts");
+			string hostsText = "";
 			// A hosts file that is missing or unreadable is reported as no redirection (false),
 			// not as an error.
-			if (System.IO.File.Exists(tmp))
+			if (System.IO.File.Exists(hostsPath))
 			{
 				try
 				{
-					tmp1 = System.IO.File.ReadAllText(tmp);
+					hostsText = System.IO.File.ReadAllText(hostsPath);
 				}
                 catch (Exception exception)
                 {
@@ -1319,28 +1319,28 @@ namespace EvriLor.Update.UpdateControl
 			// does not count. Each pass removes text from '#' through the CRLF that follows, and a
 			// '#' on the last line with no CRLF removes everything to the end. The loop stops once
 			// no '#' remains.
-			if (tmp1 != null)
+			if (hostsText != null)
 			{
 				while (true)
 				{
-					int num1_serch = tmp1.IndexOf(@"#");
+					int commentStart = hostsText.IndexOf(@"#");
 
-					if (num1_serch != -1)
+					if (commentStart != -1)
 					{
-						int num2_serch = tmp1.IndexOf("\r\n", num1_serch);
+						int lineEnd = hostsText.IndexOf("\r\n", commentStart);
 
-						if (num2_serch != -1)
+						if (lineEnd != -1)
 						{
-							tmp1 = tmp1.Remove(num1_serch, num2_serch - num1_serch + 2);
+							hostsText = hostsText.Remove(commentStart, lineEnd - commentStart + 2);
 						}
 
-						else if (num2_serch == -1)
+						else if (lineEnd == -1)
 						{
-							tmp1 = tmp1.Remove(num1_serch);
+							hostsText = hostsText.Remove(commentStart);
 						}
 					}
 
-					else if (num1_serch == -1)
+					else if (commentStart == -1)
 					{
 						break;
 					}
@@ -1351,7 +1351,7 @@ namespace EvriLor.Update.UpdateControl
 			// The text is lower-cased with a fixed culture so that matching does not depend on the
 			// user's locale. True means the hosts file names one of the update servers outside a
 			// comment.
-			if (tmp1.ToLower(ci).Contains("patchsite.example") || tmp1.ToLower(ci).Contains("mirrorsite.example"))
+			if (hostsText.ToLower(ci).Contains("patchsite.example") || hostsText.ToLower(ci).Contains("mirrorsite.example"))
 			{
 				UpdateLog.WriteLog(true, "hosts File Check :: patchsite.example exist!", UpdateServerResult.OK);
 				return true;

@@ -234,17 +234,17 @@ namespace EvriLor.Update.UpdateControl.Filter.External
 		//====================================================
 		private void SetUpdateType(string path)
 		{
-			string str = Util.XmlManager.getAttribute("Main/Product/" + m_productName, "Setup", path);
-			string str2 = Util.XmlManager.getAttribute("Main/Product/" + m_productName, "Param", path);
+			string setupPath = Util.XmlManager.getAttribute("Main/Product/" + m_productName, "Setup", path);
+			string setupParam = Util.XmlManager.getAttribute("Main/Product/" + m_productName, "Param", path);
 			{
 				m_alwaysUpdate = true;
-				if (str.Length != 0)
+				if (setupPath.Length != 0)
 				{
-					m_setupPath = str;
+					m_setupPath = setupPath;
 				}
-				if (str2.Length != 0)
+				if (setupParam.Length != 0)
 				{
-					m_setupParam = str2;
+					m_setupParam = setupParam;
 				}
 			}
 		}
