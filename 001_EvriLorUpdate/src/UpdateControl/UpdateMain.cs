@@ -1164,10 +1164,10 @@ namespace EvriLor.Update.UpdateControl
 			Path.AddBackslash(ref TalretecUtilsPath);
 			TalretecUtilsPath = TalretecUtilsPath + Constants.TalretecUtils_RegName;
 			
-			string test1 = m_SelfUpdateProject;
-			string test2 = m_SelfUpdateDelta;
-			string test3 = m_UtilsProject;
-			string test4 = m_UtilsDelta;
+			string selfUpdateProject = m_SelfUpdateProject;
+			string selfUpdateDelta = m_SelfUpdateDelta;
+			string utilsProject = m_UtilsProject;
+			string utilsDelta = m_UtilsDelta;
 
 			UpdateLog.WriteLog(UtilsPackage.GetProduct(), "Extract SelfUpdate : " + UtilsProduct.GetProduct());
 
@@ -1217,7 +1217,7 @@ namespace EvriLor.Update.UpdateControl
 					// The self-updater gets six quoted arguments in fixed order: the product
 					// folder, the four project/delta statics, and then onlySelfUpdate as "True" or
 					// "False". The receiver depends on this position order.
-					string Argu = string.Format(" \"{0}\" \"{1}\" \"{2}\" \"{3}\" \"{4}\" \"{5}\"", Path.AddBackslash(downloadTempPath) + UtilsProduct.GetProduct(), test1, test2, test3, test4, onlySelfUpdate);
+					string Argu = string.Format(" \"{0}\" \"{1}\" \"{2}\" \"{3}\" \"{4}\" \"{5}\"", Path.AddBackslash(downloadTempPath) + UtilsProduct.GetProduct(), selfUpdateProject, selfUpdateDelta, utilsProject, utilsDelta, onlySelfUpdate);
 					// An exe named in the extracted XML may contain "..\" segments. It is started
 					// only if it resolves under the extracted product folder, and an entry that
 					// fails the check is skipped without stopping the loop.
