@@ -111,25 +111,25 @@ namespace HConfig
 				isBigCell = false;
 				return true;
 			}
-			string text2 = "";
+			string cellAXRegValue = "";
 			// An absent flag is written back as "0", so the file is repaired on first read.
-			if (!this.utils.optionInfoXml.GetAttributeValue(this.hcellAXRegNodePath, "value", ref text2))
+			if (!this.utils.optionInfoXml.GetAttributeValue(this.hcellAXRegNodePath, "value", ref cellAXRegValue))
 			{
 				if (!this.utils.optionInfoXml.IsExistNode(this.hcellAXRegNodePath))
 				{
 					this.utils.optionInfoXml.AppendNode(this.hcellAXRegNodePath);
 				}
 				this.utils.optionInfoXml.SetAttributeValue(this.hcellAXRegNodePath, "value", this.hcellAXReg_0_noUse);
-				text2 = this.hcellAXReg_0_noUse;
+				cellAXRegValue = this.hcellAXReg_0_noUse;
 			}
 
 			// Only the exact strings "0" and "1" are recognised; any other stored value is treated
 			// as "0" and left unchanged in the file.
-			if (text2.CompareTo(this.hcellAXReg_0_noUse) == 0)
+			if (cellAXRegValue.CompareTo(this.hcellAXReg_0_noUse) == 0)
 			{
 				isBigCell = false;
 			}
-			else if (text2.CompareTo(this.hcellAXReg_1_use) == 0)
+			else if (cellAXRegValue.CompareTo(this.hcellAXReg_1_use) == 0)
 			{
 				isBigCell = true;
 			}

@@ -66,10 +66,10 @@ namespace HConfig110 {
 
             if (utils.installed_Hwp110) {
                 // themeCheck
-                string themeNameValueCheck111 = "";
+                string themeName = "";
                 // A missing theme value is created as Drameza2016, but it does not set cursorNum.
                 // The next product may still set it.
-                if (!utils.themeInfoXml.GetAttributeValue(utils.hwpUxXmlNodePath, "value", ref themeNameValueCheck111)) {
+                if (!utils.themeInfoXml.GetAttributeValue(utils.hwpUxXmlNodePath, "value", ref themeName)) {
                     if (!utils.themeInfoXml.IsExistNode(utils.hwpUxXmlNodePath)) {
                         utils.themeInfoXml.AppendNode(utils.hwpUxXmlNodePath);
                     }
@@ -77,46 +77,46 @@ namespace HConfig110 {
                 } else if (cursorNum == -1) {
                     // An unknown theme name leaves cursorNum at -1, so later products can still
                     // decide.
-                    SelectComboBoxIndex(themeNameValueCheck111);
+                    SelectComboBoxIndex(themeName);
                 }
             }
 
             if (utils.installed_MelvaNor110) {
                 // themeCheck
-                string themeNameValueCheck111 = "";
-                if (!utils.themeInfoXml.GetAttributeValue(utils.melvanorUxXmlNodePath, "value", ref themeNameValueCheck111)) {
+                string themeName = "";
+                if (!utils.themeInfoXml.GetAttributeValue(utils.melvanorUxXmlNodePath, "value", ref themeName)) {
                     if (!utils.themeInfoXml.IsExistNode(utils.melvanorUxXmlNodePath)) {
                         utils.themeInfoXml.AppendNode(utils.melvanorUxXmlNodePath);
                     }
                     utils.themeInfoXml.SetAttributeValue(utils.melvanorUxXmlNodePath, "value", themeDrameza2016);
                 } else if (cursorNum == -1) {
-                    SelectComboBoxIndex(themeNameValueCheck111);
+                    SelectComboBoxIndex(themeName);
                 }
             }
 
             if (utils.installed_HCell110) {
                 // themeCheck
-                string themeNameValueCheck111 = "";
-                if (!utils.themeInfoXml.GetAttributeValue(utils.hcellUxXmlNodePath, "value", ref themeNameValueCheck111)) {
+                string themeName = "";
+                if (!utils.themeInfoXml.GetAttributeValue(utils.hcellUxXmlNodePath, "value", ref themeName)) {
                     if (!utils.themeInfoXml.IsExistNode(utils.hcellUxXmlNodePath)) {
                         utils.themeInfoXml.AppendNode(utils.hcellUxXmlNodePath);
                     }
                     utils.themeInfoXml.SetAttributeValue(utils.hcellUxXmlNodePath, "value", themeDrameza2016);
                 } else if (cursorNum == -1) {
-                    SelectComboBoxIndex(themeNameValueCheck111);
+                    SelectComboBoxIndex(themeName);
                 }
             }
 
             if (utils.installed_Hword110) {
                 // themeCheck
-                string themeNameValueCheck211 = "";
-                if (!utils.themeInfoXml.GetAttributeValue(utils.hwordUxXmlNodePath, "value", ref themeNameValueCheck211)) {
+                string themeName = "";
+                if (!utils.themeInfoXml.GetAttributeValue(utils.hwordUxXmlNodePath, "value", ref themeName)) {
                     if (!utils.themeInfoXml.IsExistNode(utils.hwordUxXmlNodePath)) {
                         utils.themeInfoXml.AppendNode(utils.hwordUxXmlNodePath);
                     }
                     utils.themeInfoXml.SetAttributeValue(utils.hwordUxXmlNodePath, "value", themeDrameza2016);
                 } else if (cursorNum == -1) {
-                    SelectComboBoxIndex(themeNameValueCheck211);
+                    SelectComboBoxIndex(themeName);
                 }
             }
 

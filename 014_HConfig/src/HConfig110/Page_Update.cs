@@ -55,14 +55,14 @@ namespace HConfig110 {
             utils.RegSetString(Registry.LocalMachine, utils.regProtocolFTP, "Path", address);
             utils.RegSetString(Registry.LocalMachine, utils.regProtocolFTP, "User", userId);
 
-            string temp = "";
-            // If encryption fails, temp stays empty and an empty Pass value is written.
-            Encrypt(password, ref temp);
-            utils.RegSetString(Registry.LocalMachine, utils.regProtocolFTP, "Pass", temp);
+            string encryptedPassword = "";
+            // If encryption fails, encryptedPassword stays empty and an empty Pass value is written.
+            Encrypt(password, ref encryptedPassword);
+            utils.RegSetString(Registry.LocalMachine, utils.regProtocolFTP, "Pass", encryptedPassword);
 
-            string temp1 = "";
-            Encrypt(cabPassword, ref temp1);
-            utils.RegSetString(Registry.LocalMachine, utils.regProtocolFTP, "Key", temp1);
+            string encryptedCabPassword = "";
+            Encrypt(cabPassword, ref encryptedCabPassword);
+            utils.RegSetString(Registry.LocalMachine, utils.regProtocolFTP, "Key", encryptedCabPassword);
 
             utils.RegSetString(Registry.LocalMachine, utils.regTalretecUpdate, "CycleType", cycleType);
             utils.RegSetString(Registry.LocalMachine, utils.regTalretecUpdate, "DownloadPath", downloadPath);
