@@ -211,21 +211,21 @@ namespace EvriLor.Update.UpdateControl
 			foreach (XmlNode xmlProduct in node.ChildNodes)
 			{
 				if (XmlManager.getAttribute(xmlProduct, "Show") == "False") continue;
-				string project1 = null, project2 = null, projectInTALRETEC = null;
+				string installedProject = null, installedDelta = null, projectInTALRETEC = null;
 				// "Delta" is removed from the End attribute so that it compares to the plain
 				// registry Delta value. For example, End "Delta12" becomes "12".
 				string name = XmlManager.getAttribute(xmlProduct, "Project") + ";" + XmlManager.getAttribute(xmlProduct, "End").Replace("Delta", "");
 				string keyPath64 = Constants.HKLM_UPDATE_6432NODE + "\\" + productName + "\\" + xmlProduct.Name;//TalretecFormEquationEditor80
 				string keyPath32 = Constants.HKLM_UPDATE + "\\" + productName + "\\" + xmlProduct.Name;//TalretecFormEquationEditor80
-				if (UpdateMain.RegGetString(Microsoft.Win32.Registry.LocalMachine, keyPath64, "Project", ref project1) &&
-					UpdateMain.RegGetString(Microsoft.Win32.Registry.LocalMachine, keyPath64, "Delta", ref project2))
+				if (UpdateMain.RegGetString(Microsoft.Win32.Registry.LocalMachine, keyPath64, "Project", ref installedProject) &&
+					UpdateMain.RegGetString(Microsoft.Win32.Registry.LocalMachine, keyPath64, "Delta", ref installedDelta))
 				{
-					projectInTALRETEC = project1 + ";" + project2;
+					projectInTALRETEC = installedProject + ";" + installedDelta;
 				}
-				else if (UpdateMain.RegGetString(Microsoft.Win32.Registry.LocalMachine, keyPath32, "Project", ref project1) &&
-					UpdateMain.RegGetString(Microsoft.Win32.Registry.LocalMachine, keyPath32, "Delta", ref project2))
+				else if (UpdateMain.RegGetString(Microsoft.Win32.Registry.LocalMachine, keyPath32, "Project", ref installedProject) &&
+					UpdateMain.RegGetString(Microsoft.Win32.Registry.LocalMachine, keyPath32, "Delta", ref installedDelta))
 				{
-					projectInTALRETEC = project1 + ";" + project2;
+					projectInTALRETEC = installedProject + ";" + installedDelta;
 				}
 
 				if (name != projectInTALRETEC)
