@@ -314,7 +314,7 @@ namespace EvriLor.Update.UpdateControl.Core
         {
             foreach(UpdateItem oItem in m_packageList)
             {
-                FilterInterface oFI = (FilterInterface)oItem.GetFilter();
+                FilterInterface oFI = oItem.GetFilter();
                 if( oFI == null )
                     continue;
 
@@ -332,7 +332,7 @@ namespace EvriLor.Update.UpdateControl.Core
 
             foreach(External.ExternalItem oItem in m_externalList)
             {
-                FilterInterface oFI = (FilterInterface)oItem.Get_Filter();
+                FilterInterface oFI = oItem.Get_Filter();
                 if (oFI == null)
                     continue;
 
@@ -362,7 +362,7 @@ namespace EvriLor.Update.UpdateControl.Core
                 bCheck = true;
                 foreach(UpdateItem oItem in m_packageList)
                 {
-                    FilterInterface oFI = (FilterInterface)oItem.GetFilter();
+                    FilterInterface oFI = oItem.GetFilter();
                     if( oFI == null )
                         continue;
 
@@ -403,7 +403,7 @@ namespace EvriLor.Update.UpdateControl.Core
 
                 foreach (External.ExternalItem oItem in m_externalList)
                 {
-                    FilterInterface oFI = (FilterInterface)oItem.Get_Filter();
+                    FilterInterface oFI = oItem.Get_Filter();
 
                     if (oFI == null)
                         continue;
@@ -772,7 +772,7 @@ namespace EvriLor.Update.UpdateControl.Core
                 if (oItem.Except)
                     continue;
 
-                FilterInterface oFilter = (FilterInterface)oItem.GetFilter();
+                FilterInterface oFilter = oItem.GetFilter();
                 if (oFilter == null)
                 {
                     UpdateLog.WriteLog(false, string.Format("Engine null {0}", oItem.GetProduct()),
@@ -864,7 +864,7 @@ namespace EvriLor.Update.UpdateControl.Core
                 if (oItem.Except)
                     continue;
 
-                FilterInterface oFilter = (FilterInterface)oItem.GetFilter();
+                FilterInterface oFilter = oItem.GetFilter();
                 if (oFilter == null)
                 {
                     UpdateLog.WriteLog(false, string.Format("Engine null {0}", oItem.GetProduct()),
