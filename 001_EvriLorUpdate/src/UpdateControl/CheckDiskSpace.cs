@@ -74,7 +74,7 @@ namespace EvriLor.Update.UpdateControl
 
 			// Worked number: a 100 MB download gives a margin of 150 MB, so the download drive
 			// alone is charged 250 MB.
-			freeSize = (Int64)((double)(item.GetDownloadSize()) * 1.5);
+			freeSize = (Int64)(item.GetDownloadSize() * 1.5);
 
 			// calcul download disk requirement belong to Default Size //
 			downloadDisk.RequirementSize += item.GetDownloadSize() + freeSize; 
@@ -108,7 +108,7 @@ namespace EvriLor.Update.UpdateControl
 			Int64 freeSize = 0; 
 			DriveInformation downloadDisk = GetDisk(Util.Path.GetDownloadTempPath());
 
-			freeSize = (Int64)((double)(item.GetDownloadSize()) * 1.5);
+			freeSize = (Int64)(item.GetDownloadSize() * 1.5);
 
 			// calcul download disk requirement belong to Default Size //
 			downloadDisk.RequirementSize += item.GetDownloadSize() + freeSize; 

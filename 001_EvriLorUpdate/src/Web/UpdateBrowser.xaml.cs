@@ -310,7 +310,7 @@ namespace EvriLor.Update.Web
 
             Bitmap printscreen = new Bitmap((int)_placementTarget.ActualWidth, (int)_placementTarget.ActualHeight);
 
-            Graphics graphics = Graphics.FromImage(printscreen as System.Drawing.Image);
+            Graphics graphics = Graphics.FromImage(printscreen);
 
             graphics.CopyFromScreen(new System.Drawing.Point(_form.Left, _form.Top), new System.Drawing.Point(0, 0), new System.Drawing.Size( printscreen.Width, printscreen.Height));
             graphics.Dispose();

@@ -1910,7 +1910,7 @@ namespace HConfig
 
                     if (obj != null)
                     {
-                        retValue = ((String)obj);
+                        retValue = obj;
                     }
                     else
                         return false;

@@ -20,7 +20,7 @@ namespace EvriLor.Update.UpdateControl.Protocol
         readonly string REG_KEY_PRODUCTVERSION = "ProductVersion";
         readonly string REG_KEY_PIDKEY = "Pidkey";
         //////////////////////////////////////////////TCP/////////////////////////////////////////////////////
-        readonly int PORT = (int)49478;
+        readonly int PORT = 49478;
         /////////////////////////////////////////////////////////////////////////////////////////////////////
 
         private string m_cdnPath = string.Empty;

@@ -64,7 +64,7 @@ namespace Talretec.Vfs.DropboxWrap
 				{
 					using (FileStream file = File.OpenRead(LocalPath))
 					{
-						WriteMode mode = OverWrite ? (WriteMode)WriteMode.Overwrite.Instance : WriteMode.Add.Instance;
+						WriteMode mode = OverWrite ? WriteMode.Overwrite.Instance : WriteMode.Add.Instance;
 						await DropboxMain.dropboxClient.Files.UploadAsync(WebPath, mode, body: file);
 					}
 				}
