@@ -122,11 +122,11 @@ namespace HConfig
 					AppendNode(parentNodePath);
 				}
 
-				XmlNode xmlNode = xml.SelectSingleNode(parentNodePath);
+				XmlNode parentNode = xml.SelectSingleNode(parentNodePath);
 				// Always appends a new element without checking for an existing one, so callers
 				// test IsExistNode first to avoid duplicates.
-				XmlNode xmlNode2 = xml.CreateElement(lastNodeName);
-				xmlNode.AppendChild(xmlNode2);
+				XmlNode newNode = xml.CreateElement(lastNodeName);
+				parentNode.AppendChild(newNode);
 				if (CreateDirIfNotExist(xmlPath))
 				{
 					xml.Save(xmlPath);
