@@ -1,217 +1,196 @@
 using System;
-using System.Windows.Controls;
-using System.Windows;
-using System.Windows.Input;
-using System.Windows.Interop;
+using System.Collections.Generic;
 using System.IO;
-using System.IO.MemoryMappedFiles;
+using System.Linq;
 
-using Talretec.Office.UI;
-
+using EqAppModule;
 using BrineVo;
-using Talretec.Frame;
-using Talretec.Controls;
 
 namespace EqEditor
 {
-	public sealed class EqEditor
-	{
-		/// <summary>
-		/// Returns true only when InitInstance succeeded, whatever Show does. ExitInstance and
-		/// PopModal run on both paths.
-		/// </summary>
-		public static bool Run(BrineVo.CEqDataSet managedSet, IntPtr ownerHandle, int appMode)
-		{
-			bool ret = false;
+    /// <summary>
+    /// Process-wide single editor app, reached through Instance. ExitInstance clears s_Instance, so
+    /// the next access to Instance builds a fresh app with no Engine, AppProxy or Frame.
+    /// </summary>
+    sealed class EqEditorApp
+    {
+        #region Constructors
 
-			if (EqEditorApp.Instance.InitInstance(managedSet, ownerHandle, appMode))
-			{
-				// PushModal marks the thread as modal for ComponentDispatcher while the editor is
-				// shown. The PopModal below ends that state.
-				System.Windows.Interop.ComponentDispatcher.PushModal();
-				ret = true;
-				EqEditorApp.Instance.Show();
-			}
+        public EqEditorApp()
+        {
+        }
 
-			EqEditorApp.Instance.ExitInstance();
-			System.Windows.Interop.ComponentDispatcher.PopModal();
+        #endregion
 
-			return ret;
-		}
-	}
+        #region Properties
 
-	#region Overrides
+        public static EqEditorApp Instance
+        {
+            get
+            {
+                if (s_Instance == null)
+                    s_Instance = new EqEditorApp();
+                return s_Instance;
+            }
+        }
 
-	#region Command
+        public Talretec.Frame.FrameEngine Engine { get; private set; }
 
-	internal sealed class EqEditorCommandManager : IAppCommandManager
-	{
-		public void InitCommands()
-		{
-			// xml command commands.
-			Set("EqSubSupList", EqAID.HNCAID_EQ_SUP);
-			Set("EqDecoratorList", EqAID.HNCAID_EQ_DECORATOR);
-			Set("EqVec", EqAID.HNCAID_EQ_DECORATOR1);
-			Set("EqOver", EqAID.HNCAID_EQ_OVER);
-			Set("EqSqrt", EqAID.HNCAID_EQ_SQRT);
-			Set("EqSumList", EqAID.HNCAID_EQ_SUM);
-			Set("EqSum", EqAID.HNCAID_EQ_SUM1);
-			Set("EqIntegralList", EqAID.HNCAID_EQ_INTEGRAL);
-			Set("EqIntegral", EqAID.HNCAID_EQ_INTEGRAL1);
-			Set("EqLimList", EqAID.HNCAID_EQ_LIM);
-			Set("EqLim", EqAID.HNCAID_EQ_LIM1);
-			Set("EqLongDiv", EqAID.HNCAID_EQ_LONGDIV);
-			Set("EqLadder", EqAID.HNCAID_EQ_LADDER);
-			Set("EqSladder", EqAID.HNCAID_EQ_SLADDER);
-			Set("EqRelList", EqAID.HNCAID_EQ_REL);
-			// EqRel and EqMatrix point at REL3 and MATRIX5, not at the first member of their
-			// family.
-			Set("EqRel", EqAID.HNCAID_EQ_REL3);
-			Set("EqParenList", EqAID.HNCAID_EQ_PAREN);
-			Set("EqParen", EqAID.HNCAID_EQ_PAREN1);
-			Set("EqCases", EqAID.HNCAID_EQ_CASES);
-			Set("EqPiles", EqAID.HNCAID_EQ_PILES);
-			Set("EqMatrixList", EqAID.HNCAID_EQ_MATRIX);
-			Set("EqMatrix", EqAID.HNCAID_EQ_MATRIX5);
-			Set("EqAmp", EqAID.HNCAID_EQ_AMP);
-			Set("EqEnter", EqAID.HNCAID_EQ_ENTER);
-			Set("EqGoLeft", EqAID.HNCAID_EQ_GO_LEFT);
-			Set("EqGoRight", EqAID.HNCAID_EQ_GO_RIGHT);
-			Set("OpenMathMLFileDlg", EqAID.HNCAID_MATHML_FILE_OPEN);
-			Set("SaveMathMLFileDlg", EqAID.HNCAID_MATHML_FILE_SAVE);
-			Set("EqExit", EqAID.HNCAID_EQ_EXIT);
-			Set("EqGreekUpperList", EqAID.HNCAID_EQ_GREEK_1);
-			Set("EqGreeklowerList", EqAID.HNCAID_EQ_GREEK_2);
-			Set("EqGreekSymbolList", EqAID.HNCAID_EQ_GREEK_3);
-			Set("EqSetSymbolList", EqAID.HNCAID_EQ_SET_SYMBOL);
-			Set("EqArithSymbolList", EqAID.HNCAID_EQ_ARITH_SYMBOL);
-			Set("EqArrowSymbolList", EqAID.HNCAID_EQ_ARROW_SYMBOL);
-			Set("EqETCSymbolList", EqAID.HNCAID_EQ_ETC_SYMBOL);
-			Set("EqFontSizeCombo", EqAID.HNCAID_EQ_TEXT_SIZE);
-			Set("EqFontColor", EqAID.HNCAID_EQ_TEXT_COLOR);
-			Set("EqZoomCombo", EqAID.HNCAID_EQ_ZOOM_RATIO);
-			Set("EqScriptCombo", EqAID.HNCAID_EQ_SCRIPT_COMBO);
-			Set("EqLineModeChar", EqAID.HNCAID_EQ_LINEMODE_CHAR);
-			Set("EqLineModeLine", EqAID.HNCAID_EQ_LINEMODE_LINE);
-			Set("EqHelp", EqAID.HNCAID_EQ_HELPER);
-			Set("EqScriptZoomIn", EqAID.HNCAID_EQ_SCRIPT_ZOOMIN);
-			Set("EqScriptZoomOut", EqAID.HNCAID_EQ_SCRIPT_ZOOMOUT);
+        public EqAppProxy AppProxy { get; private set; }
 
-			// command ID 
-			Set("", EqAID.HNCAID_EQ_MATRIX_ADD_ROW);
-			Set("", EqAID.HNCAID_EQ_MATRIX_ADD_COL);
-			Set("", EqAID.HNCAID_EQ_MATRIX_DEL_ROW);
-			Set("", EqAID.HNCAID_EQ_MATRIX_DEL_COL);
-			Set("", EqAID.HNCAID_EQ_ZOOM_MINUS);
-			Set("", EqAID.HNCAID_EQ_ZOOM_PLUS);
-			Set("", EqAID.HNCAID_EQ_ZOOM_DEFAULT);
-			Set("", EqAID.HNCAID_EQ_EDIT_1);
-			Set("", EqAID.HNCAID_EQ_EDIT_2);
-			Set("", EqAID.HNCAID_EQ_CHAR_TABLE);
-			Set("", EqAID.HNCAID_EQ_OPER_TABLE);
-			Set("", EqAID.HNCAID_EQ_INPUT_CODE_TABLE);
-			Set("EqChangeEditor", EqAID.HNCAID_EQ_CHANGE_EDITOR);
-			Set("", EqAID.HNCAID_EQ_GO_UP);
-			Set("", EqAID.HNCAID_EQ_GO_DOWN);
-			Set("", EqAID.HNCAID_EQ_TAB_PREV);
-			Set("", EqAID.HNCAID_EQ_TAB_NEXT);
-			Set("", EqAID.HNCAID_EQ_DEL);
-			Set("", EqAID.HNCAID_EQ_BACK);
-			Set("", EqAID.HNCAID_EQ_GO_HOME);
-			Set("", EqAID.HNCAID_EQ_GO_END);
-			Set("", EqAID.HNCAID_MOVE_LEFT);
-			Set("", EqAID.HNCAID_MOVE_RIGHT);
-			Set("", EqAID.HNCAID_MOVE_UP);
-			Set("", EqAID.HNCAID_MOVE_DOWN);
-		}
+        public EqEditorFrame Frame { get; private set; }
 
-		/// <summary>
-		///	Delayed Command Initialize
-		/// </summary>
-		public void InitDelayCommands()
-		{
-		}
+        public CEqDataSet EqSet { get; private set; }
 
-		/// <summary>
-		/// Scans every command in turn and returns the first whose ActionId equals actionID, or
-		/// null when none does. The typed foreach casts each stored value, so every value must be
-		/// an EqEditorCommand or null, otherwise InvalidCastException is thrown.
-		/// </summary>
-		public Command GetCommand(int actionID)
-		{
-			foreach (EqEditorCommand cmd in EqEditorApp.Instance.Engine.CommandManager.Commands.Values)
-			{
-				if (cmd != null)
-				{
-					if (cmd.ActionId == actionID) return cmd;
-				}
-			}
-			return null;
-		}
+        public EqRecentManager RecentManager
+        {
+            get { return EqEditorApp.Instance.Engine.ControlEngine.RecentManager as EqRecentManager; }
+        }
+        #endregion
 
-		#region Private Methods
+        #region Methods
 
-		/// <summary>
-		/// A name with no command, or one whose command is not an EqEditorCommand, is skipped
-		/// without error and its id is lost.
-		/// </summary>
-		private static void Set(string commandName, int actionId = -1)
-		{
-			EqEditorCommand cmd = EqEditorApp.Instance.Engine.CommandManager.GetCommand(commandName) as EqEditorCommand;
-			if (cmd != null)
-				cmd.ActionId = actionId;
-		}
+        /// <summary>
+        /// Registers toolbar icons with AppProxy. The path is rebuilt in the directory GetFullPath
+        /// reports, with the extension forced to ".png". For example, "dir/sm_eqsum.bmp" would
+        /// become "dir/sm_eqsum.png". Names with no file on disk are skipped without error.
+        /// </summary>
+        void SetCommandIconImagesForSDS()
+        {
+            var imageManager = EqEditorApp.Instance.Engine.ControlEngine.ImageManager;
+            List<string> fileNameList = new List<string>();
 
-		#endregion
-	}
+            fileNameList.Add("eq_arithsymbollist.png");
+            fileNameList.Add("eq_arrowsymbollist.png");
+            fileNameList.Add("eq_decoratorlist.png");
+            fileNameList.Add("eq_etcsymbollist.png");
+            fileNameList.Add("eq_greeklowerlist.png");
+            fileNameList.Add("eq_greeksymbollist.png");
+            fileNameList.Add("eq_greekupperlist.png");
+            fileNameList.Add("eq_integrallist.png");
+            fileNameList.Add("eq_limlist.png");
+            fileNameList.Add("eq_matrixlist.png");
+            fileNameList.Add("eq_parenlist.png");
+            fileNameList.Add("eq_rellist.png");
+            fileNameList.Add("eq_setsymbollist.png");
+            fileNameList.Add("eq_subsuplist.png");
+            fileNameList.Add("eq_sumlist.png");
 
-	/// <summary>
-	/// Commands must come from this factory so they are EqEditorCommand instances; Set and
-	/// GetCommand only work with that type.
-	/// </summary>
-	internal sealed class EqEditorCommandFactory : ICommandFactory
-	{
-		public Command Create(string commandName)
-		{
-			return EqEditorCommand.Create(commandName);
-		}
-	}
+            fileNameList.Add("sm_eqover.png");
+            fileNameList.Add("sm_eqsqrt.png");
+            fileNameList.Add("sm_eqsum.png");
+            fileNameList.Add("sm_eqlongdiv.png");
+            fileNameList.Add("sm_eqladder.png");
+            fileNameList.Add("sm_eqsladder.png");
+            fileNameList.Add("sm_eqrel.png");
+            fileNameList.Add("sm_eqparen.png");
+            fileNameList.Add("sm_eqcases.png");
+            fileNameList.Add("sm_eqpiles.png");
+            fileNameList.Add("sm_eqmatrix.png");
+            fileNameList.Add("sm_eqamp.png");
+            fileNameList.Add("sm_eqenter.png");
+            fileNameList.Add("sm_eqgoleft.png");
+            fileNameList.Add("sm_eqgoright.png");
+            fileNameList.Add("sm_eqmacro.png");
 
-	internal sealed class EqEditorCommand : Command
-	{
-		public int ActionId { get; set; }
+            for (var i = 0; i < fileNameList.Count; ++i)
+            {
+                var resourcePath = fileNameList.ElementAt(i);
+                var imagePath = imageManager.GetFullPath(resourcePath);
 
-		/// <summary>
-		/// Hides the base static Create, so only calls made through this type return an instance
-		/// that carries an ActionId.
-		/// </summary>
-		public static new EqEditorCommand Create(string commandName)
-		{
-			EqEditorCommand cmd = new EqEditorCommand();
-			cmd.Init(commandName);
-			return cmd;
-		}
-	}
+                var resourceName = "";
+                resourceName += Path.GetDirectoryName(imagePath);
+                resourceName += Path.DirectorySeparatorChar;
+                resourceName += Path.GetFileNameWithoutExtension(imagePath);
+                resourceName += ".png";
 
-	#endregion
+                if (File.Exists(resourceName))
+                    AppProxy.AddCommandIconImage(resourcePath, resourceName);
+            }
+        }
 
-	#endregion
+        public void UpdateMacroItemsForSDS()
+        {
+            // Resetting first keeps repeated calls from adding every macro twice.
+            AppProxy.ResetMacroItems();
+            for (int i = 0; i < EqMacro.EqMacroManager.Instance.GetCount(); ++i)
+            {
+                var macroItem = EqMacro.EqMacroManager.Instance.GetItemAt(i);
+                AppProxy.AddMacroItem(macroItem.Name, macroItem.Script);
+            }
+        }
 
-	#region BrineVo
+        /// <summary>
+        /// The order matters here. Engine must exist before the frame, because the EqEditorFrame
+        /// constructor creates its window through Engine.FrameManager. AppProxy must exist before
+        /// SetCommandIconImagesForSDS and UpdateMacroItemsForSDS, which both call it.
+        /// </summary>
+        public bool InitInstance(CEqDataSet managedSet, IntPtr ownerHandle, int appMode)
+        {
+            Engine = new EqEditorFrameEngine();
+            Engine.Init("bravomex", "130", "EqEditor");
 
-	public class AppMode
-	{
-		// AppMode
-		public const int HWPAPP_NORMAL_MODE = 0;
-		/// <summary>
-		/// The nonzero modes are distinct bits and can be combined, so PREVIEW | INPLACE_ACTIVATE =
-		/// 1 | 8 = 9. NORMAL is 0, so it can only be tested by equality, not with &amp;.
-		/// </summary>
-		public const int HWPAPP_PREVIEW_MODE = 1;
-		public const int HWPAPP_FULLSCREEN_MODE = 2;
-		public const int HWPAPP_CUSTOMIZE_MODE = 4;
-		public const int HWPAPP_INPLACE_ACTIVATE = 8;
-		public const int HWPAPP_ACTIVEX = 16;
-	}
-	#endregion
+            EqMacro.EqMacroManager.Instance.IsDirty = true;
+
+            EqSet = managedSet;
+
+            AppProxy = new EqAppProxy();
+
+            Frame = new EqEditorFrame(ownerHandle, appMode);
+
+            // Icons and macros are pushed only when bit 16 of appMode is clear. EqEditorFrame also
+            // reads the same bit to pick its floating toolbar.
+            if (!Convert.ToBoolean(appMode & 16))
+            {
+                SetCommandIconImagesForSDS();
+
+                if (!EqMacro.EqMacroManager.Instance.IsInitMacroList())
+                    EqMacro.EqMacroManager.Instance.InitMacroList();
+
+                UpdateMacroItemsForSDS();
+            }
+
+            return AppProxy.InitInstance(EqSet);
+        }
+
+        public void ExitInstance()
+        {
+            // The data set is pushed back before Engine and AppProxy are torn down.
+            // UpdateEqDataSet needs a live AppProxy.
+            EqMacro.EqMacroManager.Instance.IsDirty = true;
+
+            UpdateEqDataSet();
+
+            Engine.Exit();
+            Engine = null;
+
+            AppProxy.ExitInstance();
+
+            AppProxy.Dispose();
+            AppProxy = null;
+
+            Frame.Dispose();
+            Frame = null;
+
+            s_Instance = null;
+        }
+
+        public void Show()
+        {
+            Frame.ShowDialog();
+        }
+
+        public void UpdateEqDataSet()
+        {
+            AppProxy.OnUpdateSet(EqSet);
+        }
+
+        #endregion
+
+        #region Fields
+
+        static EqEditorApp s_Instance = null;
+        #endregion
+    }
+    
 }
