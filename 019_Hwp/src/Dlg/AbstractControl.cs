@@ -58,7 +58,7 @@ namespace Hwp.Dlg
         {
             if (this.m_View != null)
             {
-                Type[] arrTypes = ((object)this.m_View).GetType().GetInterfaces();
+                Type[] arrTypes = this.m_View.GetType().GetInterfaces();
                 foreach (Type itfType in arrTypes)
                 {
                     if (itfType == type)

@@ -796,7 +796,7 @@ namespace Hwp.Dlg
                 NewFileConvertPath.IsChecked = false;
             }
             
-            string relativePath = (string)null;
+            string relativePath = null;
 
             if (GetRelativeAbsolutePath(strAbsPath, ref relativePath, true))
             {   
@@ -1023,7 +1023,7 @@ namespace Hwp.Dlg
             if (HwpFileName.GetSelectedItem() == null)
                 return;
             string strAbsPath = HwpFileName.GetSelectedItem().Caption;
-            string relativePath = (string)null;
+            string relativePath = null;
 
             if (GetRelativeAbsolutePath(strAbsPath, ref relativePath, true))
             {

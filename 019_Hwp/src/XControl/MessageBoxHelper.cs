@@ -21,7 +21,7 @@ namespace Hwp.XControl
             string sText = args.GetString(1);
             string caption = (args.ItemExist(2) == true) ? args.GetString(2) : "";
             int iType = args.GetInt(3);
-            string uDoNotShowMessageID = args.GetString(4) as string;
+            string uDoNotShowMessageID = args.GetString(4);
 
             System.IntPtr? handle = null;
             if (args.ItemExist(5) == true)

@@ -30,7 +30,7 @@ namespace Hwp.XControl
             }
             else if (method == "SetWindowText")
             {
-                string maskedCaption = args.GetString(1) as string;
+                string maskedCaption = args.GetString(1);
                 m_Edit.Text = maskedCaption;
             }
             else if (method == "GetWindowText")

@@ -62,8 +62,8 @@ namespace Hwp.XControl
             }
             else if (method == "SetRange")
             {
-                double min = (double)args.GetInt(1);
-                double max = (double)args.GetInt(2);
+                double min = args.GetInt(1);
+                double max = args.GetInt(2);
 
                 // Adjusts the bounds before scaling.
                 SpinRangeValidator.Validate(this.m_SpinCombo.BaseUnit, this.m_SpinCombo.Precision, ref min, ref max);

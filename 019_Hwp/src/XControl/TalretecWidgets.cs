@@ -208,7 +208,7 @@ namespace Hwp.XControl
 			else if (method == "GetWindowText") { ITalretecTextable temp = m_Combo as ITalretecTextable; result.SetString(1, temp.Text); }
 			else if (method == "SetLimitText") { m_Combo.MaxLength = args.GetInt(1); if (result != null) result.SetInt(1, 4, 1); }
 			else if (method == "SetSel") { int nStart = args.GetInt(1); int nEnd = args.GetInt(2); if (nStart == -1 || nEnd == -1) { m_Combo.SelectAll(); } else { m_Combo.Select(nStart, nEnd - nStart); } result.SetInt(1, 4, 1); }
-			else if (method == "GetSel") { int nStart = m_Combo.SelectionStart; int nLength = m_Combo.SelectionLength; result.SetInt(1, 4, 1); result.SetInt(2, 4, (int)nStart); result.SetInt(3, 4, (int)(nStart + nLength)); }
+			else if (method == "GetSel") { int nStart = m_Combo.SelectionStart; int nLength = m_Combo.SelectionLength; result.SetInt(1, 4, 1); result.SetInt(2, 4, nStart); result.SetInt(3, 4, nStart + nLength); }
 			else if (method == "InsertString") { var nIndex = args.GetInt(1); if (m_Combo.ItemsCount == 0 || nIndex < 0 || nIndex > m_Combo.ItemsCount) { nIndex = m_Combo.ItemsCount; m_Combo.AddItem(new ItemData(args.GetString(2), null, 0)); } else { m_Combo.InsertItem(nIndex, new ItemData(args.GetString(2), null, 0)); } result.SetInt(1, 4, nIndex); }
 			else if (method == "InsertItem") 
 			{

@@ -203,7 +203,7 @@ namespace Hwp.XControl
                 {
                     // In parent mode the match itself is not returned; i stays null so that the
                     // caller one level up fills in its own item as the parent.
-                    i = parent ? null : (XTreeViewItem)item;
+                    i = parent ? null : item;
                     return true;
                 }
                 if (FindItem(item.Items, id, parent, ref i, depth + 1))
@@ -212,7 +212,7 @@ namespace Hwp.XControl
                     {
                         // Only the innermost caller sets i; outer levels keep the parent that was
                         // already found.
-                        i = i != null ? i : (XTreeViewItem)item;
+                        i = i != null ? i : item;
                     }
                 }
 
