@@ -531,15 +531,15 @@ namespace Hwp
                 int result = Framework.InfoMessageUsingKey("IDS_ASK_TO_SAVEALL", "IDS_CLOSE_LAST", 6);
                 if (result == 6)
                 {
-                    option = (uint)0;
+                    option = 0;
                 }
                 else if (result == 8)
                 {
-                    option = (uint)1;
+                    option = 1;
                 }
                 else if (result == 7)
                 {
-                    option = (uint)2;
+                    option = 2;
                 }
                 else if (result == 2)
                 {
@@ -613,7 +613,7 @@ namespace Hwp
 
         public void SetLastError(Int32 errcode)
         {
-            HwpAppProxy.GetInstance().SetLastError((int)errcode);
+            HwpAppProxy.GetInstance().SetLastError(errcode);
         }
 
 

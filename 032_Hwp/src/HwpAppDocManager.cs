@@ -166,7 +166,7 @@ namespace Hwp
 
             for(int i = 0;i < HwpBaseFrameManager<HwpViewerFrame>.Instance.Count;++i)
             {
-                HwpFrame hFrame = HwpBaseFrameManager<HwpViewerFrame>.Instance.GetAt(i) as HwpFrame;
+                HwpFrame hFrame = HwpBaseFrameManager<HwpViewerFrame>.Instance.GetAt(i);
 
                 if(hFrame != null)
                     hFrame.DocManager.GetEmptyTitleNums(ref titleNums);

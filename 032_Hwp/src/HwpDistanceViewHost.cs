@@ -253,7 +253,7 @@ namespace Hwp
                 return;
             }
 
-            int nZoom = (int)viewProp.GetUInt(16386);
+            int nZoom = viewProp.GetUInt(16386);
             if (shrink)
             {
                 nZoom -= 2;

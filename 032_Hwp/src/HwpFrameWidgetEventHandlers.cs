@@ -20,7 +20,7 @@ namespace Hwp
 		private static HwpFrame HwpFrame()
 		{
 			HwpViewerFrame hwpVFrame = HwpBaseFrameManager<HwpViewerFrame>.Instance.Current;
-			HwpFrame activeFrame = hwpVFrame as HwpFrame;
+			HwpFrame activeFrame = hwpVFrame;
             return activeFrame;
 		}
 
@@ -123,7 +123,7 @@ namespace Hwp
 
             bool enable = false;
 
-            HwpFrame frame = (HwpFrame)HwpBaseFrameManager<HwpViewerFrame>.Instance.Current;
+            HwpFrame frame = HwpBaseFrameManager<HwpViewerFrame>.Instance.Current;
             if (frame != null)
             {
                 HwpEngineWrapper.HwpMarker marker = frame.ActiveView.GetNative().GetMarker();
