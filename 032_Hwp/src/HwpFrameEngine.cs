@@ -306,7 +306,7 @@ namespace Hwp
 
             // Action and parameter ids are engine constants; they must match what the native
             // action manager expects.
-            HwpEngineWrapper.HwpActionContext context = new HwpEngineWrapper.HwpActionContext(53498);
+            HwpEngineWrapper.HwpActionContext context = new HwpEngineWrapper.HwpActionContext(HwpAID.HWPAID_FILE_SAVE_AS_PDF);
             if (context == null)
                 return false;
 

@@ -293,7 +293,7 @@ namespace Hwp.Dlg
             HwpAction action = new HwpAction(HwpActionManager.GetInstance());
             // The action is created with context id 35795 and runs with the converted set; the
             // context is disposed right after Execute.
-            HwpActionContext context = new HwpActionContext(35795);
+            HwpActionContext context = new HwpActionContext(HwpAID.HWPAID_SHAPE_OBJECT_TEMPLATE_LOAD);
             HwpActionManager.GetInstance().CreateAction(action, context);
 
             action.Execute(context, set);

@@ -101,7 +101,7 @@ namespace Hwp.Dlg
         private void SectionListItemDbClicked(object sender, System.Windows.RoutedEventArgs e)
         {
             Hwpauto.HwpAction ha = new Hwpauto.HwpAction(Hwpauto.HwpActionManager.GetInstance());
-            Hwpauto.HwpActionContext ctx = new Hwpauto.HwpActionContext(35025);
+            Hwpauto.HwpActionContext ctx = new Hwpauto.HwpActionContext(HwpAID.HWPAID_PRESENTATION_SETUP);
             Hwpauto.HwpActionManager.GetInstance().CreateAction(ha, ctx);
 
             int changeIndex = 0;

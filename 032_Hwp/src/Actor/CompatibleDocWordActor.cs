@@ -15,7 +15,7 @@ namespace Hwp.Actor
             if (HwpAppModule.HwpNativeUtilFuncCaller.IsInstalledHword())
             {
                 HwpEngineWrapper.HwpAction action = new HwpEngineWrapper.HwpAction(HwpEngineWrapper.HwpActionManager.GetInstance());
-                HwpEngineWrapper.HwpActionContext actioncontext = new HwpEngineWrapper.HwpActionContext(53272);
+                HwpEngineWrapper.HwpActionContext actioncontext = new HwpEngineWrapper.HwpActionContext(Hwp.Dlg.HwpAID.HWPAID_FILE_NEW_HWORD);
                 
                 HwpEngineWrapper.HwpActionManager.GetInstance().CreateAction(action, actioncontext);
                 bool result = action.Execute(actioncontext, set);

@@ -22,7 +22,7 @@ namespace Hwp.Actor
         protected override bool OnRun(RunEventArgs args)
         {
             HwpAction action = new HwpAction(HwpActionManager.GetInstance());
-            HwpActionContext context = new HwpActionContext(33840);
+            HwpActionContext context = new HwpActionContext(Hwp.Dlg.HwpAID.HWPAID_EDIT_GOTO);
             HwpActionManager.GetInstance().CreateAction(action, context);
 
             TalretecParameterSet set = new TalretecParameterSet(ParameterSetID.InsertNumber);
@@ -57,7 +57,7 @@ namespace Hwp.Actor
         protected override bool OnRun(RunEventArgs args)
         {
             HwpAction action = new HwpAction(HwpActionManager.GetInstance());
-            HwpActionContext context = new HwpActionContext(33840);
+            HwpActionContext context = new HwpActionContext(Hwp.Dlg.HwpAID.HWPAID_EDIT_GOTO);
             HwpActionManager.GetInstance().CreateAction(action, context);
 
             TalretecParameterSet set = new TalretecParameterSet(ParameterSetID.InsertNumber);
@@ -90,7 +90,7 @@ namespace Hwp.Actor
         protected override bool OnRun(RunEventArgs args)
         {
             HwpAction action = new HwpAction(HwpActionManager.GetInstance());
-            HwpActionContext context = new HwpActionContext(33840);
+            HwpActionContext context = new HwpActionContext(Hwp.Dlg.HwpAID.HWPAID_EDIT_GOTO);
             HwpActionManager.GetInstance().CreateAction(action, context);
 
             TalretecParameterSet set = new TalretecParameterSet(ParameterSetID.InsertNumber);
@@ -123,7 +123,7 @@ namespace Hwp.Actor
         protected override bool OnRun(RunEventArgs args)
         {
             HwpAction action = new HwpAction(HwpActionManager.GetInstance());
-            HwpActionContext context = new HwpActionContext(33840);
+            HwpActionContext context = new HwpActionContext(Hwp.Dlg.HwpAID.HWPAID_EDIT_GOTO);
             HwpActionManager.GetInstance().CreateAction(action, context);
 
             TalretecParameterSet set = new TalretecParameterSet(ParameterSetID.InsertNumber);
@@ -196,7 +196,7 @@ namespace Hwp.Actor
         protected override bool OnRun(RunEventArgs args)
         {
             HwpAction action = new HwpAction(HwpActionManager.GetInstance());
-            HwpActionContext context = new HwpActionContext(33840);
+            HwpActionContext context = new HwpActionContext(Hwp.Dlg.HwpAID.HWPAID_EDIT_GOTO);
             HwpActionManager.GetInstance().CreateAction(action, context);
 
             TalretecParameterSet set = new TalretecParameterSet(ParameterSetID.InsertNumber);
@@ -229,7 +229,7 @@ namespace Hwp.Actor
         protected override bool OnRun(RunEventArgs args)
         {
             HwpAction action = new HwpAction(HwpActionManager.GetInstance());
-            HwpActionContext context = new HwpActionContext(33840);
+            HwpActionContext context = new HwpActionContext(Hwp.Dlg.HwpAID.HWPAID_EDIT_GOTO);
             HwpActionManager.GetInstance().CreateAction(action, context);
 
             TalretecParameterSet set = new TalretecParameterSet(ParameterSetID.InsertNumber);
@@ -263,7 +263,7 @@ namespace Hwp.Actor
         protected override bool OnRun(RunEventArgs args)
         {
             HwpAction action = new HwpAction(HwpActionManager.GetInstance());
-            HwpActionContext context = new HwpActionContext(34023);
+            HwpActionContext context = new HwpActionContext(Hwp.Dlg.HwpAID.HWPAID_EDIT_TOGGLE_OVERWRITE);
 
             var created = HwpActionManager.GetInstance().CreateAction(action, context);
             var result = false;
@@ -320,7 +320,7 @@ namespace Hwp.Actor
             var frame = HwpBaseFrameManager<HwpViewerFrame>.Instance.Current;
 
             HwpAction action = new HwpAction(HwpActionManager.GetInstance());
-            HwpActionContext context = new HwpActionContext(34560);
+            HwpActionContext context = new HwpActionContext(Hwp.Dlg.HwpAID.HWPAID_VIEW_ZOOM);
             HwpActionManager.GetInstance().CreateAction(action, context);
 
             TalretecParameterSet set = new TalretecParameterSet(ParameterSetID.ViewOptions);
@@ -363,7 +363,7 @@ namespace Hwp.Actor
             var frame = HwpBaseFrameManager<HwpViewerFrame>.Instance.Current;
 
             HwpAction action = new HwpAction(HwpActionManager.GetInstance());
-            HwpActionContext context = new HwpActionContext(34560);
+            HwpActionContext context = new HwpActionContext(Hwp.Dlg.HwpAID.HWPAID_VIEW_ZOOM);
             HwpActionManager.GetInstance().CreateAction(action, context);
 
             TalretecParameterSet set = new TalretecParameterSet(ParameterSetID.ViewOptions);
@@ -402,7 +402,7 @@ namespace Hwp.Actor
         protected override bool OnRun(RunEventArgs args)
         {
             HwpAction action = new HwpAction(HwpActionManager.GetInstance());
-            HwpActionContext context = new HwpActionContext(34560);
+            HwpActionContext context = new HwpActionContext(Hwp.Dlg.HwpAID.HWPAID_VIEW_ZOOM);
             HwpActionManager.GetInstance().CreateAction(action, context);
 
             TalretecParameterSet set = new TalretecParameterSet(ParameterSetID.ViewOptions);
@@ -470,7 +470,7 @@ namespace Hwp.Actor
             curZoomRatio = (int)MathUtil.Min(500, curZoomRatio);
 
             HwpAction action = new HwpAction(HwpActionManager.GetInstance());
-            HwpActionContext context = new HwpActionContext(34560);
+            HwpActionContext context = new HwpActionContext(Hwp.Dlg.HwpAID.HWPAID_VIEW_ZOOM);
             HwpActionManager.GetInstance().CreateAction(action, context);
 
             TalretecParameterSet set = new TalretecParameterSet(ParameterSetID.ViewOptions);
@@ -522,7 +522,7 @@ namespace Hwp.Actor
             curZoomRatio = (int)MathUtil.Min(500, curZoomRatio);
 
             HwpAction action = new HwpAction(HwpActionManager.GetInstance());
-            HwpActionContext context = new HwpActionContext(34560);
+            HwpActionContext context = new HwpActionContext(Hwp.Dlg.HwpAID.HWPAID_VIEW_ZOOM);
             HwpActionManager.GetInstance().CreateAction(action, context);
 
             TalretecParameterSet set = new TalretecParameterSet(ParameterSetID.ViewOptions);

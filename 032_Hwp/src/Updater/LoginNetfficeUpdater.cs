@@ -45,7 +45,7 @@ namespace Hwp.Updater
         {
             // Enabled state comes from action 35257 in the action manager, not from the base
             // updater.
-            return TalretecActionManager.GetInstance().IsEnabledAction(35257);
+            return TalretecActionManager.GetInstance().IsEnabledAction(Hwp.Dlg.HwpAID.HWPAID_NETFFICE_LOGINOUT);
         }
 
         public bool IsVisible(Talretec.Controls.Widgets.Widget widget)

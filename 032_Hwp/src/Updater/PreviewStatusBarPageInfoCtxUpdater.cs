@@ -23,7 +23,7 @@ namespace Hwp.Updater
                 Button wgt = widget as Button;
                 // The preview action update runs before the check mark is set, so the check state
                 // here is the one that stays.
-                HwpBaseFrameManager<HwpViewerFrame>.Instance.Current.FrameProxy.UpdatePreviewAction(54801, wgt);
+                HwpBaseFrameManager<HwpViewerFrame>.Instance.Current.FrameProxy.UpdatePreviewAction(Hwp.Dlg.HwpAID.HWPAID_INDICATOR_PREVIEW, wgt);
                 wgt.IsChecked = ischecked;
             }
         }

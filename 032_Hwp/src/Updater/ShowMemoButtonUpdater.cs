@@ -7,7 +7,7 @@ namespace Hwp.Updater
     {
         protected override void OnInitActionId()
         {
-            ActionId = 36838;
+            ActionId = Hwp.Dlg.HwpAID.HWPAID_MENUEX_MEMO;
         }
 
         protected override bool OnIsEnabled()

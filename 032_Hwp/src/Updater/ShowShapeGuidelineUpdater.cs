@@ -7,7 +7,7 @@ namespace Hwp.Updater
     {
         protected override void OnInitActionId()
         {
-            ActionId = 34623;
+            ActionId = Hwp.Dlg.HwpAID.HWPAID_SHAPE_SHOW_GUIDELINE;
         }
     }
 }
