@@ -227,7 +227,7 @@ public unsafe partial struct CHclFrame
         CTalretecParameterArray* array = HclNatives.ParameterArrayCreate(recent.Count);
         for (int i = 0; i < recent.Count; i++)
             fixed (char* name = recent[i]) HclNatives.ParameterSetString(array, (uint)i, (ushort*)name);
-        HclNatives.ParameterSetObject(set, (uint)HclEngineWrapper.TalretecParId.TALRETEC_RECENT_FUNC, 0x8001, array);
+        HclNatives.ParameterSetObject(set, (uint)HclEngineWrapper.TalretecParId.TALRETEC_RECENT_FUNC, ParameterItems.PIT_ARRAY, array);
         HclNatives.ParameterRelease(array);
     }
     /// <summary>Keeps the format set of the selected object (apply) or gives back the one kept.</summary>
