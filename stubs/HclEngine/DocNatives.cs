@@ -255,113 +255,113 @@ public unsafe partial struct CHclFrame
     }
 
     // ---- members with plain state
-    public bool IsMacroRecord() { DocState D = S?.Doc; FrameState F = S; if (D == null) return false; return D.MacroRecording && !D.MacroPaused; }
-    public void PauseRecord(bool pause) { DocState D = S?.Doc; FrameState F = S; if (D == null) return; D.MacroPaused = pause; }
-    public bool IsObjectSelected(int objectId, bool includeText) { DocState D = S?.Doc; FrameState F = S; if (D == null) return false; return D.Values.Get("ObjectSelected", -1) >= 0 && (objectId < 0 || D.Values.Get("ObjectSelected", -1) == objectId); }
-    public bool IsRangeSelected() { DocState D = S?.Doc; FrameState F = S; if (D == null) return false; return D.Values.Get("ObjectSelected", -1) < 0; }
-    public bool IsEditingInCell() { DocState D = S?.Doc; FrameState F = S; if (D == null) return false; return D.EditingInCell; }
-    public void SetEditingInCell(bool inCell) { DocState D = S?.Doc; FrameState F = S; if (D == null) return; D.EditingInCell = inCell; }
-    public bool IsEditing() { DocState D = S?.Doc; FrameState F = S; if (D == null) return false; return D.Editing; }
-    public bool IsEditingMode() { DocState D = S?.Doc; FrameState F = S; if (D == null) return false; return D.Editing; }
-    public int GetActiveSheet() { DocState D = S?.Doc; FrameState F = S; if (D == null) return -1; return D.ActiveSheet; }
-    public int GetSelectedObjectType() { DocState D = S?.Doc; FrameState F = S; if (D == null) return 0; return D.Values.Get("ObjectSelected", -1) < 0 ? 0 : D.Values.Get("ObjectSelected", -1); }
-    public bool GetEnableSheetProtection(int allow) { DocState D = S?.Doc; FrameState F = S; if (D == null) return false; return (D.Values.Get("SheetProtection:" + D.ActiveSheet, 0) & allow) != 0; }
-    public bool GetEnableBookProtection() { DocState D = S?.Doc; FrameState F = S; if (D == null) return false; return D.Values.Get("BookProtection", false); }
-    public bool IsPageLayoutViewMode() { DocState D = S?.Doc; FrameState F = S; if (D == null) return false; return D.PageLayoutView; }
-    public void SetStartLongPressKey(bool start) { DocState D = S?.Doc; FrameState F = S; if (D == null) return; D.Values.Set("LongPressKey", start); }
-    public void RecordSetWidthMacro(double width) { DocState D = S?.Doc; FrameState F = S; if (D == null) return; Record(D, "Width", width); }
-    public void RecordSetHeightMacro(double height) { DocState D = S?.Doc; FrameState F = S; if (D == null) return; Record(D, "Height", height); }
-    public void RecordSetWidthRatioMacro(double ratio) { DocState D = S?.Doc; FrameState F = S; if (D == null) return; Record(D, "ScaleWidth", ratio); }
-    public void RecordSetHeightRatioMacro(double ratio) { DocState D = S?.Doc; FrameState F = S; if (D == null) return; Record(D, "ScaleHeight", ratio); }
-    public void RecordAngleChangeMacro(double angle) { DocState D = S?.Doc; FrameState F = S; if (D == null) return; Record(D, "Rotation", angle); }
-    public void RecordLockAspectRatioMacro(int locked) { DocState D = S?.Doc; FrameState F = S; if (D == null) return; Record(D, "LockAspectRatio", locked); }
-    public void RecordSetShadowTypeMacro(int shadowType) { DocState D = S?.Doc; FrameState F = S; if (D == null) return; Record(D, "Shadow.Type", shadowType); }
-    public void RecordSetGlowEffectMacro(bool none, int red, int green, int blue, double transparency, double size) { DocState D = S?.Doc; FrameState F = S; if (D == null) return; Record(D, "Glow", none ? "none" : red + "," + green + "," + blue + "," + transparency + "," + size); }
-    public void RecordSetReflectionMacro(bool none, double alpha, double size, double distance, double blur) { DocState D = S?.Doc; FrameState F = S; if (D == null) return; Record(D, "Reflection", none ? "none" : alpha + "," + size + "," + distance + "," + blur); }
-    public void RecordSetShadowEffectMacro(int shadowType, ushort* styleName_, double blur, double offsetX, double offsetY, int red, int green, int blue, double alpha, int radius) { DocState D = S?.Doc; FrameState F = S; string styleName = HclNatives.Text(styleName_); if (D == null) return; Record(D, "Shadow", shadowType + "," + styleName + "," + blur + "," + offsetX + "," + offsetY + "," + red + "," + green + "," + blue + "," + alpha + "," + radius); }
-    public bool EndEditMode(bool commit, bool moveNext, bool keepFocus) { DocState D = S?.Doc; FrameState F = S; if (D == null) return true; return EndEdit(D, commit); }
-    public bool EndEdit(bool commit, bool moveNext, bool keepFocus) { DocState D = S?.Doc; FrameState F = S; if (D == null) return true; return EndEdit(D, commit); }
-    public void EndEditModeByActiveEqEdit() { DocState D = S?.Doc; FrameState F = S; if (D == null) return; EndEdit(D, true); }
-    public void StartEdit(bool inCell, bool keepText, bool selectAll) { DocState D = S?.Doc; FrameState F = S; if (D == null) return; D.Editing = true; D.EditingInCell = inCell; D.EditText = keepText ? Cell(D) : ""; D.EditSelStart = selectAll ? 0 : D.EditText.Length; D.EditSelEnd = D.EditText.Length; }
-    public bool CanEdit() { DocState D = S?.Doc; FrameState F = S; if (D == null) return false; return !D.ReadOnly && (D.Values.Get("SheetProtection:" + D.ActiveSheet, 0) == 0); }
-    public ushort* GetEditText() { DocState D = S?.Doc; FrameState F = S; if (D == null) return HclNatives.Str(""); return HclNatives.Str(D.EditText); }
-    public void ModifyEditText(int start, int end, ushort* text_) { DocState D = S?.Doc; FrameState F = S; string text = HclNatives.Text(text_); if (D == null) return; D.Editing = true; D.EditText = text ?? ""; D.EditSelStart = start; D.EditSelEnd = end; }
-    public void SetEditSel(int start, int end) { DocState D = S?.Doc; FrameState F = S; if (D == null) return; D.EditSelStart = start; D.EditSelEnd = end; }
-    public bool InsertShapeFomula(ushort* formula_) { DocState D = S?.Doc; FrameState F = S; string formula = HclNatives.Text(formula_); if (D == null) return false; return Objects(D, "ShapeFormula", formula); }
-    public bool ChangeCameraFormula(ushort* formula_) { DocState D = S?.Doc; FrameState F = S; string formula = HclNatives.Text(formula_); if (D == null) return false; return Objects(D, "CameraFormula", formula); }
-    public void ChangeAbsRel() { DocState D = S?.Doc; FrameState F = S; if (D == null) return; D.EditText = ChangeAbsRel(D.EditText); }
-    public void ChangeCalcFormula() { DocState D = S?.Doc; FrameState F = S; if (D == null) return; if (D.EditText.StartsWith("=")) D.Values.Set("CalcFormula", D.EditText); }
-    public bool IsOpTableCellsActive() { DocState D = S?.Doc; FrameState F = S; if (D == null) return false; return D.Values.Get("OpTable:" + D.ActiveSheet + ":" + D.SelRow1 + ":" + D.SelCol1, false); }
-    public bool IsArrayCellsActive() { DocState D = S?.Doc; FrameState F = S; if (D == null) return false; return D.Values.Get("Array:" + D.ActiveSheet + ":" + D.SelRow1 + ":" + D.SelCol1, false); }
-    public bool IsOneEditableShapeSelected() { DocState D = S?.Doc; FrameState F = S; if (D == null) return false; return D.Values.Get("ObjectSelected", -1) >= 0 && D.Values.Get("SelectedObjects", 0) == 1; }
-    public void MoveActiveCell(int virtualKey) { DocState D = S?.Doc; FrameState F = S; if (D == null) return; EndEdit(D, true); if (virtualKey == 9) D.SelCol1 = D.SelCol2 = D.SelCol1 + 1; else D.SelRow1 = D.SelRow2 = D.SelRow1 + 1; }
-    public bool RelayKeyDownToACList(int virtualKey) { DocState D = S?.Doc; FrameState F = S; if (D == null) return false; return D.Values.Get("AutoCompleteOpen", false); }
-    public void MoveAutoCompleteList() { DocState D = S?.Doc; FrameState F = S; if (D == null) return; D.Values.Set("AutoCompleteMoved", true); }
-    public bool GetSelectRangeWithArrowKey() { DocState D = S?.Doc; FrameState F = S; if (D == null) return false; return D.Values.Get("SelectRangeWithArrowKey", false); }
-    public void SetSelectRangeWithArrowKey(bool select) { DocState D = S?.Doc; FrameState F = S; if (D == null) return; D.Values.Set("SelectRangeWithArrowKey", select); }
-    public int GetDramezaDocsFileFilterIndex(bool save) { DocState D = S?.Doc; FrameState F = S; if (D == null) return 1; return D.Values.Get("DocsFilterIndex:" + save, 1); }
-    public ushort* GetDocumentTitle() { DocState D = S?.Doc; FrameState F = S; if (D == null) return HclNatives.Str(""); return HclNatives.Str(D.Title); }
-    public ushort* GetDocumentPath() { DocState D = S?.Doc; FrameState F = S; if (D == null) return HclNatives.Str(""); return HclNatives.Str(D.Path); }
-    public ushort* GetDocumentFullName() { DocState D = S?.Doc; FrameState F = S; if (D == null) return HclNatives.Str(""); return HclNatives.Str(D.Path.Length > 0 ? D.Path : D.Title); }
-    public bool CheckDocumentEmpty() { DocState D = S?.Doc; FrameState F = S; if (D == null) return true; return !D.Modified && D.Path.Length == 0 && D.Sheets.TrueForAll(s => s.Cells.Count == 0); }
-    public bool IsSupportImageType(ushort* path_) { DocState D = S?.Doc; FrameState F = S; string path = HclNatives.Text(path_); if (D == null) return false; return IsImage(path); }
-    public void SetValid(bool valid) { DocState D = S?.Doc; FrameState F = S; if (D == null) return; D.Valid = valid; }
-    public bool IsOpenedFile(ushort* path_) { DocState D = S?.Doc; FrameState F = S; string path = HclNatives.Text(path_); if (D == null) return false; return HclNatives.IsOpened(path); }
-    public int GetSelectedSheets() { DocState D = S?.Doc; FrameState F = S; if (D == null) return 0; return D.Sheets.FindAll(s => s.Selected).Count; }
-    public bool IsXlsCompatible() { DocState D = S?.Doc; FrameState F = S; if (D == null) return false; return D.Path.EndsWith(".xls", StringComparison.OrdinalIgnoreCase); }
-    public bool IsReadOnlyFile() { DocState D = S?.Doc; FrameState F = S; if (D == null) return false; return D.ReadOnly; }
-    public bool FReadOnly() { DocState D = S?.Doc; FrameState F = S; if (D == null) return false; return D.ReadOnly; }
-    public bool IsScriptRunning() { DocState D = S?.Doc; FrameState F = S; if (D == null) return false; return D.Values.Get("ScriptRunning", false); }
-    public int GetScriptType() { DocState D = S?.Doc; FrameState F = S; if (D == null) return 0; return D.Values.Get("ScriptType", 0); }
-    public void SetSelection(int row1, int col1, int row2, int col2) { DocState D = S?.Doc; FrameState F = S; if (D == null) return; D.SelRow1 = row1; D.SelCol1 = col1; D.SelRow2 = row2; D.SelCol2 = col2; D.Values.Set("ObjectSelected", -1); }
-    public void InitSelection() { DocState D = S?.Doc; FrameState F = S; if (D == null) return; D.SelRow1 = D.SelCol1 = D.SelRow2 = D.SelCol2 = 0; D.Values.Set("ObjectSelected", -1); }
-    public ushort* GetSelection(bool address) { DocState D = S?.Doc; FrameState F = S; if (D == null) return HclNatives.Str(""); return HclNatives.Str(address ? RangeName(D) : Cell(D)); }
-    public int GetSelectedObjects() { DocState D = S?.Doc; FrameState F = S; if (D == null) return 0; return D.Values.Get("SelectedObjects", 0); }
-    public bool IsSelectedPictures() { DocState D = S?.Doc; FrameState F = S; if (D == null) return false; return D.Values.Get("ObjectSelected", -1) == PictureObject; }
-    public bool IsPivotTableSelected() { DocState D = S?.Doc; FrameState F = S; if (D == null) return false; return D.SelectedPivot >= 0; }
-    public bool IsSmartTableSelected() { DocState D = S?.Doc; FrameState F = S; if (D == null) return false; return D.Values.Get("SmartTable:" + D.ActiveSheet + ":" + D.SelRow1 + ":" + D.SelCol1, false); }
-    public bool IsInsertShapeMode() { DocState D = S?.Doc; FrameState F = S; if (D == null) return false; return D.Values.Get("InsertShapeMode", false); }
-    public bool CheckBackgroundRemovalEditor() { DocState D = S?.Doc; FrameState F = S; if (D == null) return false; return D.Values.Get("BackgroundRemovalEditor", false); }
-    public bool IsEnableShortCut() { DocState D = S?.Doc; FrameState F = S; if (D == null) return true; return !D.Editing || !D.EditingInCell; }
-    public bool IsExistInvokeKey(ushort* key_) { DocState D = S?.Doc; FrameState F = S; string key = HclNatives.Text(key_); if (D == null) return false; return D.Values.Get("InvokeKey:" + key, false); }
-    public bool GotoDefinedNameForShape(ushort* name_) { DocState D = S?.Doc; FrameState F = S; string name = HclNatives.Text(name_); if (D == null) return false; return D.Values.Get("ShapeName:" + name, -1) >= 0 && Select(D, D.Values.Get("ShapeName:" + name, -1)); }
+    public bool IsMacroRecord() { DocState D = S?.Doc; if (D == null) return false; return D.MacroRecording && !D.MacroPaused; }
+    public void PauseRecord(bool pause) { DocState D = S?.Doc; if (D == null) return; D.MacroPaused = pause; }
+    public bool IsObjectSelected(int objectId, bool includeText) { DocState D = S?.Doc; if (D == null) return false; return D.Values.Get("ObjectSelected", -1) >= 0 && (objectId < 0 || D.Values.Get("ObjectSelected", -1) == objectId); }
+    public bool IsRangeSelected() { DocState D = S?.Doc; if (D == null) return false; return D.Values.Get("ObjectSelected", -1) < 0; }
+    public bool IsEditingInCell() { DocState D = S?.Doc; if (D == null) return false; return D.EditingInCell; }
+    public void SetEditingInCell(bool inCell) { DocState D = S?.Doc; if (D == null) return; D.EditingInCell = inCell; }
+    public bool IsEditing() { DocState D = S?.Doc; if (D == null) return false; return D.Editing; }
+    public bool IsEditingMode() { DocState D = S?.Doc; if (D == null) return false; return D.Editing; }
+    public int GetActiveSheet() { DocState D = S?.Doc; if (D == null) return -1; return D.ActiveSheet; }
+    public int GetSelectedObjectType() { DocState D = S?.Doc; if (D == null) return 0; return D.Values.Get("ObjectSelected", -1) < 0 ? 0 : D.Values.Get("ObjectSelected", -1); }
+    public bool GetEnableSheetProtection(int allow) { DocState D = S?.Doc; if (D == null) return false; return (D.Values.Get("SheetProtection:" + D.ActiveSheet, 0) & allow) != 0; }
+    public bool GetEnableBookProtection() { DocState D = S?.Doc; if (D == null) return false; return D.Values.Get("BookProtection", false); }
+    public bool IsPageLayoutViewMode() { DocState D = S?.Doc; if (D == null) return false; return D.PageLayoutView; }
+    public void SetStartLongPressKey(bool start) { DocState D = S?.Doc; if (D == null) return; D.Values.Set("LongPressKey", start); }
+    public void RecordSetWidthMacro(double width) { DocState D = S?.Doc; if (D == null) return; Record(D, "Width", width); }
+    public void RecordSetHeightMacro(double height) { DocState D = S?.Doc; if (D == null) return; Record(D, "Height", height); }
+    public void RecordSetWidthRatioMacro(double ratio) { DocState D = S?.Doc; if (D == null) return; Record(D, "ScaleWidth", ratio); }
+    public void RecordSetHeightRatioMacro(double ratio) { DocState D = S?.Doc; if (D == null) return; Record(D, "ScaleHeight", ratio); }
+    public void RecordAngleChangeMacro(double angle) { DocState D = S?.Doc; if (D == null) return; Record(D, "Rotation", angle); }
+    public void RecordLockAspectRatioMacro(int locked) { DocState D = S?.Doc; if (D == null) return; Record(D, "LockAspectRatio", locked); }
+    public void RecordSetShadowTypeMacro(int shadowType) { DocState D = S?.Doc; if (D == null) return; Record(D, "Shadow.Type", shadowType); }
+    public void RecordSetGlowEffectMacro(bool none, int red, int green, int blue, double transparency, double size) { DocState D = S?.Doc; if (D == null) return; Record(D, "Glow", none ? "none" : red + "," + green + "," + blue + "," + transparency + "," + size); }
+    public void RecordSetReflectionMacro(bool none, double alpha, double size, double distance, double blur) { DocState D = S?.Doc; if (D == null) return; Record(D, "Reflection", none ? "none" : alpha + "," + size + "," + distance + "," + blur); }
+    public void RecordSetShadowEffectMacro(int shadowType, ushort* styleName_, double blur, double offsetX, double offsetY, int red, int green, int blue, double alpha, int radius) { DocState D = S?.Doc; string styleName = HclNatives.Text(styleName_); if (D == null) return; Record(D, "Shadow", shadowType + "," + styleName + "," + blur + "," + offsetX + "," + offsetY + "," + red + "," + green + "," + blue + "," + alpha + "," + radius); }
+    public bool EndEditMode(bool commit, bool moveNext, bool keepFocus) { DocState D = S?.Doc; if (D == null) return true; return EndEdit(D, commit); }
+    public bool EndEdit(bool commit, bool moveNext, bool keepFocus) { DocState D = S?.Doc; if (D == null) return true; return EndEdit(D, commit); }
+    public void EndEditModeByActiveEqEdit() { DocState D = S?.Doc; if (D == null) return; EndEdit(D, true); }
+    public void StartEdit(bool inCell, bool keepText, bool selectAll) { DocState D = S?.Doc; if (D == null) return; D.Editing = true; D.EditingInCell = inCell; D.EditText = keepText ? Cell(D) : ""; D.EditSelStart = selectAll ? 0 : D.EditText.Length; D.EditSelEnd = D.EditText.Length; }
+    public bool CanEdit() { DocState D = S?.Doc; if (D == null) return false; return !D.ReadOnly && (D.Values.Get("SheetProtection:" + D.ActiveSheet, 0) == 0); }
+    public ushort* GetEditText() { DocState D = S?.Doc; if (D == null) return HclNatives.Str(""); return HclNatives.Str(D.EditText); }
+    public void ModifyEditText(int start, int end, ushort* text_) { DocState D = S?.Doc; string text = HclNatives.Text(text_); if (D == null) return; D.Editing = true; D.EditText = text ?? ""; D.EditSelStart = start; D.EditSelEnd = end; }
+    public void SetEditSel(int start, int end) { DocState D = S?.Doc; if (D == null) return; D.EditSelStart = start; D.EditSelEnd = end; }
+    public bool InsertShapeFomula(ushort* formula_) { DocState D = S?.Doc; string formula = HclNatives.Text(formula_); if (D == null) return false; return Objects(D, "ShapeFormula", formula); }
+    public bool ChangeCameraFormula(ushort* formula_) { DocState D = S?.Doc; string formula = HclNatives.Text(formula_); if (D == null) return false; return Objects(D, "CameraFormula", formula); }
+    public void ChangeAbsRel() { DocState D = S?.Doc; if (D == null) return; D.EditText = ChangeAbsRel(D.EditText); }
+    public void ChangeCalcFormula() { DocState D = S?.Doc; if (D == null) return; if (D.EditText.StartsWith("=")) D.Values.Set("CalcFormula", D.EditText); }
+    public bool IsOpTableCellsActive() { DocState D = S?.Doc; if (D == null) return false; return D.Values.Get("OpTable:" + D.ActiveSheet + ":" + D.SelRow1 + ":" + D.SelCol1, false); }
+    public bool IsArrayCellsActive() { DocState D = S?.Doc; if (D == null) return false; return D.Values.Get("Array:" + D.ActiveSheet + ":" + D.SelRow1 + ":" + D.SelCol1, false); }
+    public bool IsOneEditableShapeSelected() { DocState D = S?.Doc; if (D == null) return false; return D.Values.Get("ObjectSelected", -1) >= 0 && D.Values.Get("SelectedObjects", 0) == 1; }
+    public void MoveActiveCell(int virtualKey) { DocState D = S?.Doc; if (D == null) return; EndEdit(D, true); if (virtualKey == 9) D.SelCol1 = D.SelCol2 = D.SelCol1 + 1; else D.SelRow1 = D.SelRow2 = D.SelRow1 + 1; }
+    public bool RelayKeyDownToACList(int virtualKey) { DocState D = S?.Doc; if (D == null) return false; return D.Values.Get("AutoCompleteOpen", false); }
+    public void MoveAutoCompleteList() { DocState D = S?.Doc; if (D == null) return; D.Values.Set("AutoCompleteMoved", true); }
+    public bool GetSelectRangeWithArrowKey() { DocState D = S?.Doc; if (D == null) return false; return D.Values.Get("SelectRangeWithArrowKey", false); }
+    public void SetSelectRangeWithArrowKey(bool select) { DocState D = S?.Doc; if (D == null) return; D.Values.Set("SelectRangeWithArrowKey", select); }
+    public int GetDramezaDocsFileFilterIndex(bool save) { DocState D = S?.Doc; if (D == null) return 1; return D.Values.Get("DocsFilterIndex:" + save, 1); }
+    public ushort* GetDocumentTitle() { DocState D = S?.Doc; if (D == null) return HclNatives.Str(""); return HclNatives.Str(D.Title); }
+    public ushort* GetDocumentPath() { DocState D = S?.Doc; if (D == null) return HclNatives.Str(""); return HclNatives.Str(D.Path); }
+    public ushort* GetDocumentFullName() { DocState D = S?.Doc; if (D == null) return HclNatives.Str(""); return HclNatives.Str(D.Path.Length > 0 ? D.Path : D.Title); }
+    public bool CheckDocumentEmpty() { DocState D = S?.Doc; if (D == null) return true; return !D.Modified && D.Path.Length == 0 && D.Sheets.TrueForAll(s => s.Cells.Count == 0); }
+    public bool IsSupportImageType(ushort* path_) { DocState D = S?.Doc; string path = HclNatives.Text(path_); if (D == null) return false; return IsImage(path); }
+    public void SetValid(bool valid) { DocState D = S?.Doc; if (D == null) return; D.Valid = valid; }
+    public bool IsOpenedFile(ushort* path_) { DocState D = S?.Doc; string path = HclNatives.Text(path_); if (D == null) return false; return HclNatives.IsOpened(path); }
+    public int GetSelectedSheets() { DocState D = S?.Doc; if (D == null) return 0; return D.Sheets.FindAll(s => s.Selected).Count; }
+    public bool IsXlsCompatible() { DocState D = S?.Doc; if (D == null) return false; return D.Path.EndsWith(".xls", StringComparison.OrdinalIgnoreCase); }
+    public bool IsReadOnlyFile() { DocState D = S?.Doc; if (D == null) return false; return D.ReadOnly; }
+    public bool FReadOnly() { DocState D = S?.Doc; if (D == null) return false; return D.ReadOnly; }
+    public bool IsScriptRunning() { DocState D = S?.Doc; if (D == null) return false; return D.Values.Get("ScriptRunning", false); }
+    public int GetScriptType() { DocState D = S?.Doc; if (D == null) return 0; return D.Values.Get("ScriptType", 0); }
+    public void SetSelection(int row1, int col1, int row2, int col2) { DocState D = S?.Doc; if (D == null) return; D.SelRow1 = row1; D.SelCol1 = col1; D.SelRow2 = row2; D.SelCol2 = col2; D.Values.Set("ObjectSelected", -1); }
+    public void InitSelection() { DocState D = S?.Doc; if (D == null) return; D.SelRow1 = D.SelCol1 = D.SelRow2 = D.SelCol2 = 0; D.Values.Set("ObjectSelected", -1); }
+    public ushort* GetSelection(bool address) { DocState D = S?.Doc; if (D == null) return HclNatives.Str(""); return HclNatives.Str(address ? RangeName(D) : Cell(D)); }
+    public int GetSelectedObjects() { DocState D = S?.Doc; if (D == null) return 0; return D.Values.Get("SelectedObjects", 0); }
+    public bool IsSelectedPictures() { DocState D = S?.Doc; if (D == null) return false; return D.Values.Get("ObjectSelected", -1) == PictureObject; }
+    public bool IsPivotTableSelected() { DocState D = S?.Doc; if (D == null) return false; return D.SelectedPivot >= 0; }
+    public bool IsSmartTableSelected() { DocState D = S?.Doc; if (D == null) return false; return D.Values.Get("SmartTable:" + D.ActiveSheet + ":" + D.SelRow1 + ":" + D.SelCol1, false); }
+    public bool IsInsertShapeMode() { DocState D = S?.Doc; if (D == null) return false; return D.Values.Get("InsertShapeMode", false); }
+    public bool CheckBackgroundRemovalEditor() { DocState D = S?.Doc; if (D == null) return false; return D.Values.Get("BackgroundRemovalEditor", false); }
+    public bool IsEnableShortCut() { DocState D = S?.Doc; if (D == null) return true; return !D.Editing || !D.EditingInCell; }
+    public bool IsExistInvokeKey(ushort* key_) { DocState D = S?.Doc; string key = HclNatives.Text(key_); if (D == null) return false; return D.Values.Get("InvokeKey:" + key, false); }
+    public bool GotoDefinedNameForShape(ushort* name_) { DocState D = S?.Doc; string name = HclNatives.Text(name_); if (D == null) return false; return D.Values.Get("ShapeName:" + name, -1) >= 0 && Select(D, D.Values.Get("ShapeName:" + name, -1)); }
     /// <summary>With Shift (MK_SHIFT 0x4) held the selection is extended to the name's range.</summary>
-    public bool EnterDefinedName(ushort* name_, int keyState) { DocState D = S?.Doc; FrameState F = S; string name = HclNatives.Text(name_); if (D == null) return false; return GotoName(D, name, (keyState & 0x4) != 0); }
-    public void GotoDefinedName(ushort* name_) { DocState D = S?.Doc; FrameState F = S; string name = HclNatives.Text(name_); if (D == null) return; GotoName(D, name, false); }
-    public ushort* FindCellName() { DocState D = S?.Doc; FrameState F = S; if (D == null) return HclNatives.Str(""); return HclNatives.Str(RangeName(D)); }
-    public ushort* GetMemoName() { DocState D = S?.Doc; FrameState F = S; if (D == null) return HclNatives.Str(""); return HclNatives.Str(D.Values.Get("MemoName:" + RangeName(D), "")); }
-    public void SetMemoName(ushort* name_) { DocState D = S?.Doc; FrameState F = S; string name = HclNatives.Text(name_); if (D == null) return; D.Values.Set("MemoName:" + RangeName(D), name); }
-    public ushort* GetObjectName() { DocState D = S?.Doc; FrameState F = S; if (D == null) return HclNatives.Str(""); return HclNatives.Str(D.Values.Get("ObjectName:" + D.Values.Get("ObjectSelected", -1), "")); }
-    public void SetObjectName(ushort* name_) { DocState D = S?.Doc; FrameState F = S; string name = HclNatives.Text(name_); if (D == null) return; D.Values.Set("ObjectName:" + D.Values.Get("ObjectSelected", -1), name); }
-    public bool IsSheetDirectionRTL(int sheet) { DocState D = S?.Doc; FrameState F = S; if (D == null) return false; return D.Sheet(sheet)?.RightToLeft ?? false; }
-    public int GetSheets() { DocState D = S?.Doc; FrameState F = S; if (D == null) return 0; return D.Sheets.Count; }
-    public ushort* GetSheetName(int sheet) { DocState D = S?.Doc; FrameState F = S; if (D == null) return HclNatives.Str(""); return HclNatives.Str(D.Sheet(sheet)?.Name ?? ""); }
-    public bool IsVisibleSheet(int sheet) { DocState D = S?.Doc; FrameState F = S; if (D == null) return false; return D.Sheet(sheet)?.Visible ?? false; }
-    public bool IsSelectedSheet(int sheet) { DocState D = S?.Doc; FrameState F = S; if (D == null) return false; return D.Sheet(sheet)?.Selected ?? false; }
-    public void SetSelectedSheet(int sheet, bool select) { DocState D = S?.Doc; FrameState F = S; if (D == null) return; if (D.Sheet(sheet) != null) D.Sheet(sheet).Selected = select; }
-    public void SetActiveSheet(int sheet, bool clearSelection, int flag) { DocState D = S?.Doc; FrameState F = S; if (D == null) return; SetActive(D, sheet, clearSelection); }
-    public bool IsSheetAutoColor(int sheet) { DocState D = S?.Doc; FrameState F = S; if (D == null) return true; return D.Sheet(sheet)?.AutoColor ?? true; }
-    public uint GetSheetColor(int sheet, bool selected) { DocState D = S?.Doc; FrameState F = S; if (D == null) return 0xFFFFFFFF; return D.Sheet(sheet)?.Color ?? 0xFFFFFFFF; }
-    public void InsertSheets(int position, int count, bool activate) { DocState D = S?.Doc; FrameState F = S; if (D == null) return; InsertSheets(D, position, count, activate); }
-    public void CopySelectedSheets(CHclFrame* target, int position, bool move) { DocState D = S?.Doc; FrameState F = S; if (D == null) return; CopySheets(D, (CHclFrame*)target, position, move); }
-    public void UpdateSmartTag(int sheet) { DocState D = S?.Doc; FrameState F = S; if (D == null) return; D.Values.Remove("SmartTag:" + sheet); }
-    public int GetSheetTabRatio() { DocState D = S?.Doc; FrameState F = S; if (D == null) return 600; return D.SheetTabRatio; }
-    public void SetSheetTabRatio(int ratio) { DocState D = S?.Doc; FrameState F = S; if (D == null) return; D.SheetTabRatio = ratio; }
-    public bool IsWindowFixed() { DocState D = S?.Doc; FrameState F = S; if (D == null) return false; return D.Active?.Frozen ?? false; }
-    public bool IsFindReplaceDXFAssigned(bool find) { DocState D = S?.Doc; FrameState F = S; if (D == null) return false; return D.Values.Get("FindReplaceFormat:" + find, false); }
-    public bool IsPrintingExceptPreview() { DocState D = S?.Doc; FrameState F = S; if (D == null) return false; return D.Values.Get("Printing", false); }
-    public bool IsSelectionHasMemo() { DocState D = S?.Doc; FrameState F = S; if (D == null) return false; return D.Values.Get("MemoName:" + RangeName(D), (string)null) != null; }
-    public bool IsSelectedMemoLockAspectRatio() { DocState D = S?.Doc; FrameState F = S; if (D == null) return false; return D.Values.Get("MemoLockAspectRatio", false); }
-    public bool IsShapeEffectEnabled() { DocState D = S?.Doc; FrameState F = S; if (D == null) return false; return D.Values.Get("ObjectSelected", -1) >= 0; }
-    public bool IsSetSheetPicture() { DocState D = S?.Doc; FrameState F = S; if (D == null) return false; return D.Values.Get("SheetPicture:" + D.ActiveSheet, false); }
+    public bool EnterDefinedName(ushort* name_, int keyState) { DocState D = S?.Doc; string name = HclNatives.Text(name_); if (D == null) return false; return GotoName(D, name, (keyState & 0x4) != 0); }
+    public void GotoDefinedName(ushort* name_) { DocState D = S?.Doc; string name = HclNatives.Text(name_); if (D == null) return; GotoName(D, name, false); }
+    public ushort* FindCellName() { DocState D = S?.Doc; if (D == null) return HclNatives.Str(""); return HclNatives.Str(RangeName(D)); }
+    public ushort* GetMemoName() { DocState D = S?.Doc; if (D == null) return HclNatives.Str(""); return HclNatives.Str(D.Values.Get("MemoName:" + RangeName(D), "")); }
+    public void SetMemoName(ushort* name_) { DocState D = S?.Doc; string name = HclNatives.Text(name_); if (D == null) return; D.Values.Set("MemoName:" + RangeName(D), name); }
+    public ushort* GetObjectName() { DocState D = S?.Doc; if (D == null) return HclNatives.Str(""); return HclNatives.Str(D.Values.Get("ObjectName:" + D.Values.Get("ObjectSelected", -1), "")); }
+    public void SetObjectName(ushort* name_) { DocState D = S?.Doc; string name = HclNatives.Text(name_); if (D == null) return; D.Values.Set("ObjectName:" + D.Values.Get("ObjectSelected", -1), name); }
+    public bool IsSheetDirectionRTL(int sheet) { DocState D = S?.Doc; if (D == null) return false; return D.Sheet(sheet)?.RightToLeft ?? false; }
+    public int GetSheets() { DocState D = S?.Doc; if (D == null) return 0; return D.Sheets.Count; }
+    public ushort* GetSheetName(int sheet) { DocState D = S?.Doc; if (D == null) return HclNatives.Str(""); return HclNatives.Str(D.Sheet(sheet)?.Name ?? ""); }
+    public bool IsVisibleSheet(int sheet) { DocState D = S?.Doc; if (D == null) return false; return D.Sheet(sheet)?.Visible ?? false; }
+    public bool IsSelectedSheet(int sheet) { DocState D = S?.Doc; if (D == null) return false; return D.Sheet(sheet)?.Selected ?? false; }
+    public void SetSelectedSheet(int sheet, bool select) { DocState D = S?.Doc; if (D == null) return; if (D.Sheet(sheet) != null) D.Sheet(sheet).Selected = select; }
+    public void SetActiveSheet(int sheet, bool clearSelection, int flag) { DocState D = S?.Doc; if (D == null) return; SetActive(D, sheet, clearSelection); }
+    public bool IsSheetAutoColor(int sheet) { DocState D = S?.Doc; if (D == null) return true; return D.Sheet(sheet)?.AutoColor ?? true; }
+    public uint GetSheetColor(int sheet, bool selected) { DocState D = S?.Doc; if (D == null) return 0xFFFFFFFF; return D.Sheet(sheet)?.Color ?? 0xFFFFFFFF; }
+    public void InsertSheets(int position, int count, bool activate) { DocState D = S?.Doc; if (D == null) return; InsertSheets(D, position, count, activate); }
+    public void CopySelectedSheets(CHclFrame* target, int position, bool move) { DocState D = S?.Doc; if (D == null) return; CopySheets(D, (CHclFrame*)target, position, move); }
+    public void UpdateSmartTag(int sheet) { DocState D = S?.Doc; if (D == null) return; D.Values.Remove("SmartTag:" + sheet); }
+    public int GetSheetTabRatio() { DocState D = S?.Doc; if (D == null) return 600; return D.SheetTabRatio; }
+    public void SetSheetTabRatio(int ratio) { DocState D = S?.Doc; if (D == null) return; D.SheetTabRatio = ratio; }
+    public bool IsWindowFixed() { DocState D = S?.Doc; if (D == null) return false; return D.Active?.Frozen ?? false; }
+    public bool IsFindReplaceDXFAssigned(bool find) { DocState D = S?.Doc; if (D == null) return false; return D.Values.Get("FindReplaceFormat:" + find, false); }
+    public bool IsPrintingExceptPreview() { DocState D = S?.Doc; if (D == null) return false; return D.Values.Get("Printing", false); }
+    public bool IsSelectionHasMemo() { DocState D = S?.Doc; if (D == null) return false; return D.Values.Get("MemoName:" + RangeName(D), (string)null) != null; }
+    public bool IsSelectedMemoLockAspectRatio() { DocState D = S?.Doc; if (D == null) return false; return D.Values.Get("MemoLockAspectRatio", false); }
+    public bool IsShapeEffectEnabled() { DocState D = S?.Doc; if (D == null) return false; return D.Values.Get("ObjectSelected", -1) >= 0; }
+    public bool IsSetSheetPicture() { DocState D = S?.Doc; if (D == null) return false; return D.Values.Get("SheetPicture:" + D.ActiveSheet, false); }
     /// <summary>The document's DRM rights: a protected workbook never opens (OpenDocument), so an open one is plain and has every right.</summary>
-    public bool CheckDRMEnabled(int right) { DocState D = S?.Doc; FrameState F = S; if (D == null) return false; return true; }
-    public int GetPageDirection() { DocState D = S?.Doc; FrameState F = S; if (D == null) return 1; return D.Values.Get("PageDirection:" + D.ActiveSheet, 1); }
-    public bool PasteAllItems() { DocState D = S?.Doc; FrameState F = S; if (D == null) return false; return Paste(D); }
+    public bool CheckDRMEnabled(int right) { DocState D = S?.Doc; if (D == null) return false; return true; }
+    public int GetPageDirection() { DocState D = S?.Doc; if (D == null) return 1; return D.Values.Get("PageDirection:" + D.ActiveSheet, 1); }
+    public bool PasteAllItems() { DocState D = S?.Doc; if (D == null) return false; return Paste(D); }
     /// <summary>The stand-in draws no objects, so there is no bitmap of the selection.</summary>
-    public void* GetSelectedBitmapHandle() { DocState D = S?.Doc; FrameState F = S; if (D == null) return null; return (void*)(IntPtr.Zero); }
-    public void SetCustomTextObject(bool custom) { DocState D = S?.Doc; FrameState F = S; if (D == null) return; D.Values.Set("CustomTextObject", custom); }
-    public void SetOverflowTextObject(bool overflow) { DocState D = S?.Doc; FrameState F = S; if (D == null) return; D.Values.Set("OverflowTextObject", overflow); }
+    public void* GetSelectedBitmapHandle() { DocState D = S?.Doc; if (D == null) return null; return (void*)(IntPtr.Zero); }
+    public void SetCustomTextObject(bool custom) { DocState D = S?.Doc; if (D == null) return; D.Values.Set("CustomTextObject", custom); }
+    public void SetOverflowTextObject(bool overflow) { DocState D = S?.Doc; if (D == null) return; D.Values.Set("OverflowTextObject", overflow); }
     public void SetCurrentBorderType(int borderType) { DocState D = S?.Doc; FrameState F = S; if (D == null) return; HclNatives.HclSetAppProperty((CHclApp*)F.App, 127, borderType); }
-    public ushort* GetDefValueFormat(int index) { DocState D = S?.Doc; FrameState F = S; if (D == null) return HclNatives.Str(""); return HclNatives.Str(DefValueFormat(index)); }
+    public ushort* GetDefValueFormat(int index) { DocState D = S?.Doc; if (D == null) return HclNatives.Str(""); return HclNatives.Str(DefValueFormat(index)); }
     public void GetActiveCellScreenRect(int* left_, int* top_, int* right_, int* bottom_) { DocState D = S?.Doc; FrameState F = S; int left = *left_; int top = *top_; int right = *right_; int bottom = *bottom_; if (D == null) return; CellRect(F, ref left, ref top, ref right, ref bottom); *left_ = left; *top_ = top; *right_ = right; *bottom_ = bottom;}}
