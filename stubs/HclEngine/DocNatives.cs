@@ -343,7 +343,7 @@ public unsafe partial struct CHclFrame
     public bool IsSheetAutoColor(int sheet) { DocState D = S?.Doc; if (D == null) return true; return D.Sheet(sheet)?.AutoColor ?? true; }
     public uint GetSheetColor(int sheet, bool selected) { DocState D = S?.Doc; if (D == null) return 0xFFFFFFFF; return D.Sheet(sheet)?.Color ?? 0xFFFFFFFF; }
     public void InsertSheets(int position, int count, bool activate) { DocState D = S?.Doc; if (D == null) return; InsertSheets(D, position, count, activate); }
-    public void CopySelectedSheets(CHclFrame* target, int position, bool move) { DocState D = S?.Doc; if (D == null) return; CopySheets(D, (CHclFrame*)target, position, move); }
+    public void CopySelectedSheets(CHclFrame* target, int position, bool move) { DocState D = S?.Doc; if (D == null) return; CopySheets(D, target, position, move); }
     public void UpdateSmartTag(int sheet) { DocState D = S?.Doc; if (D == null) return; D.Values.Remove("SmartTag:" + sheet); }
     public int GetSheetTabRatio() { DocState D = S?.Doc; if (D == null) return 600; return D.SheetTabRatio; }
     public void SetSheetTabRatio(int ratio) { DocState D = S?.Doc; if (D == null) return; D.SheetTabRatio = ratio; }
