@@ -81,7 +81,7 @@ public unsafe class CHclUIHelper
     public void UndoRedo(int itemIndex, int baseIndex, int actionID)
     {
         if (m_Frame == null) return;
-        bool redo = actionID != 35082;
+        bool redo = actionID != HclNatives.UndoMenu;
         List<UndoStep> from = UndoList(redo), to = UndoList(!redo);
         for (int i = 0; i <= itemIndex && from.Count > 0; i++)
         {
