@@ -123,8 +123,8 @@ namespace HslEngine
         public static int GetWorkingPageIndex(IHslView* p) => V(p, v => v.Frame == null || v.Frame.Pages.Count == 0 ? -1 : v.Frame.WorkingPage, -1);
         public static int GetZoomMode(IHslView* p) => V(p, v => v.ZoomMode, 0);
         public static int GetZoomSize(IHslView* p, int zoom) => V(p, v => zoom, 0);
-        public static ushort* GetThumbnailTooltip(IHslView* p, int pageIndex) => Str(V(p, v => v.Frame?.Page(pageIndex)?.Title, (string)null));
-        public static ushort* GetPageGUID(IHslView* p, int pageIndex) => Str(V(p, v => v.Frame?.Page(pageIndex)?.Guid, (string)null));
+        public static ushort* GetThumbnailTooltip(IHslView* p, int pageIndex) => Str(V(p, v => v.Frame?.Page(pageIndex)?.Title, null));
+        public static ushort* GetPageGUID(IHslView* p, int pageIndex) => Str(V(p, v => v.Frame?.Page(pageIndex)?.Guid, null));
         public static int GetPageIndex(IHslView* p, ushort* pageGuid) => V(p, v => v.Frame?.Pages.FindIndex(page => page.Guid == Text(pageGuid)) ?? -1, -1);
         public static float GetPageSizeRatio(IHslView* p) => V(p, v => v.Frame == null || v.Frame.SlideWidth == 0 ? 0f : v.Frame.SlideHeight / v.Frame.SlideWidth, 0f);
         public static void AddSelectPage(IHslView* p, int pageIndex, ushort* pageGuid) { ViewState v = View(p); PageState page = v?.Frame?.Page(pageIndex); if (page != null) { page.Selected = true; v.Frame.WorkingPage = pageIndex; } }
@@ -150,7 +150,7 @@ namespace HslEngine
         public static void GetRenderThumbnailSize(IHslView* p, double* width, double* height) { ViewState v = View(p); if (v != null && v.Frame != null) { *width = 160; *height = v.Frame.SlideWidth == 0 ? 90 : 160 * v.Frame.SlideHeight / v.Frame.SlideWidth; } }
         public static int GetSelectPageCount(IHslView* p) => V(p, v => v.Frame?.Pages.FindAll(page => page.Selected).Count ?? 0, 0);
         public static int GetSelectPageIndexAt(IHslView* p, int index) => V(p, v => SelectedPage(v, index), -1);
-        public static ushort* GetSlideSectionTitle(IHslView* p, int index) => Str(V(p, v => index >= 0 && index < (v.Frame?.Sections.Count ?? 0) ? v.Frame.Sections[index] : null, (string)null));
+        public static ushort* GetSlideSectionTitle(IHslView* p, int index) => Str(V(p, v => index >= 0 && index < (v.Frame?.Sections.Count ?? 0) ? v.Frame.Sections[index] : null, null));
         public static int GetSlideSectionStartIndex(IHslView* p, int index) => V(p, v => SectionStart(v, index), -1);
         public static int GetSlideSectionEndIndex(IHslView* p, int index) => V(p, v => SectionEnd(v, index), -1);
         public static bool IsSlideSectionExpanded(IHslView* p, int index) => V(p, v => v.Values.Get("SectionExpanded:" + index, true), true);
@@ -162,7 +162,7 @@ namespace HslEngine
         public static bool IsPreserveMaster(IHslView* p, int pageIndex) => V(p, v => v.Frame?.Values.Get("PreserveMaster:" + pageIndex, false) ?? false, false);
         public static int GetMasterPageIndex(IHslView* p, ushort* pageGuid) => -1;
         public static bool IsAvailableUpdate(IHslView* p) => V(p, v => v.Visible && !v.Resizing, false);
-        public static ushort* GetAutoTransitionTime(IHslView* p, int pageIndex) => Str(V(p, v => v.Frame?.Values.Get("AutoTransitionTime:" + pageIndex, (string)null), (string)null));
+        public static ushort* GetAutoTransitionTime(IHslView* p, int pageIndex) => Str(V(p, v => v.Frame?.Values.Get("AutoTransitionTime:" + pageIndex, (string)null), null));
         public static ushort* GetThumbnailImagePath(IHslView* p, int pageIndex) => null;
         public static void* GetThumbnailImageAt(IHslView* p, int pageIndex) => null;
         public static void* GetCacheThumbnailImage(IHslView* p, int pageIndex) => null;

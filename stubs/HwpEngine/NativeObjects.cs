@@ -72,5 +72,5 @@ namespace std
 /// <summary>The C runtime helpers the wrapper calls.</summary>
 public static class compat
 {
-    public static ushort towupper(ushort c) => (ushort)char.ToUpperInvariant((char)c);
+    public static ushort towupper(ushort c) => char.ToUpperInvariant((char)c);
 }
