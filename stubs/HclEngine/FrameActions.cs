@@ -38,7 +38,7 @@ public unsafe partial struct CHclFrame
 
     /// <summary>A sheet view flag an updater reads as the action's checked state; null for another action.</summary>
     public static bool? ViewFlag(DocState d, int actionId) =>
-        actionId == ToggleCellLine ? d.Active.Gridlines : actionId == ToggleRowColHeader ? d.Active.Headings : actionId == FreezePanes ? d.Active.Frozen : (bool?)null;
+        actionId == ToggleCellLine ? d.Active.Gridlines : actionId == ToggleRowColHeader ? d.Active.Headings : actionId == FreezePanes ? d.Active.Frozen : null;
 
     /// <summary>Runs the action on the frame's workbook with the values in set; false when it fails.</summary>
     public static bool RunAction(CHclFrame* frame, int actionId, CTalretecParameterSet* set)
@@ -213,7 +213,7 @@ public unsafe partial struct CHclFrame
             Control[] boxes = new Control[labels.Length];
             for (int i = 0; i < labels.Length; i++)
             {
-                boxes[i] = i == 0 && choices != null ? new ComboBox { DropDownStyle = ComboBoxStyle.DropDown } : (Control)new TextBox { ReadOnly = readOnly };
+                boxes[i] = i == 0 && choices != null ? new ComboBox { DropDownStyle = ComboBoxStyle.DropDown } : new TextBox { ReadOnly = readOnly };
                 if (boxes[i] is ComboBox combo) combo.Items.AddRange(choices);
                 boxes[i].Name = "Field" + i;
                 boxes[i].Text = texts[i];

@@ -129,7 +129,7 @@ namespace HslEngine
 
         /// <summary>Whether a show action is chosen: its ink visible; null for the other actions.</summary>
         static bool? IsCheckedShowAction(FrameState f, int actionID) =>
-            actionID == ActionShowVisibleInk ? f.ShowMode >= 0 && !f.ShowInkHidden : (bool?)null;
+            actionID == ActionShowVisibleInk ? f.ShowMode >= 0 && !f.ShowInkHidden : null;
 
         /// <summary>Moves the running show to its first, previous, next or last slide, within the slides.</summary>
         static bool MoveShow(FrameState f, int actionID)

@@ -173,7 +173,7 @@ namespace TalretecOfficeUtil
                 }
             }
             FileDialog fileDlg = state.Type == SaveFileDlg ? new SaveFileDialog()
-                : (FileDialog)new OpenFileDialog { Multiselect = state.MultiSelect && state.Type != FilePickerDlg };
+                : new OpenFileDialog { Multiselect = state.MultiSelect && state.Type != FilePickerDlg };
             using (fileDlg)
             {
                 if (!string.IsNullOrEmpty(state.Title)) fileDlg.Title = state.Title;
