@@ -2,6 +2,7 @@ using Talretec.Controls;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
+using Hsl.Define;
 
 namespace Hsl.Updater.StatusBar
 {
@@ -22,7 +23,7 @@ namespace Hsl.Updater.StatusBar
             }
 
             // LayoutManager is used without a null check.
-            if ((int)hslFrame.LayoutManager.GetActiveLayoutType() == 7)
+            if (hslFrame.LayoutManager.GetActiveLayoutType() == HslDef.eFrameLayoutPrintPreview)
             {
                 // Outline View에서는 안나옴.
                 ((View)widget).Visibility = AttrType.Visibility.Hide;

@@ -2,6 +2,7 @@ using Talretec.Controls;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
+using Hsl.Define;
 
 namespace Hsl.Updater.StatusBar
 {
@@ -21,7 +22,7 @@ namespace Hsl.Updater.StatusBar
             }
 
             // Layout type 7 always hides this button, whatever the slider option.
-            if ((int)hslFrame.LayoutManager.GetActiveLayoutType() == 7)
+            if (hslFrame.LayoutManager.GetActiveLayoutType() == HslDef.eFrameLayoutPrintPreview)
             {
                 // Outline View에서는 안나옴.
                 ((View)widget).Visibility = AttrType.Visibility.Hide;

@@ -27,7 +27,7 @@ namespace Hsl.Updater.StatusBar
 
             // Layout type 7 always hides the zoom widgets in this file, so this check must come
             // before the option check.
-            if (frame.LayoutManager.GetActiveLayoutType() == 7)
+            if (frame.LayoutManager.GetActiveLayoutType() == HslDef.eFrameLayoutPrintPreview)
             {
                 widget.Visibility = AttrType.Visibility.Hide;
             }
@@ -63,7 +63,7 @@ namespace Hsl.Updater.StatusBar
             }
 
             // Layout type 2 caps the slider at 200; every other layout allows up to 400.
-            if (frame.LayoutManager.GetActiveLayoutType() == 2)
+            if (frame.LayoutManager.GetActiveLayoutType() == HslDef.eFrameLayoutSlideSorter)
             {
                 slider.Max = 200;
             }
@@ -92,7 +92,7 @@ namespace Hsl.Updater.StatusBar
 
             // Same rule as the slider: layout type 7 hides the zoom button even when its menu
             // option is on.
-            if (frame.LayoutManager.GetActiveLayoutType() == 7)
+            if (frame.LayoutManager.GetActiveLayoutType() == HslDef.eFrameLayoutPrintPreview)
             {
                 widget.Visibility = AttrType.Visibility.Hide;
             }
@@ -151,7 +151,7 @@ namespace Hsl.Updater.StatusBar
             }
 
             // Layout type 7 hides the count before the add-on manager is queried.
-            if (frame.LayoutManager.GetActiveLayoutType() == 7)
+            if (frame.LayoutManager.GetActiveLayoutType() == HslDef.eFrameLayoutPrintPreview)
             {
                 widget.Visibility = AttrType.Visibility.Hide;
             }

@@ -2,6 +2,7 @@ using Talretec.Controls;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
+using Hsl.Define;
 
 namespace Hsl.Updater.StatusBar
 {
@@ -22,14 +23,14 @@ namespace Hsl.Updater.StatusBar
             }
 
             // Every layout type other than 1 and 8 hides the toggle.
-            switch ((int)hslFrame.LayoutManager.GetActiveLayoutType())
+            switch (hslFrame.LayoutManager.GetActiveLayoutType())
             {
                 default:
                     ((View)widget).Visibility = AttrType.Visibility.Hide;
                     return;
 
-                case 1:
-                case 8:
+                case HslDef.eFrameLayoutNormal:
+                case HslDef.eFrameLayoutOutline:
                     if (hslFrame.StatusBarState.IsStatusBarSlideNoteMenu)
                     {
                         ((View)widget).Visibility = AttrType.Visibility.Show;
