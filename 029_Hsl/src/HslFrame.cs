@@ -1438,7 +1438,7 @@ namespace Hsl
 			UpdateLastWorkingInfoPopupPosition();
 
 			//resize view. no need to update it again.
-			// #230420 리사이즈가 시작된 경우에만 호출하도록 수정
+			// 리사이즈가 시작된 경우에만 호출하도록 수정
 			// (최소화상태, 리본 메뉴 접기 이벤트가 발생할때도 이벤트가 발생하면서 문제가 발생함)
 			if (isResizingStarted && LayoutManager != null)
 			{
