@@ -150,7 +150,7 @@ namespace Hsl
             if (docNames == null) { return 0; }
 
             menuItem.Clear();
-            int num = 0;
+            int count = 0;
             foreach (string item in docNames)
             {
                 Button button = Button.Create(HslApp.ControlEngine);
@@ -158,11 +158,11 @@ namespace Hsl
                 button.Caption = item;
                 // Ids are zero-based indexes into the title list, so selecting a NavigatorDocList
                 // entry maps back by position.
-                button.Id = string.Format("{0}", num++);
+                button.Id = string.Format("{0}", count++);
                 menuItem.Add(button, "NavigatorDocList");
             }
 
-            return num;
+            return count;
         }
 
         /// <summary>
@@ -184,19 +184,19 @@ namespace Hsl
             if (pageNames == null) { return 0; }
 
             menuItem.Clear();
-            int num = 0;
+            int count = 0;
             foreach (string item in pageNames)
             {
                 Button button = Button.Create(HslApp.ControlEngine);
                 button.ContainerType = ContainerType.TriggerSubmenuButton;
                 button.Caption = item;
-                button.Id = string.Format("{0}", num++);
+                button.Id = string.Format("{0}", count++);
                 // Every item shares the NavigatorPageList command, and the button Id carries the
                 // page index.
                 menuItem.Add(button, "NavigatorPageList");
             }
 
-            return num;
+            return count;
         }
 
         /// <summary>

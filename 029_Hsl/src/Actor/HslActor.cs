@@ -313,24 +313,24 @@ namespace Hsl.Actor
 		/// </summary>
 		protected override bool OnGetDefault(ref TalretecParameterSet set)
 		{
-			bool num = base.OnGetDefault(ref set);
-			if (!(num || Dlg == null || Dlg.IsDisposed || Dlg.IsModeless))
+			bool gotDefault = base.OnGetDefault(ref set);
+			if (!(gotDefault || Dlg == null || Dlg.IsDisposed || Dlg.IsModeless))
 			{
 				Dlg.Close();
 				Dlg.Dispose();
 			}
-			return num;
+			return gotDefault;
 		}
 
 		protected override int OnModify(ref TalretecParameterSet set)
 		{
-			int num = OnPopup(ref set);
+			int popupResult = OnPopup(ref set);
 			if (Dlg != null && !Dlg.IsDisposed && !Dlg.IsModeless)
 			{
 				Dlg.Close();
 				Dlg.Dispose();
 			}
-			return num;
+			return popupResult;
 		}
 
 		/// <summary>
@@ -344,13 +344,13 @@ namespace Hsl.Actor
 			{
 				return 0;
 			}
-			bool flag = true;
+			bool hasEngineSet = true;
 			if (engineSet == null)
 			{
-				flag = false;
+				hasEngineSet = false;
 			}
 			EngineSet = engineSet;
-			if (flag)
+			if (hasEngineSet)
 			{
 				if (ParameterSetConverter == null)
 				{
@@ -376,7 +376,7 @@ namespace Hsl.Actor
 				if (Dlg.ShowDialog() == true)
 				{
 					result = 1;
-					if (flag)
+					if (hasEngineSet)
 					{
 						if (ParameterSetConverter == null)
 						{

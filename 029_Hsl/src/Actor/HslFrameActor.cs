@@ -319,10 +319,10 @@ namespace Hsl.Actor
 				talretecAction.Dispose();
 				return false;
 			}
-			bool flag = talretecAction.Execute(talretecParameterSet);
+			bool executed = talretecAction.Execute(talretecParameterSet);
 			// Skipped for previews (PreviewDatas set) and failed runs, so hovering does not store
 			// a colour or add it to the recent list.
-			if (flag && args.PreviewDatas == null)
+			if (executed && args.PreviewDatas == null)
 			{
 				// The clone is built in a new set of SetId before talretecParameterSet is disposed
 				// below, so the saved property outlives it.
@@ -333,7 +333,7 @@ namespace Hsl.Actor
 			}
 			talretecParameterSet.Dispose();
 			talretecAction.Dispose();
-			return flag;
+			return executed;
 		}
 
 		protected virtual ColorInfo OnGetColorInfo(object sender)

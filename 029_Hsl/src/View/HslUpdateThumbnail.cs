@@ -378,8 +378,8 @@ namespace Hsl.View
 					// master index rather than the page index.
 					if (!item.IsLayout)
 					{
-						int num = Site.GetMasterPageIndex(item.PageGUID);
-						item.PageNumber = StartPageIndex + num;
+						int masterIndex = Site.GetMasterPageIndex(item.PageGUID);
+						item.PageNumber = StartPageIndex + masterIndex;
 					}
 					if (Site.IsDelayLoad(index))
 					{
