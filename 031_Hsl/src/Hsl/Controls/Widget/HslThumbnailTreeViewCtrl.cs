@@ -1368,7 +1368,7 @@ namespace Hsl.Controls.Widget
             // still contributes its visible layouts.
             bool isBreak = false;
             List<HslThumbnailItemBase> rt = new List<HslThumbnailItemBase>();
-            bool flag = false;
+            bool foundVisible = false;
             foreach (HslThumbnailTreeItem item in ThumbnailItems)
             {
                 if (item == null)
@@ -1384,7 +1384,7 @@ namespace Hsl.Controls.Widget
                 {
                     if (IsVisibleItem(viewItem.Content))
                     {
-                        flag = true;
+                        foundVisible = true;
                         rt.Add(item);
                     }
 
@@ -1397,10 +1397,10 @@ namespace Hsl.Controls.Widget
                         {
                             if (IsVisibleItem(viewChildItem))
                             {
-                                flag = true;
+                                foundVisible = true;
                                 rt.Add(item.Layouts[i]);
                             }
-                            else if (flag == true)
+                            else if (foundVisible == true)
                             {
                                 isBreak = true;
                                 break;
@@ -1413,7 +1413,7 @@ namespace Hsl.Controls.Widget
                         break;
                     }
                 }
-                else if (flag == true)
+                else if (foundVisible == true)
                 {
                     break;
                 }
@@ -1441,7 +1441,7 @@ namespace Hsl.Controls.Widget
 
             List<HslThumbnailItemBase> rt = new List<HslThumbnailItemBase>();
 
-            bool flag = false;
+            bool foundVisible = false;
             foreach (HslThumbnailTreeItem item in ThumbnailItems)
             {
                 if (item == null)
@@ -1462,17 +1462,17 @@ namespace Hsl.Controls.Widget
                     {
                         if (IsVisibleItem(viewItem.Content))
                         {
-                            flag = true;
+                            foundVisible = true;
                             rt.Add(item);
                         }
                     }
                     else
                     {
-                        flag = true;
+                        foundVisible = true;
                         rt.Add(item);
                     }
                 }
-                else if (flag == true)
+                else if (foundVisible == true)
                 {
                     break;
                 }
@@ -2392,23 +2392,23 @@ namespace Hsl.Controls.Widget
                     // example above, that is 190 to 250.
                     rect.Height = rect.Height / 2.0;
 
-                    bool flag = false;
+                    bool isTop = false;
                     if (rect.Contains(pt))
                     {
-                        flag = true;
+                        isTop = true;
                     }
 
                     int index = IndexOf(item);
                     // The lower half of a master means before its first layout. It is expressed as
                     // the next flat index with IsTop true, so only layouts ever keep IsTop false.
                     // Example: a master at flat 3, hit in its lower half, gives 4 with IsTop true.
-                    if (!item.IsLayout && !flag)
+                    if (!item.IsLayout && !isTop)
                     {
                         index++;
-                        flag = true;
+                        isTop = true;
                     }
 
-                    HslThumbnailMoveData data = new HslThumbnailMoveData(index, flag, true);
+                    HslThumbnailMoveData data = new HslThumbnailMoveData(index, isTop, true);
                     // IsUpdate is false when the effective drop index has not changed.
                     // UpdateMoveAdorner then keeps the existing caret instead of rebuilding it on
                     // every mouse move. This comparison relies on GetDragInsertIndex returning -1

@@ -151,18 +151,18 @@ namespace Lannelia.Controls.Widget
         protected override Size ArrangeOverride(Size finalSize) 
         {
             // More than one child only happens with itemCount > 1, which always adds the badge. So
-            // the badge is left out here, and num1 is the number of copies behind the main slide.
-            int num1 = VisualChildrenCount - 1;
+            // the badge is left out here, and backCopyCount is the number of copies behind the main slide.
+            int backCopyCount = VisualChildrenCount - 1;
             bool ShowPageNumber = false;
             if (VisualChildrenCount > 1)
             {
-                num1--;
+                backCopyCount--;
                 ShowPageNumber = true;
             }
             
-            // Example: itemCount 5 gives 2 back copies, the main slide and the badge. num1 is 2,
+            // Example: itemCount 5 gives 2 back copies, the main slide and the badge. backCopyCount is 2,
             // so the size grows by 6 wide and 6+8=14 high.
-            Size allMarginWidth = new Size(num1 * m_Margin, num1 * m_Margin);
+            Size allMarginWidth = new Size(backCopyCount * m_Margin, backCopyCount * m_Margin);
             if (ShowPageNumber)
             {
                 allMarginWidth.Height += m_PageNumberHeight / 2;
@@ -182,8 +182,8 @@ namespace Lannelia.Controls.Widget
                 else
                 {
                     // The first back copy goes farthest down and right, and the main slide lands
-                    // at (0,0). With num1 = 2 the offsets are 6, 3 and 0.
-                    drawRect = new Rect((num1 - count) * m_Margin, (num1 - count) * m_Margin, item.DesiredSize.Width, item.DesiredSize.Height);
+                    // at (0,0). With backCopyCount = 2 the offsets are 6, 3 and 0.
+                    drawRect = new Rect((backCopyCount - count) * m_Margin, (backCopyCount - count) * m_Margin, item.DesiredSize.Width, item.DesiredSize.Height);
                     if (ShowPageNumber)
                     {
                         drawRect.Y += m_PageNumberHeight / 2;
