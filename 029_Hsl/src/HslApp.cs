@@ -264,7 +264,7 @@ namespace Hsl
         {
             // PostInitAppEngine needs AppProperty to be non-null, which holds from construction
             // until ExitAppEngine disposes it.
-            HslAppProxy.GetInstance().SetAppPropertySite((IHslAppPropertySiteCli)AppProperty);
+            HslAppProxy.GetInstance().SetAppPropertySite(AppProperty);
             return HslAppProxy.GetInstance().PostInitInstance();
         }
 

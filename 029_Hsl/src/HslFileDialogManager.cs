@@ -471,7 +471,7 @@ namespace Hsl
                 if (invalid)
                 {
                     string resTemplateFolderName = null;
-                    if (((Talretec.Controls.Framework)HslApp.Framework).IsOption("TFOffice"))
+                    if (HslApp.Framework.IsOption("TFOffice"))
                     {
                         resTemplateFolderName = "Personal Templates";
                     }
@@ -544,7 +544,7 @@ namespace Hsl
         private bool PopupOpenDialog(Type type, bool isMulti, IntPtr owner, out HslFileDialogInfo info)
         {
             info = new HslFileDialogInfo();
-            ExplorerStyleFileDlg dlg = new ExplorerStyleFileDlg(ExplorerStyleFileDlg.DIALOG_TYPE.openFileDlg, (IStringSiteCli)HslApp.Framework);
+            ExplorerStyleFileDlg dlg = new ExplorerStyleFileDlg(ExplorerStyleFileDlg.DIALOG_TYPE.openFileDlg, HslApp.Framework);
 
             m_Type = type;
             dlg.SetTitle(GetTitle(type));
@@ -636,7 +636,7 @@ namespace Hsl
                     }
                     catch (System.IO.PathTooLongException e)
                     {
-                        ((Talretec.Controls.Framework)HslApp.Framework).ErrorMessageUsingKey(@"IDS_ERR_FILENAME_MAX_NUM", e.Message);
+                        HslApp.Framework.ErrorMessageUsingKey(@"IDS_ERR_FILENAME_MAX_NUM", e.Message);
                         dlg.Dispose();
                         return false;
                     }
@@ -656,7 +656,7 @@ namespace Hsl
                                       ItemSelectedDelegate delegator, HtmlPageTitleDelegate htmldelegator, HtmlPageSetTitleDelegate htmlSetTitledelegator)
         {
             info = new HslFileDialogInfo();
-            ExplorerStyleFileDlg dlg = new ExplorerStyleFileDlg(ExplorerStyleFileDlg.DIALOG_TYPE.saveFileDlg, (IStringSiteCli)HslApp.Framework);
+            ExplorerStyleFileDlg dlg = new ExplorerStyleFileDlg(ExplorerStyleFileDlg.DIALOG_TYPE.saveFileDlg, HslApp.Framework);
 
             m_Type = type;
 
@@ -813,7 +813,7 @@ namespace Hsl
             {
                 if (!DrawUtil.IsImageFilterEnabled(fileName))
                 {
-                    ((Talretec.Controls.Framework)HslApp.Framework).ErrorMessageUsingKey(@"IDS_TALRETEC_BASE_ERROR_PREVENT_BY_SECURITY");
+                    HslApp.Framework.ErrorMessageUsingKey(@"IDS_TALRETEC_BASE_ERROR_PREVENT_BY_SECURITY");
                     e.IsOk = false;
                     return;
                 }
@@ -1041,9 +1041,9 @@ namespace Hsl
                     folderPath = Environment.GetFolderPath(System.Environment.SpecialFolder.Personal);
                 }
 
-                if (((Talretec.Controls.Framework)HslApp.Framework).IsOption("PrivateLabel"))
+                if (HslApp.Framework.IsOption("PrivateLabel"))
                 {
-                    int privateLabel = ((Talretec.Controls.Framework)HslApp.Framework).GetOption("PrivateLabel");
+                    int privateLabel = HslApp.Framework.GetOption("PrivateLabel");
                     switch (privateLabel)
                     {
                         case PrivateLabelSecurity:
@@ -1093,7 +1093,7 @@ namespace Hsl
                 if (filterResID == "IDS_SaveFileFilter")
                 {
                     string resFilter = "";
-                    if (((Talretec.Controls.Framework)HslApp.Framework).GetOption("PrivateLabel") == PrivateLabelMedia)
+                    if (HslApp.Framework.GetOption("PrivateLabel") == PrivateLabelMedia)
                     {
                         resFilter = HslApp.StringManager.GetString(@"IDS_SaveFileMediaFilter");
                     }

@@ -1536,12 +1536,12 @@ namespace Hsl
 			if (e.EventData)
 			{
 				DetachLayout(false);
-				FrameWindow.SetOleInPlaceUIElement(e.EventData, LayoutManager.RootLayout as FrameworkElement); // inlay code
+				FrameWindow.SetOleInPlaceUIElement(e.EventData, LayoutManager.RootLayout); // inlay code
 			}
 			else
 			{
 				FrameWindow.SetOleInPlaceUIElement(e.EventData, null); // inlay code
-				FrameWindow.View = LayoutManager.RootLayout as FrameworkElement;
+				FrameWindow.View = LayoutManager.RootLayout;
 			}
 
 			isOleInPlaceActive = e.EventData;
@@ -3078,7 +3078,7 @@ namespace Hsl
 			{
 				if (FrameWindow.View == null)
 				{
-					FrameWindow.View = LayoutManager.RootLayout as FrameworkElement;
+					FrameWindow.View = LayoutManager.RootLayout;
 				}
 			}
 		}

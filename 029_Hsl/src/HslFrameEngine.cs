@@ -195,7 +195,7 @@ namespace Hsl
                             return;
                         }
 
-                        (comboEdit as Talretec.Foundation.Interface.ITalretecTextable).Text = str;
+                        comboEdit.Text = str;
 
                         // Runs only after the search box holds the text, so the search uses that
                         // word.

@@ -184,7 +184,7 @@ namespace Hsl
             }
             else if (commandName == "GetNetfficeFileId")
             {
-                HslFrame frame = HslApp.Instance.Current as HslFrame;
+                HslFrame frame = HslApp.Instance.Current;
                 // With no current HslFrame or proxy there is no file id to send, so no reply is
                 // sent at all.
                 if (frame == null || frame.FrameProxy == null)

@@ -66,7 +66,7 @@ namespace Hsl
 
             // Without a current HslFrame or UI helper, returns null and leaves the cache
             // unchanged.
-            HslFrame frame = HslApp.Instance.Current as HslFrame;
+            HslFrame frame = HslApp.Instance.Current;
             if (frame == null)
                 return null;
 
@@ -90,7 +90,7 @@ namespace Hsl
             if (m_CachedBevelSet.TryGetValue(type, out set))
                 return set;
 
-            HslFrame frame = HslApp.Instance.Current as HslFrame;
+            HslFrame frame = HslApp.Instance.Current;
             if (frame == null)
                 return null;
 
@@ -111,7 +111,7 @@ namespace Hsl
             if (m_CachedSp3DSet.TryGetValue(type, out set))
                 return set;
 
-            HslFrame frame = HslApp.Instance.Current as HslFrame;
+            HslFrame frame = HslApp.Instance.Current;
             if (frame == null)
                 return null;
 
@@ -130,7 +130,7 @@ namespace Hsl
             if (m_CachedScene3DSet.TryGetValue(type, out set))
                 return set;
 
-            HslFrame frame = HslApp.Instance.Current as HslFrame;
+            HslFrame frame = HslApp.Instance.Current;
             if (frame == null)
                 return null;
 
@@ -149,7 +149,7 @@ namespace Hsl
             if (m_CachedEffectSet.TryGetValue(type, out set))
                 return set;
 
-            HslFrame frame = HslApp.Instance.Current as HslFrame;
+            HslFrame frame = HslApp.Instance.Current;
             if (frame == null)
                 return null;
 
@@ -171,7 +171,7 @@ namespace Hsl
                 return m_CachedImageEffectsSet;
 
 
-            HslFrame frame = HslApp.Instance.Current as HslFrame;
+            HslFrame frame = HslApp.Instance.Current;
             if (frame == null)
                 return null;
 
@@ -189,7 +189,7 @@ namespace Hsl
             if (m_CachedBackgroundImageEffectsSet != null)
                 return m_CachedBackgroundImageEffectsSet;
 
-            HslFrame frame = HslApp.Instance.Current as HslFrame;
+            HslFrame frame = HslApp.Instance.Current;
             if (frame == null)
                 return null;
 
@@ -207,7 +207,7 @@ namespace Hsl
             if (m_CachedTransformSet != null)
                 return m_CachedTransformSet;
 
-            HslFrame frame = HslApp.Instance.Current as HslFrame;
+            HslFrame frame = HslApp.Instance.Current;
             if (frame == null)
                 return null;
 

@@ -76,12 +76,12 @@ namespace Hsl.View
 			this.ViewProxy = new HslAppModule.HslViewProxy(
 													frame.GetMarker(), 
 													viewStyle,
-													this as IHslViewSiteCli);
+													this);
 			this.appViewProxy = new HslAppViewProxy(frame);	
 			this.m_ViewStyle = viewStyle;
 			//IHsslViewUpdateCli를 구현하여 View에서 화면 갱신 처리하도록 설정
-			this.ViewProxy.SetViewUpdate(this as IHslViewUpdateCli);
-			this.ViewProxy.SetNotifyPropertyChanged(this as IHslNotifyPropertyChangedCli);
+			this.ViewProxy.SetViewUpdate(this);
+			this.ViewProxy.SetNotifyPropertyChanged(this);
 			//Windows SizeChanged 이벤트 핸들러 등록 
 			this.SizeChanged += this_SizeChanged;
 

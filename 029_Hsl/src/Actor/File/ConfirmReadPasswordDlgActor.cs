@@ -14,10 +14,10 @@ namespace Hsl.Actor.File
         /// </summary>
         protected override void OnUpdateDlgSet(BriraTor.TalretecParameterSet dlgSet)
         {
-            dlgSet.SetUInt((int)WarningDlg.PARA_STYLE_ID, 9, 0);
-            dlgSet.SetUInt((int)WarningDlg.PARA_SHOW_HELP_ID, 9, 0);
-            dlgSet.SetString((int)WarningDlg.PARA_DIALOG_TITLE_ID, HslApp.StringManager.GetString(StringId.IDS_MelvaNor));
-            dlgSet.SetUInt((int)WarningDlg.PARA_STYLE_BELL, 9, 1);
+            dlgSet.SetUInt(WarningDlg.PARA_STYLE_ID, 9, 0);
+            dlgSet.SetUInt(WarningDlg.PARA_SHOW_HELP_ID, 9, 0);
+            dlgSet.SetString(WarningDlg.PARA_DIALOG_TITLE_ID, HslApp.StringManager.GetString(StringId.IDS_MelvaNor));
+            dlgSet.SetUInt(WarningDlg.PARA_STYLE_BELL, 9, 1);
         }
 
         protected override IParameterSetConverter OnCreateParameterSetConverter()

@@ -24,7 +24,7 @@ namespace Hsl.Updater.File
             if (widget == null || (widget is MenuItemBase) == false)
                 return;
 
-            Talretec.Controls.Views.View view = widget as Talretec.Controls.Views.View;
+            Talretec.Controls.Views.View view = widget;
             var engine = view.Engine;
 
             // A null app name is passed when the frame allows other applications' recent files.

@@ -30,7 +30,7 @@ namespace Hsl.Updater.SlideShow
             if (menuItem == null)
                 return;
 
-            (menuItem as Talretec.Controls.Views.View).IsEnabled = false;
+            menuItem.IsEnabled = false;
 
             HslFrame frameUI = HslApp.Instance.Current;
             if (frameUI == null)
@@ -42,7 +42,7 @@ namespace Hsl.Updater.SlideShow
 
             bool bEnabled = marker.IsExistEnableEraseInk();
             if (bEnabled == true)
-                (menuItem as Talretec.Controls.Views.View).IsEnabled = true;
+                menuItem.IsEnabled = true;
         }
     }
 }

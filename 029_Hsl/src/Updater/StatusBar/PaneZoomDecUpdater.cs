@@ -26,17 +26,17 @@ namespace Hsl.Updater.StatusBar
             if (hslFrame.LayoutManager.GetActiveLayoutType() == HslDef.eFrameLayoutPrintPreview)
             {
                 // Outline View에서는 안나옴.
-                ((View)widget).Visibility = AttrType.Visibility.Hide;
+                widget.Visibility = AttrType.Visibility.Hide;
                 return;
             }
 
             if (hslFrame.StatusBarState.IsStatusBarZoomInOutSliderMenu)
             {
-                ((View)widget).Visibility = AttrType.Visibility.Show;
+                widget.Visibility = AttrType.Visibility.Show;
             }
             else
             {
-                ((View)widget).Visibility = AttrType.Visibility.Hide;
+                widget.Visibility = AttrType.Visibility.Hide;
             }
         }
     }

@@ -25,18 +25,18 @@ namespace Hsl.Updater.StatusBar
             if (hslFrame.LayoutManager.GetActiveLayoutType() == HslDef.eFrameLayoutPrintPreview)
             {
                 // Outline View에서는 안나옴.
-                ((View)widget).Visibility = AttrType.Visibility.Hide;
+                widget.Visibility = AttrType.Visibility.Hide;
                 return;
             }
 
             // Outside layout type 7, visibility follows the user's status-bar menu option.
             if (hslFrame.StatusBarState.IsStatusBarMasterNameMenu)
             {
-                ((View)widget).Visibility = AttrType.Visibility.Show;
+                widget.Visibility = AttrType.Visibility.Show;
             }
             else
             {
-                ((View)widget).Visibility = AttrType.Visibility.Hide;
+                widget.Visibility = AttrType.Visibility.Hide;
             }
         }
 

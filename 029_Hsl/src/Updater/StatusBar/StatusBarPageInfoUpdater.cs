@@ -27,11 +27,11 @@ namespace Hsl.Updater.StatusBar
 
             if (hslFrame.StatusBarState.IsStatusBarPageInfoMenu)
             {
-                ((View)widget).Visibility = AttrType.Visibility.Show;
+                widget.Visibility = AttrType.Visibility.Show;
             }
             else
             {
-                ((View)widget).Visibility = AttrType.Visibility.Hide;
+                widget.Visibility = AttrType.Visibility.Hide;
             }
         }
 

@@ -23,11 +23,11 @@ namespace Hsl.Updater.StatusBar
 
             if (hslFrame.StatusBarState.IsStatusBarViewModeMenu)
             {
-                ((View)widget).Visibility = AttrType.Visibility.Show;
+                widget.Visibility = AttrType.Visibility.Show;
             }
             else
             {
-                ((View)widget).Visibility = AttrType.Visibility.Hide;
+                widget.Visibility = AttrType.Visibility.Hide;
             }
         }
 
@@ -39,7 +39,7 @@ namespace Hsl.Updater.StatusBar
             }
 
             // Menu가 비활성 상태면 이하 코드 진행 안함.
-            if (((View)widget).Visibility != AttrType.Visibility.Show)
+            if (widget.Visibility != AttrType.Visibility.Show)
             {
                 return;
             }

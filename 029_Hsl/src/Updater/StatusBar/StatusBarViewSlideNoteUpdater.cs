@@ -26,18 +26,18 @@ namespace Hsl.Updater.StatusBar
             switch (hslFrame.LayoutManager.GetActiveLayoutType())
             {
                 default:
-                    ((View)widget).Visibility = AttrType.Visibility.Hide;
+                    widget.Visibility = AttrType.Visibility.Hide;
                     return;
 
                 case HslDef.eFrameLayoutNormal:
                 case HslDef.eFrameLayoutOutline:
                     if (hslFrame.StatusBarState.IsStatusBarSlideNoteMenu)
                     {
-                        ((View)widget).Visibility = AttrType.Visibility.Show;
+                        widget.Visibility = AttrType.Visibility.Show;
                     }
                     else
                     {
-                        ((View)widget).Visibility = AttrType.Visibility.Hide;
+                        widget.Visibility = AttrType.Visibility.Hide;
                     }
 
                     return;
