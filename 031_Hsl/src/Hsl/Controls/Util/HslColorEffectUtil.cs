@@ -86,15 +86,15 @@ namespace Hsl.Controls.Util
              ConvG = Math.Round(ConvG);
             ConvB = Math.Round(ConvB);
 
-            ConvR /= (float)color.R;
+            ConvR /= color.R;
             ConvR = Math.Pow(ConvR, 1.0 / 2.2);
             color.R = (byte)(ConvR * color.R);
 
-            ConvG /= (float)color.G;
+            ConvG /= color.G;
             ConvG = Math.Pow(ConvG, 1.0 / 2.2);
             color.G = (byte)(ConvG * color.G);
 
-            ConvB /= (float)color.B;
+            ConvB /= color.B;
             ConvB = Math.Pow(ConvB, 1.0 / 2.2);
             color.B = (byte)(ConvB * color.B);
         }

@@ -242,7 +242,7 @@ namespace Hsl.Controls.Widget
                     // The skin brush is cloned because Opacity is set on it here and again in the
                     // reply focus handlers. Changing the shared brush would dim every other
                     // control that uses it, and a frozen brush cannot be changed at all.
-                    mReplyTextBox.Foreground = mReplyTextBrush.Clone() as Brush;
+                    mReplyTextBox.Foreground = mReplyTextBrush.Clone();
                     mReplyTextBox.Foreground.Opacity = 0.6;
                 }
                 if (mReplyTextBlock != null)

@@ -493,7 +493,7 @@ namespace Hsl.Controls.Widget
                     if (vp != null)
                     {
                         vp.ScrollOwner = _scrollViewer;
-                        m_RootPartPanel = vp as FrameworkElement;
+                        m_RootPartPanel = vp;
                     }
                 }
                 if (ThumbnailItemStyle == ItemStyle.Presenter)
@@ -2431,7 +2431,7 @@ namespace Hsl.Controls.Widget
             // returns null there.
             for (int i = pair.Key; i <= pair.Value; i++)
             {
-                list.Add( (HslThumbnailItemBase)GetItemAt(i) );
+                list.Add(GetItemAt(i));
             }
             return list;
         }
@@ -3934,7 +3934,7 @@ namespace Hsl.Controls.Widget
         /// </summary>
         private void EndDrag()
         {
-            FrameworkElement element = this as FrameworkElement;
+            FrameworkElement element = this;
             if (element != null)
             {
                 element.Cursor = Cursors.Arrow;
@@ -4515,7 +4515,7 @@ namespace Hsl.Controls.Widget
             {
                 return;
             }
-            FrameworkElement element = this as FrameworkElement;
+            FrameworkElement element = this;
             if (element != null)
             {
                 element.Cursor = ViewSite.GetCursor(type);
@@ -4553,7 +4553,7 @@ namespace Hsl.Controls.Widget
             double leftNumberWidth = m_Margin.NumberWidth;
             if (ThumbnailItems.Count > 0)
             {
-                ListBoxItem container = this.ItemContainerGenerator.ContainerFromItem(ThumbnailItems[(int)0]) as ListBoxItem;
+                ListBoxItem container = this.ItemContainerGenerator.ContainerFromItem(ThumbnailItems[0]) as ListBoxItem;
                 if (container != null)
                 {
                     Grid grid = HslSearchControl.GetDescendantByName(container, "InfoPane") as Grid;

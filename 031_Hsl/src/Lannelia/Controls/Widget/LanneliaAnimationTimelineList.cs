@@ -188,7 +188,7 @@ namespace Lannelia.Controls.Widget
                 object item = GetImpl().Items[index];
                 if (item is LanneliaAnimationTimelineListItem)
                 {
-                    return (item as LanneliaAnimationTimelineListItem).TimeLineBarDatas[0] as TimeLineData;
+                    return (item as LanneliaAnimationTimelineListItem).TimeLineBarDatas[0];
                 }
             }
             return null;
@@ -293,7 +293,7 @@ namespace Lannelia.Controls.Widget
 
         public void SetSelectedIndex(List<int> curSelects)
         {
-            LanneliaAnimationTimelineListImpl impl = GetImpl() as LanneliaAnimationTimelineListImpl;
+            LanneliaAnimationTimelineListImpl impl = GetImpl();
             if (impl != null)
             {
                 impl.IsEventLock = true;
@@ -331,7 +331,7 @@ namespace Lannelia.Controls.Widget
         /// </summary>
         public void SetSelectedIndex(List<KeyValuePair<int, int>> selectItems)
         {
-            LanneliaAnimationTimelineListImpl impl = GetImpl() as LanneliaAnimationTimelineListImpl;
+            LanneliaAnimationTimelineListImpl impl = GetImpl();
             impl.IsEventLock = true;
             if (impl.SelectedItems.Count > 0)
             {
@@ -410,12 +410,12 @@ namespace Lannelia.Controls.Widget
                     LanneliaAnimationTimelineListItem item = (LanneliaAnimationTimelineListItem)GetImpl().Items.GetItemAt(i);
                     if (item != null)
                     {
-                        LanneliaTimeLineControl ctrl = item.GetTimelineControl() as LanneliaTimeLineControl;
+                        LanneliaTimeLineControl ctrl = item.GetTimelineControl();
                         if (ctrl != null)
                         {
                             ctrl.UpdateScrollPos(maxWidth, pos);
                             
-                        LanneliaTimeLineBarControl timebarCtrl = ctrl.GetFirstTimeLineBar() as LanneliaTimeLineBarControl;
+                        LanneliaTimeLineBarControl timebarCtrl = ctrl.GetFirstTimeLineBar();
                         if (timebarCtrl != null)
                         {
                             // Indefinite bars have no fixed end, so their background is drawn to
@@ -426,7 +426,7 @@ namespace Lannelia.Controls.Widget
                             {
                                 // Can make colored background image using actual width
                                 double width = 0;
-                                ScrollViewer sv = ctrl.GetParentScrollViewer() as ScrollViewer;
+                                ScrollViewer sv = ctrl.GetParentScrollViewer();
                                 if (sv != null)
                                 {
                                     width = sv.ViewportWidth + pos;
@@ -616,7 +616,7 @@ namespace Lannelia.Controls.Widget
                 poi.Y = 0;
                 // The ruler's origin is translated into the parent's coordinates, so the line
                 // starts at the ruler's left edge and spans the list's height.
-                Point origianl = GetRuler().GetNativeImpl().TranslatePoint(poi, this.Parent.GetNativeImpl() as FrameworkElement);
+                Point origianl = GetRuler().GetNativeImpl().TranslatePoint(poi, this.Parent.GetNativeImpl());
 
                 var x = origianl.X;
                 
@@ -650,7 +650,7 @@ namespace Lannelia.Controls.Widget
                     Point poi = new Point();
                     poi.X = 0;
                     poi.Y = 0;
-                    Point origianl =GetRuler().GetNativeImpl().TranslatePoint(poi, this.Parent.GetNativeImpl() as FrameworkElement);
+                    Point origianl =GetRuler().GetNativeImpl().TranslatePoint(poi, this.Parent.GetNativeImpl());
 
                     var orgX = origianl.X;
                     // X is the ruler origin plus the thumb position, truncated to an int. An
@@ -884,7 +884,7 @@ namespace Lannelia.Controls.Widget
                     continue;
                 }
 
-                var timebarCtrl = item.GetFirstTimeLineBar() as LanneliaTimeLineBarControl;
+                var timebarCtrl = item.GetFirstTimeLineBar();
 
                 bool IsIndefiniteTime = false;
                 if (timebarCtrl != null)

@@ -137,7 +137,7 @@ namespace Lannelia.Controls.Widget
             System.Collections.ObjectModel.ObservableCollection<ITimeLineDataItem> itemList = new System.Collections.ObjectModel.ObservableCollection<ITimeLineDataItem>();
             
 
-            itemList.Add((ITimeLineDataItem)item);
+            itemList.Add(item);
             timelineRuler.StartDate = currentDate;
             timelineRuler.Items = itemList;
             timelineRuler.UnitSize = UnitSize;

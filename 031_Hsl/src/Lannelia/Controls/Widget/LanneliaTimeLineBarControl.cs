@@ -1076,7 +1076,7 @@ namespace Lannelia.Controls.Widget
 					// A finite repeat splits the bar into RepeatCount equal cycles. RepeatCount is
 					// above 1 here, so the division is never by zero.
 					repeatWidth = realwidth / RepeatCount;
-					showCount = (uint)RepeatCount;
+					showCount = RepeatCount;
 				}
 
 				for (uint count = 1; count <= showCount; count++)
