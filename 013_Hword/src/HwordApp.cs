@@ -261,11 +261,11 @@ namespace Hword
             EngineProxy = new CHwordEngineProxy();
 
             AppProxy = new HwordAppProxy(FrameEngine.ControlEngine.Framework as IOfficeFrameworkSiteCli,
-                                                                          ShapeEngineResSite as IShapeEngineResSiteCli,
-                                                                          UIEngineResSite as IUIEngineResSiteCli,
-                                                                          EditorResSite as IEditorResSiteCli,
-                                                                          ChartResSite as IChartResSiteCli,
-                                                                          DiagramResSite as IDiagramEngineResSiteCli);
+                                                                          ShapeEngineResSite,
+                                                                          UIEngineResSite,
+                                                                          EditorResSite,
+                                                                          ChartResSite,
+                                                                          DiagramResSite);
             if (!AppProxy.IsValidNativeInstance())
                 return false;
 

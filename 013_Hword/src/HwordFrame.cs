@@ -698,7 +698,7 @@ namespace Hword
             if (FrameWindow == null)
                 return string.Empty;
 
-            return ((View)FrameWindow).Id;
+            return FrameWindow.Id;
         }
 
         public void ProgressStatus(int value, string text)
@@ -713,7 +713,7 @@ namespace Hword
         {
             if (FrameWindow != null)
             {
-                ((View)FrameWindow).Update(-1);
+                FrameWindow.Update(-1);
             }
         }
 
@@ -822,7 +822,7 @@ namespace Hword
         public void SetMainView()
         {
             if (FrameWindow != null)
-                FrameWindow.View = ((View)FrameView).GetNativeImpl();
+                FrameWindow.View = FrameView.GetNativeImpl();
         }
 
         public virtual HwordFrameProxy NewWindow()
@@ -1232,7 +1232,7 @@ namespace Hword
 
             // Searches the whole status bar panel recursively by id; returns null when the panel
             // is absent, so callers keep retrying on later updates.
-            return (View)((View)FrameWindow.StatusBarPanel).Find(id, true);
+            return (View)FrameWindow.StatusBarPanel.Find(id, true);
         }
 
         /// <summary>

@@ -74,7 +74,7 @@ namespace Hword
 
             // Any option value other than 1, including an unset value, hides the legacy-format
             // document type.
-            if (((Talretec.Controls.Framework)HwordApp.Framework).GetOption("HwpSupport") != 1)
+            if (HwordApp.Framework.GetOption("HwpSupport") != 1)
             {
                 this.CommandManager.SetIsCustom("HWPTypeDocument", false);
             }

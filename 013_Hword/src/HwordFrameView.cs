@@ -425,9 +425,9 @@ namespace Hword
         {
             System.Windows.Controls.Primitives.ScrollBar scrollBar = GetScrollBar(frameView, bar);
 
-            scrollBar.Minimum = (double)scInfo.nMin;
-            scrollBar.Maximum = (double)(scInfo.nMax - scInfo.nPage);
-            scrollBar.ViewportSize = (double)scInfo.nPage;
+            scrollBar.Minimum = scInfo.nMin;
+            scrollBar.Maximum = scInfo.nMax - scInfo.nPage;
+            scrollBar.ViewportSize = scInfo.nPage;
             scrollBar.Value = scInfo.nPos;
 
             // Any bar value other than SI_VERTICAL is treated as horizontal.

@@ -298,7 +298,7 @@ namespace Hword
 			{
 				// A zero IParam is passed as 0 instead of being converted, so the other instance's
 				// request is handled the same way either way.
-				HwordApp.Instance.AppMain.OpenFromOtherInstance(e.IParam == IntPtr.Zero ? 0 : ((IntPtr)e.IParam).ToInt64());
+				HwordApp.Instance.AppMain.OpenFromOtherInstance(e.IParam == IntPtr.Zero ? 0 : e.IParam.ToInt64());
 				return;
 			}
 			switch (e.Msg)
@@ -307,7 +307,7 @@ namespace Hword
 					CloseDocument();
 					break;
 				case (int)HwordEventDefine.WM_HWORD_EVENT_ID.WM_HWORD_EVENT_RULLER_NOTI:
-					FrameView.OnCoreEventAtRullerManager(((IntPtr)e.WParam).ToInt32());
+					FrameView.OnCoreEventAtRullerManager(e.WParam.ToInt32());
 					break;
 				case (int)HwordEventDefine.WM_HWORD_EVENT_ID.WM_HWORD_EVENT_CLOSE:
 					HwordBaseFrameManager<HwordViewerFrame>.Instance.CloseAllDocument();
@@ -318,7 +318,7 @@ namespace Hword
 					FrameProxy.OnDropFiles(e.WParam);
 					break;
 				case (int)HwordEventDefine.WM_HWORD_EVENT_ID.WM_HWORD_EVENT_MOUSE:
-					switch ((int)((IntPtr)e.WParam))
+					switch ((int)e.WParam)
 					{
 						case (int)HwordEventDefine.WM_HWORD_EVENT_MOUSE_MESSAGE_ID.WM_HWORD_EVENT_MOUSE_MESSAGE_MOUSEENTER:
 							SetFocusMainView();
@@ -327,9 +327,9 @@ namespace Hword
 							// IParam packs the click position as two signed 16-bit halves, x low
 							// and y high. For example 0x00C80064 gives x = 100, y = 200, and the
 							// short casts keep negative coordinates from other monitors.
-							short iX = (short)((long)((IntPtr)e.IParam) & 0xffff);
-							short iY = (short)((long)((IntPtr)e.IParam) >> 16 & 0xffff);
-							MouseClickHandler((int)((IntPtr)e.WParam), iX, iY);
+							short iX = (short)((long)e.IParam & 0xffff);
+							short iY = (short)((long)e.IParam >> 16 & 0xffff);
+							MouseClickHandler((int)e.WParam, iX, iY);
 							break;
 					}
 					break;
@@ -359,14 +359,14 @@ namespace Hword
 				case (int)HwordEventDefine.WM_HWORD_EVENT_ID.WM_HWORD_EVENT_ACTION:
 					// Three action IDs open their dialogs directly, and every other ID goes to
 					// ExecuteAction.
-					if (FrameWindow != null && ((int)(IntPtr)e.WParam == (int)HwordAppModule.ActionID.INSERT_HORIZONLINE))
+					if (FrameWindow != null && ((int)e.WParam == (int)HwordAppModule.ActionID.INSERT_HORIZONLINE))
 						HwordApp.ActorManager.Run("HorizontalLineDlg", null);
-					else if (FrameWindow != null && ((int)(IntPtr)e.WParam == (int)HwordAppModule.ActionID.DOCSECURITY))
+					else if (FrameWindow != null && ((int)e.WParam == (int)HwordAppModule.ActionID.DOCSECURITY))
 						HwordApp.ControlEngine.ActorManager.Run("DocSecurityDlg", null);
-					else if (FrameWindow != null && ((int)(IntPtr)e.WParam == (int)HwordAppModule.ActionID.VIEW_PAGE_PROPERTY))
+					else if (FrameWindow != null && ((int)e.WParam == (int)HwordAppModule.ActionID.VIEW_PAGE_PROPERTY))
 						HwordApp.ControlEngine.ActorManager.Run("FramePropertiesDlg", null);
 					else
-						ExecuteAction((int)(IntPtr)e.WParam);
+						ExecuteAction((int)e.WParam);
 					break;
 			}
 		}
@@ -460,7 +460,7 @@ namespace Hword
 						(byte)(Keyboard.GetKeyStates(Key.RightShift) & KeyStates.Down);
                     if (downed_ctrl_key_count == 0)
                     {
-                        Key virtual_key = (Key)KeyInterop.KeyFromVirtualKey((int)NativeMethods.ImmGetVirtualKey(FrameView.ActiveView.ViewHost.Handle));
+                        Key virtual_key = KeyInterop.KeyFromVirtualKey((int)NativeMethods.ImmGetVirtualKey(FrameView.ActiveView.ViewHost.Handle));
                         // Navigation and editing keys are left to the IME and the view. Handling
                         // them here as shortcuts would break composition.
                         switch (virtual_key)

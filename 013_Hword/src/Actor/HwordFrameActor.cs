@@ -112,7 +112,7 @@ namespace Hword.Actor
             {
                 if (!string.IsNullOrEmpty(Toast))
                 {
-                    ((Talretec.Controls.Framework)hwp.HwordApp.Framework).Toast(Toast);
+                    hwp.HwordApp.Framework.Toast(Toast);
                 }
             }
 
@@ -359,7 +359,7 @@ namespace Hword.Actor
             {
                 // Item 1 of the stored child set holds the auto-colour type passed on to the new
                 // set.
-                int type = (int)(childSet.GetUInt(1));
+                int type = childSet.GetUInt(1);
                 autoColorSet = Hword.Util.HwordParameterSetUtil.ToAutoColorParameterSet(type);
             }
             var set = new TalretecParameterSet(1);

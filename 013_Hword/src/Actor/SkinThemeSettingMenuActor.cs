@@ -47,7 +47,7 @@ namespace Hword.Actor
 			selectedSkinName = string.Empty;
 			isSkinChanged = false;
 
-			contextMenu.PlacementTarget = (args.Sender as Talretec.Controls.Views.View).GetNativeImpl() as UIElement;
+			contextMenu.PlacementTarget = (args.Sender as Talretec.Controls.Views.View).GetNativeImpl();
 			contextMenu.Placement = PlacementMode.Bottom;
 			contextMenu.StaysOpen = true;
 

@@ -48,7 +48,7 @@ namespace Hword.Actor
 
                 if (cm != null)
                 {
-                    cm.PlacementTarget = btn.GetNativeImpl() as UIElement;
+                    cm.PlacementTarget = btn.GetNativeImpl();
                     cm.Placement = System.Windows.Controls.Primitives.PlacementMode.Bottom;
                     cm.Closed += HwordApp.Instance.DramezaSpaceTitleBarButtonMenuContextMenu_Closed;
                     cm.StaysOpen = true;

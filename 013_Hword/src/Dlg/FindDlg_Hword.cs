@@ -363,7 +363,7 @@ namespace Hword.Dlg
         protected override void OnClosed()
         {
             base.OnClosed();
-            HwordAppView appView = HwordBaseFrameManager<HwordViewerFrame>.Instance.ActiveFrame.FrameView.GetView(Talretec.Controls.Views.DocumentTabItem.ViewPos.LeftBottom) as HwordAppView;
+            HwordAppView appView = HwordBaseFrameManager<HwordViewerFrame>.Instance.ActiveFrame.FrameView.GetView(Talretec.Controls.Views.DocumentTabItem.ViewPos.LeftBottom);
             if (appView != null)
             {
                 appView.ViewHost.ViewProxy.SetDrawFindArea(false);
@@ -1079,7 +1079,7 @@ namespace Hword.Dlg
         private void ReadingHighlight()
         {
             int index = readingHighlight.SelectedIndex;
-            HwordAppView appView = HwordBaseFrameManager<HwordViewerFrame>.Instance.ActiveFrame.FrameView.GetView(Talretec.Controls.Views.DocumentTabItem.ViewPos.LeftBottom) as HwordAppView;
+            HwordAppView appView = HwordBaseFrameManager<HwordViewerFrame>.Instance.ActiveFrame.FrameView.GetView(Talretec.Controls.Views.DocumentTabItem.ViewPos.LeftBottom);
             if (0 == index)
             {
                 findReplace.SetHighlight(true);

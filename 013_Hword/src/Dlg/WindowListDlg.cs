@@ -54,7 +54,7 @@ namespace Hword.Dlg
 			// Guards against a selection index beyond the list items.
 			if (this.list.SelectedIndex < windowList.Children.Count)
 			{
-				WindowListItem selectedItem = windowList.Children[list.SelectedIndex] as WindowListItem;
+				WindowListItem selectedItem = windowList.Children[list.SelectedIndex];
 				// Items without an Id, such as unsaved documents, are matched by caption.
 				string strSelectDocPathName = string.IsNullOrEmpty(selectedItem.Id) ? selectedItem.Caption : selectedItem.Id;
 				// 들여짜기 문서는 "  ┗" 가 붙어서 들어옴

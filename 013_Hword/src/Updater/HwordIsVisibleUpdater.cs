@@ -18,7 +18,7 @@ namespace Hword.Updater
 
         protected override void OnVisible(Widget widget)
         {
-            Talretec.Controls.Views.View view = widget as Talretec.Controls.Views.View;
+            Talretec.Controls.Views.View view = widget;
             if (view == null)
                 return;
 

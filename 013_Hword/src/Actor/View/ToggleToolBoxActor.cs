@@ -29,8 +29,8 @@ namespace Hword.Actor.View
             {
                 return (false);
             }
-            ToolBarPanel statusBar = (ToolBarPanel)frameWindow.ToolBarPanel;
-            ToolBoxPanel scrollBar = (ToolBoxPanel)frameWindow.ToolBoxPanel;
+            ToolBarPanel statusBar = frameWindow.ToolBarPanel;
+            ToolBoxPanel scrollBar = frameWindow.ToolBoxPanel;
             bool check = true;
             // With the bar visible and the box hidden, the result is both collapsed.
             if (statusBar.Visibility == AttrType.Visibility.Show || scrollBar.Visibility == AttrType.Visibility.Show)
@@ -157,13 +157,13 @@ namespace Hword.Actor.View
             int printOption = HwordBaseFrameManager<HwordViewerFrame>.Instance.ActiveFrame.Document.GetPrintOption();
             // For mask 12 with printOption 4, the test fails and an unchecked box sets bits 4 and
             // 8, giving 12. The subtraction path is safe because every bit is known to be set there.
-            if ((printOption & option) == (int)option)
+            if ((printOption & option) == option)
             {
-                printOption -= (check.IsChecked == true ? (int)option : 0);
+                printOption -= (check.IsChecked == true ? option : 0);
             }
             else
             {
-                printOption |= (check.IsChecked == true ? 0 : (int)option);
+                printOption |= (check.IsChecked == true ? 0 : option);
             }
             HwordBaseFrameManager<HwordViewerFrame>.Instance.ActiveFrame.Document.SetPrintOption(printOption);
             // Forces a redraw so the preview shows the new option.
