@@ -239,7 +239,7 @@ namespace Hocr
             // zero if it had no file to pass on.
             if (e.Msg == HocrAppMain.UM_FILE_OPEN)    // Process messages.
             {
-                this.OpenFromOtherInstance(e.IParam == IntPtr.Zero ? 0 : ((IntPtr)e.IParam).ToInt64());
+                this.OpenFromOtherInstance(e.IParam == IntPtr.Zero ? 0 : e.IParam.ToInt64());
             }
         }
 
@@ -446,7 +446,7 @@ namespace Hocr
             {
                 // The shared memory is keyed by app, version and the sender's thread ID; only its
                 // first entry is opened.
-                string[] commandline = (string[])Talretec.Util.OSUtil.ReadOpenMemoryMappedFile(HocrAppMain.AppName, HocrAppMain.VersionName, threadId);
+                string[] commandline = Talretec.Util.OSUtil.ReadOpenMemoryMappedFile(HocrAppMain.AppName, HocrAppMain.VersionName, threadId);
                 if (null == commandline || 1 > commandline.Length)
                 {
                     return;

@@ -681,7 +681,7 @@ namespace Hocr.View
         {
             // The cross image is disposed right after it is rendered into a bitmap, so it must not
             // be used after this call.
-            Image crossImg = HocrApp.ControlEngine.ImageManager.GetImage("lg_cross.png") as Image;
+            Image crossImg = HocrApp.ControlEngine.ImageManager.GetImage("lg_cross.png");
             BitmapImage crossBmpImg = this.CreateCrossThumbnailBitmapImage(HocrApp.ControlEngine, crossImg, ImageFormat.Png);
             crossImg.Dispose();
 
