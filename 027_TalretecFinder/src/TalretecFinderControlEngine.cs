@@ -350,7 +350,7 @@ namespace TalretecFinder
             // A key press on a button whose submenu is open is left to the menu and not treated as
             // a shortcut.
             if (e.OriginalSource is Talretec.Controls.Native.ButtonImpl &&
-                (e.OriginalSource as Talretec.Controls.Native.ButtonImpl as System.Windows.Controls.MenuItem).IsSubmenuOpen)
+                (e.OriginalSource as Talretec.Controls.Native.ButtonImpl).IsSubmenuOpen)
             {
                 return;
             }

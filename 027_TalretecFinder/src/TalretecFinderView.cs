@@ -203,7 +203,7 @@ namespace TalretecFinder
 				return;
 			}
 
-			if (!(((View)TalretecFinderApp.FrameManager.CurrentFrame).Find("IDC_Status", true) is Label status))
+			if (!(TalretecFinderApp.FrameManager.CurrentFrame.Find("IDC_Status", true) is Label status))
 			{
 				return;
 			}
@@ -260,7 +260,7 @@ namespace TalretecFinder
 			// calls below then read lists 0 to 3: total, documents, files and folders.
 			TalretecFinderApp.Instance.FinderManagerProxy.Search(searchWord, (int)CurTab, windowHandler);
 
-			((ITalretecTextable)previewEdit).Text = "";
+			previewEdit.Text = "";
 			totalListView.Clear();
 			docListView.Clear();
 			fileListView.Clear();
@@ -851,10 +851,10 @@ namespace TalretecFinder
 		{
 			// The indexing and open buttons are looked up in the current frame, while the other
 			// controls come from this view.
-			indexButton = ((View)TalretecFinderApp.FrameManager.CurrentFrame).Find("IDC_Indexing", true) as Button;
-			reIndexButton = ((View)TalretecFinderApp.FrameManager.CurrentFrame).Find("IDC_ReIndexing", true) as Button;
-			openFileButton = ((View)TalretecFinderApp.FrameManager.CurrentFrame).Find("IDC_OpenFile", true) as Button;
-			openFolderButton = ((View)TalretecFinderApp.FrameManager.CurrentFrame).Find("IDC_OpenFolder", true) as Button;
+			indexButton = TalretecFinderApp.FrameManager.CurrentFrame.Find("IDC_Indexing", true) as Button;
+			reIndexButton = TalretecFinderApp.FrameManager.CurrentFrame.Find("IDC_ReIndexing", true) as Button;
+			openFileButton = TalretecFinderApp.FrameManager.CurrentFrame.Find("IDC_OpenFile", true) as Button;
+			openFolderButton = TalretecFinderApp.FrameManager.CurrentFrame.Find("IDC_OpenFolder", true) as Button;
 			addButton = Find("IDC_AddDir", true) as Button;
 			deleteButton = Find("IDC_DeleteButton", true) as Button;
 			searchButton = Find("IDC_SearchButton", true) as Button;
@@ -1089,7 +1089,7 @@ namespace TalretecFinder
 			if (CurListView.SelectedIndex != -1)
 			{
 				// Preview text is loaded only for the total tab (index 0) and the document tab.
-				if ((int)CurTab == 0 || CurTab == TabType.DocTab)
+				if (CurTab == 0 || CurTab == TabType.DocTab)
 				{
 					var previewData = TalretecFinderApp.Instance.FinderManagerProxy.GetPreviewData(
 										(int)CurTab, GetSelectedDataRowColIndex(CurListView.SelectedIndex));
