@@ -156,37 +156,37 @@ namespace Hsl
             // These are the default skin font settings. Callers get this same instance back from
             // GetProperty and are not given a copy.
             SkinFontDialogSet = new TalretecParameterSet(647);
-            SkinFontDialogSet.SetInt(16384, 4, -12);
-            SkinFontDialogSet.SetInt(16385, 8, 1);
+            SkinFontDialogSet.SetInt(16384, Def.PIT_I4, -12);
+            SkinFontDialogSet.SetInt(16385, Def.PIT_UI4, 1);
             SkinFontDialogSet.SetString(16386, "굴림");
 
             TalretecParameterSet paramSet;
 
             paramSet = new TalretecParameterSet(32772);
-            paramSet.SetUInt(40964, 6, 2);
-            paramSet.SetUInt(40961, 6, 4);
+            paramSet.SetUInt(40964, Def.PIT_UI1, 2);
+            paramSet.SetUInt(40961, Def.PIT_UI1, 4);
             // Each colour property starts with its own new parameter set. Two colours sharing one
             // set would change together.
             ShapeColor = new HslColorProperty(paramSet);
 
             paramSet = new TalretecParameterSet(32772);
-            paramSet.SetUInt(40964, 6, 2);
-            paramSet.SetUInt(40961, 6, 4);
+            paramSet.SetUInt(40964, Def.PIT_UI1, 2);
+            paramSet.SetUInt(40961, Def.PIT_UI1, 4);
             OutlineColor = new HslColorProperty(paramSet);
 
             paramSet = new TalretecParameterSet(32772);
-            paramSet.SetUInt(40964, 6, 2);
-            paramSet.SetUInt(40961, 6, 13);
+            paramSet.SetUInt(40964, Def.PIT_UI1, 2);
+            paramSet.SetUInt(40961, Def.PIT_UI1, 13);
             TableOutlineColor = new HslColorProperty(paramSet);
 
             paramSet = new TalretecParameterSet(32772);
-            paramSet.SetUInt(40964, 6, 2);
-            paramSet.SetUInt(40961, 6, 13);
+            paramSet.SetUInt(40964, Def.PIT_UI1, 2);
+            paramSet.SetUInt(40961, Def.PIT_UI1, 13);
             TextColor = new HslColorProperty(paramSet);
 
             paramSet = new TalretecParameterSet(32772);
-            paramSet.SetUInt(40964, 6, 2);
-            paramSet.SetUInt(40961, 6, 4);
+            paramSet.SetUInt(40964, Def.PIT_UI1, 2);
+            paramSet.SetUInt(40961, Def.PIT_UI1, 4);
             TextOutlineColor = new HslColorProperty(paramSet);
 
             // This is the default table border style. It is kept only in memory: RegWriteValue
@@ -202,88 +202,88 @@ namespace Hsl
             // Each language gets its own date/time set, built the same way. SetProperty copies
             // items into these existing instances, so references already handed out stay current.
             DefaultDateTimeKor = new TalretecParameterSet(641);
-            DefaultDateTimeKor.SetInt(16384, 4, 0);
-            DefaultDateTimeKor.SetInt(16386, 4, 0);
+            DefaultDateTimeKor.SetInt(16384, Def.PIT_I4, 0);
+            DefaultDateTimeKor.SetInt(16386, Def.PIT_I4, 0);
 
             DefaultDateTimeJpn = new TalretecParameterSet(641);
-            DefaultDateTimeJpn.SetInt(16384, 4, 0);
-            DefaultDateTimeJpn.SetInt(16386, 4, 0);
+            DefaultDateTimeJpn.SetInt(16384, Def.PIT_I4, 0);
+            DefaultDateTimeJpn.SetInt(16386, Def.PIT_I4, 0);
 
             DefaultDateTimeEnu = new TalretecParameterSet(641);
-            DefaultDateTimeEnu.SetInt(16384, 4, 0);
-            DefaultDateTimeEnu.SetInt(16386, 4, 0);
+            DefaultDateTimeEnu.SetInt(16384, Def.PIT_I4, 0);
+            DefaultDateTimeEnu.SetInt(16386, Def.PIT_I4, 0);
 
             DefaultDateTimeAra = new TalretecParameterSet(641);
-            DefaultDateTimeAra.SetInt(16384, 4, 0);
-            DefaultDateTimeAra.SetInt(16386, 4, 0);
+            DefaultDateTimeAra.SetInt(16384, Def.PIT_I4, 0);
+            DefaultDateTimeAra.SetInt(16386, Def.PIT_I4, 0);
 
             DefaultDateTimeChs = new TalretecParameterSet(641);
-            DefaultDateTimeChs.SetInt(16384, 4, 0);
-            DefaultDateTimeChs.SetInt(16386, 4, 0);
+            DefaultDateTimeChs.SetInt(16384, Def.PIT_I4, 0);
+            DefaultDateTimeChs.SetInt(16386, Def.PIT_I4, 0);
 
             DefaultDateTimeCht = new TalretecParameterSet(641);
-            DefaultDateTimeCht.SetInt(16384, 4, 0);
-            DefaultDateTimeCht.SetInt(16386, 4, 0);
+            DefaultDateTimeCht.SetInt(16384, Def.PIT_I4, 0);
+            DefaultDateTimeCht.SetInt(16386, Def.PIT_I4, 0);
 
             DefaultDateTimeDe = new TalretecParameterSet(641);
-            DefaultDateTimeDe.SetInt(16384, 4, 0);
-            DefaultDateTimeDe.SetInt(16386, 4, 0);
+            DefaultDateTimeDe.SetInt(16384, Def.PIT_I4, 0);
+            DefaultDateTimeDe.SetInt(16386, Def.PIT_I4, 0);
 
             DefaultDateTimePt = new TalretecParameterSet(641);
-            DefaultDateTimePt.SetInt(16384, 4, 0);
-            DefaultDateTimePt.SetInt(16386, 4, 0);
+            DefaultDateTimePt.SetInt(16384, Def.PIT_I4, 0);
+            DefaultDateTimePt.SetInt(16386, Def.PIT_I4, 0);
 
             DefaultDateTimeRu = new TalretecParameterSet(641);
-            DefaultDateTimeRu.SetInt(16384, 4, 0);
-            DefaultDateTimeRu.SetInt(16386, 4, 0);
+            DefaultDateTimeRu.SetInt(16384, Def.PIT_I4, 0);
+            DefaultDateTimeRu.SetInt(16386, Def.PIT_I4, 0);
 
             DefaultDateTimeEs = new TalretecParameterSet(641);
-            DefaultDateTimeEs.SetInt(16384, 4, 0);
-            DefaultDateTimeEs.SetInt(16386, 4, 0);
+            DefaultDateTimeEs.SetInt(16384, Def.PIT_I4, 0);
+            DefaultDateTimeEs.SetInt(16386, Def.PIT_I4, 0);
 
             DefaultDateTimeFar = new TalretecParameterSet(641);
-            DefaultDateTimeFar.SetInt(16384, 4, 0);
-            DefaultDateTimeFar.SetInt(16386, 4, 0);
+            DefaultDateTimeFar.SetInt(16384, Def.PIT_I4, 0);
+            DefaultDateTimeFar.SetInt(16386, Def.PIT_I4, 0);
 
             DefaultDateTimeIt = new TalretecParameterSet(641);
-            DefaultDateTimeIt.SetInt(16384, 4, 0);
-            DefaultDateTimeIt.SetInt(16386, 4, 0);
+            DefaultDateTimeIt.SetInt(16384, Def.PIT_I4, 0);
+            DefaultDateTimeIt.SetInt(16386, Def.PIT_I4, 0);
 
             DefaultDateTimePo = new TalretecParameterSet(641);
-            DefaultDateTimePo.SetInt(16384, 4, 0);
-            DefaultDateTimePo.SetInt(16386, 4, 0);
+            DefaultDateTimePo.SetInt(16384, Def.PIT_I4, 0);
+            DefaultDateTimePo.SetInt(16386, Def.PIT_I4, 0);
 
             DefaultDateTimeGb = new TalretecParameterSet(641);
-            DefaultDateTimeGb.SetInt(16384, 4, 0);
-            DefaultDateTimeGb.SetInt(16386, 4, 0);
+            DefaultDateTimeGb.SetInt(16384, Def.PIT_I4, 0);
+            DefaultDateTimeGb.SetInt(16386, Def.PIT_I4, 0);
 
             DefaultDateTimeNl = new TalretecParameterSet(641);
-            DefaultDateTimeNl.SetInt(16384, 4, 0);
-            DefaultDateTimeNl.SetInt(16386, 4, 0);
+            DefaultDateTimeNl.SetInt(16384, Def.PIT_I4, 0);
+            DefaultDateTimeNl.SetInt(16386, Def.PIT_I4, 0);
 
             DefaultDateTimeFr = new TalretecParameterSet(641);
-            DefaultDateTimeFr.SetInt(16384, 4, 0);
-            DefaultDateTimeFr.SetInt(16386, 4, 0);
+            DefaultDateTimeFr.SetInt(16384, Def.PIT_I4, 0);
+            DefaultDateTimeFr.SetInt(16386, Def.PIT_I4, 0);
 
             DefaultDateTimeVie = new TalretecParameterSet(641);
-            DefaultDateTimeVie.SetInt(16384, 4, 0);
-            DefaultDateTimeVie.SetInt(16386, 4, 0);
+            DefaultDateTimeVie.SetInt(16384, Def.PIT_I4, 0);
+            DefaultDateTimeVie.SetInt(16386, Def.PIT_I4, 0);
 
             DefaultDateTimeTha = new TalretecParameterSet(641);
-            DefaultDateTimeTha.SetInt(16384, 4, 0);
-            DefaultDateTimeTha.SetInt(16386, 4, 0);
+            DefaultDateTimeTha.SetInt(16384, Def.PIT_I4, 0);
+            DefaultDateTimeTha.SetInt(16386, Def.PIT_I4, 0);
 
             DefaultDateTimeBur = new TalretecParameterSet(641);
-            DefaultDateTimeBur.SetInt(16384, 4, 0);
-            DefaultDateTimeBur.SetInt(16386, 4, 0);
+            DefaultDateTimeBur.SetInt(16384, Def.PIT_I4, 0);
+            DefaultDateTimeBur.SetInt(16386, Def.PIT_I4, 0);
 
             DefaultDateTimeLao = new TalretecParameterSet(641);
-            DefaultDateTimeLao.SetInt(16384, 4, 0);
-            DefaultDateTimeLao.SetInt(16386, 4, 0);
+            DefaultDateTimeLao.SetInt(16384, Def.PIT_I4, 0);
+            DefaultDateTimeLao.SetInt(16386, Def.PIT_I4, 0);
 
             DefaultDateTimeFrCa = new TalretecParameterSet(641);
-            DefaultDateTimeFrCa.SetInt(16384, 4, 0);
-            DefaultDateTimeFrCa.SetInt(16386, 4, 0);
+            DefaultDateTimeFrCa.SetInt(16384, Def.PIT_I4, 0);
+            DefaultDateTimeFrCa.SetInt(16386, Def.PIT_I4, 0);
 
             // AnimationPreview and IsContinueApplyAnimationEtc are replaced by stored values when
             // Init runs, so these defaults only hold before the first property access.
@@ -1640,8 +1640,8 @@ namespace Hsl
 			}
 
 			// SaveBraille writes back these same three item ids under the same key names.
-			set.SetUInt(28672, 6, code);
-			set.SetUInt(28673, 4, height);
+			set.SetUInt(28672, Def.PIT_UI1, code);
+			set.SetUInt(28673, Def.PIT_I4, height);
 			set.SetString(28674, fontName);
 
 			return set;
@@ -1918,14 +1918,14 @@ namespace Hsl
 			int type = 0;
 			if (watermarkType != null)
 				type = watermarkType.Value;
-			set.SetUInt(16384, 9, type);
+			set.SetUInt(16384, Def.PIT_UI, type);
 
 			int placement = 0;
 			if (watermarkPlacement != null)
 				placement = watermarkPlacement.Value;
 			// Placement is reduced to two states: 0 stays 0 and any other stored value, such as 2,
 			// becomes 1.
-			set.SetUInt(16386, 9, placement == 0 ? 0 : 1);
+			set.SetUInt(16386, Def.PIT_UI, placement == 0 ? 0 : 1);
 
 			string picturePath = string.Empty;
 			string path;
@@ -1946,7 +1946,7 @@ namespace Hsl
 			{
 				pictureBrightness = int.Parse(pictureBrightnessStr);
 			}
-			set.SetInt(16409, 5, pictureBrightness);
+			set.SetInt(16409, Def.PIT_I, pictureBrightness);
 
 			int pictureConstrast = 0;
 			string pictureConstrastStr;
@@ -1954,7 +1954,7 @@ namespace Hsl
 			{
 				pictureConstrast = int.Parse(pictureConstrastStr);
 			}
-			set.SetInt(16406, 5, pictureConstrast);
+			set.SetInt(16406, Def.PIT_I, pictureConstrast);
 
 			int pictureZoom = 0;
 			string pictureZoomStr;
@@ -1962,7 +1962,7 @@ namespace Hsl
 			{
 				pictureZoom = int.Parse(pictureZoomStr);
 			}
-			set.SetInt(16407, 5, pictureZoom);
+			set.SetInt(16407, Def.PIT_I, pictureZoom);
 
 			int pictureTransparent = 0;
 			string pictureTransparentStr;
@@ -1970,7 +1970,7 @@ namespace Hsl
 			{
 				pictureTransparent = int.Parse(pictureTransparentStr);
 			}
-			set.SetInt(16408, 5, pictureTransparent);
+			set.SetInt(16408, Def.PIT_I, pictureTransparent);
 
 			// This value is looked up in the picture info dictionary under the Brightness key,
 			// with default 70.
@@ -1980,7 +1980,7 @@ namespace Hsl
 			{
 				textColor = int.Parse(textColorStr);
 			}
-			set.SetInt(16389, 5, textColor);
+			set.SetInt(16389, Def.PIT_I, textColor);
 
 			string text = string.Empty;
 			string textStr;
@@ -2006,7 +2006,7 @@ namespace Hsl
 				}
 			}
 			set.SetString(16426, fontStr);
-			set.SetUInt(16428, 6, 1);
+			set.SetUInt(16428, Def.PIT_UI1, 1);
 
 			// Default size 8000 applies when no size is stored.
 			int fontSize = 8000;
@@ -2019,7 +2019,7 @@ namespace Hsl
 					fontSize = int.Parse(fontSizeStr);
 				}
 			}
-			set.SetInt(16429, 4, fontSize);
+			set.SetInt(16429, Def.PIT_I4, fontSize);
 
 			int fontStyle = 0;
 			string fontStyleStr;
@@ -2031,7 +2031,7 @@ namespace Hsl
 					fontStyle = int.Parse(fontStyleStr);
 				}
 			}
-			set.SetUInt(16438, 8, fontStyle);
+			set.SetUInt(16438, Def.PIT_UI4, fontStyle);
 
 			int fontOrientation = 0;
 			string fontOrientationStr;
@@ -2043,7 +2043,7 @@ namespace Hsl
 					fontOrientation = int.Parse(fontOrientationStr);
 				}
 			}
-			set.SetUInt(16440, 6, fontOrientation);
+			set.SetUInt(16440, Def.PIT_UI1, fontOrientation);
 
 			int fontColor = 0;
 			string fontColorStr;
@@ -2055,7 +2055,7 @@ namespace Hsl
 					fontColor = int.Parse(fontColorStr);
 				}
 			}
-			set.SetInt(16439, 5, fontColor);
+			set.SetInt(16439, Def.PIT_I, fontColor);
 
 			// Text transparency defaults to 50 when not stored.
 			int transparentValue = 50;
@@ -2064,9 +2064,9 @@ namespace Hsl
 			{
 				transparentValue = int.Parse(transparentValueStr);
 			}
-			set.SetInt(16388, 5, transparentValue);
+			set.SetInt(16388, Def.PIT_I, transparentValue);
 
-			set.SetUInt(16434, 6, 0); //default false
+			set.SetUInt(16434, Def.PIT_UI1, 0); //default false
 
 			return set;
 		}
@@ -2089,7 +2089,7 @@ namespace Hsl
                     isTurnOn = false;
             }
 
-            set.SetUInt(itemId, 6, isTurnOn ? 1 : 0);
+            set.SetUInt(itemId, Def.PIT_UI1, isTurnOn ? 1 : 0);
         }
 
         /// <summary>

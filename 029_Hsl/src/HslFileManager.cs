@@ -150,16 +150,16 @@ namespace Hsl
             BriraTor.TalretecParameterArray paramArray = new BriraTor.TalretecParameterArray(1);
             paramArray.SetString(0, filePath);
             paramSet.SetItemArray(28672, paramArray); // HslDef.HPRM_PathArray = 28672, 
-            paramSet.SetUInt(28673, 6, forcedReadOnly ? 1 : 0); // HslDef.HPRM_ReadOnly = 28673, HST_UInt / ReqSet : bool
-            paramSet.SetUInt(28676, 6, isSlideShow ? 1 : 0); // HslDef.HPRM_IsSlideShow = 28676, HST_UInt / ReqSet : bool
-            paramSet.SetUInt(28677, 6, isLauncher ? 1 : 0); // HST_UInt / ReqSet : bool
+            paramSet.SetUInt(28673, BriraTor.Def.PIT_UI1, forcedReadOnly ? 1 : 0); // HslDef.HPRM_ReadOnly = 28673, HST_UInt / ReqSet : bool
+            paramSet.SetUInt(28676, BriraTor.Def.PIT_UI1, isSlideShow ? 1 : 0); // HslDef.HPRM_IsSlideShow = 28676, HST_UInt / ReqSet : bool
+            paramSet.SetUInt(28677, BriraTor.Def.PIT_UI1, isLauncher ? 1 : 0); // HST_UInt / ReqSet : bool
 
             bool retValue = false;
             lock (this.FileSerializeLock)
             {
                 this.isFileSerialize = true;
                 frame.FrameWindow.IsUpdateLock = true;
-                retValue = frame.ExecuteSetAction(53761, paramSet); 
+                retValue = frame.ExecuteSetAction(HslAID.HSLAID_OPEN_DOCUMENT, paramSet); 
 
                 // The launcher is closed even when the open action fails.
                 if (HslApp.FrameManager.CurrentFrame.Launcher != null)

@@ -1516,7 +1516,7 @@ namespace Hsl
 		{
 			TalretecParameterSet pSet = new TalretecParameterSet((int)ACTION_ID.TOTAL_FIND);
 			pSet.SetString(ARGUMENT_ID.TOTALFIND_SEARCHTEXT, e.EventData);
-			pSet.SetUInt(ARGUMENT_ID.TOTALSEARCHINFO, 6, 0);
+			pSet.SetUInt(ARGUMENT_ID.TOTALSEARCHINFO, Def.PIT_UI1, 0);
 			ExecuteSetAction(ActionDefID.TOTALFIND, pSet); // 32931
 			pSet.Dispose(); pSet = null;
 
@@ -2925,7 +2925,7 @@ namespace Hsl
 		{
 			TalretecParameterSet pSet = new TalretecParameterSet((int)ACTION_SET_ID.TTS);
 			pSet.SetString(ARGUMENT_ID.TTS_STR, strTts);
-			pSet.SetInt(ARGUMENT_ID.TTS_PARAM2, 4, index);
+			pSet.SetInt(ARGUMENT_ID.TTS_PARAM2, Def.PIT_I4, index);
 			ExecuteSetAction(ActionDefID.TTS, pSet); // 34827;
 			pSet.Dispose(); pSet = null;
 		}

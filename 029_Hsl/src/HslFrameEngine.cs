@@ -667,12 +667,12 @@ namespace Hsl
                         // Actions 0xD903 and 0xD904 carry a value and are run through a parameter
                         // set. Actions 0xD900–0xD902 and 0xD905 run plainly. Any other code
                         // replies "0:0".
-                        case 0xD903: itemID = 714; stateType = 0x4000; break;
-                        case 0xD904: itemID = 715; stateType = 0x4000; break;
-                        case 0xD900:
-                        case 0xD901:
-                        case 0xD902:
-                        case 0xD905:
+                        case HslAID.HSLAID_STT_DISPLAY_POSITION: itemID = 714; stateType = 0x4000; break;
+                        case HslAID.HSLAID_STT_DISPLAY_TEXTSIZE: itemID = 715; stateType = 0x4000; break;
+                        case HslAID.HSLAID_STT_ENABLE:
+                        case HslAID.HSLAID_STT_VISIBLE:
+                        case HslAID.HSLAID_STT_SAVECONTENTS:
+                        case HslAID.HSLAID_STT_SERVICE_STARTSTOP:
                             break;
                         default:
                             return "0:0"; //unknown action
@@ -686,7 +686,7 @@ namespace Hsl
                     {
                         TalretecParameterSet param = new TalretecParameterSet(itemID);//레이아웃적용
                         // The parameter set is disposed right after the action runs.
-                        param.SetUInt(stateType, 8, val);
+                        param.SetUInt(stateType, Def.PIT_UI4, val);
                         targetFrame.ExecuteSetAction(comm, param);
                         param.Dispose();
                         param = null;

@@ -3,6 +3,7 @@ using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using Talretec.Office.Dlg;
 using System;
+using Hsl.Define;
 
 namespace Hsl.Dlg
 {
@@ -58,8 +59,8 @@ namespace Hsl.Dlg
 				{
 					// The chosen zero-based list index is sent as the slide to jump to. It matches
 					// the slide because every title is listed.
-					set.SetUInt(16385, 8, iSel);
-					hslFrame.ExecuteSetAction(0x8901, set);
+					set.SetUInt(16385, BriraTor.Def.PIT_UI4, iSel);
+					hslFrame.ExecuteSetAction(HslAID.HSLAID_SHOW_GOTO_NAVIGATOR_PAGE_INDEX, set);
 				}
 			}
 			base.Close();

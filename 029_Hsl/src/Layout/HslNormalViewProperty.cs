@@ -165,17 +165,17 @@ namespace Hsl.Layout
         {
             var set = new TalretecParameterSet(646);
 
-            set.SetUInt(16384, 6, IsOutlineIcon ? 1 : 0);
+            set.SetUInt(16384, Def.PIT_UI1, IsOutlineIcon ? 1 : 0);
             if (IsOutlineIcon)
-                set.SetFloat(16389, 10, (float)RestoreVerticalRatio);
+                set.SetFloat(16389, Def.PIT_F, (float)RestoreVerticalRatio);
             else
-                set.SetFloat(16389, 10, (float)RestoreVerticalOutlineRatio);
-            set.SetUInt(16387, 6, (int)ThumbnailViewSplitterState);
-            set.SetUInt(16385, 6, IsSnapVertical == true ? 1 : 0);
+                set.SetFloat(16389, Def.PIT_F, (float)RestoreVerticalOutlineRatio);
+            set.SetUInt(16387, Def.PIT_UI1, (int)ThumbnailViewSplitterState);
+            set.SetUInt(16385, Def.PIT_UI1, IsSnapVertical == true ? 1 : 0);
             // Casting to int first drops the fraction before storing the value as a float. For
             // example, 90000.7 is stored as 90000.
-            set.SetFloat(16391, 10, (float)(int)RestoreHorizontalRatio);
-            set.SetUInt(16388, 6, (int)NoteViewSplitterState);
+            set.SetFloat(16391, Def.PIT_F, (float)(int)RestoreHorizontalRatio);
+            set.SetUInt(16388, Def.PIT_UI1, (int)NoteViewSplitterState);
 
             return set;
         }

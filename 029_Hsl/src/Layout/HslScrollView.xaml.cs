@@ -1078,7 +1078,7 @@ public partial class HslScrollView : Grid, IDisposable, HslAppModule.IHslViewScr
         {
             SetFocus();
         }
-        frame.ExecuteAction(34167);
+        frame.ExecuteAction(HslAID.HSLAID_MOVE_NEXT_PAGE);
     }
 
     private void PageUpButton_Click(object sender, RoutedEventArgs e)
@@ -1099,7 +1099,7 @@ public partial class HslScrollView : Grid, IDisposable, HslAppModule.IHslViewScr
             SetFocus();
         }
 
-        frame.ExecuteAction(34166);
+        frame.ExecuteAction(HslAID.HSLAID_MOVE_PREV_PAGE);
     }
     #endregion
 

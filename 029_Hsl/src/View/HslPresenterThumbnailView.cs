@@ -294,7 +294,7 @@ namespace Hsl.View
             moveActiveSet.SetUInt(16385, Def.PIT_UI4, targetPageIndex);
             // Parameter set 534, carrying the page index under item 16385, is passed to action
             // 35073 through the site; the set is disposed once the call returns.
-            Site.ExecuteAction(35073, moveActiveSet);
+            Site.ExecuteAction(HslAID.HSLAID_SHOW_GOTO_NAVIGATOR_PAGE_INDEX, moveActiveSet);
             moveActiveSet.Dispose();
             moveActiveSet = null;
         }

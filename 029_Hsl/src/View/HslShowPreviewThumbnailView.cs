@@ -288,7 +288,7 @@ namespace Hsl.View
             // through the site and is disposed right after.
             TalretecParameterSet moveActiveSet = new TalretecParameterSet(534);
             moveActiveSet.SetUInt(16385, Def.PIT_UI4, targetPageIndex);
-            Site.ExecuteAction(35073, moveActiveSet);
+            Site.ExecuteAction(HslAID.HSLAID_SHOW_GOTO_NAVIGATOR_PAGE_INDEX, moveActiveSet);
 
             moveActiveSet.Dispose();
             moveActiveSet = null;

@@ -319,7 +319,7 @@ namespace Hsl.Actor.SlideShow
             // 914400 is passed as the units-per-inch factor when converting points; for example, 1
             // pt gives 914400 / 72 = 12700, so 0.25 pt gives 3175.
             float emu_width = UnitConverter.PtToLogical(widthList[itemIndex], 914400);
-            set.SetFloat((int)BriraTor.TalretecParameterID.OFFICE_CHANGE_PEN_WIDTH, 10, emu_width);
+            set.SetFloat((int)BriraTor.TalretecParameterID.OFFICE_CHANGE_PEN_WIDTH, BriraTor.Def.PIT_F, emu_width);
 
             return set;
         }
