@@ -218,24 +218,24 @@ namespace Hword
         {
             #region 색상쪽
             BriraTor.TalretecParameterSet pset = new BriraTor.TalretecParameterSet( 0x8004 );
-            pset.SetUInt( 0xA004, 6, 2 );
-            pset.SetUInt( 0xA001, 6, 4 );
+            pset.SetUInt( 0xA004, BriraTor.Def.PIT_UI1, 2 );
+            pset.SetUInt( 0xA001, BriraTor.Def.PIT_UI1, 4 );
             OutlineColor = new HwordColorProperty(pset) ;
 
             BriraTor.TalretecParameterSet pset2 = new BriraTor.TalretecParameterSet( 0x8004 );
-            pset2.SetUInt( 0xA004, 6, 2 );
-            pset2.SetUInt( 0xA001, 6, 4 );
+            pset2.SetUInt( 0xA004, BriraTor.Def.PIT_UI1, 2 );
+            pset2.SetUInt( 0xA001, BriraTor.Def.PIT_UI1, 4 );
             FillColor = new HwordColorProperty(pset2) ;
             PatterFillIndex = 0;
 
             BriraTor.TalretecParameterSet pset3 = new BriraTor.TalretecParameterSet( 0x8004 );
-            pset3.SetUInt( 0xA004, 6, 2 );
-            pset3.SetUInt( 0xA001, 6, 4 );
+            pset3.SetUInt( 0xA004, BriraTor.Def.PIT_UI1, 2 );
+            pset3.SetUInt( 0xA001, BriraTor.Def.PIT_UI1, 4 );
             PictureColor = new HwordColorProperty(pset3 ) ;
 
             BriraTor.TalretecParameterSet pset5 = new BriraTor.TalretecParameterSet( 0x8004 );
-            pset5.SetUInt( 0xA004, 6, 2 );
-            pset5.SetUInt( 0xA001, 6, 4 );
+            pset5.SetUInt( 0xA004, BriraTor.Def.PIT_UI1, 2 );
+            pset5.SetUInt( 0xA001, BriraTor.Def.PIT_UI1, 4 );
             TableOutlineColor = new HwordColorProperty(pset5);
 
             // TableFillColor and TableOutlineColor share one parameter set object. Disposing
@@ -247,8 +247,8 @@ namespace Hword
             TextColor = new HwordColorProperty(pset8);
 
             BriraTor.TalretecParameterSet pset7 = new BriraTor.TalretecParameterSet( 0x8004 );
-            pset7.SetUInt( 0xA004, 6, 2 );
-            pset7.SetUInt( 0xA001, 6, 4 );
+            pset7.SetUInt( 0xA004, BriraTor.Def.PIT_UI1, 2 );
+            pset7.SetUInt( 0xA001, BriraTor.Def.PIT_UI1, 4 );
             TextOutlineColor = new HwordColorProperty(pset7) ;
 
             // Shade and underline colours start with no set, so their state is None and
@@ -259,8 +259,8 @@ namespace Hword
 
             WorkspaceFillColor = new BriraTor.TalretecParameterSet( 113 );
             BriraTor.TalretecParameterSet foregroundColor = new BriraTor.TalretecParameterSet( 0x8004 );
-            foregroundColor.SetUInt( 0, 6, 2 );
-            foregroundColor.SetUInt( 1, 6, 4 );
+            foregroundColor.SetUInt( 0, BriraTor.Def.PIT_UI1, 2 );
+            foregroundColor.SetUInt( 1, BriraTor.Def.PIT_UI1, 4 );
             // The foreground set is disposed right after being added. This relies on SetItemSet
             // keeping its own copy, as the comment in the gradient loop below says.
             WorkspaceFillColor.SetItemSet( 512, foregroundColor );
@@ -275,20 +275,20 @@ namespace Hword
             WorkspaceFillImagePath = string.Empty;
 
             WorkspaceFillPatternForegroundColor = new BriraTor.TalretecParameterSet( 0x8004 );
-            WorkspaceFillPatternForegroundColor.SetUInt( 0, 6, 2 );
-            WorkspaceFillPatternForegroundColor.SetUInt( 1, 6, 4 );
+            WorkspaceFillPatternForegroundColor.SetUInt( 0, BriraTor.Def.PIT_UI1, 2 );
+            WorkspaceFillPatternForegroundColor.SetUInt( 1, BriraTor.Def.PIT_UI1, 4 );
 
             WorkspaceFillPatternBackgroundColor = new BriraTor.TalretecParameterSet( 0x8004 );
-            WorkspaceFillPatternBackgroundColor.SetUInt( 0, 6, 2 );
-            WorkspaceFillPatternBackgroundColor.SetUInt( 1, 6, 1 );
+            WorkspaceFillPatternBackgroundColor.SetUInt( 0, BriraTor.Def.PIT_UI1, 2 );
+            WorkspaceFillPatternBackgroundColor.SetUInt( 1, BriraTor.Def.PIT_UI1, 1 );
 
             // The three gradient defaults are built the same way with two stops at positions 0 and
             // 1. Only the float written to item 525 differs: 90 here, 55 for the line and
             // text-fill gradients.
             shapeGradientFill = new BriraTor.TalretecParameterSet( 110 );
-            shapeGradientFill.SetFloat( 525, 10, 90 );
-            shapeGradientFill.SetInt( 522, 5, 0 );
-            shapeGradientFill.SetInt( 523, 5, 0 );
+            shapeGradientFill.SetFloat( 525, BriraTor.Def.PIT_F, 90 );
+            shapeGradientFill.SetInt( 522, BriraTor.Def.PIT_I, 0 );
+            shapeGradientFill.SetInt( 523, BriraTor.Def.PIT_I, 0 );
             {
                 int nCount = 2;
                 float[] dPositions = new float[2] { 0, 1 };
@@ -298,15 +298,15 @@ namespace Hword
                     for( int i = 0; i < nCount; ++i )
                     {
                         BriraTor.TalretecParameterSet color = new BriraTor.TalretecParameterSet( 127 );
-                        color.SetUInt( 0, 6, 2 );	//!< Auto
+                        color.SetUInt( 0, BriraTor.Def.PIT_UI1, 2 );	//!< Auto
                         // The stop at position 0 gets the value 4 and the stop at position 1 gets
                         // the value 1.
-                        color.SetUInt( 1, 6, i == 1 ? 1 : 4 );	//!< Rgb or Black
+                        color.SetUInt( 1, BriraTor.Def.PIT_UI1, i == 1 ? 1 : 4 );	//!< Rgb or Black
 
                         BriraTor.TalretecParameterSet stop = new BriraTor.TalretecParameterSet( 111 );
-                        stop.SetFloat( 512, 10, dPositions[i] );
+                        stop.SetFloat( 512, BriraTor.Def.PIT_F, dPositions[i] );
                         stop.SetItemSet( 513, color );				//!< Color PSet
-                        stop.SetFloat( 514, 10, 1.0f );
+                        stop.SetFloat( 514, BriraTor.Def.PIT_F, 1.0f );
                         gradientStopArray.SetItemSet( i, stop );
 
                         // PSet는 복사 되므로 Release 해 주어야 한다.
@@ -324,9 +324,9 @@ namespace Hword
             }
 
             lineGradientFill = new BriraTor.TalretecParameterSet( 110 );
-            lineGradientFill.SetFloat( 525, 10, 55 );
-            lineGradientFill.SetInt( 522, 5, 0 );
-            lineGradientFill.SetInt( 523, 5, 0 );
+            lineGradientFill.SetFloat( 525, BriraTor.Def.PIT_F, 55 );
+            lineGradientFill.SetInt( 522, BriraTor.Def.PIT_I, 0 );
+            lineGradientFill.SetInt( 523, BriraTor.Def.PIT_I, 0 );
             {
                 int nCount = 2;
                 float[] dPositions = new float[2] { 0, 1 };
@@ -336,13 +336,13 @@ namespace Hword
                     for( int i = 0; i < nCount; ++i )
                     {
                         BriraTor.TalretecParameterSet color = new BriraTor.TalretecParameterSet( 127 );
-                        color.SetUInt( 0, 6, 2 );	//!< Auto
-                        color.SetUInt( 1, 6, i == 1 ? 1 : 4 );	//!< Rgb or Black
+                        color.SetUInt( 0, BriraTor.Def.PIT_UI1, 2 );	//!< Auto
+                        color.SetUInt( 1, BriraTor.Def.PIT_UI1, i == 1 ? 1 : 4 );	//!< Rgb or Black
 
                         BriraTor.TalretecParameterSet stop = new BriraTor.TalretecParameterSet( 111 );
-                        stop.SetFloat( 512, 10, dPositions[i] );
+                        stop.SetFloat( 512, BriraTor.Def.PIT_F, dPositions[i] );
                         stop.SetItemSet( 513, color );				//!< Color PSet
-                        stop.SetFloat( 514, 10, 1.0f );
+                        stop.SetFloat( 514, BriraTor.Def.PIT_F, 1.0f );
                         gradientStopArray.SetItemSet( i, stop );
 
                         // PSet는 복사 되므로 Release 해 주어야 한다.
@@ -359,9 +359,9 @@ namespace Hword
             }
 
             textFillGradientFill = new BriraTor.TalretecParameterSet( 110 );
-            textFillGradientFill.SetFloat( 525, 10, 55 );
-            textFillGradientFill.SetInt( 522, 5, 0 );
-            textFillGradientFill.SetInt( 523, 5, 0 );
+            textFillGradientFill.SetFloat( 525, BriraTor.Def.PIT_F, 55 );
+            textFillGradientFill.SetInt( 522, BriraTor.Def.PIT_I, 0 );
+            textFillGradientFill.SetInt( 523, BriraTor.Def.PIT_I, 0 );
             {
                 int nCount = 2;
                 float[] dPositions = new float[2] { 0, 1 };
@@ -371,13 +371,13 @@ namespace Hword
                     for( int i = 0; i < nCount; ++i )
                     {
                         BriraTor.TalretecParameterSet color = new BriraTor.TalretecParameterSet( 127 );
-                        color.SetUInt( 0, 6, 2 );	//!< Auto
-                        color.SetUInt( 1, 6, i == 1 ? 1 : 4 );	//!< Rgb or Black
+                        color.SetUInt( 0, BriraTor.Def.PIT_UI1, 2 );	//!< Auto
+                        color.SetUInt( 1, BriraTor.Def.PIT_UI1, i == 1 ? 1 : 4 );	//!< Rgb or Black
 
                         BriraTor.TalretecParameterSet stop = new BriraTor.TalretecParameterSet( 111 );
-                        stop.SetFloat( 512, 10, dPositions[i] );
+                        stop.SetFloat( 512, BriraTor.Def.PIT_F, dPositions[i] );
                         stop.SetItemSet( 513, color );				//!< Color PSet
-                        stop.SetFloat( 514, 10, 1.0f );
+                        stop.SetFloat( 514, BriraTor.Def.PIT_F, 1.0f );
                         gradientStopArray.SetItemSet( i, stop );
 
                         // PSet는 복사 되므로 Release 해 주어야 한다.

@@ -392,8 +392,8 @@ namespace Hword
                                  TalretecParameterSet set = new TalretecParameterSet(9);
 
                                  set.SetString(512, e.EventData);
-                                 set.SetUInt(513, 8, 0);
-                                 set.SetUInt(514, 8, 0);
+                                 set.SetUInt(513, Def.PIT_UI4, 0);
+                                 set.SetUInt(514, Def.PIT_UI4, 0);
 
                                  bool allTotallyFound = HwordBaseFrameManager<HwordViewerFrame>.Instance.ActiveFrame.FrameProxy.GetFindReplace(HwordBaseFrameManager<HwordViewerFrame>.Instance.ActiveFrame.Marker).IsAllFindItemVisited();
 

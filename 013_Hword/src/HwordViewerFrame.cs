@@ -217,8 +217,8 @@ namespace Hword
 					TalretecParameterSet parameterSet = new TalretecParameterSet(9);
 					parameterSet.SetString((int)HwordAppModule.HwordFind.SZ_FIND_NAME, e.EventData);
 					// The match-case and match-word options are always off for quick search.
-					parameterSet.SetUInt((int)HwordAppModule.HwordFind.FIND_USE_MATCH_CASE, 8, 0);
-					parameterSet.SetUInt((int)HwordAppModule.HwordFind.FIND_USE_MATCH_WORD, 8, 0);
+					parameterSet.SetUInt((int)HwordAppModule.HwordFind.FIND_USE_MATCH_CASE, Def.PIT_UI4, 0);
+					parameterSet.SetUInt((int)HwordAppModule.HwordFind.FIND_USE_MATCH_WORD, Def.PIT_UI4, 0);
 					HwordFrame targetFrame = HwordBaseFrameManager<HwordViewerFrame>.Instance.ActiveFrame;
 
                     // The find state is read from the active frame, which may not be this frame.

@@ -178,10 +178,10 @@ namespace Hword.Actor
             }
 
             // Item 37 is reset to 0 every time the dialog opens.
-            dlgSet.SetInt(37, 4, 0);
+            dlgSet.SetInt(37, BriraTor.Def.PIT_I4, 0);
 
             // 将整篇文件统计初始值传入对话框
-            dlgSet.SetUInt(36, 6, HwordFrame.Instance.ActiveFrame.IsShowTotalDocStatistics? 1 : 0);
+            dlgSet.SetUInt(36, BriraTor.Def.PIT_UI1, HwordFrame.Instance.ActiveFrame.IsShowTotalDocStatistics? 1 : 0);
         }
 
         /// <summary>

@@ -33,7 +33,7 @@ namespace Hword.Actor
             // Returning false stops a second instance from being created.
             if (modelessDlg != null)
             {
-                ((Dlg.FindDlg_Hword)modelessDlg).Set.SetUInt(6, 6, replaceMode);
+                ((Dlg.FindDlg_Hword)modelessDlg).Set.SetUInt(6, BriraTor.Def.PIT_UI1, replaceMode);
                 ((Dlg.FindDlg_Hword)modelessDlg).ResetReplaceMode();
                 modelessDlg.Show();//激活对话框
                 return false;
@@ -73,11 +73,11 @@ namespace Hword.Actor
         /// </summary>
         protected override void OnUpdateDlgSet(BriraTor.TalretecParameterSet dlgSet)
         {
-            dlgSet.SetUInt(6, 6, replaceMode);
+            dlgSet.SetUInt(6, BriraTor.Def.PIT_UI1, replaceMode);
             dlgSet.SetString(0, "");//查找模式第二个页面，查找输入框内容
             dlgSet.SetString(1, "");//查找模式第二个页面，替换输入框内容
-            dlgSet.SetUInt(4, 8, 0);
-            dlgSet.SetUInt(2, 8, 0);
+            dlgSet.SetUInt(4, BriraTor.Def.PIT_UI4, 0);
+            dlgSet.SetUInt(2, BriraTor.Def.PIT_UI4, 0);
         }
 
         /// <summary>

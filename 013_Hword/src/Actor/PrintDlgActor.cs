@@ -92,22 +92,22 @@ namespace Hword.Actor
                 var dlgSet = new BriraTor.TalretecParameterSet(dlgSetId);
 
                 if (engineSet.ItemExist(512))
-                    dlgSet.SetUInt(0, 8, engineSet.GetUInt(512));
+                    dlgSet.SetUInt(0, BriraTor.Def.PIT_UI4, engineSet.GetUInt(512));
 
                 if (engineSet.ItemExist(513))
                     dlgSet.SetString(1, engineSet.GetString(513));
 
                 if (engineSet.ItemExist(521))
-                    dlgSet.SetUInt(2, 9, engineSet.GetUInt(521));
+                    dlgSet.SetUInt(2, BriraTor.Def.PIT_UI, engineSet.GetUInt(521));
 
                 if (engineSet.ItemExist(523))
-                    dlgSet.SetInt(3, 5, engineSet.GetInt(523));
+                    dlgSet.SetInt(3, BriraTor.Def.PIT_I, engineSet.GetInt(523));
 
                 if (engineSet.ItemExist(524))
-                    dlgSet.SetInt(4, 5, engineSet.GetInt(524));
+                    dlgSet.SetInt(4, BriraTor.Def.PIT_I, engineSet.GetInt(524));
 
                 if (engineSet.ItemExist(525))
-                    dlgSet.SetInt(15, 4, engineSet.GetInt(525));
+                    dlgSet.SetInt(15, BriraTor.Def.PIT_I4, engineSet.GetInt(525));
 
                 // Engine item 4 is an array of reviewers, and each one may have its own array of
                 // reviewed documents. Both arrays are rebuilt at the same length in dialog types 6
@@ -129,7 +129,7 @@ namespace Hword.Actor
                         if (inSet.ItemExist(535))
                         {
                             var authorColor = inSet.GetUInt(535); // 审阅者颜色
-                            outSet.SetUInt(8, 9, authorColor);
+                            outSet.SetUInt(8, BriraTor.Def.PIT_UI, authorColor);
                         }
                         if (inSet.ItemExist(6)) // 共享文档审阅文档数组
                         {
@@ -146,11 +146,11 @@ namespace Hword.Actor
                                 string sFileName = inRwSet.GetString(536);
                                 outRwSet.SetString(11, sFileName);
                                 var iMarkofList = inRwSet.GetUInt(537);
-                                outRwSet.SetUInt(12, 9, iMarkofList);
+                                outRwSet.SetUInt(12, BriraTor.Def.PIT_UI, iMarkofList);
                                 var iMarkofMod = inRwSet.GetUInt(538);
-                                outRwSet.SetUInt(13, 9, iMarkofMod);
+                                outRwSet.SetUInt(13, BriraTor.Def.PIT_UI, iMarkofMod);
                                 var iMarkofEntry = inRwSet.GetUInt(539);
-                                outRwSet.SetUInt(14, 9, iMarkofEntry);
+                                outRwSet.SetUInt(14, BriraTor.Def.PIT_UI, iMarkofEntry);
                                 // SetItemSet is followed at once by Dispose, so the parent array
                                 // is relied on to keep its own copy.
                                 outRwArr.SetItemSet(j, outRwSet);
@@ -171,16 +171,16 @@ namespace Hword.Actor
                 }
 
                 if (engineSet.ItemExist(530))
-                    dlgSet.SetUInt(18, 9, engineSet.GetUInt(530));
+                    dlgSet.SetUInt(18, BriraTor.Def.PIT_UI, engineSet.GetUInt(530));
 
                 if (engineSet.ItemExist(531))
-                    dlgSet.SetUInt(19, 9, engineSet.GetUInt(531));
+                    dlgSet.SetUInt(19, BriraTor.Def.PIT_UI, engineSet.GetUInt(531));
 
                 if (engineSet.ItemExist(522))
-                    dlgSet.SetUInt(20, 9, engineSet.GetUInt(522));
+                    dlgSet.SetUInt(20, BriraTor.Def.PIT_UI, engineSet.GetUInt(522));
 
                 if (engineSet.ItemExist(532))
-                    dlgSet.SetInt(21, 4, engineSet.GetInt(532));
+                    dlgSet.SetInt(21, BriraTor.Def.PIT_I4, engineSet.GetInt(532));
 
                 if (engineSet.ItemExist(514))
                     dlgSet.SetString(22, engineSet.GetString(514));
@@ -192,13 +192,13 @@ namespace Hword.Actor
                     dlgSet.SetString(27, engineSet.GetString(517));
 
                 if (engineSet.ItemExist(518))
-                    dlgSet.SetInt(28, 4, engineSet.GetInt(518));
+                    dlgSet.SetInt(28, BriraTor.Def.PIT_I4, engineSet.GetInt(518));
 
                 if (engineSet.ItemExist(519))
-                    dlgSet.SetInt(29, 4, engineSet.GetInt(519));
+                    dlgSet.SetInt(29, BriraTor.Def.PIT_I4, engineSet.GetInt(519));
 
                 if (engineSet.ItemExist(520))
-                    dlgSet.SetInt(30, 4, engineSet.GetInt(520));
+                    dlgSet.SetInt(30, BriraTor.Def.PIT_I4, engineSet.GetInt(520));
 
                 // Engine item 515 fills both dialog item 31 and item 32.
                 if (engineSet.ItemExist(515))
@@ -216,12 +216,12 @@ namespace Hword.Actor
                 //发现文档Viewer中如果浏览窗口为隐藏，点击预览将禁止进入预览状态
                 //将活动文档有效放入对话框
                 if (!HwordFrame.Instance.ActiveFrame.FrameWindow.IsVisible())
-                    dlgSet.SetInt(33, 4, 0);
+                    dlgSet.SetInt(33, BriraTor.Def.PIT_I4, 0);
                 else
                 {
                     // Item 33 is 1 only when the frame window is visible and not already in
                     // preview, so the preview button is enabled only then.
-                    dlgSet.SetInt(33, 4, (HwordFrame.Instance.ActiveFrame.IsPreviewFrameMode()) ? 0 : 1);
+                    dlgSet.SetInt(33, BriraTor.Def.PIT_I4, (HwordFrame.Instance.ActiveFrame.IsPreviewFrameMode()) ? 0 : 1);
                 }
                 return dlgSet;
             }
@@ -230,34 +230,34 @@ namespace Hword.Actor
             {
                 var engineSet = new BriraTor.TalretecParameterSet(engineSetId);
                 if (dlgSet.ItemExist(0))
-                    engineSet.SetUInt(512, 8, dlgSet.GetUInt(0));
+                    engineSet.SetUInt(512, BriraTor.Def.PIT_UI4, dlgSet.GetUInt(0));
 
                 if (dlgSet.ItemExist(1))
                     engineSet.SetString(513, dlgSet.GetString(1));
 
                 if (dlgSet.ItemExist(2))
-                    engineSet.SetUInt(521, 9, dlgSet.GetUInt(2));
+                    engineSet.SetUInt(521, BriraTor.Def.PIT_UI, dlgSet.GetUInt(2));
 
                 if (dlgSet.ItemExist(3))
-                    engineSet.SetInt(523, 5, dlgSet.GetInt(3));
+                    engineSet.SetInt(523, BriraTor.Def.PIT_I, dlgSet.GetInt(3));
 
                 if (dlgSet.ItemExist(4))
-                    engineSet.SetInt(524, 5, dlgSet.GetInt(4));
+                    engineSet.SetInt(524, BriraTor.Def.PIT_I, dlgSet.GetInt(4));
 
                 if (dlgSet.ItemExist(15))
-                    engineSet.SetInt(525, 4, dlgSet.GetInt(15));
+                    engineSet.SetInt(525, BriraTor.Def.PIT_I4, dlgSet.GetInt(15));
 
                 if (dlgSet.ItemExist(18))
-                    engineSet.SetUInt(530, 9, dlgSet.GetUInt(18));
+                    engineSet.SetUInt(530, BriraTor.Def.PIT_UI, dlgSet.GetUInt(18));
 
                 if (dlgSet.ItemExist(19))
-                    engineSet.SetUInt(531, 9, dlgSet.GetUInt(19));
+                    engineSet.SetUInt(531, BriraTor.Def.PIT_UI, dlgSet.GetUInt(19));
 
                 if (dlgSet.ItemExist(20))
-                    engineSet.SetUInt(522, 9, dlgSet.GetUInt(20));
+                    engineSet.SetUInt(522, BriraTor.Def.PIT_UI, dlgSet.GetUInt(20));
 
                 if (dlgSet.ItemExist(21))
-                    engineSet.SetInt(532, 4, dlgSet.GetInt(21));
+                    engineSet.SetInt(532, BriraTor.Def.PIT_I4, dlgSet.GetInt(21));
 
                 if (dlgSet.ItemExist(22))
                     engineSet.SetString(514, dlgSet.GetString(22));
@@ -265,13 +265,13 @@ namespace Hword.Actor
                 // Items 23 to 25 are read as unsigned and stored as signed type 2. They go to the
                 // engine only, because ToDlgSet never sets them.
                 if (dlgSet.ItemExist(23))
-                    engineSet.SetInt(527, 2, dlgSet.GetUInt(23));
+                    engineSet.SetInt(527, BriraTor.Def.PIT_I1, dlgSet.GetUInt(23));
 
                 if (dlgSet.ItemExist(24))
-                    engineSet.SetInt(528, 2, dlgSet.GetUInt(24));
+                    engineSet.SetInt(528, BriraTor.Def.PIT_I1, dlgSet.GetUInt(24));
 
                 if (dlgSet.ItemExist(25))
-                    engineSet.SetInt(529, 2, dlgSet.GetUInt(25));
+                    engineSet.SetInt(529, BriraTor.Def.PIT_I1, dlgSet.GetUInt(25));
 
                 if (dlgSet.ItemExist(26))
                     engineSet.SetString(516, dlgSet.GetString(26));
@@ -280,13 +280,13 @@ namespace Hword.Actor
                     engineSet.SetString(517, dlgSet.GetString(27));
 
                 if (dlgSet.ItemExist(28))
-                    engineSet.SetInt(518, 4, dlgSet.GetInt(28));
+                    engineSet.SetInt(518, BriraTor.Def.PIT_I4, dlgSet.GetInt(28));
 
                 if (dlgSet.ItemExist(29))
-                    engineSet.SetInt(519, 4, dlgSet.GetInt(29));
+                    engineSet.SetInt(519, BriraTor.Def.PIT_I4, dlgSet.GetInt(29));
 
                 if (dlgSet.ItemExist(30))
-                    engineSet.SetInt(520, 4, dlgSet.GetInt(30));
+                    engineSet.SetInt(520, BriraTor.Def.PIT_I4, dlgSet.GetInt(30));
 
                 if (dlgSet.ItemExist(31))
                 {

@@ -113,14 +113,14 @@ namespace Hword.Actor
 
             using (TalretecParameterSet set = new TalretecParameterSet(41))
             {
-                set.SetUInt(512, 8, viewMode);
-                set.SetFloat(513, 10, zoomValue);
+                set.SetUInt(512, Def.PIT_UI4, viewMode);
+                set.SetFloat(513, Def.PIT_F, zoomValue);
                 // Item 514 is 0 only for multi-page view and 1 for every single-page mode,
                 // including plain zoom.
                 if ((viewMode == 4)) //여러쪽인 경우
-                    set.SetUInt(514, 8, 0);
+                    set.SetUInt(514, Def.PIT_UI4, 0);
                 else //싱글쪽 보기인 경우
-                    set.SetUInt(514, 8, 1);
+                    set.SetUInt(514, Def.PIT_UI4, 1);
                 var result = HwordBaseFrameManager<HwordViewerFrame>.Instance.ActiveFrame.ExecuteSetAction(54018, set);
                 return result;
             }

@@ -41,8 +41,8 @@ namespace Hword.Util
             // Builds an auto-colour set with value 0; the overload below keeps the same type and
             // only changes the stored value.
             TalretecParameterSet dlgset = new TalretecParameterSet((int)HwordDefine.Param.HPARAMSET_COLOR);
-            dlgset.SetUInt((int)HwordDefine.Param.HPARAM_ColorType, 6, (int)HwordDefine.ColorType.ColorTypeAuto);
-            dlgset.SetUInt((int)HwordDefine.Param.HPARAM_ColorValue, 6, 0x0);
+            dlgset.SetUInt((int)HwordDefine.Param.HPARAM_ColorType, Def.PIT_UI1, (int)HwordDefine.ColorType.ColorTypeAuto);
+            dlgset.SetUInt((int)HwordDefine.Param.HPARAM_ColorValue, Def.PIT_UI1, 0x0);
             return dlgset;
         }
 
@@ -52,8 +52,8 @@ namespace Hword.Util
         public static TalretecParameterSet ToAutoColorParameterSet(int color)
         {
             TalretecParameterSet dlgset = new TalretecParameterSet((int)HwordDefine.Param.HPARAMSET_COLOR);
-            dlgset.SetUInt((int)HwordDefine.Param.HPARAM_ColorType, 6, (int)HwordDefine.ColorType.ColorTypeAuto);
-            dlgset.SetUInt((int)HwordDefine.Param.HPARAM_ColorValue, 6, color);
+            dlgset.SetUInt((int)HwordDefine.Param.HPARAM_ColorType, Def.PIT_UI1, (int)HwordDefine.ColorType.ColorTypeAuto);
+            dlgset.SetUInt((int)HwordDefine.Param.HPARAM_ColorValue, Def.PIT_UI1, color);
             return dlgset;
         }
         /// <summary>
@@ -68,8 +68,8 @@ namespace Hword.Util
             // A null ColorInfo yields the same auto-colour set as ToAutoColorParameterSet().
             if (colorInfo == null)
             {
-                dlgSet.SetUInt((int)HwordDefine.Param.HPARAM_ColorType, 6, (int)HwordDefine.ColorType.ColorTypeAuto);
-                dlgSet.SetUInt((int)HwordDefine.Param.HPARAM_ColorValue, 6, 0x0);
+                dlgSet.SetUInt((int)HwordDefine.Param.HPARAM_ColorType, Def.PIT_UI1, (int)HwordDefine.ColorType.ColorTypeAuto);
+                dlgSet.SetUInt((int)HwordDefine.Param.HPARAM_ColorValue, Def.PIT_UI1, 0x0);
                 return dlgSet;
             }
 
@@ -78,16 +78,16 @@ namespace Hword.Util
             switch (colorInfo.Type)
             {
                 case ColorInfoType.ColorSchemeStyle:
-                    dlgSet.SetUInt((int)HwordDefine.Param.HPARAM_ColorType, 6, (int)HwordDefine.ColorType.ColorTypeScheme);
-                    dlgSet.SetUInt((int)HwordDefine.Param.HPARAM_ColorValue, 6, (int)colorInfo.ColorSchemeStyle);
+                    dlgSet.SetUInt((int)HwordDefine.Param.HPARAM_ColorType, Def.PIT_UI1, (int)HwordDefine.ColorType.ColorTypeScheme);
+                    dlgSet.SetUInt((int)HwordDefine.Param.HPARAM_ColorValue, Def.PIT_UI1, (int)colorInfo.ColorSchemeStyle);
                     break;
                 case ColorInfoType.Argb:
                 {
                     // Same low-byte-red packing as GetColor, so ToColorInfo(uint) and the RGB
                     // branch of ToColorInfo(TalretecParameterSet) can read it back.
                     int r = colorInfo.ArgbValue.R | colorInfo.ArgbValue.G << 8 | colorInfo.ArgbValue.B << 16;
-                    dlgSet.SetUInt((int)HwordDefine.Param.HPARAM_ColorType, 6, (int)HwordDefine.ColorType.ColorTypeRGB);
-                    dlgSet.SetUInt((int)HwordDefine.Param.HPARAM_ColorValue, 6, r);
+                    dlgSet.SetUInt((int)HwordDefine.Param.HPARAM_ColorType, Def.PIT_UI1, (int)HwordDefine.ColorType.ColorTypeRGB);
+                    dlgSet.SetUInt((int)HwordDefine.Param.HPARAM_ColorValue, Def.PIT_UI1, r);
                 }
                 break;
             }
@@ -109,8 +109,8 @@ namespace Hword.Util
                                 // Effect types are stored offset by COLOR_EFFECT_FIRST_PARAM;
                                 // ToColorInfo(TalretecParameterSet) subtracts the same offset, so the
                                 // two must change together.
-                                dlgColorEffect.SetUInt((int)HwordDefine.Param.HPARAM_ColorEffectType, 8, (int)(item.Type + (int)HwordDefine.ColorEffectparam.COLOR_EFFECT_FIRST_PARAM));
-                                dlgColorEffect.SetFloat((int)HwordDefine.Param.HPARAM_ColorEffectValue, 10, item.Value);
+                                dlgColorEffect.SetUInt((int)HwordDefine.Param.HPARAM_ColorEffectType, Def.PIT_UI4, (int)(item.Type + (int)HwordDefine.ColorEffectparam.COLOR_EFFECT_FIRST_PARAM));
+                                dlgColorEffect.SetFloat((int)HwordDefine.Param.HPARAM_ColorEffectValue, Def.PIT_F, item.Value);
 
                                 // Each item set is disposed right after it is stored, so the array
                                 // must keep its own copy or reference; the same holds for

@@ -302,12 +302,12 @@ namespace Hword.Actor.View
             public TalretecParameterSet ToDlgSet(TalretecParameterSet engineSet)
             {
                 TalretecParameterSet dlgSet = new TalretecParameterSet(dlgSetId);
-                dlgSet.SetUInt((int)HwordSetId.HWORDSETID_ZOOM_DLG.HWORD_ATTR_ZOOM_TYPE, 4, GetZoomIndex(engineSet));
+                dlgSet.SetUInt((int)HwordSetId.HWORDSETID_ZOOM_DLG.HWORD_ATTR_ZOOM_TYPE, Def.PIT_I4, GetZoomIndex(engineSet));
 
                 // The engine keeps zoom as a fraction and the dialog as a percentage: 1.25 becomes
                 // 125.
                 float percent = Convert.ToSingle(Math.Round((double)(engineSet.GetFloat((int)HwordSetId.HWORDSETID_ZOOM.HWORD_ATTR_ZOOM_VALUE) * 100)));
-                dlgSet.SetFloat((int)HwordSetId.HWORDSETID_ZOOM_DLG.HWORD_ATTR_ZOOM_DLG_VALUE, 10, percent);
+                dlgSet.SetFloat((int)HwordSetId.HWORDSETID_ZOOM_DLG.HWORD_ATTR_ZOOM_DLG_VALUE, Def.PIT_F, percent);
 
                 return dlgSet;
             }
@@ -318,17 +318,17 @@ namespace Hword.Actor.View
                 TalretecParameterSet engineSet = new TalretecParameterSet(engineSetId);
                 // Dialog index maps to engine type: 6 to 2, 7 to 1, 9 to 4, 8 to 3; any other
                 // index maps to 0.
-                engineSet.SetUInt((int)HwordSetId.HWORDSETID_ZOOM.HWORD_ATTR_ZOOM_TYPE, 4, GetZoomType(dlgSet));
+                engineSet.SetUInt((int)HwordSetId.HWORDSETID_ZOOM.HWORD_ATTR_ZOOM_TYPE, Def.PIT_I4, GetZoomType(dlgSet));
 
                 // 125 becomes 1.25. The round runs before dividing, so fractional percentages are
                 // dropped.
                 float percent = Convert.ToSingle(Math.Round(dlgSet.GetFloat((int)HwordSetId.HWORDSETID_ZOOM_DLG.HWORD_ATTR_ZOOM_DLG_VALUE)) / 100);
-                engineSet.SetFloat((int)HwordSetId.HWORDSETID_ZOOM.HWORD_ATTR_ZOOM_VALUE, 10, percent);
+                engineSet.SetFloat((int)HwordSetId.HWORDSETID_ZOOM.HWORD_ATTR_ZOOM_VALUE, Def.PIT_F, percent);
 
                 //Checked
-                engineSet.SetUInt((int)HwordSetId.HWORDSETID_ZOOM.HWORD_ATTR_TEST_VALUE, 8, 4);
+                engineSet.SetUInt((int)HwordSetId.HWORDSETID_ZOOM.HWORD_ATTR_TEST_VALUE, Def.PIT_UI4, 4);
                 int check = dlgSet.GetUInt(3);
-                engineSet.SetUInt((int)HwordSetId.HWORDSETID_ZOOM.HWORD_ATTR_TEST_VALUE, 8, check);
+                engineSet.SetUInt((int)HwordSetId.HWORDSETID_ZOOM.HWORD_ATTR_TEST_VALUE, Def.PIT_UI4, check);
 
                 return engineSet;
             }
