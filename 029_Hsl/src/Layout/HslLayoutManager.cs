@@ -450,9 +450,7 @@ namespace Hsl.Layout
             IHslViewLayout pViewLayout = GetViewLayout(layoutType);
             if (pViewLayout == null) return false;
 
-            bool result = pViewLayout.IsRestoreLayout();
-
-            return result;
+            return pViewLayout.IsRestoreLayout();
         }
 
         /// <summary>

@@ -574,9 +574,7 @@ namespace Hsl.View
                 return new Size();
             }
 
-            Size size = View.GetZoomSize(zoom);
-
-            return size;
+            return View.GetZoomSize(zoom);
         }
         #endregion IHslViewZoomSiteCli
 

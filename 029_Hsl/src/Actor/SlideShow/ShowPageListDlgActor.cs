@@ -64,11 +64,7 @@ namespace Hsl.Actor.SlideShow
         protected override IParameterSetConverter OnCreateParameterSetConverter()
         {
             // The dialog set id is always 0, and the engine set id is this actor's SetId.
-            ShowPageListDlgActor.ShowPageListDlgParameterSetConvert converter = new ShowPageListDlgActor.ShowPageListDlgParameterSetConvert(0, this.SetId);
-
-
-
-            return converter;
+            return new ShowPageListDlgActor.ShowPageListDlgParameterSetConvert(0, this.SetId);
         }
         #endregion
 

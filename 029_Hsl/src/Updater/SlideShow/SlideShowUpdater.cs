@@ -696,9 +696,7 @@ namespace Hsl.Updater.SlideShow
             }
 
             byte[] colorByteArray = BitConverter.GetBytes(uihelper.GetEmphasisColor());
-            ColorInfo colorinfo = new ColorInfo(System.Windows.Media.Color.FromRgb(colorByteArray[0], colorByteArray[1], colorByteArray[2]));
-
-            return colorinfo;
+            return new ColorInfo(System.Windows.Media.Color.FromRgb(colorByteArray[0], colorByteArray[1], colorByteArray[2]));
         }
     }
 

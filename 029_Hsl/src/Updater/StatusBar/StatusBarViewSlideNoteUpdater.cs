@@ -64,9 +64,7 @@ namespace Hsl.Updater.StatusBar
                     return false;
                 }
 
-                bool result = LayoutManager.IsShowSlideNoteTextView();
-
-                return result;
+                return LayoutManager.IsShowSlideNoteTextView();
             }
             else
             {

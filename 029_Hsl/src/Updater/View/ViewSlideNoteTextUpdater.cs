@@ -20,9 +20,7 @@ namespace Hsl.Updater.View
                 return false;
             }
 
-            bool result = LayoutManager.IsShowSlideNoteTextView();
-
-            return result;
+            return LayoutManager.IsShowSlideNoteTextView();
         }
     }
 }
