@@ -238,8 +238,7 @@ namespace Hsl.Controls.Widget
         {
             // Containers are always HslThumbnailTreeViewItem, and the casts on ContainerFromItem
             // elsewhere rely on this.
-            HslThumbnailTreeViewItem item = new HslThumbnailTreeViewItem();
-            return item;
+            return new HslThumbnailTreeViewItem();
         }
 
         /// <summary>

@@ -459,9 +459,7 @@ namespace Hsl.Controls.Widget
                 return null;
 
             // Only the first HslThumbnailViewCtrlVirtualizingPanel found below the child is used.
-            var result = HslSearchControl.GetDescendantByType(child, typeof(HslThumbnailViewCtrlVirtualizingPanel)) as HslThumbnailViewCtrlVirtualizingPanel;
-
-            return result;
+            return HslSearchControl.GetDescendantByType(child, typeof(HslThumbnailViewCtrlVirtualizingPanel)) as HslThumbnailViewCtrlVirtualizingPanel;
         }
 
         private Rect GetItemRect(UIElement child)

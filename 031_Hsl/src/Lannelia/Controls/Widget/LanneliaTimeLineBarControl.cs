@@ -359,8 +359,7 @@ namespace Lannelia.Controls.Widget
 				parentItem = VisualTreeHelper.GetParent(parentItem) as FrameworkElement;
 			}
 
-			LanneliaAnimationTimelineListImpl list = parentItem as LanneliaAnimationTimelineListImpl;
-			return list;
+			return parentItem as LanneliaAnimationTimelineListImpl;
 		}
 
 		public void SetTooltipIsOpen(bool isOpen)
@@ -1474,8 +1473,7 @@ namespace Lannelia.Controls.Widget
 			// sub-millisecond parts are dropped. For example, 7 px at UnitSize 5 in Milliseconds
 			// view is 140 ms, which is 1,400,000 ticks.
 			long oneMillisec = (long)milliSeconds * 10000;
-			TimeSpan time = new TimeSpan(oneMillisec);
-			return time;
+			return new TimeSpan(oneMillisec);
 		}
 		#endregion
 

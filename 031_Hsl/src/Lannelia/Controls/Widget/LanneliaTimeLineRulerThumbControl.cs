@@ -226,9 +226,7 @@ namespace Lannelia.Controls.Widget
                 // into 0.
                 DateTime endTime = startTime.AddMilliseconds(this.ConvertDistanceToTime(LanneliaTimeLineRulerThumbControl.ThumbFixedWidth).TotalMilliseconds);
                 System.TimeSpan timeValutDiff = endTime.Subtract(startTime);
-                double fWidth = this.ConvertTimeToDistance(timeValutDiff);
-
-                return fWidth;
+                return this.ConvertTimeToDistance(timeValutDiff);
             }
             catch (Exception)
             {
@@ -241,8 +239,7 @@ namespace Lannelia.Controls.Widget
             // Negative when StartTime is earlier than TimeLineStartTime; callers treat a negative
             // result as "do not place".
             TimeSpan timeValutDiff = this.StartTime.Subtract(this.TimeLineStartTime);
-            double fLeftPos = this.ConvertTimeToDistance(timeValutDiff);
-            return fLeftPos;
+            return this.ConvertTimeToDistance(timeValutDiff);
         }
 
         /// <summary>
@@ -339,8 +336,7 @@ namespace Lannelia.Controls.Widget
             // precision is dropped and round trips can lose up to 1 ms.
             long ticksDiff = (long)fMillisecondDiff * TimeSpan.TicksPerMillisecond;
 
-            TimeSpan timeDiff = new TimeSpan(ticksDiff);
-            return timeDiff;
+            return new TimeSpan(ticksDiff);
         }
 
         #endregion
@@ -477,8 +473,7 @@ namespace Lannelia.Controls.Widget
             {
                 if (parent is LanneliaAnimationTimelineRulerImpl)
                 {
-                    LanneliaAnimationTimelineRulerImpl pTimelineRuler = parent as LanneliaAnimationTimelineRulerImpl;
-                    return pTimelineRuler;
+                    return parent as LanneliaAnimationTimelineRulerImpl;
                 }
 
                 parent = System.Windows.Media.VisualTreeHelper.GetParent(parent) as FrameworkElement;
