@@ -332,9 +332,7 @@ namespace Hword
             }
             
             HwordAppMain appMain = new HwordAppMain();
-            bool isChangedSingleProcess = appMain.Run(isSingleProcess, args);
-
-            return isChangedSingleProcess;
+            return appMain.Run(isSingleProcess, args);
         }
 
         private bool Run(bool isSingleInstance, string[] commandline)

@@ -38,8 +38,7 @@ namespace Hword
         {
             // Each call builds a fresh engine, which repeats all constructor wiring rather than
             // sharing this instance's managers.
-            FrameEngine engine = new HwordFrameEngine();
-            return engine;
+            return new HwordFrameEngine();
         }
 
         public override bool Init

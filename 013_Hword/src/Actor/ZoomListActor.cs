@@ -121,8 +121,7 @@ namespace Hword.Actor
                     set.SetUInt(514, Def.PIT_UI4, 0);
                 else //싱글쪽 보기인 경우
                     set.SetUInt(514, Def.PIT_UI4, 1);
-                var result = HwordBaseFrameManager<HwordViewerFrame>.Instance.ActiveFrame.ExecuteSetAction(54018, set);
-                return result;
+                return HwordBaseFrameManager<HwordViewerFrame>.Instance.ActiveFrame.ExecuteSetAction(54018, set);
             }
         }
     }

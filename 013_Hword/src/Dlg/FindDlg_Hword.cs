@@ -379,8 +379,7 @@ namespace Hword.Dlg
         private string GetVisualText(string text)
         {
             // 글자중에 변환되어 보이지 않는 글자가 있어(검색에는 사용됨) 비주얼 검사 후 보이는 글자만 남겨둔다.
-            string visualText = string.Join("", text.Where(c => char.IsLetter(c) || char.IsNumber(c) || char.IsSymbol(c) || char.IsSeparator(c) || char.IsPunctuation(c))).Trim();
-            return visualText;
+            return string.Join("", text.Where(c => char.IsLetter(c) || char.IsNumber(c) || char.IsSymbol(c) || char.IsSeparator(c) || char.IsPunctuation(c))).Trim();
         }
 
         private void InitComponent()
