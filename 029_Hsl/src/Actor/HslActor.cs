@@ -453,10 +453,10 @@ namespace Hsl.Actor
 				}
 				else
 				{
-					DlgFactory dlgFactory2 = new DlgFactory(HslApp.ControlEngine);
-					if (dlgFactory2 != null)
+					DlgFactory dlgFactory = new DlgFactory(HslApp.ControlEngine);
+					if (dlgFactory != null)
 					{
-						Dlg = dlgFactory2.Create(command.DlgName);
+						Dlg = dlgFactory.Create(command.DlgName);
 					}
 				}
 			}
