@@ -45,30 +45,30 @@ namespace Hocr.Actor
                 {
                     // The per-page angle array and the thumbnail tag are updated together so the
                     // view and the thumbnail stay in step.
-                    HocrViewManager.Instance.RotateAngles[OcrManager.Instance.currentImageIndex] -= 90.0;
+                    HocrViewManager.Instance.RotateAngles[OcrManager.Instance.currentImageIndex] -= HocrViewManager.rightAngle;
 
-                    thumbInfo.RotateAngle -= 90.0;
+                    thumbInfo.RotateAngle -= HocrViewManager.rightAngle;
                 }
                 else
                 {
-                    HocrViewManager.Instance.RotateAngles[OcrManager.Instance.currentImageIndex] = -90.0;
+                    HocrViewManager.Instance.RotateAngles[OcrManager.Instance.currentImageIndex] = -HocrViewManager.rightAngle;
 
-                    thumbInfo.RotateAngle = -90.0;
+                    thumbInfo.RotateAngle = -HocrViewManager.rightAngle;
                 }
             }
             else if (args.Command.Name == "ImageRotate90")
             {
                 if (HocrViewManager.Instance.RotateAngles[OcrManager.Instance.currentImageIndex] < maxRotateAngle)
                 {
-                    HocrViewManager.Instance.RotateAngles[OcrManager.Instance.currentImageIndex] += 90.0;
+                    HocrViewManager.Instance.RotateAngles[OcrManager.Instance.currentImageIndex] += HocrViewManager.rightAngle;
 
-                    thumbInfo.RotateAngle += 90.0;
+                    thumbInfo.RotateAngle += HocrViewManager.rightAngle;
                 }
                 else
                 {
-                    HocrViewManager.Instance.RotateAngles[OcrManager.Instance.currentImageIndex] = 90.0;
+                    HocrViewManager.Instance.RotateAngles[OcrManager.Instance.currentImageIndex] = HocrViewManager.rightAngle;
 
-                    thumbInfo.RotateAngle = 90.0;
+                    thumbInfo.RotateAngle = HocrViewManager.rightAngle;
                 }
             }
             else

@@ -40,30 +40,30 @@ internal class ZoomActor : HocrActor
 		{
 			// Steps up by 5, capped at 300; for example 297 becomes 300, not 302. The Y step uses
 			// the X test, so both axes change together.
-			if (currentXRatio < 300 && currentXRatio + 5 < 300)
-				HocrViewManager.Instance.ScaleX = currentXRatio + 5;
+			if (currentXRatio < HocrViewManager.maxScaleValue && currentXRatio + HocrViewManager.scaleValueInc < HocrViewManager.maxScaleValue)
+				HocrViewManager.Instance.ScaleX = currentXRatio + HocrViewManager.scaleValueInc;
 			else
-				HocrViewManager.Instance.ScaleX = 300;
+				HocrViewManager.Instance.ScaleX = HocrViewManager.maxScaleValue;
 
-			if (currentXRatio < 300 && currentXRatio + 5 < 300)
-				HocrViewManager.Instance.ScaleY = currentYRatio + 5;
+			if (currentXRatio < HocrViewManager.maxScaleValue && currentXRatio + HocrViewManager.scaleValueInc < HocrViewManager.maxScaleValue)
+				HocrViewManager.Instance.ScaleY = currentYRatio + HocrViewManager.scaleValueInc;
 			else
-				HocrViewManager.Instance.ScaleY = 300;
+				HocrViewManager.Instance.ScaleY = HocrViewManager.maxScaleValue;
 
 			HocrViewManager.Instance.MainView.ImageView.ScrollToHome();
 		}
 		else if (args.Command.Name == "ZoomDec")
 		{
 			// Steps down by 5 with a minimum of 10; for example 14 becomes 10.
-			if (10 < currentXRatio && 10 < currentXRatio - 5)
-				HocrViewManager.Instance.ScaleX = currentXRatio - 5;
+			if (HocrViewManager.minScaleValue < currentXRatio && HocrViewManager.minScaleValue < currentXRatio - HocrViewManager.scaleValueInc)
+				HocrViewManager.Instance.ScaleX = currentXRatio - HocrViewManager.scaleValueInc;
 			else
-				HocrViewManager.Instance.ScaleX = 10;
+				HocrViewManager.Instance.ScaleX = HocrViewManager.minScaleValue;
 
-			if (10 < currentYRatio && 10 < currentYRatio - 5)
-				HocrViewManager.Instance.ScaleY = currentYRatio - 5;
+			if (HocrViewManager.minScaleValue < currentYRatio && HocrViewManager.minScaleValue < currentYRatio - HocrViewManager.scaleValueInc)
+				HocrViewManager.Instance.ScaleY = currentYRatio - HocrViewManager.scaleValueInc;
 			else
-				HocrViewManager.Instance.ScaleY = 10;
+				HocrViewManager.Instance.ScaleY = HocrViewManager.minScaleValue;
 
 			HocrViewManager.Instance.MainView.ImageView.ScrollToHome();
 		}

@@ -105,19 +105,19 @@ internal sealed class ZoomDlg : Dialog
 		PercentEdit.Value = scale;
 		int factorRadioSelectIndex = -1;
 		if (scale == ZoomLevel1)
-			factorRadioSelectIndex = 0;
+			factorRadioSelectIndex = (int)ZoomType.Zoom33;
 		else if (scale == ZoomLevel2)
-			factorRadioSelectIndex = 1;
+			factorRadioSelectIndex = (int)ZoomType.Zoom50;
 		else if (scale == ZoomLevel3)
-			factorRadioSelectIndex = 2;
+			factorRadioSelectIndex = (int)ZoomType.Zoom75;
 		else if (scale == ZoomLevel4)
-			factorRadioSelectIndex = 3;
+			factorRadioSelectIndex = (int)ZoomType.Zoom100;
 		else if (scale == ZoomLevel5)
-			factorRadioSelectIndex = 4;
+			factorRadioSelectIndex = (int)ZoomType.Zoom200;
 		else if (scale == ZoomLevel6)
-			factorRadioSelectIndex = 5;
+			factorRadioSelectIndex = (int)ZoomType.Zoom300;
 		else
-			factorRadioSelectIndex = 6;
+			factorRadioSelectIndex = (int)ZoomType.UserDefine;
 		FactorRadio.SelectedIndex = factorRadioSelectIndex;
 
 		UpdatePercentEditState();
@@ -126,19 +126,19 @@ internal sealed class ZoomDlg : Dialog
 	protected override void OnOK()
 	{
 		// An index outside 0 to 6 returns without calling base.OnOK, so the dialog stays open.
-		if (FactorRadio.SelectedIndex == 0)
+		if (FactorRadio.SelectedIndex == (int)ZoomType.Zoom33)
 			Factor = ZoomLevel1;
-		else if (FactorRadio.SelectedIndex == 1)
+		else if (FactorRadio.SelectedIndex == (int)ZoomType.Zoom50)
 			Factor = ZoomLevel2;
-		else if (FactorRadio.SelectedIndex == 2)
+		else if (FactorRadio.SelectedIndex == (int)ZoomType.Zoom75)
 			Factor = ZoomLevel3;
-		else if (FactorRadio.SelectedIndex == 3)
+		else if (FactorRadio.SelectedIndex == (int)ZoomType.Zoom100)
 			Factor = ZoomLevel4;
-		else if (FactorRadio.SelectedIndex == 4)
+		else if (FactorRadio.SelectedIndex == (int)ZoomType.Zoom200)
 			Factor = ZoomLevel5;
-		else if (FactorRadio.SelectedIndex == 5)
+		else if (FactorRadio.SelectedIndex == (int)ZoomType.Zoom300)
 			Factor = ZoomLevel6;
-		else if (FactorRadio.SelectedIndex == 6)
+		else if (FactorRadio.SelectedIndex == (int)ZoomType.UserDefine)
 			Factor = PercentEdit.Value;
 		else
 			return;
@@ -150,19 +150,19 @@ internal sealed class ZoomDlg : Dialog
 	{
 		// Choosing a preset copies its value into the percent field; the custom option keeps
 		// whatever value is already there.
-		if (FactorRadio.SelectedIndex == 0)
+		if (FactorRadio.SelectedIndex == (int)ZoomType.Zoom33)
 			PercentEdit.Value = ZoomLevel1;
-		else if (FactorRadio.SelectedIndex == 1)
+		else if (FactorRadio.SelectedIndex == (int)ZoomType.Zoom50)
 			PercentEdit.Value = ZoomLevel2;
-		else if (FactorRadio.SelectedIndex == 2)
+		else if (FactorRadio.SelectedIndex == (int)ZoomType.Zoom75)
 			PercentEdit.Value = ZoomLevel3;
-		else if (FactorRadio.SelectedIndex == 3)
+		else if (FactorRadio.SelectedIndex == (int)ZoomType.Zoom100)
 			PercentEdit.Value = ZoomLevel4;
-		else if (FactorRadio.SelectedIndex == 4)
+		else if (FactorRadio.SelectedIndex == (int)ZoomType.Zoom200)
 			PercentEdit.Value = ZoomLevel5;
-		else if (FactorRadio.SelectedIndex == 5)
+		else if (FactorRadio.SelectedIndex == (int)ZoomType.Zoom300)
 			PercentEdit.Value = ZoomLevel6;
-		else if (FactorRadio.SelectedIndex != 6)
+		else if (FactorRadio.SelectedIndex != (int)ZoomType.UserDefine)
 			return;
 
 		UpdatePercentEditState();
@@ -171,6 +171,6 @@ internal sealed class ZoomDlg : Dialog
 	private void UpdatePercentEditState()
 	{
 		// The percent field can be edited only when the custom option is selected.
-		PercentEdit.IsEnabled = FactorRadio.SelectedIndex == 6 ? true : false;
+		PercentEdit.IsEnabled = FactorRadio.SelectedIndex == (int)ZoomType.UserDefine ? true : false;
 	}
 }
