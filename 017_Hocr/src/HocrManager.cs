@@ -199,7 +199,7 @@ namespace Hocr
 
             // The cross thumbnail is the slot for adding more images, shown only while fewer than
             // five are loaded.
-            if (imagePaths.Count < 5)
+            if (imagePaths.Count < OcrManager.MaxImageCount)
             {
                 HocrViewManager.Instance.MainView.ThumbnailCtrl.AddCrossThumbnail();
             }
@@ -208,7 +208,7 @@ namespace Hocr
             HocrViewManager.Instance.MainView.ThumbnailCtrl.SelectedIndex = 0;
             HocrViewManager.Instance.MainView.ThumbnailCtrl.FocusSelectedItem();
             // All five rotation slots are reset because a fresh open replaces every image.
-            for (int i=0; i < 5; ++i)
+            for (int i=0; i < OcrManager.MaxImageCount; ++i)
             {
                 HocrViewManager.Instance.RotateAngles[i] = 0;
             }
@@ -232,7 +232,7 @@ namespace Hocr
 
             // Earlier conversion results no longer match the loaded images, so the recent
             // language, paths and rotations are cleared for all five slots.
-            for (int i = 0; i < 5; ++i)
+            for (int i = 0; i < OcrManager.MaxImageCount; ++i)
             {
                 if (OcrManager.Instance.RecentConvertImagePaths != null) OcrManager.Instance.RecentConvertImagePaths[i] = string.Empty;
                 OcrManager.Instance.RecentConvertRotationTypes[i] = OcrManager.ImageRotationType.OriginalType;
@@ -244,9 +244,9 @@ namespace Hocr
             HocrApp.Instance.FrameWindow.Focus(); // single click을 통해서 give focus 되지 않을시 keyboard focus를 잡아준다
             
             // 경고 메세지
-            if (5 < pathNames.Length)
+            if (OcrManager.MaxImageCount < pathNames.Length)
             {
-                HocrApp.Framework.WarningMessage(string.Format(HocrApp.StringManager.GetFormatString("IDS_OcrMaxOpenImageCount"), 5), "");
+                HocrApp.Framework.WarningMessage(string.Format(HocrApp.StringManager.GetFormatString("IDS_OcrMaxOpenImageCount"), OcrManager.MaxImageCount), "");
             }
                 
             return true;
@@ -301,7 +301,7 @@ namespace Hocr
 
                     // Stops once the total reaches five, e.g. three loaded plus two new; this
                     // check only runs for non-duplicate paths.
-                    if (imagePaths.Count + OcrManager.Instance.imagePaths.Length == 5) break;
+                    if (imagePaths.Count + OcrManager.Instance.imagePaths.Length == OcrManager.MaxImageCount) break;
                 }
             }
 
@@ -362,13 +362,13 @@ namespace Hocr
                                     (++index).ToString());
             }
 
-            if (OcrManager.Instance.imagePaths.Length < 5)
+            if (OcrManager.Instance.imagePaths.Length < OcrManager.MaxImageCount)
             {
                 HocrViewManager.Instance.MainView.ThumbnailCtrl.AddCrossThumbnail();
             }
 
             // 회전정보 초기화
-            for (int i = oldImagePaths.Length; i < 5; ++i)
+            for (int i = oldImagePaths.Length; i < OcrManager.MaxImageCount; ++i)
             {
                 HocrViewManager.Instance.RotateAngles[i] = 0;
             }
@@ -391,7 +391,7 @@ namespace Hocr
                 // 변환 정보 초기화
                 OcrManager.Instance.RecentConvertLanguage = null;
 
-                for (int i = 0; i < 5; ++i)
+                for (int i = 0; i < OcrManager.MaxImageCount; ++i)
                 {
                     if (OcrManager.Instance.RecentConvertImagePaths != null) OcrManager.Instance.RecentConvertImagePaths[i] = string.Empty;
                     OcrManager.Instance.RecentConvertRotationTypes[i] = OcrManager.ImageRotationType.OriginalType;
@@ -405,9 +405,9 @@ namespace Hocr
             }
 
             // 경고 메세지
-            if (5 < pathNames.Length + oldImagePaths.Length)
+            if (OcrManager.MaxImageCount < pathNames.Length + oldImagePaths.Length)
             {
-                HocrApp.Framework.WarningMessage(string.Format(HocrApp.StringManager.GetFormatString("IDS_OcrMaxOpenImageCount"), 5), "");
+                HocrApp.Framework.WarningMessage(string.Format(HocrApp.StringManager.GetFormatString("IDS_OcrMaxOpenImageCount"), OcrManager.MaxImageCount), "");
             }
             else if (imagePaths.Count < pathNames.Length)
             {

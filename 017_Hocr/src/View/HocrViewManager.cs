@@ -54,7 +54,7 @@ namespace Hocr.View
             ScaleY = 0.0;
             // There is one rotation angle per page, indexed by currentImageIndex. A page index of
             // 5 or more throws.
-            RotateAngles = new double[5];
+            RotateAngles = new double[Talretec.Office.Dlg.OcrManager.MaxImageCount];
         }
         #endregion //constructors
 
