@@ -45,9 +45,7 @@ namespace Hsl
         private const int ItemMultimediaAutoRestart = 28674;
         private const int ItemMultimediaAutoRewind = 28684;
 
-        private const int TypeDword = 6;
         private const int BoundaryOptionDialogExtent = 1;
-        private const int MasterPageLayoutType = 1;
 
         public static bool DropFiles(HslFrame frame, string[] files)
         {
@@ -147,13 +145,13 @@ namespace Hsl
 
             // The layout dialog is shown only when several pictures are dropped onto a normal
             // slide in the layout type 1 view. Cancelling the dialog cancels the whole insert.
-            if (frame.LayoutManager.GetActiveLayoutType() == MasterPageLayoutType &&
+            if (frame.LayoutManager.GetActiveLayoutType() == HslDef.eFrameLayoutNormal &&
                 frame.GetWorkPageSlideType() == HslDef.HslSlideType.HslSlidePage &&
                 count > 1)
             {
                 TalretecParameterSet apMultiPictureOption = new TalretecParameterSet(SetMultiPictureOption);
-                apMultiPictureOption.SetUInt(ItemMultiPictureOptionTitle, TypeDword, 0);
-                apMultiPictureOption.SetUInt(ItemMultiPictureOptionContentUseBackground, TypeDword, 0);
+                apMultiPictureOption.SetUInt(ItemMultiPictureOptionTitle, Def.PIT_UI1, 0);
+                apMultiPictureOption.SetUInt(ItemMultiPictureOptionContentUseBackground, Def.PIT_UI1, 0);
 
                 // Dialog
                 HslCommand cmdInsertMultiPictureOptionDlg = HslApp.CommandManager.GetCommand("InsertMultiPictureOptionDlg") as HslCommand;
@@ -186,13 +184,13 @@ namespace Hsl
             lpGroup.SetItemArray(ItemFileArray, bstrFileArray);
             // The files are passed as an array with its count item left at 0 and the single-file
             // flag set to 1.
-            lpGroup.SetUInt(ItemFileArrayCount, TypeDword, 0);
-            lpGroup.SetUInt(ItemFileOne, TypeDword, 1);
+            lpGroup.SetUInt(ItemFileArrayCount, Def.PIT_UI1, 0);
+            lpGroup.SetUInt(ItemFileOne, Def.PIT_UI1, 1);
 
             apGroup.SetItemSet(ItemFile, lpGroup);
 
             // The boundary option is set to 1 here.
-            apGroup.SetUInt(ItemImageBoundaryOption, TypeDword, BoundaryOptionDialogExtent);
+            apGroup.SetUInt(ItemImageBoundaryOption, Def.PIT_UI1, BoundaryOptionDialogExtent);
 
             bool bResult = action.Execute(apGroup);
             // Only the outer set is disposed; the nested sets are attached to it.
@@ -224,9 +222,9 @@ namespace Hsl
 
             // The media is linked rather than embedded, with auto restart and auto rewind turned
             // on.
-            apGroup.SetUInt(ItemMultimediaEmbed, TypeDword, 0);
-            apGroup.SetUInt(ItemMultimediaAutoRestart, TypeDword, 1);
-            apGroup.SetUInt(ItemMultimediaAutoRewind, TypeDword, 1);
+            apGroup.SetUInt(ItemMultimediaEmbed, Def.PIT_UI1, 0);
+            apGroup.SetUInt(ItemMultimediaAutoRestart, Def.PIT_UI1, 1);
+            apGroup.SetUInt(ItemMultimediaAutoRewind, Def.PIT_UI1, 1);
 
             bool bResult = action.Execute(apGroup);
             action.Dispose();
