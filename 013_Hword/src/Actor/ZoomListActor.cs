@@ -3,6 +3,8 @@ using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using HwordAppModule;
 using BriraTor;
+using HwordDefine;
+using HwordDefine.Default;
 using System;
 using Talretec.Controls.Views;
 using System.Windows.Controls;
@@ -31,13 +33,13 @@ namespace Hword.Actor
             switch (selectionIndex)
             {
                 case 0: //여러쪽
-                    viewMode = 4;
+                    viewMode = (int)HwordZoomType.HWORD_ZOOM_MULTI_PAGE;
                     break;
                 case 1: //폭맞춤
-                    viewMode = 2;
+                    viewMode = (int)HwordZoomType.HWORD_ZOOM_FIT_WIDTH;
                     break;
                 case 2: //한쪽맞춤
-                    viewMode = 1;
+                    viewMode = (int)HwordZoomType.HWORD_ZOOM_FIT_PAGE;
                     break;
                 case 3:
                     zoomValue = 1f;
@@ -68,19 +70,19 @@ namespace Hword.Actor
                         string IDS_ZoomFitText = HwordApp.StringManager.GetString("IDS_ZoomFitText");
                         if (combo.Text == IDS_MultiplePages)
                         {
-                            viewMode = 4;
+                            viewMode = (int)HwordZoomType.HWORD_ZOOM_MULTI_PAGE;
                         }
                         else if (combo.Text == IDS_ZoomFit)
                         {
-                            viewMode = 1;
+                            viewMode = (int)HwordZoomType.HWORD_ZOOM_FIT_PAGE;
                         }
                         else if (combo.Text == IDS_ZoomWidth)
                         {
-                            viewMode = 2;
+                            viewMode = (int)HwordZoomType.HWORD_ZOOM_FIT_WIDTH;
                         }
                         else if (combo.Text == IDS_ZoomFitText)
                         {
-                            viewMode = 3;
+                            viewMode = (int)HwordZoomType.HWORD_ZOOM_FIT_TEXT;
                         }
                         else
                         {
@@ -100,7 +102,7 @@ namespace Hword.Actor
                     }
                     // Typed numbers are percentages and must lie in 10..500. For example, 150
                     // becomes 1.5. Values outside the range are ignored without applying anything.
-                    if (viewMode == 0)
+                    if (viewMode == (int)HwordZoomType.HWORD_ZOOM_NORMAL)
                     {
                         if (zoomValue < 10f || zoomValue > 500f)
                         {
@@ -113,11 +115,11 @@ namespace Hword.Actor
 
             using (TalretecParameterSet set = new TalretecParameterSet(41))
             {
-                set.SetUInt(512, Def.PIT_UI4, viewMode);
-                set.SetFloat(513, Def.PIT_F, zoomValue);
+                set.SetUInt((int)HwordSetId.HWORDSETID_ZOOM.HWORD_ATTR_ZOOM_TYPE, Def.PIT_UI4, viewMode);
+                set.SetFloat((int)HwordSetId.HWORDSETID_ZOOM.HWORD_ATTR_ZOOM_VALUE, Def.PIT_F, zoomValue);
                 // Item 514 is 0 only for multi-page view and 1 for every single-page mode,
                 // including plain zoom.
-                if ((viewMode == 4)) //여러쪽인 경우
+                if ((viewMode == (int)HwordZoomType.HWORD_ZOOM_MULTI_PAGE)) //여러쪽인 경우
                     set.SetUInt(514, Def.PIT_UI4, 0);
                 else //싱글쪽 보기인 경우
                     set.SetUInt(514, Def.PIT_UI4, 1);
