@@ -340,12 +340,12 @@ namespace Hword.Actor.View
                 int retZoomIndex = -1;
 
                 if (zoomType == (int)HwordDefine.Default.HwordZoomType.HWORD_ZOOM_FIT_WIDTH)
-                    retZoomIndex = 6;
+                    retZoomIndex = (int)Talretec.Office.Dlg.ZoomType.ZoomFitWidth;
                 else if (zoomType == (int)HwordDefine.Default.HwordZoomType.HWORD_ZOOM_FIT_PAGE)
-                    retZoomIndex = 7;
+                    retZoomIndex = (int)Talretec.Office.Dlg.ZoomType.ZoomFitPage;
                 else if (zoomType == (int)HwordDefine.Default.HwordZoomType.HWORD_ZOOM_MULTI_PAGE)
-                    retZoomIndex = 9;
-                else if (zoomType == 3)
+                    retZoomIndex = (int)Talretec.Office.Dlg.ZoomType.ZoomMultiPage;
+                else if (zoomType == (int)HwordDefine.Default.HwordZoomType.HWORD_ZOOM_FIT_TEXT)
                     retZoomIndex = (int)Talretec.Office.Dlg.ZoomType.ZoomFitText;
                 return retZoomIndex;
             }
@@ -355,15 +355,15 @@ namespace Hword.Actor.View
                 int zoomIndex = dlgSet.GetUInt((int)HwordSetId.HWORDSETID_ZOOM_DLG.HWORD_ATTR_ZOOM_TYPE);
 
                 if (zoomIndex == (int)Talretec.Office.Dlg.ZoomType.ZoomFitWidth)             //6 : 폭맞춤
-                    return 2; //ZoomFitWidth = 0x02
+                    return (int)HwordDefine.Default.HwordZoomType.HWORD_ZOOM_FIT_WIDTH; //ZoomFitWidth = 0x02
                 else if (zoomIndex == (int)Talretec.Office.Dlg.ZoomType.ZoomFitPage)    //7 : 폼맞춤
-                    return 1; //ZoomFitPage = 0x01
+                    return (int)HwordDefine.Default.HwordZoomType.HWORD_ZOOM_FIT_PAGE; //ZoomFitPage = 0x01
                 else if (zoomIndex == (int)Talretec.Office.Dlg.ZoomType.ZoomMultiPage)      //9 : n페이지
-                    return 4; //ZoomMultiPage = 0x04
+                    return (int)HwordDefine.Default.HwordZoomType.HWORD_ZOOM_MULTI_PAGE; //ZoomMultiPage = 0x04
                 else if (zoomIndex == (int)Talretec.Office.Dlg.ZoomType.ZoomFitText)      //8 : 텍스트맞춤
-                    return 3; //ZoomFitText = 0x03
+                    return (int)HwordDefine.Default.HwordZoomType.HWORD_ZOOM_FIT_TEXT; //ZoomFitText = 0x03
                 else
-                    return 0;
+                    return (int)HwordDefine.Default.HwordZoomType.HWORD_ZOOM_NORMAL;
             }
         }
 
