@@ -1089,7 +1089,7 @@ namespace TalretecFinder
 			if (CurListView.SelectedIndex != -1)
 			{
 				// Preview text is loaded only for the total tab (index 0) and the document tab.
-				if (CurTab == 0 || CurTab == TabType.DocTab)
+				if (CurTab == TabType.TotalTab || CurTab == TabType.DocTab)
 				{
 					var previewData = TalretecFinderApp.Instance.FinderManagerProxy.GetPreviewData(
 										(int)CurTab, GetSelectedDataRowColIndex(CurListView.SelectedIndex));
