@@ -585,7 +585,7 @@ namespace Hcl.Workspace
             var UniqueNames   = new List<string>();
             var fieldNames    = new List<string>();
 
-            fieldListProxy.GetList((int)0, ref indexes, ref visibleFields, ref UniqueNames, ref fieldNames);
+            fieldListProxy.GetList(0, ref indexes, ref visibleFields, ref UniqueNames, ref fieldNames);
 
 	        if(mPivotObjProxy.IsOLAPPivotTable())
 	        {

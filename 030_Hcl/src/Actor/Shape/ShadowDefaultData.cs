@@ -34,7 +34,7 @@ namespace Hcl.Actor.Shape
                 // Size and distance are given in points and converted to logical units, here 6 pt
                 // each.
                 defaultShadowSet.SetFloat(40964, (int)HclParamType.FLOAT, (float)UnitConverter.PtToLogical(6f));           //size
-                defaultShadowSet.SetFloat(40965, (int)HclParamType.FLOAT, (float)90);            //angle
+                defaultShadowSet.SetFloat(40965, (int)HclParamType.FLOAT, 90);            //angle
                 defaultShadowSet.SetFloat(40966, (int)HclParamType.FLOAT, (float)UnitConverter.PtToLogical(6f));           //distance
             }
 

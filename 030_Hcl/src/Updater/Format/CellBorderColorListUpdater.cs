@@ -16,12 +16,12 @@ internal class CellBorderColorListUpdater : HclUpdater
   protected override void OnUpdate(Talretec.Controls.Widgets.Widget widget, int flag)
   {
     uint num1 = 0;
-    HclAppModule.HclEngineProxy.GetInstance().GetAppProperty().GetProperty((uint) 103, ref num1);
+    HclAppModule.HclEngineProxy.GetInstance().GetAppProperty().GetProperty(103, ref num1);
     if (!(widget is Talretec.Controls.Widgets.ColorPicker colorPicker))
       return;
     // 0xDFFFFFFF from property 103 clears the picker's colour instead of converting it.
     if (num1 == 3758096383U /*0xDFFFFFFF*/)
-      colorPicker.CurrentColor = (ColorInfo) null;
+      colorPicker.CurrentColor = null;
     else
       colorPicker.CurrentColor = new ColorInfo(HclUtil.IntToColor(num1));
     // A picker with no ColorButton ancestor still gets its own colour set.
@@ -41,6 +41,6 @@ internal class CellBorderColorListUpdater : HclUpdater
       if (talretecView is ColorButton)
         return talretecView as ColorButton;
     }
-    return (ColorButton) null;
+    return null;
   }
 }

@@ -18,7 +18,7 @@ internal class CellBorderStyleListUpdater : HclUpdater
       return;
     int num = 0;
     // The index from property 127 is used as is; the widget must implement ITalretecSelectEditable.
-    HclAppModule.HclEngineProxy.GetInstance().GetAppProperty().GetProperty((uint) 127, ref num);
+    HclAppModule.HclEngineProxy.GetInstance().GetAppProperty().GetProperty(127, ref num);
     (widget as ITalretecSelectEditable).SelectedIndex = num;
   }
 }

@@ -41,6 +41,6 @@ internal class FitCellUpdater : HclCheckableUpdater
     if (parameterSet == null)
       return;
     parameterSet.Dispose();
-    parameterSet = (BriraTor.TalretecParameterSet) null;
+    parameterSet = null;
   }
 }

@@ -21,7 +21,7 @@ internal class FontNameSizeComboUpdater : HclUpdater
       return;
     // With either sheet protection 4 or 1 set, the combo is forced enabled and refreshed without
     // the base enable check.
-    if (!docProxy.GetEnableSheetProtection((short) 4) && !docProxy.GetEnableSheetProtection((short) 1))
+    if (!docProxy.GetEnableSheetProtection(4) && !docProxy.GetEnableSheetProtection(1))
     {
       base.CheckEnableAndUpdate(command, widget, flag);
     }

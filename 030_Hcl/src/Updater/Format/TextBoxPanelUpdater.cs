@@ -37,7 +37,7 @@ internal class TextBoxPanelUpdater : HclUpdater
         if (objectsFormatSet != null)
         {
           objectsFormatSet.Dispose();
-          objectsFormatSet = (BriraTor.TalretecParameterSet) null;
+          objectsFormatSet = null;
         }
       }
     }

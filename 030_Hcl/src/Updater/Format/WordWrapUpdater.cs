@@ -47,7 +47,7 @@ internal class WordWrapUpdater : HclCheckableUpdater
     if (parameterSet != null)
     {
       parameterSet.Dispose();
-      parameterSet = (TalretecParameterSet) null;
+      parameterSet = null;
     }
     return flag;
   }
