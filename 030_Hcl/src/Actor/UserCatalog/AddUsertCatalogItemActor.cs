@@ -62,7 +62,7 @@ namespace Hcl.Actor.UserCatalog
 			innerparamSet .SetUInt(28673, 9, (int)HclWSUserCatalogProxy.GetInstance().GetUserCatalogItemCount(0));
 			set.SetItemSet(28674, innerparamSet);
 			set.SetUInt(28675, 8, linear.GetHashCode());
-			set.SetString(28672, HclApp.StringManager.GetString("IDS_UserCatalog", (ContainerType)0, false));
+			set.SetString(28672, HclApp.StringManager.GetString("IDS_UserCatalog", ContainerType.None, false));
 
             HclApp.Framework.Update(1);
 

@@ -20,7 +20,7 @@ namespace Hcl.Actor.UserCatalog
 			set1.SetUInt(28672, 9, 0);
 			set1.SetUInt(28673, 9, 0);
 			set.SetItemSet(28674, set1);
-			set.SetString(28672, HclApp.StringManager.GetString("IDS_UserCatalog", (ContainerType)0, false));
+			set.SetString(28672, HclApp.StringManager.GetString("IDS_UserCatalog", ContainerType.None, false));
 			return true;
         }
     }
