@@ -14,9 +14,7 @@ internal class AngleClockWiseUpdater : TextRotationUpdater
   protected override void OnUpdate(Talretec.Controls.Widgets.Widget widget, int flag)
   {
     base.OnUpdate(widget, flag);
-    int num = this.angle == 135 ? 1 : 0;
-    bool? nullable = new bool?(num != 0);
-    (widget as ITalretecCheckable).IsChecked = nullable;
+    (widget as ITalretecCheckable).IsChecked = this.angle == 135;
     HclAppModule.HclDocProxy docProxy = HclApp.Instance.Current.DocProxy;
     if (docProxy == null)
       return;

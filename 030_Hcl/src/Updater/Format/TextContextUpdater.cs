@@ -14,8 +14,6 @@ internal class TextContextUpdater : TextDiretionUpdater
   protected override void OnUpdate(Talretec.Controls.Widgets.Widget widget, int flag)
   {
     base.OnUpdate(widget, flag);
-    int num = this.diretion != 0 ? 0 : 1;
-    bool? nullable = new bool?(num != 0);
-    (widget as ITalretecCheckable).IsChecked = nullable;
+    (widget as ITalretecCheckable).IsChecked = this.diretion == 0;
   }
 }

@@ -18,9 +18,7 @@ internal class TextDirectionButtonUpdater : TextDiretionUpdater
     int num = 0;
     // Property 145 comes from the dialog app, not the engine proxy used elsewhere.
     HclDlgApp.Instance.AppProperty.GetProperty(145U, ref num);
-    int num2 = this.diretion == num ? 1 : 0;
-    bool? nullable = new bool?(num2 != 0);
-    (widget as ITalretecCheckable).IsChecked = nullable;
+    (widget as ITalretecCheckable).IsChecked = this.diretion == num;
     // The checked state is set before this test, so it is updated even when DocProxy is null.
     HclAppModule.HclDocProxy docProxy = HclApp.Instance.Current.DocProxy;
     if (docProxy == null)

@@ -14,8 +14,6 @@ internal class TextRightToLeftUpdater : TextDiretionUpdater
   protected override void OnUpdate(Talretec.Controls.Widgets.Widget widget, int flag)
   {
     base.OnUpdate(widget, flag);
-    int num = this.diretion == 2 ? 1 : 0;
-    bool? nullable = new bool?(num != 0);
-    (widget as ITalretecCheckable).IsChecked = nullable;
+    (widget as ITalretecCheckable).IsChecked = this.diretion == 2;
   }
 }

@@ -14,8 +14,6 @@ internal class VerticalTextUpdater : TextRotationUpdater
   protected override void OnUpdate(Talretec.Controls.Widgets.Widget widget, int flag)
   {
     base.OnUpdate(widget, flag);
-    int num = this.angle == (int) byte.MaxValue ? 1 : 0;
-    bool? nullable = new bool?(num != 0);
-    (widget as ITalretecCheckable).IsChecked = nullable;
+    (widget as ITalretecCheckable).IsChecked = this.angle == byte.MaxValue;
   }
 }
