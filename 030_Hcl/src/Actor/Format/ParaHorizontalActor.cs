@@ -32,43 +32,43 @@ namespace Hcl.Actor.Format
 
             // Stays -1 when the format set has no text direction, so neither branch runs and the
             // set is sent unchanged.
-            int chartForm = -1;
+            int textDirection = -1;
             if (paramSet.ItemExist(Define.ParameterIDs.Format.TextDirection))
-                chartForm = paramSet.GetInt(Define.ParameterIDs.Format.TextDirection);
+                textDirection = paramSet.GetInt(Define.ParameterIDs.Format.TextDirection);
 
             ITalretecSelectEditable editable = args.Sender as ITalretecSelectEditable;
-            int value = 0;
-            int value2 = 0;
-            if (chartForm == (int)Define.HclDef.TextDirection.TEXTDIR_HORZ)
+            int vertAlign = 0;
+            int textAlign = 0;
+            if (textDirection == (int)Define.HclDef.TextDirection.TEXTDIR_HORZ)
             {
                 // In horizontal text the combo lists six choices, mapped by index to the alignment
                 // codes written below.
                 switch (editable.SelectedIndex)
                 {
-                    case 0: value2 = 0x02; break;
-                    case 1: value2 = 0x03; break;
-                    case 2: value2 = 0x04; break;
-                    case 3: value2 = 0x06; break;
-                    case 4: value2 = 0x09; break;
-                    case 5: value2 = 0x0a; break;
+                    case 0: textAlign = 0x02; break;
+                    case 1: textAlign = 0x03; break;
+                    case 2: textAlign = 0x04; break;
+                    case 3: textAlign = 0x06; break;
+                    case 4: textAlign = 0x09; break;
+                    case 5: textAlign = 0x0a; break;
                     default:
                         // An out-of-range index aborts without writing or executing.
                         return false;
                 }
-                paramSet.SetUInt(Define.ParameterIDs.Format.TextAlign, 6, value2);
+                paramSet.SetUInt(Define.ParameterIDs.Format.TextAlign, 6, textAlign);
             }
-            else if (chartForm == (int)Define.HclDef.TextDirection.TEXTDIR_VERT || chartForm == (int)Define.HclDef.TextDirection.TEXTDIR_VERT_MOJI)
+            else if (textDirection == (int)Define.HclDef.TextDirection.TEXTDIR_VERT || textDirection == (int)Define.HclDef.TextDirection.TEXTDIR_VERT_MOJI)
             {
                 // Vertical and vertical-moji text offer only three choices here; any other index
                 // aborts without executing.
                 switch (editable.SelectedIndex)
                 {
-                    case 0: value = 0x01; break;
-                    case 1: value = 0x02; break;
-                    case 2: value = 0x03; break;
+                    case 0: vertAlign = 0x01; break;
+                    case 1: vertAlign = 0x02; break;
+                    case 2: vertAlign = 0x03; break;
                     default: return false;
                 }
-                paramSet.SetUInt(Define.ParameterIDs.Format.VertAlign, 6, value);
+                paramSet.SetUInt(Define.ParameterIDs.Format.VertAlign, 6, vertAlign);
             }
             return frame.ExecuteSetAction(ActionId, paramSet);
         }

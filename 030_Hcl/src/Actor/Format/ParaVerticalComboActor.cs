@@ -30,44 +30,44 @@ namespace Hcl.Actor.Format
             if (paramSet == null)
                 return false;
 
-            int chartForm = -1;
+            int textDirection = -1;
             if (paramSet.ItemExist(Define.ParameterIDs.Format.TextDirection))
-                chartForm = paramSet.GetInt(Define.ParameterIDs.Format.TextDirection);
+                textDirection = paramSet.GetInt(Define.ParameterIDs.Format.TextDirection);
 
             ITalretecSelectEditable editable = args.Sender as ITalretecSelectEditable;
-            int value = 0;
-            int value2 = 0;
+            int textAlign = 0;
+            int vertAlign = 0;
             // Horizontal text gets three vertical-alignment choices; vertical text gets the
             // six-entry TextAlign mapping.
-            if (chartForm == (int)Define.HclDef.TextDirection.TEXTDIR_HORZ)
+            if (textDirection == (int)Define.HclDef.TextDirection.TEXTDIR_HORZ)
             {
                 switch (editable.SelectedIndex)
                 {
-                    case 0: value2 = 0x01; break;
-                    case 1: value2 = 0x02; break;
-                    case 2: value2 = 0x03; break;
+                    case 0: vertAlign = 0x01; break;
+                    case 1: vertAlign = 0x02; break;
+                    case 2: vertAlign = 0x03; break;
                     default:
                         // Unknown index aborts before anything is written to the set.
                         return false;
                 }
-                paramSet.SetUInt(Define.ParameterIDs.Format.VertAlign, 4, value2);
+                paramSet.SetUInt(Define.ParameterIDs.Format.VertAlign, 4, vertAlign);
             }
-            else if (chartForm == (int)Define.HclDef.TextDirection.TEXTDIR_VERT || chartForm == (int)Define.HclDef.TextDirection.TEXTDIR_VERT_MOJI)
+            else if (textDirection == (int)Define.HclDef.TextDirection.TEXTDIR_VERT || textDirection == (int)Define.HclDef.TextDirection.TEXTDIR_VERT_MOJI)
             {
                 switch (editable.SelectedIndex)
                 {
-                    case 0: value = 0x02; break;
-                    case 1: value = 0x03; break;
-                    case 2: value = 0x04; break;
-                    case 3: value = 0x06; break;
-                    case 4: value = 0x09; break;
-                    case 5: value = 0x0a; break;
+                    case 0: textAlign = 0x02; break;
+                    case 1: textAlign = 0x03; break;
+                    case 2: textAlign = 0x04; break;
+                    case 3: textAlign = 0x06; break;
+                    case 4: textAlign = 0x09; break;
+                    case 5: textAlign = 0x0a; break;
                     default:
                         return false;
                 }
-                paramSet.SetUInt(Define.ParameterIDs.Format.TextAlign, 4, value);
+                paramSet.SetUInt(Define.ParameterIDs.Format.TextAlign, 4, textAlign);
             }
-            // With no text direction item, chartForm is -1 and the set is executed without
+            // With no text direction item, textDirection is -1 and the set is executed without
             // changes.
             return frame.ExecuteSetAction(ActionId, paramSet);
         }

@@ -38,9 +38,9 @@ namespace Hcl.Updater.Chart
 			// nonzero value counts as checked.
 			if (parameterSet.ItemExist(40966))
 			{
-				uint @uint = (uint)parameterSet.GetUInt(40966);
+				uint roundedCorners = (uint)parameterSet.GetUInt(40966);
 				widget.Visibility = AttrType.Visibility.Show;
-				talretecCheckable.IsChecked = new bool?(Convert.ToBoolean(@uint));
+				talretecCheckable.IsChecked = new bool?(Convert.ToBoolean(roundedCorners));
 			}
 			else
 			{
@@ -475,11 +475,11 @@ namespace Hcl.Updater.Chart
             }
             else
             {
-                uint @uint = (uint)parameterSet.GetUInt(40961);
+                uint trendlineType = (uint)parameterSet.GetUInt(40961);
                 string text = "";
                 // A type outside 0 to 5 leaves the text empty, so the caption is just the series
                 // part in parentheses.
-                switch (@uint)
+                switch (trendlineType)
                 {
                     case 0u:
                         text = HclApp.StringManager.GetString("IDS_TrendlineType_Exp", false);
@@ -597,16 +597,16 @@ namespace Hcl.Updater.Chart
                 talretecTextEditable.IsEnabled = true;
                 if (parameterSet.ItemExist(40965))
                 {
-                    double @double = parameterSet.GetDouble(40965);
+                    double forecast = parameterSet.GetDouble(40965);
                     string appendedStr = "";
                     // Values that are multiples of 10 get a decimal separator and "0" appended, so
                     // 20 shows as "20.0" under a culture that uses a point. Other whole numbers
                     // such as 5 stay "5".
-                    if (@double % 10.0 == 0.0)
+                    if (forecast % 10.0 == 0.0)
                     {
                         appendedStr = System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator + "0";
                     }
-                    talretecTextEditable.Text = @double.ToString() + appendedStr;
+                    talretecTextEditable.Text = forecast.ToString() + appendedStr;
                 }
 
                 parameterSet.Dispose();
@@ -647,13 +647,13 @@ namespace Hcl.Updater.Chart
                 // Same rules as the forward field, but reads item 40966.
                 if (parameterSet.ItemExist(40966))
                 {
-                    double @double = parameterSet.GetDouble(40966);
+                    double forecast = parameterSet.GetDouble(40966);
                     string appendedStr = "";
-                    if (@double % 10.0 == 0.0)
+                    if (forecast % 10.0 == 0.0)
                     {
                         appendedStr = System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator + "0";
                     }
-                    talretecTextEditable.Text = @double.ToString() + appendedStr;
+                    talretecTextEditable.Text = forecast.ToString() + appendedStr;
                 }
                 parameterSet.Dispose();
                 parameterSet = null;
@@ -684,11 +684,11 @@ namespace Hcl.Updater.Chart
                 {
                     return;
                 }
-                uint @uint = (uint)parameterSet.GetUInt(40961);
-                bool flag2 = parameterSet.GetUInt(40967) == 1u;
-                check.IsChecked = new bool?(flag2);
+                uint trendlineType = (uint)parameterSet.GetUInt(40961);
+                bool setIntercept = parameterSet.GetUInt(40967) == 1u;
+                check.IsChecked = new bool?(setIntercept);
                 // Types 2 to 5 disable the intercept check, though it still shows the stored flag.
-                if (@uint == 2u || @uint == 3u || @uint == 4u || @uint == 5u)
+                if (trendlineType == 2u || trendlineType == 3u || trendlineType == 4u || trendlineType == 5u)
                 {
                     check.IsEnabled = false;
                     parameterSet.Dispose();
@@ -726,13 +726,13 @@ namespace Hcl.Updater.Chart
                 {
                     return;
                 }
-                uint @uint = (uint)parameterSet.GetUInt(40961);
+                uint trendlineType = (uint)parameterSet.GetUInt(40961);
                 // The value is shown only while the intercept flag is 1, formatted with at least
                 // one and at most four decimals, so 2 shows as "2.0" and 1.23456 as "1.2346".
                 if (parameterSet.GetUInt(40967) == 1u)
                 {
-                    double @double = parameterSet.GetDouble(40968);
-                    talretecTextEditable.Text = string.Format("{0:0.0###}", @double);
+                    double intercept = parameterSet.GetDouble(40968);
+                    talretecTextEditable.Text = string.Format("{0:0.0###}", intercept);
                     talretecTextEditable.IsEnabled = true;
                 }
                 else
@@ -742,7 +742,7 @@ namespace Hcl.Updater.Chart
                 }
                 // Types 2 to 5 force the field off even when the intercept flag is set. This check
                 // runs after the branch above so it overrides the enable it sets.
-                if (@uint == 2u || @uint == 3u || @uint == 4u || @uint == 5u)
+                if (trendlineType == 2u || trendlineType == 3u || trendlineType == 4u || trendlineType == 5u)
                 {
                     talretecTextEditable.IsEnabled = false;
                 }

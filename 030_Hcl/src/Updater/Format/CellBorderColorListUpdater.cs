@@ -15,15 +15,15 @@ internal class CellBorderColorListUpdater : HclUpdater
 {
   protected override void OnUpdate(Talretec.Controls.Widgets.Widget widget, int flag)
   {
-    uint num1 = 0;
-    HclAppModule.HclEngineProxy.GetInstance().GetAppProperty().GetProperty(103, ref num1);
+    uint borderColor = 0;
+    HclAppModule.HclEngineProxy.GetInstance().GetAppProperty().GetProperty(103, ref borderColor);
     if (!(widget is Talretec.Controls.Widgets.ColorPicker colorPicker))
       return;
     // 0xDFFFFFFF from property 103 clears the picker's colour instead of converting it.
-    if (num1 == 3758096383U /*0xDFFFFFFF*/)
+    if (borderColor == 3758096383U /*0xDFFFFFFF*/)
       colorPicker.CurrentColor = null;
     else
-      colorPicker.CurrentColor = new ColorInfo(HclUtil.IntToColor(num1));
+      colorPicker.CurrentColor = new ColorInfo(HclUtil.IntToColor(borderColor));
     // A picker with no ColorButton ancestor still gets its own colour set.
     ColorButton parentColorButton = this.GetParentColorButton(widget);
     if (parentColorButton == null)

@@ -22,18 +22,18 @@ internal class TextBoxPanelUpdater : HclUpdater
     HclAppModule.UIHelper uiHelper = hclFrame.GetUIHelper();
     if (uiHelper == null)
       return;
-    bool flag1 = false;
+    bool enable = false;
     // A null format set leaves the panel disabled; a non-null one is only tested, then disposed.
     if (docProxy.IsObjectSelected(-1, false))
     {
       BriraTor.TalretecParameterSet objectsFormatSet = uiHelper.GetObjectsFormatSet();
       if (objectsFormatSet == null)
       {
-        flag1 = false;
+        enable = false;
       }
       else
       {
-        flag1 = true;
+        enable = true;
         if (objectsFormatSet != null)
         {
           objectsFormatSet.Dispose();
@@ -41,7 +41,7 @@ internal class TextBoxPanelUpdater : HclUpdater
         }
       }
     }
-    widget.IsEnabled = flag1;
+    widget.IsEnabled = enable;
     // The base update runs after the enabled state is set, whatever its value.
     base.OnUpdate(widget, flag);
   }

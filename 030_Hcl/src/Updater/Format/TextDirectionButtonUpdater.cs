@@ -15,10 +15,10 @@ internal class TextDirectionButtonUpdater : TextDiretionUpdater
   protected override void OnUpdate(Talretec.Controls.Widgets.Widget widget, int flag)
   {
     base.OnUpdate(widget, flag);
-    int num = 0;
+    int appDirection = 0;
     // Property 145 comes from the dialog app, not the engine proxy used elsewhere.
-    HclDlgApp.Instance.AppProperty.GetProperty(145U, ref num);
-    (widget as ITalretecCheckable).IsChecked = this.diretion == num;
+    HclDlgApp.Instance.AppProperty.GetProperty(145U, ref appDirection);
+    (widget as ITalretecCheckable).IsChecked = this.diretion == appDirection;
     // The checked state is set before this test, so it is updated even when DocProxy is null.
     HclAppModule.HclDocProxy docProxy = HclApp.Instance.Current.DocProxy;
     if (docProxy == null)
