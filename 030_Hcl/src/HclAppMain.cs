@@ -675,7 +675,7 @@ namespace Hcl
             // re-queuing forever.
             lockStartApp = true;
 
-            //DISPATCH SYSTEM MODAL BUG #211576 && BUG #211578
+            // A system modal dispatch still open is cleared before the app starts.
             if (ComponentDispatcher.IsThreadModal)
             {
                 HclApp.ControlEngine.DlgManager.ClearModal();
@@ -683,7 +683,7 @@ namespace Hcl
 
             if (isInitApp == false)
             {
-                //[BUG #148396] 스플래쉬를 너무 일찍 보여주는 문제 (APPMAINFRAME 등록 시점으로 수정)
+                // 스플래쉬를 너무 일찍 보여주는 문제 (APPMAINFRAME 등록 시점으로 수정)
                 if (commandParser.ShowLogo)
                 {
                     if (!HclApp.Instance.IsViewer())
@@ -699,7 +699,7 @@ namespace Hcl
             
             AgreeUsabilityDataUsage(HclApp.ControlEngine);
 
-            // BUG 104131 관련 뷰어 광고 표시 여부 설정
+            // 뷰어 광고 표시 여부 설정
             HclApp.Instance.FrameEngine.ControlEngine.SetShowAdView(ViewerUtil.IsViewerAdActive());
 
             if (!HclApp.Instance.ProcessShellCommand(commandParser, isForce))
