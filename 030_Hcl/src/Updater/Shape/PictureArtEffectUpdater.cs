@@ -1,10 +1,3 @@
-#define Hcl_Updater
-//========================================================
-//项目文件声明
-#if Hcl_Updater
-
-//========================================================
-#if Hcl_Updater
 namespace Hcl.Updater.Shape
 {
 	using System;
@@ -622,6 +615,3 @@ namespace Hcl.Updater.Shape
 		}
 	}
 }
-#endif
-
-#endif //Hcl_Updater
