@@ -111,9 +111,7 @@ namespace Hcl.View
 
         protected override IntPtr WndProc(IntPtr hwnd, int msg, IntPtr wParam, IntPtr lParam, ref bool handled)
         {
-            var ret = base.WndProc(hwnd, msg, wParam, lParam, ref handled);
-
-            return ret;
+            return base.WndProc(hwnd, msg, wParam, lParam, ref handled);
         }
 
         /// <summary>

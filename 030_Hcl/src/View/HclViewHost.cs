@@ -117,9 +117,7 @@ namespace Hcl.View
                 return IntPtr.Zero;
             }
 
-            var ret = base.WndProc(hwnd, msg, wParam, lParam, ref handled);
-
-            return ret;
+            return base.WndProc(hwnd, msg, wParam, lParam, ref handled);
         }
 
         #region IHclViewSiteCli Members

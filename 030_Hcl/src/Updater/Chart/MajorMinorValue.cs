@@ -927,8 +927,7 @@ namespace Hcl.Updater.Chart
                 return false;
 
             var pair   = helper.GetChangeChartIndex();
-            var enable = pair.Key != 5 || pair.Value < 4 || pair.Value > 6;
-            return enable;
+            return pair.Key != 5 || pair.Value < 4 || pair.Value > 6;
         }
     }
 

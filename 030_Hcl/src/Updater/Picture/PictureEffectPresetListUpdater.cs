@@ -52,9 +52,7 @@ namespace Hcl.Updater.Picture
             UIHelper uiHelper = frame.GetUIHelper();
             if (uiHelper == null) return -1;
 
-            int index = uiHelper.GetPictureEffectPresetIndex(ActionId);
-
-            return index;
+            return uiHelper.GetPictureEffectPresetIndex(ActionId);
         }
 
         /// <summary>

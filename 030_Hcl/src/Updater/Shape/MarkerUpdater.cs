@@ -79,8 +79,7 @@ namespace Hcl.Updater.Shape
             if (helper == null)
                 return null;
 
-            TalretecParameterSet set = helper.GetParameterSet(ParameterType.Marker);
-            return set;
+            return helper.GetParameterSet(ParameterType.Marker);
         }
     }
 
@@ -540,8 +539,7 @@ namespace Hcl.Updater.Shape
             if (helper == null)
                 return null;
 
-            TalretecParameterSet set = helper.GetParameterSet(ParameterType.Marker);
-            return set;
+            return helper.GetParameterSet(ParameterType.Marker);
         }
     }
     #endregion
