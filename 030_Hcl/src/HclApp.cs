@@ -568,7 +568,7 @@ namespace Hcl
             }
 
             // WM_MOUSEMOVE | WM_NCMOUSEMOVE | WM_PAINT | 0x118: WndProc처럼 제대로 돌리면, 컨트롤 증가 코드가 돌때 레이아웃 오류가 발생함.
-            if (msg.message == 0x0200 || msg.message == 0xa0 || msg.message == 0x000f || msg.message == 0x0118) // PowerPoint Viewer에서는 WM_TIMER가 1s 마다 실행, 0x1cd (961ms) => 0x118 (280ms) 로 변경
+            if (msg.message == NativeMethods.WM_MOUSEMOVE || msg.message == 0xa0 || msg.message == 0x000f || msg.message == 0x0118) // PowerPoint Viewer에서는 WM_TIMER가 1s 마다 실행, 0x1cd (961ms) => 0x118 (280ms) 로 변경
             {
                 return false;
             }
