@@ -86,10 +86,10 @@ namespace Hcl.Updater.Chart
                         // type 3 and the other pie types always relabels it.
                         if (child.Id == "IDC_ExplosionLabel")
                         {
-                            string o1 = "IDS_PieExplosion";
+                            string captionId = "IDS_PieExplosion";
                             if (nSeriesType == 3)
-                                o1 = "IDS_DoughnutExplosion";
-                            (child as Label).Caption = HclApp.StringManager.GetString(o1, false);
+                                captionId = "IDS_DoughnutExplosion";
+                            (child as Label).Caption = HclApp.StringManager.GetString(captionId, false);
                         }
                     }
                 }

@@ -23,20 +23,20 @@ internal class FitCellUpdater : HclCheckableUpdater
     if (parameterSet == null)
       return;
     // Defaults to unchecked and enabled.
-    bool? nullable1 = new bool?(false);
-    bool? nullable2 = new bool?(true);
+    bool? isChecked = false;
+    bool isEnabled = true;
     // When 16643 is 1 and 16387 is 1, the control is disabled; this is the same flag pair
     // WordWrapUpdater checks.
     if (parameterSet.ItemExist(16643) && parameterSet.GetInt(16643) == 1 && parameterSet.GetInt(16387) == 1)
     {
-      nullable1 = new bool?(false);
-      nullable2 = new bool?(false);
+      isChecked = false;
+      isEnabled = false;
     }
     // A present 16645 equal to 1 lets 16389 decide the checked state, even while disabled.
     if (parameterSet.ItemExist(16645) && parameterSet.GetInt(16645) == 1)
-      nullable1 = new bool?(parameterSet.GetInt(16389) == 1);
-    (widget as ITalretecCheckable).IsChecked = nullable1;
-    widget.IsEnabled = nullable2.Value;
+      isChecked = parameterSet.GetInt(16389) == 1;
+    (widget as ITalretecCheckable).IsChecked = isChecked;
+    widget.IsEnabled = isEnabled;
     // The set is disposed at the end; the early return above leaves nothing to dispose.
     if (parameterSet == null)
       return;
