@@ -40,7 +40,7 @@ namespace Hcl.Updater.Chart
 			{
 				uint roundedCorners = (uint)parameterSet.GetUInt(40966);
 				widget.Visibility = AttrType.Visibility.Show;
-				talretecCheckable.IsChecked = new bool?(Convert.ToBoolean(roundedCorners));
+				talretecCheckable.IsChecked = Convert.ToBoolean(roundedCorners);
 			}
 			else
 			{
@@ -232,13 +232,13 @@ namespace Hcl.Updater.Chart
 				if (talretecParameterSet.ItemExist(40964))
 				{
 					bool value = talretecParameterSet.GetUInt(40964) == 1u;
-					check.IsChecked = new bool?(value);
+					check.IsChecked = value;
 				}
 				else
 				{
 					// A missing right-angle item unchecks the box rather than marking it
 					// indeterminate.
-					check.IsChecked = new bool?(false);
+					check.IsChecked = false;
 				}
 			}
 			// The nested set is released before the outer set it came from.
@@ -686,7 +686,7 @@ namespace Hcl.Updater.Chart
                 }
                 uint trendlineType = (uint)parameterSet.GetUInt(40961);
                 bool setIntercept = parameterSet.GetUInt(40967) == 1u;
-                check.IsChecked = new bool?(setIntercept);
+                check.IsChecked = setIntercept;
                 // Types 2 to 5 disable the intercept check, though it still shows the stored flag.
                 if (trendlineType == 2u || trendlineType == 3u || trendlineType == 4u || trendlineType == 5u)
                 {
@@ -785,7 +785,7 @@ namespace Hcl.Updater.Chart
                 else
                 {
                     check.IsEnabled = true;
-                    check.IsChecked = new bool?(parameterSet.GetUInt(40969) == 1u);
+                    check.IsChecked = parameterSet.GetUInt(40969) == 1u;
                     parameterSet.Dispose();
                     parameterSet = null;
                 }
@@ -826,7 +826,7 @@ namespace Hcl.Updater.Chart
                 else
                 {
                     check.IsEnabled = true;
-                    check.IsChecked = new bool?(parameterSet.GetUInt(40970) == 1u);
+                    check.IsChecked = parameterSet.GetUInt(40970) == 1u;
                     parameterSet.Dispose();
                     parameterSet = null;
                 }
