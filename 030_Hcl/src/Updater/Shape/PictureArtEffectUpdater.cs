@@ -14,7 +14,7 @@ namespace Hcl.Updater.Shape
 			Talretec.Controls.Panels.Grid grid = widget as Talretec.Controls.Panels.Grid;
 			if (grid == null) return;
 
-			foreach (Talretec.Controls.Widgets.Widget childWidet in (grid as Talretec.Controls.Panels.Panel).Children)
+			foreach (Talretec.Controls.Widgets.Widget childWidet in grid.Children)
 			{
 				childWidet.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
 			}
