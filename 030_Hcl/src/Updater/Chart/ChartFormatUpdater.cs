@@ -78,7 +78,7 @@ namespace Hcl.Updater.Chart
 			// missing set collapses it.
 			if (parameterSet.ItemExist(40979))
 			{
-				if ((int)parameterSet.GetInt(40979) == 12)
+				if (parameterSet.GetInt(40979) == 12)
 				{
 					widget.Visibility = AttrType.Visibility.Show;
 				}
@@ -310,7 +310,7 @@ namespace Hcl.Updater.Chart
 			}
 			// The stored regression type is returned as the radio index as is, so the radio order
 			// has to match the type numbering.
-			int num = (int)parameterSet.GetUInt(40961);
+			int num = parameterSet.GetUInt(40961);
 			parameterSet.Dispose();
 			parameterSet = null;
 			return num;
@@ -342,7 +342,7 @@ namespace Hcl.Updater.Chart
 			}
 			// Only regression type 3 uses an order. For any other type, or when the type item is
 			// absent, the editor shows 2 and is disabled.
-			if (!parameterSet.ItemExist(40961) || (int)parameterSet.GetUInt(40961) != 3)
+			if (!parameterSet.ItemExist(40961) || parameterSet.GetUInt(40961) != 3)
 			{
 				talretecNumberEditable.Value = 2.0;
 				talretecNumberEditable.IsEnabled = false;
@@ -355,7 +355,7 @@ namespace Hcl.Updater.Chart
 			int num = 2;
 			if (parameterSet.ItemExist(40963))
 			{
-				num = (int)parameterSet.GetUInt(40963);
+				num = parameterSet.GetUInt(40963);
 			}
 			parameterSet.Dispose();
 			parameterSet = null;
@@ -388,7 +388,7 @@ namespace Hcl.Updater.Chart
 			}
 			// Only regression type 5 uses a period. For any other type, or when the type item is
 			// absent, the spin resets to 2 and is disabled before the set is released.
-			if (!parameterSet.ItemExist(40961) || (int)parameterSet.GetUInt(40961) != 5)
+			if (!parameterSet.ItemExist(40961) || parameterSet.GetUInt(40961) != 5)
 			{
 				spin.Value = 2.0;
 				spin.IsEnabled = false;
@@ -404,7 +404,7 @@ namespace Hcl.Updater.Chart
 			int num = 2;
 			if (parameterSet.ItemExist(40962))
 			{
-				num = (int)parameterSet.GetUInt(40962);
+				num = parameterSet.GetUInt(40962);
 			}
 			// Clamps the stored period to the category count, yet the spin maximum set above is
 			// one less. With 6 categories and a stored period of 9, Value becomes 6 while Max is

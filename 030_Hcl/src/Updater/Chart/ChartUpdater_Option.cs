@@ -58,7 +58,7 @@ namespace Hcl.Updater.Chart
             int interval = 0;
             if(paramSet.ItemExist(CHART_OPTION.TICK_LABEL_INTERVAL.TICK_LABEL_INTERVAL_UNIT))
             {
-                interval =     (int)paramSet.GetUInt(CHART_OPTION.TICK_LABEL_INTERVAL.TICK_LABEL_INTERVAL_UNIT);
+                interval =     paramSet.GetUInt(CHART_OPTION.TICK_LABEL_INTERVAL.TICK_LABEL_INTERVAL_UNIT);
             }
 
             // Widgets that are not text-editable are left alone, but the parameter set is still
@@ -124,7 +124,7 @@ namespace Hcl.Updater.Chart
                 if (paramSet.ItemExist(CHART_OPTION.TICK_LABEL_INTERVAL.DISTANCE_FROM_THE_AXIS))
                 {
 
-                    int distance = (int)paramSet.GetUInt(CHART_OPTION.TICK_LABEL_INTERVAL.DISTANCE_FROM_THE_AXIS);
+                    int distance = paramSet.GetUInt(CHART_OPTION.TICK_LABEL_INTERVAL.DISTANCE_FROM_THE_AXIS);
 
 
                     ITalretecTextEditable edit = widget as ITalretecTextEditable;

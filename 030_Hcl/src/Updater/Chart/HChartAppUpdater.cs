@@ -599,7 +599,7 @@ namespace Hcl.Updater.Chart
 				hpSet = null;
 				return -1;
 			}
-			int value = (int)hpSet.GetUInt(40961);
+			int value = hpSet.GetUInt(40961);
 			int xValue = 0;
 			switch (value)
 			{

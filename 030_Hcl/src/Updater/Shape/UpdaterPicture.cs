@@ -64,7 +64,7 @@ namespace Hcl.Updater.Shape
 
             BriraTor.TalretecParameterSet parameterSet = GetParameterSet();
             if(parameterSet!=null && parameterSet.ItemExist((int)HclAppModule.ItemID.kImageRecolorType) )
-                iRecolorType = (int)parameterSet.GetUInt((int)HclAppModule.ItemID.kImageRecolorType);
+                iRecolorType = parameterSet.GetUInt((int)HclAppModule.ItemID.kImageRecolorType);
 
             (pPanelRoot.Find("IDC_None", true) as Button).IsChecked = (iRecolorType == (int)HclAppModule.ImageRecolorOptions.kImageRecolorNone);
             (pPanelRoot.Find("IDC_Grayscale", true) as Button).IsChecked = (iRecolorType == (int)HclAppModule.ImageRecolorOptions.kImageRecolorGrayscale);
