@@ -443,33 +443,33 @@ namespace Hcl
                 // and editing or sheet-tab shortcuts apply only when the active view has focus.
                 if ((FrameWindow.Launcher != null) && frameWindow.Launcher.IsShow())
                 {
-                    e.Handled = (bool)(frameWindow.ProcessShortCut(e, ShortCutMode.FusionNew, false) == true);
+                    e.Handled = frameWindow.ProcessShortCut(e, ShortCutMode.FusionNew, false) == true;
                 }
                 else if (layoutManager.GetActiveLayoutType() == HclDef.FrameLayout.NormalLayout)
                 {
-                    e.Handled = (bool)(frameWindow.ProcessShortCut(e, ShortCutMode.ObjectWorkspace, true) == true);
+                    e.Handled = frameWindow.ProcessShortCut(e, ShortCutMode.ObjectWorkspace, true) == true;
                     if (!e.Handled)
                     {
                         if (this.FrameProxy.IsActiveViewFocused())
                         {
                             if (this.FrameProxy.GetShortCutMode() == (int)ShortCutMode.SheetTab)
                             {
-                                e.Handled = (bool)(frameWindow.ProcessShortCut(e, ShortCutMode.SheetTab, false) == true);
+                                e.Handled = frameWindow.ProcessShortCut(e, ShortCutMode.SheetTab, false) == true;
                             }
                             else
                             {
-                                e.Handled = (bool)(frameWindow.ProcessShortCut(e, ShortCutMode.Edit, false) == true);
+                                e.Handled = frameWindow.ProcessShortCut(e, ShortCutMode.Edit, false) == true;
                             }
                         }
                     }
                 }
                 else if (layoutManager.GetActiveLayoutType() == HclDef.FrameLayout.PreviewLayout)
                 {
-                    e.Handled = (bool)(frameWindow.ProcessShortCut(e, ShortCutMode.Preview, false) == true);
+                    e.Handled = frameWindow.ProcessShortCut(e, ShortCutMode.Preview, false) == true;
                 }
                 else if (e.Source is HclViewHost)
                 {
-                    e.Handled = (bool)(frameWindow.ProcessShortCut(e, ShortCutMode.ObjectWorkspace, true) == true);
+                    e.Handled = frameWindow.ProcessShortCut(e, ShortCutMode.ObjectWorkspace, true) == true;
                 }
             }
 
