@@ -5,7 +5,6 @@ using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using BrineVo;
 
-#nullable disable
 namespace Hcl.Updater.Format;
 
 /// <summary>

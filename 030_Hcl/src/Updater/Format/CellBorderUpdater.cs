@@ -6,7 +6,6 @@ using Talretec.Foundation.Interface;
 using BrineVo;
 using System;
 
-#nullable disable
 namespace Hcl.Updater.Format;
 
 /// <summary>

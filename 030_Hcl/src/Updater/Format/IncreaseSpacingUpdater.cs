@@ -2,7 +2,6 @@ using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using BrineVo;
 
-#nullable disable
 namespace Hcl.Updater.Format;
 
 /// <summary>

@@ -3,7 +3,6 @@ using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using BrineVo;
 
-#nullable disable
 namespace Hcl.Updater.Format;
 
 /// <summary>

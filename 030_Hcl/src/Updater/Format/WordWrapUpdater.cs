@@ -2,7 +2,6 @@ using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using BriraTor;
 
-#nullable disable
 namespace Hcl.Updater.Format;
 
 /// <summary>
