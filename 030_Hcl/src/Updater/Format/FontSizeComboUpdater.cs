@@ -19,7 +19,7 @@ internal class FontSizeComboUpdater : FontNameSizeComboUpdater
     if (uiHelper == null)
       return;
     // The engine gives hundredths of a point; 1100 becomes 11.0 pt.
-    double logical = (double) uiHelper.GetCurrentFontSize() / 100.0;
+    double logical = uiHelper.GetCurrentFontSize() / 100.0;
     // Zero or less marks the value as mixed instead of setting a number.
     if (logical > 0.0)
     {
