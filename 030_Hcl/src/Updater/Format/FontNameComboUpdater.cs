@@ -32,7 +32,7 @@ internal class FontNameComboUpdater : FontNameSizeComboUpdater
     {
       // Icon 6 matches fontImageIndex; 13 is used otherwise.
       if (uiHelper.IsSafeFont(name))
-        fontNameCombo.SetTypeIcon(6);
+        fontNameCombo.SetTypeIcon(fontImageIndex);
       else
         fontNameCombo.SetTypeIcon(13);
     }
