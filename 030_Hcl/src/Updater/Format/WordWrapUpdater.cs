@@ -23,31 +23,31 @@ internal class WordWrapUpdater : HclCheckableUpdater
     TalretecParameterSet parameterSet = uiHelper.GetFormatInfoSet();
     if (parameterSet == null)
       return false;
-    bool flag = false;
+    bool isChecked = false;
     // Some values of items 16385 and 16386 force the checked state on regardless of the stored
     // wrap flag.
     if (parameterSet.ItemExist(16385))
     {
       int int32 = parameterSet.GetInt(16385);
       if (int32 == 6 || int32 == 8 || (int32 == 9 || int32 == 10))
-        flag = true;
+        isChecked = true;
     }
     if (parameterSet.ItemExist(16386))
     {
       int int32 = parameterSet.GetInt(16386);
       if (int32 == 4 || int32 == 5)
-        flag = true;
+        isChecked = true;
     }
     // Item 16387 is read only when 16643 exists and equals 1, and only if no earlier rule already
     // checked the control.
-    if (!flag && parameterSet.ItemExist(16643) && parameterSet.GetInt(16643) == 1)
-      flag = parameterSet.GetInt(16387) == 1;
+    if (!isChecked && parameterSet.ItemExist(16643) && parameterSet.GetInt(16643) == 1)
+      isChecked = parameterSet.GetInt(16387) == 1;
     // The set is disposed after use; on the early returns above it was never obtained.
     if (parameterSet != null)
     {
       parameterSet.Dispose();
       parameterSet = null;
     }
-    return flag;
+    return isChecked;
   }
 }
