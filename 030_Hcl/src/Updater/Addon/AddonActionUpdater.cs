@@ -45,8 +45,8 @@ namespace Hcl.Updater.Addon
 			{
 				return;
 			}
-			int num = HclAddonActionManagerProxy.GetActionId(widgetAutomationInfo.Aid);
-			if (num <= 0)
+			int actionId = HclAddonActionManagerProxy.GetActionId(widgetAutomationInfo.Aid);
+			if (actionId <= 0)
 			{
 				if (widget.IsEnabled)
 				{
@@ -55,8 +55,8 @@ namespace Hcl.Updater.Addon
 				return;
 			}
 			// The image and UI state are taken from the action id resolved for this widget.
-			FrameAutomationUtil.SetImage(widget, num);
-			FrameAutomationUtil.UpdateUI(widget, num);
+			FrameAutomationUtil.SetImage(widget, actionId);
+			FrameAutomationUtil.UpdateUI(widget, actionId);
 		}
 	}
 }

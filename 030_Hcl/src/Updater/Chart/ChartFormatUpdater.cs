@@ -115,29 +115,29 @@ namespace Hcl.Updater.Chart
 				return -1;
 			}
 			// A missing item counts as code 0, which selects the first radio.
-			int num = 0;
+			int shapeCode = 0;
 			if (parameterSet.ItemExist(40971))
 			{
-				num = parameterSet.GetInt(40971);
+				shapeCode = parameterSet.GetInt(40971);
 			}
 			parameterSet.Dispose();
 			parameterSet = null;
 			// Maps the stored shape code to a radio index: 0 gives 0, 4 or 5 gives 1, 3 gives 2,
 			// and 1 or 2 gives 3. Any other code returns -1, meaning nothing is selected.
 			int result = -1;
-			if (num == 0)
+			if (shapeCode == 0)
 			{
 				result = 0;
 			}
-			else if (num == 4 || num == 5)
+			else if (shapeCode == 4 || shapeCode == 5)
 			{
 				result = 1;
 			}
-			else if (num == 3)
+			else if (shapeCode == 3)
 			{
 				result = 2;
 			}
-			else if (num == 1 || num == 2)
+			else if (shapeCode == 1 || shapeCode == 2)
 			{
 				result = 3;
 			}
@@ -310,10 +310,10 @@ namespace Hcl.Updater.Chart
 			}
 			// The stored regression type is returned as the radio index as is, so the radio order
 			// has to match the type numbering.
-			int num = parameterSet.GetUInt(40961);
+			int trendlineType = parameterSet.GetUInt(40961);
 			parameterSet.Dispose();
 			parameterSet = null;
-			return num;
+			return trendlineType;
 		}
 	}
     class TrendlinePolynomialOrderUpdater : HclUpdater
@@ -352,14 +352,14 @@ namespace Hcl.Updater.Chart
 			}
 			talretecNumberEditable.IsEnabled = true;
 			// The order falls back to 2 when the set has no order item.
-			int num = 2;
+			int order = 2;
 			if (parameterSet.ItemExist(40963))
 			{
-				num = parameterSet.GetUInt(40963);
+				order = parameterSet.GetUInt(40963);
 			}
 			parameterSet.Dispose();
 			parameterSet = null;
-			talretecNumberEditable.Value = (double)num;
+			talretecNumberEditable.Value = (double)order;
 		}
 	}
     class TrendlineMovingAvgPeriodUpdater : HclUpdater
@@ -401,15 +401,15 @@ namespace Hcl.Updater.Chart
 			// The maximum follows the category count. With 4 categories the spin allows at most 3,
 			// and a count of 0 or 1 gives a maximum of -1 or 0.
 			spin.Max = (double)(chartCategoryCount - 1);
-			int num = 2;
+			int period = 2;
 			if (parameterSet.ItemExist(40962))
 			{
-				num = parameterSet.GetUInt(40962);
+				period = parameterSet.GetUInt(40962);
 			}
 			// Clamps the stored period to the category count, yet the spin maximum set above is
 			// one less. With 6 categories and a stored period of 9, Value becomes 6 while Max is
 			// 5.
-			spin.Value = (double)((num > chartCategoryCount) ? chartCategoryCount : num);
+			spin.Value = (double)((period > chartCategoryCount) ? chartCategoryCount : period);
 			parameterSet.Dispose();
 			parameterSet = null;
 		}

@@ -15,9 +15,9 @@ internal class CellBorderStyleListUpdater : HclUpdater
   {
     if (HclApp.Instance.Current == null)
       return;
-    int num = 0;
+    int styleIndex = 0;
     // The index from property 127 is used as is; the widget must implement ITalretecSelectEditable.
-    HclAppModule.HclEngineProxy.GetInstance().GetAppProperty().GetProperty(127, ref num);
-    (widget as ITalretecSelectEditable).SelectedIndex = num;
+    HclAppModule.HclEngineProxy.GetInstance().GetAppProperty().GetProperty(127, ref styleIndex);
+    (widget as ITalretecSelectEditable).SelectedIndex = styleIndex;
   }
 }

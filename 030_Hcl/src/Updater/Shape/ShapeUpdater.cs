@@ -139,8 +139,8 @@ namespace Hcl.Updater.Shape
             HclAppModule.UIHelper uiHelper = hclFrame.GetUIHelper();
             if (uiHelper == null)
                 return;
-            int num = uiHelper.GetSelectedChartForm();
-            if (num == 2 || num == -1)
+            int chartForm = uiHelper.GetSelectedChartForm();
+            if (chartForm == 2 || chartForm == -1)
                 widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Show;
             else
                 widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapse;
