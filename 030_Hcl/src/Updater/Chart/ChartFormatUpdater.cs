@@ -205,7 +205,7 @@ namespace Hcl.Updater.Chart
 			{
 				if (talretecParameterSet.ItemExist(40965))
 				{
-					spin.Value = (double)talretecParameterSet.GetFloat(40965);
+					spin.Value = talretecParameterSet.GetFloat(40965);
 				}
 				else
 				{
@@ -219,7 +219,7 @@ namespace Hcl.Updater.Chart
 			{
 				if (talretecParameterSet.ItemExist(40966))
 				{
-					spin2.Value = (double)talretecParameterSet.GetFloat(40966);
+					spin2.Value = talretecParameterSet.GetFloat(40966);
 				}
 				else
 				{
@@ -359,7 +359,7 @@ namespace Hcl.Updater.Chart
 			}
 			parameterSet.Dispose();
 			parameterSet = null;
-			talretecNumberEditable.Value = (double)order;
+			talretecNumberEditable.Value = order;
 		}
 	}
     class TrendlineMovingAvgPeriodUpdater : HclUpdater
@@ -400,7 +400,7 @@ namespace Hcl.Updater.Chart
 			int chartCategoryCount = uiHelper.GetChartCategoryCount();
 			// The maximum follows the category count. With 4 categories the spin allows at most 3,
 			// and a count of 0 or 1 gives a maximum of -1 or 0.
-			spin.Max = (double)(chartCategoryCount - 1);
+			spin.Max = chartCategoryCount - 1;
 			int period = 2;
 			if (parameterSet.ItemExist(40962))
 			{
@@ -409,7 +409,7 @@ namespace Hcl.Updater.Chart
 			// Clamps the stored period to the category count, yet the spin maximum set above is
 			// one less. With 6 categories and a stored period of 9, Value becomes 6 while Max is
 			// 5.
-			spin.Value = (double)((period > chartCategoryCount) ? chartCategoryCount : period);
+			spin.Value = (period > chartCategoryCount) ? chartCategoryCount : period;
 			parameterSet.Dispose();
 			parameterSet = null;
 		}
