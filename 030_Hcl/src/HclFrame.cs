@@ -2218,7 +2218,7 @@ namespace Hcl
 
                 UpdateRangeToolBox(rangeTabhs);
             }
-            else if (DocProxy.IsObjectSelected(-1, true) || bForceUpdateObjectToolBox)
+            else if (DocProxy.IsObjectSelected((int)ObjId.Any, true) || bForceUpdateObjectToolBox)
             {
                 UpdateObjectToolBox(DocProxy.GetSelectedObjectType(), DocProxy.IsInsertShapeMode());
             }

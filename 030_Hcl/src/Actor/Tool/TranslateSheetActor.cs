@@ -25,7 +25,7 @@ namespace Hcl.Actor.Tool
 			if (DocProxy.IsEditingMode())
 				DocProxy.EndEditMode(true, false, false);
 
-			if (DocProxy.IsObjectSelected(-1, false))
+			if (DocProxy.IsObjectSelected((int)ObjId.Any, false))
 				DocProxy.SetSelection(0, 0, 0, 0);
 
 			if (false == NetfficeUtil.CheckEnableWeb())

@@ -18,7 +18,7 @@ internal class AngleClockWiseUpdater : TextRotationUpdater
     if (docProxy == null)
       return;
     // Only ever disables; enabling is left to the base update.
-    if (docProxy.IsObjectSelected(-1, false))
+    if (docProxy.IsObjectSelected((int)HclAppModule.ObjId.Any, false))
       widget.IsEnabled = false;
   }
 }

@@ -23,7 +23,7 @@ internal class TextBoxPanelUpdater : HclUpdater
       return;
     bool enable = false;
     // A null format set leaves the panel disabled; a non-null one is only tested, then disposed.
-    if (docProxy.IsObjectSelected(-1, false))
+    if (docProxy.IsObjectSelected((int)HclAppModule.ObjId.Any, false))
     {
       BriraTor.TalretecParameterSet objectsFormatSet = uiHelper.GetObjectsFormatSet();
       if (objectsFormatSet == null)
