@@ -30,7 +30,7 @@ namespace Hcl.Updater.Chart
 			UIHelper uiHelper = frame.GetUIHelper();
 			if (uiHelper == null)
 				return;
-			TalretecParameterSet hnParameterSet = uiHelper.GetParameterSet((ParameterType)ParameterType.PARA_TYPE_CHART_ERRORBAR_DEFAULT_VALUE, -1, -1);
+			TalretecParameterSet hnParameterSet = uiHelper.GetParameterSet(ParameterType.PARA_TYPE_CHART_ERRORBAR_DEFAULT_VALUE, -1, -1);
 			if (hnParameterSet == null)
 				return;
 			// value is reused across the three blocks. Each block assigns it before use, so no
@@ -43,7 +43,7 @@ namespace Hcl.Updater.Chart
 				ITalretecTextEditable talretecTextEditable = ((View)widget).Find("IDC_ErrorBarTypeFixedValue", true) as ITalretecTextEditable;
 				if (talretecTextEditable != null)
 				{
-					((ITalretecTextable)talretecTextEditable).Text = value.ToString();
+					talretecTextEditable.Text = value.ToString();
 				}
 			}
 			if (hnParameterSet.ItemExist(40965))
@@ -52,7 +52,7 @@ namespace Hcl.Updater.Chart
 				ITalretecTextEditable talretecTextEditable2 = ((View)widget).Find("IDC_ErrorBarTypePercent", true) as ITalretecTextEditable;
 				if (talretecTextEditable2 != null)
 				{
-					((ITalretecTextable)talretecTextEditable2).Text = value.ToString();
+					talretecTextEditable2.Text = value.ToString();
 				}
 			}
 			if (hnParameterSet.ItemExist(40966))
@@ -61,7 +61,7 @@ namespace Hcl.Updater.Chart
 				ITalretecTextEditable talretecTextEditable3 = ((View)widget).Find("IDC_ErrorBarTypeStandardDeviation", true) as ITalretecTextEditable;
 				if (talretecTextEditable3 != null)
 				{
-					((ITalretecTextable)talretecTextEditable3).Text = value.ToString();
+					talretecTextEditable3.Text = value.ToString();
 				}
 			}
 		}
@@ -88,7 +88,7 @@ namespace Hcl.Updater.Chart
 			{
 				return;
 			}
-			TalretecParameterSet hnParameterSet = uiHelper.GetParameterSet((ParameterType)ParameterType.PARA_TYPE_CHART_ERRORBAR_DEFAULT_VALUE, -1, -1);
+			TalretecParameterSet hnParameterSet = uiHelper.GetParameterSet(ParameterType.PARA_TYPE_CHART_ERRORBAR_DEFAULT_VALUE, -1, -1);
 			if (hnParameterSet == null)
 			{
 				return;
@@ -124,7 +124,7 @@ namespace Hcl.Updater.Chart
 			{
 				return;
 			}
-			TalretecParameterSet hnParameterSet = uiHelper.GetParameterSet((ParameterType)ParameterType.PARA_TYPE_CHART_ERRORBAR_DEFAULT_VALUE, -1, -1);
+			TalretecParameterSet hnParameterSet = uiHelper.GetParameterSet(ParameterType.PARA_TYPE_CHART_ERRORBAR_DEFAULT_VALUE, -1, -1);
 			if (hnParameterSet == null)
 			{
 				return;
@@ -159,7 +159,7 @@ namespace Hcl.Updater.Chart
 			{
 				return;
 			}
-			TalretecParameterSet hnParameterSet = uiHelper.GetParameterSet((ParameterType)ParameterType.PARA_TYPE_CHART_ERRORBAR_DEFAULT_VALUE, -1, -1);
+			TalretecParameterSet hnParameterSet = uiHelper.GetParameterSet(ParameterType.PARA_TYPE_CHART_ERRORBAR_DEFAULT_VALUE, -1, -1);
 			if (hnParameterSet == null)
 			{
 				return;
@@ -762,7 +762,7 @@ namespace Hcl.Updater.Chart
 			{
 				value = scale.GetDouble(40962);
 			}
-			((ITalretecTextable)talretecTextEditable).Text = value.ToString();
+			talretecTextEditable.Text = value.ToString();
 
 			hpSet.Dispose();
 			hpSet = null;
@@ -851,7 +851,7 @@ namespace Hcl.Updater.Chart
 			{
 				value = scale.GetDouble(40964);
 			}
-			((ITalretecTextable)talretecTextEditable).Text = value.ToString();
+			talretecTextEditable.Text = value.ToString();
 
 			hpSet.Dispose();
 			hpSet = null;
@@ -946,7 +946,7 @@ namespace Hcl.Updater.Chart
 			{
 				value = hpSet.GetString(40970);
 			}
-			((ITalretecTextable)talretecTextEditable).Text = value;
+			talretecTextEditable.Text = value;
 
 			hpSet.Dispose();
 			hpSet = null;
@@ -1035,7 +1035,7 @@ namespace Hcl.Updater.Chart
 			{
 				value = hpSet.GetString(40971);
 			}
-			((ITalretecTextable)talretecTextEditable).Text = value;
+			talretecTextEditable.Text = value;
 
 			hpSet.Dispose();
 			hpSet = null;
@@ -1133,7 +1133,7 @@ namespace Hcl.Updater.Chart
 			// The value goes in even when the field is disabled, so the field still shows the
 			// current unit while it is locked.
 			double dValue = hpSet.GetDouble(40965);
-			((ITalretecTextable)talretecTextEditable).Text = dValue.ToString();
+			talretecTextEditable.Text = dValue.ToString();
 
 			hpSet.Dispose();
 			hpSet = null;
