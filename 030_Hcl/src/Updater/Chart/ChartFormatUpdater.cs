@@ -187,51 +187,51 @@ namespace Hcl.Updater.Chart
 			{
 				return;
 			}
-			TalretecParameterSet talretecParameterSet = null;
+			TalretecParameterSet rotationSet = null;
 			if (parameterSet.ItemExist(40972))
 			{
-				talretecParameterSet = parameterSet.GetItemSet(40972);
+				rotationSet = parameterSet.GetItemSet(40972);
 			}
 			// Without the nested rotation set, the outer set is released and the controls keep
 			// their old values.
-			if (talretecParameterSet == null)
+			if (rotationSet == null)
 			{
 				parameterSet.Dispose();
 				parameterSet = null;
 				return;
 			}
-			Spin spin = linear.Find("IDC_Effect3DRotationXSpin", true) as Spin;
-			if (spin != null)
+			Spin xSpin = linear.Find("IDC_Effect3DRotationXSpin", true) as Spin;
+			if (xSpin != null)
 			{
-				if (talretecParameterSet.ItemExist(40965))
+				if (rotationSet.ItemExist(40965))
 				{
-					spin.Value = talretecParameterSet.GetFloat(40965);
+					xSpin.Value = rotationSet.GetFloat(40965);
 				}
 				else
 				{
 					// A missing angle marks the spin as indeterminate and does not reset it to a
 					// number.
-					spin.IsDontCare = true;
+					xSpin.IsDontCare = true;
 				}
 			}
-			Spin spin2 = linear.Find("IDC_Effect3DRotationYSpin", true) as Spin;
-			if (spin2 != null)
+			Spin ySpin = linear.Find("IDC_Effect3DRotationYSpin", true) as Spin;
+			if (ySpin != null)
 			{
-				if (talretecParameterSet.ItemExist(40966))
+				if (rotationSet.ItemExist(40966))
 				{
-					spin2.Value = talretecParameterSet.GetFloat(40966);
+					ySpin.Value = rotationSet.GetFloat(40966);
 				}
 				else
 				{
-					spin2.IsDontCare = true;
+					ySpin.IsDontCare = true;
 				}
 			}
 			Check check = linear.Find("IDC_Effect3DRightAngleAxes", true) as Check;
 			if (check != null)
 			{
-				if (talretecParameterSet.ItemExist(40964))
+				if (rotationSet.ItemExist(40964))
 				{
-					bool value = talretecParameterSet.GetUInt(40964) == 1u;
+					bool value = rotationSet.GetUInt(40964) == 1u;
 					check.IsChecked = value;
 				}
 				else
@@ -242,8 +242,8 @@ namespace Hcl.Updater.Chart
 				}
 			}
 			// The nested set is released before the outer set it came from.
-			talretecParameterSet.Dispose();
-			talretecParameterSet = null;
+			rotationSet.Dispose();
+			rotationSet = null;
 			parameterSet.Dispose();
 			parameterSet = null;
 		}

@@ -40,28 +40,28 @@ namespace Hcl.Updater.Chart
 			if (hnParameterSet.ItemExist(40964))
 			{
 				value = hnParameterSet.GetDouble(40964);
-				ITalretecTextEditable talretecTextEditable = ((View)widget).Find("IDC_ErrorBarTypeFixedValue", true) as ITalretecTextEditable;
-				if (talretecTextEditable != null)
+				ITalretecTextEditable fixedValueEdit = ((View)widget).Find("IDC_ErrorBarTypeFixedValue", true) as ITalretecTextEditable;
+				if (fixedValueEdit != null)
 				{
-					talretecTextEditable.Text = value.ToString();
+					fixedValueEdit.Text = value.ToString();
 				}
 			}
 			if (hnParameterSet.ItemExist(40965))
 			{
 				value = hnParameterSet.GetDouble(40965);
-				ITalretecTextEditable talretecTextEditable2 = ((View)widget).Find("IDC_ErrorBarTypePercent", true) as ITalretecTextEditable;
-				if (talretecTextEditable2 != null)
+				ITalretecTextEditable percentEdit = ((View)widget).Find("IDC_ErrorBarTypePercent", true) as ITalretecTextEditable;
+				if (percentEdit != null)
 				{
-					talretecTextEditable2.Text = value.ToString();
+					percentEdit.Text = value.ToString();
 				}
 			}
 			if (hnParameterSet.ItemExist(40966))
 			{
 				value = hnParameterSet.GetDouble(40966);
-				ITalretecTextEditable talretecTextEditable3 = ((View)widget).Find("IDC_ErrorBarTypeStandardDeviation", true) as ITalretecTextEditable;
-				if (talretecTextEditable3 != null)
+				ITalretecTextEditable deviationEdit = ((View)widget).Find("IDC_ErrorBarTypeStandardDeviation", true) as ITalretecTextEditable;
+				if (deviationEdit != null)
 				{
-					talretecTextEditable3.Text = value.ToString();
+					deviationEdit.Text = value.ToString();
 				}
 			}
 		}
