@@ -14,7 +14,7 @@ namespace HslAppModule
 		private void ReleaseAllResources()
 		{
 			this.m_Marker = null;
-			this.dzc();
+			this.ReleaseNativeFontHelper();
 		}
 
 		/// <summary>
@@ -30,7 +30,7 @@ namespace HslAppModule
 			}
 			else
 			{
-				this.dzc();
+				this.ReleaseNativeFontHelper();
 			}
 		}
 
