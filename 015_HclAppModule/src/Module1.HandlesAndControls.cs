@@ -64,7 +64,7 @@ internal partial class Module1
     /// <summary>
     /// The string's buffer is its first field: copying duplicates the text.
     /// </summary>
-    internal unsafe static void bnm(CTalretecStringW* target, CTalretecStringW* source)
+    internal unsafe static void CopyWideString(CTalretecStringW* target, CTalretecStringW* source)
     {
         ckm(target, source);
     }

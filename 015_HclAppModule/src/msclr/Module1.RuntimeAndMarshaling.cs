@@ -1065,7 +1065,7 @@ unsafe struct CTalretecStringW
     [SpecialName]
     public static void CopyFrom(CTalretecStringW* self, CTalretecStringW* source)
     {
-        Module1.bnm(self, source);
+        Module1.CopyWideString(self, source);
     }
     [SpecialName]
     public static void Release(CTalretecStringW* self)
