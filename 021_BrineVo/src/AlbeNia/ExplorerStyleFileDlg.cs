@@ -52,7 +52,7 @@ namespace AlbeNia
         /// <summary>
         /// The native teardown. A second call does nothing.
         /// </summary>
-        private unsafe void dke()
+        private unsafe void DestroyNative()
         {
             if (nativePointer != null)
             {

@@ -133,14 +133,14 @@ namespace AlbeNia
     public partial class ExplorerStyleFileDlg : IDisposable
     {
         /// <summary>
-        /// The finalizer does only the native teardown in dke, because managed handlers and the
+        /// The finalizer does only the native teardown in DestroyNative, because managed handlers and the
         /// GCHandle must not be touched from the finalizer.
         /// </summary>
         ~ExplorerStyleFileDlg() { Dispose(false); }
 
         /// <summary>
-        /// The GCHandle is freed first, then every subscriber is removed one by one, and dke runs
-        /// last. Keep dke last because the handle and handlers are released before the native
+        /// The GCHandle is freed first, then every subscriber is removed one by one, and DestroyNative runs
+        /// last. Keep DestroyNative last because the handle and handlers are released before the native
         /// teardown.
         /// </summary>
         private void DisposeManaged()
@@ -178,7 +178,7 @@ namespace AlbeNia
                 foreach (Delegate item in m_FileSelectionChangeHandler.GetInvocationList())
                     m_FileSelectionChangeHandler -= (FileSelectionChangeHandler)item;
             }
-            dke();
+            DestroyNative();
         }
 
         /// <summary>
@@ -545,7 +545,7 @@ namespace AlbeNia
 
         /// <summary>
         /// Managed cleanup, including handler removal and freeing the GCHandle, happens only on
-        /// explicit Dispose. Both paths reach dke.
+        /// explicit Dispose. Both paths reach DestroyNative.
         /// </summary>
         protected virtual void Dispose(bool disposing)
         {
@@ -558,7 +558,7 @@ namespace AlbeNia
             }
             else
             {
-                dke();
+                DestroyNative();
             }
         }
 
