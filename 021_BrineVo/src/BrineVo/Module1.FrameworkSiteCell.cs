@@ -5,7 +5,7 @@ namespace BrineVo
         /// <summary>
         /// The managed site held in a gcroot cell of the native framework site proxy.
         /// </summary>
-        internal static IOfficeFrameworkSiteCli brw(NativeCellF* cell)
+        internal static IOfficeFrameworkSiteCli GetFrameworkSite(NativeCellF* cell)
         {
             return (IOfficeFrameworkSiteCli)NativeCellF.Get(cell);
         }

@@ -28,7 +28,7 @@ namespace BrineVo
             
             // The "ByKey" variants pass string keys rather than display text. Converting them is
             // the callee's job; this bridge does not do it.
-            ret = (brw((NativeCellF*)((byte*)e + 36)).WarningMessageUsingKey(ToNetString(msgKey), ToNetString(titleKey), type, o_23, autoCloseSecond, ToNetString(dontAgainKey)));
+            ret = (GetFrameworkSite((NativeCellF*)((byte*)e + 36)).WarningMessageUsingKey(ToNetString(msgKey), ToNetString(titleKey), type, o_23, autoCloseSecond, ToNetString(dontAgainKey)));
             return ret;
         }
         internal unsafe static int ShowInfoMessage(OfficeFrameworkSiteProxy* e, CTalretecStringW* msg, CTalretecStringW* title, int type, HWND__* owner, int autoCloseSecond, CTalretecStringW* dontAgainKey)
@@ -37,7 +37,7 @@ namespace BrineVo
             IntPtr i_nint_m_owner = (IntPtr)owner;
             IntPtr? o_24 = i_nint_m_owner;
             
-            ret = (brw((NativeCellF*)((byte*)e + 36)).InfoMessage(ToNetString(msg), ToNetString(title), type, o_24, autoCloseSecond, ToNetString(dontAgainKey)));
+            ret = (GetFrameworkSite((NativeCellF*)((byte*)e + 36)).InfoMessage(ToNetString(msg), ToNetString(title), type, o_24, autoCloseSecond, ToNetString(dontAgainKey)));
             return ret;
         }
         internal unsafe static int ShowInfoMessageByKey(OfficeFrameworkSiteProxy* e, CTalretecStringW* msgKey, CTalretecStringW* titleKey, int type, HWND__* owner, int autoCloseSecond, CTalretecStringW* dontAgainKey)
@@ -46,30 +46,30 @@ namespace BrineVo
             IntPtr i_nint_m_owner = (IntPtr)owner;
             IntPtr? o_25 = i_nint_m_owner;
             
-            ret = (brw((NativeCellF*)((byte*)e + 36)).InfoMessageUsingKey(ToNetString(msgKey), ToNetString(titleKey), type, o_25, autoCloseSecond, ToNetString(dontAgainKey)));
+            ret = (GetFrameworkSite((NativeCellF*)((byte*)e + 36)).InfoMessageUsingKey(ToNetString(msgKey), ToNetString(titleKey), type, o_25, autoCloseSecond, ToNetString(dontAgainKey)));
             return ret;
         }
         internal unsafe static void ShowToast(OfficeFrameworkSiteProxy* e, CTalretecStringW* msg, [MarshalAs(UnmanagedType.U1)] bool hasClose)
         {
-            brw((NativeCellF*)((byte*)e + 36)).Toast(ToNetString(msg), hasClose);
+            GetFrameworkSite((NativeCellF*)((byte*)e + 36)).Toast(ToNetString(msg), hasClose);
         }
         internal unsafe static void ShowToastByKey(OfficeFrameworkSiteProxy* e, CTalretecStringW* msgKey, [MarshalAs(UnmanagedType.U1)] bool hasClose)
         {
-            brw((NativeCellF*)((byte*)e + 36)).ToastUsingKey(ToNetString(msgKey), hasClose);
+            GetFrameworkSite((NativeCellF*)((byte*)e + 36)).ToastUsingKey(ToNetString(msgKey), hasClose);
         }
         internal unsafe static void ShowToastInRect(OfficeFrameworkSiteProxy* e, tagRECT* workingRect, CTalretecStringW* msg, [MarshalAs(UnmanagedType.U1)] bool hasClose)
         {
             Rect i_Rect_m_workingRect = ToSystemRect(workingRect);
             
-            brw((NativeCellF*)((byte*)e + 36)).ToastUsingRect(i_Rect_m_workingRect, ToNetString(msg), hasClose);
+            GetFrameworkSite((NativeCellF*)((byte*)e + 36)).ToastUsingRect(i_Rect_m_workingRect, ToNetString(msg), hasClose);
         }
         internal unsafe static void HideToolTip2(OfficeFrameworkSiteProxy* e)
         {
-            brw((NativeCellF*)((byte*)e + 36)).HideToolTip();
+            GetFrameworkSite((NativeCellF*)((byte*)e + 36)).HideToolTip();
         }
         internal unsafe static void ShowProgressStatus(OfficeFrameworkSiteProxy* e, CTalretecStringW* frameId, CTalretecStringW* msg, int val)
         {
-            brw((NativeCellF*)((byte*)e + 36)).ProgressStatus(ToNetString(frameId), ToNetString(msg), val);
+            GetFrameworkSite((NativeCellF*)((byte*)e + 36)).ProgressStatus(ToNetString(frameId), ToNetString(msg), val);
         }
         /// <summary>
         /// U1 marshalling makes the native caller see a one-byte bool. The native declaration must
@@ -94,7 +94,7 @@ namespace BrineVo
             }
             
             
-            ret = (brw((NativeCellF*)((byte*)e + 36)).ProgressDlg(progressId, ToNetString(msg), ToNetString(title), val, i_nint_progressEngineSite));
+            ret = (GetFrameworkSite((NativeCellF*)((byte*)e + 36)).ProgressDlg(progressId, ToNetString(msg), ToNetString(title), val, i_nint_progressEngineSite));
             return ret;
         }
         [return: MarshalAs(UnmanagedType.U1)]
@@ -113,7 +113,7 @@ namespace BrineVo
             }
             
             
-            ret = (brw((NativeCellF*)((byte*)e + 36)).ProgressOkDlg(progressId, ToNetString(msg), ToNetString(title), val, i_nint_progressEngineSite));
+            ret = (GetFrameworkSite((NativeCellF*)((byte*)e + 36)).ProgressOkDlg(progressId, ToNetString(msg), ToNetString(title), val, i_nint_progressEngineSite));
             return ret;
         }
         [return: MarshalAs(UnmanagedType.U1)]
@@ -132,7 +132,7 @@ namespace BrineVo
             }
             
             
-            ret = (brw((NativeCellF*)((byte*)e + 36)).ProgressDlgUsingKey(progressId, ToNetString(msgKey), ToNetString(titleKey), val, i_nint_progressEngineSite));
+            ret = (GetFrameworkSite((NativeCellF*)((byte*)e + 36)).ProgressDlgUsingKey(progressId, ToNetString(msgKey), ToNetString(titleKey), val, i_nint_progressEngineSite));
             return ret;
         }
         [return: MarshalAs(UnmanagedType.U1)]
@@ -142,7 +142,7 @@ namespace BrineVo
             // the OLE services (28).
             bool ret;
             
-            ret = (brw((NativeCellF*)((byte*)e + 32)).IsRtlLayout());
+            ret = (GetFrameworkSite((NativeCellF*)((byte*)e + 32)).IsRtlLayout());
             return ret;
         }
         internal unsafe static HWND__* GetInPlaceViewHandle2(OfficeFrameworkSiteProxy* e)
@@ -150,7 +150,7 @@ namespace BrineVo
             // A zero handle from the managed side becomes a null HWND. A non-zero value is
             // reinterpreted as a pointer without validation.
             HWND__* ret;
-            IntPtr p_nine_4 = brw((NativeCellF*)((byte*)e + 28)).GetInPlaceViewHandle();
+            IntPtr p_nine_4 = GetFrameworkSite((NativeCellF*)((byte*)e + 28)).GetInPlaceViewHandle();
             IntPtr p = p_nine_4;
             
             ret = (p == IntPtr.Zero ? default : (HWND__*)p.ToPointer());
@@ -161,7 +161,7 @@ namespace BrineVo
             // Width and Height are doubles and are truncated toward zero when stored, so a size of
             // 120.7 x 80.2 becomes 120 x 80. The caller's buffer is filled and returned, so i must
             // be non-null.
-            Size o_16 = brw((NativeCellF*)((byte*)e + 28)).GetInPlaceViewMinSize();
+            Size o_16 = GetFrameworkSite((NativeCellF*)((byte*)e + 28)).GetInPlaceViewMinSize();
             
             i->cx = (int)(o_16.Width);
             i->cy = (int)(o_16.Height);
@@ -169,14 +169,14 @@ namespace BrineVo
         }
         internal unsafe static void SetActiveOleInPlaceOk(OfficeFrameworkSiteProxy* e, [MarshalAs(UnmanagedType.U1)] bool activeOK)
         {
-            brw((NativeCellF*)((byte*)e + 28)).ActiveOleInPlaceOK(activeOK);
+            GetFrameworkSite((NativeCellF*)((byte*)e + 28)).ActiveOleInPlaceOK(activeOK);
         }
         [return: MarshalAs(UnmanagedType.U1)]
         internal unsafe static bool InitializeOleInPlace(OfficeFrameworkSiteProxy* e, [MarshalAs(UnmanagedType.U1)] bool initializing)
         {
             bool ret;
             
-            ret = (brw((NativeCellF*)((byte*)e + 28)).InitializingOleInPlace(initializing));
+            ret = (GetFrameworkSite((NativeCellF*)((byte*)e + 28)).InitializingOleInPlace(initializing));
             return ret;
         }
         [return: MarshalAs(UnmanagedType.U1)]
@@ -184,54 +184,54 @@ namespace BrineVo
         {
             bool ret;
             
-            ret = (brw((NativeCellF*)((byte*)e + 28)).IsEnableInitOleInPlace());
+            ret = (GetFrameworkSite((NativeCellF*)((byte*)e + 28)).IsEnableInitOleInPlace());
             return ret;
         }
         internal unsafe static void SetFrameOleOutPlace2(OfficeFrameworkSiteProxy* e)
         {
-            brw((NativeCellF*)((byte*)e + 28)).SetFrameOleOutPlace();
+            GetFrameworkSite((NativeCellF*)((byte*)e + 28)).SetFrameOleOutPlace();
         }
         [return: MarshalAs(UnmanagedType.U1)]
         internal unsafe static bool IsOleInPlaceServerMode2(OfficeFrameworkSiteProxy* e)
         {
             bool ret;
             
-            ret = (brw((NativeCellF*)((byte*)e + 28)).IsOleInPlaceServerMode());
+            ret = (GetFrameworkSite((NativeCellF*)((byte*)e + 28)).IsOleInPlaceServerMode());
             return ret;
         }
         internal unsafe static int GetOleInPlaceToolbarHeight2(OfficeFrameworkSiteProxy* e)
         {
             int ret;
             
-            ret = (brw((NativeCellF*)((byte*)e + 28)).GetOleInPlaceToolbarHeight());
+            ret = (GetFrameworkSite((NativeCellF*)((byte*)e + 28)).GetOleInPlaceToolbarHeight());
             return ret;
         }
         internal unsafe static void EnableOleInPlaceDialog2(OfficeFrameworkSiteProxy* e, [MarshalAs(UnmanagedType.U1)] bool enable)
         {
-            brw((NativeCellF*)((byte*)e + 28)).EnableOleInPlaceDialog(enable);
+            GetFrameworkSite((NativeCellF*)((byte*)e + 28)).EnableOleInPlaceDialog(enable);
         }
         internal unsafe static void StartOleFrameMode2(OfficeFrameworkSiteProxy* e, [MarshalAs(UnmanagedType.U1)] bool inPlace)
         {
-            brw((NativeCellF*)((byte*)e + 28)).StartOleFrameMode(inPlace);
+            GetFrameworkSite((NativeCellF*)((byte*)e + 28)).StartOleFrameMode(inPlace);
         }
         [return: MarshalAs(UnmanagedType.U1)]
         internal unsafe static bool IsOleFrameMode2(OfficeFrameworkSiteProxy* e)
         {
             bool ret;
             
-            ret = (brw((NativeCellF*)((byte*)e + 28)).IsOleFrameMode());
+            ret = (GetFrameworkSite((NativeCellF*)((byte*)e + 28)).IsOleFrameMode());
             return ret;
         }
         internal unsafe static void EndOleFrameMode2(OfficeFrameworkSiteProxy* e)
         {
-            brw((NativeCellF*)((byte*)e + 28)).EndOleFrameMode();
+            GetFrameworkSite((NativeCellF*)((byte*)e + 28)).EndOleFrameMode();
         }
         internal unsafe static tagRECT* GetOleFrameRect2(OfficeFrameworkSiteProxy* e, tagRECT* i)
         {
             // Right and Bottom come from the Rect's Left+Width and Top+Height. Each edge is
             // truncated separately, so a rect at 10.6,20.4 with size 100.5 x 50.5 yields left 10,
             // top 20, right 111, bottom 70. The width is then 101, not 100.
-            Rect o_13 = brw((NativeCellF*)((byte*)e + 28)).GetOleFrameRect();
+            Rect o_13 = GetFrameworkSite((NativeCellF*)((byte*)e + 28)).GetOleFrameRect();
             
             i->left = (int)(o_13.Left);
             i->top = (int)(o_13.Top);
@@ -241,7 +241,7 @@ namespace BrineVo
         }
         internal unsafe static void SetOleZoneHeight2(OfficeFrameworkSiteProxy* e, int height)
         {
-            brw((NativeCellF*)((byte*)e + 28)).SetOleZoneHeight(height);
+            GetFrameworkSite((NativeCellF*)((byte*)e + 28)).SetOleZoneHeight(height);
         }
         [return: MarshalAs(UnmanagedType.U1)]
         internal unsafe static bool LoadAssetInfoForCategory(OfficeFrameworkSiteProxy* e, int categoryType)
@@ -294,14 +294,14 @@ namespace BrineVo
             
             // Loading, counting and clearing assets all go through offset 20, so the count only
             // reflects the most recent LoadAssetInfo call on the same service.
-            ret = brw((NativeCellF*)((byte*)e + 20)).LoadAssetInfo(i_string_assetPath);
+            ret = GetFrameworkSite((NativeCellF*)((byte*)e + 20)).LoadAssetInfo(i_string_assetPath);
             return ret;
         }
         internal unsafe static int GetAssetItemCount2(OfficeFrameworkSiteProxy* e)
         {
             int ret;
             
-            ret = (brw((NativeCellF*)((byte*)e + 20)).GetAssetItemCount());
+            ret = (GetFrameworkSite((NativeCellF*)((byte*)e + 20)).GetAssetItemCount());
             return ret;
         }
         [return: MarshalAs(UnmanagedType.U1)]
@@ -309,20 +309,20 @@ namespace BrineVo
         {
             bool ret;
             
-            ret = (brw((NativeCellF*)((byte*)e + 20)).ClearAssetInfo());
+            ret = (GetFrameworkSite((NativeCellF*)((byte*)e + 20)).ClearAssetInfo());
             return ret;
         }
         internal unsafe static void RefreshState(OfficeFrameworkSiteProxy* e, int flag, [MarshalAs(UnmanagedType.U1)] bool isSend)
         {
             // flag and isSend are forwarded unchanged; their meaning belongs to the callee.
-            brw((NativeCellF*)((byte*)e + 44)).Update(flag, isSend);
+            GetFrameworkSite((NativeCellF*)((byte*)e + 44)).Update(flag, isSend);
         }
         internal unsafe static void ShowPopupMenu(OfficeFrameworkSiteProxy* e, int id, int x, int y, ulong style, HMENU__* hMenu)
         {
             IntPtr i_nint_hMenu = (IntPtr)hMenu;
             IntPtr? o_21 = i_nint_hMenu;
             
-            brw((NativeCellF*)((byte*)e + 44)).PopupMenu(id, x, y, style, o_21);
+            GetFrameworkSite((NativeCellF*)((byte*)e + 44)).PopupMenu(id, x, y, style, o_21);
         }
         /// <summary>
         /// The rect arrives by value and is converted before the call. The tag pointer, like hMenu,
@@ -339,26 +339,26 @@ namespace BrineVo
             
             Rect i_Rect_m_rect = BrineVo.Util.ConvertCShapRect(rect);
             
-            brw((NativeCellF*)((byte*)e + 44)).PopupMenu(id, i_Rect_m_rect, style, o_23, o_22);
+            GetFrameworkSite((NativeCellF*)((byte*)e + 44)).PopupMenu(id, i_Rect_m_rect, style, o_23, o_22);
         }
         internal unsafe static void ShowPopupPlacementMenu(OfficeFrameworkSiteProxy* e, int id, int placementMode, int x, int y, ulong style, HMENU__* hMenu)
         {
             IntPtr i_nint_hMenu = (IntPtr)hMenu;
             IntPtr? o_24 = i_nint_hMenu;
             
-            brw((NativeCellF*)((byte*)e + 44)).PopupPlacementMenu(id, placementMode, x, y, style, o_24);
+            GetFrameworkSite((NativeCellF*)((byte*)e + 44)).PopupPlacementMenu(id, placementMode, x, y, style, o_24);
         }
         internal unsafe static void AddAiEditButton(OfficeFrameworkSiteProxy* e)
         {
-            brw((NativeCellF*)((byte*)e + 44)).CreateAIEditViewButton();
+            GetFrameworkSite((NativeCellF*)((byte*)e + 44)).CreateAIEditViewButton();
         }
         internal unsafe static void RemoveAiEditButton(OfficeFrameworkSiteProxy* e)
         {
-            brw((NativeCellF*)((byte*)e + 44)).RemoveAIEditViewButton();
+            GetFrameworkSite((NativeCellF*)((byte*)e + 44)).RemoveAIEditViewButton();
         }
         internal unsafe static void MoveAiEditButton(OfficeFrameworkSiteProxy* e, int posX, int posY)
         {
-            brw((NativeCellF*)((byte*)e + 44)).MoveAIEditViewButtonPosition(posX, posY);
+            GetFrameworkSite((NativeCellF*)((byte*)e + 44)).MoveAIEditViewButtonPosition(posX, posY);
         }
         /// <summary>
         /// One getter serves both axes: isPosX true returns X and false returns Y. Reading a full
@@ -368,7 +368,7 @@ namespace BrineVo
         {
             int ret;
             
-            ret = (brw((NativeCellF*)((byte*)e + 44)).GetAIEditViewButtonPosition(isPosX));
+            ret = (GetFrameworkSite((NativeCellF*)((byte*)e + 44)).GetAIEditViewButtonPosition(isPosX));
             return ret;
         }
         [return: MarshalAs(UnmanagedType.U1)]
@@ -376,36 +376,36 @@ namespace BrineVo
         {
             bool ret;
             
-            ret = (brw((NativeCellF*)((byte*)e + 44)).GetAIEditViewButtonIsOpen());
+            ret = (GetFrameworkSite((NativeCellF*)((byte*)e + 44)).GetAIEditViewButtonIsOpen());
             return ret;
         }
         internal unsafe static void SetAiEditButtonOpen(OfficeFrameworkSiteProxy* e, [MarshalAs(UnmanagedType.U1)] bool isOpen)
         {
-            brw((NativeCellF*)((byte*)e + 44)).SetAIEditViewButtonIsOpen(isOpen);
+            GetFrameworkSite((NativeCellF*)((byte*)e + 44)).SetAIEditViewButtonIsOpen(isOpen);
         }
         [return: MarshalAs(UnmanagedType.U1)]
         internal unsafe static bool IsAiEditButtonHidden(OfficeFrameworkSiteProxy* e)
         {
             bool ret;
             
-            ret = (brw((NativeCellF*)((byte*)e + 44)).GetAIEditViewButtonIsHide());
+            ret = (GetFrameworkSite((NativeCellF*)((byte*)e + 44)).GetAIEditViewButtonIsHide());
             return ret;
         }
         internal unsafe static void SetAiEditButtonHidden(OfficeFrameworkSiteProxy* e, [MarshalAs(UnmanagedType.U1)] bool isHide)
         {
-            brw((NativeCellF*)((byte*)e + 44)).SetAIEditViewButtonIsHide(isHide);
+            GetFrameworkSite((NativeCellF*)((byte*)e + 44)).SetAIEditViewButtonIsHide(isHide);
         }
         [return: MarshalAs(UnmanagedType.U1)]
         internal unsafe static bool IsAiEditButtonAutoPosition(OfficeFrameworkSiteProxy* e)
         {
             bool ret;
             
-            ret = (brw((NativeCellF*)((byte*)e + 44)).GetAIEditViewButtonIsAutoPosition());
+            ret = (GetFrameworkSite((NativeCellF*)((byte*)e + 44)).GetAIEditViewButtonIsAutoPosition());
             return ret;
         }
         internal unsafe static void SetAiEditButtonAutoPosition(OfficeFrameworkSiteProxy* e, [MarshalAs(UnmanagedType.U1)] bool isAutoPosition)
         {
-            brw((NativeCellF*)((byte*)e + 44)).SetAIEditViewButtonIsAutoPosition(isAutoPosition);
+            GetFrameworkSite((NativeCellF*)((byte*)e + 44)).SetAIEditViewButtonIsAutoPosition(isAutoPosition);
         }
         /// <summary>
         /// The visibility is returned as a raw int. Its values are defined by the callee.
@@ -414,7 +414,7 @@ namespace BrineVo
         {
             int ret;
             
-            ret = (brw((NativeCellF*)((byte*)e + 44)).GetAIEditViewPopupVisibility());
+            ret = (GetFrameworkSite((NativeCellF*)((byte*)e + 44)).GetAIEditViewPopupVisibility());
             return ret;
         }
         [return: MarshalAs(UnmanagedType.U1)]
@@ -422,39 +422,39 @@ namespace BrineVo
         {
             bool ret;
             
-            ret = (brw((NativeCellF*)((byte*)e + 44)).GetAIEditViewButtonIsEnabled());
+            ret = (GetFrameworkSite((NativeCellF*)((byte*)e + 44)).GetAIEditViewButtonIsEnabled());
             return ret;
         }
         internal unsafe static void SetAiEditButtonEnabled(OfficeFrameworkSiteProxy* e, [MarshalAs(UnmanagedType.U1)] bool isEnabled)
         {
-            brw((NativeCellF*)((byte*)e + 44)).SetAIEditViewButtonIsEnabled(isEnabled);
+            GetFrameworkSite((NativeCellF*)((byte*)e + 44)).SetAIEditViewButtonIsEnabled(isEnabled);
         }
         internal unsafe static void OpenSmartTag2(OfficeFrameworkSiteProxy* e, CTalretecStringW* id, int x, int y)
         {
-            brw((NativeCellF*)((byte*)e + 44)).OpenSmartTag(ToNetString(id), x, y);
+            GetFrameworkSite((NativeCellF*)((byte*)e + 44)).OpenSmartTag(ToNetString(id), x, y);
         }
         internal unsafe static void HideSmartTag2(OfficeFrameworkSiteProxy* e, CTalretecStringW* id)
         {
-            brw((NativeCellF*)((byte*)e + 44)).HideSmartTag(ToNetString(id));
+            GetFrameworkSite((NativeCellF*)((byte*)e + 44)).HideSmartTag(ToNetString(id));
         }
         internal unsafe static void HideAllSmartTags(OfficeFrameworkSiteProxy* e)
         {
-            brw((NativeCellF*)((byte*)e + 44)).HideAllSmartTag();
+            GetFrameworkSite((NativeCellF*)((byte*)e + 44)).HideAllSmartTag();
         }
         internal unsafe static void CollapseSmartTag2(OfficeFrameworkSiteProxy* e, CTalretecStringW* id)
         {
-            brw((NativeCellF*)((byte*)e + 44)).CollapseSmartTag(ToNetString(id));
+            GetFrameworkSite((NativeCellF*)((byte*)e + 44)).CollapseSmartTag(ToNetString(id));
         }
         internal unsafe static void MoveSmartTag2(OfficeFrameworkSiteProxy* e, CTalretecStringW* id, int x, int y)
         {
-            brw((NativeCellF*)((byte*)e + 44)).MoveSmartTag(ToNetString(id), x, y);
+            GetFrameworkSite((NativeCellF*)((byte*)e + 44)).MoveSmartTag(ToNetString(id), x, y);
         }
         [return: MarshalAs(UnmanagedType.U1)]
         internal unsafe static bool IsSmartTagOpen(OfficeFrameworkSiteProxy* e, CTalretecStringW* id)
         {
             bool ret;
             
-            ret = (brw((NativeCellF*)((byte*)e + 44)).IsOpenSmartTag(ToNetString(id)));
+            ret = (GetFrameworkSite((NativeCellF*)((byte*)e + 44)).IsOpenSmartTag(ToNetString(id)));
             return ret;
         }
         /// <summary>
@@ -465,31 +465,31 @@ namespace BrineVo
         {
             int ret;
             
-            ret = (brw((NativeCellF*)((byte*)e + 44)).GetSmartTagVisibility(ToNetString(id)));
+            ret = (GetFrameworkSite((NativeCellF*)((byte*)e + 44)).GetSmartTagVisibility(ToNetString(id)));
             return ret;
         }
         internal unsafe static void SetSmartTagVisibility2(OfficeFrameworkSiteProxy* e, CTalretecStringW* id, int nVisibility)
         {
-            brw((NativeCellF*)((byte*)e + 44)).SetSmartTagVisibility(ToNetString(id), nVisibility);
+            GetFrameworkSite((NativeCellF*)((byte*)e + 44)).SetSmartTagVisibility(ToNetString(id), nVisibility);
         }
         internal unsafe static void SetSmartTagAutoPosition(OfficeFrameworkSiteProxy* e, CTalretecStringW* id, [MarshalAs(UnmanagedType.U1)] bool isAutoPosition)
         {
-            brw((NativeCellF*)((byte*)e + 44)).SetSmartTagIsAutoPosition(ToNetString(id), isAutoPosition);
+            GetFrameworkSite((NativeCellF*)((byte*)e + 44)).SetSmartTagIsAutoPosition(ToNetString(id), isAutoPosition);
         }
         internal unsafe static int GetOption2(OfficeFrameworkSiteProxy* e, CTalretecStringW* key)
         {
             int ret;
             
-            ret = (brw((NativeCellF*)((byte*)e + 44)).GetOption(ToNetString(key)));
+            ret = (GetFrameworkSite((NativeCellF*)((byte*)e + 44)).GetOption(ToNetString(key)));
             return ret;
         }
         internal unsafe static void SetOption2(OfficeFrameworkSiteProxy* e, CTalretecStringW* key, int value)
         {
-            brw((NativeCellF*)((byte*)e + 44)).SetOption(ToNetString(key), value);
+            GetFrameworkSite((NativeCellF*)((byte*)e + 44)).SetOption(ToNetString(key), value);
         }
         internal unsafe static void SetOptionString2(OfficeFrameworkSiteProxy* e, CTalretecStringW* key, CTalretecStringW* value)
         {
-            brw((NativeCellF*)((byte*)e + 44)).SetOptionString(ToNetString(key), ToNetString(value));
+            GetFrameworkSite((NativeCellF*)((byte*)e + 44)).SetOptionString(ToNetString(key), ToNetString(value));
         }
         /// <summary>
         /// The two SetRecentString bridges call overloads that differ only in the leading app name.
@@ -497,16 +497,16 @@ namespace BrineVo
         /// </summary>
         internal unsafe static void SetRecentString2(OfficeFrameworkSiteProxy* e, CTalretecStringW* groupName, CTalretecStringW* elementName, CTalretecStringW* attrName, CTalretecStringW* value)
         {
-            brw((NativeCellF*)((byte*)e + 44)).SetRecentString(ToNetString(groupName), ToNetString(elementName), ToNetString(attrName), ToNetString(value));
+            GetFrameworkSite((NativeCellF*)((byte*)e + 44)).SetRecentString(ToNetString(groupName), ToNetString(elementName), ToNetString(attrName), ToNetString(value));
         }
         internal unsafe static void SetRecentStringForApp(OfficeFrameworkSiteProxy* e, CTalretecStringW* appName, CTalretecStringW* groupName, CTalretecStringW* elementName, CTalretecStringW* attrName, CTalretecStringW* value)
         {
-            brw((NativeCellF*)((byte*)e + 44)).SetRecentString(ToNetString(appName), ToNetString(groupName), ToNetString(elementName), ToNetString(attrName), ToNetString(value));
+            GetFrameworkSite((NativeCellF*)((byte*)e + 44)).SetRecentString(ToNetString(appName), ToNetString(groupName), ToNetString(elementName), ToNetString(attrName), ToNetString(value));
         }
         internal unsafe static HWND__* GetCurrentFrameHandle2(OfficeFrameworkSiteProxy* e)
         {
             HWND__* ret;
-            IntPtr p_nine_5 = brw((NativeCellF*)((byte*)e + 44)).GetCurrentFrameHandle();
+            IntPtr p_nine_5 = GetFrameworkSite((NativeCellF*)((byte*)e + 44)).GetCurrentFrameHandle();
             IntPtr p = p_nine_5;
             
             ret = (p == IntPtr.Zero ? default : (HWND__*)p.ToPointer());
@@ -516,7 +516,7 @@ namespace BrineVo
         {
             int ret;
             
-            ret = (brw((NativeCellF*)((byte*)e + 44)).GetDefaultUnit());
+            ret = (GetFrameworkSite((NativeCellF*)((byte*)e + 44)).GetDefaultUnit());
             return ret;
         }
         [return: MarshalAs(UnmanagedType.U1)]
@@ -524,7 +524,7 @@ namespace BrineVo
         {
             bool ret;
             
-            ret = (brw((NativeCellF*)((byte*)e + 44)).SetDefaultUnit(unit));
+            ret = (GetFrameworkSite((NativeCellF*)((byte*)e + 44)).SetDefaultUnit(unit));
             return ret;
         }
         [return: MarshalAs(UnmanagedType.U1)]
@@ -532,7 +532,7 @@ namespace BrineVo
         {
             bool ret;
             
-            ret = (brw((NativeCellF*)((byte*)e + 44)).IsWindowEnabled());
+            ret = (GetFrameworkSite((NativeCellF*)((byte*)e + 44)).IsWindowEnabled());
             return ret;
         }
         /// <summary>
@@ -541,7 +541,7 @@ namespace BrineVo
         /// </summary>
         internal unsafe static void CollectGarbage(OfficeFrameworkSiteProxy* e)
         {
-            brw((NativeCellF*)((byte*)e + 44)).GC();
+            GetFrameworkSite((NativeCellF*)((byte*)e + 44)).GC();
         }
         /// <summary>
         /// The wait cursor and restore calls are keyed by frameId. A restore with a different id
@@ -549,15 +549,15 @@ namespace BrineVo
         /// </summary>
         internal unsafe static void ShowWaitCursor(OfficeFrameworkSiteProxy* e, CTalretecStringW* frameId)
         {
-            brw((NativeCellF*)((byte*)e + 44)).WaitCursor(ToNetString(frameId));
+            GetFrameworkSite((NativeCellF*)((byte*)e + 44)).WaitCursor(ToNetString(frameId));
         }
         internal unsafe static void RestoreCursor2(OfficeFrameworkSiteProxy* e, CTalretecStringW* frameId)
         {
-            brw((NativeCellF*)((byte*)e + 44)).RestoreCursor(ToNetString(frameId));
+            GetFrameworkSite((NativeCellF*)((byte*)e + 44)).RestoreCursor(ToNetString(frameId));
         }
         internal unsafe static void LogCurrentProfiler(OfficeFrameworkSiteProxy* e, CTalretecStringW* msg)
         {
-            brw((NativeCellF*)((byte*)e + 44)).CurrentProfiler(ToNetString(msg));
+            GetFrameworkSite((NativeCellF*)((byte*)e + 44)).CurrentProfiler(ToNetString(msg));
         }
         /// <summary>
         /// The profiler begin and end calls are paired by msg, so the same text should be passed to
@@ -565,11 +565,11 @@ namespace BrineVo
         /// </summary>
         internal unsafe static void BeginProfiler2(OfficeFrameworkSiteProxy* e, CTalretecStringW* msg)
         {
-            brw((NativeCellF*)((byte*)e + 44)).BeginProfiler(ToNetString(msg));
+            GetFrameworkSite((NativeCellF*)((byte*)e + 44)).BeginProfiler(ToNetString(msg));
         }
         internal unsafe static void EndProfiler2(OfficeFrameworkSiteProxy* e, CTalretecStringW* msg)
         {
-            brw((NativeCellF*)((byte*)e + 44)).EndProfiler(ToNetString(msg));
+            GetFrameworkSite((NativeCellF*)((byte*)e + 44)).EndProfiler(ToNetString(msg));
         }
         [return: MarshalAs(UnmanagedType.U1)]
         internal unsafe static bool RunAction(OfficeFrameworkSiteProxy* e, int actionId, ITalretecMarker* marker)
@@ -580,7 +580,7 @@ namespace BrineVo
             IntPtr nint = (IntPtr)marker;
             IntPtr? Run_marker = nint;
             
-            ret = (brw((NativeCellF*)((byte*)e + 8)).Run(actionId, Run_marker));
+            ret = (GetFrameworkSite((NativeCellF*)((byte*)e + 8)).Run(actionId, Run_marker));
             return ret;
         }
         [return: MarshalAs(UnmanagedType.U1)]
@@ -599,7 +599,7 @@ namespace BrineVo
             
             // The wrapper goes by ref, so the callee may replace it or set it to null. Whatever it
             // holds afterwards decides what is copied back.
-            ret = brw((NativeCellF*)((byte*)e + 8)).GetDefault(actionId, ref talretecParameterSet_m_engineSet, GetDefault_marker);
+            ret = GetFrameworkSite((NativeCellF*)((byte*)e + 8)).GetDefault(actionId, ref talretecParameterSet_m_engineSet, GetDefault_marker);
             // Results are copied into the caller's native set only on success, and only when a
             // wrapper exists after the call. On failure the native set is left as it was.
             if (ret)
@@ -634,7 +634,7 @@ namespace BrineVo
             IntPtr nint_marker = (IntPtr)marker;
             IntPtr? Modify_marker = nint_marker;
             
-            ret = (brw((NativeCellF*)((byte*)e + 8)).Modify(actionId, ref talretecParameterSet_m_engineSet, Modify_marker));
+            ret = (GetFrameworkSite((NativeCellF*)((byte*)e + 8)).Modify(actionId, ref talretecParameterSet_m_engineSet, Modify_marker));
             // Modify returns an int, and any non-zero value counts as success for the copy-back.
             // Zero leaves the caller's set untouched.
             if (ret != 0)
@@ -669,7 +669,7 @@ namespace BrineVo
             
             // Execute takes the wrapper by value, so nothing is copied back to engineSet. Any
             // changes the callee makes are discarded when the wrapper is disposed.
-            ret = brw((NativeCellF*)((byte*)e + 8)).Execute(actionId, talretecParameterSet_m_engineSet, Execute_marker);
+            ret = GetFrameworkSite((NativeCellF*)((byte*)e + 8)).Execute(actionId, talretecParameterSet_m_engineSet, Execute_marker);
             if (!(talretecParameterSet_m_engineSet == null))
             {
                 talretecParameterSet_m_engineSet.Dispose();
@@ -696,15 +696,15 @@ namespace BrineVo
             
             // Modeless windows use offset 4, like the equation and math editors, not the offset-44
             // UI service.
-            brw((NativeCellF*)((byte*)e + 4)).ShowModeless(ToNetString(key), talretecParameterSet_m_engineSet, Execute_marker);
+            GetFrameworkSite((NativeCellF*)((byte*)e + 4)).ShowModeless(ToNetString(key), talretecParameterSet_m_engineSet, Execute_marker);
         }
         internal unsafe static void HideModelessWindow(OfficeFrameworkSiteProxy* e, CTalretecStringW* key)
         {
-            brw((NativeCellF*)((byte*)e + 4)).HideModeless(ToNetString(key));
+            GetFrameworkSite((NativeCellF*)((byte*)e + 4)).HideModeless(ToNetString(key));
         }
         internal unsafe static void HideAllModelessWindows(OfficeFrameworkSiteProxy* e)
         {
-            brw((NativeCellF*)((byte*)e + 4)).HideModelessAll();
+            GetFrameworkSite((NativeCellF*)((byte*)e + 4)).HideModelessAll();
         }
         [return: MarshalAs(UnmanagedType.U1)]
         internal unsafe static bool RunEqEditor2(OfficeFrameworkSiteProxy* e, void* eqEngineSet, HWND__* hParent)
@@ -717,7 +717,7 @@ namespace BrineVo
             var eqDataSet = new CEqDataSet(eqEngineSet);
             
             IntPtr i_nint_hParent = (IntPtr)hParent;
-            ret = brw((NativeCellF*)((byte*)e + 4)).RunEqEditor(eqDataSet, i_nint_hParent);
+            ret = GetFrameworkSite((NativeCellF*)((byte*)e + 4)).RunEqEditor(eqDataSet, i_nint_hParent);
             
             // Disposal is conditional on the type implementing IDisposable, so a data set type
             // without it is simply left for collection.
@@ -741,7 +741,7 @@ namespace BrineVo
             var mathDataSet = new CMathDataSet(engineSet);
             
             IntPtr i_nint_hParent = (IntPtr)hParent;
-            ret = brw((NativeCellF*)((byte*)e + 4)).RunMathEditor(mathDataSet, i_nint_hParent);
+            ret = GetFrameworkSite((NativeCellF*)((byte*)e + 4)).RunMathEditor(mathDataSet, i_nint_hParent);
             
             if (mathDataSet != null)
             {
@@ -755,7 +755,7 @@ namespace BrineVo
         }
         internal unsafe static void AddRecentFile2(OfficeFrameworkSiteProxy* e, CTalretecStringW* pathName)
         {
-            brw((NativeCellF*)((byte*)e + 44)).AddRecentFile(ToNetString(pathName));
+            GetFrameworkSite((NativeCellF*)((byte*)e + 44)).AddRecentFile(ToNetString(pathName));
         }
         /// <summary>
         /// The page index and both time strings are passed through as given. Their format is not
@@ -763,7 +763,7 @@ namespace BrineVo
         /// </summary>
         internal unsafe static void AddLastFile2(OfficeFrameworkSiteProxy* e, CTalretecStringW* pathName, int lastPageIndex, CTalretecStringW* lastWorkingTime, CTalretecStringW* lastModifiedTime)
         {
-            brw((NativeCellF*)((byte*)e + 44)).AddLastFile(ToNetString(pathName), lastPageIndex, ToNetString(lastWorkingTime), ToNetString(lastModifiedTime));
+            GetFrameworkSite((NativeCellF*)((byte*)e + 44)).AddLastFile(ToNetString(pathName), lastPageIndex, ToNetString(lastWorkingTime), ToNetString(lastModifiedTime));
         }
         /// <summary>
         /// The index is forwarded unchecked, so its range is whatever the recent list on the
@@ -771,13 +771,13 @@ namespace BrineVo
         /// </summary>
         internal unsafe static void RemoveRecentFile(OfficeFrameworkSiteProxy* e, int index)
         {
-            brw((NativeCellF*)((byte*)e + 44)).DelRecentFileList(index);
+            GetFrameworkSite((NativeCellF*)((byte*)e + 44)).DelRecentFileList(index);
         }
         internal unsafe static int GetRecentCount2(OfficeFrameworkSiteProxy* e)
         {
             int ret;
             
-            ret = (brw((NativeCellF*)((byte*)e + 44)).GetRecentCount());
+            ret = (GetFrameworkSite((NativeCellF*)((byte*)e + 44)).GetRecentCount());
             return ret;
         }
     }
