@@ -224,37 +224,37 @@ internal partial class Module1 : HclEngine.HclNatives
     {
     }
 
-    internal static unsafe int InsertComboItemRaw(HclAppModule.ComboPropImpl *r, int A_0, ushort *A_1, uint A_2, int A_3)
+    internal static unsafe int InsertComboItemRaw(HclAppModule.ComboPropImpl *r, int index, ushort *text, uint itemData, int image)
     {
         return 0;
     }
 
-    internal static unsafe int FindComboItem(HclAppModule.ComboPropImpl *r, ushort *A_0)
+    internal static unsafe int FindComboItem(HclAppModule.ComboPropImpl *r, ushort *text)
     {
         return 0;
     }
 
-    internal static unsafe int SelectComboItemData(HclAppModule.ComboPropImpl *r, uint A_0)
+    internal static unsafe int SelectComboItemData(HclAppModule.ComboPropImpl *r, uint itemData)
     {
         return 0;
     }
 
-    internal static unsafe int GetComboItemText(HclAppModule.ComboPropImpl *r, int A_0, ushort *A_1, int A_2)
+    internal static unsafe int GetComboItemText(HclAppModule.ComboPropImpl *r, int index, ushort *buffer, int size)
     {
         return -1;
     }
 
-    internal static unsafe int SetComboItemText(HclAppModule.ComboPropImpl *r, int A_0, ushort *A_1)
+    internal static unsafe int SetComboItemText(HclAppModule.ComboPropImpl *r, int index, ushort *text)
     {
         return 0;
     }
 
-    internal static unsafe uint GetComboItemFlags(HclAppModule.ComboPropImpl *r, int A_0)
+    internal static unsafe uint GetComboItemFlags(HclAppModule.ComboPropImpl *r, int index)
     {
         return 0;
     }
 
-    internal static unsafe int SetComboItemFlags(HclAppModule.ComboPropImpl *r, int A_0, uint A_1)
+    internal static unsafe int SetComboItemFlags(HclAppModule.ComboPropImpl *r, int index, uint flags)
     {
         return 0;
     }
@@ -363,17 +363,17 @@ internal partial class Module1 : HclEngine.HclNatives
     {
     }
 
-    internal static unsafe int FindFontName(HclAppModule.FontNameComboPropImpl *r, ushort *A_0)
+    internal static unsafe int FindFontName(HclAppModule.FontNameComboPropImpl *r, ushort *name)
     {
         return 0;
     }
 
-    internal static unsafe int SelectFontData(HclAppModule.FontNameComboPropImpl *r, uint A_0)
+    internal static unsafe int SelectFontData(HclAppModule.FontNameComboPropImpl *r, uint data)
     {
         return 0;
     }
 
-    internal static unsafe int SetFontName(HclAppModule.FontNameComboPropImpl *r, int A_0, ushort *A_1)
+    internal static unsafe int SetFontName(HclAppModule.FontNameComboPropImpl *r, int index, ushort *name)
     {
         return 0;
     }
@@ -392,7 +392,7 @@ internal partial class Module1 : HclEngine.HclNatives
         }
     }
 
-    internal static unsafe int SetFontData(HclAppModule.FontNameComboPropImpl *r, int A_0, uint A_1)
+    internal static unsafe int SetFontData(HclAppModule.FontNameComboPropImpl *r, int index, uint data)
     {
         return -1;
     }
@@ -629,7 +629,7 @@ internal partial class Module1 : HclEngine.HclNatives
         return 0;
     }
 
-    internal static unsafe void SetSpinValue(HclAppModule.SpinPropImpl *r, double A_0)
+    internal static unsafe void SetSpinValue(HclAppModule.SpinPropImpl *r, double value)
     {
     }
 
@@ -651,7 +651,7 @@ internal partial class Module1 : HclEngine.HclNatives
         return 0;
     }
 
-    internal static unsafe void SetSpinAccel(HclAppModule.SpinPropImpl *r, int A_0)
+    internal static unsafe void SetSpinAccel(HclAppModule.SpinPropImpl *r, int accel)
     {
     }
 
@@ -660,7 +660,7 @@ internal partial class Module1 : HclEngine.HclNatives
         return 0;
     }
 
-    internal static unsafe void SetSpinStep(HclAppModule.SpinPropImpl *r, int A_0)
+    internal static unsafe void SetSpinStep(HclAppModule.SpinPropImpl *r, int step)
     {
     }
 
@@ -745,7 +745,7 @@ internal partial class Module1 : HclEngine.HclNatives
         return false;
     }
 
-    internal static unsafe void SetOwnerFlag(HclAppModule.FrameUIObject *r, int A_0)
+    internal static unsafe void SetOwnerFlag(HclAppModule.FrameUIObject *r, int flag)
     {
     }
 
@@ -754,7 +754,7 @@ internal partial class Module1 : HclEngine.HclNatives
         return 0;
     }
 
-    internal static unsafe void SetOwnerState(HclAppModule.FrameUIObject *r, int A_0)
+    internal static unsafe void SetOwnerState(HclAppModule.FrameUIObject *r, int state)
     {
     }
 
