@@ -217,11 +217,9 @@ namespace HclAppModule
         {
             Int32 nTemp;
             nTemp = Module1._TranslateManager_OnTranslatePreviousHistory(GetNative());
-            bool result;
             // Unlike the other boolean wrappers, only exactly 1 counts as true here; any other
             // non-zero value yields false.
-            result = (bool)(nTemp == 1);
-            return result;
+            return nTemp == 1;
         }
 
         /// <summary>
@@ -249,10 +247,8 @@ namespace HclAppModule
             Int32 nTemp;
             // Any non-zero native result maps to true, so values other than 1 still count as an
             // error state.
-            nTemp = (bool)(Module1._TranslateManager_IsErrorState(GetNative()) == 0) ? 0 : 1;
-            bool result;
-            result = (bool)(nTemp != 0);
-            return result;
+            nTemp = (Module1._TranslateManager_IsErrorState(GetNative()) == 0) ? 0 : 1;
+            return nTemp != 0;
         }
 
         /// <summary>
@@ -331,10 +327,8 @@ namespace HclAppModule
         public unsafe bool IsUpdateResult()
         {
             Byte nTemp;
-            nTemp = (Byte)((bool)(Module1._TranslateManager_IsUpdateResult(GetNative()) == 0) ? 0 : 1);
-            bool result01;
-            result01 = (bool)(nTemp != 0);
-            return result01;
+            nTemp = (Byte)((Module1._TranslateManager_IsUpdateResult(GetNative()) == 0) ? 0 : 1);
+            return nTemp != 0;
         }
 
         /// <summary>
@@ -382,10 +376,8 @@ namespace HclAppModule
         public unsafe bool CheckSelectedLanguagePair()
         {
             Int32 nTemp;
-            nTemp = (bool)(Module1._TranslateManager_CheckSelectedLanguagePair(GetNative()) == 0) ? 0 : 1;
-            bool result;
-            result = (bool)(nTemp != 0);
-            return result;
+            nTemp = (Module1._TranslateManager_CheckSelectedLanguagePair(GetNative()) == 0) ? 0 : 1;
+            return nTemp != 0;
         }
 
         /// <summary>
@@ -396,10 +388,8 @@ namespace HclAppModule
         public unsafe bool CheckTranslateNetworkState()
         {
             Int32 nTemp;
-            nTemp = (bool)(Module1._TranslateManager_CheckTranslateNetworkState(GetNative()) == 0) ? 0 : 1;
-            bool result;
-            result = (bool)(nTemp != 0);
-            return result;
+            nTemp = (Module1._TranslateManager_CheckTranslateNetworkState(GetNative()) == 0) ? 0 : 1;
+            return nTemp != 0;
         }
 
         /// <summary>
