@@ -23,30 +23,27 @@ namespace BrineVo
             int ret;
             // The owner handle is always wrapped in a nullable that has a value. A null HWND
             // reaches the callee as IntPtr.Zero, not as a missing value.
-            IntPtr i_nint_m_owner = (IntPtr)owner;
-            IntPtr? o_23 = i_nint_m_owner;
+            IntPtr? ownerHandle = (IntPtr)owner;
             
             // The "ByKey" variants pass string keys rather than display text. Converting them is
             // the callee's job; this bridge does not do it.
-            ret = (GetFrameworkSite((NativeCellF*)((byte*)e + 36)).WarningMessageUsingKey(ToNetString(msgKey), ToNetString(titleKey), type, o_23, autoCloseSecond, ToNetString(dontAgainKey)));
+            ret = (GetFrameworkSite((NativeCellF*)((byte*)e + 36)).WarningMessageUsingKey(ToNetString(msgKey), ToNetString(titleKey), type, ownerHandle, autoCloseSecond, ToNetString(dontAgainKey)));
             return ret;
         }
         internal unsafe static int ShowInfoMessage(OfficeFrameworkSiteProxy* e, CTalretecStringW* msg, CTalretecStringW* title, int type, HWND__* owner, int autoCloseSecond, CTalretecStringW* dontAgainKey)
         {
             int ret;
-            IntPtr i_nint_m_owner = (IntPtr)owner;
-            IntPtr? o_24 = i_nint_m_owner;
+            IntPtr? ownerHandle = (IntPtr)owner;
             
-            ret = (GetFrameworkSite((NativeCellF*)((byte*)e + 36)).InfoMessage(ToNetString(msg), ToNetString(title), type, o_24, autoCloseSecond, ToNetString(dontAgainKey)));
+            ret = (GetFrameworkSite((NativeCellF*)((byte*)e + 36)).InfoMessage(ToNetString(msg), ToNetString(title), type, ownerHandle, autoCloseSecond, ToNetString(dontAgainKey)));
             return ret;
         }
         internal unsafe static int ShowInfoMessageByKey(OfficeFrameworkSiteProxy* e, CTalretecStringW* msgKey, CTalretecStringW* titleKey, int type, HWND__* owner, int autoCloseSecond, CTalretecStringW* dontAgainKey)
         {
             int ret;
-            IntPtr i_nint_m_owner = (IntPtr)owner;
-            IntPtr? o_25 = i_nint_m_owner;
+            IntPtr? ownerHandle = (IntPtr)owner;
             
-            ret = (GetFrameworkSite((NativeCellF*)((byte*)e + 36)).InfoMessageUsingKey(ToNetString(msgKey), ToNetString(titleKey), type, o_25, autoCloseSecond, ToNetString(dontAgainKey)));
+            ret = (GetFrameworkSite((NativeCellF*)((byte*)e + 36)).InfoMessageUsingKey(ToNetString(msgKey), ToNetString(titleKey), type, ownerHandle, autoCloseSecond, ToNetString(dontAgainKey)));
             return ret;
         }
         internal unsafe static void ShowToast(OfficeFrameworkSiteProxy* e, CTalretecStringW* msg, [MarshalAs(UnmanagedType.U1)] bool hasClose)
@@ -59,9 +56,9 @@ namespace BrineVo
         }
         internal unsafe static void ShowToastInRect(OfficeFrameworkSiteProxy* e, tagRECT* workingRect, CTalretecStringW* msg, [MarshalAs(UnmanagedType.U1)] bool hasClose)
         {
-            Rect i_Rect_m_workingRect = ToSystemRect(workingRect);
+            Rect workingArea = ToSystemRect(workingRect);
             
-            GetFrameworkSite((NativeCellF*)((byte*)e + 36)).ToastUsingRect(i_Rect_m_workingRect, ToNetString(msg), hasClose);
+            GetFrameworkSite((NativeCellF*)((byte*)e + 36)).ToastUsingRect(workingArea, ToNetString(msg), hasClose);
         }
         internal unsafe static void HideToolTip2(OfficeFrameworkSiteProxy* e)
         {
@@ -82,57 +79,54 @@ namespace BrineVo
             // keep it past the dialog's lifetime. A null site becomes IntPtr.Zero explicitly,
             // which keeps the "no site" case visible.
             bool ret;
-            IntPtr i_nint_progressEngineSite;
+            IntPtr progressSite;
             if (progressEngineSite == null)
             {
-                i_nint_progressEngineSite = IntPtr.Zero;
+                progressSite = IntPtr.Zero;
             }
             else
             {
-                IntPtr i_nint_progressEngineSite__0 = (IntPtr)progressEngineSite;
-                i_nint_progressEngineSite = i_nint_progressEngineSite__0;
+                progressSite = (IntPtr)progressEngineSite;
             }
             
             
-            ret = (GetFrameworkSite((NativeCellF*)((byte*)e + 36)).ProgressDlg(progressId, ToNetString(msg), ToNetString(title), val, i_nint_progressEngineSite));
+            ret = (GetFrameworkSite((NativeCellF*)((byte*)e + 36)).ProgressDlg(progressId, ToNetString(msg), ToNetString(title), val, progressSite));
             return ret;
         }
         [return: MarshalAs(UnmanagedType.U1)]
         internal unsafe static bool ShowProgressOkDialog(OfficeFrameworkSiteProxy* e, int progressId, CTalretecStringW* msg, CTalretecStringW* title, int val, IProgressEngineSite* progressEngineSite)
         {
             bool ret;
-            IntPtr i_nint_progressEngineSite;
+            IntPtr progressSite;
             if (progressEngineSite == null)
             {
-                i_nint_progressEngineSite = IntPtr.Zero;
+                progressSite = IntPtr.Zero;
             }
             else
             {
-                IntPtr i_nint_progressEngineSite__0 = (IntPtr)progressEngineSite;
-                i_nint_progressEngineSite = i_nint_progressEngineSite__0;
+                progressSite = (IntPtr)progressEngineSite;
             }
             
             
-            ret = (GetFrameworkSite((NativeCellF*)((byte*)e + 36)).ProgressOkDlg(progressId, ToNetString(msg), ToNetString(title), val, i_nint_progressEngineSite));
+            ret = (GetFrameworkSite((NativeCellF*)((byte*)e + 36)).ProgressOkDlg(progressId, ToNetString(msg), ToNetString(title), val, progressSite));
             return ret;
         }
         [return: MarshalAs(UnmanagedType.U1)]
         internal unsafe static bool ShowProgressDialogByKey(OfficeFrameworkSiteProxy* e, int progressId, CTalretecStringW* msgKey, CTalretecStringW* titleKey, int val, IProgressEngineSite* progressEngineSite)
         {
             bool ret;
-            IntPtr i_nint_progressEngineSite;
+            IntPtr progressSite;
             if (progressEngineSite == null)
             {
-                i_nint_progressEngineSite = IntPtr.Zero;
+                progressSite = IntPtr.Zero;
             }
             else
             {
-                IntPtr i_nint_progressEngineSite__0 = (IntPtr)progressEngineSite;
-                i_nint_progressEngineSite = i_nint_progressEngineSite__0;
+                progressSite = (IntPtr)progressEngineSite;
             }
             
             
-            ret = (GetFrameworkSite((NativeCellF*)((byte*)e + 36)).ProgressDlgUsingKey(progressId, ToNetString(msgKey), ToNetString(titleKey), val, i_nint_progressEngineSite));
+            ret = (GetFrameworkSite((NativeCellF*)((byte*)e + 36)).ProgressDlgUsingKey(progressId, ToNetString(msgKey), ToNetString(titleKey), val, progressSite));
             return ret;
         }
         [return: MarshalAs(UnmanagedType.U1)]
@@ -150,8 +144,7 @@ namespace BrineVo
             // A zero handle from the managed side becomes a null HWND. A non-zero value is
             // reinterpreted as a pointer without validation.
             HWND__* ret;
-            IntPtr p_nine_4 = GetFrameworkSite((NativeCellF*)((byte*)e + 28)).GetInPlaceViewHandle();
-            IntPtr p = p_nine_4;
+            IntPtr p = GetFrameworkSite((NativeCellF*)((byte*)e + 28)).GetInPlaceViewHandle();
             
             ret = (p == IntPtr.Zero ? default : (HWND__*)p.ToPointer());
             return ret;
@@ -161,10 +154,10 @@ namespace BrineVo
             // Width and Height are doubles and are truncated toward zero when stored, so a size of
             // 120.7 x 80.2 becomes 120 x 80. The caller's buffer is filled and returned, so i must
             // be non-null.
-            Size o_16 = GetFrameworkSite((NativeCellF*)((byte*)e + 28)).GetInPlaceViewMinSize();
+            Size minSize = GetFrameworkSite((NativeCellF*)((byte*)e + 28)).GetInPlaceViewMinSize();
             
-            i->cx = (int)(o_16.Width);
-            i->cy = (int)(o_16.Height);
+            i->cx = (int)(minSize.Width);
+            i->cy = (int)(minSize.Height);
             return i;
         }
         internal unsafe static void SetActiveOleInPlaceOk(OfficeFrameworkSiteProxy* e, [MarshalAs(UnmanagedType.U1)] bool activeOK)
@@ -231,12 +224,12 @@ namespace BrineVo
             // Right and Bottom come from the Rect's Left+Width and Top+Height. Each edge is
             // truncated separately, so a rect at 10.6,20.4 with size 100.5 x 50.5 yields left 10,
             // top 20, right 111, bottom 70. The width is then 101, not 100.
-            Rect o_13 = GetFrameworkSite((NativeCellF*)((byte*)e + 28)).GetOleFrameRect();
+            Rect frameRect = GetFrameworkSite((NativeCellF*)((byte*)e + 28)).GetOleFrameRect();
             
-            i->left = (int)(o_13.Left);
-            i->top = (int)(o_13.Top);
-            i->right = (int)(o_13.Right);
-            i->bottom = (int)(o_13.Bottom);
+            i->left = (int)(frameRect.Left);
+            i->top = (int)(frameRect.Top);
+            i->right = (int)(frameRect.Right);
+            i->bottom = (int)(frameRect.Bottom);
             return i;
         }
         internal unsafe static void SetOleZoneHeight2(OfficeFrameworkSiteProxy* e, int height)
@@ -250,7 +243,7 @@ namespace BrineVo
             // works on the unexpanded form.
             bool ret;
             
-            string i_string_assetPath = "${UserSharedData}\\DownloadContents";
+            string assetPath = "${UserSharedData}\\DownloadContents";
             // An unknown categoryType matches no case, so the search root stays the
             // DownloadContents folder itself. For example, categoryType 4 gives
             // "${UserSharedData}\DownloadContents\Clipart" before it is made absolute, while 99
@@ -258,31 +251,31 @@ namespace BrineVo
             switch (categoryType)
             {
                 case 0:
-                    i_string_assetPath = string.Format("{0}\\{1}", i_string_assetPath, "HwpTemplate");
+                    assetPath = string.Format("{0}\\{1}", assetPath, "HwpTemplate");
                     break;
                 case 1:
-                    i_string_assetPath = string.Format("{0}\\{1}", i_string_assetPath, "HcellTemplate");
+                    assetPath = string.Format("{0}\\{1}", assetPath, "HcellTemplate");
                     break;
                 case 2:
-                    i_string_assetPath = string.Format("{0}\\{1}", i_string_assetPath, "HwordTemplate");
+                    assetPath = string.Format("{0}\\{1}", assetPath, "HwordTemplate");
                     break;
                 case 3:
-                    i_string_assetPath = string.Format("{0}\\{1}", i_string_assetPath, "MelvanorTemplate");
+                    assetPath = string.Format("{0}\\{1}", assetPath, "MelvanorTemplate");
                     break;
                 case 4:
-                    i_string_assetPath = string.Format("{0}\\{1}", i_string_assetPath, "Clipart");
+                    assetPath = string.Format("{0}\\{1}", assetPath, "Clipart");
                     break;
                 case 5:
-                    i_string_assetPath = string.Format("{0}\\{1}", i_string_assetPath, "DrawArt");
+                    assetPath = string.Format("{0}\\{1}", assetPath, "DrawArt");
                     break;
                 case 6:
-                    i_string_assetPath = string.Format("{0}\\{1}", i_string_assetPath, "Font");
+                    assetPath = string.Format("{0}\\{1}", assetPath, "Font");
                     break;
                 case 7:
-                    i_string_assetPath = string.Format("{0}\\{1}", i_string_assetPath, "HwpFont");
+                    assetPath = string.Format("{0}\\{1}", assetPath, "HwpFont");
                     break;
                 case 8:
-                    i_string_assetPath = string.Format("{0}\\{1}", i_string_assetPath, "Utility");
+                    assetPath = string.Format("{0}\\{1}", assetPath, "Utility");
                     break;
                 default:
                     break;
@@ -290,11 +283,11 @@ namespace BrineVo
             
             
             // assetPath : 에셋을 검색할 경로를 절대경로로 전달해야 함
-            i_string_assetPath = PathUtil.PathToAbsolute(i_string_assetPath);
+            assetPath = PathUtil.PathToAbsolute(assetPath);
             
             // Loading, counting and clearing assets all go through offset 20, so the count only
             // reflects the most recent LoadAssetInfo call on the same service.
-            ret = GetFrameworkSite((NativeCellF*)((byte*)e + 20)).LoadAssetInfo(i_string_assetPath);
+            ret = GetFrameworkSite((NativeCellF*)((byte*)e + 20)).LoadAssetInfo(assetPath);
             return ret;
         }
         internal unsafe static int GetAssetItemCount2(OfficeFrameworkSiteProxy* e)
@@ -319,10 +312,9 @@ namespace BrineVo
         }
         internal unsafe static void ShowPopupMenu(OfficeFrameworkSiteProxy* e, int id, int x, int y, ulong style, HMENU__* hMenu)
         {
-            IntPtr i_nint_hMenu = (IntPtr)hMenu;
-            IntPtr? o_21 = i_nint_hMenu;
+            IntPtr? menuHandle = (IntPtr)hMenu;
             
-            GetFrameworkSite((NativeCellF*)((byte*)e + 44)).PopupMenu(id, x, y, style, o_21);
+            GetFrameworkSite((NativeCellF*)((byte*)e + 44)).PopupMenu(id, x, y, style, menuHandle);
         }
         /// <summary>
         /// The rect arrives by value and is converted before the call. The tag pointer, like hMenu,
@@ -331,22 +323,19 @@ namespace BrineVo
         /// </summary>
         internal unsafe static void ShowPopupMenuAtRect(OfficeFrameworkSiteProxy* e, int id, tagRECT rect, ulong style, HMENU__* hMenu, IContextMenuData* tag)
         {
-            IntPtr i_nint_tag = (IntPtr)tag;
-            IntPtr? o_22 = i_nint_tag;
+            IntPtr? tagHandle = (IntPtr)tag;
             
-            IntPtr i_nint_hMenu = (IntPtr)hMenu;
-            IntPtr? o_23 = i_nint_hMenu;
+            IntPtr? menuHandle = (IntPtr)hMenu;
             
-            Rect i_Rect_m_rect = BrineVo.Util.ConvertCShapRect(rect);
+            Rect popupRect = BrineVo.Util.ConvertCShapRect(rect);
             
-            GetFrameworkSite((NativeCellF*)((byte*)e + 44)).PopupMenu(id, i_Rect_m_rect, style, o_23, o_22);
+            GetFrameworkSite((NativeCellF*)((byte*)e + 44)).PopupMenu(id, popupRect, style, menuHandle, tagHandle);
         }
         internal unsafe static void ShowPopupPlacementMenu(OfficeFrameworkSiteProxy* e, int id, int placementMode, int x, int y, ulong style, HMENU__* hMenu)
         {
-            IntPtr i_nint_hMenu = (IntPtr)hMenu;
-            IntPtr? o_24 = i_nint_hMenu;
+            IntPtr? menuHandle = (IntPtr)hMenu;
             
-            GetFrameworkSite((NativeCellF*)((byte*)e + 44)).PopupPlacementMenu(id, placementMode, x, y, style, o_24);
+            GetFrameworkSite((NativeCellF*)((byte*)e + 44)).PopupPlacementMenu(id, placementMode, x, y, style, menuHandle);
         }
         internal unsafe static void AddAiEditButton(OfficeFrameworkSiteProxy* e)
         {
@@ -506,8 +495,7 @@ namespace BrineVo
         internal unsafe static HWND__* GetCurrentFrameHandle2(OfficeFrameworkSiteProxy* e)
         {
             HWND__* ret;
-            IntPtr p_nine_5 = GetFrameworkSite((NativeCellF*)((byte*)e + 44)).GetCurrentFrameHandle();
-            IntPtr p = p_nine_5;
+            IntPtr p = GetFrameworkSite((NativeCellF*)((byte*)e + 44)).GetCurrentFrameHandle();
             
             ret = (p == IntPtr.Zero ? default : (HWND__*)p.ToPointer());
             return ret;
@@ -577,45 +565,43 @@ namespace BrineVo
             // The marker pointer is forwarded as a nullable IntPtr that always has a value. A null
             // marker arrives as IntPtr.Zero.
             bool ret;
-            IntPtr nint = (IntPtr)marker;
-            IntPtr? Run_marker = nint;
+            IntPtr? markerHandle = (IntPtr)marker;
             
-            ret = (GetFrameworkSite((NativeCellF*)((byte*)e + 8)).Run(actionId, Run_marker));
+            ret = (GetFrameworkSite((NativeCellF*)((byte*)e + 8)).Run(actionId, markerHandle));
             return ret;
         }
         [return: MarshalAs(UnmanagedType.U1)]
         internal unsafe static bool GetActionDefault(OfficeFrameworkSiteProxy* e, int actionId, CTalretecParameterSet* engineSet, ITalretecMarker* marker)
         {
             bool ret;
-            TalretecParameterSet talretecParameterSet_m_engineSet = null;
+            TalretecParameterSet parameterSet = null;
             if (engineSet->m_pImpl != null)
             {
-                talretecParameterSet_m_engineSet = new TalretecParameterSet(engineSet);
+                parameterSet = new TalretecParameterSet(engineSet);
             }
             
             
-            IntPtr nint_marker = (IntPtr)marker;
-            IntPtr? GetDefault_marker = nint_marker;
+            IntPtr? markerHandle = (IntPtr)marker;
             
             // The wrapper goes by ref, so the callee may replace it or set it to null. Whatever it
             // holds afterwards decides what is copied back.
-            ret = GetFrameworkSite((NativeCellF*)((byte*)e + 8)).GetDefault(actionId, ref talretecParameterSet_m_engineSet, GetDefault_marker);
+            ret = GetFrameworkSite((NativeCellF*)((byte*)e + 8)).GetDefault(actionId, ref parameterSet, markerHandle);
             // Results are copied into the caller's native set only on success, and only when a
             // wrapper exists after the call. On failure the native set is left as it was.
             if (ret)
             {
-                if (!(talretecParameterSet_m_engineSet == null))
+                if (!(parameterSet == null))
                 {
-                    CTalretecParameterSet* pCParams_o_25 = talretecParameterSet_m_engineSet.GetNative();
-                    CopyParameterSet(engineSet, pCParams_o_25);
+                    CTalretecParameterSet* nativeSet = parameterSet.GetNative();
+                    CopyParameterSet(engineSet, nativeSet);
                 }
             }
             // The wrapper is disposed on every path after its contents are copied. The copy must
             // therefore come first, because the native pointer from GetNative is not used after
             // Dispose.
-            if (!(talretecParameterSet_m_engineSet == null))
+            if (!(parameterSet == null))
             {
-                talretecParameterSet_m_engineSet.Dispose();
+                parameterSet.Dispose();
             }
             
             
@@ -624,30 +610,29 @@ namespace BrineVo
         internal unsafe static int ModifyAction(OfficeFrameworkSiteProxy* e, int actionId, CTalretecParameterSet* engineSet, ITalretecMarker* marker)
         {
             int ret;
-            TalretecParameterSet talretecParameterSet_m_engineSet = null;
+            TalretecParameterSet parameterSet = null;
             if (engineSet->m_pImpl != null)
             {
-                talretecParameterSet_m_engineSet = new TalretecParameterSet(engineSet);
+                parameterSet = new TalretecParameterSet(engineSet);
             }
             
             
-            IntPtr nint_marker = (IntPtr)marker;
-            IntPtr? Modify_marker = nint_marker;
+            IntPtr? markerHandle = (IntPtr)marker;
             
-            ret = (GetFrameworkSite((NativeCellF*)((byte*)e + 8)).Modify(actionId, ref talretecParameterSet_m_engineSet, Modify_marker));
+            ret = (GetFrameworkSite((NativeCellF*)((byte*)e + 8)).Modify(actionId, ref parameterSet, markerHandle));
             // Modify returns an int, and any non-zero value counts as success for the copy-back.
             // Zero leaves the caller's set untouched.
             if (ret != 0)
             {
-                if (!(talretecParameterSet_m_engineSet == null))
+                if (!(parameterSet == null))
                 {
-                    CTalretecParameterSet* pCParams_o_25 = talretecParameterSet_m_engineSet.GetNative();
-                    CopyParameterSet(engineSet, pCParams_o_25);
+                    CTalretecParameterSet* nativeSet = parameterSet.GetNative();
+                    CopyParameterSet(engineSet, nativeSet);
                 }
             }
-            if (!(talretecParameterSet_m_engineSet == null))
+            if (!(parameterSet == null))
             {
-                talretecParameterSet_m_engineSet.Dispose();
+                parameterSet.Dispose();
             }
             
             
@@ -657,22 +642,21 @@ namespace BrineVo
         internal unsafe static bool ExecuteAction(OfficeFrameworkSiteProxy* e, int actionId, CTalretecParameterSet* engineSet, ITalretecMarker* marker)
         {
             bool ret;
-            TalretecParameterSet talretecParameterSet_m_engineSet = null;
+            TalretecParameterSet parameterSet = null;
             if (engineSet->m_pImpl != null)
             {
-                talretecParameterSet_m_engineSet = new TalretecParameterSet(engineSet);
+                parameterSet = new TalretecParameterSet(engineSet);
             }
             
             
-            IntPtr nint_marker = (IntPtr)marker;
-            IntPtr? Execute_marker = nint_marker;
+            IntPtr? markerHandle = (IntPtr)marker;
             
             // Execute takes the wrapper by value, so nothing is copied back to engineSet. Any
             // changes the callee makes are discarded when the wrapper is disposed.
-            ret = GetFrameworkSite((NativeCellF*)((byte*)e + 8)).Execute(actionId, talretecParameterSet_m_engineSet, Execute_marker);
-            if (!(talretecParameterSet_m_engineSet == null))
+            ret = GetFrameworkSite((NativeCellF*)((byte*)e + 8)).Execute(actionId, parameterSet, markerHandle);
+            if (!(parameterSet == null))
             {
-                talretecParameterSet_m_engineSet.Dispose();
+                parameterSet.Dispose();
             }
             
             
@@ -684,19 +668,18 @@ namespace BrineVo
         /// </summary>
         internal unsafe static void ShowModelessWindow(OfficeFrameworkSiteProxy* e, CTalretecStringW* key, CTalretecParameterSet* engineSet, ITalretecMarker* marker)
         {
-            TalretecParameterSet talretecParameterSet_m_engineSet = null;
+            TalretecParameterSet parameterSet = null;
             if (engineSet->m_pImpl != null)
             {
-                talretecParameterSet_m_engineSet = new TalretecParameterSet(engineSet);
+                parameterSet = new TalretecParameterSet(engineSet);
             }
             
             
-            IntPtr nint_marker = (IntPtr)marker;
-            IntPtr? Execute_marker = nint_marker;
+            IntPtr? markerHandle = (IntPtr)marker;
             
             // Modeless windows use offset 4, like the equation and math editors, not the offset-44
             // UI service.
-            GetFrameworkSite((NativeCellF*)((byte*)e + 4)).ShowModeless(ToNetString(key), talretecParameterSet_m_engineSet, Execute_marker);
+            GetFrameworkSite((NativeCellF*)((byte*)e + 4)).ShowModeless(ToNetString(key), parameterSet, markerHandle);
         }
         internal unsafe static void HideModelessWindow(OfficeFrameworkSiteProxy* e, CTalretecStringW* key)
         {
@@ -716,8 +699,8 @@ namespace BrineVo
             // then.
             var eqDataSet = new CEqDataSet(eqEngineSet);
             
-            IntPtr i_nint_hParent = (IntPtr)hParent;
-            ret = GetFrameworkSite((NativeCellF*)((byte*)e + 4)).RunEqEditor(eqDataSet, i_nint_hParent);
+            IntPtr parentHandle = (IntPtr)hParent;
+            ret = GetFrameworkSite((NativeCellF*)((byte*)e + 4)).RunEqEditor(eqDataSet, parentHandle);
             
             // Disposal is conditional on the type implementing IDisposable, so a data set type
             // without it is simply left for collection.
@@ -740,8 +723,8 @@ namespace BrineVo
             // against hParent, then dispose.
             var mathDataSet = new CMathDataSet(engineSet);
             
-            IntPtr i_nint_hParent = (IntPtr)hParent;
-            ret = GetFrameworkSite((NativeCellF*)((byte*)e + 4)).RunMathEditor(mathDataSet, i_nint_hParent);
+            IntPtr parentHandle = (IntPtr)hParent;
+            ret = GetFrameworkSite((NativeCellF*)((byte*)e + 4)).RunMathEditor(mathDataSet, parentHandle);
             
             if (mathDataSet != null)
             {
