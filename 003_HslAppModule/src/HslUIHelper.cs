@@ -411,8 +411,7 @@ namespace HslAppModule
 		{
 			CHslUIHelper* hslUIHelper = this.GetNative();
 			// Setters and commands are no-ops when there is no native frame.
-			bool flag = hslUIHelper != null;
-			if (flag)
+			if (hslUIHelper != null)
 			{
 				Module1.drh(hslUIHelper, hashCode);
 			}
@@ -421,8 +420,7 @@ namespace HslAppModule
 		public void SetUserCatalogOpenStatus(int groupIndex, bool open, int hashCode)
 		{
 			CHslUIHelper* hslUIHelper = this.GetNative();
-			bool flag = hslUIHelper != null;
-			if (flag)
+			if (hslUIHelper != null)
 			{
 				Module1.drg(hslUIHelper, groupIndex, open, hashCode);
 			}
@@ -431,8 +429,7 @@ namespace HslAppModule
 		public void UserCatalogClear(int hashCode)
 		{
 			CHslUIHelper* hslUIHelper = this.GetNative();
-			bool flag = hslUIHelper != null;
-			if (flag)
+			if (hslUIHelper != null)
 			{
 				Module1.drf(hslUIHelper, hashCode);
 			}
@@ -803,22 +800,19 @@ namespace HslAppModule
 		public bool Is3DChart()
 		{
 			CHslUIHelper* hslUIHelper = this.GetNative();
-			bool flag = hslUIHelper != null;
-			return flag && Module1.dpk(hslUIHelper);
+			return hslUIHelper != null && Module1.dpk(hslUIHelper);
 		}
 
 		public bool IsVtChart()
 		{
 			CHslUIHelper* hslUIHelper = this.GetNative();
-			bool flag = hslUIHelper != null;
-			return flag && Module1.dpj(hslUIHelper);
+			return hslUIHelper != null && Module1.dpj(hslUIHelper);
 		}
 
 		public bool IsTable()
 		{
 			CHslUIHelper* hslUIHelper = this.GetNative();
-			bool flag = hslUIHelper != null;
-			return flag && Module1.dph(hslUIHelper);
+			return hslUIHelper != null && Module1.dph(hslUIHelper);
 		}
 
 		public int GetThemeShowType()
@@ -941,23 +935,20 @@ namespace HslAppModule
 				// The flag half of the pair is not a plain "found" flag. A missing or null effect
 				// entry gives (true, 0), while a missing sub-item or a missing effect set gives
 				// (false, 0). Callers that read the flag must keep this distinction.
-				bool flag2 = !imageEffectSet.ItemExist(imageEffectsSetId);
-				if (flag2)
+				if (!imageEffectSet.ItemExist(imageEffectsSetId))
 				{
 					result = new KeyValuePair<bool, float>(true, 0f);
 				}
 				else
 				{
 					TalretecParameterSet itemSet2 = imageEffectSet.GetItemSet(imageEffectsSetId);
-					bool flag3 = itemSet2 == null;
-					if (flag3)
+					if (itemSet2 == null)
 					{
 						result = new KeyValuePair<bool, float>(true, 0f);
 					}
 					else
 					{
-						bool flag4 = !itemSet2.ItemExist(itemSet);
-						if (flag4)
+						if (!itemSet2.ItemExist(itemSet))
 						{
 							result = new KeyValuePair<bool, float>(false, 0f);
 						}
@@ -1048,8 +1039,7 @@ namespace HslAppModule
 		public void SetLasterSlideMasterLayoutObject(int actionID)
 		{
 			CHslUIHelper* hslUIHelper = this.GetNative();
-			bool flag = hslUIHelper != null;
-			if (flag)
+			if (hslUIHelper != null)
 			{
 				Module1.dot(hslUIHelper, actionID);
 			}
@@ -1161,8 +1151,7 @@ namespace HslAppModule
 				// set is dereferenced without a null check, so a null argument throws instead of
 				// returning -1. A set whose native pointer is null gives -1.
 				CTalretecParameterSet* nativeSet = (CTalretecParameterSet*)set.GetNative();
-				bool flag2 = nativeSet == null;
-				if (flag2)
+				if (nativeSet == null)
 				{
 					result = -1;
 				}
@@ -1247,8 +1236,7 @@ namespace HslAppModule
 		public void SetRecentBrush(bool isPen)
 		{
 			CHslUIHelper* hslUIHelper = this.GetNative();
-			bool flag = hslUIHelper != null;
-			if (flag)
+			if (hslUIHelper != null)
 			{
 				Module1.dod(hslUIHelper, isPen);
 			}
@@ -1257,14 +1245,12 @@ namespace HslAppModule
 		public void SetRecentBrush(TalretecParameterSet set, bool isPen)
 		{
 			CHslUIHelper* hslUIHelper = this.GetNative();
-			bool flag = hslUIHelper != null;
-			if (flag)
+			if (hslUIHelper != null)
 			{
 				// A null native pointer for the set makes this a silent no-op. A null set itself
 				// throws.
 				CTalretecParameterSet* nativeSet = (CTalretecParameterSet*)set.GetNative();
-				bool flag2 = nativeSet != null;
-				if (flag2)
+				if (nativeSet != null)
 				{
 					Module1.dod(hslUIHelper, nativeSet, isPen);
 				}
@@ -1332,8 +1318,7 @@ namespace HslAppModule
 			{
 				// duotoneSet must not be null. A set without a native pointer gives false.
 				CTalretecParameterSet* nativeSet = (CTalretecParameterSet*)duotoneSet.GetNative();
-				bool flag2 = nativeSet == null;
-				if (flag2)
+				if (nativeSet == null)
 				{
 					result = false;
 				}
@@ -1649,23 +1634,20 @@ namespace HslAppModule
 			{
 				// Walks brush set, then the gradient sub-set under 40964, then the style item
 				// 40961. A break at any level gives -1.
-				bool flag2 = !brushSet.ItemExist(40964);
-				if (flag2)
+				if (!brushSet.ItemExist(40964))
 				{
 					result = -1;
 				}
 				else
 				{
 					TalretecParameterSet itemSet = brushSet.GetItemSet(40964);
-					bool flag3 = itemSet == null;
-					if (flag3)
+					if (itemSet == null)
 					{
 						result = -1;
 					}
 					else
 					{
-						bool flag4 = !itemSet.ItemExist(40961);
-						if (flag4)
+						if (!itemSet.ItemExist(40961))
 						{
 							result = -1;
 						}
@@ -1691,23 +1673,20 @@ namespace HslAppModule
 			else
 			{
 				// Uses the same lookup path as GetGradientStyle, but on the text brush set.
-				bool flag2 = !textBrushSet.ItemExist(40964);
-				if (flag2)
+				if (!textBrushSet.ItemExist(40964))
 				{
 					result = -1;
 				}
 				else
 				{
 					TalretecParameterSet itemSet = textBrushSet.GetItemSet(40964);
-					bool flag3 = itemSet == null;
-					if (flag3)
+					if (itemSet == null)
 					{
 						result = -1;
 					}
 					else
 					{
-						bool flag4 = !itemSet.ItemExist(40961);
-						if (flag4)
+						if (!itemSet.ItemExist(40961))
 						{
 							result = -1;
 						}
@@ -1975,8 +1954,7 @@ namespace HslAppModule
 				// set must not be null. A missing native pointer gives false without calling the
 				// add-in.
 				CTalretecParameterSet* nativeSet = (CTalretecParameterSet*)set.GetNative();
-				bool flag2 = nativeSet == null;
-				if (flag2)
+				if (nativeSet == null)
 				{
 					result = false;
 				}
