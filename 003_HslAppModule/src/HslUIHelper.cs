@@ -941,14 +941,14 @@ namespace HslAppModule
 				}
 				else
 				{
-					TalretecParameterSet itemSet2 = imageEffectSet.GetItemSet(imageEffectsSetId);
-					if (itemSet2 == null)
+					TalretecParameterSet effectItemSet = imageEffectSet.GetItemSet(imageEffectsSetId);
+					if (effectItemSet == null)
 					{
 						result = new KeyValuePair<bool, float>(true, 0f);
 					}
 					else
 					{
-						if (!itemSet2.ItemExist(itemSet))
+						if (!effectItemSet.ItemExist(itemSet))
 						{
 							result = new KeyValuePair<bool, float>(false, 0f);
 						}
@@ -960,11 +960,11 @@ namespace HslAppModule
 								// Float items are scaled by 100 before they are returned, so a
 								// stored 0.35 comes back as 35. Int items are returned unscaled,
 								// so callers must pass isFloat to match how the item is stored.
-								value = (float)(itemSet2.GetFloat(itemSet) * 100.0);
+								value = (float)(effectItemSet.GetFloat(itemSet) * 100.0);
 							}
 							else
 							{
-								value = (float)itemSet2.GetInt(itemSet);
+								value = (float)effectItemSet.GetInt(itemSet);
 							}
 							result = new KeyValuePair<bool, float>(true, value);
 						}
@@ -1172,11 +1172,11 @@ namespace HslAppModule
 			int result;
 			if (flag)
 			{
-				int @int = brushSet.GetInt(40962);
+				int brushType = brushSet.GetInt(40962);
 				// The native brush type is remapped for the UI by swapping 3 and 4 and by mapping
 				// 6 to 5 and 7 to 6. Any other value, including 5, passes through unchanged, so 5
 				// and 6 from native can both come back as 5.
-				switch (@int)
+				switch (brushType)
 				{
 				case 3:
 					result = 4;
@@ -1191,7 +1191,7 @@ namespace HslAppModule
 					result = 6;
 					return result;
 				}
-				result = @int;
+				result = brushType;
 			}
 			else
 			{
