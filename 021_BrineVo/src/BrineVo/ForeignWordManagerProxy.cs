@@ -64,11 +64,11 @@ namespace BrineVo
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool IsValidSearch(List<string> searchResultSectors)
         {
-            int num = (int)m_Native->GetFieldSize();
+            int fieldSize = (int)m_Native->GetFieldSize();
 
-            if (searchResultSectors != null && num >= 1)
+            if (searchResultSectors != null && fieldSize >= 1)
             {
-                return (searchResultSectors.Count % num == 0) ? true : false;
+                return (searchResultSectors.Count % fieldSize == 0) ? true : false;
             }
 
             return false;
