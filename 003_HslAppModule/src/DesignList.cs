@@ -66,20 +66,20 @@ namespace HslAppModule
             {
                 return false;
             }
-            int num = 0;
+            int index = 0;
             if (0 < this.m_Keywords.Count)
             {
                 do
                 {
                     // string.Compare is culture-aware and case-sensitive; two entries equal under
                     // it count as the same keyword.
-                    if (string.Compare(this.m_Keywords[num], other.m_Keywords[num]) != 0)
+                    if (string.Compare(this.m_Keywords[index], other.m_Keywords[index]) != 0)
                     {
                         return false;
                     }
-                    num = num + 1;
+                    index = index + 1;
                 }
-                while (num < this.m_Keywords.Count);
+                while (index < this.m_Keywords.Count);
             }
             return true;
         }
