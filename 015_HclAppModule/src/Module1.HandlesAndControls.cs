@@ -104,7 +104,7 @@ internal partial class Module1
 
     internal unsafe static void FrameUIObjectSetChecked(HclAppModule.FrameUIObject* r, int bCheck)
     {
-        Talretec.Foundation.Interface.ITalretecCheckable checkable = ((object)ResolveWidget((WidgetHandle*)((byte*)r + 68))) as Talretec.Foundation.Interface.ITalretecCheckable;
+        Talretec.Foundation.Interface.ITalretecCheckable checkable = ResolveWidget((WidgetHandle*)((byte*)r + 68)) as Talretec.Foundation.Interface.ITalretecCheckable;
         if (checkable != null)
             checkable.IsChecked = bCheck != 0;
     }
@@ -132,7 +132,7 @@ internal partial class Module1
     // The list functions of a frame combo box drive the object's Combo widget.
     internal unsafe static Talretec.Controls.Widgets.Combo ResolveListCombo(HclAppModule.FrameUIObject* r)
     {
-        return ((object)ResolveWidget((WidgetHandle*)((byte*)r + 68))) as Talretec.Controls.Widgets.Combo;
+        return ResolveWidget((WidgetHandle*)((byte*)r + 68)) as Talretec.Controls.Widgets.Combo;
     }
 
     internal unsafe static int GetListItemCount(HclAppModule.FrameUIObject* r)

@@ -21,7 +21,7 @@ internal partial class Module1 : HclEngine.HclNatives
         // The widget handle lives at byte offset 68 of the frame object; every FrameUIObject
         // widget lookup in this file uses that same offset.
         WidgetHandle *wpfOjbR = (WidgetHandle *)((byte *)r + 68);
-        Talretec.Controls.Widgets.ColorPicker colorPicker = ((object)ResolveWidget(wpfOjbR)) as Talretec.Controls.Widgets.ColorPicker;
+        Talretec.Controls.Widgets.ColorPicker colorPicker = ResolveWidget(wpfOjbR) as Talretec.Controls.Widgets.ColorPicker;
         if (colorPicker != null)
         {
             // These two packed values are never drawn as colours. They clear the picker's colour
@@ -39,7 +39,7 @@ internal partial class Module1 : HclEngine.HclNatives
 
         // Picker and button are tested separately rather than with else-if, so a widget that is
         // both gets both updates.
-        Talretec.Controls.Widgets.ColorButton colorButton = ((object)ResolveWidget(wpfOjbR)) as Talretec.Controls.Widgets.ColorButton;
+        Talretec.Controls.Widgets.ColorButton colorButton = ResolveWidget(wpfOjbR) as Talretec.Controls.Widgets.ColorButton;
         if (colorButton != null)
         {
             if (color != 3238002687U && color != 4294967295U)
@@ -61,7 +61,7 @@ internal partial class Module1 : HclEngine.HclNatives
     {
         Talretec.Controls.Widgets.ColorInfo colorInfo = null;
         WidgetHandle *wpfOjbR = (WidgetHandle *)((byte *)r + 68);
-        Talretec.Controls.Widgets.ColorPicker colorPicker = ((object)ResolveWidget(wpfOjbR)) as Talretec.Controls.Widgets.ColorPicker;
+        Talretec.Controls.Widgets.ColorPicker colorPicker = ResolveWidget(wpfOjbR) as Talretec.Controls.Widgets.ColorPicker;
         if (colorPicker != null)
         {
             colorInfo = colorPicker.CurrentColor;
@@ -69,7 +69,7 @@ internal partial class Module1 : HclEngine.HclNatives
 
         // When the widget is both a picker and a button, the button's value wins because it is
         // read last.
-        Talretec.Controls.Widgets.ColorButton colorButton = ((object)ResolveWidget(wpfOjbR)) as Talretec.Controls.Widgets.ColorButton;
+        Talretec.Controls.Widgets.ColorButton colorButton = ResolveWidget(wpfOjbR) as Talretec.Controls.Widgets.ColorButton;
         if (colorButton != null)
         {
             colorInfo = colorButton.ColorInfo;
@@ -116,7 +116,7 @@ internal partial class Module1 : HclEngine.HclNatives
     /// </summary>
     internal static unsafe int SetSliderPosition(HclAppModule.FrameUIObject *r, int nPos)
     {
-        Talretec.Controls.Widgets.Slider slider = ((object)ResolveWidget((WidgetHandle *)((byte *)r + 68))) as Talretec.Controls.Widgets.Slider;
+        Talretec.Controls.Widgets.Slider slider = ResolveWidget((WidgetHandle *)((byte *)r + 68)) as Talretec.Controls.Widgets.Slider;
         if (slider != null)
         {
             slider.Cur = (double)nPos;
@@ -135,7 +135,7 @@ internal partial class Module1 : HclEngine.HclNatives
 
     internal static unsafe void SetSliderEnabled(HclAppModule.FrameUIObject *r, int bEnable)
     {
-        Talretec.Controls.Widgets.Slider slider = ((object)ResolveWidget((WidgetHandle *)((byte *)r + 68))) as Talretec.Controls.Widgets.Slider;
+        Talretec.Controls.Widgets.Slider slider = ResolveWidget((WidgetHandle *)((byte *)r + 68)) as Talretec.Controls.Widgets.Slider;
         if (slider != null)
         {
             // Only exactly 1 enables. Any other non-zero value disables, unlike SetComboEnabled,
@@ -148,7 +148,7 @@ internal partial class Module1 : HclEngine.HclNatives
     internal static unsafe int IsSliderEnabled(HclAppModule.FrameUIObject *r)
     {
         bool isEnabled = true;
-        Talretec.Controls.Widgets.Slider slider = ((object)ResolveWidget((WidgetHandle *)((byte *)r + 68))) as Talretec.Controls.Widgets.Slider;
+        Talretec.Controls.Widgets.Slider slider = ResolveWidget((WidgetHandle *)((byte *)r + 68)) as Talretec.Controls.Widgets.Slider;
         if (slider != null)
         {
             // Returns 0 both when the slider is disabled and when the widget is not a slider, so
@@ -307,7 +307,7 @@ internal partial class Module1 : HclEngine.HclNatives
     internal static unsafe int SelectItemByText(HclAppModule.ComboComboPropImpl *r, int __unnamed000, ushort *lpszString)
     {
         ComboHandle *wpfOjbR = (ComboHandle *)((byte *)r + 4);
-        int index = ResolveCombo(wpfOjbR).GetItemIndex((string) (AlbeNia.MarshalUtil.ToNetString(lpszString)));
+        int index = ResolveCombo(wpfOjbR).GetItemIndex(AlbeNia.MarshalUtil.ToNetString(lpszString));
         // A negative index means no match. The current selection stays as it was, and the negative
         // value is passed back unchanged.
         if (index >= 0)
@@ -435,7 +435,7 @@ internal partial class Module1 : HclEngine.HclNatives
     internal static unsafe int SelectSpinItemByText(HclAppModule.SpinComboPropImpl *r, int __unnamed000, ushort *lpszString)
     {
         SpinComboData *wpfOjbR = (SpinComboData *)((byte *)r + 4);
-        int index = ResolveSpinCombo(wpfOjbR).GetItemIndex((string) (AlbeNia.MarshalUtil.ToNetString(lpszString)));
+        int index = ResolveSpinCombo(wpfOjbR).GetItemIndex(AlbeNia.MarshalUtil.ToNetString(lpszString));
         if (index >= 0)
         {
             ResolveSpinCombo(wpfOjbR).SelectedIndex = index;
@@ -615,7 +615,7 @@ internal partial class Module1 : HclEngine.HclNatives
     /// </summary>
     internal static unsafe uint GetSliderValue(HclAppModule.FrameUIObject *r)
     {
-        Talretec.Controls.Widgets.Slider slider = ((object)ResolveWidget((WidgetHandle *)((byte *)r + 68))) as Talretec.Controls.Widgets.Slider;
+        Talretec.Controls.Widgets.Slider slider = ResolveWidget((WidgetHandle *)((byte *)r + 68)) as Talretec.Controls.Widgets.Slider;
         if (slider != null)
         {
             return (uint) slider.Value;
@@ -797,7 +797,7 @@ internal partial class Module1 : HclEngine.HclNatives
 
     internal static unsafe void SetListSelectedIndex(HclAppModule.FrameUIObject *r, int index)
     {
-        Talretec.Controls.Widgets.List xListBox = ((object)ResolveWidget((WidgetHandle *)((byte *)r + 68))) as Talretec.Controls.Widgets.List;
+        Talretec.Controls.Widgets.List xListBox = ResolveWidget((WidgetHandle *)((byte *)r + 68)) as Talretec.Controls.Widgets.List;
         if (xListBox != null)
         {
             xListBox.SelectedIndex = index;
@@ -829,7 +829,7 @@ internal partial class Module1 : HclEngine.HclNatives
 
     internal static unsafe int IsCheckedState(HclAppModule.FrameUIObject *r)
     {
-        Talretec.Foundation.Interface.ITalretecCheckable xiCheckItem = ((object)ResolveWidget((WidgetHandle *)((byte *)r + 68))) as Talretec.Foundation.Interface.ITalretecCheckable;
+        Talretec.Foundation.Interface.ITalretecCheckable xiCheckItem = ResolveWidget((WidgetHandle *)((byte *)r + 68)) as Talretec.Foundation.Interface.ITalretecCheckable;
         if (xiCheckItem != null)
         {
             // IsChecked may be a nullable bool; an indeterminate state reads as unchecked.
@@ -879,7 +879,7 @@ internal partial class Module1 : HclEngine.HclNatives
 
     internal static unsafe void SetButtonTextColor(HclAppModule.FrameUIObject *r, uint color)
     {
-        Talretec.Controls.Widgets.Button button = ((object)ResolveWidget((WidgetHandle *)((byte *)r + 68))) as Talretec.Controls.Widgets.Button;
+        Talretec.Controls.Widgets.Button button = ResolveWidget((WidgetHandle *)((byte *)r + 68)) as Talretec.Controls.Widgets.Button;
         if (button != null)
         {
             // Uses the same red-low byte layout as SetColor. The cast to ushort before shifting
