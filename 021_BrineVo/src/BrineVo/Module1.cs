@@ -706,10 +706,10 @@ namespace BrineVo
             // without it is simply left for collection.
             if (eqDataSet != null)
             {
-                IDisposable d_object_eqDataSet__0 = eqDataSet as IDisposable;
-                if (!(d_object_eqDataSet__0 == null))
+                IDisposable disposable = eqDataSet as IDisposable;
+                if (!(disposable == null))
                 {
-                    d_object_eqDataSet__0.Dispose();
+                    disposable.Dispose();
                 }
             }
             return ret;
@@ -728,10 +728,10 @@ namespace BrineVo
             
             if (mathDataSet != null)
             {
-                IDisposable d_object_mathDataSet__0 = mathDataSet as IDisposable;
-                if (!(d_object_mathDataSet__0 == null))
+                IDisposable disposable = mathDataSet as IDisposable;
+                if (!(disposable == null))
                 {
-                    d_object_mathDataSet__0.Dispose();
+                    disposable.Dispose();
                 }
             }
             return ret;
