@@ -179,9 +179,7 @@ namespace HslAppModule
         {
             if (m_Native == null)
                 return -1;
-            int result;
-            result = Module1.GetActiveViewStyle((CHslBaseFrame*)((byte*)m_Native + 0x44));
-            return result;
+            return Module1.GetActiveViewStyle((CHslBaseFrame*)((byte*)m_Native + 0x44));
         }
 
         public unsafe bool CheckWebURL(string url)
@@ -212,171 +210,133 @@ namespace HslAppModule
         {
             if (m_Native == null)
                 return false;
-            bool result;
-            result = Module1.GetTransitionIsDelayed((CHslBaseFrame*)((byte*)m_Native + 0x44));
-            return result;
+            return Module1.GetTransitionIsDelayed((CHslBaseFrame*)((byte*)m_Native + 0x44));
         }
 
         public unsafe bool GetTransitionIsMouseClick()
         {
             if (m_Native == null)
                 return false;
-            bool result;
-            result = Module1.GetTransitionIsMouseClick((CHslBaseFrame*)((byte*)m_Native + 0x44));
-            return result;
+            return Module1.GetTransitionIsMouseClick((CHslBaseFrame*)((byte*)m_Native + 0x44));
         }
 
         public unsafe bool GetTransitionIsSoundRepeat()
         {
             if (m_Native == null)
                 return false;
-            bool result;
-            result = Module1.GetTransitionIsSoundRepeat((CHslBaseFrame*)((byte*)m_Native + 0x44));
-            return result;
+            return Module1.GetTransitionIsSoundRepeat((CHslBaseFrame*)((byte*)m_Native + 0x44));
         }
 
         public unsafe bool InitializeVFSPath()
         {
             if (m_Native == null)
                 return false;
-            bool result;
-            result = Module1.InitializeVFSPath((CHslBaseFrame*)((byte*)m_Native + 0x44));
-            return result;
+            return Module1.InitializeVFSPath((CHslBaseFrame*)((byte*)m_Native + 0x44));
         }
 
         public unsafe bool IsAnimationSpeedSupport()
         {
             if (m_Native == null)
                 return false;
-            bool result;
-            result = Module1.IsAnimationSpeedSupport((CHslBaseFrame*)((byte*)m_Native + 0x44));
-            return result;
+            return Module1.IsAnimationSpeedSupport((CHslBaseFrame*)((byte*)m_Native + 0x44));
         }
 
         public unsafe bool IsAttachDocument()
         {
             if (m_Native == null)
                 return false;
-            bool result;
-            result = Module1.IsAttachDocument((CHslBaseFrame*)((byte*)m_Native + 0x44));
-            return result;
+            return Module1.IsAttachDocument((CHslBaseFrame*)((byte*)m_Native + 0x44));
         }
 
         public unsafe bool IsClosePathAnimationAddOn()
         {
             if (m_Native == null)
                 return false;
-            bool result;
-            result = Module1.IsClosePathAnimationAddOn((CHslBaseFrame*)((byte*)m_Native + 0x44));
-            return result;
+            return Module1.IsClosePathAnimationAddOn((CHslBaseFrame*)((byte*)m_Native + 0x44));
         }
 
         public unsafe bool IsEncrypt()
         {
             if (m_Native == null)
                 return false;
-            bool result;
-            result = Module1.IsEncrypt((CHslBaseFrame*)((byte*)m_Native + 0x44));
-            return result;
+            return Module1.IsEncrypt((CHslBaseFrame*)((byte*)m_Native + 0x44));
         }
 
         public unsafe bool IsFileTypeModified()
         {
             if (m_Native == null)
                 return false;
-            bool result;
-            result = Module1.IsFileTypeModified((CHslBaseFrame*)((byte*)m_Native + 0x44));
-            return result;
+            return Module1.IsFileTypeModified((CHslBaseFrame*)((byte*)m_Native + 0x44));
         }
 
         public unsafe bool IsInk()
         {
             if (m_Native == null)
                 return false;
-            bool result;
-            result = Module1.IsInk((CHslBaseFrame*)((byte*)m_Native + 0x44));
-            return result;
+            return Module1.IsInk((CHslBaseFrame*)((byte*)m_Native + 0x44));
         }
 
         public unsafe bool IsModifiedDocument()
         {
             if (m_Native == null)
                 return false;
-            bool result;
-            result = Module1.IsModifiedDocument((CHslBaseFrame*)((byte*)m_Native + 0x44));
-            return result;
+            return Module1.IsModifiedDocument((CHslBaseFrame*)((byte*)m_Native + 0x44));
         }
 
         public unsafe bool IsOLEServerMode()
         {
             if (m_Native == null)
                 return false;
-            bool result;
-            result = Module1.IsOLEServerMode((CHslBaseFrame*)((byte*)m_Native + 0x44));
-            return result;
+            return Module1.IsOLEServerMode((CHslBaseFrame*)((byte*)m_Native + 0x44));
         }
 
         public unsafe bool IsReadOnlyFile()
         {
             if (m_Native == null)
                 return false;
-            bool result;
-            result = Module1.IsReadOnlyFile((CHslBaseFrame*)((byte*)m_Native + 0x44));
-            return result;
+            return Module1.IsReadOnlyFile((CHslBaseFrame*)((byte*)m_Native + 0x44));
         }
 
         public unsafe bool IsRTLView()
         {
             if (m_Native == null)
                 return false;
-            bool result;
-            result = Module1.IsRTLView((CHslBaseFrame*)((byte*)m_Native + 0x44));
-            return result;
+            return Module1.IsRTLView((CHslBaseFrame*)((byte*)m_Native + 0x44));
         }
 
         public unsafe bool IsSavePassword()
         {
             if (m_Native == null)
                 return false;
-            bool result;
-            result = Module1.IsSavePassword((CHslBaseFrame*)((byte*)m_Native + 0x44));
-            return result;
+            return Module1.IsSavePassword((CHslBaseFrame*)((byte*)m_Native + 0x44));
         }
 
         public unsafe bool IsSaveTempFolder()
         {
             if (m_Native == null)
                 return false;
-            bool result;
-            result = Module1.IsSaveTempFolder((CHslBaseFrame*)((byte*)m_Native + 0x44));
-            return result;
+            return Module1.IsSaveTempFolder((CHslBaseFrame*)((byte*)m_Native + 0x44));
         }
 
         public unsafe bool IsSupportSplitScreen()
         {
             if (m_Native == null)
                 return false;
-            bool result;
-            result = Module1.IsSupportSplitScreen((CHslBaseFrame*)((byte*)m_Native + 0x44));
-            return result;
+            return Module1.IsSupportSplitScreen((CHslBaseFrame*)((byte*)m_Native + 0x44));
         }
 
         public unsafe bool IsValidActivePrinter()
         {
             if (m_Native == null)
                 return false;
-            bool result;
-            result = Module1.IsValidActivePrinter((CHslBaseFrame*)((byte*)m_Native + 0x44));
-            return result;
+            return Module1.IsValidActivePrinter((CHslBaseFrame*)((byte*)m_Native + 0x44));
         }
 
         public unsafe bool IsValidSaveFile()
         {
             if (m_Native == null)
                 return false;
-            bool result;
-            result = Module1.IsValidSaveFile((CHslBaseFrame*)((byte*)m_Native + 0x44));
-            return result;
+            return Module1.IsValidSaveFile((CHslBaseFrame*)((byte*)m_Native + 0x44));
         }
 
         public unsafe bool PreSaveDocument(string filePath)
@@ -395,18 +355,14 @@ namespace HslAppModule
         {
             if (m_Native == null)
                 return false;
-            bool result;
-            result = Module1.ProcessOleCmdMsg((CHslBaseFrame*)((byte*)m_Native + 0x44), actionID);
-            return result;
+            return Module1.ProcessOleCmdMsg((CHslBaseFrame*)((byte*)m_Native + 0x44), actionID);
         }
 
         public unsafe bool StopPreviewShow()
         {
             if (m_Native == null)
                 return false;
-            bool result;
-            result = Module1.StopPreviewShow((CHslBaseFrame*)((byte*)m_Native + 0x44));
-            return result;
+            return Module1.StopPreviewShow((CHslBaseFrame*)((byte*)m_Native + 0x44));
         }
 
         public unsafe bool GetPageShapeIdAt(int index, ref int shapeID)
@@ -449,225 +405,175 @@ namespace HslAppModule
         {
             if (m_Native == null)
                 return -1;
-            int result;
-            result = Module1.ConvertAttToDir((CHslBaseFrame*)((byte*)m_Native + 0x44), transitionID, attributeID);
-            return result;
+            return Module1.ConvertAttToDir((CHslBaseFrame*)((byte*)m_Native + 0x44), transitionID, attributeID);
         }
 
         public unsafe int ConvertDirToAtt(int transitionID, int direction)
         {
             if (m_Native == null)
                 return -1;
-            int result;
-            result = Module1.ConvertDirToAtt((CHslBaseFrame*)((byte*)m_Native + 0x44), transitionID, direction);
-            return result;
+            return Module1.ConvertDirToAtt((CHslBaseFrame*)((byte*)m_Native + 0x44), transitionID, direction);
         }
 
         public unsafe int GetActiveEditorViewID()
         {
             if (m_Native == null)
                 return -1;
-            int result;
-            result = Module1.GetActiveEditorViewID((CHslBaseFrame*)((byte*)m_Native + 0x44));
-            return result;
+            return Module1.GetActiveEditorViewID((CHslBaseFrame*)((byte*)m_Native + 0x44));
         }
 
         public unsafe int GetAttributeCount(int transitionID)
         {
             if (m_Native == null)
                 return 0;
-            int result;
-            result = Module1.GetAttributeCount((CHslBaseFrame*)((byte*)m_Native + 0x44), transitionID);
-            return result;
+            return Module1.GetAttributeCount((CHslBaseFrame*)((byte*)m_Native + 0x44), transitionID);
         }
 
         public unsafe int GetAttributeID(int transitionID, int index)
         {
             if (m_Native == null)
                 return -1;
-            int result;
-            result = Module1.GetAttributeID((CHslBaseFrame*)((byte*)m_Native + 0x44), transitionID, index);
-            return result;
+            return Module1.GetAttributeID((CHslBaseFrame*)((byte*)m_Native + 0x44), transitionID, index);
         }
 
         public unsafe int GetAttributeType(int transitionID)
         {
             if (m_Native == null)
                 return -1;
-            int result;
-            result = Module1.GetAttributeType((CHslBaseFrame*)((byte*)m_Native + 0x44), transitionID);
-            return result;
+            return Module1.GetAttributeType((CHslBaseFrame*)((byte*)m_Native + 0x44), transitionID);
         }
 
         public unsafe int GetCustomShowsCount()
         {
             if (m_Native == null)
                 return 0;
-            int result;
-            result = Module1.GetCustomShowsCount((CHslBaseFrame*)((byte*)m_Native + 0x44));
-            return result;
+            return Module1.GetCustomShowsCount((CHslBaseFrame*)((byte*)m_Native + 0x44));
         }
 
         public unsafe int GetCustomShowsFirstIndex(int index)
         {
             if (m_Native == null)
                 return -1;
-            int result;
-            result = Module1.GetCustomShowsFirstIndex((CHslBaseFrame*)((byte*)m_Native + 0x44), index);
-            return result;
+            return Module1.GetCustomShowsFirstIndex((CHslBaseFrame*)((byte*)m_Native + 0x44), index);
         }
 
         public unsafe int GetLayoutIndexAtWorkingPage(int pageIndex)
         {
             if (m_Native == null)
                 return -1;
-            int result;
-            result = Module1.GetLayoutIndexAtWorkingPage((CHslBaseFrame*)((byte*)m_Native + 0x44), pageIndex);
-            return result;
+            return Module1.GetLayoutIndexAtWorkingPage((CHslBaseFrame*)((byte*)m_Native + 0x44), pageIndex);
         }
 
         public unsafe int GetPageShapeCount()
         {
             if (m_Native == null)
                 return 0;
-            int result;
-            result = Module1.GetPageShapeCount((CHslBaseFrame*)((byte*)m_Native + 0x44));
-            return result;
+            return Module1.GetPageShapeCount((CHslBaseFrame*)((byte*)m_Native + 0x44));
         }
 
         public unsafe int GetSelectAnimationAddOnCount()
         {
             if (m_Native == null)
                 return 0;
-            int result;
-            result = Module1.GetSelectAnimationAddOnCount((CHslBaseFrame*)((byte*)m_Native + 0x44));
-            return result;
+            return Module1.GetSelectAnimationAddOnCount((CHslBaseFrame*)((byte*)m_Native + 0x44));
         }
 
         public unsafe int GetSelectPageCount()
         {
             if (m_Native == null)
                 return 0;
-            int result;
-            result = Module1.GetSelectPageCount((CHslBaseFrame*)((byte*)m_Native + 0x44));
-            return result;
+            return Module1.GetSelectPageCount((CHslBaseFrame*)((byte*)m_Native + 0x44));
         }
 
         public unsafe int GetSelectShapeAnimationDelay()
         {
             if (m_Native == null)
                 return 0;
-            int result;
-            result = Module1.GetSelectShapeAnimationDelay((CHslBaseFrame*)((byte*)m_Native + 0x44));
-            return result;
+            return Module1.GetSelectShapeAnimationDelay((CHslBaseFrame*)((byte*)m_Native + 0x44));
         }
 
         public unsafe int GetSelectShapeAnimationDuration()
         {
             if (m_Native == null)
                 return 0;
-            int result;
-            result = Module1.GetSelectShapeAnimationDuration((CHslBaseFrame*)((byte*)m_Native + 0x44));
-            return result;
+            return Module1.GetSelectShapeAnimationDuration((CHslBaseFrame*)((byte*)m_Native + 0x44));
         }
 
         public unsafe int GetSelectShapeAnimationProperty(TalretecParameterSet set)
         {
             if (m_Native == null)
                 return 0;
-            int result;
-            result = Module1.GetSelectShapeAnimationProperty((CHslBaseFrame*)((byte*)m_Native + 0x44), (set != null) ? (CTalretecParameterSet*)set.GetNative() : null);
-            return result;
+            return Module1.GetSelectShapeAnimationProperty((CHslBaseFrame*)((byte*)m_Native + 0x44), (set != null) ? (CTalretecParameterSet*)set.GetNative() : null);
         }
 
         public unsafe int GetSelectShapeAnimationStartBy()
         {
             if (m_Native == null)
                 return 0;
-            int result;
-            result = Module1.GetSelectShapeAnimationStartBy((CHslBaseFrame*)((byte*)m_Native + 0x44));
-            return result;
+            return Module1.GetSelectShapeAnimationStartBy((CHslBaseFrame*)((byte*)m_Native + 0x44));
         }
 
         public unsafe int GetSelectShapeCount()
         {
             if (m_Native == null)
                 return 0;
-            int result;
-            result = Module1.GetSelectShapeCount((CHslBaseFrame*)((byte*)m_Native + 0x44));
-            return result;
+            return Module1.GetSelectShapeCount((CHslBaseFrame*)((byte*)m_Native + 0x44));
         }
 
         public unsafe int GetSlideLayoutCount(int masterIndex)
         {
             if (m_Native == null)
                 return 0;
-            int result;
-            result = Module1.GetSlideLayoutCount((CHslBaseFrame*)((byte*)m_Native + 0x44), masterIndex);
-            return result;
+            return Module1.GetSlideLayoutCount((CHslBaseFrame*)((byte*)m_Native + 0x44), masterIndex);
         }
 
         public unsafe int GetSlideMasterCount()
         {
             if (m_Native == null)
                 return 0;
-            int result;
-            result = Module1.GetSlideMasterCount((CHslBaseFrame*)((byte*)m_Native + 0x44));
-            return result;
+            return Module1.GetSlideMasterCount((CHslBaseFrame*)((byte*)m_Native + 0x44));
         }
 
         public unsafe int GetSlidePageCount()
         {
             if (m_Native == null)
                 return 0;
-            int result;
-            result = Module1.GetSlidePageCount((CHslBaseFrame*)((byte*)m_Native + 0x44));
-            return result;
+            return Module1.GetSlidePageCount((CHslBaseFrame*)((byte*)m_Native + 0x44));
         }
 
         public unsafe int GetTransitionDelayedTime()
         {
             if (m_Native == null)
                 return 0;
-            int result;
-            result = Module1.GetTransitionDelayedTime((CHslBaseFrame*)((byte*)m_Native + 0x44));
-            return result;
+            return Module1.GetTransitionDelayedTime((CHslBaseFrame*)((byte*)m_Native + 0x44));
         }
 
         public unsafe int GetTransitionDirection()
         {
             if (m_Native == null)
                 return -1;
-            int result;
-            result = Module1.GetTransitionDirection((CHslBaseFrame*)((byte*)m_Native + 0x44));
-            return result;
+            return Module1.GetTransitionDirection((CHslBaseFrame*)((byte*)m_Native + 0x44));
         }
 
         public unsafe int GetTransitionDuration()
         {
             if (m_Native == null)
                 return 0;
-            int result;
-            result = Module1.GetTransitionDuration((CHslBaseFrame*)((byte*)m_Native + 0x44));
-            return result;
+            return Module1.GetTransitionDuration((CHslBaseFrame*)((byte*)m_Native + 0x44));
         }
 
         public unsafe int GetTransitionID()
         {
             if (m_Native == null)
                 return -1;
-            int result;
-            result = Module1.GetTransitionID((CHslBaseFrame*)((byte*)m_Native + 0x44));
-            return result;
+            return Module1.GetTransitionID((CHslBaseFrame*)((byte*)m_Native + 0x44));
         }
 
         public unsafe int GetTransitionSoundIndex()
         {
             if (m_Native == null)
                 return -1;
-            int result;
-            result = Module1.GetTransitionSoundIndex((CHslBaseFrame*)((byte*)m_Native + 0x44));
-            return result;
+            return Module1.GetTransitionSoundIndex((CHslBaseFrame*)((byte*)m_Native + 0x44));
         }
 
         public unsafe int OpenDocument(string filePath, string password, bool isRecover, bool isReadOnly, bool isShowOnly)
@@ -698,117 +604,91 @@ namespace HslAppModule
         {
             if (m_Native == null)
                 return null;
-            string result;
-            result = MarshalUtil.ToNetString(Module1.GetCustomShowsName((CHslBaseFrame*)((byte*)m_Native + 0x44), index));
-            return result;
+            return MarshalUtil.ToNetString(Module1.GetCustomShowsName((CHslBaseFrame*)((byte*)m_Native + 0x44), index));
         }
 
         public unsafe string GetDocumentPath()
         {
             if (m_Native == null)
                 return null;
-            string result;
-            result = MarshalUtil.ToNetString(Module1.GetDocumentPath((CHslBaseFrame*)((byte*)m_Native + 0x44)));
-            return result;
+            return MarshalUtil.ToNetString(Module1.GetDocumentPath((CHslBaseFrame*)((byte*)m_Native + 0x44)));
         }
 
         public unsafe string GetDocumentTitle()
         {
             if (m_Native == null)
                 return null;
-            string result;
-            result = MarshalUtil.ToNetString(Module1.GetDocumentTitle((CHslBaseFrame*)((byte*)m_Native + 0x44)));
-            return result;
+            return MarshalUtil.ToNetString(Module1.GetDocumentTitle((CHslBaseFrame*)((byte*)m_Native + 0x44)));
         }
 
         public unsafe string GetHptPathName()
         {
             if (m_Native == null)
                 return null;
-            string result;
-            result = MarshalUtil.ToNetString(Module1.GetHptPathName((CHslBaseFrame*)((byte*)m_Native + 0x44)));
-            return result;
+            return MarshalUtil.ToNetString(Module1.GetHptPathName((CHslBaseFrame*)((byte*)m_Native + 0x44)));
         }
 
         public unsafe string GetLayoutNameAtWorkingPage()
         {
             if (m_Native == null)
                 return null;
-            string result;
-            result = MarshalUtil.ToNetString(Module1.GetLayoutNameAtWorkingPage((CHslBaseFrame*)((byte*)m_Native + 0x44)));
-            return result;
+            return MarshalUtil.ToNetString(Module1.GetLayoutNameAtWorkingPage((CHslBaseFrame*)((byte*)m_Native + 0x44)));
         }
 
         public unsafe string GetOLEClientAppName()
         {
             if (m_Native == null)
                 return null;
-            string result;
-            result = MarshalUtil.ToNetString(Module1.GetOLEClientAppName((CHslBaseFrame*)((byte*)m_Native + 0x44)));
-            return result;
+            return MarshalUtil.ToNetString(Module1.GetOLEClientAppName((CHslBaseFrame*)((byte*)m_Native + 0x44)));
         }
 
         public unsafe string GetServerFileId()
         {
             if (m_Native == null)
                 return null;
-            string result;
-            result = MarshalUtil.ToNetString(Module1.GetServerFileId((CHslBaseFrame*)((byte*)m_Native + 0x44)));
-            return result;
+            return MarshalUtil.ToNetString(Module1.GetServerFileId((CHslBaseFrame*)((byte*)m_Native + 0x44)));
         }
 
         public unsafe string GetSlideMasterName()
         {
             if (m_Native == null)
                 return null;
-            string result;
-            result = MarshalUtil.ToNetString(Module1.GetSlideMasterName((CHslBaseFrame*)((byte*)m_Native + 0x44)));
-            return result;
+            return MarshalUtil.ToNetString(Module1.GetSlideMasterName((CHslBaseFrame*)((byte*)m_Native + 0x44)));
         }
 
         public unsafe string GetSlideMasterNameAt(int index)
         {
             if (m_Native == null)
                 return null;
-            string result;
-            result = MarshalUtil.ToNetString(Module1.GetSlideMasterNameAt((CHslBaseFrame*)((byte*)m_Native + 0x44), index));
-            return result;
+            return MarshalUtil.ToNetString(Module1.GetSlideMasterNameAt((CHslBaseFrame*)((byte*)m_Native + 0x44), index));
         }
 
         public unsafe string GetSlideLayoutNameAt(int masterIndex, int index)
         {
             if (m_Native == null)
                 return null;
-            string result;
-            result = MarshalUtil.ToNetString(Module1.GetSlideLayoutNameAt((CHslBaseFrame*)((byte*)m_Native + 0x44), masterIndex, index));
-            return result;
+            return MarshalUtil.ToNetString(Module1.GetSlideLayoutNameAt((CHslBaseFrame*)((byte*)m_Native + 0x44), masterIndex, index));
         }
 
         public unsafe string GetSlideNoteText(int pageIndex)
         {
             if (m_Native == null)
                 return null;
-            string result;
-            result = MarshalUtil.ToNetString(Module1.GetSlideNoteText((CHslBaseFrame*)((byte*)m_Native + 0x44), pageIndex));
-            return result;
+            return MarshalUtil.ToNetString(Module1.GetSlideNoteText((CHslBaseFrame*)((byte*)m_Native + 0x44), pageIndex));
         }
 
         public unsafe string GetSlidePageGUID(int pageIndex)
         {
             if (m_Native == null)
                 return null;
-            string result;
-            result = MarshalUtil.ToNetString(Module1.GetSlidePageGUID((CHslBaseFrame*)((byte*)m_Native + 0x44), pageIndex));
-            return result;
+            return MarshalUtil.ToNetString(Module1.GetSlidePageGUID((CHslBaseFrame*)((byte*)m_Native + 0x44), pageIndex));
         }
 
         public unsafe string GetSlidePageTitle(int pageIndex, bool isForceUseTitle)
         {
             if (m_Native == null)
                 return null;
-            string result;
-            result = MarshalUtil.ToNetString(Module1.GetSlidePageTitle((CHslBaseFrame*)((byte*)m_Native + 0x44), pageIndex, isForceUseTitle));
-            return result;
+            return MarshalUtil.ToNetString(Module1.GetSlidePageTitle((CHslBaseFrame*)((byte*)m_Native + 0x44), pageIndex, isForceUseTitle));
         }
 
         public unsafe int GetSlidePageIndexByGUID(string pageGuid)
@@ -827,72 +707,56 @@ namespace HslAppModule
         {
             if (m_Native == null)
                 return -1;
-            int result;
-            result = Module1.GetWorkingPageIndex((CHslBaseFrame*)((byte*)m_Native + 0x44));
-            return result;
+            return Module1.GetWorkingPageIndex((CHslBaseFrame*)((byte*)m_Native + 0x44));
         }
 
         public unsafe int GetObjectTypeAtFirst()
         {
             if (m_Native == null)
                 return 0;
-            int result;
-            result = Module1.GetObjectTypeAtFirst((CHslBaseFrame*)((byte*)m_Native + 0x44));
-            return result;
+            return Module1.GetObjectTypeAtFirst((CHslBaseFrame*)((byte*)m_Native + 0x44));
         }
 
         public unsafe int GetShowStateEditorMode()
         {
             if (m_Native == null)
                 return 0;
-            int result;
-            result = Module1.GetShowStateEditorMode((CHslBaseFrame*)((byte*)m_Native + 0x44));
-            return result;
+            return Module1.GetShowStateEditorMode((CHslBaseFrame*)((byte*)m_Native + 0x44));
         }
 
         public unsafe int GetShowCursorType()
         {
             if (m_Native == null)
                 return 0;
-            int result;
-            result = Module1.GetShowCursorType((CHslBaseFrame*)((byte*)m_Native + 0x44));
-            return result;
+            return Module1.GetShowCursorType((CHslBaseFrame*)((byte*)m_Native + 0x44));
         }
 
         public unsafe int GetShowPenType()
         {
             if (m_Native == null)
                 return 0;
-            int result;
-            result = Module1.GetShowPenType((CHslBaseFrame*)((byte*)m_Native + 0x44));
-            return result;
+            return Module1.GetShowPenType((CHslBaseFrame*)((byte*)m_Native + 0x44));
         }
 
         public unsafe int GetShowStampType()
         {
             if (m_Native == null)
                 return 0;
-            int result;
-            result = Module1.GetShowStampType((CHslBaseFrame*)((byte*)m_Native + 0x44));
-            return result;
+            return Module1.GetShowStampType((CHslBaseFrame*)((byte*)m_Native + 0x44));
         }
 
         public unsafe int GetWorkPageSlideType()
         {
             if (m_Native == null)
                 return 0;
-            int result;
-            result = Module1.GetWorkPageSlideType((CHslBaseFrame*)((byte*)m_Native + 0x44));
-            return result;
+            return Module1.GetWorkPageSlideType((CHslBaseFrame*)((byte*)m_Native + 0x44));
         }
 
         public unsafe IntPtr GetActiveShowView()
         {
             if (m_Native == null)
                 return IntPtr.Zero;
-            IntPtr result;
-            result = new IntPtr(Module1.GetActiveShowView((CHslBaseFrame*)((byte*)m_Native + 0x44)));
-            return result;
+            return new IntPtr(Module1.GetActiveShowView((CHslBaseFrame*)((byte*)m_Native + 0x44)));
         }
 
         public unsafe void ChangedCulture()

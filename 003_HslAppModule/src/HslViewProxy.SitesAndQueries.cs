@@ -205,36 +205,28 @@ namespace HslAppModule
         {
             if (m_Native == null)
                 return false;
-            bool result;
-            result = Module1.CloseActiveObject(m_Native);
-            return result;
+            return Module1.CloseActiveObject(m_Native);
         }
 
         public unsafe bool IsAllSelectSlideSection()
         {
             if (m_Native == null)
                 return false;
-            bool result;
-            result = Module1.IsAllSelectSlideSection(m_Native);
-            return result;
+            return Module1.IsAllSelectSlideSection(m_Native);
         }
 
         public unsafe bool IsDelayLoad(int pageIndex)
         {
             if (m_Native == null)
                 return false;
-            bool result;
-            result = Module1.IsDelayLoad(m_Native, pageIndex);
-            return result;
+            return Module1.IsDelayLoad(m_Native, pageIndex);
         }
 
         public unsafe bool IsSupportScroll(int bar)
         {
             if (m_Native == null)
                 return false;
-            bool result;
-            result = Module1.IsSupportScroll(m_Native, bar);
-            return result;
+            return Module1.IsSupportScroll(m_Native, bar);
         }
 
         public unsafe bool OnDropFile(string filePath)
@@ -253,117 +245,91 @@ namespace HslAppModule
         {
             if (m_Native == null)
                 return false;
-            bool result;
-            result = Module1.OnKeyEvent(m_Native, key, isShift, isCtrl);
-            return result;
+            return Module1.OnKeyEvent(m_Native, key, isShift, isCtrl);
         }
 
         public unsafe bool OnKeyUpEvent(int key)
         {
             if (m_Native == null)
                 return false;
-            bool result;
-            result = Module1.OnKeyUpEvent(m_Native, key);
-            return result;
+            return Module1.OnKeyUpEvent(m_Native, key);
         }
 
         public unsafe double GetZoom()
         {
             if (m_Native == null)
                 return 100.0;
-            double result;
-            result = Module1.GetZoom(m_Native);
-            return result;
+            return Module1.GetZoom(m_Native);
         }
 
         public unsafe int GetPageCount()
         {
             if (m_Native == null)
                 return 0;
-            int result;
-            result = Module1.GetPageCount(m_Native);
-            return result;
+            return Module1.GetPageCount(m_Native);
         }
 
         public unsafe int GetSelectSlideSectionIndex()
         {
             if (m_Native == null)
                 return -1;
-            int result;
-            result = Module1.GetSelectSlideSectionIndex(m_Native);
-            return result;
+            return Module1.GetSelectSlideSectionIndex(m_Native);
         }
 
         public unsafe int GetSlideSectionCount()
         {
             if (m_Native == null)
                 return 0;
-            int result;
-            result = Module1.GetSlideSectionCount(m_Native);
-            return result;
+            return Module1.GetSlideSectionCount(m_Native);
         }
 
         public unsafe int GetStartPageIndex()
         {
             if (m_Native == null)
                 return 0;
-            int result;
-            result = Module1.GetStartPageIndex(m_Native);
-            return result;
+            return Module1.GetStartPageIndex(m_Native);
         }
 
         public unsafe int GetViewID()
         {
             if (m_Native == null)
                 return -1;
-            int result;
-            result = Module1.GetViewID(m_Native);
-            return result;
+            return Module1.GetViewID(m_Native);
         }
 
         public unsafe int GetWorkingPageIndex()
         {
             if (m_Native == null)
                 return -1;
-            int result;
-            result = Module1.GetWorkingPageIndex(m_Native);
-            return result;
+            return Module1.GetWorkingPageIndex(m_Native);
         }
 
         public unsafe int GetZoomMode()
         {
             if (m_Native == null)
                 return 0;
-            int result;
-            result = Module1.GetZoomMode(m_Native);
-            return result;
+            return Module1.GetZoomMode(m_Native);
         }
 
         public unsafe int GetZoomSize(int zoom)
         {
             if (m_Native == null)
                 return 0;
-            int result;
-            result = Module1.GetZoomSize(m_Native, zoom);
-            return result;
+            return Module1.GetZoomSize(m_Native, zoom);
         }
 
         public unsafe string GetThumbnailTooltip(int pageIndex)
         {
             if (m_Native == null)
                 return null;
-            string result;
-            result = MarshalUtil.ToNetString(Module1.GetThumbnailTooltip(m_Native, pageIndex));
-            return result;
+            return MarshalUtil.ToNetString(Module1.GetThumbnailTooltip(m_Native, pageIndex));
         }
 
         public unsafe string GetPageGUID(int pageIndex)
         {
             if (m_Native == null)
                 return null;
-            string result;
-            result = MarshalUtil.ToNetString(Module1.GetPageGUID(m_Native, pageIndex));
-            return result;
+            return MarshalUtil.ToNetString(Module1.GetPageGUID(m_Native, pageIndex));
         }
 
         public unsafe int GetPageIndex(string pageGuid)
@@ -382,9 +348,7 @@ namespace HslAppModule
         {
             if (m_Native == null)
                 return 0f;
-            float result;
-            result = Module1.GetPageSizeRatio(m_Native);
-            return result;
+            return Module1.GetPageSizeRatio(m_Native);
         }
 
         public unsafe void AddSelectPage(int pageIndex, string pageGuid)
@@ -506,18 +470,14 @@ namespace HslAppModule
         {
             if (m_Native == null)
                 return false;
-            bool result;
-            result = Module1.IsMouseOver(m_Native, x, y);
-            return result;
+            return Module1.IsMouseOver(m_Native, x, y);
         }
 
         private unsafe double GetZoomFit(double width, double height)
         {
             if (m_Native == null)
                 return 100.0;
-            double result;
-            result = Module1.GetZoomFit(m_Native, width, height);
-            return result;
+            return Module1.GetZoomFit(m_Native, width, height);
         }
 
         private unsafe void GetOffset(ref double x, ref double y)
@@ -554,54 +514,42 @@ namespace HslAppModule
         {
             if (m_Native == null)
                 return 0;
-            int result;
-            result = Module1.GetSelectPageCount(m_Native);
-            return result;
+            return Module1.GetSelectPageCount(m_Native);
         }
 
         private unsafe int GetSelectPageIndexAt(int index)
         {
             if (m_Native == null)
                 return -1;
-            int result;
-            result = Module1.GetSelectPageIndexAt(m_Native, index);
-            return result;
+            return Module1.GetSelectPageIndexAt(m_Native, index);
         }
 
         private unsafe string GetSlideSectionTitle(int index)
         {
             if (m_Native == null)
                 return null;
-            string result;
-            result = MarshalUtil.ToNetString(Module1.GetSlideSectionTitle(m_Native, index));
-            return result;
+            return MarshalUtil.ToNetString(Module1.GetSlideSectionTitle(m_Native, index));
         }
 
         private unsafe int GetSlideSectionStartIndex(int index)
         {
             if (m_Native == null)
                 return -1;
-            int result;
-            result = Module1.GetSlideSectionStartIndex(m_Native, index);
-            return result;
+            return Module1.GetSlideSectionStartIndex(m_Native, index);
         }
 
         private unsafe int GetSlideSectionEndIndex(int index)
         {
             if (m_Native == null)
                 return -1;
-            int result;
-            result = Module1.GetSlideSectionEndIndex(m_Native, index);
-            return result;
+            return Module1.GetSlideSectionEndIndex(m_Native, index);
         }
 
         private unsafe bool IsSlideSectionExpanded(int index)
         {
             if (m_Native == null)
                 return true;
-            bool result;
-            result = Module1.IsSlideSectionExpanded(m_Native, index);
-            return result;
+            return Module1.IsSlideSectionExpanded(m_Native, index);
         }
 
         private unsafe int GetSlideSectionIndex(string title)
@@ -632,36 +580,28 @@ namespace HslAppModule
         {
             if (m_Native == null)
                 return false;
-            bool result;
-            result = Module1.IsAnimationTransition(m_Native, pageIndex);
-            return result;
+            return Module1.IsAnimationTransition(m_Native, pageIndex);
         }
 
         public unsafe bool IsHideSlide(int pageIndex)
         {
             if (m_Native == null)
                 return false;
-            bool result;
-            result = Module1.IsHideSlide(m_Native, pageIndex);
-            return result;
+            return Module1.IsHideSlide(m_Native, pageIndex);
         }
 
         public unsafe bool IsEditedSlide(int pageIndex)
         {
             if (m_Native == null)
                 return false;
-            bool result;
-            result = Module1.IsEditedSlide(m_Native, pageIndex);
-            return result;
+            return Module1.IsEditedSlide(m_Native, pageIndex);
         }
 
         public unsafe bool IsPreserveMaster(int pageIndex)
         {
             if (m_Native == null)
                 return false;
-            bool result;
-            result = Module1.IsPreserveMaster(m_Native, pageIndex);
-            return result;
+            return Module1.IsPreserveMaster(m_Native, pageIndex);
         }
 
         public unsafe int GetMasterPageIndex(string pageGuid)
@@ -680,45 +620,35 @@ namespace HslAppModule
         {
             if (m_Native == null)
                 return false;
-            bool result;
-            result = Module1.IsAvailableUpdate(m_Native);
-            return result;
+            return Module1.IsAvailableUpdate(m_Native);
         }
 
         public unsafe string GetAutoTransitionTime(int pageIndex)
         {
             if (m_Native == null)
                 return null;
-            string result;
-            result = MarshalUtil.ToNetString(Module1.GetAutoTransitionTime(m_Native, pageIndex));
-            return result;
+            return MarshalUtil.ToNetString(Module1.GetAutoTransitionTime(m_Native, pageIndex));
         }
 
         public unsafe string GetThumbnailImagePath(int pageIndex)
         {
             if (m_Native == null)
                 return null;
-            string result;
-            result = MarshalUtil.ToNetString(Module1.GetThumbnailImagePath(m_Native, pageIndex));
-            return result;
+            return MarshalUtil.ToNetString(Module1.GetThumbnailImagePath(m_Native, pageIndex));
         }
 
         private unsafe IntPtr GetThumbnailImageAt(int pageIndex)
         {
             if (m_Native == null)
                 return IntPtr.Zero;
-            IntPtr result;
-            result = new IntPtr(Module1.GetThumbnailImageAt(m_Native, pageIndex));
-            return result;
+            return new IntPtr(Module1.GetThumbnailImageAt(m_Native, pageIndex));
         }
 
         public unsafe IntPtr GetCacheThumbnailImage(int pageIndex)
         {
             if (m_Native == null)
                 return IntPtr.Zero;
-            IntPtr result;
-            result = new IntPtr(Module1.GetCacheThumbnailImage(m_Native, pageIndex));
-            return result;
+            return new IntPtr(Module1.GetCacheThumbnailImage(m_Native, pageIndex));
         }
     }
 }
