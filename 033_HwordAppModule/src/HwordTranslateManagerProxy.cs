@@ -290,14 +290,12 @@ namespace HwordAppModule
 
         public bool IsOnlyHaveMainTextTranslationItems()
         {
-            bool reval = false;
-            return reval;
+            return false;
         }
 
         public bool CanTranslation(int nType)
         {
-            bool reval = false;
-            return reval;
+            return false;
         }
 
         /// <summary>
@@ -305,14 +303,12 @@ namespace HwordAppModule
         /// </summary>
         public ArrayList GetInvaildTranslateItems(int nStoryType)
         {
-            ArrayList reval = new ArrayList();
-            return reval;
+            return new ArrayList();
         }
 
         public bool IsPreviousHistory()
         {
-            bool reval = false;
-            return reval;
+            return false;
         }
         public void OnPreviousHistory()
         {

@@ -45,14 +45,12 @@ namespace HwordAppModule
         /// </summary>
         public virtual TalretecParameterSet GetParameterSet(ParameterType type, int groupIndex, int itemIndex)
         {
-            TalretecParameterSet retval = null;
-            return retval;
+            return null;
         }
 
         public virtual bool IsCheckedAction(int actionId)
         {
-            bool retval = false;
-            return retval;
+            return false;
         }
 
         /// <summary>
@@ -61,8 +59,7 @@ namespace HwordAppModule
         /// </summary>
         public virtual int GetGeometryShapeType(int groupIndex, int itemIndex)
         {
-            int retval = -1;
-            return retval;
+            return -1;
         }
 
         public virtual void RunInsertShapeAction(int groupIndex, int itemIndex)
@@ -76,14 +73,12 @@ namespace HwordAppModule
         /// </summary>
         public virtual int GetItemCount(int ctrlId, int groupIndex)
         {
-            int retval = -1;
-            return retval;
+            return -1;
         }
 
         public virtual int GetSelectedItemIndex(int ctrlId, int groupIndex)
         {
-            int retval = -1;
-            return retval;
+            return -1;
         }
 
         /// <summary>
@@ -91,43 +86,36 @@ namespace HwordAppModule
         /// </summary>
         public virtual bool GetItemSet(int ctrlId, int groupIndex, int itemIndex, TalretecParameterSet set)
         {
-            bool retval = false;
-            return retval;
+            return false;
         }
 
         public virtual bool ApplyItem(int ctrlId, int groupIndex, int itemIndex)
         {
-            bool retval = false;
-            return retval;
+            return false;
         }
 
         public virtual string GetItemName(int ctrlId, int groupIndex, int itemIndex)
         {
-            string retval = null;
-            return retval;
+            return null;
         }
         public virtual bool TableCreateRowCol(int rows, int cols)
         {
-            bool retval = false;
-            return retval;
+            return false;
         }
 
         public virtual int GetChartStyleCount()
         {
-            int retval = -1;
-            return retval;
+            return -1;
         }
 
         public virtual int GetChartLayoutCount()
         {
-            int retval = -1;
-            return retval;
+            return -1;
         }
 
         public virtual int GetChartLayoutGroupIndex()
         {
-            int retval = -1;
-            return retval;
+            return -1;
         }
 
         /// <summary>
@@ -136,8 +124,7 @@ namespace HwordAppModule
         /// </summary>
         public virtual bool GetChartSeriesColorIndex(ref int groupIndex, ref int itemIndex)
         {
-            bool retval = false;
-            return retval;
+            return false;
         }
 
         public virtual void SetRecentBrush(TalretecParameterSet set, bool isPen)
@@ -147,44 +134,37 @@ namespace HwordAppModule
 
         public virtual TalretecParameterSet GetRecentBrush(int brushType, bool isPen)
         {
-            TalretecParameterSet retval = null;
-            return retval;
+            return null;
         }
 
         public virtual int GetDashStyleIndex()
         {
-            int retval = -1;
-            return retval;
+            return -1;
         }
 
         public virtual int GetThicknessIndex()
         {
-            int retval = -1;
-            return retval;
+            return -1;
         }
 
         public virtual int GetArrowInfoIndex()
         {
-            int retval = -1;
-            return retval;
+            return -1;
         }
 
         public virtual int GetChartDashStyleIndex()
         {
-            int retval = -1;
-            return retval;
+            return -1;
         }
 
         public virtual int GetChartThicknessIndex()
         {
-            int retval = -1;
-            return retval;
+            return -1;
         }
 
         public virtual int GetChartArrowInfoIndex()
         {
-            int retval = -1;
-            return retval;
+            return -1;
         }
 
         /// <summary>
@@ -192,62 +172,52 @@ namespace HwordAppModule
         /// </summary>
         public virtual KeyValuePair<int, int> GetShapeShadowIndex()
         {
-            KeyValuePair<int, int> retval = new KeyValuePair<int, int>(-1, -1);
-            return retval;
+            return new KeyValuePair<int, int>(-1, -1);
         }
 
         public virtual int GetShapeGlowIndex()
         {
-            int retval = -1;
-            return retval;
+            return -1;
         }
 
         public virtual int GetShapeReflectionIndex()
         {
-            int retval = -1;
-            return retval;
+            return -1;
         }
 
         public virtual int GetShapeSoftEdgeIndex()
         {
-            int retval = -1;
-            return retval;
+            return -1;
         }
 
         public virtual int GetShapeBevelIndex()
         {
-            int retval = -1;
-            return retval;
+            return -1;
         }
 
         public virtual KeyValuePair<int, int> GetChartShapeShadowIndex()
         {
-            KeyValuePair<int, int> retval = new KeyValuePair<int, int>(-1, -1);
-            return retval;
+            return new KeyValuePair<int, int>(-1, -1);
         }
 
         public virtual int GetChartShapeGlowIndex()
         {
-            int retval = -1;
-            return retval;
+            return -1;
         }
 
         public virtual int GetChartShapeSoftEdgeIndex()
         {
-            int retval = -1;
-            return retval;
+            return -1;
         }
 
         public virtual int GetChartBrushType(bool isPen)
         {
-            int retval = -1;
-            return retval;
+            return -1;
         }
 
         public virtual int GetChartPenBrushType()
         {
-            int retval = -1;
-            return retval;
+            return -1;
         }
 
         /// <summary>
@@ -256,8 +226,7 @@ namespace HwordAppModule
         /// </summary>
         public virtual Dictionary<int, string> GetChartFormsIndex()
         {
-            Dictionary<int, string> retval = new Dictionary<int, string>();
-            return retval;
+            return new Dictionary<int, string>();
         }
 
         /// <summary>
@@ -266,44 +235,37 @@ namespace HwordAppModule
         /// </summary>
         public virtual KeyValuePair<bool, float> GetValue(int ctrlId)
         {
-            KeyValuePair<bool, float> retval = new KeyValuePair<bool, float>(false, 0);
-            return retval;
+            return new KeyValuePair<bool, float>(false, 0);
         }
 
         public virtual KeyValuePair<int, int> GetSelctionIndex(int ctrlId)
         {
-            KeyValuePair<int, int> retval = new KeyValuePair<int, int>(-1, -1);
-            return retval;
+            return new KeyValuePair<int, int>(-1, -1);
         }
 
         public virtual int GetShapeFillTypeIndex()
         {
-            int retval = -1;
-            return retval;
+            return -1;
         }
 
         public virtual int GetShapeFillAlphaValue()
         {
-            int retval = -1;
-            return retval;
+            return -1;
         }
 
         public virtual int GetShapeLineFillTypeIndex()
         {
-            int retval = -1;
-            return retval;
+            return -1;
         }
 
         public virtual int GetShapeLineAlphaValue()
         {
-            int retval = -1;
-            return retval;
+            return -1;
         }
 
         public virtual int GetTextFillTypeIndex()
         {
-            int retval = -1;
-            return retval;
+            return -1;
         }
 
         /// <summary>
@@ -312,14 +274,12 @@ namespace HwordAppModule
         /// </summary>
         public virtual bool GetUndoRedoItem(bool undo, IList<string> items)
         {
-            bool retval = false;
-            return retval;
+            return false;
         }
 
         public virtual string GetCurrentFont()
         {
-            string retval = null;
-            return retval;
+            return null;
         }
 
         /// <summary>
@@ -327,14 +287,12 @@ namespace HwordAppModule
         /// </summary>
         public virtual float GetCurrentFontSize()
         {
-            float retval = 0;
-            return retval;
+            return 0;
         }
 
         public virtual bool IsSafeFont(string fontName, int fontType)
         {
-            bool retval = false;
-            return retval;
+            return false;
         }
 
         /// <summary>
@@ -343,8 +301,7 @@ namespace HwordAppModule
         /// </summary>
         public virtual UnderLineType GetCurrentUnderlineIndex()
         {
-            UnderLineType retval = UnderLineType.NONE;
-            return retval;
+            return UnderLineType.NONE;
         }
 
         /// <summary>
@@ -352,14 +309,12 @@ namespace HwordAppModule
         /// </summary>
         public virtual int GetCurrentLanguageCode()
         {
-            int retval = 0;
-            return retval;
+            return 0;
         }
 
         public virtual bool ContainsInnerShadow()
         {
-            bool retval = false;
-            return retval;
+            return false;
         }
 
         /// <summary>
@@ -368,32 +323,27 @@ namespace HwordAppModule
         /// </summary>
         public virtual int GetMathPresetValue(int ctrlId, int groupIndex, int itemIndex)
         {
-            int retval = 0;
-            return retval;
+            return 0;
         }
 
         public virtual int GetMathPresetItemCount(int ctrlId, int groupIndex)
         {
-            int retval = 0;
-            return retval;
+            return 0;
         }
 
         public virtual bool LoadThemeLibrary(int type)
         {
-            bool retval = false;
-            return retval;
+            return false;
         }
 
         public virtual int GetThemePresetItemCount(int ctrlId, int groupIndex)
         {
-            int retval = 0;
-            return retval;
+            return 0;
         }
 
         public virtual int GetCurThemeLibraryIndex(int type)
         {
-            int retval = 0;
-            return retval;
+            return 0;
         }
 
         /// <summary>
@@ -401,19 +351,16 @@ namespace HwordAppModule
         /// </summary>
         public virtual int GetCurTableStyleIndex(int type)
         {
-            int retval = -1;
-            return retval;
+            return -1;
         }
 
         public virtual string GetShapeName(int shapeType)
         {
-            string retval = null;
-            return retval;
+            return null;
         }
         public virtual string GetPathToAbsolute(string path)
         {
-            string retval = null;
-            return retval;
+            return null;
         }
         public virtual void SetUserInfo(UserInfo infoType, string userName)
         {
@@ -422,20 +369,17 @@ namespace HwordAppModule
 
         public virtual uint GetDefualtUnit()
         {
-            uint retval = 0;
-            return retval;
+            return 0;
         }
 
         public virtual int GetGradientGroupType()
         {
-            int retval = -1;
-            return retval;
+            return -1;
         }
 
         public virtual int GetChartGradientGroupType()
         {
-            int retval = -1;
-            return retval;
+            return -1;
         }
 
         /// <summary>
@@ -443,8 +387,7 @@ namespace HwordAppModule
         /// </summary>
         public virtual KeyValuePair<int, bool> GetChartGradientBrushIndex()
         {
-            KeyValuePair<int, bool> retval = new KeyValuePair<int, bool>(-1, false);
-            return retval;
+            return new KeyValuePair<int, bool>(-1, false);
         }
 
         public virtual void SetUpdateStylePreset(bool isUpdate, bool isWorkspace)
@@ -454,85 +397,71 @@ namespace HwordAppModule
 
         public virtual int GetLocalStyleIndex(int itemIndex, bool isWorkspace)
         {
-            int retval = -1;
-            return retval;
+            return -1;
         }
         public virtual string GetStyleName(int styleIndex, bool isAlias, bool isLocale)
         {
-            string retval = null;
-            return retval;
+            return null;
         }
 
         public virtual string GetDisplayStyleName(int styleIndex, bool acceptAlternate)
         {
-            string retval = null;
-            return retval;
+            return null;
         }
 
         public virtual int GetChartSeriesCount()
         {
-            int retval = 0;
-            return retval;
+            return 0;
         }
 
         public virtual int GetChartCategoryCount()
         {
-            int retval = 0;
-            return retval;
+            return 0;
         }
 
         public virtual KeyValuePair<int, int> GetChangeChartIndex()
         {
-            KeyValuePair<int, int> retval = new KeyValuePair<int, int>(-1, -1);
-            return retval;
+            return new KeyValuePair<int, int>(-1, -1);
         }
 
         public virtual TalretecParameterSet GetImageBrush(int brushType, string path)
         {
-            TalretecParameterSet retval = null;
-            return retval;
+            return null;
         }
 
         public virtual KeyValuePair<int, int> GetCurrentAddShapeUIIndex()
         {
-            KeyValuePair<int, int> retval = new KeyValuePair<int, int>(-1, -1);
-            return retval;
+            return new KeyValuePair<int, int>(-1, -1);
         }
 
         public virtual bool IsEnableChartBrush()
         {
-            bool retval = false;
-            return retval;
+            return false;
         }
 
         public virtual int GetChartTextDirection()
         {
-            int retval = 0;
-            return retval;
+            return 0;
         }
 
         public virtual bool Is3DChart()
         {
-            bool retval = false;
-            return retval;
+            return false;
         }
 
         public virtual bool IsChartDataEnable()
         {
-            bool retval = false;
-            return retval;
+            return false;
         }
 
         public virtual bool Is3DChartPenEnable()
         {
-            bool retval = false;
-            return retval;
+            return false;
         }
 
         public virtual bool StgOpenStorage(string path)
         {
-            bool retval = false;
-            return retval;
+            return false;
         }
 
         /// <summary>
@@ -540,14 +469,12 @@ namespace HwordAppModule
         /// </summary>
         public virtual bool DBConnectorOpen(string dataSource, ref string extendInfo)
         {
-            bool reval = false;
-            return reval;
+            return false;
         }
 
         public virtual bool GetTrendlineErrData()
         {
-            bool reval = false;
-            return reval;
+            return false;
         }
 
     

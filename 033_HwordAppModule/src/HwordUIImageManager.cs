@@ -26,19 +26,16 @@ namespace HwordAppModule
         /// </summary>
         public virtual IntPtr GetDrawItem(int ActionID, int groupIndex, int itemIndex, int imageWidth, int imageHeight, int ctrlID)
         {
-            IntPtr retval = System.IntPtr.Zero;
-            return retval;
+            return System.IntPtr.Zero;
         }
 
         public virtual bool IsResetOwnerDraw(int ActionID, int groupIndex, int itemIndex, int ctrlID)
         {
-            bool retval = false;
-            return retval;
+            return false;
         }
         public virtual int GetPresetItemCount(int presetType)
         {
-            int retval = 0;
-            return retval;
+            return 0;
         }
 
         public virtual void Clean(uint actionID)
@@ -56,8 +53,7 @@ namespace HwordAppModule
         /// </summary>
         protected unsafe CHwordUIImageManager* GetNativeUIImageManager()
         {
-            CHwordUIImageManager* retval = null;
-            return retval;
+            return null;
         }
     }
 }
