@@ -192,8 +192,7 @@ internal partial class Module1 : HclEngine.HclNatives
     {
         System.IntPtr ptrWpfObj = (System.IntPtr) (*(int*)wpfOjbR);
         System.Runtime.InteropServices.GCHandle hObj = (System.Runtime.InteropServices.GCHandle) ptrWpfObj;
-        Talretec.Controls.Widgets.Widget objT = (Talretec.Controls.Widgets.Widget) hObj.Target;
-        return objT;
+        return (Talretec.Controls.Widgets.Widget) hObj.Target;
     }
 
     /// <summary>
@@ -494,8 +493,7 @@ internal partial class Module1 : HclEngine.HclNatives
     {
         System.IntPtr ptrWpfObj = (System.IntPtr) (*(int*)wpfOjbR);
         System.Runtime.InteropServices.GCHandle hObj = (System.Runtime.InteropServices.GCHandle) ptrWpfObj;
-        Talretec.Controls.Widgets.SpinCombo objT = (Talretec.Controls.Widgets.SpinCombo) hObj.Target;
-        return objT;
+        return (Talretec.Controls.Widgets.SpinCombo) hObj.Target;
     }
 
     /// <summary>
@@ -518,8 +516,7 @@ internal partial class Module1 : HclEngine.HclNatives
     {
         System.IntPtr ptrWpfObj = (System.IntPtr) (*(int*)wpfOjbR);
         System.Runtime.InteropServices.GCHandle hObj = (System.Runtime.InteropServices.GCHandle) ptrWpfObj;
-        string objT = (string) hObj.Target;
-        return objT;
+        return (string) hObj.Target;
     }
 
     [System.Security.SecurityCritical]
@@ -537,8 +534,7 @@ internal partial class Module1 : HclEngine.HclNatives
     {
         System.IntPtr ptrWpfObj = (System.IntPtr) (*(int*)wpfOjbR);
         System.Runtime.InteropServices.GCHandle hObj = (System.Runtime.InteropServices.GCHandle) ptrWpfObj;
-        Talretec.Office.Controls.Widgets.FontNameCombo objT = (Talretec.Office.Controls.Widgets.FontNameCombo) hObj.Target;
-        return objT;
+        return (Talretec.Office.Controls.Widgets.FontNameCombo) hObj.Target;
     }
 
     [System.Diagnostics.DebuggerStepThrough]
@@ -556,8 +552,7 @@ internal partial class Module1 : HclEngine.HclNatives
     {
         System.IntPtr ptrWpfObj = (System.IntPtr) (*(int*)wpfOjbR);
         System.Runtime.InteropServices.GCHandle hObj = (System.Runtime.InteropServices.GCHandle) ptrWpfObj;
-        Talretec.Controls.Data objT = (Talretec.Controls.Data) hObj.Target;
-        return objT;
+        return (Talretec.Controls.Data) hObj.Target;
     }
 
     /// <summary>
@@ -568,8 +563,7 @@ internal partial class Module1 : HclEngine.HclNatives
     {
         System.IntPtr ptrWpfObj = (System.IntPtr) (*(int*)wpfOjbR);
         System.Runtime.InteropServices.GCHandle hObj = (System.Runtime.InteropServices.GCHandle) ptrWpfObj;
-        Talretec.Controls.Data objT = (Talretec.Controls.Data) hObj.Target;
-        return objT;
+        return (Talretec.Controls.Data) hObj.Target;
     }
 
     [System.Security.SecurityCritical]
@@ -587,8 +581,7 @@ internal partial class Module1 : HclEngine.HclNatives
     {
         System.IntPtr ptrWpfObj = (System.IntPtr) (*(int*)wpfOjbR);
         System.Runtime.InteropServices.GCHandle hObj = (System.Runtime.InteropServices.GCHandle) ptrWpfObj;
-        Talretec.Controls.Widgets.Combo objT = (Talretec.Controls.Widgets.Combo) hObj.Target;
-        return objT;
+        return (Talretec.Controls.Widgets.Combo) hObj.Target;
     }
 
     [System.Diagnostics.DebuggerStepThrough]
@@ -781,8 +774,7 @@ internal partial class Module1 : HclEngine.HclNatives
     {
         System.IntPtr ptrWpfObj = (System.IntPtr) (*(int*)wpfOjbR);
         System.Runtime.InteropServices.GCHandle hObj = (System.Runtime.InteropServices.GCHandle) ptrWpfObj;
-        Talretec.Controls.Widgets.Spin objT = (Talretec.Controls.Widgets.Spin) hObj.Target;
-        return objT;
+        return (Talretec.Controls.Widgets.Spin) hObj.Target;
     }
 
     [System.Security.SecurityCritical]
@@ -894,8 +886,7 @@ internal partial class Module1 : HclEngine.HclNatives
     {
         System.IntPtr ptrWpfObj = (System.IntPtr) (*(int*)wpfOjbR);
         System.Runtime.InteropServices.GCHandle hObj = (System.Runtime.InteropServices.GCHandle) ptrWpfObj;
-        Talretec.Controls.Widgets.Widget objT = (Talretec.Controls.Widgets.Widget) hObj.Target;
-        return objT;
+        return (Talretec.Controls.Widgets.Widget) hObj.Target;
     }
 
     /// <summary>

@@ -386,8 +386,7 @@ internal unsafe partial class Module1
     {
         // Copies the native GUID field by field: a 4-byte value, two 2-byte values, then eight
         // single bytes. The sbyte to byte cast keeps each byte's bits.
-        System.Guid guid_1 = new System.Guid(((uint)(*((int*)guid))), ((ushort)(*((ushort*)(((int)guid) + 4)))), ((ushort)(*((ushort*)(((int)guid) + 6)))), ((byte)(*((sbyte*)(((int)guid) + 8)))), ((byte)(*((sbyte*)(((int)guid) + 9)))), ((byte)(*((sbyte*)(((int)guid) + 10)))), ((byte)(*((sbyte*)(((int)guid) + 11)))), ((byte)(*((sbyte*)(((int)guid) + 12)))), ((byte)(*((sbyte*)(((int)guid) + 13)))), ((byte)(*((sbyte*)(((int)guid) + 14)))), ((byte)(*((sbyte*)(((int)guid) + 15)))));
-        return guid_1;
+        return new System.Guid(((uint)(*((int*)guid))), ((ushort)(*((ushort*)(((int)guid) + 4)))), ((ushort)(*((ushort*)(((int)guid) + 6)))), ((byte)(*((sbyte*)(((int)guid) + 8)))), ((byte)(*((sbyte*)(((int)guid) + 9)))), ((byte)(*((sbyte*)(((int)guid) + 10)))), ((byte)(*((sbyte*)(((int)guid) + 11)))), ((byte)(*((sbyte*)(((int)guid) + 12)))), ((byte)(*((sbyte*)(((int)guid) + 13)))), ((byte)(*((sbyte*)(((int)guid) + 14)))), ((byte)(*((sbyte*)(((int)guid) + 15)))));
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -1085,8 +1084,7 @@ namespace HclAppModule
             {
                 return IntPtr.Zero;
             }
-            IntPtr image = new IntPtr(bitmap);
-            return image;
+            return new IntPtr(bitmap);
         }
         /// <summary>The action id the engine gave the add-on action named aid; 0 when it knows none.</summary>
         public static int GetActionId(string aid)
