@@ -80,8 +80,7 @@ namespace BrineVo
                 return m_ThesaurusList[index];
             }
 
-            KeyValuePair<string, string> keyValue = new KeyValuePair<string, string>(null, null);
-            return keyValue;
+            return new KeyValuePair<string, string>(null, null);
         }
 
 
@@ -117,8 +116,7 @@ namespace BrineVo
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool GetBShowMode()
         {
-            bool result = m_NativePointer->GetBShowMode() == 1;
-            return result;
+            return m_NativePointer->GetBShowMode() == 1;
         }
         /// <summary>
         /// Writes 1 for true and 0 for false, matching the exact-1 check in the getter.
@@ -137,8 +135,7 @@ namespace BrineVo
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool GetBShowRegTitle()
         {
-            bool result = m_NativePointer->GetBShowRegTitle() == 1;
-            return result;
+            return m_NativePointer->GetBShowRegTitle() == 1;
         }
         public unsafe void SetBShowRegTitle([MarshalAs(UnmanagedType.U1)] bool bNewValue)
         {
@@ -154,8 +151,7 @@ namespace BrineVo
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool GetBShowEqualWord()
         {
-            bool result = m_NativePointer->GetBShowEqualWord() == 1;
-            return result;
+            return m_NativePointer->GetBShowEqualWord() == 1;
         }
         public unsafe void SetBShowEqualWord([MarshalAs(UnmanagedType.U1)] bool bNewValue)
         {
@@ -171,8 +167,7 @@ namespace BrineVo
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool GetBShowConferWord()
         {
-            bool result = m_NativePointer->GetBShowConferWord() == 1;
-            return result;
+            return m_NativePointer->GetBShowConferWord() == 1;
         }
         public unsafe void SetBShowConferWord([MarshalAs(UnmanagedType.U1)] bool bNewValue)
         {
@@ -188,8 +183,7 @@ namespace BrineVo
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool GetBShowLSWord()
         {
-            bool result = m_NativePointer->GetBShowLSWord() == 1;
-            return result;
+            return m_NativePointer->GetBShowLSWord() == 1;
         }
         public unsafe void SetBShowLSWord([MarshalAs(UnmanagedType.U1)] bool bNewValue)
         {
@@ -205,8 +199,7 @@ namespace BrineVo
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool GetBShowEtcWord()
         {
-            bool result = m_NativePointer->GetBShowEtcWord() == 1;
-            return result;
+            return m_NativePointer->GetBShowEtcWord() == 1;
         }
         public unsafe void SetBShowEtcWord([MarshalAs(UnmanagedType.U1)] bool bNewValue)
         {
@@ -223,8 +216,7 @@ namespace BrineVo
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool GetBShowNotEqualWord()
         {
-            bool result = m_NativePointer->GetBShowNotEqualWord() == 1;
-            return result;
+            return m_NativePointer->GetBShowNotEqualWord() == 1;
         }
         public unsafe void SetBShowNotEqualWord([MarshalAs(UnmanagedType.U1)] bool bNewValue)
         {

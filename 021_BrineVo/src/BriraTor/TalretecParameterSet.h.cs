@@ -79,8 +79,7 @@ namespace BriraTor
         public unsafe IntPtr GetPointer(int itemId)
         {
             void* temp = Module1.bcq(GetNative(), (uint)itemId);
-            IntPtr p = new IntPtr(temp);
-            return p;
+            return new IntPtr(temp);
         }
         /// <summary>
         /// type should be one of the Def.PIT_ codes. It is truncated to 16 bits before the native
@@ -122,8 +121,7 @@ namespace BriraTor
             if (pNew == null)
                 return false;
 
-            bool ret = Module1.bcj(this.GetNative(), pNew) == 1;
-            return ret;
+            return Module1.bcj(this.GetNative(), pNew) == 1;
         }
         public unsafe CTalretecParameterSet* GetNative()
         {
