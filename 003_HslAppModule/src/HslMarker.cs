@@ -75,8 +75,7 @@ namespace HslAppModule
         public HslThemeManagerProxy GetThemeManager()
         {
             // Returns a new proxy on every call, and the caller owns it and must dispose it.
-            HslThemeManagerProxy proxy = new HslThemeManagerProxy(this);
-            return proxy;
+            return new HslThemeManagerProxy(this);
         }
 
         [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]

@@ -99,8 +99,7 @@ namespace HslAppModule
 
 		public unsafe CHslShowPagePreviewFrame* GetNativeShowPreview()
 		{
-			CHslShowPagePreviewFrame* native = this.m_Native;
-			return native;
+			return this.m_Native;
 		}
 
 		/// <summary>
