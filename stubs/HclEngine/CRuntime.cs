@@ -1,5 +1,5 @@
 // Stand-in for the C runtime and standard-library pieces that HclAppModule's start-up glue
-// (msclr/Module1.cs) and its inlined container code name: the module start-up state, the exit
+// (msclr/Module1.RuntimeAndMarshaling.cs) and its inlined container code name: the module start-up state, the exit
 // lists, the per-thread lock state, pointer encoding, and the vectors, trees and strings of the
 // engine's containers, which keep their storage in native memory.
 using System;
