@@ -283,12 +283,12 @@ namespace Hocr.View
                         double[] imageDpiArray = new double[2];
                         bool isOriginalImageTooBig = OcrUtil.CheckOriginalImageSize(imagePath, ref imageDpiArray);
 
-                        // Very large originals are resampled into a single temp.jpg under the user
-                        // data folder, which cuts memory use. Each oversized page overwrites that
-                        // same file.
+                        // Very large originals are resampled into a temp file per page index
+                        // (temp0.jpg...) under the user data folder, which cuts memory use. Each
+                        // page keeps its own copy, since imagePaths points at it afterwards.
                         if (isOriginalImageTooBig == true) // 매우 큰사이즈 이미지는 리샘플링하여 메모리 사용을 줄인다
                         {
-                            OcrManager.Instance.TempImagePath = HocrApp.FilePath.UserDataDirectory + @"\temp.jpg";
+                            OcrManager.Instance.TempImagePath = HocrApp.FilePath.UserDataDirectory + @"\temp" + OcrManager.Instance.currentImageIndex + ".jpg";
                             OcrUtil.TouchupReSamplingImage(imagePath, OcrManager.Instance.TempImagePath, imageDpiArray);
                             newImage = OcrUtil.CreateBitmapImageFromImageFile(OcrManager.Instance.TempImagePath);
                         }
