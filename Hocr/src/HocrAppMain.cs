@@ -152,7 +152,7 @@ namespace Hocr
                             }
                             else
                             {
-                                NativeMethods.PostMessage(process.MainWindowHandle, UM_FILE_OPEN, IntPtr.Zero, new System.IntPtr(NativeMethods.GetCurrentThreadId()));
+                                NativeMethods.PostMessage(process.MainWindowHandle, UM_FILE_OPEN, IntPtr.Zero, new System.IntPtr(threadId));
                             }
 
                             // Posts to the first process that has a window, then exits without
