@@ -241,13 +241,10 @@ namespace Hocr.View
 
                 if (this.FileStream != null)
                 {
-                    // The lock on the shown file is released here only when no shrunk temporary
-                    // copy is in use.
-                    if (OcrManager.Instance.TempImagePath == null)
-                    {
-                        this.FileStream.Close();
-                        this.FileStream = null;
-                    }
+                    // The lock on the shown file is released with the image, also while a shrunk
+                    // temporary copy is in use.
+                    this.FileStream.Close();
+                    this.FileStream = null;
                 }
 
                 HocrApp.Framework.GC();
