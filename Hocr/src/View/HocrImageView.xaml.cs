@@ -226,9 +226,9 @@ namespace Hocr.View
                     Image.StreamSource.Dispose();
                     Image = null;
                     RotatedBitmap = null;
-                    // While a resampled temp file is in use, the original's lock is kept open
-                    // here. It is only released when the next image is opened.
-                    if (FileStream != null && OcrManager.Instance.TempImagePath == null)
+                    // The original's lock goes with the image, also while a resampled temp file
+                    // is in use.
+                    if (FileStream != null)
                     {
                         FileStream.Close();
                         FileStream = null;
