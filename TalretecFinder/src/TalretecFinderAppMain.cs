@@ -138,7 +138,7 @@ namespace TalretecFinder
                             {
                                 // WindowProc()
                                 // AppMain()의 스레드와 구분하기 위해 고유ID 전달.
-                                NativeMethods.PostMessage(p.MainWindowHandle, UM_FILE_OPEN, IntPtr.Zero, new IntPtr(NativeMethods.GetCurrentThreadId()));
+                                NativeMethods.PostMessage(p.MainWindowHandle, UM_FILE_OPEN, IntPtr.Zero, new IntPtr(threadId));
                             }
 
                             // Only the first other process that has a main window receives the
