@@ -11,8 +11,8 @@ internal class CellTextRotationButtonUpdater : HclUpdater
 {
   protected override void OnUpdate(Talretec.Controls.Widgets.Widget widget, int flag)
   {
-    // Requires a current frame; only a null DocProxy is tested.
-    HclAppModule.HclDocProxy docProxy = HclApp.Instance.Current.DocProxy;
+    // Without a current frame or DocProxy there is nothing to update.
+    HclAppModule.HclDocProxy docProxy = HclApp.Instance.Current?.DocProxy;
     if (docProxy == null)
       return;
     if (docProxy.IsObjectSelected(10, false) || docProxy.IsObjectSelected(0, false) || !string.IsNullOrEmpty(docProxy.GetSelection(false)))
