@@ -14,7 +14,7 @@ internal class AngleClockWiseUpdater : TextRotationUpdater
   {
     base.OnUpdate(widget, flag);
     (widget as ITalretecCheckable).IsChecked = this.angle == 135;
-    HclAppModule.HclDocProxy docProxy = HclApp.Instance.Current.DocProxy;
+    HclAppModule.HclDocProxy docProxy = HclApp.Instance.Current?.DocProxy;
     if (docProxy == null)
       return;
     // Only ever disables; enabling is left to the base update.

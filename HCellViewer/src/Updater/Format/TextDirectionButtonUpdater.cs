@@ -19,7 +19,7 @@ internal class TextDirectionButtonUpdater : TextDiretionUpdater
     HclDlgApp.Instance.AppProperty.GetProperty(145U, ref appDirection);
     (widget as ITalretecCheckable).IsChecked = this.diretion == appDirection;
     // The checked state is set before this test, so it is updated even when DocProxy is null.
-    HclAppModule.HclDocProxy docProxy = HclApp.Instance.Current.DocProxy;
+    HclAppModule.HclDocProxy docProxy = HclApp.Instance.Current?.DocProxy;
     if (docProxy == null)
       return;
     if (docProxy.IsObjectSelected(10, false) || docProxy.IsObjectSelected(0, false) || !string.IsNullOrEmpty(docProxy.GetSelection(false)))
