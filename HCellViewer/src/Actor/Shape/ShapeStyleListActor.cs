@@ -15,8 +15,8 @@ namespace Hcl.Actor.Shape
     {        
         public ShapeStyleListActor()
         {
-            // SET_ITEM_COUNT sets how the chosen item is passed in the parameter set.
-            ParameterType = HclAppModule.ParameterType.SET_ITEM_COUNT;
+            // Marks the chosen item's parameters as a shape style.
+            ParameterType = HclAppModule.ParameterType.ShapeStyle;
         }
     }
 }
