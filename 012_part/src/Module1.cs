@@ -1043,7 +1043,7 @@ internal static unsafe int _atexit_helper(delegate*<void> func, uint* __pexit_li
                     // subtraction runs before begin is replaced.
                     end = (delegate*<void>*)((nint)block.ToPointer() - (nint)begin + (nint)end);
                     begin = (delegate*<void>*)block.ToPointer();
-                    *__pexit_list_size += 4u;
+                    *__pexit_list_size += 2u;
                 }
             }
 
