@@ -846,7 +846,7 @@ internal unsafe partial class Module1
                         IntPtr newBlock = Marshal.ReAllocHGlobal(oldBlock, newSize);
                         _Last = (delegate*<void>*)(((int)newBlock.ToPointer()) - ((int)_First) + ((int)_Last));
                         _First = ((delegate*<void>*)(newBlock.ToPointer()));
-                        *((int*)__pexit_list_size) = (*((int*)__pexit_list_size)) + 4;
+                        *((int*)__pexit_list_size) = (*((int*)__pexit_list_size)) + 2;
                     }
                 }
                 *_Last = func;
