@@ -84,9 +84,9 @@ namespace EvriLorUpdate.Tests
             Assert.False(File.Exists(local));
         }
 
-        // the external package list of a catalog on the server; CreateFilter's download of the
-        // catalog is refused like any unsigned file, so the test puts it where CreateFilter saves it
-        ExternalPackageListBase BuildExternalList()
+        // the external filter of a catalog on the server; CreateFilter's download of the catalog
+        // is refused like any unsigned file, so the test puts it where CreateFilter saves it
+        ConfigFilterExternal ServeExternalCatalog()
         {
             File.WriteAllText(Path.Combine(root, "Utils", "Ext.xml"),
                 "<Main><VersionInfo Package=\"Ext\" Project=\"1\"/><Product><Viewer Setup=\"setup.exe\" Param=\"/s\"/></Product></Main>");
@@ -96,12 +96,24 @@ namespace EvriLorUpdate.Tests
             Directory.CreateDirectory(folder);
             new System.Net.WebClient().DownloadFile(server.Url + "/Utils/Ext.cab", folder + "\\Ext.cab");
             XmlManager.addXml(folder + "\\Ext.cab", "k1");
+            return new ConfigFilterExternal(folder, folder + "\\Ext.cab", "Ext");
+        }
 
+        // the external package list of the served catalog
+        ExternalPackageListBase BuildExternalList()
+        {
             ProtocolTCP protocol = new ProtocolTCP();
             protocol.SetCDN(server.Url + "/Utils");
-            ConfigFilterExternal filter = new ConfigFilterExternal(folder, folder + "\\Ext.cab", "Ext");
+            ConfigFilterExternal filter = ServeExternalCatalog();
             Assert.Equal(UpdateServerResult.OK, filter.Prepare(protocol));
             return filter.GetPackageList();
+        }
+
+        [Fact]
+        public void External_check_without_network_is_delayed()
+        {
+            // no protocol is a network failure of the product check, to be tried again later
+            Assert.Equal(UpdateServerResult.OK_Delay, ServeExternalCatalog().Prepare(null));
         }
 
         [Fact]

@@ -37,9 +37,8 @@ namespace EvriLor.Update.UpdateControl.Filter.External
 						{
 							UpdateLog.WriteLog(true, String.Format("DEBUG: in ExternalPackageList(). item.m_network_fail == true. item: {0}", item.ToString()), UpdateServerResult.OK);
 							m_network_fail = true;
-							DownloadError = true;
-							// Returning at once leaves the products added so far in the list, so
-							// callers must test the error flag before the count.
+							// Returning at once leaves the products added so far in the list; with
+							// none, Prepare reports a delay instead of no update.
 							return;
 						}
 						else if (item.m_download_fail == true)
