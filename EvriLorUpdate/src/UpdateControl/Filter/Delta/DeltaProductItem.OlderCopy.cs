@@ -235,53 +235,48 @@ namespace EvriLor.Update.UpdateControl.Filter.Delta
 			}
 
 			JobFile job = null;
-			if (m_isPackageJob == false)
+			UpdateLog.WriteLog(UpdateConfig.m_debugMode, "DEBUG: in ProductItem.VerifyConfig(). m_xmlName == Job", UpdateServerResult.OK);
+
+
+			// An XML that is already downloaded skips the job and hotfix checks as well as
+			// GetUpdateFile.
+			if (File.Exists(m_downloadXmlPath + m_productName + @"\" + m_xmlName) == true)
 			{
-				UpdateLog.WriteLog(UpdateConfig.m_debugMode, "DEBUG: in ProductItem.VerifyConfig(). m_xmlName == Job", UpdateServerResult.OK);
+				UpdateLog.WriteLog(UpdateConfig.m_debugMode, String.Format("DEBUG: Leaving ProductItem.VerifyConfig(). {0} is already downloaded.", m_xmlName), UpdateServerResult.OK);
+				return true;
+			}
 
-
-				// An XML that is already downloaded skips the job and hotfix checks as well as
-				// GetUpdateFile.
-				if (File.Exists(m_downloadXmlPath + m_productName + @"\" + m_xmlName) == true)
+			if (!DownloadXml(protocol))
+			{
+				UpdateLog.WriteLog(UpdateConfig.m_debugMode, "DEBUG: in ProductItem.VerifyConfig(). DownloadXml() == false", UpdateServerResult.OK);
+				m_download_fail = true;
+				return false;
+			}
+			job = new JobFile(protocol, _IniPackage.Section.JobPatch, m_productName, m_xmlName, m_downloadXmlPath, m_hotfixTarget);
+			if (m_hotfix)
+			{
+				// When the hotfix delete count equals the job's GateBlck count, only deletions
+				// remain, so the fixed delete cab stands in for a delta.
+				if (m_hotfixDeleteCount == job.GateBlck.Count)
 				{
-					UpdateLog.WriteLog(UpdateConfig.m_debugMode, String.Format("DEBUG: Leaving ProductItem.VerifyConfig(). {0} is already downloaded.", m_xmlName), UpdateServerResult.OK);
-					return true;
+					UpdateLog.WriteLog(true, string.Format("HotFix Delete File:({0}) dcount:({1}) fcount:({2})", m_productName, m_hotfixDeleteCount, job.GateBlck.Count));
+					//이미 존재해서 삭제만 수행하면 되는 상황
+					m_deltaPath = "HotFixDelete.cab";
 				}
-
-				if (!DownloadXml(protocol))
+				else
 				{
-					UpdateLog.WriteLog(UpdateConfig.m_debugMode, "DEBUG: in ProductItem.VerifyConfig(). DownloadXml() == false", UpdateServerResult.OK);
-					m_download_fail = true;
+					m_deltaPath = null;
+
+					//업데이트를 보류 하자
+					m_release = false;
+					if (job.m_fail_by_job_file)
+					{
+						m_fail_by_protocol = true;
+					}
 					return false;
-				}
-				job = new JobFile(protocol, _IniPackage.Section.JobPatch, m_productName, m_xmlName, m_downloadXmlPath, m_hotfixTarget);
-				if (m_hotfix)
-				{
-					// When the hotfix delete count equals the job's GateBlck count, only deletions
-					// remain, so the fixed delete cab stands in for a delta.
-					if (m_hotfixDeleteCount == job.GateBlck.Count)
-					{
-						UpdateLog.WriteLog(true, string.Format("HotFix Delete File:({0}) dcount:({1}) fcount:({2})", m_productName, m_hotfixDeleteCount, job.GateBlck.Count));
-						//이미 존재해서 삭제만 수행하면 되는 상황
-						m_deltaPath = "HotFixDelete.cab";
-					}
-					else
-					{
-						m_deltaPath = null;
-
-						//업데이트를 보류 하자
-						m_release = false;
-						if (job.m_fail_by_job_file)
-						{
-							m_fail_by_protocol = true;
-						}
-						return false;
-					}
 				}
 			}
 
-			// job is still null here when m_isPackageJob is true, and GetUpdateFile then calls
-			// artifact.IsPackageJob on it.
 			if (!GetUpdateFile(protocol, m_productName, _IniPackage.Section.Patch, job))
 			{
 				UpdateLog.WriteLog(UpdateConfig.m_debugMode, "DEBUG: in ProductItem.VerifyConfig(). GetUpdateFile() == false", UpdateServerResult.OK);
