@@ -1124,13 +1124,18 @@ namespace Hwp
             
 
             // The static flag stays set for the whole open, so OnClosing cancels every frame's
-            // close request until _OpenDocument returns. A close fired from inside a load (a
-            // dialog or a message pump) therefore cannot tear the frame down under the loader.
+            // close request until _OpenDocument returns or throws. A close fired from inside a
+            // load (a dialog or a message pump) therefore cannot tear the frame down under the
+            // loader.
             OPEN_DOCUMENT_PROCESSING = true;
-            bool success = _OpenDocument(path, openType, openAttr);
-            OPEN_DOCUMENT_PROCESSING = false;
-
-            return success;
+            try
+            {
+                return _OpenDocument(path, openType, openAttr);
+            }
+            finally
+            {
+                OPEN_DOCUMENT_PROCESSING = false;
+            }
         }
 
         /// <summary>
