@@ -77,10 +77,10 @@ namespace Hwp
 
         public void RemoveDoc(HwpAppDocProxy doc)
         {
-			// The frame is refreshed before the document leaves the list, so the refresh still
+			// The frame is refreshed after the document leaves the list, so the refresh no longer
 			// sees the document.
-			frame.Update(UpdateFlag.Document);
             documentList.Remove(doc);
+			frame.Update(UpdateFlag.Document);
         }
         #endregion
 
