@@ -899,11 +899,11 @@ namespace Hwp.Dlg
 		}
 
 		/// <summary>
-		/// The item index is not passed on; the handlers get -1.
+		/// The index of the item whose check state changed is passed on to handlers taking a parameter.
 		/// </summary>
 		private void OnListCheckStateChanged(object sender, Talretec.Controls.Native.ItemEventArgs<int> itemIndex)
 		{
-			OnEvent(GetObjectID(sender), "ListCheckStateChanged", -1);
+			OnEvent(GetObjectID(sender), "ListCheckStateChanged", itemIndex.EventData);
 		}
 
 		private void OnListItemDbClicked(object sender, System.Windows.Input.MouseButtonEventArgs e)
