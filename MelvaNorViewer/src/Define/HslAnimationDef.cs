@@ -146,7 +146,7 @@ namespace Hsl.Define
             new HslAnimationMappingTable(26, "animation_appear_26.png", "IDS_AnimationEffectPlus"),
             new HslAnimationMappingTable(29, "animation_appear_29.png", "IDS_AnimationEffectCircle"),
             new HslAnimationMappingTable(1000, "animation_appear_1000.png", "IDS_AnimationEffectRandomEffects"),
-            new HslAnimationMappingTable(66, "animation_appear_75.png", "IDS_AnimationEffectFlicker"),
+            new HslAnimationMappingTable(75, "animation_appear_75.png", "IDS_AnimationEffectFlicker"),
             new HslAnimationMappingTable(18, "animation_appear_18.png", "IDS_AnimationEffectDissolveIn"),
             new HslAnimationMappingTable(12, "animation_appear_12.png", "IDS_AnimationEffectFadedZoom"),
             new HslAnimationMappingTable(112, "animation_appear_112.png", "IDS_AnimationEffectFadedSwivel"),
