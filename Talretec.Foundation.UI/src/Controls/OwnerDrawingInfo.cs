@@ -13,5 +13,13 @@ namespace Talretec.Controls
 			GroupIndex = groupIndex;
 			Data = data;
 		}
+
+		/// <summary>
+		/// A copy of the same type, so that each image can carry its own Data.
+		/// </summary>
+		internal OwnerDrawingInfo Copy()
+		{
+			return (OwnerDrawingInfo)MemberwiseClone();
+		}
 	}
 }

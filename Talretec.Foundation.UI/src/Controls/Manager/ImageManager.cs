@@ -418,13 +418,13 @@ namespace Talretec.Controls.Manager
 				foreach (Data item in collection)
 				{
 					// Every Data under the key except the given one gets an empty image of the
-					// given size; its RequestSource handler is expected to fill it in. The one
-					// info object is reused, so afterwards its Data is the last item set.
+					// given size; its RequestSource handler is expected to fill it in. Each image
+					// gets its own copy of the info, whose Data is that item.
 					if (!Object.ReferenceEquals(item,data))
 					{
 						item.Image = Image.CreateNullImage(Engine, imageWidth, imageHeight);
 						info.Data = item;
-						item.Image.Tag = info;
+						item.Image.Tag = info.Copy();
 						item.Image.RequestSource += handler;
 					}
 				}
