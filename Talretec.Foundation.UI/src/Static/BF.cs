@@ -99,7 +99,7 @@ namespace Talretec.Static
                     LS = FAIL;
                     return LS;
                 }
-                if (hash.CompareTo(_BF_VALUE) != 0)
+                if (string.Compare(hash, Environment.Is64BitProcess ? _BFAMD_VALUE : _BF_VALUE, StringComparison.OrdinalIgnoreCase) != 0)
                 {
                     Trace.WriteLine("BF L Result : 6");
 
