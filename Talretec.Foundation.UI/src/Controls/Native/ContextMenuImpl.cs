@@ -238,10 +238,12 @@ namespace Talretec.Controls.Native
             base.OnPropertyChanged(e);
 
             // This runs after the base has processed the open. It needs PopupBorder to be set, so
-            // the template must be applied first.
+            // the template is applied first; on a first open it may not have been yet.
             if (e.Property == ContextMenu.IsOpenProperty && (bool)e.NewValue)
             {
-                this.PopupBorder.IsDefaultMeasured = true;
+                this.ApplyTemplate();
+                if (this.PopupBorder != null)
+                    this.PopupBorder.IsDefaultMeasured = true;
             }
         }
 
