@@ -199,8 +199,9 @@ namespace Talretec.Frame
             if (FrameEngine.ControlEngine.Framework.GetOption("DisableKeyboardSound") == 1)
                 return;
 
-            // No sound plays while any element holds keyboard focus.
-            if (Keyboard.FocusedElement != null)
+            // No sound plays while a text box of the window holds keyboard focus. Some element
+            // always holds it during a key event (the document's host while typing in it).
+            if (Keyboard.FocusedElement is EditImplBase)
                 return;
 
             Key key = e.GetRealKey();
