@@ -20,6 +20,8 @@ namespace HConfig110.Tests
                 foreach (string key in new[] { @"Software\TALRETEC\Hwp\11.0", @"Software\TALRETEC\Hword\11.0",
                                                @"Software\TALRETEC\HCell\11.0", @"Software\TALRETEC\MelvaNor\11.0" })
                     box.SetValue(Sandbox.HKCU, key, "Used", 1);
+                const string cellAppState = @"Software\TALRETEC\HCell\11.0\HCellFrame\AppState";
+                box.SetValue(Sandbox.HKCU, cellAppState, "StartFileFolder", @"D:\Sheets");
                 string template = Path.Combine(box.AppData, "TALRETEC", "User", "Shared110", "HwpTemplate", "Doc", "ko-KR", "Normal110.hwtx");
                 Directory.CreateDirectory(Path.GetDirectoryName(template));
                 File.WriteAllText(template, "changed");
@@ -30,6 +32,7 @@ namespace HConfig110.Tests
                 Assert.Null(box.GetValue(Sandbox.HKCU, @"Software\TALRETEC\Hwp\11.0", "Used"));
                 Assert.Null(box.GetValue(Sandbox.HKCU, @"Software\TALRETEC\Hword\11.0", "Used"));
                 Assert.Null(box.GetValue(Sandbox.HKCU, @"Software\TALRETEC\HCell\11.0", "Used"));
+                Assert.Equal(@"D:\Sheets", box.GetValue(Sandbox.HKCU, cellAppState, "StartFileFolder"));
                 Assert.Null(box.GetValue(Sandbox.HKCU, @"Software\TALRETEC\MelvaNor\11.0", "Used"));
                 Assert.False(File.Exists(template));
                 Assert.Equal("0", Sandbox.XmlValue(box.UserOptionInfo, "/root/Common/OptionInfo/DisableAppShield"));

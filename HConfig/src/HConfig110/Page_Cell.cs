@@ -180,12 +180,6 @@ namespace HConfig110
                 isUserdataDefaultChecked = true;
             }
 
-            // The folder read in Initialize is written back before the deletion below; because
-            // that folder lives inside regHKCUCell, removing the whole key also erases this value
-            // when the app reset is on.
-            utils.RegSetString(Registry.CurrentUser, regHKCUCellAppstate, regNameStartFileFolder, workPath);
-
-
             //
             // app_data 삭제
             //
@@ -194,6 +188,10 @@ namespace HConfig110
                 // 110_HKCU 영역 완전 삭제
                 utils.RegDeleteKey(Registry.CurrentUser, regHKCUCell);
             }
+
+            // The start folder lives inside regHKCUCell, so it is written after the deletion above
+            // and survives the app reset.
+            utils.RegSetString(Registry.CurrentUser, regHKCUCellAppstate, regNameStartFileFolder, workPath);
 
             return section_result;
         }
