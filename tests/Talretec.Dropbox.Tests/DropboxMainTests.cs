@@ -82,6 +82,21 @@ namespace Talretec.Dropbox.Tests
                 Assert.False(other.IsOpen());
         }
 
+        // A sign-out in another window removes the stored token; this instance can sign in again.
+        [Fact]
+        public void SignsInAgainAfterSignOutElsewhere()
+        {
+            Assert.True(main.SetValidProduct("made-up"));
+            using (DropboxMain other = new DropboxMain())
+                other.Close();
+            Assert.False(main.IsOpen());
+
+            using (SignInSetup.StartProviders("YOUR_APP_KEY", "YOUR_APP_SECRET"))
+                Assert.True(main.Open());
+            Assert.True(main.IsOpen());
+            Assert.NotNull(main.GetCurrent());
+        }
+
         [Fact]
         public void MadeUpTokenIsRefusedAndDropped()
         {

@@ -402,10 +402,12 @@ namespace Talretec.Vfs.DropboxWrap
 				}
 			}
 
-			// The stored token is gone: close only what this instance had opened.
+			// The stored token is gone: drop only what this instance had opened, and keep the
+			// instance usable, so a later Open can sign in again.
 			if (accessTokenStamp != 0)
 			{
-				this.Close();
+				RemoveAccessToken(false);
+				dropboxClient = null;
 			}
 		}
 
