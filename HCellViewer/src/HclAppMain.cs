@@ -438,7 +438,7 @@ namespace Hcl
                         // The command line is written to a memory-mapped file keyed by this
                         // process id. The id is sent as the message's lParam, and
                         // OpenFromOtherInstance reads it back from there.
-                        OSUtil.CreateOpenMemoryMappedFile(AppName, VersionName, Array.ConvertAll(commandline, arg => File.Exists(arg) ? Path.GetFullPath(arg) : arg), ref threadId);
+                        OSUtil.CreateOpenMemoryMappedFile(AppName, VersionName, commandline, ref threadId);
                     }
 
                     foreach (Process process in Process.GetProcessesByName(currProcess.ProcessName))

@@ -453,8 +453,8 @@ namespace Hocr
                 }
 
                 string[] imagePath = new string[1];
-                // The other launch already made the path absolute against its own working
-                // directory, so it stays as given.
+                // The other launch already made an existing file's path absolute against its own
+                // working directory, so it stays as given.
                 imagePath[0] = Path.GetFullPath(commandline[0]);
                 HocrManager.Instance.OpenImage(imagePath);
             }

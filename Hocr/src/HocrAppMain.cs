@@ -122,12 +122,11 @@ namespace Hocr
 
                     long threadId = 0;
                     // Command line arguments are written to shared memory under this thread ID
-                    // before the message is posted, made absolute against this process's working
-                    // directory, which the running instance does not share.
+                    // before the message is posted.
                     if (0 != commandline.Length)
                     {
                         threadId = NativeMethods.GetCurrentThreadId();
-                        OSUtil.CreateOpenMemoryMappedFile(HocrAppMain.AppName, HocrAppMain.VersionName, Array.ConvertAll(commandline, path => Path.GetFullPath(path)), ref threadId);
+                        OSUtil.CreateOpenMemoryMappedFile(HocrAppMain.AppName, HocrAppMain.VersionName, commandline, ref threadId);
                     }
 
                     foreach (Process process in findprocessList)

@@ -372,7 +372,7 @@ namespace Hword
                         // receiving copy reads it back in OpenFromOtherInstance.
                         currentThreadId = currentProcess.Id;
 
-                        OSUtil.CreateOpenMemoryMappedFile(HwordAppDefine.AppName, HwordAppDefine.VersionName, Array.ConvertAll(commandline, arg => System.IO.File.Exists(arg) ? System.IO.Path.GetFullPath(arg) : arg), ref currentThreadId);
+                        OSUtil.CreateOpenMemoryMappedFile(HwordAppDefine.AppName, HwordAppDefine.VersionName, commandline, ref currentThreadId);
                     }
 
                     // 먼저 실행된 프로세스의 최상위 프레임을 찾는다.

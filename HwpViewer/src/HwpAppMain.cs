@@ -472,7 +472,7 @@ namespace Hwp
                         // The command line is passed through a memory-mapped file keyed by this
                         // process id. The same id travels in the window message, so the running
                         // instance can read back exactly this set of arguments.
-                        OSUtil.CreateOpenMemoryMappedFile(AppName, VersionName, Array.ConvertAll(commandline, arg => File.Exists(arg) ? Path.GetFullPath(arg) : arg), ref threadId);
+                        OSUtil.CreateOpenMemoryMappedFile(AppName, VersionName, commandline, ref threadId);
                     }
 
                     Process[] processes = Process.GetProcessesByName(currentProcess.ProcessName);

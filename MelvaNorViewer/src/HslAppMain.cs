@@ -371,7 +371,7 @@ namespace Hsl
 					if (commandline.Length > 0)
 					{
 						threadId = process.Id;
-						OSUtil.CreateOpenMemoryMappedFile(AppName, VersionName, Array.ConvertAll(commandline, arg => File.Exists(arg) ? Path.GetFullPath(arg) : arg), ref threadId);
+						OSUtil.CreateOpenMemoryMappedFile(AppName, VersionName, commandline, ref threadId);
 					}
 
 					Process[] processes = Process.GetProcessesByName(process.ProcessName);

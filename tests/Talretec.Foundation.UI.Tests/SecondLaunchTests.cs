@@ -20,7 +20,7 @@ namespace Talretec.Foundation.UI.Tests
         /// <summary>
         /// Without the user folder the write fails with the folder's error instead of retrying
         /// without end; with it, an id already taken moves on to the next one, which the running
-        /// copy reads back.
+        /// copy reads back, with a file named relative to the launch's folder made absolute.
         /// </summary>
         [Fact]
         public void CommandLineIsSharedUnderTheNextFreeIdOrFailsWithoutTheUserFolder()
@@ -37,6 +37,22 @@ namespace Talretec.Foundation.UI.Tests
 
             Assert.Equal(8, id);
             Assert.Equal(args, OSUtil.ReadOpenMemoryMappedFile("HwpViewer", "921", 8));
+
+            // A file named relative to the second launch's working directory is shared as its
+            // absolute path, since the running copy has a working directory of its own.
+            string docs = Path.Combine(this.folders.Root, "docs");
+            UserFolders.Write(Path.Combine(docs, "q2.hwp"), "doc");
+            string oldDirectory = Directory.GetCurrentDirectory();
+            try
+            {
+                Directory.SetCurrentDirectory(docs);
+                OSUtil.CreateOpenMemoryMappedFile("HwpViewer", "921", new[] { "q2.hwp", "/p" }, ref id);
+            }
+            finally
+            {
+                Directory.SetCurrentDirectory(oldDirectory);
+            }
+            Assert.Equal(new[] { Path.Combine(docs, "q2.hwp"), "/p" }, OSUtil.ReadOpenMemoryMappedFile("HwpViewer", "921", id));
         }
     }
 }

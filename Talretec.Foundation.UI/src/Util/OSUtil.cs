@@ -50,10 +50,12 @@ namespace Talretec.Util
         /// <summary>
         /// Writes the argument count as an int, then each argument as an int byte length followed
         /// by its UTF-8 bytes. ReadOpenMemoryMappedFile reads this same layout, so both must change
-        /// together.
+        /// together. An argument naming an existing file is written as its absolute path, since
+        /// the running instance that reads it does not share this process's working directory.
         /// </summary>
         public static void CreateOpenMemoryMappedFile(string appName, string version, string[] args, ref long id)
         {
+            args = Array.ConvertAll(args, arg => File.Exists(arg) ? Path.GetFullPath(arg) : arg);
             string userpath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
             string filepath = userpath + "/TALRETEC/User/" + appName + version + id.ToString();
             try
