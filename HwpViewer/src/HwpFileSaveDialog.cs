@@ -95,6 +95,7 @@ namespace Hwp
             int compress = 0;
             HwpEngineSiteCli engine = HwpEngineSiteCli.GetInstance();
             engine.GetProperty((uint)esPropertyID.eHWP_LASTJPEGQUALITY, ref compress);
+            name = HwpApp.StringManager.GetString("IDS_ExplorerFileDlgImageCompress");
             AddCheck((uint)Control.IMAGE_COMPRESS, name, compress != 0);
 
             //²À ÀúÀå ÈÄ ¿­±â
