@@ -502,20 +502,20 @@ namespace Hwp
                     title = HwpApp.StringManager.GetString("IDS_SaveBlockDoc");
                     SetOkButtonLabel(title);
                 }
-                else if ((attr & FILE_OP_DRM) == BLOCK_WRITE)
+                else if ((attr & FILE_OP_DRM) != 0)
                 {
                     title = HwpApp.StringManager.GetString("IDS_SaveAsDrm");
                 }
-                else if ((attr & FILE_OP_CERTDRM) == BLOCK_WRITE)
+                else if ((attr & FILE_OP_CERTDRM) != 0)
                 {
                     title = HwpApp.StringManager.GetString("IDS_SaveAsCertDrm");
                 }
             }
-            else if ((attr & FILE_OP_PDF) == BLOCK_WRITE)
+            else if ((attr & FILE_OP_PDF) != 0)
             {
                 title = HwpApp.StringManager.GetString("IDS_FILE_OPEN_TITLE_PDF");
             }
-            else if ((attr & FILE_OP_MOBILE_OPT_PDF) == BLOCK_WRITE)
+            else if ((attr & FILE_OP_MOBILE_OPT_PDF) != 0)
             {
                 title = HwpApp.StringManager.GetString("IDS_SAVE_MOBILE_OPT_ALERT_TITLE");
             }
