@@ -70,6 +70,7 @@ namespace Hcl.Updater.Shape
             uint hatchStyle_ = 0;
             if (hatchSet.ItemExist(40961))
                 hatchStyle_ = (uint)hatchSet.GetUInt(40961);
+            hatchStyle.SelectedIndex = (int)hatchStyle_;
 
 
             // [ 무늬 채우기 전경색 영역 ]
