@@ -75,6 +75,10 @@ namespace Talretec.Dropbox.Tests
                 Assert.True(other.IsOpen());
                 Assert.Contains("@", other.GetAccountEMail());
             }
+            // Closing the other instance dropped the shared client; the stored token opens main again.
+            Assert.False(main.IsOpen());
+            Assert.True(main.Open());
+            Assert.True(main.IsOpen());
 
             main.Close();
             Assert.Null(Registry.CurrentUser.OpenSubKey(StorageKey));

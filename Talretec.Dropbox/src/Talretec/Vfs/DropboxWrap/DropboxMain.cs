@@ -121,8 +121,8 @@ namespace Talretec.Vfs.DropboxWrap
 				return true;
 			}
 
-			string accessToken = null;
-			if (string.IsNullOrEmpty(GetAccessToken()))
+			string accessToken = GetAccessToken();
+			if (string.IsNullOrEmpty(accessToken))
 			{
 				accessToken = CreateAccessToken();
 			}
