@@ -277,8 +277,8 @@ namespace HanPhoto
         //bitmap file stream utility
         public static Bitmap BitmapFromSource(BitmapSource bitmapsource)
         {
-            // Encodes the source as BMP in memory and loads it as a GDI+ Bitmap; the caller
-            // disposes the result.
+            // Encodes the source as BMP in memory and copies it into a GDI+ Bitmap that does not
+            // need the stream, which is closed here; the caller disposes the result.
             Bitmap bitmap;
 
             using (MemoryStream ms = new MemoryStream())
@@ -288,7 +288,10 @@ namespace HanPhoto
                 enc.Frames.Add(BitmapFrame.Create(bitmapsource));
                 enc.Save(ms);
 
-                bitmap = new Bitmap(ms);
+                using (Bitmap loaded = new Bitmap(ms))
+                {
+                    bitmap = new Bitmap(loaded);
+                }
 
                 ms.Close();
             }
