@@ -31,6 +31,7 @@ internal class NativeBuffer : context_node_base, IDisposable
         {
             FreeBuffer();
         }
+        _ptr = null;
     }
 
     public void Dispose()
