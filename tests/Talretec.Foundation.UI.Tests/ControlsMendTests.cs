@@ -84,8 +84,9 @@ namespace Talretec.Foundation.UI.Tests
 
         /// <summary>
         /// Closing a cloud document's local copy before any link was opened in this run removes
-        /// the copy. The copy lies in the test's own folder, its path holding the cloud temp
-        /// folder's name as the apps' copies do.
+        /// the copy, and only the copy: another document in its folder stays. The copy lies in
+        /// the test's own folder, its path holding the cloud temp folder's name as the apps'
+        /// copies do.
         /// </summary>
         [Fact]
         public void ClosingACloudCopyBeforeAnyLinkRemovesIt()
@@ -100,12 +101,15 @@ namespace Talretec.Foundation.UI.Tests
                 typeof(Engine).GetField("<PathManager>k__BackingField", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(engine, paths);
 
                 string copy = Path.Combine(folders.Root, "vfs") + VfsUtils.VfsTempPath + "q1.hwp";
+                string other = Path.Combine(folders.Root, "vfs") + VfsUtils.VfsTempPath + "q2.hwp";
                 UserFolders.Write(copy, "first quarter");
+                UserFolders.Write(other, "second quarter");
                 Assert.True(VfsUtils.IsVfsFile(copy));
 
                 new VfsManager(engine).CloseFile(copy);
 
                 Assert.False(File.Exists(copy));
+                Assert.Equal("second quarter", File.ReadAllText(other));
             }
         }
     }

@@ -167,12 +167,12 @@ namespace Talretec.Util
                     File.Delete(filePath);
                 }
 
-                // Recursively deletes the whole containing directory, including other files in it,
-                // even when the file itself did not exist. All exceptions are swallowed.
+                // The containing directory is removed only when it is left empty; a directory that
+                // still holds other files stays (the throw is swallowed).
                 string directoryPath = Path.GetDirectoryName(filePath);
                 if (Directory.Exists(directoryPath))
                 {
-                    Directory.Delete(directoryPath, true);
+                    Directory.Delete(directoryPath, false);
                 }
             }
             catch (Exception)
