@@ -456,10 +456,9 @@ namespace Talretec.Frame.Dlg
             SetColorButtons(this.Engine.SkinManager.Dic);
         }
         /// <summary>
-        /// Resets the buttons to the default colours by merging the default skin into the working
-        /// dictionary. Merged dictionaries are searched after the dictionary's own keys, so the
-        /// defaults only show for keys not defined locally. If parsing fails, the buttons are left
-        /// unchanged.
+        /// Resets the buttons to the default colours read from the default skin; the working
+        /// dictionary takes them from the buttons on OK. Buttons whose key the default skin does
+        /// not hold keep their colour. If parsing fails, the buttons are left unchanged.
         /// </summary>
         private void defaultColor_Commanding(object sender, EventArgs e)
         {
@@ -481,8 +480,7 @@ namespace Talretec.Frame.Dlg
             }
             if (previousSkinDic != null)
             {
-                previousSkinDic.MergedDictionaries.Add(skinDic);
-                SetColorButtons(previousSkinDic);
+                SetColorButtons(skinDic);
             }
         }
         /// <summary>
