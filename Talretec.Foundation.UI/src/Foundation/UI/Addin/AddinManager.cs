@@ -1396,6 +1396,21 @@ namespace Talretec.Foundation.UI.Addin
                         break;
                     case "GetWorkspaceItemVisibility":
                     case "SetWorkspaceItemVisibility":
+                        // Data holds a JSON object naming the add-in ("AddinId") and its
+                        // workspace item ("Id"); the set also gives "Visibility" (a name or number).
+                        var itemDic = JsonConvert.DeserializeObject<Dictionary<string, object>>(rootDic[AddinJsonKey.Data].ToString());
+                        if (itemDic != null && itemDic.ContainsKey("AddinId") && itemDic.ContainsKey("Id"))
+                        {
+                            FrameWindow ownerFrame = this.FrameEngine.ControlEngine.FrameSite.CurrentFrame;
+                            if (rootDic[AddinJsonKey.CommandName].Equals("GetWorkspaceItemVisibility"))
+                                result = this.GetWorkspaceItemVisibility(itemDic["AddinId"].ToString(), ownerFrame, itemDic["Id"].ToString()).ToString();
+                            else if (itemDic.ContainsKey("Visibility") && Enum.TryParse(itemDic["Visibility"].ToString(), out Visibility visibility))
+                            {
+                                this.SetWorkspaceItemVisibility(itemDic["AddinId"].ToString(), ownerFrame, itemDic["Id"].ToString(), visibility);
+                                result = "true";
+                            }
+                        }
+                        break;
                     case "ShowToast":
                         string toastMessage;
                         if (rootDic.ContainsKey(AddinJsonKey.Data) && (toastMessage = rootDic[AddinJsonKey.Data] as string) != null)
