@@ -320,8 +320,10 @@ namespace Talretec.Controls.Views
         public void RaiseParentChangedEvent(IntPtr parentHandle)
         {
             EventHandler handler = this.ParentChanged;
+            // The sender is the new parent's handle, which the handlers cast back (WebViewWS, the
+            // viewer's distance pane).
             if (handler != null)
-                handler(this, new Native.ItemEventArgs<IntPtr>(parentHandle));
+                handler(parentHandle, new Native.ItemEventArgs<IntPtr>(parentHandle));
         }
 
         private void LoadContent()
