@@ -218,6 +218,22 @@ namespace EvriLorUpdate.Tests
             Assert.False(File.Exists(folder + "readme.txt"));
         }
 
+        // the capture of the update page's preview, on a page that never finishes loading (Mono's
+        // WebBrowser loads nothing); GetImageFromURL itself returns a WPF image
+        [Fact]
+        public void Capture_of_a_page_that_never_loads_gives_up()
+        {
+            System.Reflection.MethodInfo capture = typeof(EvriLor.Update.Web.WebpageCapture).GetMethod("_GetImageFromURL",
+                System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+            object image = "not returned";
+            System.Threading.Thread ui = new System.Threading.Thread(() => image = capture.Invoke(null, new object[] { server.Url + "/Utils/none.html", 640, 480 }));
+            ui.IsBackground = true;
+            ui.SetApartmentState(System.Threading.ApartmentState.STA);
+            ui.Start();
+            Assert.True(ui.Join(90000), "the capture did not return");
+            Assert.Null(image);
+        }
+
         [Fact]
         public void Finalize_removes_downloaded_setup()
         {

@@ -74,7 +74,8 @@ namespace EvriLor.Update.Web
                 m_navigateUri = uri;
                 
                 // The capture runs on the UI thread, because WebpageCapture creates a WebBrowser
-                // control and pumps messages until the page has been drawn.
+                // control and pumps messages until the page has been drawn, for at most 30
+                // seconds.
                 this.Dispatcher.Invoke((Action)(() =>
                 {
                     // The width and height passed are this.Width and this.Height. When those are

@@ -64,12 +64,14 @@ namespace EvriLor.Update.Web
 
                     captureBrowser.Navigate(URL);
 
-                    // Blocks the caller by pumping messages until the capture runs. If the page
-                    // never finishes loading, this loop never ends, and other UI events can be
-                    // handled during the wait.
-                    while (Result == null)
+                    // Blocks the caller by pumping messages until the capture runs, or gives up
+                    // (null) when the page has not finished loading in 30 seconds. Other UI
+                    // events can be handled during the wait.
+                    DateTime deadline = DateTime.UtcNow.AddSeconds(30);
+                    while (Result == null && DateTime.UtcNow < deadline)
                     {
                         System.Windows.Forms.Application.DoEvents();
+                        System.Threading.Thread.Sleep(10);
                     }
 
                     return Result;
