@@ -326,8 +326,13 @@ namespace EvriLor.Update.UpdateControl
                                 }
                                 break;
                         }
-                        // the list's own answer (self-update, no update, an error) is the check's result
-                        if (respon != UpdateServerResult.OK)
+                        // the list's own answer (self-update, no update, an error) is the check's result;
+                        // where the list has no update, the external list's answer is, and where it
+                        // has updates or is delayed, the external list's failure is
+                        bool extAnswered = ext == UpdateServerResult.OK || ext == UpdateServerResult.OK_Delay || ext == UpdateServerResult.Success_No_Update;
+                        if (respon == UpdateServerResult.Success_No_Update || ((respon == UpdateServerResult.OK || respon == UpdateServerResult.OK_Delay) && !extAnswered))
+                            result = ext;
+                        else if (respon != UpdateServerResult.OK)
                             result = respon;
                     }
                     // The run flag is cleared here on every path except the signature failures,
