@@ -85,7 +85,7 @@ namespace Hword.Util
 
         public static float ConvertTwipToPixel(float twip)
         {
-            return twip / TWIPS_PER_MM;
+            return twip * 96f / TWIPS_PER_INCH;   // 96pixel = 1inch
         }
         public static float ConvertHncunitToTwip(float hncunit)
         {
