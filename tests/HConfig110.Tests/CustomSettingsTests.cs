@@ -185,11 +185,14 @@ namespace HConfig110.Tests
                 // the other one: the user's choice comes first.
                 box.SetValue(Sandbox.HKCU, @"Software\Microsoft\Windows\CurrentVersion\Explorer\FileExts\.hwp\UserChoice", "Progid", "Other.Document");
 
+                // .hwpx has no program registered: its list is empty and shows nothing.
                 Sandbox.Result run = box.Drive(new[] { "click:panel_Start_2", "node:tree_association_1=.hwp",
+                                                       "show:comboBox_association_1", "node:tree_association_1=.hwpx",
                                                        "show:comboBox_association_1", "click:button_Cancel" });
 
                 Assert.True(run.Exited, run.ToString());
                 Assert.Contains("SHOW:comboBox_association_1=HConfig110.Tests" + System.Environment.NewLine, run.Output);
+                Assert.Contains("SHOW:comboBox_association_1=" + System.Environment.NewLine, run.Output);
             }
         }
 

@@ -876,14 +876,14 @@ namespace HConfig110
 
                     // For a single extension, the list holds only that extension's programs.
                     // SetComboBoxFocus may return an index past the item count, and the catch
-                    // resets the selection to the first item.
+                    // resets the selection to the first item, or to none when the list is empty.
                     try
                     {
                         comboBox_association_1.SelectedIndex = SetComboBoxFocus(selectedItem.Text);
                     }
                     catch (Exception)
                     {
-                        comboBox_association_1.SelectedIndex = 0;
+                        comboBox_association_1.SelectedIndex = comboBox_association_1.Items.Count > 0 ? 0 : -1;
                     }
                 }                
             }
@@ -995,7 +995,7 @@ namespace HConfig110
             }
 
             // Priority is user choice, then the class default, then index 0. ChangeComboBox
-            // catches any exception from setting this index and falls back to 0.
+            // catches any exception from setting this index and falls back to 0 (none when empty).
             if (userRet != -1)
             {
                 return userRet;
