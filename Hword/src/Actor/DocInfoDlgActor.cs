@@ -11,10 +11,10 @@ namespace Hword.Actor
     class DocInfoDlgActor : HwordDlgActor
     {
         /// <summary>
-        /// Every mapping runs dialog to engine only. Items 5 to 19 use type 1 on both sides, the
-        /// revision counts 20 to 35 use type 4, and the whole-document switch 36 uses type 6. Keep
-        /// each dialog type equal to its engine type, or the converted value will not match what
-        /// the dialog reads back.
+        /// Every mapping names the dialog item first and copies both ways. Items 5 to 19 use type 1
+        /// on both sides, the revision counts 20 to 35 use type 4, and the whole-document switch 36
+        /// uses type 6. Keep each dialog type equal to its engine type, or the converted value will
+        /// not match what the dialog reads back.
         /// </summary>
         protected override Talretec.Office.Dlg.IParameterSetConverter OnCreateParameterSetConverter()
         {
