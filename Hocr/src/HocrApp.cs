@@ -454,7 +454,7 @@ namespace Hocr
 
                 string[] imagePath = new string[1];
                 // The other launch already made an existing file's path absolute against its own
-                // working directory, so it stays as given.
+                // working directory, so GetFullPath leaves such a path unchanged.
                 imagePath[0] = Path.GetFullPath(commandline[0]);
                 HocrManager.Instance.OpenImage(imagePath);
             }

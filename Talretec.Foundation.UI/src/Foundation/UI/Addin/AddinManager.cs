@@ -1402,11 +1402,13 @@ namespace Talretec.Foundation.UI.Addin
                         if (itemDic != null && itemDic.ContainsKey("AddinId") && itemDic.ContainsKey("Id"))
                         {
                             FrameWindow ownerFrame = this.FrameEngine.ControlEngine.FrameSite.CurrentFrame;
+                            string addinId = itemDic["AddinId"].ToString();
+                            string itemId = itemDic["Id"].ToString();
                             if (rootDic[AddinJsonKey.CommandName].Equals("GetWorkspaceItemVisibility"))
-                                result = this.GetWorkspaceItemVisibility(itemDic["AddinId"].ToString(), ownerFrame, itemDic["Id"].ToString()).ToString();
+                                result = this.GetWorkspaceItemVisibility(addinId, ownerFrame, itemId).ToString();
                             else if (itemDic.ContainsKey("Visibility") && Enum.TryParse(itemDic["Visibility"].ToString(), out Visibility visibility))
                             {
-                                this.SetWorkspaceItemVisibility(itemDic["AddinId"].ToString(), ownerFrame, itemDic["Id"].ToString(), visibility);
+                                this.SetWorkspaceItemVisibility(addinId, ownerFrame, itemId, visibility);
                                 result = "true";
                             }
                         }
